@@ -1,0 +1,17 @@
+using Syvoto.UniLock.AdgangsEditor.Controls.MVC;
+using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
+using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Sortable;
+using Syvoto.UniLock.AdgangsEditor.Controls.PanelObjectSelector;
+using Syvoto.UniLock.AdgangsEditor.Controls.PanelObjectSelector.Sortable;
+
+namespace Syvoto.UniLock.AdgangsEditor.ObjectPerson
+{
+    /// <summary>
+    /// Controller for the group access-rights selector, keyed by a uint sort id and a long object
+    /// id.
+    /// </summary>
+    public class GroupAccessRightsController : ObjectSelectorControllerSortGeneral<uint, long, IGroupAccessRightsModel>, IGroupAccessRightsController
+    {
+        public GroupAccessRightsController(IGroupAccessRightsModel model) : base(model) { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces
+{
+    public interface ISPExchangeViewEnabling
+    {
+        bool Enabled { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Syvoto.UniLock.Common.Types.DataExchange.Import;
+
+namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces
+{
+    public interface ISPImportChannel : ISPExchangeChannel
+    {
+        ImportChannelType ChannelType { get; }
+    }
+}

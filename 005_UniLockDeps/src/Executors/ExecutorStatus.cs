@@ -1,0 +1,8 @@
+namespace UniLock.Deps.Executors
+{
+    public enum ExecutorStatus
+    {
+        Success,
+        WithError
+    }
+}

@@ -1,0 +1,37 @@
+using Xceed.SmartUI;
+
+namespace Xceed.UI.WindowsXP
+{
+  public partial class WindowsXPTheme : Theme
+  {
+    /// <summary>
+    /// Paints the combo box button background for the given state.
+    /// SelectComboBoxButtonBackgroundPaintables always assigns its out parameter, so the paintable
+    /// is used without a null check.
+    /// </summary>
+    public override void PaintComboBoxButtonBackground( System.Drawing.Graphics graphics, System.Drawing.Rectangle rectangle, ButtonUIState uiState, double opacity )
+    {
+      IPaintable comboBoxButtonBackgroundPaintable;
+      this.SelectComboBoxButtonBackgroundPaintables( uiState, out comboBoxButtonBackgroundPaintable );
+      comboBoxButtonBackgroundPaintable.Paint( graphics, rectangle, opacity );
+    }
+
+    public override void PaintComboBoxButtonBackground( System.Drawing.Graphics graphics, System.Drawing.Rectangle rectangle, ButtonUIState uiState, System.Drawing.Color foreColor, System.Drawing.Color backColor, double opacity )
+    {
+      IPaintable comboBoxButtonBackgroundPaintable;
+      this.SelectComboBoxButtonBackgroundPaintables( uiState, out comboBoxButtonBackgroundPaintable );
+      comboBoxButtonBackgroundPaintable.Paint( graphics, rectangle, foreColor, backColor, opacity );
+    }
+
+    /// <summary>
+    /// The background image, its alignment and its style are not passed on. Only the colors and
+    /// opacity reach the paintable, so this overload draws the same as the color-only one.
+    /// </summary>
+    public override void PaintComboBoxButtonBackground(System.Drawing.Graphics graphics, System.Drawing.Rectangle rectangle, ButtonUIState uiState, System.Drawing.Color foreColor, System.Drawing.Color backColor, System.Drawing.Image backgroundImage, System.Drawing.ContentAlignment backgroundImageAlignment, ImageStyle backgroundImageStyle, double opacity)
+    {
+      IPaintable comboBoxButtonBackgroundPaintable;
+      this.SelectComboBoxButtonBackgroundPaintables( uiState, out comboBoxButtonBackgroundPaintable );
+      comboBoxButtonBackgroundPaintable.Paint( graphics, rectangle, foreColor, backColor, opacity );
+    }
+  }
+}

@@ -1,0 +1,299 @@
+using System;
+
+namespace Xceed.Pdf
+{
+	/// <summary>
+	/// Growable array of annotations. When an owner page is set, single-item adds, inserts and
+	/// index assignments also register the annotation with that page's document.
+	/// </summary>
+	public class AnnotCollection
+	{
+		#region data-members
+
+		private Page		_owner;
+		private Annot[]		_buffer;
+		private int			_size;
+		private int			_capacity;
+		private int			_growCapacity;
+
+		#endregion
+
+		#region construtors and destructor
+
+		public AnnotCollection() :
+			this( 10 )
+		{
+		}
+
+		public AnnotCollection( int capacity )
+		{
+			_owner = null;
+			_capacity = capacity;
+			_growCapacity = 0;
+			_buffer = new Annot[capacity];
+			_size = 0;
+		}
+
+		#endregion
+
+		#region public functions
+
+		public Page Owner
+		{
+			get
+			{
+				return _owner;
+			}
+			set
+			{
+				_owner = value;
+			}
+		}
+
+		/// <summary>
+		/// The backing array. Its length is the capacity, and only the first Size slots hold items.
+		/// </summary>
+		public Annot[] Buffer
+		{
+			get
+			{
+				return _buffer;
+			}
+		}
+
+		public int Size
+		{
+			get
+			{
+				return _size;
+			}
+		}
+
+		public int GrowCapacity
+		{
+			get
+			{
+				return _growCapacity;
+			}
+			set
+			{
+				_growCapacity = value;
+			}
+		}
+
+		public Annot this[int index]
+		{
+			get
+			{
+				return _buffer[index];
+			}
+			// Replaces a slot without changing Size. The index must be below the current capacity.
+			set
+			{
+				if ( _owner != null )
+				{
+					_owner.Document.Add( value );
+				}
+				_buffer[index] = value;
+			}
+		}
+
+		/// <summary>
+		/// With GrowCapacity 0 the capacity doubles, e.g. 10 to 20. Otherwise it grows by
+		/// GrowCapacity, e.g. 10 to 15 with a step of 5.
+		/// </summary>
+		private void Grow()
+		{
+			if ( _growCapacity == 0 )
+			{
+				_capacity += _capacity;
+			}
+			else
+			{
+				_capacity += _growCapacity;
+			}
+
+			Annot [] buffer = new Annot[_capacity];
+			for ( int i = 0; i < _size; ++i )
+			{
+				buffer[i] = _buffer[i];
+			}
+			_buffer = buffer;
+		}
+
+		/// <summary>
+		/// Moves items from index onward up by shift slots, last first, so none is overwritten.
+		/// E.g. size 3, index 1, shift 2 moves slot 2 to 4 and slot 1 to 3, giving size 5. Callers
+		/// must grow first.
+		/// </summary>
+		private void ShiftRight( int index, int shift )
+		{
+			int size = 0;
+			while ( _size - size > index )
+			{
+				++size;
+				_buffer[_size + shift - size] = _buffer[_size - size];
+				_buffer[_size - size] = null;
+			}
+			_size += shift;
+		}
+
+		/// <summary>
+		/// Closes a gap by copying the items at index and beyond down by shift. Remove(2) on five
+		/// items copies slots 3 and 4 to 2 and 3, leaving Size 4.
+		/// </summary>
+		private void ShiftLeft( int index, int shift )
+		{
+			int left = index - shift;
+			int right = index;
+			int count = left;
+			int validCount = 0;
+			while ( count < _size )
+			{
+				if ( left >= 0 && left < _size &&
+					 right >= 0 && right < _size )
+				{
+					_buffer[left] = _buffer[right];
+					++validCount;
+				}
+				++left;
+				++right;
+				++count;
+			}
+
+			_size = index - shift + validCount;
+			if ( _size < 0 )
+			{
+				_size = 0;
+			}
+		}
+
+		public int Add( Annot value )
+		{
+			if ( _owner != null )
+			{
+				_owner.Document.Add( value );
+			}
+			if ( _size >= _capacity )
+			{
+				Grow();
+			}
+			_buffer[_size] = value;
+			++_size;
+			return ( _size - 1 );
+		}
+		
+		public void Add( Annot[] buffer )
+		{
+			Add( buffer, 0, buffer.Length );
+		}
+
+		public void Add( Annot[] buffer, int size )
+		{
+			Add( buffer, 0, size );
+		}
+
+		/// <summary>
+		/// The end is clamped to the source length: offset 2 and size 10 on a five-item array copy
+		/// only slots 2 to 4.
+		/// </summary>
+		public void Add( Annot[] buffer, int offset, int size )
+		{
+			int min = offset;
+			int max = buffer.Length; if ( max > ( offset + size ) ) max = offset + size;
+			while ( _size + ( max - min ) > _capacity )
+			{
+				Grow();
+			}
+			while ( min < max )
+			{
+				_buffer[_size] = buffer[min];
+				++_size;
+				++min;
+			}
+		}
+
+		/// <summary>
+		/// An index at or past Size appends at the end instead.
+		/// </summary>
+		public void Insert( Annot value, int index )
+		{
+			if ( index >= _size )
+			{
+				Add( value );
+				return;
+			}
+			
+			if ( _owner != null )
+			{
+				_owner.Document.Add( value );
+			}
+			if ( _size >= _capacity )
+			{
+				Grow();
+			}
+			ShiftRight( index, 1 );
+			_buffer[index] = value;
+		}
+
+		public void Insert( Annot[] buffer, int index )
+		{
+			Insert( buffer, 0, buffer.Length, index );
+		}
+
+		public void Insert( Annot[] buffer, int size, int index )
+		{
+			Insert( buffer, 0, size, index );
+		}
+
+		public void Insert( Annot[] buffer, int offset, int size, int index )
+		{
+			if ( index >= _size )
+			{
+				Add( buffer, offset, size );
+				return;
+			}
+			
+			int min = offset;
+			int max = buffer.Length; if ( max > ( offset + size ) ) max = offset + size;
+			while ( _size + ( max - min ) > _capacity )
+			{
+				Grow();
+			}
+			ShiftRight( index, max - min );
+			while ( min < max )
+			{
+				_buffer[index] = buffer[min];
+				++index;
+				++min;
+			}
+		}
+
+		public void Remove( int index )
+		{
+			ShiftLeft( index + 1, 1 );
+		}
+
+		public void Remove( int index, int count )
+		{
+			ShiftLeft( index + count, count );
+		}
+
+		public void Clear()
+		{
+			for ( int i = 0; i < _size; ++i )
+			{
+				_buffer[i] = null;
+			}
+			_size = 0;
+		}
+
+		#endregion
+
+		#region protected functions
+		#endregion
+
+		#region private functions
+		#endregion
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Xceed.Pdf
+{
+	// **************************************************************************
+	// ** Enum DocumentPermission
+	// **************************************************************************
+
+	[Flags]
+	public enum DocumentPermission
+	{
+		Print					= 1,
+		Modify					= 2,
+		Copy   					= 4,
+		Add						= 8
+	}
+}

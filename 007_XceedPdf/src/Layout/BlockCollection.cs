@@ -1,0 +1,290 @@
+using System;
+
+namespace Xceed.Pdf.Layout
+{
+  /// <summary>
+  /// Growable array of blocks; only the first Size slots are live, later slots may hold stale
+  /// references or nulls.
+  /// </summary>
+  public class BlockCollection
+  {
+    private Block[] _buffer;
+    private int _size;
+    private int _capacity;
+    private int _growCapacity;
+    
+    
+    public BlockCollection()
+      : this(10) // default capacity
+    {
+    }
+    
+    
+    public BlockCollection(int capacity)
+    {
+      _capacity = capacity;
+      _growCapacity = 0;
+      _buffer = new Block[capacity];
+      _size = 0;
+    }
+    
+    
+    /// <summary>
+    /// Exposes the backing array itself, whose Length is the capacity, not Size; writes through it
+    /// bypass Size.
+    /// </summary>
+    public Block[] Buffer
+    {
+      get { return _buffer; }
+    }
+    
+    
+    public int Size
+    {
+      get { return _size;}
+    }
+    
+    
+    public int GrowCapacity
+    {
+      get { return _growCapacity;}
+      set { _growCapacity = value;}
+    }
+    
+    
+    public Block this[int index]
+    {
+      get { return _buffer[index]; }
+      set { _buffer[index] = value; }
+    }
+    
+    
+    /// <summary>
+    /// With GrowCapacity 0 the capacity doubles (10 -&gt; 20 -&gt; 40); otherwise it rises by
+    /// GrowCapacity. A capacity of 0 with GrowCapacity 0 stays 0.
+    /// </summary>
+    private void Grow()
+    {
+      if(_growCapacity == 0)
+      {
+        _capacity += _capacity;
+      }
+      else
+      {
+        _capacity += _growCapacity;
+      }
+      
+      Block[] newBuffer = new Block[_capacity];
+      
+      for(int index = 0; index < _size; index++)
+      {
+        newBuffer[index] = _buffer[index];
+      }
+      
+      _buffer = newBuffer;
+    }
+    
+    
+    /// <summary>
+    /// Moves slots index..Size-1 up by shift, walking from the end so no element is overwritten
+    /// before it is copied. The caller must have grown the buffer to hold Size+shift.
+    /// </summary>
+    private void ShiftRight(int index, int shift)
+    {
+      int sourceIndex = 0;
+      int targetIndex = _size;
+      
+      while(_size-sourceIndex > index)
+      {
+        sourceIndex++;
+        _buffer[targetIndex+shift-sourceIndex] = _buffer[targetIndex-sourceIndex];
+        _buffer[targetIndex-sourceIndex] = null;
+      }
+      
+      _size += shift;
+    }
+    
+    
+    /// <summary>
+    /// Moves the slots from index onward down by shift; copies that would read or write outside
+    /// 0..Size-1 are skipped, and Size is set from what was actually copied, never below 0.
+    /// </summary>
+    private void ShiftLeft(int index, int shift)
+    {
+      int targetIndex = index-shift;
+      int sourceIndex = index;
+      int endIndex = targetIndex;
+      int count = 0;
+      
+      while(endIndex < _size)
+      {
+        if(targetIndex >= 0 && targetIndex < _size && sourceIndex >= 0 && sourceIndex < _size)
+        {
+          _buffer[targetIndex] = _buffer[sourceIndex];
+          count++;
+        }
+        
+        targetIndex++;
+        sourceIndex++;
+        endIndex++;
+      }
+      
+      // Example: Size 5, Remove(1) gives index 2, shift 1; three slots are copied, so Size = 2-1+3
+      // = 4.
+      _size = index-shift+count;
+      
+      if(_size < 0)
+        _size = 0;
+    }
+    
+    
+    /// <summary>
+    /// Returns the slot index of the new item.
+    /// </summary>
+    public int Add(Block value)
+    {
+      if(_size >= _capacity)
+      {
+        Grow();
+      }
+      
+      _buffer[_size] = value;
+      _size++;
+      
+      return _size - 1;
+    }
+    
+    
+    public void Add(Block[] buffer)
+    {
+      Add(buffer, 0, buffer.Length);
+    }
+    
+    
+    public void Add(Block[] buffer, int size)
+    {
+      Add(buffer, 0, size);
+    }
+    
+    
+    /// <summary>
+    /// Copies buffer[offset..offset+size), clipped to the end of buffer; grows repeatedly until
+    /// everything fits.
+    /// </summary>
+    public void Add(Block[] buffer, int offset, int size)
+    {
+      int index = offset;
+      int count = buffer.Length;
+      if(count > offset + size)
+      {
+        count = offset + size;
+      }
+      
+      while(_size+count-index > _capacity)
+      {
+        Grow();
+      }
+      
+      for(; index < count; index++)
+      {
+        _buffer[_size] = buffer[index];
+        _size++;
+      }
+    }
+    
+    
+    /// <summary>
+    /// An index at or past Size appends instead of inserting.
+    /// </summary>
+    public void Insert(Block value, int index)
+    {
+      if(index >= _size)
+      {
+        Add(value);
+        return;
+      }
+      
+      if(_size >= _capacity)
+      {
+        Grow();
+      }
+      
+      ShiftRight(index, 1);
+      _buffer[index] = value;
+    }
+    
+    
+    public void Insert(Block[] buffer, int index)
+    {
+      Insert(buffer, 0, buffer.Length, index);
+    }
+    
+    
+    public void Insert(Block[] buffer, int size, int index)
+    {
+      Insert(buffer, 0, size, index);
+    }
+    
+    
+    /// <summary>
+    /// Same clipping as Add; count-sourceIndex is the number of items actually inserted.
+    /// </summary>
+    public void Insert(Block[] buffer, int offset, int size, int index)
+    {
+      if(index >= _size)
+      {
+        Add(buffer, offset, size);
+        return;
+      }
+      
+      int sourceIndex = offset;
+      int count = buffer.Length;
+      if(count > offset + size)
+      {
+        count = offset + size;
+      }
+      
+      while(_size+count-sourceIndex > _capacity)
+      {
+        Grow();
+      }
+      
+      ShiftRight(index, count-sourceIndex);
+      
+      for(; sourceIndex < count; sourceIndex++)
+      {
+        _buffer[index] = buffer[sourceIndex];
+        index++;
+      }
+    }
+    
+    
+    public void Remove(int index)
+    {
+      ShiftLeft(index+1, 1);
+    }
+    
+    
+    /// <summary>
+    /// Removes count items starting at index by moving the tail down over them.
+    /// </summary>
+    public void Remove(int index, int count)
+    {
+      ShiftLeft(index+count, count);
+    }
+    
+    
+    /// <summary>
+    /// Nulls the live slots so removed blocks are not held by the buffer.
+    /// </summary>
+    public void Clear()
+    {
+      for(int index = 0; index < _size; index++)
+      {
+        _buffer[index] = null;
+      }
+      
+      _size = 0;
+    }
+  }
+}

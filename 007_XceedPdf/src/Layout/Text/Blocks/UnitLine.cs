@@ -1,0 +1,306 @@
+using System;
+using Xceed.Pdf.Layout;
+
+namespace Xceed.Pdf.Layout.Text.Blocks
+{
+	/// <summary>
+	/// One composed line. Width covers every unit on it, while ActiveWidth and ActiveCount cover
+	/// only the part that counts for alignment and excludes trailing separators. Wrapped is set
+	/// when the line ends with an explicit EOL.
+	/// </summary>
+	public class Line : Block
+	{
+		private UnitCollection _units;
+		private Single _indent;
+		private Single _activeWidth;
+		private Int32 _activeCount;
+		private Boolean _wrapped;
+
+		public Line()
+		{
+			_units = new UnitCollection();
+			_indent = 0.0f;
+			_activeWidth = 0.0f;
+			_activeCount = 0;
+			_wrapped = false;
+		}
+
+		public UnitCollection		Units
+		{
+			get{ return _units; }
+		}
+
+		public Single				Indent
+		{
+			get{ return _indent; }
+			set{ _indent = value; }
+		}
+
+		public Single				ActiveWidth
+		{
+			get{ return _activeWidth; }
+			set{ _activeWidth = value; }
+		}
+
+		public Int32				ActiveCount
+		{
+			get{ return _activeCount; }
+			set{ _activeCount = value; }
+		}
+
+		public Boolean				Wrapped
+		{
+			get{ return _wrapped; }
+			set{ _wrapped = value; }
+		} 
+	}
+
+	/// <summary>
+	/// Same growth and shift rules as ImageCollection, applied to lines.
+	/// </summary>
+	public class LineCollection
+	{
+		private Line[] _buffer;
+		private Int32 _size;
+		private Int32 _capacity;
+		private Int32 _growCapacity;
+
+		public LineCollection() : this( 5 )
+		{
+		}
+
+		public LineCollection( Int32 capacity )
+		{
+			_capacity = capacity;
+			_growCapacity = 0;
+			_buffer = new Line[capacity];
+			_size = 0;
+		}
+
+		public Line[]		Buffer
+		{
+			get{ return _buffer; }
+		}
+
+		public Int32		Size
+		{
+			get{ return _size; }
+		}
+
+		public Int32		GrowCapacity
+		{
+			get{ return _growCapacity; }
+			set{ _growCapacity = value; }
+		}
+
+		public Line		this[Int32 index]
+		{
+			get{ return _buffer[index]; }
+			set{ _buffer[index] = value; }
+		}
+
+		/// <summary>
+		/// With GrowCapacity zero the capacity doubles; a starting capacity of zero never grows
+		/// this way.
+		/// </summary>
+		private void Grow()
+		{
+			if( _growCapacity == 0 )
+			{
+				_capacity += _capacity;
+			}
+			else
+			{
+				_capacity += _growCapacity;
+			}
+
+			Line[] newBuffer = new Line[_capacity];
+
+			for( Int32 index = 0 ; index < _size ; index++ )
+			{
+				newBuffer[index] = _buffer[index];
+			}
+
+			_buffer = newBuffer;
+		}
+
+		private void ShiftRight( Int32 index, Int32 shift )
+		{
+			Int32 off = 0;
+
+			while( ( _size - off ) > index )
+			{
+				off++;
+
+				_buffer[_size+shift-off] = _buffer[_size-off];
+				_buffer[_size-off] = null;
+			}
+
+			_size += shift;
+		}
+
+		/// <summary>
+		/// Size becomes index - shift plus the number of entries moved, clamped at zero.
+		/// </summary>
+		private void ShiftLeft( Int32 index, Int32 shift )
+		{
+			Int32 index1 = index - shift;
+			Int32 index2 = index;
+
+			Int32 index3 = index1;
+			Int32 removed = 0;
+
+			while( index3 < _size )
+			{
+				if( ( index1 >= 0 )
+					&& ( index1 < _size )
+					&& ( index2 >= 0 )
+					&& ( index2 < _size ) )
+				{
+					_buffer[index1] = _buffer[index2];
+
+					removed++;
+				}
+
+				index1++;
+				index2++;
+				index3++;
+			}
+
+			_size = ( index - shift ) + removed;
+
+			if( _size < 0 )
+			{
+				_size = 0;
+			}
+		}
+
+		public Int32 Add( Line value )
+		{
+			if( _size >= _capacity )
+			{
+				Grow();
+			}
+
+			_buffer[_size] = value;
+			_size++;
+
+			return ( _size - 1 );
+		}
+
+		public void Add( Line[] buffer )
+		{
+			Add( buffer, 0, buffer.Length );
+		}
+
+		public void Add( Line[] buffer, Int32 size )
+		{
+			Add( buffer, 0, size );
+		}
+
+		public void Add( Line[] buffer, Int32 offset, Int32 size )
+		{
+			Int32 count = buffer.Length;
+			Int32 copied = offset;
+
+			if( count > ( offset + size ) )
+			{
+				count = offset + size;
+			}
+
+			while( ( _size + count - copied ) > _capacity )
+			{
+				Grow();
+			}
+
+			for( ; copied < count ; copied++ )
+			{
+				_buffer[_size] = buffer[copied];
+				_size++;
+			}
+		}
+
+		public void Insert( Line value, Int32 index )
+		{
+			if( index >= _size )
+			{
+				Add( value );
+
+				return ;
+			}
+
+			if( _size >= _capacity )
+			{
+				Grow();
+			}
+
+			ShiftRight( index, 1 );
+
+			_buffer[index] = value;
+		}
+
+		public void Insert( Line[] buffer, Int32 index )
+		{
+			Insert( buffer, 0, buffer.Length, index );
+		}
+
+		public void Insert( Line[] buffer, Int32 size, Int32 index )
+		{
+			Insert( buffer, 0, size, index );
+		}
+
+		/// <summary>
+		/// An index past the end appends. Otherwise a gap is opened at index and filled with
+		/// buffer[offset .. offset+size).
+		/// </summary>
+		public void Insert( Line[] buffer, Int32 offset, Int32 size, Int32 index )
+		{
+			if( index >= _size )
+			{
+				Add( buffer, offset, size );
+
+				return ;
+			}
+
+			Int32 count = buffer.Length;
+			Int32 inserted = offset;
+
+			if( count > ( offset + size ) )
+			{
+				count = offset + size;
+			}
+
+			while( ( _size + count - inserted ) > _capacity )
+			{
+				Grow();
+			}
+
+			ShiftRight( index, count - inserted );
+
+			for( ; inserted < count ; inserted++ )
+			{
+				_buffer[index] = buffer[inserted];
+				index++;
+			}
+		}
+
+		public void Remove( Int32 index )
+		{
+			ShiftLeft( index + 1, 1 );
+		}
+
+		public void Remove( Int32 index, Int32 count )
+		{
+			ShiftLeft( index + count, count );
+		}
+
+		public void Clear()
+		{
+			for( Int32 index = 0 ; index < _size ; index++ )
+			{
+				_buffer[index] = null;
+			}
+			_size = 0;
+		}
+	}
+}

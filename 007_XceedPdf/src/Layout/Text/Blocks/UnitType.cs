@@ -1,0 +1,14 @@
+namespace Xceed.Pdf.Layout.Text.Blocks
+{
+	// **************************************************************************
+	// ** Enum UnitType
+	// **************************************************************************
+
+	public enum UnitType
+	{
+		Default,
+		Word,
+		Separator,
+		Image
+	}
+}

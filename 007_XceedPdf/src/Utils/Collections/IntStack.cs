@@ -1,0 +1,90 @@
+using System;
+
+namespace Xceed.Pdf.Utils.Collections
+{
+	/// <summary>
+	/// Array-backed stack of ints; the buffer also allows indexed access from the bottom.
+	/// </summary>
+	public class IntStack
+	{
+		private int[] _buffer;
+		private int _size;
+		private int _capacity;
+		private int _growCapacity;
+
+		public IntStack() : this(10)
+		{
+		}
+
+		public IntStack(int capacity)
+		{
+			_capacity = capacity;
+			_growCapacity = 0;
+			_buffer = new int[capacity];
+			_size = 0;
+		}
+
+		public int[] Buffer { get { return _buffer; } }
+
+		public int Size { get { return _size; } }
+		/// <summary>
+		/// 0 means double the capacity on each grow; otherwise capacity grows by this amount.
+		/// </summary>
+		public int GrowCapacity { get { return _growCapacity; } set { _growCapacity = value; } }
+
+		public int this[int index]
+		{
+			get { return _buffer[index]; }
+			set { _buffer[index] = value; }
+		}
+
+		/// <summary>
+		/// A starting capacity of 0 stays 0 when doubled, so Push would then write past the end.
+		/// </summary>
+		private void Grow()
+		{
+			if (_growCapacity == 0)
+				_capacity = _capacity + _capacity;
+			else
+				_capacity = _capacity + _growCapacity;
+
+			int[] temp = new int[_capacity];
+			for (int index = 0; index < _size; index++)
+				temp[index] = _buffer[index];
+			_buffer = temp;
+		}
+
+		public int Push(int value)
+		{
+			if (_size >= _capacity)
+				Grow();
+			_buffer[_size] = value;
+			_size++;
+			return _size - 1;
+		}
+
+		public int Pop()
+		{
+			if (_size > 0)
+			{
+				_size--;
+				return _buffer[_size];
+			}
+			else
+				return 0;
+		}
+
+		public int Peek()
+		{
+			if (_size > 0)
+				return _buffer[(_size - 1)];
+			else
+				return 0;
+		}
+
+		public void Clear()
+		{
+			_size = 0;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Xceed.Pdf.Utils.WMF
+{
+	// **************************************************************************
+	// ** Interface IFontMapper
+	// **************************************************************************
+
+	public interface IFontMapper
+	{
+		// METHODS
+		string Map( string name );
+	}
+}

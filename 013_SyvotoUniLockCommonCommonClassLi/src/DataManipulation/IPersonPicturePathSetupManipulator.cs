@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Base;
+using Syvoto.UniLock.Common.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+
+namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation
+{
+    /// <summary>
+    /// Uses the same DomPersonMasterFieldSetup type as the search name setup, but is stored through
+    /// its own manipulator.
+    /// </summary>
+    public interface IPersonPicturePathSetupManipulator
+
+    {
+        UniLockDBResult Save(List<DomPersonMasterFieldSetup> picturePathSetups,
+            dbSessionInfo sessionInfo, bool saveToLog = true, bool showLog = true);
+
+        UniLockDBResult Load(out List<DomPersonMasterFieldSetup> picturePathSetups);
+
+    }
+
+}

@@ -1,0 +1,21 @@
+#region Using
+
+using Syvoto.RentaLio.Common.PollerCommunication.Communication.Driver;
+
+#endregion
+
+namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DialupUnit
+{
+    /// <summary>
+    /// A plain Hayes modem unit. All of its behaviour comes from LocalityDialupModem.
+    /// </summary>
+    public class LocalityDialupUnitHayesModem : LocalityDialupModem, ILocalityDialupUnit
+    {
+        #region Constructors
+        public LocalityDialupUnitHayesModem(IPollerDriver connectionDriver)
+            : base(connectionDriver)
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,21 @@
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
+{
+	/// <summary>
+	/// Unknown and None share 0x00; the other codes are wire values.
+	/// </summary>
+	public enum CV61Command
+	{
+		Unknown 					= 0x00,
+		None 						= 0x00,
+		ProductNameRequest 			= 0x11,
+		ProductNameResponse 		= 0x12,
+		DataCountersRequest 		= 0x13,
+		DataCountersResponse 		= 0x14,
+		AccessCode					= 0x15,
+		AccessCodeStatus			= 0x16,
+		TransmitToLs10 				= 0xA0,
+		DialCommand 				= 0xA1,
+		InitString 					= 0xA2,
+		Connect 					= 0xA3
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+using Syvoto.Common;
+using Syvoto.CommonTypes.Publisher;
+using Syvoto.CommonTypes.Subscriber;
+using Syvoto.SharedLibrary;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.LastData;
+using Syvoto.UniLock.Common.PollerCommunication.DataPacket;
+
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.Driver.Obsolete
+{
+    /// <summary>
+    /// Derives from PollerDriverTCP and adds no members, so all behaviour comes from the base
+    /// driver; this type contributes only a distinct type name.
+    /// </summary>
+    public class PollerDriverCV72v2 : PollerDriverTCP
+    {
+        public PollerDriverCV72v2()
+        {
+
+        }
+    }
+}

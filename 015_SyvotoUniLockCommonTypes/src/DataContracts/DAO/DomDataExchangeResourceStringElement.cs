@@ -1,0 +1,17 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
+{
+	using System.Runtime.Serialization;
+
+	/// <summary>
+	/// Represent a data exchange resource element of type String
+	/// </summary>
+	[DataContract(Namespace = "http://syvoto.dk/datacontracts/2010/02/03")]
+	public class DomDataExchangeResourceStringElement: DomDataExchangeResourceElement
+	{
+		/// <summary>
+		/// Gets or sets the value of the data exchange resource element
+		/// </summary>
+		[DataMember]
+		public string Value { get; set; }
+	}
+}

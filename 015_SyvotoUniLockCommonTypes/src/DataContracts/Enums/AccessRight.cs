@@ -1,0 +1,40 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    /// <summary>
+    /// Null (0) is the default and is kept apart from None (1), so an unset right can be told from
+    /// an explicit lack of rights.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum AccessRight
+    {
+        /// <summary>
+        /// Zero, so an uninitialised field reads as Null.
+        /// </summary>
+        [EnumMember]
+        Null = 0,
+
+        [EnumMember]
+        None = 1,
+
+        [EnumMember]
+        Limited = 2,
+
+        /// <summary>
+        /// Lies between Limited and All in numeric value.
+        /// </summary>
+        [EnumMember]
+        MixedRights = 3,
+
+        [EnumMember]
+        All = 4,
+
+        /// <summary>
+        /// Man bliver betragtet som operatoren, ret i forhold til OpeartorAccess'en
+        /// </summary>
+        [EnumMember]
+        AsOperator = 5
+    }
+}

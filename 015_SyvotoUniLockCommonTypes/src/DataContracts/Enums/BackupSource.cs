@@ -1,0 +1,37 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Members after Unknown are numbered implicitly: Manual 1, Scheduled 2, System 3. Inserting a
+    /// member shifts later values.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum BackupSource
+    {
+        /// <summary>
+        /// Profile saved by unknown
+        /// </summary>
+        [EnumMember]
+        Unknown = 0,
+        
+        /// <summary>
+        /// Saved by operator
+        /// </summary>
+        [EnumMember]
+        Manual,
+        
+        /// <summary>
+        /// Scheduled save
+        /// </summary>
+        [EnumMember]
+        Scheduled,
+        
+        /// <summary>
+        /// Uni-Lock Sentinel 
+        /// </summary>
+        [EnumMember]
+        System
+    }
+}

@@ -1,0 +1,18 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// BackupInterval is implicitly 2; there is no zero member.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum BackupType
+    {
+        [EnumMember]
+        BackupDaily = 1,
+        
+        [EnumMember]
+        BackupInterval 
+    }
+}

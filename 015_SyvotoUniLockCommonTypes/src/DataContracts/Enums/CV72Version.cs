@@ -1,0 +1,30 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Selects the pin assignment of a CV72; V2 is implicitly 2.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum CV72Version
+    {
+        /// <summary>
+        /// Unknown CV72 version
+        /// </summary>
+        [EnumMember]
+        Unknown = 0,
+
+        /// <summary>
+        /// V1 pin assinment
+        /// </summary>
+        [EnumMember]
+        V1 = 1,
+
+        /// <summary>
+        /// V2 pin assingment
+        /// </summary>
+        [EnumMember]
+        V2
+    }
+}

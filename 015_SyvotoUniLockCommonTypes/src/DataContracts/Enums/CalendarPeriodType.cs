@@ -1,0 +1,55 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Weekdays run Monday 1 to Sunday 7, and special days A to F run 8 to 13. Reordering changes
+    /// the values.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum CalendarPeriodType
+    {
+        [EnumMember]
+        NormalDay = 0,
+
+        [EnumMember]
+        Monday,
+
+        [EnumMember]
+        Tuesday,
+
+        [EnumMember]
+        Wednesday,
+
+        [EnumMember]
+        Thursday,
+
+        [EnumMember]
+        Friday,
+
+        [EnumMember]
+        Saturday,
+
+        [EnumMember]
+        Sunday,
+
+        [EnumMember]
+        SpecialDayA,
+
+        [EnumMember]
+        SpecialDayB,
+
+        [EnumMember]
+        SpecialDayC,
+
+        [EnumMember]
+        SpecialDayD,
+
+        [EnumMember]
+        SpecialDayE,
+
+        [EnumMember]
+        SpecialDayF
+    }
+}

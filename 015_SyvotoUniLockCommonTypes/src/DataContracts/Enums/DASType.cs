@@ -1,0 +1,23 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Matches the poller methods: Local acts on the own circuit, DASGroup on a group. Implicit
+    /// values 1 and 2.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1819:PropertiesShouldNotReturnArrays")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum DASType
+    {
+        [EnumMember]
+        None = 0,
+
+        [EnumMember]
+        Local,
+
+        [EnumMember]
+        DASGroup
+    }
+}

@@ -1,0 +1,24 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Stored as a ushort; the implicit values are 0 to 3.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum ExportDriverTestResult : ushort
+    {
+        [EnumMember]
+        Unknown = 0,
+
+        [EnumMember]
+        OK,
+
+        [EnumMember]
+        Failed,
+
+        [EnumMember]
+        AccessDenied
+    }
+}

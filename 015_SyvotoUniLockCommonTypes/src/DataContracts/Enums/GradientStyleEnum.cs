@@ -1,0 +1,26 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Starts at 1; a default 0 maps to no style.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1819:PropertiesShouldNotReturnArrays")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum GradientStyleEnum
+    {
+        [EnumMember]
+        Horizontal = 1, 
+
+        [EnumMember]
+        Vertical = 2, 
+
+        [EnumMember]
+        Diagonal = 3, 
+
+        // Øverste højre hjørne mod nederste venstre hjørne.
+        [EnumMember]
+        Center = 4 // Ydre del mod center
+    }
+}

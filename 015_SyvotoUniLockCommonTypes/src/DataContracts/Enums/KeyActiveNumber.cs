@@ -1,0 +1,34 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// CarryOver is -1 and lies below None; the key numbers follow as 1 to 4.
+    /// </summary>
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")]
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1819:PropertiesShouldNotReturnArrays")]
+    [DataContract(Namespace = ContractConstants.ProductionContractNameSpace)]
+    public enum KeyActiveNumber : int
+    {
+        /// <summary>
+        /// Negative, so an unsigned field cannot hold it.
+        /// </summary>
+        [EnumMember]
+        CarryOver = -1,
+
+        [EnumMember]
+        None = 0,
+
+        [EnumMember]
+        Normal,
+
+        [EnumMember]
+        KeyNumberTwo,
+
+        [EnumMember]
+        KeyNumberThree,
+
+        [EnumMember]
+        KeyNumberFour
+    }
+}

@@ -1,0 +1,11 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    /// <summary>
+    /// Not a data contract; DeleteThenAdd is 0 and is the default.
+    /// </summary>
+    public enum KeyCreationMode
+    {
+        DeleteThenAdd,
+        AddToExisting
+    }
+}

@@ -1,0 +1,31 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    /// <summary>
+    ///     Describes a kind of progress
+    /// </summary>
+    [DataContract(Namespace = "http://datacontracts.example/2010/02/03")]
+    public enum ProgressType
+    {
+        /// <summary>
+        ///     Backup operation
+        /// </summary>
+        [EnumMember] Backup = 0,
+
+        /// <summary>
+        ///     Validation of a backup folder
+        /// </summary>
+        [EnumMember] ValidateFolder,
+
+        /// <summary>
+        ///     Verfication of a backup
+        /// </summary>
+        [EnumMember] Verify,
+
+        /// <summary>
+        ///     Restore of a backup
+        /// </summary>
+        [EnumMember] Restore
+    }
+}

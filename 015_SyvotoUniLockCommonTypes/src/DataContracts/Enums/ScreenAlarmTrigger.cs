@@ -1,0 +1,32 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    /// <summary>
+    ///     Describes alarm triggers
+    /// </summary>
+    [DataContract(Namespace = "http://datacontracts.example/2010/02/03")]
+    public enum ScreenAlarmTrigger
+    {
+        /// <summary>An undefined alarm trigger</summary>
+        [EnumMember] Unknown = 0,
+
+        /// <summary>Wrong pin code alarm</summary>
+        [EnumMember] WrongPinCode = 1,
+
+        /// <summary>Key rejected alarm</summary>
+        [EnumMember] KeyRejected = 2,
+
+        /// <summary>Door not closed alarm</summary>
+        [EnumMember] DoorNotclosed = 3,
+
+        /// <summary>Door is forced open</summary>
+        [EnumMember] DoorForcedOpen = 4,
+
+        /// <summary>Batteryfallback has occured</summary>
+        [EnumMember] ChangeAcDc = 5,
+
+        /// <summary>Five wrong pincodes has been entered</summary>
+        [EnumMember] WrongPinCodeMultiple = 6
+    }
+}

@@ -1,0 +1,17 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    /// <summary>
+    ///     Search enumerations for KPunkts
+    /// </summary>
+    public enum SearchKPunktEnum
+    {
+        /// <summary>Search all kpunkts</summary>
+        All = 0,
+
+        /// <summary>Search one single kpunkt</summary>
+        Single = 1,
+
+        /// <summary>Search for a group of kpunkts</summary>
+        Group = 2
+    }
+}

@@ -1,0 +1,60 @@
+using System.Runtime.Serialization;
+using System.ServiceModel;
+using SyvotoSec;
+using Syvoto.UniLock.Common.Types.Helper;
+
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+	/// <summary>
+	/// The numeric value of each level reads as two hex digits, so Level_12 is 0x12 = 18. A new
+	/// level must follow the same pattern, and existing values must stay as they are because they
+	/// travel as numbers.
+	/// </summary>
+	[DataContract(Namespace = Constants.DataContractNameSpaceString)]
+	public enum SecurityLevelType
+	{
+		[EnumMember]
+		Level_00 = 0,	// 0 decimal = 00 Hex
+			
+		[EnumMember]
+		Level_01 = 1,	// 1 decimal = 01 Hex
+
+		[EnumMember]
+		Level_10 = 16,	// 16 decimal = 10 Hex
+
+		[EnumMember]
+		Level_11 = 17,	// 17 decimal = 11 Hex
+		
+		[EnumMember]
+		Level_12 = 18,	// 18 decimal = 12 Hex
+
+		[EnumMember]
+		Level_20 = 32,	// 32 decimal = 20 Hex
+
+		[EnumMember]
+		Level_21 = 33,	// 33 decimal = 21 Hex
+
+		[EnumMember]
+		Level_22 = 34,	// 34 decimal = 22 Hex
+
+		[EnumMember]
+		Level_30 = 48,	// 48 decimal = 30 Hex
+
+		[EnumMember]
+		Level_31 = 49,	// 49 decimal = 31 Hex
+
+		[EnumMember]
+		Level_32 = 50,	// 50 decimal = 32 Hex
+
+		[EnumMember]
+		Level_40 = 64,	// 64 decimal = 40 Hex
+		
+		[EnumMember]
+		Level_41 = 65	// 65 decimal = 41 Hex
+	};
+
+
+
+
+}

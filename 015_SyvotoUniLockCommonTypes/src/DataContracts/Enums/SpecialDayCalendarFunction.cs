@@ -1,0 +1,18 @@
+using System.Runtime.Serialization;
+using System.ServiceModel;
+using SyvotoSec;
+using Syvoto.UniLock.Common.Types.Helper;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+	/// <summary>
+	/// SpecialDay = 4 matches UseSpecialday = 4 in the timetable function enums. The value should
+	/// stay aligned with them.
+	/// </summary>
+	[DataContract(Namespace = Constants.DataContractNameSpaceString)]
+	public enum SpecialDayCalendarFunction
+	{
+		[EnumMember]
+		SpecialDay = 4
+	};
+}

@@ -1,0 +1,458 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+	using System;
+	using System.Runtime.Serialization;
+		
+	#region LocalityConnectionType
+	/// <summary>
+	/// Every enum marked this way travels as a WCF data contract under this namespace URI. Client
+	/// and server must use the same URI, so changing it on one side breaks deserialization of every
+	/// type that uses it.
+	/// </summary>
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum LocalityConnectionType
+	{
+		/// <summary>
+		/// DataContractSerializer writes enum members by name, so renaming a member breaks peers
+		/// built against the old name. A value with no matching member cannot be serialized.
+		/// </summary>
+		[EnumMember] Unknown = -1,
+		[EnumMember] RS232 = 0,
+		[EnumMember] HayesModem = 1,
+		[EnumMember] Ethernet = 2,
+		[EnumMember] USB = 3,
+		[EnumMember] CV17 = 4,
+	}
+	#endregion
+	#region LogSearchFieldSystemType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum LogSearchFieldSystemType
+	{
+		/// <summary>
+		/// Numbering starts at 1, so default(LogSearchFieldSystemType), which is 0, is not a member
+		/// and cannot be serialized.
+		/// </summary>
+		[EnumMember] String = 1,
+		[EnumMember] Integer = 2,
+		[EnumMember] Datetime = 3,
+		[EnumMember] NotUsed = 4,
+		[EnumMember] Long = 5,
+	}
+	#endregion
+	#region LogType
+	[DataContract(Namespace="http://vendor.example/datacontracts/2010/02/03")]
+	public enum LogType
+	{
+		[EnumMember] Unknown = 0,
+		[EnumMember] ControlPoint = 1,
+		[EnumMember] PC = 2,
+		[EnumMember] Operator = 3,
+	}
+	#endregion
+	#region LogValueType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum LogValueType
+	{
+		[EnumMember] Unknown = 0,
+		[EnumMember] String = 1,
+		[EnumMember] Image = 2,
+		[EnumMember] ImageText = 3,
+	}
+	#endregion
+	#region LoginStatus
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum LoginStatus
+	{
+		/// <summary>
+		/// Values are implicit: OK = 0 through EnvironmentInitializationError = 4. Inserting a
+		/// member shifts every value after it.
+		/// </summary>
+		[EnumMember]
+		OK,
+		[EnumMember]
+		InvalidUserCredentials,
+		[EnumMember]
+		InvalidServerCredentials,
+		[EnumMember]
+		UnhandledException,
+		[EnumMember]
+		EnvironmentInitializationError
+	}
+	#endregion
+	#region MasterDataFieldNumber
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum MasterDataFieldNumber : byte
+	{
+		[EnumMember] None = 0,
+		/// <summary>
+		/// Implicit numbering continues from None, so Field01 = 1 through Field20 = 20. The
+		/// explicit values 199 and 200 leave 21..198 unused.
+		/// </summary>
+		[EnumMember] Field01,
+		[EnumMember] Field02,
+		[EnumMember] Field03,
+		[EnumMember] Field04,
+		[EnumMember] Field05,
+		[EnumMember] Field06,
+		[EnumMember] Field07,
+		[EnumMember] Field08,
+		[EnumMember] Field09,
+		[EnumMember] Field10,
+		[EnumMember] Field11,
+		[EnumMember] Field12,
+		[EnumMember] Field13,
+		[EnumMember] Field14,
+		[EnumMember] Field15,
+		[EnumMember] Field16,
+		[EnumMember] Field17,
+		[EnumMember] Field18,
+		[EnumMember] Field19,
+		[EnumMember] Field20,
+		[EnumMember] ActiveDirectoryObjectGuid = 199,
+		[EnumMember] Image = 200,
+	}
+	#endregion
+	#region ObjectChangedEvent
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum ObjectChangedEvent : byte
+	{
+		[EnumMember] Created = 1,
+		[EnumMember] Updated,
+		[EnumMember] Deleted,
+	}
+	#endregion
+	#region OnvifCreator
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum OnvifCreator
+	{
+		[EnumMember]
+		CreateManually = 1,
+		[EnumMember]
+		SearchAndCreate = 2
+	}
+	#endregion
+	#region OperatorAuthenticationType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum OperatorAuthenticationType
+	{
+		/// <summary>
+		/// Windows = 1 and WindowsCurrentUser = 2 follow by implicit numbering.
+		/// </summary>
+		[EnumMember]
+		Basic = 0,
+		[EnumMember]
+		Windows,
+		[EnumMember]
+		WindowsCurrentUser,
+	}
+	#endregion
+	#region OperatorGroupType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum OperatorGroupType
+	{
+		[EnumMember]
+		BuiltIn = -1,
+		[EnumMember]
+		UniLock = 0,
+		[EnumMember]
+		System
+	}
+	#endregion
+	#region OperatorLogChangeType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum OperatorLogChangeType
+	{
+		/// <summary>
+		/// The members are numbered 0..5 in declaration order, with Undefined = 0 as the default.
+		/// </summary>
+		[EnumMember]
+		Undefined,
+		[EnumMember]
+		Created,
+		[EnumMember]
+		Changed,
+		[EnumMember]
+		Deleted,
+		[EnumMember]
+		LoggedIn,
+		[EnumMember]
+		LoggedOut,
+	}
+	#endregion
+	#region OperatorLoginErrorCodes
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum OperatorLoginErrorCodes
+	{
+		/// <summary>
+		/// The members are numbered 0..11 in declaration order. Unknown = 0 is the default.
+		/// </summary>
+		[EnumMember]
+		Unknown,
+		[EnumMember]
+		ObjectNotFound,
+		[EnumMember]
+		InvalidCredentials,
+		[EnumMember]
+		InvalidLogonHours,
+		[EnumMember]
+		InvalidWorkstation,
+		[EnumMember]
+		PasswordExpired,
+		[EnumMember]
+		AccountDisabled,
+		[EnumMember]
+		AccountExpired,
+		[EnumMember]
+		PasswordMustChange,
+		[EnumMember]
+		AccountLocked,
+		[EnumMember]
+		ServerNoResponse,
+		[EnumMember]
+		ExceededMembershipLimitPerUser
+	}
+	#endregion
+	#region OperatorType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum OperatorType
+	{
+		[EnumMember]
+		BuiltIn = -1,
+		[EnumMember]
+		UniLock = 0,
+		[EnumMember]
+		ActiveDirectory = 1,
+		[EnumMember]
+		System = 2
+	}
+	#endregion
+	#region OutReaderFunction
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum OutReaderFunction
+	{
+		[EnumMember]
+		BuyTimeAndUnlock	= 0,
+		[EnumMember]
+		NoBuyTime			= 1,
+		[EnumMember]
+		NoUnlock			= 2
+	}
+	#endregion
+	#region PLThreadServiceState
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum PLThreadServiceState
+	{
+		[EnumMember]
+		Online = 0,
+		[EnumMember]
+		SQlServerOffline = 1
+	}
+	#endregion
+	#region PeriodStatus
+	/// <summary>
+	/// Unlike the other enums in this file, this one has no DataContract or EnumMember attributes.
+	/// Its values are implicit: Unknown = 0, Invalid = 1, Expired = 2, Pending = 3, Active = 4.
+	/// </summary>
+	public enum PeriodStatus
+	{
+		Unknown = 0,
+		Invalid,
+		Expired,
+		Pending,
+		Active
+	}
+	#endregion
+	#region PersonAccessRightType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum PersonAccessRightType
+	{
+		[EnumMember]
+		Direct = 0,
+		[EnumMember]
+		Group
+	}
+	#endregion
+	#region PersonUniqueField
+	[DataContract(Namespace="http://vendor.example/datacontracts/2010/02/03")]
+	public enum PersonUniqueField
+	{
+		/// <summary>
+		/// The values are explicit and contiguous from 0 to 20, so inserting a member means
+		/// renumbering the ones after it.
+		/// </summary>
+		[EnumMember] DatabaseOID		= 0,
+		[EnumMember] SearchName			= 1,
+		[EnumMember] FirstName			= 2,
+		[EnumMember] LastName			= 3,
+		[EnumMember] KeyCode			= 4,
+		[EnumMember] StamdataField01	= 5,
+		[EnumMember] StamdataField02	= 6,
+		[EnumMember] StamdataField03	= 7,
+		[EnumMember] StamdataField04	= 8,
+		[EnumMember] StamdataField05	= 9,
+		[EnumMember] StamdataField06	= 10,
+		[EnumMember] StamdataField07	= 11,
+		[EnumMember] StamdataField08	= 12,
+		[EnumMember] StamdataField09	= 13,
+		[EnumMember] StamdataField10	= 14,
+		[EnumMember] StamdataField11	= 15,
+		[EnumMember] StamdataField12	= 16,
+		[EnumMember] StamdataField13	= 17,
+		[EnumMember] PinCode			= 18,
+		[EnumMember] ActiveDirectoryObjectGuid = 19,
+		[EnumMember] Guid				= 20,
+	}
+	#endregion
+	#region PollerEventNumber
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum PollerEventNumber
+	{
+		[EnumMember]
+		None = 0,
+		[EnumMember]
+		PollControlUnit = 1,
+		[EnumMember]
+		CheckControlUnit = 2,
+		[EnumMember]
+		CheckLocality = 3,
+		[EnumMember]
+		PollerWaiting = 4,
+		[EnumMember]
+		SendingPCTime = 5,
+		[EnumMember]
+		SendMessage = 6,
+		[EnumMember]
+		WrongEncryption = 7,
+		[EnumMember]
+		WrongAccessCode = 8
+	}
+	#endregion
+	#region PollerMessageType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum PollerMessageType
+	{
+		[EnumMember]
+		Undefined = 0,
+		[EnumMember]
+		RemovePerson,
+		[EnumMember]
+		AddPerson,
+		[EnumMember]
+		RemoveAllPersons,
+		[EnumMember]
+		SendTimeTable,
+		[EnumMember]
+		SendAllTimetables,
+		[EnumMember]
+		SendEmptyTimetable,
+		[EnumMember]
+		SendSecurityLevelTimetable,
+		[EnumMember]
+		SendSpecialDayCalendar,
+		[EnumMember]
+		SendTimetableException,
+		[EnumMember]
+		SendSecurityLevelException,
+		[EnumMember]
+		SendDrift,
+		[EnumMember]
+		SendAllKeys,
+		[EnumMember]
+		ActivateOutput,
+		[EnumMember]
+		ArmAlarm,
+		[EnumMember]
+		UnarmAlarm,
+		[EnumMember]
+		UnlockDoor,
+		[EnumMember]
+		ResetControlPoint,
+		[EnumMember]
+		DeactivateOutput,
+		[EnumMember]
+		ArmAlarmTimed,
+		[EnumMember]
+		InstallFirmware,
+		[EnumMember]
+		UploadFirmwareQuickly,
+		[EnumMember]
+		SendDeleteAndAddTimeTable
+	}
+	#endregion
+	#region PollerModuleState
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum PollerModuleState
+	{
+		[EnumMember]
+		Starting = 0,
+		[EnumMember]
+		Started,
+		[EnumMember]
+		Pausing,
+		[EnumMember]
+		Paused,
+		[EnumMember]
+		Stopping,
+		[EnumMember]
+		Stopped,
+		[EnumMember]
+		Unknown
+	}
+	#endregion
+	#region PollerProgramFunction
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum PollerProgramFunction
+	{
+		[EnumMember]
+		None				= 0,
+		[EnumMember]
+		BackupFolderManual	= 1,
+		[EnumMember]
+		BackupFolderAutomatic = 2,
+		[EnumMember]
+		PictureFolder = 3,
+		[EnumMember]
+		ImportChannel1 = 4,
+		[EnumMember]
+		ImportChannel2 = 5,
+		[EnumMember]
+		ImportChannel3 = 6,
+		[EnumMember]
+		ImportChannel4 = 7,
+		[EnumMember]
+		ExportChannel1 = 8,
+		[EnumMember]
+		ExportChannel2 = 9,
+		[EnumMember]
+		ExportChannel3 = 10,
+		[EnumMember]
+		ExportChannel4 = 11,
+	}
+	#endregion
+	#region PollerStateChangeType
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum PollerStateChangeType
+	{
+		[EnumMember]
+		Start = 1,
+		[EnumMember]
+		Stop
+	}
+	#endregion
+	#region PollerStatusEnum
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	public enum PollerStatusEnum
+	{
+		[EnumMember]
+		Running = 0,
+		[EnumMember]
+		DatabaseOnNewMachine = 1,
+		[EnumMember]
+		LicenseExpired = 2,
+		[EnumMember]
+		UserStoppedPolling = 3,
+		[EnumMember]
+		ErrorSavingLog = 4
+	}
+	#endregion
+}

@@ -1,0 +1,20 @@
+using SyvotoSec;
+using Syvoto.UniLock.Common.Types.Helper;
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+	/// <summary>
+	/// Update = 0 is the default, so a value that was never set reads as Update rather than None.
+	/// </summary>
+	[DataContract(Namespace = Constants.DataContractNameSpaceString)]
+	public enum UpdateOrInsert
+	{
+		[EnumMember]
+		Update,
+		[EnumMember]
+		Insert,
+		[EnumMember]
+		None
+	}
+}

@@ -1,0 +1,28 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    /// <summary>
+    /// Running state of the Web API; the values are serialized, so existing numbers must not be
+    /// renumbered.
+    /// </summary>
+    [DataContract(Namespace = "http://syvoto.dk/datacontracts/2010/02/03")]
+    public enum WebAPIStatus
+    {
+        [EnumMember]
+        Unknown = 0,
+        [EnumMember]
+        Running = 1,
+        /// <summary>
+        /// The WithInfo states pair with a WebAPIStatusReason that explains them.
+        /// </summary>
+        [EnumMember]
+        RunningWithInfo = 2,
+        [EnumMember]
+        Restarting = 3,
+        [EnumMember]
+        Stopped = 4,
+        [EnumMember]
+        StoppedWithInfo = 5
+    }
+}

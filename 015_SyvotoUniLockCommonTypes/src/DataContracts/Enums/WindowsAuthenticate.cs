@@ -1,0 +1,21 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
+{
+    /// <summary>
+    /// Authentication mode used for a connection; serialized, so the numbers are part of the
+    /// contract.
+    /// </summary>
+    [DataContract(Namespace = "http://syvoto.dk/datacontracts/2010/02/03")]
+    public enum WindowsAuthenticate
+    {
+        [EnumMember]
+        None = 0,
+        [EnumMember]
+        Basic = 1,
+        [EnumMember]
+        Windows = 2,
+        [EnumMember]
+        WindowsCurrentUser = 3
+    }
+}

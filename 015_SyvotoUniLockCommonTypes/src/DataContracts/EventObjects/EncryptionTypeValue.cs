@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
+{
+    /// <summary>
+    /// Selects which secret is meant: the access code or the encryption key.
+    /// </summary>
+    [DataContract(Namespace = "http://syvoto.dk/datacontracts/2010/02/03")]
+    public enum EncryptionTypeValue
+    {
+        [EnumMember]
+        AccessCode = 0,
+        [EnumMember]
+        EncryptionKey = 1
+    }
+}

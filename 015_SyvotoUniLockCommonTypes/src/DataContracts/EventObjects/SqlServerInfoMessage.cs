@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+using Syvoto.UniLock.Common.Types.LiveDataTypes.PollerDevices;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects {
+    /// <summary>
+    /// Event data sent to client windows about the SQL Server version.
+    /// </summary>
+    [DataContract(Namespace = DatacontractNameSpaces.DataContractNamespaceRoot)]
+    public class SqlServerInfoMessage : IPollerEventDataContainer {
+        [DataMember]
+        public bool Obsolete { get; set; }
+
+        [DataMember]
+        public string VersionName { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
+{
+    /// <summary>
+    /// Datetime log element ids; each must match its table entry and stay in the 10xxx range.
+    /// </summary>
+    [DataContract(Namespace = "http://syvoto.dk/datacontracts/2010/02/03")]
+    public enum ElementDatetimeValues
+    {
+        [EnumMember]
+        UnKnown = 0,
+
+        [EnumMember]
+        ControlPoint = 10001,
+
+        [EnumMember]
+        OperatorDisarmTime = 10002,
+
+        [EnumMember]
+        ProgramRevision = 10003,
+
+        [EnumMember]
+        WebAPICertificateExpireDate = 10004
+
+        // Values and the same number in BEE_LOG_STATID_ElementDateTime table)
+        // in 10xxx range
+    }
+}

@@ -1,0 +1,128 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
+{
+    /// <summary>
+    /// Number log element ids in the 30xxx range, matching the number element table. 30027 is
+    /// unused; new entries should start after 30038 so stored logs keep their meaning.
+    /// </summary>
+    [DataContract(Namespace = "http://syvoto.dk/datacontracts/2010/02/03")]
+    public enum ElementNumberValues
+    {
+        [EnumMember]
+        UnKnown = 0,
+
+        [EnumMember]
+        ProgramBuild = 30001,
+
+        [EnumMember]
+        ProgramVersion = 30002,
+
+        [EnumMember]
+        ControlPointLid = 30003,
+        
+        [EnumMember]
+        KeyCode = 30004,
+                
+        [EnumMember]
+        ControlPointSecurityLevel = 30005,
+
+        [EnumMember]
+        KPunktLogDASTimerTime = 30006,
+
+        [EnumMember]
+        ChecksumPC = 30007,
+
+        [EnumMember]
+        ChecksumControlPoint = 30008,
+
+        [EnumMember]
+        LogCount = 30009,
+
+        [EnumMember]
+        ControlPointInputNumber = 30010,
+
+        [EnumMember]
+        ControlPointOutputNumber = 30011,
+
+        [EnumMember]
+        NumberOfOverruns = 30012,
+
+        [EnumMember]
+        ChecksumValueBefore = 30013,
+
+        [EnumMember]
+        ChecksumValueAfter = 30014,
+
+        [EnumMember]
+        ArmTime = 30015,
+
+        [EnumMember]
+        SecurityLevel = 30016,
+
+        [EnumMember]
+        PreviousSecurityLevel = 30017,
+
+        [EnumMember]
+        WebServerPort = 30018,
+
+        [EnumMember]
+        Minutes = 30019,
+
+        [EnumMember]
+        NumberOfDisarmedAlarms = 30020,
+
+        [EnumMember]
+        KeysChangedInControlPoint = 30021,
+
+        [EnumMember]
+        NumberOfImportHandled = 30022,
+
+        [EnumMember]
+        NumberOfImportErrors = 30023,
+
+        [EnumMember]
+        NumberOfImportWarnings = 30024,
+
+        [EnumMember]
+        LicenseDemoReason = 30025,
+
+        [EnumMember]
+        OperatorLogObjectType = 30026,
+
+        [EnumMember]
+        MaxAlarms = 30028,
+
+        [EnumMember]
+        LicenseState = 30029,
+
+        [EnumMember]
+        StarNumber = 30030,
+
+        [EnumMember]
+        BackupProgressResult = 30031,
+
+        [EnumMember]
+        RarelyUsedKey = 30032,
+
+        [EnumMember]
+        KeyState = 30033,
+
+        [EnumMember]
+        LogCleanupNumberDeleted = 30034,
+
+        [EnumMember]
+        KeyNumber = 30035,
+
+        [EnumMember]
+        WebAPIPort = 30036,
+
+        [EnumMember]
+        OperatorLoginAuthenticationType = 30037,
+
+        [EnumMember]
+        OperatorLoginParsedErrorCode = 30038
+        // Values  (and the same number in BEE_LOG_STATID_ElementNumber table)
+        // in 30xxx range
+    }
+}

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
+{
+    /// <summary>
+    /// Element type key whose TypeValue is the integer value of a datetime element enum.
+    /// </summary>
+    [DataContract(Namespace = Constants.SYVOTO_NAMESPACE)]
+    public class LogElementTypeDatetime : IElementType
+    {
+        [DataMember] private readonly ElementDatetimeValues m_Value;
+
+        public LogElementTypeDatetime(ElementDatetimeValues value)
+        {
+            m_Value = value;
+        }
+
+        public int TypeValue
+        {
+            get { return (int) m_Value; }
+        }
+    }
+}

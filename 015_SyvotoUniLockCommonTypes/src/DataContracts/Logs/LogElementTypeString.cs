@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
+{
+    /// <summary>
+    /// Element type key whose TypeValue is the integer value of a string element enum.
+    /// </summary>
+    [DataContract(Namespace = Constants.SYVOTO_NAMESPACE)]
+    public class LogElementTypeString : IElementType
+    {
+        [DataMember] private ElementStringValues m_Value;
+
+        public LogElementTypeString(ElementStringValues value)
+        {
+            m_Value = value;
+        }
+
+        public int TypeValue
+        {
+            get { return (int) m_Value; }
+        }
+    }
+}

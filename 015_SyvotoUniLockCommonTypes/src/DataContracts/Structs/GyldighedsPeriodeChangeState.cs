@@ -1,0 +1,13 @@
+namespace Syvoto.UniLock.Common.Types.DataContracts.Structs
+{
+    /// <summary>
+    /// The members have no explicit values, so gpStart is 0 and gpUndefined is 2; inserting a
+    /// member shifts every stored or compared number.
+    /// </summary>
+    public enum GyldighedsPeriodeChangeState
+    {
+        gpStart,
+        gpStop,
+        gpUndefined
+    }
+}

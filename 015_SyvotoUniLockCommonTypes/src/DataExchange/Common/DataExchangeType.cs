@@ -1,0 +1,21 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataExchange.Common
+{
+    /// <summary>
+    /// Unknown = 0 is the default for an unset value, so a freshly created contract never claims to
+    /// be an export or import.
+    /// </summary>
+    [DataContract(Namespace = Globals.XmlNamespace)]
+    public enum DataExchangeType
+    {
+        [EnumMember]
+        Unknown = 0,
+
+        [EnumMember]
+        Export,
+
+        [EnumMember]
+        Import
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO.Communications;
+
+namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
+{
+	public interface IExportDriverSetupSiaCustomerIdentification
+	{
+		List<ExportDriverSetupSiaAccount> AvailableAccounts { get; set; }
+
+		Guid PrimaryAccountGuid { get; set; }
+
+		List<ExportDriverSetupSiaCustomerId> MappedAccounts { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
+{
+    public interface IExportOutputFormatSelector
+    {
+        [DataMember]
+        ExportOutputFormats OutputFormat { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Syvoto.UniLock.Common.Types.DataExchange.Export
+{
+    public enum ExportChannelType
+    {
+        None,
+        Test,
+        Any,
+        Dialog
+    }
+
+
+    public static class ExportChannelTypeUtils
+    {
+        public static IEnumerable<ExportChannelType> GetAll(bool selectable)
+        {
+            // Built from the enum values, so a new member becomes selectable automatically unless
+            // it is removed here.
+            List<ExportChannelType> channelTypes = System.Enum.GetValues(typeof (ExportChannelType)).Cast<ExportChannelType>().ToList();
+            // Test is always excluded; None is dropped only for selectable lists.
+            channelTypes.Remove(ExportChannelType.Test);
+            if (selectable)
+            {
+                channelTypes.Remove(ExportChannelType.None);
+            }
+            return channelTypes;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Syvoto.UniLock.Common.Types.DataExchange.Export.SaltoIntegration
+{
+    public interface IExportDriverSetupSaltoFieldNumeric : IExportDriverSetupSaltoFieldBase
+    {
+        SaltoFunctionTypeNumeric Function { get; }
+
+        int Number { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegration
+{
+    public static class ActiveDirectoryDefinitions
+    {
+        /// <summary>
+        /// Kept as a string so it can go straight into a directory search filter.
+        /// </summary>
+        public const string SAM_ACCOUNT_TYPE = "805306368";
+    }
+
+    /// <summary>
+    /// Values start at 1, so an unset field read as 0 matches no mode.
+    /// </summary>
+    [DataContract(Namespace = Globals.XmlNamespace)]
+    public enum ActiveDirectoryPersonDeletionMode
+    {
+        [EnumMember]
+        Deactivate = 1,
+
+        [EnumMember]
+        Delete = 2,
+
+        [EnumMember]
+        Leave = 3
+    }
+}

@@ -1,0 +1,25 @@
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.DataExchange.MicrosoftExchangeIntegration
+{
+    /// <summary>
+    /// Starts at 1, so a default zero is not a valid configuration; Online is 2 by implicit
+    /// numbering.
+    /// </summary>
+    [DataContract(Namespace = "http://syvoto.example/datacontracts/2010/02/03")]
+    public enum MsExchangeServerConfig
+    {
+        /// <summary>
+        /// own local server
+        /// </summary>
+        [EnumMember]
+        Local = 1,
+
+        /// <summary>
+        /// exchange online / microsoft 365
+        /// </summary>
+        [EnumMember]
+        Online
+    }
+}

@@ -1,0 +1,14 @@
+using Syvoto.SharedLibrary.DataAccessLayer.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
+using Syvoto.UniLock.Common.Types.ControlUnitLocalityRelation;
+
+namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
+{
+   /// <summary>
+   /// Read-only dial number for localities reached through a phone modem.
+   /// </summary>
+   public interface ILocalityPhoneModem
+   {
+      string DialNumber { get; }
+   }
+}

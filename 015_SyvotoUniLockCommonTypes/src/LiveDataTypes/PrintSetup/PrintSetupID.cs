@@ -1,0 +1,66 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
+{
+    /// <summary>
+    /// These enums are data contracts, so renaming or reordering members changes what is exchanged
+    /// with the other side.
+    /// </summary>
+    [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
+    public enum PrintSetupFilterMode
+    {
+        [EnumMember]
+        Unknown,
+        [EnumMember]
+        All,
+        [EnumMember]
+        Specific
+    }
+
+    [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
+    public enum PrintSetupFilterModePerson
+    {
+        [EnumMember]
+        Unknown,
+        [EnumMember]
+        All,
+        [EnumMember]
+        Specific,
+        [EnumMember]
+        FilterOnGroup,
+        [EnumMember]
+        FilterOnControlpoint
+    }
+
+    [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
+    public enum PrintSetupFormMode
+    {
+        [EnumMember]
+        Unknown,
+        [EnumMember]
+        Short,
+        [EnumMember]
+        Long
+    }
+
+    /// <summary>
+    /// The explicit numbers identify stored print setup items, so existing values must keep their
+    /// numbers and new ones take unused numbers.
+    /// </summary>
+    [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
+    public enum PrintSetupItemId
+    {
+        /// <summary>
+        /// No member is 0, so a default-initialised value matches none of these ids.
+        /// </summary>
+        FilterMode = 1,
+        FormMode = 2,
+        FieldList = 3,
+        FieldDictionary = 4,
+        SpecificGroup = 5,
+        SpecificControlpoint = 6,
+        AdditionalFieldsEnabling = 7,
+        FileName = 8,
+        OneObjectPrPage = 9
+    }
+}

@@ -1,0 +1,289 @@
+namespace Syvoto.UniLock.Common.Types
+{
+	using DataContracts.DAO;
+	using DataContracts.Enums;
+	using DataContracts.Logs;
+
+	public static partial class LogEntryFormatter
+	{
+		public static string GetWhoStringFromLog(dbLogEntry log)
+		{
+			var returnString = "-";
+
+			switch (log.LogNumber)
+			{
+				case PollingLogNumber.DoorUnlockedKeyOrPIN:
+				case PollingLogNumber.DoorUnlockedKey:
+				case PollingLogNumber.DoorUnlockedKeyAndPIN:
+				case PollingLogNumber.DoorLockedKeyOrPIN:
+				case PollingLogNumber.DoorLockedKey:
+				case PollingLogNumber.DoorLockedKeyAndPIN:
+				case PollingLogNumber.DoorUnlockedTimeKeyOrPIN:
+				case PollingLogNumber.DoorUnlockedTimeKey:
+				case PollingLogNumber.DoorUnlockedTimeKeyAndPIN:
+				case PollingLogNumber.DoorUnlockedTimeKeyOrPINOutreader:
+				case PollingLogNumber.LogcardDoorWasLocked:
+				case PollingLogNumber.LogcardDoorWasUnlocked:
+				case PollingLogNumber.LogcardDoorWasLockedOutreader:
+				case PollingLogNumber.LogcardDoorWasUnlockedOutreader:
+				case PollingLogNumber.AssaultcodeUsed:
+				case PollingLogNumber.WrongPIN:
+				case PollingLogNumber.WrongPINOutreader:
+				case PollingLogNumber.WrongPINFiveTimes:
+				case PollingLogNumber.WrongPINFiveTimesOutreader:
+				case PollingLogNumber.KeyRejectedNoAccessDoorWasLocked:
+				case PollingLogNumber.KeyRejectedNoAccessDoorWasUnlocked:
+				case PollingLogNumber.KeyRejectedNoAccessDoorWasLockedOutreader:
+				case PollingLogNumber.KeyRejectedNoAccessDoorWasUnlockedOutreader:
+				case PollingLogNumber.KeyRejectedNoPINDoorWasLocked:
+				case PollingLogNumber.KeyRejectedNoPINDoorWasUnlocked:
+				case PollingLogNumber.KeyRejectedTimetableDoorWasLocked:
+				case PollingLogNumber.KeyRejectedTimetableDoorWasUnlocked:
+				case PollingLogNumber.KeyRejectedSecuritylevelDoorWasLocked:
+				case PollingLogNumber.KeyRejectedSecuritylevelDoorWasUnlocked:
+				case PollingLogNumber.KeyRejectedPINNotEnteredDoorWasLocked:
+				case PollingLogNumber.KeyRejectedPINNotEnteredDoorWasUnlocked:
+				case PollingLogNumber.KeyRejectedDoorWasUnlockedOutreader:
+				case PollingLogNumber.KeyRejectedNotMasterKeyDoorWasLocked:
+				case PollingLogNumber.KeyRejectedNotMasterKeyDoorWasUnlocked:
+				case PollingLogNumber.StarInput:
+				case PollingLogNumber.StarInputOutreader:
+				case PollingLogNumber.StarStarInput:
+				case PollingLogNumber.StarStarInputOutreader:
+				case PollingLogNumber.DASUnarmedKeyAndOrPIN:
+				case PollingLogNumber.DASUnarmedKeyOrPINOutreader:
+				case PollingLogNumber.DASUnarmedKeyAndOrPINExternal:
+				case PollingLogNumber.DASUnarmedKeyAndOrPINExternalSubDAS:
+				case PollingLogNumber.DASArmedStarNumber:
+				case PollingLogNumber.DASArmedStarNumberOutreader:
+				case PollingLogNumber.DASArmedStarNumberTotalArm:
+				case PollingLogNumber.DASArmedStarNumberTotalArmOutreader:
+				case PollingLogNumber.DASArmedStarNumberExternal:
+				case PollingLogNumber.DASArmedStarNumberExternalTotalArm:
+				case PollingLogNumber.DASArmedStarNumberExternalSuperDAS:
+				case PollingLogNumber.DASPrealarmStartedStarNumber:
+				case PollingLogNumber.DASPrealarmStartedStarNumberExternal:
+				case PollingLogNumber.DASTimerProgrammed:
+				case PollingLogNumber.DASTimerProgrammedOutreader:
+				case PollingLogNumber.DASTimerProgrammedTotalArm:
+				case PollingLogNumber.DASTimerProgrammedTotalArmOutreader:
+				case PollingLogNumber.DASTimerProgrammedExternal:
+				case PollingLogNumber.DASBuyingTimeOutreaderDoesNotUnlock:
+				case PollingLogNumber.PersonValidityPeriodChangedAdd:
+				case PollingLogNumber.PersonValidityPeriodChangedDelete:
+				case PollingLogNumber.PersonValidityPeriodChangedAddAlreadyValid:
+				case PollingLogNumber.PersonValidityPeriodChangedDeleteAlreadyInvalid:
+				case PollingLogNumber.AreaAntipassbackViolationDetected:
+				case PollingLogNumber.PersonArrivedInArea:
+				case PollingLogNumber.PersonLeftArea:
+					returnString = log.PersonName;
+					if (log.KeyNumber > 0)
+					{
+						returnString = string.Format("{0} ({1})", returnString, log.KeyNumber + 1);
+					}
+
+					break;
+				case PollingLogNumber.DoorUnlockedCommonPIN:
+				case PollingLogNumber.DoorUnlockedSecuritylevel:
+				case PollingLogNumber.DoorUnlockedDAS:
+				case PollingLogNumber.DoorLockedCommonPIN:
+				case PollingLogNumber.DoorLockedSecuritylevel:
+				case PollingLogNumber.DoorLockedDAS:
+				case PollingLogNumber.DoorUnlockedTimeCommonPIN:
+				case PollingLogNumber.DoorUnlockedEgressButton:
+				case PollingLogNumber.SecuritylevelChangedWasUnlocked:
+				case PollingLogNumber.SecuritylevelChangedWasLocked:
+				case PollingLogNumber.DoorNotClosed:
+				case PollingLogNumber.DoorClosedAfterAlarm:
+				case PollingLogNumber.DoorForcedOpen:
+				case PollingLogNumber.ChangedToPowerOperation:
+				case PollingLogNumber.ChangedToBatteryOperation:
+				case PollingLogNumber.DoorcomputerShutdown:
+				case PollingLogNumber.TimeChanging:
+				case PollingLogNumber.TimeChanged:
+				case PollingLogNumber.TimeAdjustedToDST:
+				case PollingLogNumber.TimeAdjustedToNormalTime:
+				case PollingLogNumber.ChecksumErrorInControlPointKeys:
+				case PollingLogNumber.ChecksumErrorInControlPointTimetables:
+				case PollingLogNumber.ChecksumErrorInControlPointSecuritylevel:
+				case PollingLogNumber.ChecksumErrorInControlPointOperation:
+				case PollingLogNumber.ChecksumErrorInControlPointIDNumber:
+				case PollingLogNumber.OverrunInLog:
+				case PollingLogNumber.InputLevelLow:
+				case PollingLogNumber.InputLevelHigh:
+				case PollingLogNumber.DASUnarmedCommonPIN:
+				case PollingLogNumber.DASUnarmedCommonPINExternal:
+				case PollingLogNumber.DASUnarmedCommonPINExternalSubDAS:
+				case PollingLogNumber.DASUnarmedByAlarm:
+				case PollingLogNumber.DASUnarmedByAlarmExternal:
+				case PollingLogNumber.DASUnarmedByAlarmExternalSubDAS:
+				case PollingLogNumber.DASUnarmedWorkingHoursStarted:
+				case PollingLogNumber.DASArmedByAlarm:
+				case PollingLogNumber.DASArmedByAlarmExternal:
+				case PollingLogNumber.DASArmedByAlarmExternalSuperDAS:
+				case PollingLogNumber.DASArmedAfterPrealarm:
+				case PollingLogNumber.DASArmedSecuritylevelChanged:
+				case PollingLogNumber.DASPrealarmStartedStarNumberOutreader:
+				case PollingLogNumber.DASPrealarmStartedStarNumberTotalArm:
+				case PollingLogNumber.DASPrealarmStartedStarNumberTotalArmOutreader:
+				case PollingLogNumber.DASPrealarmStartedStarNumberExternalTotalArm:
+				case PollingLogNumber.DASPrealarmStartedStarNumberExternalSuperDAS:
+				case PollingLogNumber.DASPrealarmStartedWorkingHoursEnded:
+				case PollingLogNumber.DASPrealarmStartedBuyingTimeExpired:
+				case PollingLogNumber.DASPrealarmStartedLibero:
+				case PollingLogNumber.DASPrealarmStartedTimer:
+				case PollingLogNumber.DASPrealarmStartedOverDASWorkingHoursEnded:
+				case PollingLogNumber.DASPrealarmStartedOverDASLibero:
+				case PollingLogNumber.DASTimerProgrammedExternalTotalArm:
+				case PollingLogNumber.DASTimerProgrammedExternalSuperDAS:
+				case PollingLogNumber.DASTimerArmsAt:
+				case PollingLogNumber.DASTimerReset:
+				case PollingLogNumber.DASInputAlarmArmed:
+				case PollingLogNumber.DASInputAlarmUnarmed:
+				case PollingLogNumber.ControlPointOnline:
+				case PollingLogNumber.ControlPointOffline:
+				case PollingLogNumber.ControlPointOfflinePollingStart:
+				case PollingLogNumber.ChecksumDifferencePcToControlPointOperation:
+				case PollingLogNumber.ChecksumDifferencePcToControlPointKeys:
+				case PollingLogNumber.ChecksumDifferencePcToControlPointTimetables:
+				case PollingLogNumber.ChecksumDifferencePcToControlPointSecurityLevel:
+				case PollingLogNumber.NotEnoughRoomForKeys:
+				case PollingLogNumber.TooManyTimeTablesInControlPoint:
+				case PollingLogNumber.TooManyDasGroupsInLocality:
+				case PollingLogNumber.RAMNotInstalled:
+				case PollingLogNumber.DatabaseBackup:
+				case PollingLogNumber.DelayedDatabaseBackup:
+				case PollingLogNumber.OBSOLETE_ExchangeWebServiceImportStarted:
+				case PollingLogNumber.OBSOLETE_ExchangeWebServiceImportEnded:
+				case PollingLogNumber.ExchangeWebServiceNoConnection:
+				case PollingLogNumber.ExchangeWebServiceRoomMissing:
+				case PollingLogNumber.ExchangeWebServiceRoomsNotLoaded:
+				case PollingLogNumber.ExchangeWebServiceAppointmentsNotLoaded:
+				case PollingLogNumber.ConventusImportError:
+				case PollingLogNumber.ConventusWebhookError:
+				case PollingLogNumber.ConventusWebhookBadRequest:
+				case PollingLogNumber.DataExchangeImportError:
+				case PollingLogNumber.DataExchangeCleanupError:
+				case PollingLogNumber.OBSOLETE_ExternalWebServiceConnectionError:
+				case PollingLogNumber.ExternalWebServiceHttpError:
+				case PollingLogNumber.ExternalWebServiceAuthenticationError:
+				case PollingLogNumber.PersonAllDeletedInKPunkt:
+				case PollingLogNumber.SendingTimetable:
+				case PollingLogNumber.SendingSecuritylevelTimetable:
+				case PollingLogNumber.SendingAllTimetables:
+				case PollingLogNumber.SendingSpecialdayCalendar:
+				case PollingLogNumber.SendingDrift:
+				case PollingLogNumber.SendingAllKeys:
+				case PollingLogNumber.AutomaticAlarmReset:
+				case PollingLogNumber.PCTimeAdjusted:
+				case PollingLogNumber.ChecksumErrorInPcOperation:
+				case PollingLogNumber.ChecksumErrorInPcTimetables:
+				case PollingLogNumber.ChecksumErrorInPcSecurityLevel:
+				case PollingLogNumber.ChecksumErrorInPcKeys:
+				case PollingLogNumber.DeletingTimetable:
+				case PollingLogNumber.SendDeleteAndAddTimeTable:
+				case PollingLogNumber.KeysChangedInControlPoint:
+				case PollingLogNumber.SendTimeTableException:
+				case PollingLogNumber.SendSecurityLevelTimeTableException:
+				case PollingLogNumber.PollerServiceStarted:
+				case PollingLogNumber.PollerServiceStopped:
+				case PollingLogNumber.PollingStarted:
+				case PollingLogNumber.PollingStopped:
+				case PollingLogNumber.PollingStartedLocality:
+				case PollingLogNumber.PollingStartedLocalityTimed:
+				case PollingLogNumber.ConnectionError:
+				case PollingLogNumber.LocalityOffline:
+				case PollingLogNumber.LocalityOnline:
+				case PollingLogNumber.OBSOLETE_ConnectionInvalidEncryptionKey:
+				case PollingLogNumber.LicenseState:
+				case PollingLogNumber.LocalityOfflinePollerStart:
+				case PollingLogNumber.LocalityOfflineInTime:
+				case PollingLogNumber.PollingStoppedLocality:
+				case PollingLogNumber.LocalityOfflineAtStartupInTime:
+				case PollingLogNumber.SystemResourcesLowDrive:
+				case PollingLogNumber.SystemResourcesLowDataDB:
+				case PollingLogNumber.SystemResourcesLowLogDB:
+				case PollingLogNumber.SystemResourcesLowBackupSourceDrive:
+				case PollingLogNumber.SystemResourcesLowBackupTargetDrive:
+				case PollingLogNumber.DatabaseDetached:
+				case PollingLogNumber.LogDetached:
+				case PollingLogNumber.DatabaseAttached:
+				case PollingLogNumber.LogAttached:
+				case PollingLogNumber.LogDBCleanupDone:
+				case PollingLogNumber.LogDBCleanupStarted:
+				case PollingLogNumber.ExportFileMaxSizeReached:
+				case PollingLogNumber.DataExchangeImportStarted:
+				case PollingLogNumber.DataExchangeImportSummary:
+				case PollingLogNumber.WebserverFailedToOpen:
+				case PollingLogNumber.WebserverStartedSuccessfully:
+				case PollingLogNumber.WebserverStoppedSuccessfully:
+				case PollingLogNumber.WebAPIStartupFailed:
+				case PollingLogNumber.WebAPIStartedSuccessfully:
+				case PollingLogNumber.WebAPIStoppedSuccessfully:
+				case PollingLogNumber.WebAPICertificateExpiring:
+				case PollingLogNumber.WebAPICertificateExpired:
+				case PollingLogNumber.WebAPICertificateMissing:
+				case PollingLogNumber.WebAPIPortAlreadyInUse:
+				case PollingLogNumber.DataExchangeExportError:
+				case PollingLogNumber.DataExchangeExportAccessDenied:
+				case PollingLogNumber.ClientConnected:
+				case PollingLogNumber.ClientDisconnected:
+					returnString = string.Empty;
+					break;
+				case PollingLogNumber.OperatorActionSendingUnlockDoor:
+				case PollingLogNumber.ComServerFirmwareUpdateOK:
+				case PollingLogNumber.ComServerFirmwareUpdateFailed:
+				case PollingLogNumber.AreaStayTimeExpired:
+				case PollingLogNumber.AreaDasArmingRemovedPerson:
+				case PollingLogNumber.OperatorActionLogIn:
+				case PollingLogNumber.OperatorActionLogOut:
+				case PollingLogNumber.OperatorActionObjectCreate:
+				case PollingLogNumber.OperatorActionObjectUpdate:
+				case PollingLogNumber.OperatorActionObjectDelete:
+				case PollingLogNumber.OperatorActionDatabaseAttach:
+				case PollingLogNumber.OperatorActionDatabaseDetach:
+				case PollingLogNumber.OperatorActionDatabaseBackup:
+				case PollingLogNumber.OperatorActionDatabaseMaintain:
+				case PollingLogNumber.OperatorActionDatabaseEmpty:
+				case PollingLogNumber.OperatorActionImportNoLicense:
+				case PollingLogNumber.OperatorActionPollingStartedGeneral:
+				case PollingLogNumber.OperatorActionPollingStoppedGeneral:
+				case PollingLogNumber.OperatorActionPollerServiceStart:
+				case PollingLogNumber.OperatorActionPollerServiceStop:
+				case PollingLogNumber.OperatorActionPollerServiceUnload:
+				case PollingLogNumber.OperatorActionFolderSharing:
+				case PollingLogNumber.OperatorActionLicenseUpdateFromWeb:
+				case PollingLogNumber.OperatorActionLicenseUpdateFromDisk:
+				case PollingLogNumber.OperatorActionLicenseUpdate:
+				case PollingLogNumber.OperatorActionLogDBCleanup:
+				case PollingLogNumber.OperatorActionRecalculateChecksums:
+				case PollingLogNumber.OperatorActionImportStarted:
+				case PollingLogNumber.AutomaticBackupStarted:
+				case PollingLogNumber.OperatorActionActivateOutput:
+				case PollingLogNumber.OperatorActionDeactivateOutput:
+				case PollingLogNumber.OperatorActionArmAlarm:
+				case PollingLogNumber.OperatorActionArmAlarmTimed:
+				case PollingLogNumber.OperatorActionUnarmAlarm:
+				case PollingLogNumber.OperatorActionPersonAddedToArea:
+				case PollingLogNumber.OperatorActionPersonRemovedFromArea:
+				case PollingLogNumber.OperatorActionPersonAddedToGroup:
+				case PollingLogNumber.OperatorActionPersonRemovedFromGroup:
+				case PollingLogNumber.OperatorActionPersonAddedDirectlyToControlPoint:
+				case PollingLogNumber.OperatorActionPersonRemovedFromDirectControlPointAccess:
+				case PollingLogNumber.OperatorActionAddedControlPointToPersonGroup:
+				case PollingLogNumber.OperatorActionRemovedControlPointFromPersonGroup:
+				case PollingLogNumber.OperatorActionPollingStartedOfLocality:
+				case PollingLogNumber.OperatorActionPollingStoppedOfLocality:
+				case PollingLogNumber.OperatorActionPollingStartedOfControlPoint:
+				case PollingLogNumber.OperatorActionPollingStoppedOfControlPoint:
+					returnString = log.OperatorName;
+					break;
+				case PollingLogNumber.OperatorActionLogInFailed:
+					returnString = "Brugernavn: " + log.GetStringValue(ElementStringValues.OperatorLoginUserName);
+					break;
+			}
+
+			return returnString;
+		}
+	}
+}

@@ -1,0 +1,81 @@
+using System.Runtime.Serialization;
+
+namespace Syvoto.UniLock.Common.Types.LogFile
+{
+    /// <summary>
+    /// Values are grouped by thousands per phase, Start, step and End, so a new code belongs in its
+    /// phase block with an unused number.
+    /// </summary>
+    public enum LogFileItemFunction
+    {
+        [EnumMember]
+        Unknown = 0,
+
+        // Import
+
+        [EnumMember]
+        ImportCancelled = 1001,
+
+        /// <summary>
+        /// For example ImportStart 2001, Import 2002 and ImportEnd 2003 share the 2000 block.
+        /// </summary>
+        [EnumMember]
+        ImportStart = 2001,
+        [EnumMember]
+        Import = 2002,
+        [EnumMember]
+        ImportEnd = 2003,
+        [EnumMember]
+        Summary = 2004,
+
+        [EnumMember]
+        BackupStart = 3001,
+        [EnumMember]
+        BackupEnd = 3002,
+
+        [EnumMember]
+        CachingStart = 4001,
+        [EnumMember]
+        Caching = 4002,
+        [EnumMember]
+        CachingEnd = 4003,
+
+        [EnumMember]
+        ValidationStart = 5001,
+        [EnumMember]
+        Validation = 5002,
+        [EnumMember]
+        ValidationEnd = 5003,
+
+        [EnumMember]
+        DeletionPrepareStart = 6001,
+        [EnumMember]
+        DeletionPrepareEnd = 6002,
+        [EnumMember]
+        DeletionExecuteStart = 6003,
+        [EnumMember]
+        DeletionExecuteEnd = 6004,
+
+        [EnumMember]
+        Create = 7001,
+        [EnumMember]
+        Update = 7002,
+        [EnumMember]
+        Delete = 7003,
+        [EnumMember]
+        Persistence = 7004,
+        [EnumMember]
+        Copy = 7005,
+
+        // Maintenance
+
+        [EnumMember]
+        MaintenanceStart = 8001,
+        [EnumMember]
+        MaintenanceStartManual = 8002,
+        [EnumMember]
+        Maintenance = 8003,
+        [EnumMember]
+        MaintenanceEnd = 8004,
+    }
+}

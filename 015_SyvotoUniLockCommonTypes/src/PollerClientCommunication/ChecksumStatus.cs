@@ -1,0 +1,13 @@
+namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
+{
+    /// <summary>
+    /// Unknown follows WaitForCompletion and so has the value 3.
+    /// </summary>
+    public enum ChecksumStatus
+    {
+        OK = 0,
+        Error = 1,
+        WaitForCompletion = 2,
+        Unknown
+    }
+}

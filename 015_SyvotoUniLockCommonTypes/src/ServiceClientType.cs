@@ -1,0 +1,12 @@
+namespace Syvoto.UniLock.Common.Types
+{
+  /// <summary>
+  /// Ways a client reaches the service; the first is fixed at zero.
+  /// </summary>
+  public enum ServiceClientType
+  {
+    ServerBasedWCFConnector = 0,
+    LegacyBasedConnector,
+    InServerProcess,
+  }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Syvoto.UniLock.Common.Types
+{
+  /// <summary>
+  /// Flags meant to be combined with bitwise OR; each value is a separate bit.
+  /// </summary>
+  [Flags]
+  public enum TimeEventAttribute
+  {
+    None = 0x00,
+    Focus = 0x01,
+    Selected = 0x02,
+    Greyed = 0x04,
+  }
+}

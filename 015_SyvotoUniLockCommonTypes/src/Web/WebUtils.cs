@@ -1,0 +1,19 @@
+#region Using statements
+
+#endregion Using statements
+
+namespace Syvoto.UniLock.Common.Types.Web {
+    public static class WebUtils {
+        /// <summary>
+        /// Returns the input unchanged unless it is null, in which case it returns "-"; an empty
+        /// string stays empty.
+        /// </summary>
+        public static string SetValidString(string str) {
+            var text = "-";
+            if (str != null) {
+                text = str;
+            }
+            return text;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Syvoto.UniLock.Common.UnilockControls.ActivityLog
+{
+    /// <summary>
+    /// Navigation target within the activity log.
+    /// </summary>
+    public enum LogSelection
+    {
+        First = 0,
+        Previous = 1,
+        Next = 2,
+        Last = 3
+    }
+}

@@ -1,0 +1,11 @@
+namespace Syvoto.UniLock.Common.UnilockControls
+{
+  /// <summary>
+  /// Selects which setup cache is used. Local is the default value 0.
+  /// </summary>
+  public enum DbSetupCacheIndex
+  {
+    Local = 0,
+    Network = 1,
+  }
+}

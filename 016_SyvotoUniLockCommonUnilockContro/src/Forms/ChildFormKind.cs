@@ -1,0 +1,20 @@
+namespace Syvoto.UniLock.Common.UnilockControls.Forms
+{
+    /// <summary>
+    /// Kinds of non-object child window. None is the default value.
+    /// </summary>
+    public enum ChildFormKind
+    {
+        None,
+        ObjectForm, // SingleObject Form
+        SettingsForm,
+        LicenseForm,
+        AboutForm,
+        LogForm,
+        Poller,
+        OperatorLogin,
+        VideoViewer,
+        AlarmOverview
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace Syvoto.UniLock.Common.UnilockControls.Forms
+{
+    /// <summary>
+    /// Which form variant shows an object. ObjectList is the default value.
+    /// </summary>
+    public enum ObjectViewKind
+    {
+        ObjectList,
+        SingleObject,
+        SystemObject
+    }
+}

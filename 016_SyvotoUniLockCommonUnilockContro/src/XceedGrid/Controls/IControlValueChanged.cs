@@ -1,0 +1,9 @@
+using System;
+
+namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls
+{
+    public interface IControlValueChanged
+    {
+        event EventHandler<ControlValueChangedEventArgs> ControlValueChanged;
+    }
+}

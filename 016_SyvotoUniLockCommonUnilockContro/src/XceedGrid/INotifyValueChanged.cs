@@ -1,0 +1,9 @@
+using System;
+
+namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
+{
+    public interface INotifyValueChanged
+    {
+        event Action<object> ValueChanged;
+    }
+}

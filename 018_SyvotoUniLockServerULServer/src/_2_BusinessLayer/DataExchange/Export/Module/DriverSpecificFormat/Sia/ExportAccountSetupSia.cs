@@ -1,0 +1,37 @@
+using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.OutputWriter.Sia;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat.Sia
+{
+	public class ExportAccountSetupSia
+	{
+		/// <summary>
+		/// Wraps the encryption key in its own setup object so each account carries its own
+		/// encryption settings.
+		/// </summary>
+		public ExportAccountSetupSia(long accountNumber, string encryptionKey, SiaEventOriginator eventOriginator)
+		{
+			AccountNumber = accountNumber;
+			Encryption = new EncryptionSetupSia(encryptionKey);
+			EventOriginator = eventOriginator;
+		}
+
+		public long AccountNumber
+		{
+			get;
+			private set;
+		}
+
+		public EncryptionSetupSia Encryption
+		{
+			get;
+			private set;
+		}
+
+		public SiaEventOriginator EventOriginator
+		{
+			get;
+			private set;
+		}
+	}
+}

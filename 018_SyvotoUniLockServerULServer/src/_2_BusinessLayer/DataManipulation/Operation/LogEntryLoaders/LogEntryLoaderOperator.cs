@@ -1,0 +1,320 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using Syvoto.SharedLibrary.TypeExtensions;
+using Syvoto.UniLock.Common.CommonClassLib;
+using Syvoto.UniLock.Common.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.Logs;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation.LogEntryLoaders
+{
+	public class LogEntryLoaderOperator : LogEntryLoader
+	{
+		private bool m_SearchForControlPoints;
+		private bool m_SearchForPersons;
+		private bool m_SearchForGroups;
+		private bool m_SearchForLocality;
+
+		public LogEntryLoaderOperator(IDatabaseFactory databaseProvider) : base(databaseProvider)
+		{
+		}
+		
+		public override List<dbLogEntry> LoadLogs(int maxRecordsToGet, int? commandTimeout = null)
+		{
+			Expression<Func<LogEntries, bool>> predicate = PredicateBuilder.True<LogEntries>();
+			// The four flags are instance state set as a side effect of GetObjectPredicate and
+			// read below, so they are cleared per call and the object predicates must be built
+			// before predicateOperatorLogs.
+			m_SearchForPersons = m_SearchForControlPoints = m_SearchForGroups = m_SearchForLocality = false;
+
+			predicate = predicate.And(GetDatetimePredicate());
+			predicate = predicate.And(GetOperatorInvokerPredicate());
+
+			// Starts from False so each object kind adds an alternative; with no active object
+			// field this stays False, and only the option groups below can then match anything.
+			Expression<Func<LogEntries, bool>> predicateOjectsStuff = PredicateBuilder.False<LogEntries>();
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.Person, UniLockObjectType.Person));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.ControlPoint, UniLockObjectType.ControlPoint));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.Group, UniLockObjectType.Group));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.Terminal, UniLockObjectType.Terminal));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.UnilockServer, UniLockObjectType.UnilockServer));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.LockCode, UniLockObjectType.LockCode));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.Preference, UniLockObjectType.Preference));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.Locality, UniLockObjectType.Locality));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.OperationAuthorisationSetting, UniLockObjectType.OperationAuthorizationSettings));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.Operator, UniLockObjectType.Operator));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.Camera, UniLockObjectType.Camera));
+			predicateOjectsStuff = predicateOjectsStuff.Or(GetObjectPredicate(LogSearchFieldKind.Revision, UniLockObjectType.Revision));
+
+			
+			// 22003, 22004 and 22005 are always allowed; the blocks below widen the set only for
+			// the object kinds that were searched, and a number listed under two kinds is harmless
+			// in an OR.
+			Expression<Func<LogEntries, bool>> predicateOperatorLogs = PredicateBuilder.Create<LogEntries>(p => p.LogNumber == 22003 || p.LogNumber == 22005 || p.LogNumber == 22004);
+			if (m_SearchForControlPoints)
+			{
+				predicateOperatorLogs = predicateOperatorLogs.Or(
+					(Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22036 || p.LogNumber == 22037 || p.LogNumber == 22038 || p.LogNumber == 22039 || p.LogNumber == 22043 || p.LogNumber == 22044));
+			}
+
+			if (m_SearchForGroups)
+			{
+				predicateOperatorLogs = predicateOperatorLogs.Or(
+					(Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22034 || p.LogNumber == 22035 || p.LogNumber == 22038 || p.LogNumber == 22039));
+			}
+
+			if (m_SearchForPersons)
+			{
+				predicateOperatorLogs = predicateOperatorLogs.Or(
+					(Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22036 || p.LogNumber == 22037 || p.LogNumber == 22034 || p.LogNumber == 22035));
+			}
+
+			if (m_SearchForLocality)
+			{
+				predicateOperatorLogs = predicateOperatorLogs.Or(
+					(Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22041 || p.LogNumber == 22042));
+			}
+
+			// Object matches count only on entries whose log number is in predicateOperatorLogs,
+			// so a name or id match on any other log number is dropped; the option groups below
+			// are ORed in afterwards and bypass this restriction.
+			predicateOjectsStuff = predicateOjectsStuff.And(predicateOperatorLogs);
+			if ((LogUtils.GetLogParameter(SearchParams, LogSearchFieldKind.OpAuthorisationSearchOptions)).Active)
+			{
+				predicateOjectsStuff = predicateOjectsStuff.Or(GetPredicateForOperatorControl());
+			}
+
+			if ((LogUtils.GetLogParameter(SearchParams, LogSearchFieldKind.PreferenceSearchOptions)).Active)
+			{
+				predicateOjectsStuff = predicateOjectsStuff.Or(GetPredicateForSettings());
+			}
+
+			if ((LogUtils.GetLogParameter(SearchParams, LogSearchFieldKind.OperatorLogInOutSearchOptions)).Active)
+			{
+				predicateOjectsStuff = predicateOjectsStuff.Or(GetPredicateForOperatorLogInOut());
+			}
+
+			// The date and invoker filters are ANDed with the whole object/option block, so they
+			// also restrict the settings, rights and login matches.
+			predicate = predicate.And(predicateOjectsStuff);
+
+			return LoadlogsFromPredicate(predicate, maxRecordsToGet, commandTimeout);
+		}
+
+		#region Datetime predicate
+
+		private Expression<Func<LogEntries, bool>> GetDatetimePredicate()
+		{
+			var predicate = PredicateBuilder.True<LogEntries>();
+			GetDateParamTypes(LogSearchKind.OperatorLogs, out var fROM, out var tO);
+			var fromDateParm = LogUtils.GetLogParameter(SearchParams, fROM);
+			var toDateParm = LogUtils.GetLogParameter(SearchParams, tO);
+			// With both bounds inactive the True predicate leaves the date unfiltered.
+			if (fromDateParm.Active == false && toDateParm.Active == false)
+			{
+				return predicate;
+			}
+
+			// DateTime.MinValue marks a bound as unused; an active parameter with a null Datetime1
+			// keeps MinValue and adds no bound.
+			var fromDate = DateTime.MinValue;
+			var toDate = DateTime.MinValue;
+
+			if (fromDateParm.Active)
+			{
+				if (fromDateParm.Datetime1 != null)
+				{
+					fromDate = fromDateParm.Datetime1.Value;
+				}
+
+				// Long1 == 0 means a whole-day bound: a from date of 2024-03-05 14:30 becomes the
+				// start of that day and a to date becomes its end, so both days are fully
+				// included.
+				if (fromDateParm.Long1 == 0)
+				{
+					fromDate = fromDate.SetTimeToStartOfDay();
+				}
+			}
+
+			if (toDateParm.Active)
+			{
+				if (toDateParm.Datetime1 != null)
+				{
+					toDate = toDateParm.Datetime1.Value;
+				}
+
+				if (toDateParm.Long1 == 0)
+				{
+					toDate = toDate.SetTimeToEndOfDay();
+				}
+			}
+
+			if (fromDate != DateTime.MinValue)
+			{
+				predicate = predicate.And<LogEntries>((Expression<Func<LogEntries, bool>>) (pred => pred.PCDateTime >= fromDate));
+			}
+
+			if (toDate != DateTime.MinValue)
+			{
+				predicate = predicate.And<LogEntries>((Expression<Func<LogEntries, bool>>) (pred => pred.PCDateTime <= toDate));
+			}
+
+			return predicate;
+		}
+
+		#endregion
+
+		#region Bruger predicate
+
+		private Expression<Func<LogEntries, bool>> GetOperatorInvokerPredicate()
+		{
+			var predicate = PredicateBuilder.True<LogEntries>();
+			var parmOperator = SearchParams.SingleOrDefault(i => i.LogParameterID == LogSearchFieldKind.OperatorInvoker);
+
+			// The invoker filter applies only when the parameter is active and does not hold the
+			// default operator; otherwise every operator matches.
+			if (parmOperator != null && parmOperator.Active && !LogUtils.IsDefaultOIDBase(parmOperator, UniLockObjectType.Operator))
+			{
+				// Matches the acting operator by full name, or, when Long1 holds an id, by source
+				// operator id instead; the Or keeps either match.
+				predicate = predicate.And<LogEntries>(pred => pred.UniqueLogTextElements.Any(te => te.ItemType == (int)ElementStringValues.SdNameTextFullName && te.CIValue == parmOperator.String1));
+
+				if (parmOperator.Long1.HasValue)
+				{
+					predicate = predicate.Or<LogEntries>(pred =>
+						pred.LogEntryOidElements.Any(oe => oe.ItemType == (int)ElementOidValues.OpSrcOID && oe.Value == parmOperator.Long1.Value));
+				}
+			}
+
+			return predicate;
+		}
+
+		#endregion
+
+		#region Object predicates
+
+		/// <summary>
+		/// Returns False for an inactive or absent field, so it adds nothing to the surrounding OR.
+		/// </summary>
+		private Expression<Func<LogEntries, bool>> GetObjectPredicate(LogSearchFieldKind fieldKind, UniLockObjectType objectType)
+		{
+			var predicate = PredicateBuilder.False<LogEntries>();
+
+			if (LogUtils.GetLogParameter(SearchParams, fieldKind, out var parm) && parm.Active)
+			{
+				// The entry must be of the requested object type and match the name or id; the And
+				// binds to this type check before the person, group and control point alternatives
+				// are ORed on.
+				predicate = predicate.Or<LogEntries>(pred =>
+					pred.LogEntryNumberElements.Any(ne => ne.ItemType == (int)ElementNumberValues.OpSrcTyTyp && ne.Value == (int)objectType));
+
+				predicate = predicate.And(GetNamePredicate(objectType, parm, ElementStringValues.SdNameTextName, ElementOidValues.ObjID));
+
+				// Persons, groups and control points may also appear as a secondary element of an
+				// entry, so those are matched separately by their own name and id element types.
+				if (fieldKind == LogSearchFieldKind.Person)
+				{
+					m_SearchForPersons = true;
+					Expression<Func<LogEntries, bool>> predSg1 = PredicateBuilder.Create<LogEntries>(pred => pred.LogEntryOidElements.Any(oe => oe.ItemType == (int)ElementOidValues.SgSrcOID));
+					predSg1 = predSg1.And(GetNamePredicate(objectType, parm, ElementStringValues.SgSrcSgNnTextFullName, ElementOidValues.SgSrcOID));
+					predicate = predicate.Or(predSg1);
+				}
+
+				if (fieldKind == LogSearchFieldKind.Group)
+				{
+					m_SearchForGroups = true;
+					Expression<Func<LogEntries, bool>> predSg1 = PredicateBuilder.Create<LogEntries>(pred => pred.LogEntryOidElements.Any(oe => oe.ItemType == (int)ElementOidValues.SgSrcGrpOID));
+					predSg1 = predSg1.And(GetNamePredicate(objectType, parm, ElementStringValues.SgSrcGrpNnTextName, ElementOidValues.SgSrcGrpOID));
+					predicate = predicate.Or(predSg1);
+				}
+
+				if (fieldKind == LogSearchFieldKind.ControlPoint)
+				{
+					m_SearchForControlPoints = true;
+					Expression<Func<LogEntries, bool>> predCpNum1 = PredicateBuilder.Create<LogEntries>(pred => pred.LogEntryOidElements.Any(oe => oe.ItemType == (int)ElementOidValues.CpnOID));
+					predCpNum1 = predCpNum1.And(GetNamePredicate(objectType, parm, ElementStringValues.SdNameTextRdrName, ElementOidValues.CpnOID));
+					predicate = predicate.Or(predCpNum1);
+				}
+
+				if (fieldKind == LogSearchFieldKind.Locality)
+				{
+					m_SearchForLocality = true;
+				}
+			}
+
+			return predicate;
+		}
+
+		private static Expression<Func<LogEntries, bool>> GetNamePredicate(UniLockObjectType objectType, LogSearchSetupParameter parm, ElementStringValues stringType, ElementOidValues oidType)
+		{
+			var predicate = PredicateBuilder.True<LogEntries>();
+			// A default object in the parameter means no name filter, so any object of the type
+			// matches.
+			if (!LogUtils.IsDefaultOIDBase(parm, objectType))
+			{
+				var objectName = parm.String1;
+				// A '*' switches to a wildcard search: "Door*" becomes the pattern "Door%" for SQL
+				// PATINDEX, which must match the whole value, so an unanchored pattern needs '%'
+				// at both ends.
+				if (objectName.Contains('*'))
+				{
+					objectName = objectName.Replace('*', '%');
+					predicate = predicate.And<LogEntries>(pred => pred.UniqueLogTextElements.Any(te => te.ItemType == (int)stringType && System.Data.Entity.SqlServer.SqlFunctions.PatIndex(objectName, te.CIValue) > 0));
+				}
+				else
+				{
+					// Without a '*', the name must equal the stored case-insensitive value
+					// exactly.
+					predicate = predicate.And<LogEntries>(pred => pred.UniqueLogTextElements.Any(te => te.ItemType == (int)stringType && te.CIValue == objectName));
+				}
+
+				if (parm.Long1.HasValue)
+				{
+					// When an id is given, matching on the id alone is also enough, so a renamed
+					// object is still found.
+					predicate = predicate.Or<LogEntries>(pred => pred.LogEntryOidElements.Any(oe => oe.ItemType == (int)oidType && oe.Value == parm.Long1.Value));
+				}
+			}
+
+			return predicate;
+		}
+		#endregion
+
+		#region Kontrol predicate
+
+		private static Expression<Func<LogEntries, bool>> GetPredicateForOperatorControl()
+		{
+			return PredicateBuilder.False<LogEntries>()
+				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 15011))
+				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22027))
+				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22028))
+				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22029))
+				   .Or((Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22030))
+				   .Or((Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22031))
+				   .Or((Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22032))
+				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22033));
+		}
+
+		private static Expression<Func<LogEntries, bool>> GetPredicateForSettings()
+		{
+			Expression<Func<LogEntries, bool>> predOperator = PredicateBuilder.False<LogEntries>();
+
+			// The list is captured in the expression, so Entity Framework translates Contains into
+			// an IN over these numbers.
+			var operatorLogs = new List<int>() { 22006, 22007, 22008, 22009, 22010, 22011, 22012, 22013, 22014, 22015, 22016, 22017, 22018, 22019, 22020, 22021, 22022, 22023, 22026, 22027, 22028, 22029, 22030, 22031, 22032, 22033 };
+			return predOperator.Or(p => operatorLogs.Contains(p.LogNumber));
+		}
+
+		private static Expression<Func<LogEntries, bool>> GetPredicateForOperatorLogInOut()
+		{
+			return (Expression<Func<LogEntries, bool>>) PredicateBuilder.False<LogEntries>()
+				.Or<LogEntries>(p => p.LogNumber == 22001 || p.LogNumber == 22040 || p.LogNumber == 22002);
+		}
+		#endregion
+	}
+}

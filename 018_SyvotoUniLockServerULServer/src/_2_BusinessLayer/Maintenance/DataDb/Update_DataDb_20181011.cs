@@ -1,0 +1,19 @@
+using Syvoto.UniLock.Common.ResourceDescriptions.Maintenance;
+using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
+{
+    internal class Update_DataDb_20181011 : DataDbUpdate
+    {
+        public override void Execute()
+        {
+            // For each group and control point pair only the row with the highest OID is kept.
+            // This must run before the split into new tables, whose primary keys forbid duplicate
+            // pairs.
+            string query = $@"DELETE FROM [AdgangsRettigheder] WHERE OID NOT IN (SELECT MAX(OID) FROM [AdgangsRettigheder] GROUP BY [PersonGruppe_OID], [KPunkt_OID])";
+            
+            SchemaManipulator.ExecuteNonQuery(DatabaseType, query);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Syvoto.UniLock.Common.PollerCommunication.Communication.Factory;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.CommunicationHandler;
+using Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate;
+using Syvoto.UniLock.Common.Types.PollerClientCommunication;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.CommunicationHandler
+{
+    /// <summary>
+    /// Firmware updates for CV17 that use the locality connection firmware protocol from the
+    /// factory.
+    /// </summary>
+    public class FirmwareUpdateHandlerCV17 : FirmwareUpdateHandlerProtocolV2
+    {
+        public FirmwareUpdateHandlerCV17(IProtocol2FirmwareUnit liveData, IPollerDriverFactory factory, ICommunicationHandler communicationHandler) : base(liveData, factory, communicationHandler)
+        {
+        }
+
+        /// <summary>
+        /// Called by the base handler to pick the protocol. This one returns the connection
+        /// variant, not the plain locality one.
+        /// </summary>
+        protected override IProtocolFirmware GetProtocol()
+        {
+            return m_Factory.GetLocalityConnectionFirmwareProtocol();
+        }
+    }
+}

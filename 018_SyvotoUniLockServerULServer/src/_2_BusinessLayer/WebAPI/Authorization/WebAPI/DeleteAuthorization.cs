@@ -1,0 +1,34 @@
+using System;
+using System.Linq;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization.WebAPI
+{
+    /// <summary>
+    /// Custom filter attribute used for delete authorization
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = true)]
+    internal class DeleteAuthorization : OperatorRightAuthorizationFilter
+    {
+        /// <summary>
+        /// Will do authorization for DataTypes added
+        /// </summary>
+        public DeleteAuthorization()
+        {
+            // The rights level is fixed here; the parameterized constructor chains to this one so
+            // it always carries "Delete".
+            RightsLevel = "Delete";
+        }
+
+        /// <summary>
+        ///Will do authorization for provided DataTypes
+        /// </summary>
+        /// <param name="types">Needed authorization for types</param>
+        public DeleteAuthorization(params WebAPIOperatorRight[] types) : this()
+        {
+            // Each Web API right is mapped to its domain type and stored by name, so the base
+            // filter compares strings, not enum values.
+            DataTypes.AddRange(types.Select(type => WebAPIOperatorRightMapper.MapToDomain(type).ToString()));
+        }
+    }
+}

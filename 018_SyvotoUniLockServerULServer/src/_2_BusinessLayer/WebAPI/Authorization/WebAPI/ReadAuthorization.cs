@@ -1,0 +1,34 @@
+using System;
+using System.Linq;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization.WebAPI
+{
+    /// <summary>
+    /// Custom filter attribute used for read authorization
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = true)]
+    internal class ReadAuthorization : OperatorRightAuthorizationFilter
+    {
+        /// <summary>
+        /// Will do authorization for DataTypes added
+        /// </summary>
+        public ReadAuthorization()
+        {
+            // The rights level is fixed here; the parameterized constructor chains to this one so
+            // it always carries "Read".
+            RightsLevel = "Read";
+        }
+
+        /// <summary>
+        ///Will do authorization for provided DataTypes
+        /// </summary>
+        /// <param name="types">Needed authorization for types</param>
+        public ReadAuthorization(params WebAPIOperatorRight[] types) : this()
+        {
+            // Each Web API right is mapped to its domain type and stored by name for comparison
+            // against the caller's rights.
+            DataTypes.AddRange(types.Select(type => WebAPIOperatorRightMapper.MapToDomain(type).ToString()));
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
+{
+	/// <summary>
+	/// JSON carries the member name, and the default value is PostponeMinutesAndUnlock.
+	/// </summary>
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	[JsonConverter(typeof(StringEnumConverter))]
+	public enum WebAPIExitReaderFunction
+	{
+		[EnumMember] PostponeMinutesAndUnlock, 
+		[EnumMember] NoPostponeMinutes, 
+		[EnumMember] NoUnlock
+	}
+}

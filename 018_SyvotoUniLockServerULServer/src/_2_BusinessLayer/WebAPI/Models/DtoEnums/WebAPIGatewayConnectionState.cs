@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
+{
+	/// <summary>
+	/// JSON carries the member name, and an unset value reads as Opening.
+	/// </summary>
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	[JsonConverter(typeof(StringEnumConverter))]
+	public enum WebAPIGatewayConnectionState
+	{
+		[EnumMember] Opening,
+		[EnumMember] Open,
+		[EnumMember] Closing,
+		[EnumMember] Closed,
+		[EnumMember] Failed
+	}
+}

@@ -1,0 +1,19 @@
+using System.Runtime.Serialization;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
+{
+	/// <summary>
+	/// JSON carries the member name; Info is the default value.
+	/// </summary>
+	[DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+	[JsonConverter(typeof(StringEnumConverter))]
+	public enum WebAPILogCategory
+	{
+		[EnumMember] Info,
+		[EnumMember] ControlPoint,
+		[EnumMember] System,
+		[EnumMember] Operator
+	}
+}

@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+using Newtonsoft.Json.Converters;
+using Newtonsoft.Json;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
+{
+    [JsonConverter(typeof(StringEnumConverter))]
+    [DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
+    public enum WebAPIObjectOnlineStatus
+    {
+        [EnumMember] Unknown = 0,
+        [EnumMember] Online,
+        [EnumMember] Offline,
+        [EnumMember] NotPolled
+    }
+}

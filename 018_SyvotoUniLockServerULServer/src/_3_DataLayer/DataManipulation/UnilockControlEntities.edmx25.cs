@@ -1,0 +1,29 @@
+namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
+{
+    using EntityFramework.Utilities;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
+    using System.Data.Entity;
+    using System.Data.Entity.Infrastructure;
+    using System.Data.Entity.Validation;
+
+    internal partial class efOperatorSettingsOidElement
+    {
+        /// <summary>
+        /// Foreign key to efOperatorSetting.Id; same shape as the long element, kept apart for OID
+        /// values.
+        /// </summary>
+        public long OperatorSettingsId { get; set; }
+        public string ObjectName { get; set; }
+        public string ValueName { get; set; }
+        /// <summary>
+        /// Values here are OIDs, held as longs.
+        /// </summary>
+        public long Value { get; set; }
+    
+        /// <summary>
+        /// Internal navigation back to the owning setting.
+        /// </summary>
+        internal virtual efOperatorSetting OperatorSetting { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System.CodeDom.Compiler;
+
+namespace WebAPITestClient.Models
+{
+
+    [GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    public enum WebAPIAreaEventCategory {
+
+        PersonLastEventForArea,
+
+        PersonLastEvent,
+
+        AreaLastEvent,
+    }
+}

@@ -1,0 +1,18 @@
+using System.CodeDom.Compiler;
+
+namespace WebAPITestClient.Models
+{
+
+    [GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    public enum WebAPILogCategory {
+
+        Info,
+
+        ControlPoint,
+
+        System,
+
+        Operator,
+    }
+}

@@ -1,0 +1,20 @@
+using System.CodeDom.Compiler;
+
+namespace WebAPITestClient.Models
+{
+
+    [GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    public enum WebAPILogDateTimeType {
+
+        Unknown,
+
+        ControlPoint,
+
+        OperatorDisarmTime,
+
+        ProgramRevision,
+
+        WebAPICertificateExpireDate,
+    }
+}

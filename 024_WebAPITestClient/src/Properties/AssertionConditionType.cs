@@ -1,0 +1,10 @@
+namespace WebAPITestClient.Properties
+{
+    public enum AssertionConditionType
+    {
+        IS_TRUE = 0,
+        IS_FALSE = 1,
+        IS_NULL = 2,
+        IS_NOT_NULL = 3
+    }
+}
