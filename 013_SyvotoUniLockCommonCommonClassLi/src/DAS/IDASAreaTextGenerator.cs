@@ -1,0 +1,7 @@
+namespace Syvoto.UniLock.Common.CommonClassLib.DAS
+{
+    public interface IDASAreaTextGenerator
+    {
+        string GetAreaText(int count);
+    }
+}
