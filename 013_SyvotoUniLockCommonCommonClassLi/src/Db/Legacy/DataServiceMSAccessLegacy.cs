@@ -53,7 +53,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
     /// Class for handling data of the Unilock application,
     /// encapsulating specific Microsoft Access storage.
     /// </summary>
-    public sealed class DataServiceMSAccessLegacy : IDataService, IULService, IULMsAccessServiceContract
+    public sealed partial class DataServiceMSAccessLegacy : IDataService, IULService, IULMsAccessServiceContract
     {
         #region Fields
         private OleDbConnection m_Connection;
