@@ -1,0 +1,39 @@
+using System;
+using System.Windows.Forms;
+
+namespace Syvoto.SharedLibrary.TypeExtensions
+{
+    /// <summary>
+    /// Runs a method on the thread that owns a control (synchronously), so it may be called from
+    /// any thread. Without a control, or when already on its thread, the method runs directly; a
+    /// control that is disposed or has no window handle yet gets nothing run on it.
+    /// </summary>
+    public static class SafeInvoker
+    {
+        public static void Call(Action method, Control control = null, params object[] args)
+        {
+            if (method == null)
+            {
+                return;
+            }
+
+            if (control == null || !control.InvokeRequired)
+            {
+                if (control != null && control.IsDisposed)
+                {
+                    return;
+                }
+
+                method();
+                return;
+            }
+
+            if (control.IsDisposed || control.Disposing || !control.IsHandleCreated)
+            {
+                return;
+            }
+
+            control.Invoke(method);
+        }
+    }
+}
