@@ -158,6 +158,34 @@ namespace Syvoto.SharedLibrary.Winforms
       m_Rows.Add(row);
       }
 
+    /// <summary>
+    /// A copy in which every column whose text holds vertical tabs (headline separators) is split
+    /// into one row per part, keeping the column's font, alignment and color.
+    /// </summary>
+    public      UMessageText    ReformatText    ()
+      {
+      var result = new UMessageText();
+      foreach (UMsgRow row in Rows)
+        {
+        var current = new UMsgRow();
+        foreach (UMsgStr column in row.Columns)
+          {
+          string[] parts = (column.Text ?? string.Empty).Split('\v');
+          for (int i = 0; i < parts.Length; i++)
+            {
+            if (i > 0)
+              {
+              result.Add(current);
+              current = new UMsgRow();
+              }
+            current.Add(new UMsgStr(parts[i], column.Font, column.Alignment, column.ForeColor));
+            }
+          }
+        result.Add(current);
+        }
+      return result;
+      }
+
     public override
     string ToString()
       {
