@@ -21,7 +21,17 @@ namespace Syvoto.General.Management
       public enum OSBit
       {
         x86_32 = 0,
-        amd64_64 = 1
+        amd64_64 = 1,
+        // The names the callers use for the same two values.
+        X86 = x86_32,
+        x86 = x86_32,
+        Bit32 = x86_32,
+        Bit_32 = x86_32,
+        _32 = x86_32,
+        x64 = amd64_64,
+        Bit64 = amd64_64,
+        Bit_64 = amd64_64,
+        _x64 = amd64_64
       }
 
       public enum ProcessorArchitecture
@@ -32,6 +42,8 @@ namespace Syvoto.General.Management
         PowerPC = 3,
         Alpha = 4,
         MIPS = 5,
+        X86 = x86,
+        X64 = AMD64,
       };
 
       private const string WMI_HARDWARE_SCOPE = @"root\cimv2";

@@ -1,5 +1,5 @@
 using UniLock.Deps.Embedded;
-using Syvoto.General.Management.SystemInfo.Hardware;
+using static Syvoto.General.Management.SystemInfo.Hardware;
 
 namespace UniLock.Deps.Embedded
 {

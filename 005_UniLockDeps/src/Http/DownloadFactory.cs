@@ -1,5 +1,5 @@
 using System;
-using Syvoto.General.Management.SystemInfo.Hardware;
+using static Syvoto.General.Management.SystemInfo.Hardware;
 using UniLock.Deps.Embedded;
 
 namespace UniLock.Deps.Http

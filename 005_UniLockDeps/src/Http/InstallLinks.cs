@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Syvoto.General.Management.SystemInfo.Hardware;
+using static Syvoto.General.Management.SystemInfo.Hardware;
 
 namespace UniLock.Deps.Http
 {

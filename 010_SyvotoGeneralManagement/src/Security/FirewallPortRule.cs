@@ -1,4 +1,3 @@
-using Syvoto.SharedLibrary.Validation;
 
 namespace Syvoto.General.Management.Security
 {

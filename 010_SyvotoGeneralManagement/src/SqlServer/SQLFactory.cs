@@ -44,7 +44,7 @@ namespace Syvoto.General.Management.SqlServer
       }
       else
       {
-        throw new Syvoto.General.Management.SqlServer.SQLDatabaseException("Failed to create PRIMARY file group for database",
+        throw new Syvoto.General.Management.SQLDatabaseException("Failed to create PRIMARY file group for database",
                                                databaseName,
                                                DatabaseExceptionType.CreateFiles);
       }

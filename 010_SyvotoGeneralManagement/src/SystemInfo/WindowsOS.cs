@@ -20,7 +20,15 @@ namespace Syvoto.General.Management.SystemInfo
       Win_7  = 8,  
       Win_8  = 9,  
       Win_8_1  = 10,  
-      Win_10  = 11
+      Win_10  = 11,
+      // The names the callers use for the same generations.
+      WindowsXP = Win_XP,
+      WindowsVista = Win_Vista,
+      Windows7 = Win_7,
+      Windows8 = Win_8,
+      Windows8x = Win_8,
+      Windows81 = Win_8_1,
+      Windows10 = Win_10
      }  
    
     public WindowsOS()  

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using Syvoto.SharedLibrary.Win32.WMI;
+
+namespace Syvoto.General.Management.SystemInfo
+{
+    /// <summary>
+    /// A class that fills itself from a WMI query.
+    /// </summary>
+    public interface IWMIConsumer
+    {
+        void PerformWmiQuery();
+        void FillObject(List<WMIQueryValue> WMIValueList);
+    }
+
+    /// <summary>
+    /// Type of a Win32_Share.
+    /// </summary>
+    public enum ShareType : uint
+    {
+        DISK_DRIVE = 0
+    }
+
+    /// <summary>
+    /// Status of a Win32_Share, named as WMI gives it.
+    /// </summary>
+    public enum ShareStatus
+    {
+        Unknown,
+        OK,
+        Error,
+        Degraded
+    }
+}
