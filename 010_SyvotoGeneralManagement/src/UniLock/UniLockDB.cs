@@ -3,7 +3,7 @@ namespace Syvoto.General.Management.UniLock
     using Syvoto.General.Management.SqlServer;
     using Microsoft.SqlServer.Management.Smo;
     using System;
-    using System.Data.SqlClient;
+    using Microsoft.Data.SqlClient;
     using System.Diagnostics;
 
     /// <summary>
