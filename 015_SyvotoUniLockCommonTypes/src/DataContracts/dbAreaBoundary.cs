@@ -4,7 +4,7 @@ using Syvoto.SharedLibrary.CommonTypes;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Lists;
 
-namespace Syvoto.UniLock.Common.Types.DataContracts
+namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {
     [DataContract(Namespace =
         SharedDefinitions.XmlNamespace)]

@@ -6,7 +6,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataContracts.Lists;
 
-namespace Syvoto.UniLock.Common.Types.DataContracts
+namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {
     [DataContract(Namespace =
         SharedDefinitions.XmlNamespace)]

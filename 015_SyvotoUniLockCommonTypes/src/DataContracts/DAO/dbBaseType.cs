@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {

@@ -1,3 +1,5 @@
+using Syvoto.UniLock.Common.Types.Helper;
+
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {
     using System.Runtime.Serialization;

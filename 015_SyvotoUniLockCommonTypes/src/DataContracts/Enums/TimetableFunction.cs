@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using System.ServiceModel;
-using SyvotoSec;
 using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.Enums

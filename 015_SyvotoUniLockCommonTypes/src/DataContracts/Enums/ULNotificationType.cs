@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using SyvotoSec;
 using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.Enums

@@ -1,4 +1,3 @@
-using SyvotoSec;
 using Syvoto.UniLock.Common.Types.Helper;
 using System.Runtime.Serialization;
 

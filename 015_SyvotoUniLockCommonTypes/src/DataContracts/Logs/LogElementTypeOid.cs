@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
 {

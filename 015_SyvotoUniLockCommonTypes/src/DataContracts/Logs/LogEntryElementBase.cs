@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 
 using Syvoto.SharedLibrary.WCF;
 using Syvoto.UniLock.Common.UnilockCommonResources.Utility.Extensions;
+using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
 {

@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
+using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
 {

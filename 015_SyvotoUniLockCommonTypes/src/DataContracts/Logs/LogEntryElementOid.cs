@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
+using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
 {

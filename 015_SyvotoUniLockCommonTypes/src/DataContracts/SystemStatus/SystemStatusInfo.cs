@@ -1,6 +1,7 @@
 using System.Runtime.Serialization;
 using System;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.SystemStatus
 {

@@ -9,6 +9,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+using Syvoto.UniLock.Common.Types.Helper;
 
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup

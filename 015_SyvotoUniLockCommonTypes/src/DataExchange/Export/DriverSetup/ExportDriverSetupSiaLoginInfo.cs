@@ -8,6 +8,7 @@ using Syvoto.SharedLibrary.WCF;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+using Syvoto.UniLock.Common.Types.Helper;
 
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
