@@ -1,8 +1,6 @@
 using Syvoto.General;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.ErrorCodes;
-using Syvoto.UniLock.Common.Types.General;
 
 namespace Syvoto.UniLock.Common.Types
 {

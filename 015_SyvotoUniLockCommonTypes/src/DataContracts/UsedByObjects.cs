@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.WCF;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts
 {

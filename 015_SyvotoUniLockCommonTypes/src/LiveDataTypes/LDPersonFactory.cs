@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.EnumHelpers;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 

@@ -2,7 +2,6 @@ namespace Syvoto.UniLock.Common.Types.LogFile
 {
     using System.Runtime.Serialization;
 
-    using CommonResources = Syvoto.UniLock.Common.UnilockCommonResources.Properties.Resources;
 
     //*** Object description Data storage class ************************************************************
     public class LogFileObjectDescriptionDataStorage : LogFileObjectDescription

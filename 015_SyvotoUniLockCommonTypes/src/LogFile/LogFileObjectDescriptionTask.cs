@@ -3,7 +3,6 @@ namespace Syvoto.UniLock.Common.Types.LogFile
     using System;
     using System.Runtime.Serialization;
 
-    using CommonResources = Syvoto.UniLock.Common.UnilockCommonResources.Properties.Resources;
 
     /// <summary>
     /// Describes a sub-task log source, whose category is always SubTask.

@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
-using Syvoto.UniLock.Common.Types.PresentationHelpers;
 using Syvoto.UniLock.Common.Types.Properties;
 
 namespace Syvoto.UniLock.Common.Types.PollerClientCommunication

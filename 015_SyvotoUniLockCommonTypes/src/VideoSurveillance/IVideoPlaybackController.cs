@@ -1,6 +1,5 @@
 using System;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.VideoSurveillance;
 
 namespace Syvoto.UniLock.Common.Types.VideoSurveillance {
 

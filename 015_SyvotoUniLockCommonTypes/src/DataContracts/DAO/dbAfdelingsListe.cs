@@ -1,6 +1,5 @@
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {
-    using Model;
     using Syvoto.UniLock.Common.Types.DataContracts;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using System;

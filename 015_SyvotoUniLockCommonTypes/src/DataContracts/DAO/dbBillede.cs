@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Interface;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {

@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using Syvoto.UniLock.Common;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.UnilockFolders;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.LockSystem;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.SharedLibrary.Conversion;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;

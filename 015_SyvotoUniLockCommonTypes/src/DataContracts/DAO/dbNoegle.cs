@@ -5,7 +5,6 @@ using System;
 using System.Runtime.Serialization;
 
 using Syvoto.UniLock.Common.Types.DataContracts;
-using Syvoto.UniLock.Common.Types.DataContracts.Attributes;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 #endregion

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.PollerDevices;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects {
     /// <summary>

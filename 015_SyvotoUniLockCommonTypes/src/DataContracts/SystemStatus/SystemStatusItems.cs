@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Text;
 using System.Xml.Serialization;
-using Syvoto.UniLock.Common.Types.DataContracts.Authorization;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.SystemStatus

@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.Types.DataExchange.Export.Formats;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export
 {

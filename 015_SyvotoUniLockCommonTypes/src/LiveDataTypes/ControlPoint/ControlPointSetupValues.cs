@@ -1,8 +1,5 @@
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DAO.Interfaces;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.DataContracts.Functions;
-using Syvoto.UniLock.Common.Types.DataContracts.Functions.DataUnits;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint
 {

@@ -2,8 +2,6 @@ using System.Runtime.Serialization;
 using System;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Device;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.IP;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData
 {

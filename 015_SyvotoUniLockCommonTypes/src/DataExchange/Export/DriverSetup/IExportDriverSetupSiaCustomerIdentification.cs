@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.Types.DataContracts.DAO.Communications;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 {

@@ -6,7 +6,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
-using Syvoto.UniLock.Common.Types.Locking.LockingConst.DataExchangeConst;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration
 {

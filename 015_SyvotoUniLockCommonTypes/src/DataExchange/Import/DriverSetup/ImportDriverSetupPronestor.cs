@@ -1,5 +1,3 @@
-using Syvoto.SystemComponentModel;
-using Syvoto.Tracing;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
@@ -9,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.PronestorIntegration;
-using Syvoto.UniLock.Common.Types.DataContracts.VO.DataExchange.PronestorIntegration;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
 {

@@ -2,8 +2,6 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using System;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DateTimeValidation;
-using Syvoto.UniLock.Common.Types.MessagingFramework.Messages;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.Task;
-using Syvoto.UniLock.Common.Types.MessagingFramework.Messages;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 

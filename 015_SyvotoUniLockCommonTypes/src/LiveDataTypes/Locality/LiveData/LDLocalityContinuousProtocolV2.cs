@@ -2,11 +2,7 @@
 
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
-using Syvoto.UniLock.Common.Types.EventCallbackDatabase;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.LiveDataInterfaces;
-using Syvoto.UniLock.Common.Types.PollerClientAdmin;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-using Syvoto.UniLock.Common.Types.Sync;
 #endregion
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData
