@@ -94,6 +94,8 @@ namespace Xceed.Grid
             set => m_ReadOnly = value;
         }
 
+        public Reporting.CellReportStyle ReportStyle { get; } = new Reporting.CellReportStyle();
+
         public StringTrimming Trimming { get; set; } = StringTrimming.Character;
 
         public bool WordWrap { get; set; }

@@ -93,6 +93,8 @@ namespace Xceed.Grid
 
         public bool ReadOnly { get; set; }
 
+        public Reporting.ColumnReportStyle ReportStyle { get; } = new Reporting.ColumnReportStyle();
+
         public int Width
         {
             get => m_Width;

@@ -69,9 +69,8 @@ namespace Xceed.Grid
 
     public enum FeatureID
     {
-        Printing,
-        Exporting,
-        Reporting,
+        /// <summary>Printing, print preview and export (PDF, images) of grid reports.</summary>
+        Export2PrintAndPDF,
     }
 
     public class ColumnAddedEventArgs : EventArgs

@@ -49,6 +49,7 @@ namespace Xceed.Grid
         private Column m_DraggedColumn;
         private Row m_AnchorRow;
         private GridScrollBars m_ScrollBars = GridScrollBars.Both;
+        private Reporting.GridControlReportStyle m_ReportStyle;
 
         public GridControl()
         {
@@ -182,6 +183,22 @@ namespace Xceed.Grid
             get => base.DoubleBuffered;
             set => base.DoubleBuffered = value;
         }
+
+        #endregion
+
+        #region Reporting
+
+        /// <summary>Title printed at the top of the grid's reports.</summary>
+        public string Title { get; set; } = string.Empty;
+
+        public Reporting.GridControlReportStyle ReportStyle => m_ReportStyle ?? (m_ReportStyle = new Reporting.GridControlReportStyle());
+
+        public bool IsReportStyleDefined => m_ReportStyle != null;
+
+        public Reporting.ReportSettings ReportSettings { get; } = new Reporting.ReportSettings();
+
+        /// <summary>The groups the rows are shown in, as their group templates.</summary>
+        public GroupList Groups => m_GroupTemplates;
 
         #endregion
 

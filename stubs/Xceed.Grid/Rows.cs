@@ -28,6 +28,10 @@ namespace Xceed.Grid
             m_Visible = template.m_Visible;
             m_ReadOnly = template.m_ReadOnly;
             m_AllowCellNavigation = template.m_AllowCellNavigation;
+            foreach (var value in template.ReportStyle.DefinedProperties)
+            {
+                typeof(Reporting.RowReportStyle).GetProperty(value.Key)?.SetValue(ReportStyle, value.Value, null);
+            }
         }
 
         public event EventHandler VisibleChanged;
@@ -76,6 +80,8 @@ namespace Xceed.Grid
             get => m_AllowCellNavigation;
             set { m_AllowCellNavigation = value; }
         }
+
+        public Reporting.RowReportStyle ReportStyle { get; private set; } = new Reporting.RowReportStyle();
 
         public bool IsSelected
         {
