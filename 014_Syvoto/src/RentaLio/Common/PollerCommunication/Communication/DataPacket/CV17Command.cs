@@ -3,7 +3,7 @@
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     ///     A CV17 command value. The implicit conversion operator lets a CV17Command

@@ -2,11 +2,11 @@
 
 using System.Collections.Generic;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.RentaLio.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// Decodes CV17 type-length-value records. It handles the CV72 record types plus GSM status

@@ -5,7 +5,7 @@ using Syvoto.SharedLibrary.Diagnostics;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// Decodes CV72 type-length-value records of types 0x01 to 0x13. It reads the same layout as

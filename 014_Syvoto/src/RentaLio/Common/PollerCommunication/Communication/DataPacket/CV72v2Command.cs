@@ -3,7 +3,7 @@
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// A CV72 version 2 command value that converts implicitly to CV72v2CommandEnum.

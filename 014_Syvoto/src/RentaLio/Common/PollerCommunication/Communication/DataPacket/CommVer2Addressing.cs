@@ -3,7 +3,7 @@
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// A plain holder for version 2 addressing: the address type and length plus the net and unit

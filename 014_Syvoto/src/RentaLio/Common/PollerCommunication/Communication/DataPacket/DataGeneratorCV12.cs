@@ -7,7 +7,7 @@ using Syvoto.SharedLibrary.Tracing;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// Splits data into fixed-size USB reports for the CV12 and bootloader protocols.

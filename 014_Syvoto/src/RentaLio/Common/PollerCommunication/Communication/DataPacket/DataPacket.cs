@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// Holds either raw bytes, a nested packet, or both. When a nested packet is set, Data returns

@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// CV12 packets are never encrypted. The copy constructor copies only the command.

@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// Bootloader packets send their command as a single byte inside 64-byte reports.

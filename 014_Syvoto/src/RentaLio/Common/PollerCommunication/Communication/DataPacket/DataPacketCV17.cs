@@ -5,7 +5,7 @@ using Syvoto.SharedLibrary.Diagnostics;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// The CV17 data channel commands are encryptable on top of whatever ProtocolV2 already marks

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     ///   Communication can occur with an LS10/LS30 control unit over the phone or Ethernet. CV61 protocol commands are used for the data

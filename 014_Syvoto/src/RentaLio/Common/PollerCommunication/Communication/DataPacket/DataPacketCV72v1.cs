@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     ///     Communication can occur directly with the control unit over Ethernet. CV72 protocol commands are used for the

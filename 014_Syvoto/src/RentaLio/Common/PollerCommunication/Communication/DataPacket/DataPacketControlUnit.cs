@@ -2,7 +2,7 @@
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
     /// <summary>
     /// The receiver unit ID defaults to 0. The copy constructor takes only the receiver ID.

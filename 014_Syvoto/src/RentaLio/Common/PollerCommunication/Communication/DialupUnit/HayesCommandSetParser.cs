@@ -5,12 +5,12 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket;
-using Syvoto.RentaLio.Common.Types.DataContracts.EventObjects;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
+using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DialupUnit
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DialupUnit
 {
     /// <summary>
     /// Classifies raw modem replies into ModemResponse values. Every fixed reply must be framed by

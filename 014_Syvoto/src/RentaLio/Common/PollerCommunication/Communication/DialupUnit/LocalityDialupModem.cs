@@ -5,12 +5,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.RentaLio.Common.PollerCommunication.Communication.DataPacket;
-using Syvoto.RentaLio.Common.PollerCommunication.Communication.Driver;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.Driver;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DialupUnit
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DialupUnit
 {
     /// <summary>
     /// Wraps an underlying driver and tracks its own connection state. The state only becomes Open

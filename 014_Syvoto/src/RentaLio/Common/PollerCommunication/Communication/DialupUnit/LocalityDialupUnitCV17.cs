@@ -4,11 +4,11 @@
 
 #region Using
 
-using Syvoto.RentaLio.Common.PollerCommunication.Communication.Driver;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.Driver;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DialupUnit
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DialupUnit
 {
     /// <summary>
     /// A modem unit for the CV17 protocol, which also carries an IDSwitch value fixed at

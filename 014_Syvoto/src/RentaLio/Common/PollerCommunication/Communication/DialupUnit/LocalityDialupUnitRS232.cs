@@ -1,11 +1,11 @@
 #region Using
 
-using Syvoto.RentaLio.Common.PollerCommunication.Communication.Driver;
-using Syvoto.RentaLio.Common.PollerCommunication.Communication.Driver.Behavior;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.Driver;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.Driver.Behavior;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DialupUnit
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DialupUnit
 {
     /// <summary>
     /// An RS232 unit. The connection is already usable once open, so the initialisation callback

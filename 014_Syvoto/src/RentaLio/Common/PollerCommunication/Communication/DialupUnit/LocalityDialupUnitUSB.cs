@@ -1,10 +1,10 @@
 #region Using
 
-using Syvoto.RentaLio.Common.PollerCommunication.Communication.Driver;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.Driver;
 
 #endregion
 
-namespace Syvoto.RentaLio.Common.PollerCommunication.Communication.DialupUnit
+namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DialupUnit
 {
     /// <summary>
     /// A USB unit that needs no extra setup after the remote unit initialises, so the callback does
