@@ -11,6 +11,10 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 		ProgramDevice = 5,
 		ProgramComplete = 6,
 		ReadDevice = 7,
-		ResetDevice = 8		
+		ResetDevice = 8,
+
+		// A response carries the command byte of its request.
+		MemoryRegionsResponse = QueryDevice,
+		ReadDeviceResponse = ReadDevice
 	}
 }

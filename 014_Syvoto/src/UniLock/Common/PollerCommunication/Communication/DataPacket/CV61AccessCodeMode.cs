@@ -10,6 +10,9 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 		ExistingAccepted	= 0x11,
 		ExistingRejected 	= 0x12,
 		NewRejected			= 0x13,
-		NewAccepted			= 0x14
+		NewAccepted			= 0x14,
+		Invalid				= Unknown,
+		Enabled				= ExistingAccepted,
+		Trial				= 0x15
 	}
 }

@@ -16,6 +16,17 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 		TransmitToLs10 				= 0xA0,
 		DialCommand 				= 0xA1,
 		InitString 					= 0xA2,
-		Connect 					= 0xA3
+		Connect 					= 0xA3,
+
+		// The names the server's modem protocol uses: a reply is handled under the name of its
+		// request.
+		Invalid 					= Unknown,
+		CV61ProductNameRequest 		= ProductNameResponse,
+		CV61DataCountersRequest 	= DataCountersResponse,
+		AccessKeyRequest 			= AccessCodeStatus,
+		CV61RelayToControlUnitData 	= TransmitToLs10,
+		ModemUnlock 				= AccessCode,
+		GsmModuleUnlock 			= 0x17,
+		InternetModuleUnlock 		= 0x18
 	}
 }

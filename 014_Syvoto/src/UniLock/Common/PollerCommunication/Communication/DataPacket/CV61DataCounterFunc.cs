@@ -9,6 +9,13 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 		GeneralInfo 		= 0x01,
 		RS485DataCounters 	= 0x02,
 		GSMDataCounters 	= 0x03,
-		GSMModuleInfo 		= 0x04
+		GSMModuleInfo 		= 0x04,
+
+		// The names the server's modem protocol uses for the same sets.
+		FuncUnknown 		= Unknown,
+		StartInfoCounters 	= GeneralInfo,
+		ToPCCounters 		= GSMDataCounters,
+		ToDeviceCounters 	= RS485DataCounters,
+		GsmModuleInfo 		= GSMModuleInfo
 	}
 }

@@ -6,6 +6,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 	public enum CV61DataCounterMode : byte
 	{
 		Get 				= 0x00,
-		GetAndReset 		= 0x01
+		GetAndReset 		= 0x01,
+		Default 			= Get
 	}
 }

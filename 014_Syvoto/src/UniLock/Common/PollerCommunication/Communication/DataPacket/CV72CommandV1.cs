@@ -17,6 +17,12 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 		/// <summary>
 		/// Made of the two StopTelnet bytes in CV72v1Const.
 		/// </summary>
-		StopTelnet 							= 0xF5F6
+		StopTelnet 							= 0xF5F6,
+
+		// The names the server's protocol uses for the same commands.
+		GetUnitStatus						= Cv72StatusRequest,
+		ReportStatus						= Cv72StatusResponse,
+		SetCodeMeterTime					= SetDateTime,
+		RelayStringCU						= RelayString
 	}
 }

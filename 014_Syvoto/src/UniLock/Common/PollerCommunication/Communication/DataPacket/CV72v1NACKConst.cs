@@ -6,6 +6,8 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
     public enum CV72v1NACKConst : byte
 	{
 		InvalidTimeframe = 0x01,
-		InvalidBcc = 0x02
+		InvalidBcc = 0x02,
+		TimeFrameError = InvalidTimeframe,
+		BccError = InvalidBcc
 	}
 }

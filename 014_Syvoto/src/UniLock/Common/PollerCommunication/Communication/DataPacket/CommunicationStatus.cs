@@ -13,6 +13,24 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 		InvalidBcc,
 		InvalidAccessKey,
 		InvalidEncryptionKey,
-		UnitIsCommunicating
+		UnitIsCommunicating,
+
+		// The names the server's poller uses for the same results.
+		Ok = Ready,
+		OK = Ready,
+		OxOK = Ready,
+		StatusOK = Ready,
+		Success = Ready,
+		Operational = Ready,
+		ConnectLocality = Ready,
+		None = UnInitialized,
+		DataPacketSendFailed = Error,
+		CommunicationWithControlUnitFail = Error,
+		NotOperational = Offline,
+		ResponseTimeOut = Offline,
+		ConnectControlUnit = Offline,
+		LS10_EnKeyMisMatch = InvalidEncryptionKey,
+		LS10_ReplySecurityError = InvalidEncryptionKey,
+		LS10_AccessCodeMisMatch = InvalidAccessKey
 	}
 }

@@ -10,5 +10,11 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         Opening = 1,
         Open = 2,
         Closing = 3,
+
+        // The names the modem protocols use for the same states.
+        Connected = Open,
+        Connecting = Opening,
+        MobileCallReceived = Open,
+        MobileCallStarted = Opening,
     }
 }

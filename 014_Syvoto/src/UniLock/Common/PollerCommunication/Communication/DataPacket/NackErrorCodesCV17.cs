@@ -18,6 +18,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         // Internal error
         InternalError = 0x05,
         // NoSimCard
-        NoSimCard = 0x40
+        NoSimCard = 0x40,
+        NotAccepted = NoSimCard
     }
 }

@@ -18,6 +18,13 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         // Internal error
         InternalError = 0x05,
         // CV-72 is busy and cannot handle request
-        CV72Busy = 0x40
+        CV72Busy = 0x40,
+
+        // The names the server's protocol uses for the same codes.
+        NotDefined = Undefined,
+        DecriptionFailed = Encryption,
+        TimeWindowFailed = Time,
+        InvalidTimeframe = Time,
+        InvalidParams = InvalidParameters
     }
 }

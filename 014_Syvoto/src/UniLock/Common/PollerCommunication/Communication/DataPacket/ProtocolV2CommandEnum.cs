@@ -35,6 +35,15 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         ChangeSetup = 0x2300,
         SoftwareUpdate = 0x3000,
         SoftwareInstall = 0x3010,
-        SoftwareChangeType = 0x3020
+        SoftwareChangeType = 0x3020,
+
+        // The names the server's protocol uses for the same commands.
+        Undefined = Unknown,
+        Nak = Nack,
+        StatusReq = StatusRequest,
+        Status = StatusResponse,
+        StatusRes = StatusResponse,
+        SecurityInfo = Securityinfo,
+        SetReq = ChangeSetup
     }
 }

@@ -15,7 +15,14 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.BootLoader.Typ
 		ProjectNumber,
 		SoftwareVersion,
 		SoftwareRevision,
-		ProjectType
+		ProjectType,
+		ProductSerialNumber,
+		BufferSize,
+
+		// The names the K17 update uses for the same elements.
+		EmbeddedSwRevision = ProjectNumber,
+		HwRevision = SoftwareVersion,
+		EmbeddedBuildTime = SoftwareRevision
 	}
 
 	/// <summary>

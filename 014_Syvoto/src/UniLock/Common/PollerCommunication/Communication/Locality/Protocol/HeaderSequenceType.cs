@@ -37,6 +37,39 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Proto
         Ver2AddressSenderNetIDHi = 17,
         Ver2AddressSenderNetIDLo = 18,
         Ver2AddressSenderUnitIDHi = 19,
-        Ver2AddressSenderUnitIDLo = 20
+        Ver2AddressSenderUnitIDLo = 20,
+
+        /// <summary>
+        /// The names the protocol parsers use for the same steps.
+        /// </summary>
+        Sync1 = SynCharHigh,
+        Sync2 = SynCharLow,
+        NotReceiving = SynCharHigh,
+        Start1Rcvd = SynCharLow,
+        HeaderSequenceTypeHeaderHigh = SynCharHigh,
+        HeaderSequenceTypeHeaderLow = SynCharLow,
+        HeaderSequenceTypeData = Data,
+        NotInitialized = SynCharHigh,
+        StringStartReceived = DC20ID,
+        StxReceived = StringNumber,
+        StringNumberReceived = StringLengthLow,
+        StringLengthReceived = CommandLow,
+        CommandReceived = Data,
+        DataReceived = ChecksumLow,
+        DataStringLen1 = StringLengthHigh,
+        DataStringLen2 = StringLengthLow,
+        DataCommand1 = CommandHigh,
+        DataCommand2 = CommandLow,
+        DataInfo = Data,
+        AddressType = Ver2AddressType,
+        AddressLength = Ver2AddressLength,
+        ReceiverNetIdHigh = Ver2AddressReceiverNetIDHi,
+        ReceiverNetIdLow = Ver2AddressReceiverNetIDLo,
+        ReceiverUnitIdHigh = Ver2AddressReceiverUnitIDHi,
+        ReceiverUnitIdLow = Ver2AddressReceiverUnitIDLo,
+        SenderNetIdHigh = Ver2AddressSenderNetIDHi,
+        SenderNetIdLow = Ver2AddressSenderNetIDLo,
+        SenderUnitIdHigh = Ver2AddressSenderUnitIDHi,
+        SenderUnitIdLow = Ver2AddressSenderUnitIDLo
     }
 }
