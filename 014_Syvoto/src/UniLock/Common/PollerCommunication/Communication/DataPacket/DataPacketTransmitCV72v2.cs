@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Syvoto.SharedLibrary.Checksum;
 using Syvoto.SharedLibrary.Crypto.ProtocolV2;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Time;

@@ -1,4 +1,3 @@
-using Syvoto.SharedLibrary.Checksum;
 
 namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {

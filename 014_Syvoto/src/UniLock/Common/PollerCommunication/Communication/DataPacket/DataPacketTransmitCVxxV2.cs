@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Syvoto.SharedLibrary.Checksum;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
 
 namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket

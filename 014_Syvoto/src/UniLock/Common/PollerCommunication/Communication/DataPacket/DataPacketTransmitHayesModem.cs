@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Syvoto.SharedLibrary.Checksum;
 using System.Linq;
 using System.Text;
 using Syvoto.SharedLibrary.Diagnostics;

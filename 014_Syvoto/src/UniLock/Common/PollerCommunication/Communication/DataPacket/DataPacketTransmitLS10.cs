@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Syvoto.SharedLibrary.Checksum;
 using Syvoto.SharedLibrary.Crypto.EncryptionKeys;
 using Syvoto.SharedLibrary.TypeExtensions;
 
