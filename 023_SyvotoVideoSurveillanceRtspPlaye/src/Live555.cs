@@ -1,6 +1,5 @@
 namespace Syvoto.VideoSurveillance.RtspPlayer.Player
 {
-    using IPlaybackSession = Syvoto.VideoSurveillance.RtspPlayer.Player.PlayerLib.IPlaybackSession;
     using System;
     using System.Runtime.InteropServices;
     using Syvoto.VideoSurveillance.RtspPlayer.Player.PlayerLib;
@@ -20,7 +19,7 @@ namespace Syvoto.VideoSurveillance.RtspPlayer.Player
         /// </summary>
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         [return: MarshalAs(UnmanagedType.U1)]
-        public unsafe delegate bool PlaybackSessionInitialized_t(IPlaybackSession* session, uint sessionTimeout);
+        public unsafe delegate bool PlaybackSessionInitialized_t(PlayerLib.IPlaybackSession* session, uint sessionTimeout);
         public PlaybackSessionInitialized_t playbackSessionInitialized;
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
@@ -95,7 +94,7 @@ namespace Syvoto.VideoSurveillance.RtspPlayer.Player
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        unsafe public bool PlaybackSessionInitialized(IPlaybackSession* session, uint sessionTimeout)
+        unsafe public bool PlaybackSessionInitialized(PlayerLib.IPlaybackSession* session, uint sessionTimeout)
         {
             // The raw session pointer is wrapped in ProxyPlaybackSession before the controller
             // sees it. The controller's answer returns to native code as a one-byte bool.
