@@ -4,11 +4,11 @@ using System.Linq;
 using System.Text;
 using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.RentaLio.Common.Types.DataContracts.DAO;
-using Syvoto.RentaLio.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.SharedLibrary.Conversion;
 
-namespace Syvoto.RentaLio.Common.CommonClassLib
+namespace Syvoto.UniLock.Common.CommonClassLib
 {
     public static class ULKeyCodeConversion
     {

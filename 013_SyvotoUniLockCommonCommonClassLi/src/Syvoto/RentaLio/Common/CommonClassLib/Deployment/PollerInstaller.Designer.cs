@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     partial class PollerInstaller
     {

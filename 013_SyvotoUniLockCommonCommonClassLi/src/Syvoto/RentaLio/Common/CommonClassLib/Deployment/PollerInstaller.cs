@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     using System;
     using System.Collections;
@@ -6,7 +6,7 @@ namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
     using System.Diagnostics;
     using System.ServiceProcess;
 
-    using Syvoto.RentaLio.Common.Types;
+    using Syvoto.UniLock.Common.Types;
 
     [System.ComponentModel.RunInstaller(true)]
     public partial class PollerInstaller : Installer
@@ -76,7 +76,7 @@ namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
                 {
                     // ServiceInstaller uses the assemblypath value as the executable the service
                     // runs.
-                    var context = string.Format(@"/assemblypath={0}\{1}", RentalioFolders.AppInstallRoot, SERVICE_EXENAME);
+                    var context = string.Format(@"/assemblypath={0}\{1}", UnilockFolders.AppInstallRoot, SERVICE_EXENAME);
                     // Removes the first seven characters from the first "\Sys"; for example,
                     // "C:\App\System\PollerService.exe" becomes "C:\App\PollerService.exe".
                     if (context.Contains(@"System\"))

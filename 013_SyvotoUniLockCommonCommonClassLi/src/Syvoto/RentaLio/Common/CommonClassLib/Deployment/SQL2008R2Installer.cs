@@ -87,7 +87,7 @@ http://technet.microsoft.com/en-us/library/ee210664.aspx
 
 using System.Text;
 
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     /// <summary>
     /// Instancierer SQL 2008 EXPRESS med specificerede indstillinger (eks.: DOT NET 3.5 - bliver tjekket ind - den følger ikke med ellers..)

@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     using System;
     using System.IO;
@@ -36,7 +36,7 @@ namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
         {
             // Folder and file name are joined with a forward slash, which Windows accepts in a
             // file path.
-            var configurationFilePath = string.Concat(RentalioFolders.GetFolder(FolderType.AppManager), "/", ConfigurationFileName);
+            var configurationFilePath = string.Concat(UnilockFolders.GetFolder(FolderType.AppManager), "/", ConfigurationFileName);
             CreateConfigurationFile(configurationFilePath);
 
             var args = new StringBuilder();

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Syvoto.General.Management.SystemInfo.Hardware;
 
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     /// <summary>
     /// SQL server versions info

@@ -1,6 +1,6 @@
 using Syvoto.General.Management.SystemInfo.Hardware;
 
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     /// <summary>
     /// Describes one setup download for one OS bitness. The values cannot change after construction

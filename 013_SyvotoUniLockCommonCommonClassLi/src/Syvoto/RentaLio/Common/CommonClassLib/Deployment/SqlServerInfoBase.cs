@@ -2,7 +2,7 @@ using Syvoto.General.Management.SystemInfo.Hardware;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     public abstract class SqlServerInfoBase
     {

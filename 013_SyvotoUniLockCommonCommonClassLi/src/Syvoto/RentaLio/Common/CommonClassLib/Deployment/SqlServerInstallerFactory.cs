@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     using System;
     using System.Globalization;
@@ -10,7 +10,7 @@ namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
     using SharedLibrary.Tracing;
     using SharedLibrary.TypeExtensions;
     using SharedLibrary.Win32.API;
-    using RentaLioCommonResources;
+    using UnilockCommonResources;
 
     public static class SqlServerInstallerFactory
     {
@@ -120,13 +120,13 @@ namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
 
         public static string GetSqlServerName(SqlServerVersion version)
         {
-            return string.Format(RentalioResources.SQL_SERVER_EXPRESS_NAME_FORMAT,
+            return string.Format(UnilockResources.SQL_SERVER_EXPRESS_NAME_FORMAT,
                                  GetVersion(version).GetVersionName(), GetSubVersion(version));
         }
 
         public static string GetDefaultInstanceName(SqlServerVersion version)
         {
-            return string.Format(RentalioResources.DEFAULT_SQL_SERVER_INSTANCE_NAME_FORMAT,
+            return string.Format(UnilockResources.DEFAULT_SQL_SERVER_INSTANCE_NAME_FORMAT,
                                  GetVersion(version).GetServiceInstanceName());
         }
 
