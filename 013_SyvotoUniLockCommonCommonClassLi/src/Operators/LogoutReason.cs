@@ -8,6 +8,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Operators
         Operator,
         Timeout,
         System,
-        EditorClosing
+        EditorClosing,
+
+        // Other names the callers use.
+        LoggedOut = Operator, OtherOperatorLogin = Operator, FromSetup = Operator,
+        Altering = System, Command = System,
+        ApplicationClosed = EditorClosing, WindowClosed = EditorClosing
     }
 }

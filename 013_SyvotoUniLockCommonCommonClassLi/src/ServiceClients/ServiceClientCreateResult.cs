@@ -8,5 +8,6 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceClients
     {
 		 OK
 		,TooManyWorkstations
+		,TooManyStations = TooManyWorkstations
     }
 }

@@ -52,14 +52,24 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation
 		NoAction,
 		Cascade,
 		SetDefault,
-		SetNull
+		SetNull,
+
+		// Other names the callers use.
+		None = NoAction, DoNothing = NoAction, Restrict = NoAction, ForeignKeyNoAction = NoAction,
+		CASCADE = Cascade, CascadeDelete = Cascade, ForeignKeyCascade = Cascade
 	}
 
 	public enum ULIndexKeyType
 	{
 		None,
 		DriPrimaryKey,
-		DriUniqueKey
+		DriUniqueKey,
+
+		// Other names the callers use: a plain index, a primary key, a unique key.
+		Default = None, Standard = None, Normal = None, NonUnique = None, NonUniqueNonClusteredKey = None, NonClustered = None,
+		Clustered = None, Column = None, Asc = None, ASCVarchar = None, DESCVarchar = None,
+		PrimaryKey = DriPrimaryKey, ClusteredPrimaryKey = DriPrimaryKey,
+		Unique = DriUniqueKey, UniqueNonClusteredKey = DriUniqueKey
 	}
 
 	public static class SchemaManipulationDefinitions

@@ -10,5 +10,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
         SystemLogWho,
         ControlPointLog,
         ControlPointLogWho,
+
+        Default = Undefined,
     }
 }
