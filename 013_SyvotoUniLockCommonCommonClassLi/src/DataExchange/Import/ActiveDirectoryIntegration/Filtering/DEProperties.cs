@@ -12,6 +12,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirecto
             ObjectClass,
             ObjectCategory,
             ObjectGUID,
+            ObjectGuid = ObjectGUID,
             ObjectSID,
             IsDeleted,
             WhenCreated,
