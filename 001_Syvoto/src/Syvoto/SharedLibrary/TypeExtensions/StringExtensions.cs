@@ -103,11 +103,30 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         }
 
         /// <summary>
-        /// Joins two strings.
+        /// Joins the strings.
         /// </summary>
-        public static string ConcatPerf(this string text, string other)
+        public static string ConcatPerf(this string text, params string[] others)
         {
-            return string.Concat(text, other);
+            return string.Concat(text, string.Concat(others));
+        }
+
+        /// <summary>
+        /// Splits the text at each occurrence of the separator.
+        /// </summary>
+        public static string[] Split(this string text, string separator, StringSplitOptions options)
+        {
+            return text.Split(new[] { separator }, options);
+        }
+
+        /// <summary>
+        /// Trims every string of the list, in place.
+        /// </summary>
+        public static void TrimAll(this List<string> list)
+        {
+            for (int i = 0; i < list.Count; i++)
+            {
+                list[i] = list[i]?.Trim();
+            }
         }
 
         /// <summary>

@@ -11,10 +11,34 @@ using Syvoto.SharedLibrary.Conversion;
 namespace Syvoto.SharedLibrary.TypeExtensions
 {
     /// <summary>
-    /// Class: enum parsing of any value
+    /// Class: enum extensions
     /// </summary>
-    public static class EnumParseExtensions
+    public static class EnumExtensions
     {
+        /// <summary>
+        /// The name of the enum value (null for a value without a name).
+        /// </summary>
+        public static string GetName(this Enum value)
+        {
+            return Enum.GetName(value.GetType(), value);
+        }
+
+        /// <summary>
+        /// All values of the enum, in order.
+        /// </summary>
+        public static List<T> EnumCollection<T>() where T : struct
+        {
+            return Enum.GetValues(typeof(T)).Cast<T>().ToList();
+        }
+
+        /// <summary>
+        /// The enum values of the numbers.
+        /// </summary>
+        public static List<T> Enums<T>(IEnumerable<int> values) where T : struct
+        {
+            return (values ?? Enumerable.Empty<int>()).Select(v => (T)Enum.ToObject(typeof(T), v)).ToList();
+        }
+
         /// <summary>
         /// Reads an enum value from its name (any case) or its number, boxed or as text. Only
         /// defined values (or combinations of a [Flags] enum) are accepted.
