@@ -19,15 +19,4 @@ namespace Syvoto.General.Management.SystemInfo
     {
         DISK_DRIVE = 0
     }
-
-    /// <summary>
-    /// Status of a Win32_Share, named as WMI gives it.
-    /// </summary>
-    public enum ShareStatus
-    {
-        Unknown,
-        OK,
-        Error,
-        Degraded
-    }
 }
