@@ -18,7 +18,7 @@ namespace UniLock.Deps
         /// <summary>
         /// Bitness of the native dependencies: that of the operating system.
         /// </summary>
-        public static OSBit PlatformTarget { get; set; }
+        public static OSBit PlatformTarget { get; private set; }
 
         /// <summary>
         /// Bitness of the managed dependencies: that of the processes that load them.
