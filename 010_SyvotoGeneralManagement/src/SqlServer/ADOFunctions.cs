@@ -129,7 +129,7 @@ namespace Syvoto.General.Management.SqlServer
       get
       {
         // make sure to add the initial catalog so we log onto the correct DB
-        return StringExtensions.ConcatPerf(this.m_Srv.ConnectionString, ";Initial Catalog={0};", this.m_strDbName);
+        return StringExtensions.ConcatPerf(this.m_Srv.ConnectionString, string.Format(";Initial Catalog={0};", this.m_strDbName));
       }
     }
   }
