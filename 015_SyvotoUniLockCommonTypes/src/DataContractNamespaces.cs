@@ -76,4 +76,22 @@ namespace Syvoto.UniLock.Common.Types
     {
         public const string DataContractNamespace = Globals.XmlNamespace;
     }
+
+    public static class Contracts
+    {
+        public static class Dbms
+        {
+            public const string Current = Globals.XmlNamespace;
+        }
+    }
+
+    public static class Ns
+    {
+        public const string DataContracts = Globals.XmlNamespace;
+    }
+
+    public static class LiveDataHelper
+    {
+        public const string DataContractNameSpaceString = Globals.XmlNamespace;
+    }
 }

@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 
 using Syvoto.SharedLibrary.CommonTypes;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Lists;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {

@@ -1,6 +1,6 @@
 using Syvoto.SharedLibrary.CommonTypes;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Lists;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts
 {

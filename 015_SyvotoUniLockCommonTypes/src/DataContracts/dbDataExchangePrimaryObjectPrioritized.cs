@@ -4,7 +4,6 @@ using Syvoto.SharedLibrary.CommonTypes;
 using Syvoto.SharedLibrary.DBAccess;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
-using Syvoto.UniLock.Common.Types.DataContracts.Lists;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {

@@ -8,12 +8,6 @@ using Syvoto.UniLock.Common.Types.DataContracts;
 
 namespace Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted
 {
-    public enum BackupErrorCodes
-    {
-        Failed = -1,
-        CriticalBackupTaskAlredyStarted = 1000
-    };
-
     [DataContract(Namespace = "http://syvoto.dk/datacontracts/2010/02/03")]
     public class AsyncTaskStarted : SerializableObject, IAsyncTaskStarted
     {

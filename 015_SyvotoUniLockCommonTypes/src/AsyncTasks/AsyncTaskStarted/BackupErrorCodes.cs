@@ -10,6 +10,9 @@ namespace Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted
   {
     OK,
     Failed,
-    BackupAlreadyRunning
+    BackupAlreadyRunning,
+    BackupInProgress = BackupAlreadyRunning,
+    NotEnoughSpace,
+    CriticalBackupTaskAlredyStarted = 1000
   }
 }

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Model;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {

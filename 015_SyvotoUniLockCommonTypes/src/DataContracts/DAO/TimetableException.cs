@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Syvoto.SharedLibrary.CommonTypes;
-using Syvoto.UniLock.Common.Types.DataContracts.Lists.ListPositions;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {

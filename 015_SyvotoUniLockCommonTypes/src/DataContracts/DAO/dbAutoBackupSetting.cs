@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 
 using Syvoto.SharedLibrary.Formatting;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Interface;
 using Syvoto.UniLock.Common.Types.DbTypes;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO

@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using Syvoto.General.Management.SystemInfo;
 using Syvoto.SharedLibrary.Helpers;
 using Syvoto.SharedLibrary.UAC;
-using Syvoto.UniLock.Common.Types.DataContracts.Interface;
 using Syvoto.UniLock.Common.Types.DbTypes;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO

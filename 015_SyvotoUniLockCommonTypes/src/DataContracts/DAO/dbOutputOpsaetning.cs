@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
     /// Summary for dbOutputOpsaetning.
     /// </summary>
     [DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
-    public class dbOutputOpsaetning : dbBaseTypeDOM, Interfaces.IObjectIndex
+    public class dbOutputOpsaetning : dbBaseTypeDOM, IObjectIndex
     {
         #region Properties
         /// <summary>

@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
+using static Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ProgressEvents;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects

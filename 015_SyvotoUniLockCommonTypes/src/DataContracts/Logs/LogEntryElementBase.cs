@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
 using Syvoto.SharedLibrary.WCF;
-using Syvoto.UniLock.Common.UnilockCommonResources.Utility.Extensions;
 using Syvoto.UniLock.Common.Types.Helper;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.Logs

@@ -25,5 +25,9 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         Sia,
 
         Test = 100,
+
+        Any,
+
+        Dialog,
     }
 }

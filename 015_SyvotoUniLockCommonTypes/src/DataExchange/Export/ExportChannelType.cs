@@ -3,14 +3,6 @@ using System.Linq;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export
 {
-    public enum ExportChannelType
-    {
-        None,
-        Test,
-        Any,
-        Dialog
-    }
-
 
     public static class ExportChannelTypeUtils
     {

@@ -5,7 +5,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
-using Syvoto.UniLock.Common.Types.DateTimeValidation;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;

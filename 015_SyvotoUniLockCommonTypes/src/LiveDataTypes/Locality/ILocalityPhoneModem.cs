@@ -1,6 +1,5 @@
 using Syvoto.SharedLibrary.DataAccessLayer.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.ControlUnitLocalityRelation;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 {

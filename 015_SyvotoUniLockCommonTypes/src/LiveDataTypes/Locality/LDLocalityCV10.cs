@@ -1,7 +1,6 @@
 using System;
 using Syvoto.SharedLibrary.Interfaces;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DBO;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 {

@@ -1,7 +1,6 @@
 using System;
 using Syvoto.SharedLibrary.Interfaces;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DBO;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;

@@ -1,7 +1,6 @@
 using Syvoto.SharedLibrary.Crypto.ProtocolV2;
 using Syvoto.SharedLibrary.Interfaces;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DBO;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 

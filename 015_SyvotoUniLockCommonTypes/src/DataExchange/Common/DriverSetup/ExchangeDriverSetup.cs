@@ -5,7 +5,6 @@ using Syvoto.SharedLibrary.WCF;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
-using Syvoto.UniLock.Common.Types.DataExchange.Log;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup
 {

@@ -8,6 +8,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+    using Syvoto.UniLock.Common.Types.DataExchange.Common;
     using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
     using Syvoto.UniLock.Common.Types.DataExchange.Export.Filter;
 

@@ -4,13 +4,11 @@ using System.Linq;
 using System.Runtime.Serialization;
 using Syvoto.SharedLibrary.HashCodeCalculation;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.Types.Conversion;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.WinkasIntegration;
-using Syvoto.UniLock.Common.Types.Extensions;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup

@@ -1,10 +1,8 @@
 using System.Runtime.Serialization;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.WCF;
-using Syvoto.UniLock.Common.Container.Main;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
-using Syvoto.UniLock.Common.Types.Management;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
 {

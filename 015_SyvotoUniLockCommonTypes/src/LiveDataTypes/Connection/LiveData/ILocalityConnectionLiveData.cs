@@ -1,8 +1,6 @@
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.DateTimeValidation;
-using Syvoto.UniLock.Common.Types.HistoryFolder.IOLogLive;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Connection.LiveData
 {

@@ -1,6 +1,5 @@
 using Syvoto.SharedLibrary.Crypto.ProtocolV2;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DataObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;

@@ -5,10 +5,8 @@ using Syvoto.SharedLibrary.Crypto.ProtocolV2;
 using Syvoto.SharedLibrary.Time;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DAO.Helpers;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.DataContracts.Functions;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 
