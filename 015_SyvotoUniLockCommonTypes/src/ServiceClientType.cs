@@ -8,5 +8,10 @@ namespace Syvoto.UniLock.Common.Types
     ServerBasedWCFConnector = 0,
     LegacyBasedConnector,
     InServerProcess,
+    // Other spellings that callers use for the members above.
+    Wcf = ServerBasedWCFConnector,
+    Poller = ServerBasedWCFConnector,
+    Legacy = LegacyBasedConnector,
+    DundasAccess = LegacyBasedConnector,
   }
 }

@@ -12,6 +12,20 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Weekday = 4,
         WeekAverage = 5,
         PeriodHour = 6,
-        PeriodDay = 7
+        PeriodDay = 7,
+        // Other spellings that callers use for the members above.
+        Hourly = MonthHour,
+        ShowByTimePassages = MonthHour,
+        Monthly = Month,
+        ShowByMonth = Month,
+        Weekly = Week,
+        ShowByWeek = Week,
+        ShowByWeekDayTotal = Weekday,
+        AverageWeekday = WeekAverage,
+        ShowByWeekDayAverage = WeekAverage,
+        WeeklyWithinRegionHours = WeekHour,
+        ShowByTimeTimeRanges = WeekHour,
+        Period = PeriodHour,
+        ShowByTimePersons = PeriodHour,
     }
 }

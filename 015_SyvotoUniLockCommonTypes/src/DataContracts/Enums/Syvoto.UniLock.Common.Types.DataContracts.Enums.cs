@@ -396,7 +396,29 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Stopped,
 		[EnumMember]
-		Unknown
+		Unknown,
+		// Other spellings that callers use for the members above.
+		Starting_S0 = Starting,
+		Started_S1 = Started,
+		Pausing_S2 = Pausing,
+		Paused_S3 = Paused,
+		Stopping_S1 = Stopping,
+		StoppedOrPaused_S4 = Stopped,
+		Online = Started,
+		Running = Started,
+		Ready = Started,
+		Offline = Stopped,
+		NotInitialized = Starting,
+		GoingToPauseRequested = Pausing,
+		ShutdownRequest = Stopping,
+		ShuttingDown = Stopping,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Initialized = 7,
+		[EnumMember]
+		CriticalFailure = 8,
+		[EnumMember]
+		Maintenance = 9,
 	}
 	#endregion
 	#region PollerProgramFunction
