@@ -22,6 +22,36 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Error = 3,
 
         [EnumMember]
-        Critical = 4
+        Critical = 4,
+        // Other spellings that callers use for the members above.
+        ERROR = Error,
+        ErrorMessage = Error,
+        Error_Level3 = Error,
+        SOFT_ERROR = Error,
+        RETURN_WITH_ERROR = Error,
+        Major = Error,
+        RequestedActionFailed = Error,
+        MINOR_ERROR = Error,
+        Escalating = Error,
+        CRITICAL = Critical,
+        FatalAlarm = Critical,
+        Severity_High = Critical,
+        MajorFailure = Critical,
+        Unacceptable = Critical,
+        SemiFatal = Critical,
+        FailureAffectsSystem = Critical,
+        ServerRestart = Critical,
+        Error_Level2 = Warning,
+        RETURN_WITH_WARNING = Warning,
+        Important = Warning,
+        Cosmetic = Warning,
+        NonSevere = Warning,
+        NonFatal = Warning,
+        Normal = Information,
+        General = Information,
+        Info = Information,
+        Debug = Information,
+        None = Unknown,
+        TODO_Severity = Unknown,
     }
 }
