@@ -83,6 +83,155 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         CanUseWebApi = 27,
        
         [EnumMember]
-        CanUseMoreSpecialDayCalendars = 28
+        CanUseMoreSpecialDayCalendars = 28,
+        // Other spellings that callers use for the members above.
+        Sikkerhedsniveau = SecurityLevel,
+        AccessWebApiService = CanUseWebApi,
+        AreaView = CanRunAreaView,
+        CFGEditor = CanRunCfgEditor,
+        CreateIDCard = CanUseIDCardDesign,
+        DAS = CanUseDAS,
+        Export = CanUseDataExport,
+        ExportModule = CanUseDataExport,
+        ExtraSDCalendars = CanUseMoreSpecialDayCalendars,
+        Gyldighedstyper = CanUseValidityPeriods,
+        IDCard = CanUseIDCardDesign,
+        Import = CanRunULImport,
+        IntegrationFileExport = CanUseDataExport,
+        LeaveRegistration = CanUseAccessRegistration,
+        LicenseWorkstationCount = ExtraWorkstations,
+        Location = CanUseLocalities,
+        LogExport = CanUseExternalLogs,
+        MAX_SPECIAL_DAY_CALENDARS = CanUseMoreSpecialDayCalendars,
+        MULTIPLE_PANELS = CanUseDASGroups,
+        MaxCP = MaxNoOfKPunkts,
+        MaxNoKpunkter = MaxNoOfKPunkts,
+        MaxSpecialDaysCalendars = CanUseMoreSpecialDayCalendars,
+        MultiUserMode = CanUseManyOperators,
+        PcMaxControlPoints = MaxNoOfKPunkts,
+        SetValidityPeriods = CanUseValidityPeriods,
+        SimpleDAS = CanUseDAS,
+        SpecialDayCalendar = CanUseMoreSpecialDayCalendars,
+        StaffPicture = CanUsePersonPicture,
+        ULE_AE_USE_AREA = CanRunAreaView,
+        ULE_AE_USE_LOCATION = CanUseLocalities,
+        ULE_AE_USE_WS = ExtraWorkstations,
+        USERPICTURE = CanUsePersonPicture,
+        UseVideoSurveillance = CanUseVideo,
+        Validity = CanUseValidityPeriods,
+        ValidityPeriods = CanUseValidityPeriods,
+        VideoSurveillance = CanUseVideo,
+        VideoSurveillanceAvailable = CanUseVideo,
+        WebAPI = CanUseWebApi,
+        WebAPI_configuration_Start = CanUseWebApi,
+        WebApi = CanUseWebApi,
+        _002_DAS = CanUseDAS,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        APBmax = 29,
+        [EnumMember]
+        Abris = 30,
+        [EnumMember]
+        AddAdgStatToPolcodeedit = 31,
+        [EnumMember]
+        AddCFGEditToPolcodeedit = 32,
+        [EnumMember]
+        AddingProgramAndModule = 33,
+        [EnumMember]
+        AnalyzeMode = 34,
+        [EnumMember]
+        AreaExpirationTime = 35,
+        [EnumMember]
+        AreaMonitoringAvailable = 36,
+        [EnumMember]
+        AsyncIo = 37,
+        [EnumMember]
+        BackUp = 38,
+        [EnumMember]
+        Basic_Feature_Area = 39,
+        [EnumMember]
+        EditControlPoints = 40,
+        [EnumMember]
+        Edit_TOTAL_Restrictions = 41,
+        [EnumMember]
+        EmailNotifications = 42,
+        [EnumMember]
+        EnableEffectiveAccessRightsCalculation = 43,
+        [EnumMember]
+        Ethernet = 44,
+        [EnumMember]
+        ExOfDelay = 45,
+        [EnumMember]
+        ExtendDualAccess = 46,
+        [EnumMember]
+        ExtendMultiAccess = 47,
+        [EnumMember]
+        ExtendedLogs = 48,
+        [EnumMember]
+        FindInLog2 = 49,
+        [EnumMember]
+        FunktionsMaksimalOpholdstidPaaOmraader = 50,
+        [EnumMember]
+        GenarateCFGLicense = 51,
+        [EnumMember]
+        GlobalAntiPassback = 52,
+        [EnumMember]
+        KPointModeRight = 53,
+        [EnumMember]
+        LicensingDisabled = 54,
+        [EnumMember]
+        LogReading = 55,
+        [EnumMember]
+        LogView = 56,
+        [EnumMember]
+        Ls10 = 57,
+        [EnumMember]
+        MaxGR = 58,
+        [EnumMember]
+        MaxOP = 59,
+        [EnumMember]
+        MultiContact = 60,
+        [EnumMember]
+        NewGatewayDeviceFirmware = 61,
+        [EnumMember]
+        PersonelView = 62,
+        [EnumMember]
+        PollInvSaldo = 63,
+        [EnumMember]
+        ROUTINGS_ACTIVE_DIRECTORY = 64,
+        [EnumMember]
+        RemoteAccess = 65,
+        [EnumMember]
+        ResetButton = 66,
+        [EnumMember]
+        SDOperation = 67,
+        [EnumMember]
+        SecurityLevel = 68,
+        [EnumMember]
+        SpecialDayAndEx = 69,
+        [EnumMember]
+        Sync = 70,
+        [EnumMember]
+        TimeMaskho_DayRestriction = 71,
+        [EnumMember]
+        TimeOutChannels = 72,
+        [EnumMember]
+        TimeSchedule = 73,
+        [EnumMember]
+        TwoWayPeripherals = 74,
+        [EnumMember]
+        ULE_AE_USE_WVIRTSVR = 75,
+        [EnumMember]
+        ULPro_ModelX = 76,
+        [EnumMember]
+        Undtagelsesfunktioner = 77,
+        [EnumMember]
+        UniLock5 = 78,
+        [EnumMember]
+        UnilockGlobal = 79,
+        [EnumMember]
+        UnilockPlus = 80,
+        [EnumMember]
+        UserProfiles = 81,
     }
 }

@@ -50,7 +50,21 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Level_40 = 64,	// 64 decimal = 40 Hex
 		
 		[EnumMember]
-		Level_41 = 65	// 65 decimal = 41 Hex
+		Level_41 = 65,	// 65 decimal = 41 Hex
+		// Other spellings that callers use for the members above.
+		SikkerhedsNiveau_0 = Level_00,
+		SikkerhedsNiveau_0_Advanced = Level_01,
+		SikkerhedsNiveau_1 = Level_10,
+		SikkerhedsNiveau_1_Advanced = Level_11,
+		SikkerhedsNiveau_1_Advanced_Plus = Level_12,
+		SikkerhedsNiveau_2 = Level_20,
+		SikkerhedsNiveau_2_Advanced = Level_21,
+		SikkerhedsNiveau_2_Advanced_Plus = Level_22,
+		SikkerhedsNiveau_3 = Level_30,
+		SikkerhedsNiveau_3_Advanced = Level_31,
+		SikkerhedsNiveau_3_Advanced_Plus = Level_32,
+		SikkerhedsNiveau_4 = Level_40,
+		SikkerhedsNiveau_4_Advanced = Level_41,
 	};
 
 
