@@ -41,7 +41,32 @@ namespace Xceed.Grid
             m_CellEditorManager = template.m_CellEditorManager;
             m_CellViewerManager = template.m_CellViewerManager;
             m_Value = m_OriginalValue = template.m_Value;
+            ValueChanged = template.ValueChanged;
+            EditEntered = template.EditEntered;
+            EditLeft = template.EditLeft;
         }
+
+        /// <summary>Names the column the cell belongs to (designer code).</summary>
+        public void Initialize(string fieldName)
+        {
+            FieldName = fieldName;
+            (m_Row?.GridControl)?.OnElementInitialized();
+        }
+
+        /// <summary>A non-empty description puts the cell in the error state, drawn with the grid's error colours.</summary>
+        public string ErrorDescription
+        {
+            get => m_ErrorDescription;
+            set
+            {
+                m_ErrorDescription = value ?? string.Empty;
+                Invalidate();
+            }
+        }
+
+        private string m_ErrorDescription = string.Empty;
+
+        internal bool IsInError => m_ErrorDescription.Length > 0 && GridControl != null && GridControl.ErrorBehaviors != ErrorBehaviors.None;
 
         public event EventHandler ValueChanged;
         public event EventHandler EditEntered;
@@ -217,6 +242,16 @@ namespace Xceed.Grid
             get
             {
                 GridControl grid = GridControl;
+                if (IsInError && grid.ErrorBackColor.A != 0)
+                {
+                    return grid.ErrorBackColor;
+                }
+
+                if (IsHot && HotStyleOrNull != null && !HotStyleOrNull.BackColor.IsEmpty && !IsDrawnSelected)
+                {
+                    return HotStyleOrNull.BackColor;
+                }
+
                 if (IsDrawnSelected)
                 {
                     var style = grid.ContainsFocus ? grid.SelectionVisualStyle : grid.InactiveSelectionVisualStyle;
@@ -232,6 +267,16 @@ namespace Xceed.Grid
             get
             {
                 GridControl grid = GridControl;
+                if (IsInError)
+                {
+                    return grid.ErrorForeColor;
+                }
+
+                if (IsHot && HotStyleOrNull != null && !HotStyleOrNull.ForeColor.IsEmpty && !IsDrawnSelected)
+                {
+                    return HotStyleOrNull.ForeColor;
+                }
+
                 if (IsDrawnSelected)
                 {
                     var style = grid.ContainsFocus ? grid.SelectionVisualStyle : grid.InactiveSelectionVisualStyle;
@@ -298,6 +343,10 @@ namespace Xceed.Grid
 
     public class DataCell : Cell
     {
+        public DataCell() : base((string)null)
+        {
+        }
+
         public DataCell(Column parentColumn) : base(parentColumn)
         {
         }
@@ -319,6 +368,10 @@ namespace Xceed.Grid
     /// <summary>A header cell: shows the column title and the sort direction.</summary>
     public class ColumnManagerCell : Cell
     {
+        public ColumnManagerCell() : base((string)null)
+        {
+        }
+
         public ColumnManagerCell(Column parentColumn) : base(parentColumn)
         {
         }

@@ -30,13 +30,21 @@ namespace Xceed.Grid.Collections
         object ICollection.SyncRoot => m_Items;
     }
 
+    /// <summary>What owns a list of columns: the grid, or a detail grid template.</summary>
+    internal interface IColumnOwner
+    {
+        GridControl Grid { get; }
+        void OnColumnAddedInternal(Column column);
+        void OnColumnRemovedInternal(Column column);
+    }
+
     public class ColumnList : GridList<Column>
     {
-        private readonly GridControl m_Grid;
+        private readonly IColumnOwner m_Owner;
 
-        internal ColumnList(GridControl grid)
+        internal ColumnList(IColumnOwner owner)
         {
-            m_Grid = grid;
+            m_Owner = owner;
         }
 
         /// <summary>The column with that field name, or null.</summary>
@@ -49,12 +57,13 @@ namespace Xceed.Grid.Collections
                 throw new ArgumentNullException(nameof(column));
             }
 
-            if (this[column.FieldName] != null)
+            if (column.FieldName != null && this[column.FieldName] != null)
             {
                 throw new ArgumentException("A column with the field name " + column.FieldName + " is already in the grid.");
             }
 
-            column.m_Grid = m_Grid;
+            column.m_Grid = m_Owner.Grid;
+            column.m_List = this;
             int visibleIndex = column.VisibleIndex;
             m_Items.Add(column);
             column.SetVisibleIndexInternal(m_Items.Count - 1);
@@ -63,7 +72,7 @@ namespace Xceed.Grid.Collections
                 MoveVisibleIndex(column, visibleIndex);
             }
 
-            m_Grid.OnColumnAddedInternal(column);
+            m_Owner.OnColumnAddedInternal(column);
         }
 
         public void AddRange(IEnumerable<Column> columns)
@@ -83,7 +92,8 @@ namespace Xceed.Grid.Collections
 
             Renumber(m_Items.OrderBy(c => c.VisibleIndex).ToList());
             column.m_Grid = null;
-            m_Grid.OnColumnRemovedInternal(column);
+            column.m_List = null;
+            m_Owner.OnColumnRemovedInternal(column);
             return true;
         }
 
@@ -105,7 +115,15 @@ namespace Xceed.Grid.Collections
             newIndex = Math.Max(0, Math.Min(newIndex, ordered.Count));
             ordered.Insert(newIndex, column);
             Renumber(ordered);
-            m_Grid.UpdateLayout();
+            m_Owner.Grid?.UpdateLayout();
+        }
+
+        internal void SetGrid(GridControl grid)
+        {
+            foreach (Column column in m_Items)
+            {
+                column.m_Grid = grid;
+            }
         }
 
         private static void Renumber(List<Column> ordered)
@@ -220,7 +238,13 @@ namespace Xceed.Grid.Collections
         {
             if (m_Items.Count > 0)
             {
+                List<Row> removed = m_Items.ToList();
                 m_Items.Clear();
+                foreach (Row row in removed)
+                {
+                    row.RaiseIsSelectedChanged();
+                }
+
                 m_Grid.OnSelectedRowsChangedInternal();
             }
         }
@@ -233,16 +257,22 @@ namespace Xceed.Grid.Collections
         {
             if (!m_Items.Contains(row))
             {
-                if (m_Grid.SelectionMode == System.Windows.Forms.SelectionMode.One)
-                {
-                    m_Items.Clear();
-                }
-                else if (m_Grid.SelectionMode == System.Windows.Forms.SelectionMode.None)
+                if (m_Grid.SelectionMode == System.Windows.Forms.SelectionMode.None)
                 {
                     return;
                 }
 
+                if (m_Grid.SelectionMode == System.Windows.Forms.SelectionMode.One)
+                {
+                    foreach (Row other in m_Items.ToList())
+                    {
+                        m_Items.Remove(other);
+                        other.RaiseIsSelectedChanged();
+                    }
+                }
+
                 m_Items.Add(row);
+                row.RaiseIsSelectedChanged();
                 m_Grid.OnSelectedRowsChangedInternal();
             }
         }
@@ -251,6 +281,7 @@ namespace Xceed.Grid.Collections
         {
             if (m_Items.Remove(row))
             {
+                row.RaiseIsSelectedChanged();
                 m_Grid.OnSelectedRowsChangedInternal();
             }
         }
@@ -272,6 +303,12 @@ namespace Xceed.Grid.Collections
 
         public Cell this[Column column] => this[column.FieldName];
 
+        public void Add(Cell cell)
+        {
+            AddInternal(cell);
+            m_Row.GridControl?.OnElementInitialized();
+        }
+
         internal void AddInternal(Cell cell)
         {
             cell.m_Row = m_Row;
@@ -291,40 +328,48 @@ namespace Xceed.Grid.Collections
     /// <summary>Fixed header or footer rows.</summary>
     public class RowList : GridList<Row>
     {
-        private readonly GridControl m_Grid;
+        private readonly IColumnOwner m_Owner;
+        private readonly ColumnList m_Columns;
 
-        internal RowList(GridControl grid)
+        internal RowList(IColumnOwner owner, ColumnList columns)
         {
-            m_Grid = grid;
+            m_Owner = owner;
+            m_Columns = columns;
         }
 
         public void Add(Row row)
         {
-            row.m_Grid = m_Grid;
-            (row as CellRow)?.SyncCells(m_Grid.Columns);
-            m_Items.Add(row);
-            m_Grid.UpdateLayout();
+            Insert(m_Items.Count, row);
         }
 
         public void Insert(int index, Row row)
         {
-            row.m_Grid = m_Grid;
-            (row as CellRow)?.SyncCells(m_Grid.Columns);
+            row.m_Grid = m_Owner.Grid;
+            row.m_Columns = m_Columns;
+            (row as CellRow)?.SyncCells(m_Columns);
             m_Items.Insert(index, row);
-            m_Grid.UpdateLayout();
+            m_Owner.Grid?.UpdateLayout();
         }
 
         public bool Remove(Row row)
         {
             bool removed = m_Items.Remove(row);
-            m_Grid.UpdateLayout();
+            m_Owner.Grid?.UpdateLayout();
             return removed;
         }
 
         public void Clear()
         {
             m_Items.Clear();
-            m_Grid.UpdateLayout();
+            m_Owner.Grid?.UpdateLayout();
+        }
+
+        internal void SetGrid(GridControl grid)
+        {
+            foreach (Row row in m_Items)
+            {
+                row.m_Grid = grid;
+            }
         }
     }
 
@@ -336,6 +381,21 @@ namespace Xceed.Grid.Collections
         internal SortedColumnList(GridControl grid)
         {
             m_Grid = grid;
+        }
+
+        public void AddRange(Column[] columns)
+        {
+            foreach (Column column in columns)
+            {
+                if (column.SortDirection == SortDirection.None)
+                {
+                    column.SortDirection = SortDirection.Ascending;
+                }
+                else
+                {
+                    OnSortDirectionChanged(column);
+                }
+            }
         }
 
         public void Add(Column column, SortDirection direction = SortDirection.Ascending)

@@ -16,6 +16,7 @@ namespace Xceed.Grid
         private int m_MaxWidth;
         private SortDirection m_SortDirection = SortDirection.None;
         internal GridControl m_Grid;
+        internal Collections.ColumnList m_List;
 
         public Column()
         {
@@ -37,6 +38,19 @@ namespace Xceed.Grid
         public event EventHandler SortDirectionChanged;
 
         public string FieldName { get; set; }
+
+        /// <summary>Names the column and its value type (designer code).</summary>
+        public void Initialize(string fieldName, Type dataType)
+        {
+            FieldName = fieldName;
+            DataType = dataType ?? typeof(object);
+            m_Grid?.OnElementInitialized();
+        }
+
+        public System.Drawing.StringTrimming Trimming { get; set; } = System.Drawing.StringTrimming.Character;
+
+        /// <summary>Compares the column's values when sorting; null uses the values' own order.</summary>
+        public System.Collections.IComparer DataComparer { get; set; }
 
         public Type DataType { get; set; } = typeof(object);
 
@@ -72,9 +86,9 @@ namespace Xceed.Grid
             {
                 if (m_VisibleIndex != value)
                 {
-                    if (m_Grid != null)
+                    if (m_List != null)
                     {
-                        m_Grid.Columns.MoveVisibleIndex(this, value);
+                        m_List.MoveVisibleIndex(this, value);
                     }
                     else
                     {
@@ -89,7 +103,7 @@ namespace Xceed.Grid
 
         internal void SetVisibleIndexInternal(int index) => m_VisibleIndex = index;
 
-        public int Index => m_Grid?.Columns.IndexOf(this) ?? -1;
+        public int Index => m_List?.IndexOf(this) ?? -1;
 
         public bool ReadOnly { get; set; }
 
@@ -142,7 +156,10 @@ namespace Xceed.Grid
                 if (m_SortDirection != value)
                 {
                     m_SortDirection = value;
-                    m_Grid?.SortedColumns.OnSortDirectionChanged(this);
+                    if (m_Grid != null && m_List == m_Grid.Columns)
+                    {
+                        m_Grid.SortedColumns.OnSortDirectionChanged(this);
+                    }
                     SortDirectionChanged?.Invoke(this, EventArgs.Empty);
                     m_Grid?.UpdateLayout();
                 }

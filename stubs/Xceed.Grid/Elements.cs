@@ -36,6 +36,22 @@ namespace Xceed.Grid
             m_HorizontalAlignment = template.m_HorizontalAlignment;
             m_VerticalAlignment = template.m_VerticalAlignment;
             Tag = template.Tag;
+
+            // Elements made from a template keep the handlers attached to the template.
+            Click = template.Click;
+            DoubleClick = template.DoubleClick;
+            MouseEnter = template.MouseEnter;
+            MouseLeave = template.MouseLeave;
+            MouseDown = template.MouseDown;
+            MouseUp = template.MouseUp;
+            KeyPress = template.KeyPress;
+            KeyDown = template.KeyDown;
+            if (template.m_HotVisualStyle != null)
+            {
+                HotVisualStyle.BackColor = template.m_HotVisualStyle.BackColor;
+                HotVisualStyle.ForeColor = template.m_HotVisualStyle.ForeColor;
+                HotVisualStyle.Font = template.m_HotVisualStyle.Font;
+            }
         }
 
         public event EventHandler Click;
@@ -47,7 +63,16 @@ namespace Xceed.Grid
         public event KeyPressEventHandler KeyPress;
         public event KeyEventHandler KeyDown;
 
+        private StatelessVisualGridElementStyle m_HotVisualStyle;
+
         public abstract GridControl GridControl { get; }
+
+        /// <summary>Colours used while the mouse is over the element.</summary>
+        public StatelessVisualGridElementStyle HotVisualStyle => m_HotVisualStyle ?? (m_HotVisualStyle = new StatelessVisualGridElementStyle());
+
+        internal bool IsHot => GridControl != null && GridControl.IsMouseOver(this);
+
+        internal StatelessVisualGridElementStyle HotStyleOrNull => m_HotVisualStyle;
 
         internal abstract VisualGridElement ParentElement { get; }
 
@@ -156,6 +181,20 @@ namespace Xceed.Grid
         public bool Visible { get; set; } = true;
     }
 
+    /// <summary>The margin left of the rows that holds the expand/collapse glyphs of detail grids.</summary>
+    public class SideMargin
+    {
+        private readonly GridControl m_Grid;
+
+        internal SideMargin(GridControl grid)
+        {
+            m_Grid = grid;
+        }
+
+        /// <summary>0 when the grid has no detail grids, so no margin is drawn.</summary>
+        public int Width => m_Grid.DetailGridTemplates.Count > 0 ? 14 : 0;
+    }
+
     public class FixedColumnSplitter
     {
         private readonly GridControl m_Grid;
@@ -169,7 +208,7 @@ namespace Xceed.Grid
         public bool Visible
         {
             get => m_Visible;
-            set { m_Visible = value; m_Grid.Invalidate(); }
+            set { m_Visible = value; m_Grid?.Invalidate(); }
         }
 
         public int Width { get; set; } = 4;

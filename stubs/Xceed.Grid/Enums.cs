@@ -67,6 +67,13 @@ namespace Xceed.Grid
         Always = 16,
     }
 
+    /// <summary>When cells with an error description are shown in the error colours.</summary>
+    public enum ErrorBehaviors
+    {
+        None,
+        DisplayWhenVisible,
+    }
+
     public enum FeatureID
     {
         /// <summary>Printing, print preview and export (PDF, images) of grid reports.</summary>

@@ -13,7 +13,7 @@ using Xceed.Grid.Editors;
 
 namespace Xceed.Grid
 {
-    public class GridControl : Control, ISupportInitialize
+    public class GridControl : Control, ISupportInitialize, IColumnOwner
     {
         private const int ResizeMargin = 3;
 
@@ -24,7 +24,7 @@ namespace Xceed.Grid
         private readonly RowList m_FixedFooterRows;
         private readonly SortedColumnList m_SortedColumns;
         private readonly GroupList m_GroupTemplates;
-        private readonly List<DetailGrid> m_DetailGridTemplates = new List<DetailGrid>();
+        private readonly DetailGridList m_DetailGridTemplates;
         private readonly VScrollBar m_VScrollBar;
         private readonly HScrollBar m_HScrollBar;
         private DataRow m_DataRowTemplate;
@@ -50,6 +50,7 @@ namespace Xceed.Grid
         private Row m_AnchorRow;
         private GridScrollBars m_ScrollBars = GridScrollBars.Both;
         private Reporting.GridControlReportStyle m_ReportStyle;
+        private readonly List<Column> m_ColumnsAddedDuringInit = new List<Column>();
 
         public GridControl()
         {
@@ -57,11 +58,13 @@ namespace Xceed.Grid
             m_Columns = new ColumnList(this);
             m_DataRows = new DataRowList(this);
             m_SelectedRows = new SelectedRowList(this);
-            m_FixedHeaderRows = new RowList(this);
-            m_FixedFooterRows = new RowList(this);
+            m_FixedHeaderRows = new RowList(this, m_Columns);
+            m_FixedFooterRows = new RowList(this, m_Columns);
+            m_DetailGridTemplates = new DetailGridList(this);
             m_SortedColumns = new SortedColumnList(this);
             m_GroupTemplates = new GroupList(this);
             RowSelectorPane = new RowSelectorPane(this);
+            SideMargin = new SideMargin(this);
             FixedColumnSplitter = new FixedColumnSplitter(this);
             SelectionVisualStyle = new StatelessVisualGridElementStyle { BackColor = SystemColors.Highlight, ForeColor = SystemColors.HighlightText };
             InactiveSelectionVisualStyle = new StatelessVisualGridElementStyle { BackColor = SystemColors.InactiveCaption, ForeColor = SystemColors.InactiveCaptionText };
@@ -104,7 +107,8 @@ namespace Xceed.Grid
         /// <summary>The columns the rows are grouped by, outer group first.</summary>
         public GroupList GroupTemplates => m_GroupTemplates;
 
-        public List<DetailGrid> DetailGridTemplates => m_DetailGridTemplates;
+        /// <summary>Detail grids shown under each data row (master-detail).</summary>
+        public DetailGridList DetailGridTemplates => m_DetailGridTemplates;
 
         public RowSelectorPane RowSelectorPane { get; }
 
@@ -118,6 +122,7 @@ namespace Xceed.Grid
             {
                 m_DataRowTemplate = value ?? new DataRow();
                 m_DataRowTemplate.m_Grid = this;
+                m_DataRowTemplate.m_Columns = m_Columns;
                 m_DataRowTemplate.SyncCells(m_Columns);
             }
         }
@@ -148,11 +153,28 @@ namespace Xceed.Grid
 
         public Color GridLineColor { get; set; } = SystemColors.ControlLight;
 
+        public Color ErrorForeColor { get; set; } = Color.Red;
+
+        public Color ErrorBackColor { get; set; } = Color.Transparent;
+
+        public ErrorBlinkStyle ErrorBlinkStyle { get; set; } = ErrorBlinkStyle.NeverBlink;
+
+        public ErrorBehaviors ErrorBehaviors { get; set; } = ErrorBehaviors.DisplayWhenVisible;
+
+        /// <summary>Draws lines joining detail rows to their master row.</summary>
+        public bool ShowTreeLines { get; set; } = true;
+
+        /// <summary>Limits the current cell's selection highlight to the cell.</summary>
+        public bool ClipCurrentCellSelection { get; set; }
+
+        /// <summary>The margin left of the rows where the expand glyphs of detail grids are drawn.</summary>
+        public SideMargin SideMargin { get; }
+
         public Color GridLineBackColor { get; set; } = SystemColors.Window;
 
-        public StatelessVisualGridElementStyle SelectionVisualStyle { get; }
+        public StatelessVisualGridElementStyle SelectionVisualStyle { get; set; }
 
-        public StatelessVisualGridElementStyle InactiveSelectionVisualStyle { get; }
+        public StatelessVisualGridElementStyle InactiveSelectionVisualStyle { get; set; }
 
         public Color SelectionBackColor
         {
@@ -333,7 +355,7 @@ namespace Xceed.Grid
                 if (m_DataSource != null)
                 {
                     list = DataSources.DataSourceReader.GetList(m_DataSource, m_DataMember);
-                    m_BoundProperties = DataSources.DataSourceReader.GetFields(m_DataSource, m_DataMember);
+                    m_BoundProperties = list != null ? DataSources.DataSourceReader.GetFields(list) : null;
                 }
 
                 foreach (Column column in m_Columns.OfType<DataBoundColumn>().ToList())
@@ -377,6 +399,7 @@ namespace Xceed.Grid
 
                         m_DataRows.AddInternalSilently(row);
                         AddingDataRow?.Invoke(this, new AddingDataRowEventArgs(row));
+                        row.Details = m_DetailGridTemplates.Select(template => template.CreateDetail(row)).ToList();
                     }
 
                     m_BoundList = list as IBindingList;
@@ -457,13 +480,47 @@ namespace Xceed.Grid
             m_InitLevel++;
         }
 
+        /// <summary>
+        /// Ends the designer's set-up: the columns added meanwhile are announced now that they have
+        /// their field names, and the data source is read.
+        /// </summary>
         public void EndInit()
         {
-            if (m_InitLevel > 0 && --m_InitLevel == 0 && m_DataSource != null)
+            if (m_InitLevel > 0 && --m_InitLevel == 0)
             {
-                Rebind();
+                List<Column> added = m_ColumnsAddedDuringInit.ToList();
+                m_ColumnsAddedDuringInit.Clear();
+                foreach (Column column in added)
+                {
+                    if (column.m_Grid == this)
+                    {
+                        OnColumnAddedInternal(column);
+                    }
+                }
+
+                if (m_DataSource != null)
+                {
+                    Rebind();
+                }
+                else
+                {
+                    SyncAllCells();
+                    UpdateLayout();
+                }
             }
         }
+
+        /// <summary>A column or cell got its field name: the rows get their cells again.</summary>
+        internal void OnElementInitialized()
+        {
+            if (m_InitLevel == 0)
+            {
+                SyncAllCells();
+                UpdateLayout();
+            }
+        }
+
+        internal bool IsMouseOver(VisualGridElement element) => element != null && (m_MouseOverElement == element || (m_MouseOverElement is Cell cell && cell.ParentRow == element));
 
         #endregion
 
@@ -471,8 +528,10 @@ namespace Xceed.Grid
 
         internal DataRow CreateDataRow()
         {
+            m_DataRowTemplate.SyncCells(m_Columns);
             var row = (DataRow)m_DataRowTemplate.CloneRow();
             row.m_Grid = this;
+            row.m_Columns = m_Columns;
             row.SyncCells(m_Columns);
             return row;
         }
@@ -509,7 +568,9 @@ namespace Xceed.Grid
             {
                 foreach (var key in keys)
                 {
-                    int result = CompareValues(a.Cells[key.Key]?.Value, b.Cells[key.Key]?.Value);
+                    IComparer comparer = m_Columns[key.Key]?.DataComparer;
+                    object va = a.Cells[key.Key]?.Value, vb = b.Cells[key.Key]?.Value;
+                    int result = comparer != null ? comparer.Compare(va, vb) : CompareValues(va, vb);
                     if (result != 0)
                     {
                         return key.Value ? result : -result;
@@ -563,8 +624,43 @@ namespace Xceed.Grid
             }
         }
 
+        GridControl IColumnOwner.Grid => this;
+
+        void IColumnOwner.OnColumnAddedInternal(Column column) => OnColumnAddedInternal(column);
+
+        void IColumnOwner.OnColumnRemovedInternal(Column column) => OnColumnRemovedInternal(column);
+
+        /// <summary>Takes away the data source, the rows, the columns, the sorting and the grouping.</summary>
+        public void Clear()
+        {
+            EndEditCell(false);
+            m_DataSource = null;
+            m_DataMember = string.Empty;
+            Rebind();
+            m_SortedColumns.Clear();
+            m_GroupTemplates.Clear();
+            m_Columns.Clear();
+        }
+
+        /// <summary>Makes the detail rows of every data row again from the detail grid templates.</summary>
+        public void UpdateDetailGrids()
+        {
+            foreach (DataRow row in m_DataRows)
+            {
+                row.Details = m_DetailGridTemplates.Select(template => template.CreateDetail(row)).ToList();
+            }
+
+            UpdateLayout();
+        }
+
         internal void OnColumnAddedInternal(Column column)
         {
+            if (m_InitLevel > 0)
+            {
+                m_ColumnsAddedDuringInit.Add(column);
+                return;
+            }
+
             SyncAllCells();
             ColumnAdded?.Invoke(this, new ColumnAddedEventArgs(column));
             UpdateLayout();
@@ -649,6 +745,8 @@ namespace Xceed.Grid
             public string GroupText;
             public int Level;
             public object GroupKey;
+            public int Indent;
+            public DataRow Master;
         }
 
         private List<DisplayItem> Display => m_Display ?? (m_Display = BuildDisplay());
@@ -659,7 +757,11 @@ namespace Xceed.Grid
             List<DataRow> rows = SortRows(m_DataRows.Where(r => r.Visible), true).ToList();
             if (m_GroupTemplates.Count == 0)
             {
-                display.AddRange(rows.Select(r => new DisplayItem { Row = r }));
+                foreach (DataRow row in rows)
+                {
+                    AddRowWithDetails(display, row, 0);
+                }
+
                 return display;
             }
 
@@ -671,7 +773,11 @@ namespace Xceed.Grid
         {
             if (level >= m_GroupTemplates.Count)
             {
-                display.AddRange(rows.Select(r => new DisplayItem { Row = r, Level = level }));
+                foreach (DataRow row in rows)
+                {
+                    AddRowWithDetails(display, row, level);
+                }
+
                 return;
             }
 
@@ -694,6 +800,40 @@ namespace Xceed.Grid
                 }
 
                 start = end;
+            }
+        }
+
+        private void AddRowWithDetails(List<DisplayItem> display, DataRow row, int level)
+        {
+            display.Add(new DisplayItem { Row = row, Level = level });
+            if (row.Details == null)
+            {
+                return;
+            }
+
+            foreach (DetailGrid.Detail detail in row.Details)
+            {
+                if (detail.Collapsed || detail.Rows.Count == 0)
+                {
+                    continue;
+                }
+
+                int indent = SideMargin.Width;
+                foreach (Row header in detail.Template.HeaderRows)
+                {
+                    if (header.Visible)
+                    {
+                        display.Add(new DisplayItem { Row = header, Level = level, Indent = indent, Master = row });
+                    }
+                }
+
+                foreach (DataRow detailRow in detail.Rows)
+                {
+                    if (detailRow.Visible)
+                    {
+                        display.Add(new DisplayItem { Row = detailRow, Level = level, Indent = indent, Master = row });
+                    }
+                }
             }
         }
 
@@ -836,10 +976,10 @@ namespace Xceed.Grid
         }
 
         /// <summary>Bounds of each shown column inside a row's bounds, in the order shown.</summary>
-        internal IEnumerable<KeyValuePair<Column, Rectangle>> GetColumnBounds(Rectangle rowBounds)
+        internal IEnumerable<KeyValuePair<Column, Rectangle>> GetColumnBounds(Rectangle rowBounds, ColumnList columns)
         {
-            int x = rowBounds.X + LeftOffset - (m_HScrollBar.Visible ? m_HScrollBar.Value : 0);
-            foreach (Column column in m_Columns.InVisibleOrder())
+            int x = rowBounds.X + LeftOffset + SideMargin.Width - (m_HScrollBar.Visible ? m_HScrollBar.Value : 0);
+            foreach (Column column in columns.InVisibleOrder())
             {
                 if (!column.Visible)
                 {
@@ -871,7 +1011,8 @@ namespace Xceed.Grid
             for (int i = m_FirstDisplayIndex; i < display.Count && y < body.Bottom; i++)
             {
                 int height = DisplayItemHeight(display[i]);
-                yield return new KeyValuePair<object, Rectangle>(display[i], new Rectangle(client.Left, y, width, height));
+                int indent = display[i].Indent;
+                yield return new KeyValuePair<object, Rectangle>(display[i], new Rectangle(client.Left + indent, y, Math.Max(0, width - indent), height));
                 y += height;
             }
 
@@ -914,6 +1055,7 @@ namespace Xceed.Grid
                     {
                         displayItem.Row.PaintRow(e.Graphics, bounds);
                         PaintRowSelector(e.Graphics, displayItem.Row, bounds);
+                        PaintDetailGlyph(e.Graphics, displayItem, bounds);
                     }
                     else
                     {
@@ -927,6 +1069,40 @@ namespace Xceed.Grid
             }
 
             base.OnPaint(e);
+        }
+
+        private Rectangle GetDetailGlyphBounds(Rectangle rowBounds)
+        {
+            int x = rowBounds.X + LeftOffset;
+            return new Rectangle(x + 2, rowBounds.Y + (rowBounds.Height - 9) / 2, 9, 9);
+        }
+
+        private void PaintDetailGlyph(Graphics graphics, DisplayItem item, Rectangle bounds)
+        {
+            if (item.Master != null)
+            {
+                if (item.Master.Details.Any(d => d.Template.ShowTreeLines) && ShowTreeLines)
+                {
+                    int x = bounds.X - SideMargin.Width / 2 + LeftOffset;
+                    graphics.DrawLine(SystemPens.ControlDark, x, bounds.Top, x, bounds.Bottom);
+                    graphics.DrawLine(SystemPens.ControlDark, x, bounds.Top + bounds.Height / 2, bounds.X + LeftOffset, bounds.Top + bounds.Height / 2);
+                }
+
+                return;
+            }
+
+            if (item.Row is DataRow row && row.Details != null && row.Details.Any(d => d.Rows.Count > 0))
+            {
+                Rectangle glyph = GetDetailGlyphBounds(bounds);
+                graphics.FillRectangle(SystemBrushes.Window, glyph);
+                graphics.DrawRectangle(SystemPens.ControlDark, glyph);
+                int cy = glyph.Y + glyph.Height / 2, cx = glyph.X + glyph.Width / 2;
+                graphics.DrawLine(SystemPens.ControlText, glyph.X + 2, cy, glyph.Right - 2, cy);
+                if (row.Details.All(d => d.Collapsed))
+                {
+                    graphics.DrawLine(SystemPens.ControlText, cx, glyph.Y + 2, cx, glyph.Bottom - 2);
+                }
+            }
         }
 
         private void PaintRowSelector(Graphics graphics, Row row, Rectangle bounds)
@@ -972,7 +1148,7 @@ namespace Xceed.Grid
 
                 if (row is CellRow cellRow)
                 {
-                    foreach (var columnBounds in GetColumnBounds(item.Value))
+                    foreach (var columnBounds in GetColumnBounds(item.Value, RowColumns(item.Key)))
                     {
                         if (columnBounds.Value.Contains(point))
                         {
@@ -987,6 +1163,12 @@ namespace Xceed.Grid
             return null;
         }
 
+        private ColumnList RowColumns(object item)
+        {
+            Row row = item as Row ?? (item as DisplayItem)?.Row;
+            return row?.m_Columns ?? m_Columns;
+        }
+
         private Rectangle GetCellBounds(Cell cell)
         {
             foreach (var item in GetShownItems())
@@ -994,7 +1176,7 @@ namespace Xceed.Grid
                 Row row = item.Key as Row ?? (item.Key as DisplayItem)?.Row;
                 if (row == cell.ParentRow)
                 {
-                    foreach (var columnBounds in GetColumnBounds(item.Value))
+                    foreach (var columnBounds in GetColumnBounds(item.Value, RowColumns(item.Key)))
                     {
                         if (columnBounds.Key.FieldName == cell.FieldName)
                         {
@@ -1014,7 +1196,7 @@ namespace Xceed.Grid
             {
                 if (item.Key is ColumnManagerRow header && item.Value.Contains(point) && header.AllowColumnResize)
                 {
-                    foreach (var columnBounds in GetColumnBounds(item.Value))
+                    foreach (var columnBounds in GetColumnBounds(item.Value, RowColumns(item.Key)))
                     {
                         if (Math.Abs(point.X - columnBounds.Value.Right) <= ResizeMargin && columnBounds.Key.MaxWidth != columnBounds.Key.MinWidth)
                         {
@@ -1077,6 +1259,25 @@ namespace Xceed.Grid
                 }
 
                 return;
+            }
+
+            if (SideMargin.Width > 0)
+            {
+                foreach (var item in GetShownItems())
+                {
+                    if (item.Key is DisplayItem displayItem && displayItem.Master == null && displayItem.Row is DataRow masterRow && masterRow.Details != null
+                        && Rectangle.Inflate(GetDetailGlyphBounds(item.Value), 2, 2).Contains(e.Location))
+                    {
+                        bool expand = masterRow.Details.All(d => d.Collapsed);
+                        foreach (DetailGrid.Detail detail in masterRow.Details)
+                        {
+                            detail.SetCollapsed(!expand);
+                        }
+
+                        UpdateLayout();
+                        return;
+                    }
+                }
             }
 
             VisualGridElement element = GetVisualGridElementAtPoint(e.Location);
@@ -1156,6 +1357,7 @@ namespace Xceed.Grid
                 m_MouseOverElement?.OnMouseLeave(EventArgs.Empty);
                 m_MouseOverElement = element;
                 m_MouseOverElement?.OnMouseEnter(EventArgs.Empty);
+                Invalidate();
             }
         }
 
@@ -1462,41 +1664,6 @@ namespace Xceed.Grid
             }
 
             base.Dispose(disposing);
-        }
-    }
-
-    /// <summary>
-    /// The rows of a related list shown under each master row (master-detail): its columns and row
-    /// template are set like the grid's, and its data comes from the relation named by DataMember.
-    /// </summary>
-    public class DetailGrid : ISupportInitialize
-    {
-        public DetailGrid()
-        {
-            DataRowTemplate = new DataRow();
-            HeaderRows = new List<Row>();
-            Columns = new List<Column>();
-        }
-
-        public event AddingDataRowEventHandler AddingDataRow;
-
-        public string DataMember { get; set; } = string.Empty;
-        public DataRow DataRowTemplate { get; set; }
-        public List<Row> HeaderRows { get; }
-        public List<Column> Columns { get; }
-        public bool Collapsed { get; set; } = true;
-
-        public void BeginInit()
-        {
-        }
-
-        public void EndInit()
-        {
-        }
-
-        internal void RaiseAddingDataRow(object sender, DataRow row)
-        {
-            AddingDataRow?.Invoke(sender, new AddingDataRowEventArgs(row));
         }
     }
 }

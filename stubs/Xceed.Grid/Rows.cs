@@ -16,6 +16,7 @@ namespace Xceed.Grid
         private bool m_ReadOnly;
         private bool m_AllowCellNavigation = true;
         internal GridControl m_Grid;
+        internal ColumnList m_Columns;
         internal int m_InitLevel;
 
         protected Row()
@@ -28,6 +29,9 @@ namespace Xceed.Grid
             m_Visible = template.m_Visible;
             m_ReadOnly = template.m_ReadOnly;
             m_AllowCellNavigation = template.m_AllowCellNavigation;
+            VisibleChanged = template.VisibleChanged;
+            HeightChanged = template.HeightChanged;
+            IsSelectedChanged = template.IsSelectedChanged;
             foreach (var value in template.ReportStyle.DefinedProperties)
             {
                 typeof(Reporting.RowReportStyle).GetProperty(value.Key)?.SetValue(ReportStyle, value.Value, null);
@@ -36,6 +40,9 @@ namespace Xceed.Grid
 
         public event EventHandler VisibleChanged;
         public event EventHandler HeightChanged;
+        public event EventHandler IsSelectedChanged;
+
+        internal void RaiseIsSelectedChanged() => IsSelectedChanged?.Invoke(this, EventArgs.Empty);
 
         public override GridControl GridControl => m_Grid;
 
@@ -200,6 +207,12 @@ namespace Xceed.Grid
         /// <summary>Gives the row exactly one cell for each column of the grid, in column order.</summary>
         internal void SyncCells(ColumnList columns)
         {
+            // Designer code adds columns and cells first and names them afterwards (Initialize).
+            if (columns.Any(c => c.FieldName == null) || m_Cells.Any(c => c.FieldName == null))
+            {
+                return;
+            }
+
             var ordered = new System.Collections.Generic.List<Cell>();
             foreach (Column column in columns)
             {
@@ -220,7 +233,7 @@ namespace Xceed.Grid
         {
             base.PaintRow(graphics, bounds);
             GridControl grid = GridControl;
-            foreach (var columnBounds in grid.GetColumnBounds(bounds))
+            foreach (var columnBounds in grid.GetColumnBounds(bounds, m_Columns ?? grid.Columns))
             {
                 Cell cell = m_Cells[columnBounds.Key.FieldName];
                 if (cell != null)
@@ -252,6 +265,9 @@ namespace Xceed.Grid
         }
 
         public RowSelector RowSelector { get; }
+
+        /// <summary>The detail rows shown under this row, one set per detail grid template.</summary>
+        internal System.Collections.Generic.List<DetailGrid.Detail> Details { get; set; }
 
         /// <summary>The item of the data source this row shows, or null for a row added in code.</summary>
         public object SourceObject { get; internal set; }
