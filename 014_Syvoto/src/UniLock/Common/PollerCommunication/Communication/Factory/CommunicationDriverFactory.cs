@@ -9,14 +9,10 @@ using Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnection
 using Syvoto.UniLock.Common.PollerCommunication.Communication.ControlUnit.Protocol;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.ControlUnit.CommunicationHandler;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnection.CommunicationHandler;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Verification.VerificationNotUsed;
 using Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Driver.Behavior;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Protocol.ProtocolNotUsed;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket.Crypto;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnection.CommunicationHandler.NotUsed;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.CommunicationHandler.NotUsed;
 
 namespace Syvoto.UniLock.Common.PollerCommunication.Communication.Factory
 {

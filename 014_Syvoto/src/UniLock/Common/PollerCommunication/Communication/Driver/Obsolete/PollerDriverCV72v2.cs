@@ -1,11 +1,6 @@
 using System;
-using Syvoto.Common;
-using Syvoto.CommonTypes.Publisher;
-using Syvoto.CommonTypes.Subscriber;
 using Syvoto.SharedLibrary;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.LastData;
-using Syvoto.UniLock.Common.PollerCommunication.DataPacket;
 
 namespace Syvoto.UniLock.Common.PollerCommunication.Communication.Driver.Obsolete
 {

@@ -1,17 +1,5 @@
 using System.Net.Sockets;
-using Syvoto.Common.Types;
-using Syvoto.Common.Types.Comm;
-using Syvoto.Common.Tracing;
-using Syvoto.Common.Exceptions;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Abstraction;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Setting;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.DeviceSpecification;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Activity;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Transaction;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.DeviceControl;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Utils;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Control;
 
 namespace Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Protocol
 {
