@@ -5,7 +5,6 @@ using Syvoto.SharedLibrary.Conversion;
 using Syvoto.SharedLibrary.Crypto;
 using Syvoto.SharedLibrary.Crypto.EncryptionKeys;
 using Syvoto.SharedLibrary.Crypto.ProtocolV2;
-using Syvoto.SharedLibrary.Linq;
 using Syvoto.SharedLibrary.Time;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
