@@ -19,6 +19,7 @@ using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Contents;
 using Syvoto.UniLock.Common.Types.LogFile.Setup;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
+using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.Enums.ExportDriverTestResult;
 
 namespace Syvoto.UniLock.Common.PollerCommunication.ClientMessaging
 {

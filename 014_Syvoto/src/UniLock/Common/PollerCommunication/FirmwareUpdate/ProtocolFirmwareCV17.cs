@@ -3,13 +3,10 @@ using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket.Crypto;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Factory;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.PollerCommunication.Extensions;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
-using Syvoto.UniLock.Common.Types.Logging;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.CardHolder;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 
 namespace Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate

@@ -19,7 +19,6 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection.LiveData;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-using Syvoto.UniLock.Common.Types.Threading;
 using Syvoto.SharedLibrary.Tracing;
 
 
