@@ -31,7 +31,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.AccessRestrictable {
         private void InitializeComponent()
         {
             this.tlp_AccessRestrictablePanel = new System.Windows.Forms.TableLayoutPanel();
-            this.u_RightsInfo = new Syvoto.UniLock.Common.UnilockControls.AccessRestrictable.PageRightsInfo();
+            this.u_RightsInfo = new Syvoto.UniLock.Common.UnilockControls.PageRightsInfo();
             this.p_ClientArea = new System.Windows.Forms.Panel();
             this.tlp_AccessRestrictablePanel.SuspendLayout();
             this.SuspendLayout();

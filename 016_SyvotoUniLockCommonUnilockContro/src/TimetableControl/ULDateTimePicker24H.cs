@@ -4,7 +4,7 @@ using Syvoto.UniLock.Common.Base.UI;
 using Syvoto.SharedLibrary.Formatting;
 using System.Text.RegularExpressions;
 
-namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
+namespace Syvoto.UniLock.Common.UnilockControls.Forms
 {
     internal class ULDateTimePicker24H : DateTimePicker
     {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Xceed.Grid;
 using Xceed.Grid.Viewers;
 
-namespace Syvoto.RentaLio.Common.GarroTo.XceedGrid.DataCells.Template
+namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataCells.Template
 {
     public class CustomDataCellTemplate : DataCellTemplate, ICustomDataCellTemplate
     {
