@@ -8,8 +8,6 @@ using Syvoto.SharedLibrary.CommonExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.General.Management;
 using Syvoto.SharedLibrary;
-using Syvoto.UniLock.Common.UnilockControls.UnilockTimePicker;
-using uBaseResourceDesigner;
 
 namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
 {

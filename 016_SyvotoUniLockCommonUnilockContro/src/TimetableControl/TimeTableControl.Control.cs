@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.Properties;
 using Syvoto.UniLock.Common.UnilockModels;
-using UnilockControlSharedLibrary;
 using CommonData = Syvoto.UniLock.Common.Types.DataContracts;
 using Enums = Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using UMessageBox = Syvoto.SharedLibrary.Winforms.UMessageBox;

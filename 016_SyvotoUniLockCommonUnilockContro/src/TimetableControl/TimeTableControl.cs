@@ -6,7 +6,6 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.UnilockControls.DrawingTools;
 using Syvoto.UniLock.Common.UnilockControls.TimetableControl;
-using Syvoto.UniLock.Common.UnilockControls.UnilockToolTipControl;
 using System.ComponentModel;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;

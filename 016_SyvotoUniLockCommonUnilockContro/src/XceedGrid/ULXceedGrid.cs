@@ -10,7 +10,6 @@ using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Columns;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataCells.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Value;
-using Syvoto.UniLock.Common.UnilockControls.XceedGrid.RowSearch;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 using Xceed.Grid;
 using Xceed.Grid.Collections;
