@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
 
 	#endregion
 
-	public class UlXceedGridDateTimeTextBox : UlXceedGridTextBox
+	public class UlXceedGridDateTimeTextBox : Controls.UlXgViewTextBox
 	{
 		#region Constructors
 
