@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Syvoto.SharedLibrary;
-using Syvoto.SharedLibrary.Exceptions.Infrastructure;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Xceed.Grid;
 

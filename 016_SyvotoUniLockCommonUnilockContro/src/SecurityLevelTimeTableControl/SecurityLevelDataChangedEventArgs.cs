@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using Syvoto.UniLock.Common.Types.LocalAreaNetwork;
 using System.Xml.Serialization;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
-using Syvoto.SharedLibrary.CommonExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.General.Management;
 using Syvoto.SharedLibrary;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Syvoto.UniLock.Common.Base.UI;
 using Xceed.Grid;
 
 namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl

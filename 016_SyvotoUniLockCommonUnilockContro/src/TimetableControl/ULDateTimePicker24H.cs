@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Syvoto.UniLock.Common.Base.UI;
 using Syvoto.SharedLibrary.Formatting;
 using System.Text.RegularExpressions;
 
