@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Syvoto.UniLock.Common.Base.UI;
 using Syvoto.SharedLibrary.Formatting;
 using System.Text.RegularExpressions;
 
-namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
+namespace Syvoto.UniLock.Common.UnilockControls.Forms
 {
     internal class ULDateTimePicker24H : DateTimePicker
     {
