@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Syvoto.General.Management.SystemInfo.Hardware;
+using static Syvoto.General.Management.SystemInfo.Hardware;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {

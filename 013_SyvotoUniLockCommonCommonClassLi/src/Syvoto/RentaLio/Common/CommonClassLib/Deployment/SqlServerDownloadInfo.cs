@@ -1,4 +1,4 @@
-using Syvoto.General.Management.SystemInfo.Hardware;
+using static Syvoto.General.Management.SystemInfo.Hardware;
 
 namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
 {

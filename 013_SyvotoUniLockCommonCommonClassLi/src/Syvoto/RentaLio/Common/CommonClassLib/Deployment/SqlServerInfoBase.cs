@@ -1,4 +1,4 @@
-using Syvoto.General.Management.SystemInfo.Hardware;
+using static Syvoto.General.Management.SystemInfo.Hardware;
 using System.Collections.Generic;
 using System.Linq;
 

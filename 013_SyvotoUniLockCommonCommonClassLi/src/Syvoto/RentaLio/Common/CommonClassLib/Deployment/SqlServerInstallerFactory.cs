@@ -6,7 +6,7 @@ namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
     using System.ServiceModel;
     using System.Windows.Forms;
     using General.Management.SqlServer;
-    using General.Management.SystemInfo.Hardware;
+    using static Syvoto.General.Management.SystemInfo.Hardware;
     using SharedLibrary.Tracing;
     using SharedLibrary.TypeExtensions;
     using SharedLibrary.Win32.API;
