@@ -40,7 +40,6 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 
     public partial class XmlImport : ImportBase
     {
-        private XDocument m_XmlData;
 
         private void ImportTimetables()
         {

@@ -397,7 +397,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                         }
                         else
                         {
-                            hashCode = this.ImportHashCode.Get(dbPerson, userDataMasterData, keys, periodsOfValidity, personDots, personGroupMemberships);
+                            hashCode = ImportHashCode.Get(dbPerson, userDataMasterData, keys, periodsOfValidity, personDots, personGroupMemberships);
                             // The dictionary holds the persons that PreparePersonDeleting lined
                             // up. A match here is rebuilt from the import alone: only OID, Guid
                             // and CreatedTime survive, and all related lists are emptied, so data
@@ -773,7 +773,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 
                             // The person is saved only when the hash over the rebuilt record
                             // differs from the one taken after loading.
-                            HashCode hashCodeNew = this.ImportHashCode.Get(dbPerson, userDataMasterData, keys, periodsOfValidity, personDots, personGroupMemberships);
+                            HashCode hashCodeNew = ImportHashCode.Get(dbPerson, userDataMasterData, keys, periodsOfValidity, personDots, personGroupMemberships);
                             updateNecessary = !ImportHashCode.AreEqual(hashCode, hashCodeNew);                           
                         }
                         // Removing the OID marks the person as present in the import, so the
