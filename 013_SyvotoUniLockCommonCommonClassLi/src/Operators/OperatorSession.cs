@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.DirectoryServices.Protocols;
 using Syvoto.UniLock.Common.Types;
@@ -140,6 +141,20 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Operators
 				}
 			}
 		}
+
+
+        /// <summary>
+        /// The OID of the logged in operator; 0 when no operator is logged in.
+        /// </summary>
+        public static long LoggedInID => OperatorLoggedIn && CurrentSession != null ? CurrentSession.ID : 0;
+
+        /// <summary>
+        /// The rights of the current operator group, as a copy the caller may change.
+        /// </summary>
+        public static void GetClonedRightsList(out IList<DomOperatorRight> rights)
+        {
+            rights = CurrentSession?.OperatorGroup?.OperatorRights ?? new List<DomOperatorRight>();
+        }
 
         #endregion
 
