@@ -7,6 +7,7 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.CommFoundation;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
+using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 #endregion
 
@@ -40,7 +41,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceHandler.Container {
 		/// The server stopped event args
 		/// </summary>
 		public event Action<ULPollerServerEventArgs> ServerStopped;
-		public event Action<ULPollerServerEventArgs> SystemStatusUpdated;
+		public event Action<SystemStatusInfo> SystemStatusUpdated;
 		public event Action<PollerStateChangedEventArgs> StateThreadChanged;
 		#endregion
 
@@ -131,7 +132,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceHandler.Container {
 		}
 
 		private void OnSystemStatusUpdated(ULPollerServerEventArgs args) {
-			SystemStatusUpdated?.Invoke(args);
+			// The server sends the system status wrapped in its event data.
+			if (args?.PollerData is SystemStatusEventArgs statusArgs) {
+				SystemStatusUpdated?.Invoke(statusArgs.SystemStatus);
+			}
 		}
 
 		private void OnStateThreadChanged(PollerStateChangedEventArgs args) {
