@@ -10,6 +10,7 @@ using Syvoto.SharedLibrary.Data.Sql;
 using Syvoto.SharedLibrary.HashCodeCalculation;
 using Syvoto.SharedLibrary.Sql;
 using Syvoto.SharedLibrary.TypeExtensions;
+using Syvoto.SharedLibrary.Web;
 using Xunit;
 
 namespace UniLock.Tests.SharedLibrary
@@ -111,5 +112,33 @@ namespace UniLock.Tests.SharedLibrary
             Assert.Equal("0000000000000000000000000000000000000000000000000000000000000000AABBCCDD",
                          new Syvoto.SharedLibrary.Crypto.EncryptionKeys.EncryptionKey(null, null, HexStringConverter.ToByteArray("AABBCCDD")).ToHexString());
         }
-    }
+            [Fact]
+        public void DigestResponseIsCheckedAsRfc2617Defines()
+        {
+            // The example of RFC 2617, section 3.5.
+            var header = new ClientDigestHeader
+            {
+                Method = "GET", Username = "Mufasa", Nonce = "dcd98b7102dd2f0e8b11d0f600bfb0c093", DigestUrl = "/dir/index.html",
+                Qop = "auth", NC = "00000001", CNonce = "0a4f113b", Response = "6629fae49393a05397450978507c4ef1"
+            };
+
+            Assert.True(new Digest("testrealm@host.com").Check(header, "Circle Of Life"));
+            Assert.False(new Digest("testrealm@host.com").Check(header, "circle of life"));
+        }
+
+        [Fact]
+        public void NonceCountsCannotBeReplayed()
+        {
+            var nonces = new NonceHandler(TimeSpan.FromMinutes(5));
+            string nonce = nonces.GetNewNonce();
+
+            Assert.Equal(NonceCheckResult.Valid, nonces.IsValid(nonce, "00000001"));
+            Assert.Equal(NonceCheckResult.CounterUsed, nonces.IsValid(nonce, "00000001"));
+            Assert.Equal(NonceCheckResult.Valid, nonces.IsValid(nonce, "00000002"));
+            Assert.Equal(NonceCheckResult.UnknownNonce, nonces.IsValid("abc", "00000001"));
+            Assert.Equal(NonceCheckResult.Invalid, nonces.IsValid(nonce, null));
+            var expiring = new NonceHandler(TimeSpan.FromTicks(-1));
+            Assert.Equal(NonceCheckResult.Stale, expiring.IsValid(expiring.GetNewNonce(), "00000001"));
+        }
+}
 }
