@@ -41,6 +41,7 @@ namespace Syvoto.SharedLibrary.Win32.WMI
         /// </summary>
         public enum ReturnValue
         {
+            ReturnValueUnknown = -1, // no WMI call made yet
             Success = 0x0,
             NotSupported = 0x1,
             AccessDenied = 0x2,
