@@ -66,12 +66,13 @@ namespace Syvoto.SharedLibrary.Diagnostics
         #region AddMethodInfo
 
         /// <summary>
-        /// Writes the calling method and the text to the trace (verbose).
+        /// Writes the calling method and the text (a format for args) to the trace (verbose).
+        /// callerOffset 0 names the calling method, 1 its caller, and so on.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void AddMethodInfo(string text = "", bool excludeParameterValues = false, int frame = (int)CalledFrom.SourceSite)
+        public static void AddMethodInfo(string text = "", bool excludeParameterValues = false, int callerOffset = 0, params object[] args)
         {
-            Write(Build(text, excludeParameterValues, frame, null), false);
+            Write(Build(text, excludeParameterValues, (int)CalledFrom.SourceSite + callerOffset, args), false);
         }
 
         /// <summary>
