@@ -32,7 +32,7 @@ namespace Syvoto.SharedLibrary.Diagnostics
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetMethodInfo(string text)
+        public static string GetMethodInfo(this string text)
         {
             return Build(text, false, (int)CalledFrom.SourceSite, null);
         }
@@ -50,7 +50,7 @@ namespace Syvoto.SharedLibrary.Diagnostics
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string GetMethodInfo(string format, bool excludeParameterValues, int frame, params object[] args)
+        public static string GetMethodInfo(this string format, bool excludeParameterValues, int frame, params object[] args)
         {
             return Build(format, excludeParameterValues, frame, args);
         }
