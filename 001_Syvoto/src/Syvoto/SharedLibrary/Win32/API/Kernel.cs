@@ -45,8 +45,16 @@ namespace Syvoto.SharedLibrary.Win32.API
         /// </summary>
         public static string WindowAccountFromWindowHandle(IntPtr windowHandle)
         {
-            GetWindowThreadProcessId(windowHandle, out uint processId);
-            return processId == 0 ? string.Empty : WindowAccountFromProcessId(processId);
+            try
+            {
+                GetWindowThreadProcessId(windowHandle, out uint processId);
+                return processId == 0 ? string.Empty : WindowAccountFromProcessId(processId);
+            }
+            catch (DllNotFoundException)
+            {
+                // Not Windows: no window owners to look up.
+                return string.Empty;
+            }
         }
 
         /// <summary>
@@ -54,7 +62,17 @@ namespace Syvoto.SharedLibrary.Win32.API
         /// </summary>
         public static string WindowAccountFromProcessId(uint processId)
         {
-            IntPtr process = OpenProcess(PROCESS_QUERY_INFORMATION, false, processId);
+            IntPtr process;
+            try
+            {
+                process = OpenProcess(PROCESS_QUERY_INFORMATION, false, processId);
+            }
+            catch (DllNotFoundException)
+            {
+                // Not Windows: no process tokens to read.
+                return string.Empty;
+            }
+
             if (process == IntPtr.Zero)
             {
                 return string.Empty;

@@ -25,8 +25,23 @@ namespace Syvoto.SharedLibrary.Win32.API
             GW_ENABLEDPOPUP = 6
         }
 
-        [DllImport("user32.dll")]
-        public static extern int EnumWindows(CallBackPtr callPtr, IntPtr lPar);
+        [DllImport("user32.dll", EntryPoint = "EnumWindows")]
+        private static extern int NativeEnumWindows(CallBackPtr callPtr, IntPtr lPar);
+
+        /// <summary>
+        /// Calls back for each top-level window; without user32 (not Windows) there are none.
+        /// </summary>
+        public static int EnumWindows(CallBackPtr callPtr, IntPtr lPar)
+        {
+            try
+            {
+                return NativeEnumWindows(callPtr, lPar);
+            }
+            catch (DllNotFoundException)
+            {
+                return 0;
+            }
+        }
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int GetWindowText(IntPtr hWnd, StringBuilder lpString, int nMaxCount);
