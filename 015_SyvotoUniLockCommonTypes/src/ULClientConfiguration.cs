@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using Syvoto.SharedLibrary.Win32.Networking;
 
 #endregion using statements
 

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 
 using Syvoto.SharedLibrary.CommonTypes;
-using Syvoto.SharedLibrary.DBAccess;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 
 using Syvoto.SharedLibrary.CommonTypes;
-using Syvoto.SharedLibrary.DBAccess;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 

@@ -1,4 +1,3 @@
-using Syvoto.SharedLibrary.General;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes

@@ -1,5 +1,4 @@
 using System;
-using Syvoto.SharedLibrary.Error;
 
 namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
 {

@@ -1,4 +1,3 @@
-using Syvoto.SharedLibrary.Tools;
 
 namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
 {

@@ -10,7 +10,7 @@ namespace Syvoto.UniLock.Common.Types.TreeNodeInfo
     /// <summary>
     /// Tree node info collection
     /// </summary>
-    public class PLTreeNodeInfoCollection : ITreeNodeInfoCollection
+    public class PLTreeNodeInfoCollection : ITreeNodeInfoCollection, IEnumerable<ITreeNodeInfo>
     {
         /// <summary>
         /// Init node dictionary

@@ -5,7 +5,6 @@ using Syvoto.SharedLibrary.Crypto.ProtocolV2;
 using Syvoto.SharedLibrary.Conversion;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
-using Syvoto.SharedLibrary.Extensions;
 using Syvoto.SharedLibrary.Logging;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO

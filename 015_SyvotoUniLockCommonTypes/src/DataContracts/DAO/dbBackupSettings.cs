@@ -3,7 +3,6 @@ using System.IO;
 using System.Runtime.Serialization;
 
 using Syvoto.General.Management.SystemInfo;
-using Syvoto.SharedLibrary.Helpers;
 using Syvoto.SharedLibrary.UAC;
 using Syvoto.UniLock.Common.Types.DbTypes;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Syvoto.SharedLibrary.Extensions;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 

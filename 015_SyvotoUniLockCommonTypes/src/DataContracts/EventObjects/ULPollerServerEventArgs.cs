@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ProgressEvents;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 using Syvoto.UniLock.Common.Types.FileAccessValidation;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.MicrosoftExchangeIntegration;
 using Syvoto.UniLock.Common.Types.DataExchange;

@@ -1,4 +1,3 @@
-using Syvoto.SharedLibrary.DataAccessLayer.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality

@@ -3,7 +3,6 @@ using Syvoto.SharedLibrary.Crypto.EncryptionKeys;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Networks;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality

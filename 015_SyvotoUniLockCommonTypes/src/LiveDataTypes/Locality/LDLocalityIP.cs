@@ -5,7 +5,6 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Networks;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 {

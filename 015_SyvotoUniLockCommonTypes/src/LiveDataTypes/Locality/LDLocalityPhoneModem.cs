@@ -1,4 +1,3 @@
-using Syvoto.SharedLibrary.References;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality

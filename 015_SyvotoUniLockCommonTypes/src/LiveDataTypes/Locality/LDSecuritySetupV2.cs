@@ -1,7 +1,6 @@
 using System;
 using Syvoto.SharedLibrary.Crypto.EncryptionKeys;
 using Syvoto.SharedLibrary.Crypto.ProtocolV2;
-using Syvoto.SharedLibrary.References.Data;
 using Syvoto.SharedLibrary.Formatting;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 

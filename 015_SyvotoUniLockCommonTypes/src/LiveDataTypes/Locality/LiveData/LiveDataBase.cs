@@ -1,6 +1,4 @@
 using System;
-using Syvoto.General.Management.Extensions;
-using Syvoto.SharedLibrary.Crypto.Exceptions;
 using Syvoto.SharedLibrary.Crypto.ProtocolV2;
 using Syvoto.SharedLibrary.Time;
 using Syvoto.UniLock.Common.Types.DataContracts;
