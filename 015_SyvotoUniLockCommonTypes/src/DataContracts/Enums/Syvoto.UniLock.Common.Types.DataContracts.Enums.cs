@@ -111,6 +111,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] ActiveDirectoryObjectGuid = 199,
 		[EnumMember] Image = 200,
 		// Other spellings that callers use for the members above.
+		EmployeeId = Field03,
+		LastName = Field02,
+		FirstName = Field01,
 		Billede = Image,
 		CustomData1 = Field01,
 		F1 = Field01,
@@ -181,16 +184,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Stamdata9 = Field09,
 		Undefined = None,
 		Unknown = None,
-		UserField01 = Field01,
-		UserField02 = Field02,
-		UserField03 = Field03,
-		UserField04 = Field04,
-		UserField05 = Field05,
-		UserField06 = Field06,
-		UserField07 = Field07,
-		UserField08 = Field08,
-		UserField09 = Field09,
-		UserField10 = Field10,
+		UserField01 = Field04,
+		UserField02 = Field05,
+		UserField03 = Field06,
+		UserField04 = Field07,
+		UserField05 = Field08,
+		UserField06 = Field09,
+		UserField07 = Field10,
+		UserField08 = Field11,
+		UserField09 = Field12,
+		UserField10 = Field13,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		BrugerDefineretNummer = 201,
@@ -199,13 +202,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Company = 203,
 		[EnumMember]
-		EmployeeId = 204,
-		[EnumMember]
-		FirstName = 205,
-		[EnumMember]
 		ImportKeyNumber = 206,
-		[EnumMember]
-		LastName = 207,
 		[EnumMember]
 		PersonId = 208,
 		[EnumMember]
