@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
 using Xunit;
@@ -22,6 +23,28 @@ namespace UniLock.Tests.Poller
             Assert.Equal(sum, ByteArrayReader.GetWord(frame, ref index));
             Assert.Equal(frame.Length, index);
             Assert.Equal(CV72CommandV1.Cv72StatusResponse, packet.ExpectedResponse);
+        }
+
+        [Fact]
+        public void Cv12PacketIsSplitIntoUsbReportsThatJoinBackToItsData()
+        {
+            var packet = new DataPacketTransmitCV12(CV12Command.ActivateDeviceLoader);
+            byte[] payload = Enumerable.Range(0, 130).Select(i => (byte)i).ToArray();
+            packet.Data.AddRange(payload);
+            byte[] reports = packet.ToEnumerable().ToArray();
+
+            // 64-byte reports: counter (bit 7 marks the last), payload length, command, payload, zeros.
+            Assert.Equal(3 * 64, reports.Length);
+            var joined = new List<byte>();
+            for (int r = 0; r < 3; r++)
+            {
+                byte[] report = reports.Skip(r * 64).Take(64).ToArray();
+                Assert.Equal(r == 2 ? 0x82 : r, report[0]);
+                Assert.Equal(r == 2 ? 8 : 61, report[1]);
+                Assert.Equal(0x0F, report[2]);
+                joined.AddRange(report.Skip(3).Take(report[1]));
+            }
+            Assert.Equal(payload, joined);
         }
     }
 }
