@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
-using Syvoto.UniLock.Common.Types.LocalAreaNetwork;
 using System.Xml.Serialization;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
-using Syvoto.SharedLibrary.CommonExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.General.Management;
 using Syvoto.SharedLibrary;
-using Syvoto.UniLock.Common.UnilockControls.UnilockTimePicker;
-using uBaseResourceDesigner;
 
 namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
 {
