@@ -46,5 +46,25 @@ namespace UniLock.Tests.Poller
             }
             Assert.Equal(payload, joined);
         }
+
+        [Fact]
+        public void Cv61AccessCodeFrameReadsBackWithAValidChecksumAndAFlippedByteFailsIt()
+        {
+            byte[] frame = DataPacketTransmitCV61.ChangeAccessCodeRequest("1234", "123456789012").ToEnumerable().ToArray();
+
+            // Read back as the modem protocol does: F2, descriptor 04, string number, length, command, data, checksum.
+            Assert.Equal(new byte[] { 0xF2, 0x04 }, frame.Take(2));
+            Assert.Equal(6 + frame[3], frame.Length);
+            var received = new DataPacketReceiverCV61 { StringNumber = frame[2], Command = (CV61Command)frame[4], Checksum = frame[frame.Length - 1] };
+            received.Data.AddRange(frame.Skip(5).Take(frame[3]));
+
+            Assert.Equal(CV61Command.AccessCode, received.Command);
+            Assert.Equal(new byte[] { 0x11, 4, 0x31, 0x32, 0x33, 0x34, 0x12, 10, 0x31, 0x32, 0x33, 0x34, 0x35, 0x36, 0x37, 0x38, 0x39, 0x30 }, received.Data);
+            Assert.Equal(received.Checksum, received.CalculateChecksum());
+            Assert.Equal(frame, received.ToEnumerable());
+
+            received.Data[3] ^= 0x01;
+            Assert.NotEqual(received.Checksum, received.CalculateChecksum());
+        }
     }
 }
