@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
 using Xunit;
@@ -22,6 +23,48 @@ namespace UniLock.Tests.Poller
             Assert.Equal(sum, ByteArrayReader.GetWord(frame, ref index));
             Assert.Equal(frame.Length, index);
             Assert.Equal(CV72CommandV1.Cv72StatusResponse, packet.ExpectedResponse);
+        }
+
+        [Fact]
+        public void Cv12PacketIsSplitIntoUsbReportsThatJoinBackToItsData()
+        {
+            var packet = new DataPacketTransmitCV12(CV12Command.ActivateDeviceLoader);
+            byte[] payload = Enumerable.Range(0, 130).Select(i => (byte)i).ToArray();
+            packet.Data.AddRange(payload);
+            byte[] reports = packet.ToEnumerable().ToArray();
+
+            // 64-byte reports: counter (bit 7 marks the last), payload length, command, payload, zeros.
+            Assert.Equal(3 * 64, reports.Length);
+            var joined = new List<byte>();
+            for (int r = 0; r < 3; r++)
+            {
+                byte[] report = reports.Skip(r * 64).Take(64).ToArray();
+                Assert.Equal(r == 2 ? 0x82 : r, report[0]);
+                Assert.Equal(r == 2 ? 8 : 61, report[1]);
+                Assert.Equal(0x0F, report[2]);
+                joined.AddRange(report.Skip(3).Take(report[1]));
+            }
+            Assert.Equal(payload, joined);
+        }
+
+        [Fact]
+        public void Cv61AccessCodeFrameReadsBackWithAValidChecksumAndAFlippedByteFailsIt()
+        {
+            byte[] frame = DataPacketTransmitCV61.ChangeAccessCodeRequest("1234", "123456789012").ToEnumerable().ToArray();
+
+            // Read back as the modem protocol does: F2, descriptor 04, string number, length, command, data, checksum.
+            Assert.Equal(new byte[] { 0xF2, 0x04 }, frame.Take(2));
+            Assert.Equal(6 + frame[3], frame.Length);
+            var received = new DataPacketReceiverCV61 { StringNumber = frame[2], Command = (CV61Command)frame[4], Checksum = frame[frame.Length - 1] };
+            received.Data.AddRange(frame.Skip(5).Take(frame[3]));
+
+            Assert.Equal(CV61Command.AccessCode, received.Command);
+            Assert.Equal(new byte[] { 0x11, 4, 0x31, 0x32, 0x33, 0x34, 0x12, 10, 0x31, 0x32, 0x33, 0x34, 0x35, 0x36, 0x37, 0x38, 0x39, 0x30 }, received.Data);
+            Assert.Equal(received.Checksum, received.CalculateChecksum());
+            Assert.Equal(frame, received.ToEnumerable());
+
+            received.Data[3] ^= 0x01;
+            Assert.NotEqual(received.Checksum, received.CalculateChecksum());
         }
     }
 }
