@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Syvoto.SharedLibrary.TypeExtensions;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.UnilockControls.Forms.EventForms;
+using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls;
+using Xunit;
+
+namespace UniLock.Tests.Controls
+{
+    public class ControlsTests
+    {
+        [Fact]
+        public void EventKeysSortByDayThenTimeOfDay()
+        {
+            var events = new SortedDictionary<ULEventKey, string>
+            {
+                { new ULEventKey(CalendarPeriodType.Tuesday, new DateTime(1, 1, 1, 8, 0, 0)), "tue 08" },
+                { new ULEventKey(CalendarPeriodType.Monday, new DateTime(1, 1, 1, 17, 30, 0)), "mon 17:30" },
+                { new ULEventKey(CalendarPeriodType.Monday, new DateTime(1, 1, 1, 6, 0, 0)), "mon 06" },
+            };
+
+            Assert.Equal(new[] { "mon 06", "mon 17:30", "tue 08" }, events.Values.ToArray());
+            Assert.Throws<ArgumentException>(() => events.Keys.First().CompareTo("not a key"));
+        }
+
+        [Fact]
+        public void PeriodCellShowsIndefiniteTextOnlyAtTheDatabaseLimits()
+        {
+            var viewer = new UlXgDateTimeViewTextBox { Format = "yyyy-MM-dd  HH:mm", IndefiniteText = "Ubegrænset" };
+
+            viewer.Value = new DateTime(2024, 3, 5, 14, 7, 0);
+            Assert.Equal("2024-03-05  14:07", viewer.Text);
+
+            viewer.Value = DatetimeExtensions.MaxValueDB;
+            Assert.Equal("Ubegrænset", viewer.Text);
+
+            // An unset value shows nothing, even though it lies below the lower limit too.
+            viewer.Value = DateTime.MinValue;
+            Assert.Equal(string.Empty, viewer.Text);
+        }
+    }
+}
