@@ -7,7 +7,7 @@ using Syvoto.SharedLibrary.Collections;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib.ActivityLog;
-using Syvoto.UniLock.Common.Types.Globals;
+using static Syvoto.UniLock.Common.Types.Globals;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;

@@ -5,7 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.Exceptions;
-using Syvoto.SharedLibrary.TypeExtensions.EnumExtensions;
+using static Syvoto.SharedLibrary.TypeExtensions.EnumExtensions;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockCommonResources;

@@ -1003,7 +1003,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
 			StopGrip = 2,
 			CenterGrip = 4,
 			LeftGrip = 8,
-			RightGrip = 16
+			RightGrip = 16,
+			// No grip is dragged.
+			Off = NoneGrip
 		}
 
 		#endregion

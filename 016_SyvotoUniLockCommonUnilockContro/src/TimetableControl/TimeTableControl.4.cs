@@ -15,6 +15,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
             Unknown = 0,
             Copy,
             Insert,
+            // The insert (paste) buttons above each day.
+            Paste = Insert,
         }
 
         #endregion
