@@ -7,5 +7,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
   {
     Local = 0,
     Network = 1,
+    // The cache of the PC the editor runs on.
+    ForCurrentPC = Local,
   }
 }

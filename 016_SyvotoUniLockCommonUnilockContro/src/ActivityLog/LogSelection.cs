@@ -8,6 +8,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.ActivityLog
         First = 0,
         Previous = 1,
         Next = 2,
-        Last = 3
+        Last = 3,
+        LastItem = Last
     }
 }

@@ -14,7 +14,17 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
         Poller,
         OperatorLogin,
         VideoViewer,
-        AlarmOverview
+        AlarmOverview,
+
+        // The names the editor uses for the same forms.
+        ObjectWindow = ObjectForm,
+        Setup = SettingsForm,
+        SetupParent = SettingsForm,
+        ObjectLicense = LicenseForm,
+        AboutBox = AboutForm,
+        LogViewer = LogForm,
+        PollerView = Poller,
+        ChildForm_PollerInstallationAlarms = AlarmOverview
     }
 
 }
