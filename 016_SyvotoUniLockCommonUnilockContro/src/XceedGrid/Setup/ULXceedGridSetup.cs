@@ -4,7 +4,6 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Columns;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Template;
 using System.Drawing;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.UniLock.Common.CommonClassLib.TcpSession.DataQuery.Type;
 
 namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup
 {
