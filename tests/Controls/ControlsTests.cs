@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.UnilockControls.AlarmManagement;
 using Syvoto.UniLock.Common.UnilockControls.Forms.EventForms;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls;
 using Xunit;
@@ -39,6 +40,19 @@ namespace UniLock.Tests.Controls
             // An unset value shows nothing, even though it lies below the lower limit too.
             viewer.Value = DateTime.MinValue;
             Assert.Equal(string.Empty, viewer.Text);
+        }
+
+        [Fact]
+        public void TimeDelayedArmingProposesTheNextFullHour()
+        {
+            DateTime before = DateTime.Now;
+            using (var dialog = new ObjectTimeDelayedArming())
+            {
+                DateTime proposed = dialog.ArmingTime;
+                Assert.Equal(0, proposed.Minute);
+                Assert.True(proposed > before && proposed <= before.AddHours(1));
+                Assert.False(string.IsNullOrEmpty(dialog.Controls["lbTimeDelayedArmingText"].Text));
+            }
         }
     }
 }
