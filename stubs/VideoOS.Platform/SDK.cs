@@ -99,3 +99,14 @@ namespace VideoOS.Platform.Login
         }
     }
 }
+
+namespace VideoOS.Platform.SDK.Proxy.RecorderServices
+{
+    /// <summary>Image size as the recording server's service proxy gives it.</summary>
+    [Serializable]
+    public class Size
+    {
+        public int Width { get; set; }
+        public int Height { get; set; }
+    }
+}

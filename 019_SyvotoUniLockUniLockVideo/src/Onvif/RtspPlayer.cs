@@ -16,7 +16,7 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
     /// action threads retry Play, Pause or Close, and a render loop turns buffer updates into
     /// timestamped frames.
     /// </summary>
-    public class RtspPlayer : IRtspPlayer
+    public class RtspPlayer : IRtspPlayer, IPlaybackController
     {
         public const float SCALE_NORMAL_PLAYBACK = 1.0f;
 

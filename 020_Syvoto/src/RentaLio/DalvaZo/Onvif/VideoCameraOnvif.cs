@@ -8,12 +8,12 @@ using Syvoto.SharedLibrary.Extensions;
 using Syvoto.SharedLibrary.Formatting;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Winforms;
-using Syvoto.RentaLio.Common.Types.DataContracts.DAO;
-using Syvoto.RentaLio.Common.Types.DataContracts.Enums;
-using Syvoto.RentaLio.Common.Types.VideoSurveillance;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.VideoSurveillance;
 using Syvoto.VideoSurveillance.Onvif.DeviceManagement;
 
-namespace Syvoto.RentaLio.DalvaZo.Onvif
+namespace Syvoto.UniLock.DalvaZo.Onvif
 {
     [KnownType(typeof(dbOIDDictionary))]
     [KnownType(typeof(VideoCameraBase))]
@@ -40,7 +40,7 @@ namespace Syvoto.RentaLio.DalvaZo.Onvif
             Manufacturer = VideoManufacturer.Onvif;
             ManufacturID = manufacturId;
             OriginalName = originalName;
-            RentaLioName = rentaLioName;
+            UniLockName = rentaLioName;
         }
 
         #endregion Construction and Initialization

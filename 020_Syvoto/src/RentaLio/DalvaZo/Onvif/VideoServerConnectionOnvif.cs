@@ -1,7 +1,7 @@
-using Syvoto.RentaLio.Common.Types.DataContracts.Enums;
-using Syvoto.RentaLio.Common.Types.VideoSurveillance;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.VideoSurveillance;
 
-namespace Syvoto.RentaLio.DalvaZo.Onvif
+namespace Syvoto.UniLock.DalvaZo.Onvif
 {
     /// <summary>
     /// ONVIF cameras are contacted directly, so this connection holds no session: every member

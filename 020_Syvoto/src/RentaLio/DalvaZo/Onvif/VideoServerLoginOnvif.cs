@@ -1,8 +1,8 @@
 using System.Runtime.Serialization;
-using Syvoto.RentaLio.Common.Types.DataContracts.Enums;
-using Syvoto.RentaLio.Common.Types.VideoSurveillance;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.VideoSurveillance;
 
-namespace Syvoto.RentaLio.DalvaZo.Onvif
+namespace Syvoto.UniLock.DalvaZo.Onvif
 {
     [DataContract(Namespace = "http://syvoto.dk/datacontracts/2010/02/03")]
     public class VideoServerLoginOnvif : VideoServerLoginBase, IVideoServerOnvifLogin
