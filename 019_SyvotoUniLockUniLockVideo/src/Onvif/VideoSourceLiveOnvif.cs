@@ -13,7 +13,7 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Winforms;
 using Syvoto.UniLock.DalvaZo.Onvif;
 using Syvoto.UniLock.Common.UnilockCommonResources;
-using Syvoto.VideoSurveillance.RtspPlayer.Player.MediaStreamInfo;
+using static Syvoto.VideoSurveillance.RtspPlayer.Player.MediaStreamInfo;
 
 namespace Syvoto.UniLock.UniLockVideo.Onvif
 {
