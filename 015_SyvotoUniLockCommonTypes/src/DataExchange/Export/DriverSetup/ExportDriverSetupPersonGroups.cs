@@ -5,6 +5,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using ExchangeInt = Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+    using PropertySpecificInt = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
     /// <summary>
     /// Person group selection for an export channel, turned into stored items and rebuilt through

@@ -10,6 +10,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
     using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
     using Syvoto.UniLock.Common.Types.DataExchange.Export.SaltoIntegration;
     using ExchangeInt = Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+    using PropertySpecificInt = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
+    using PropertySpecificDatabaseItem = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
     /// <summary>
     /// Salto export channel setup written as CSV; it combines file path, person groups, the user ID

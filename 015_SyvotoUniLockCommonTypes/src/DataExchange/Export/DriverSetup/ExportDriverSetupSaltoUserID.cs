@@ -7,6 +7,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
     using ExchangeInt = Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+    using PropertySpecificInt = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
     /// <summary>
     /// Salto user ID setting, which holds at most one master data field plus an active flag.

@@ -10,6 +10,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
     using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
     using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
     using ExchangeInt = Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+    using PropertySpecificInt = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
     /// <summary>
     /// Transaction registration export in ConPro format, with one person ID master data field.

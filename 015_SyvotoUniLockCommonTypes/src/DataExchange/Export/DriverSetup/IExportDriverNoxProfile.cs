@@ -20,6 +20,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 
         Administrator,
 
-        Service
+        Service,
+        // Other spellings that callers use for the members above.
+        Admin = Administrator,
     }
 }

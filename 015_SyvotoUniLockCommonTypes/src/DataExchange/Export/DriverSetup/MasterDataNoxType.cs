@@ -5,6 +5,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 {
     public enum MasterDataNoxType
     {
-        Field1 = 0
+        Field1 = 0,
+        // Other spellings that callers use for the members above.
+        Info = Field1,
     }
 }
