@@ -91,7 +91,9 @@ namespace Syvoto.UniLock.Common.Types.DbTypes
             [EnumMember] SmoUnsupportedFeature = 10020,
             [EnumMember] SmoUnsupportedObjectName = 10021,
             [EnumMember] SmoUnsupportedVersion = 10022,
-            [EnumMember] SmoWrongPropertyValue = 10023
+            [EnumMember] SmoWrongPropertyValue = 10023,
+            // Other spellings that callers use for the members above.
+            OK = Success,
         }
 
         /// <summary>

@@ -77,5 +77,23 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         Maintenance = 8003,
         [EnumMember]
         MaintenanceEnd = 8004,
+        // Other spellings that callers use for the members above.
+        MaintenanceStarted = MaintenanceStart,
+        MaintenanceStartedByOperator = MaintenanceStartManual,
+        MaintenanceExecute = Maintenance,
+        ObjectCreate = Create,
+        ObjectUpdate = Update,
+        ObjectDelete = Delete,
+        ObjectPersist = Persistence,
+        UnknownFunction = Unknown,
+        None = Unknown,
+        ImportCanceled = ImportCancelled,
+        ImportBegin = ImportStart,
+        ImportExecute = Import,
+        ImportSummary = Summary,
+        CachingBegin = CachingStart,
+        CachingExecute = Caching,
+        ValidationBegin = ValidationStart,
+        ValidationExecute = Validation,
     }
 }

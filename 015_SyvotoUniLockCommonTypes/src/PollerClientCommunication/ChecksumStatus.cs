@@ -8,6 +8,9 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         OK = 0,
         Error = 1,
         WaitForCompletion = 2,
-        Unknown
+        Unknown,
+        // Other spellings that callers use for the members above.
+        Fault = Error,
+        Unavailable = Unknown,
     }
 }

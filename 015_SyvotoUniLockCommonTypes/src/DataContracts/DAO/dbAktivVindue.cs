@@ -104,7 +104,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
         }
         
         public dbAktivVindue() {
-            this.TypeName = "Vindue";
+            TypeName = "Vindue";
             // Assigning through the setters, even to zero, puts all four columns into the column
             // map from the start.
             this.ProgramSetupOID = 0;

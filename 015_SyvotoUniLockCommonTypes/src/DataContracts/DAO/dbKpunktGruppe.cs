@@ -43,7 +43,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
         /// constructor adds no column entry for them until a setter runs.
         /// </summary>
         public dbKpunktGruppe() {
-            this.TypeName = "K-punkt gruppe";
+            TypeName = "K-punkt gruppe";
             this.ObjectType = Syvoto.UniLock.Common.Types.DataContracts.Enums.UniLockObjectType.KPunktGruppe;
         }
     }

@@ -120,7 +120,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
         /// setter runs. String1 starts as null, and the nullable values start without a value.
         /// </summary>
         public dbLogSoegeParameter() {
-            this.TypeName = "Logsøgningsparameter";
+            TypeName = "Logsøgningsparameter";
             this.ObjectType = Syvoto.UniLock.Common.Types.DataContracts.Enums.UniLockObjectType.LogSearchParams;
         }
     }

@@ -69,7 +69,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
         }
         
         public dbLogSoegning() {
-            this.TypeName = "Logsøgning";
+            TypeName = "Logsøgning";
             // Navn is set through its setter, so it starts as an empty string instead of null and
             // has a column entry. Type and the ids keep their defaults and get no entry here.
             this.Navn = string.Empty;

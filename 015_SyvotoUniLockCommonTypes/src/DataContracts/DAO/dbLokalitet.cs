@@ -53,7 +53,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
         /// </summary>
         public void Init() {
             
-            this.TypeName = "Lokalitet";
+            TypeName = "Lokalitet";
             this.PollingAktiv = true;
             // By default, polling runs from 00:00 to 23:59 with a pause time of 01:00, and
             // PollingAllDay is on.

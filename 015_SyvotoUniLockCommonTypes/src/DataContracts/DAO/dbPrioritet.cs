@@ -55,7 +55,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
         /// No field is assigned here, so none has a column entry until its setter runs.
         /// </summary>
         public dbPrioritet() {
-            this.TypeName = "Prioritet";
+            TypeName = "Prioritet";
             this.ObjectType = Syvoto.UniLock.Common.Types.DataContracts.Enums.UniLockObjectType.PrioritetsListe;
         }
         

@@ -546,5 +546,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WebApiConfiguration = 350,
 		[EnumMember]
 		ApplicationRoot = 351,
+		// Other spellings that callers use for the members above.
+		PrioritetsListe = Liste,
+		FeltVisningsNavn = PersonMasterFieldNaming,
+		NavnefeltUdfyldning = UdfyldningAfSoegenavn,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		KPunktGruppe = 352,
+		[EnumMember]
+		CVR_14_2_IPLokalitetsForbindelse = 353,
+		[EnumMember]
+		CVR_16_IPLokalitetsForbindelse = 354,
 	}
 }

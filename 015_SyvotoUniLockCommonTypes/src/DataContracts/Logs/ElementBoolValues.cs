@@ -22,9 +22,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         IsOutReader = 40003,
 
         [EnumMember]
-        ServerIsDown = 40004
+        ServerIsDown = 40004,
 
         // Values  (and the same number in BEE_LOG_STATID_ElementBool table)
         // in 40xxx range
+        // Other spellings that callers use for the members above.
+        None = UnKnown,
+        Unknown = UnKnown,
     }
 }

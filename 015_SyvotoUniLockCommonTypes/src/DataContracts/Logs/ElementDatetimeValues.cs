@@ -21,9 +21,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         ProgramRevision = 10003,
 
         [EnumMember]
-        WebAPICertificateExpireDate = 10004
+        WebAPICertificateExpireDate = 10004,
 
         // Values and the same number in BEE_LOG_STATID_ElementDateTime table)
         // in 10xxx range
+        // Other spellings that callers use for the members above.
+        None = UnKnown,
+        Unknown = UnKnown,
     }
 }

@@ -55,9 +55,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         OperatorGroup = 50014,
 
         [EnumMember]
-        Task = 50015
+        Task = 50015,
 
         // Values  (and the same number in BEE_LOG_STATID_ElementGuid table)
         // in 50xxx range
+        // Other spellings that callers use for the members above.
+        None = UnKnown,
+        Unknown = UnKnown,
     }
 }

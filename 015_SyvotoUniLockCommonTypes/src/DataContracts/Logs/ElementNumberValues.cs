@@ -121,8 +121,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         OperatorLoginAuthenticationType = 30037,
 
         [EnumMember]
-        OperatorLoginParsedErrorCode = 30038
+        OperatorLoginParsedErrorCode = 30038,
         // Values  (and the same number in BEE_LOG_STATID_ElementNumber table)
         // in 30xxx range
+        // Other spellings that callers use for the members above.
+        None = UnKnown,
+        Unknown = UnKnown,
     }
 }

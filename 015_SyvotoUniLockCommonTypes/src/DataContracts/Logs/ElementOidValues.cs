@@ -55,9 +55,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         OperatorGroup = 15,
 
         [EnumMember]
-        Task = 16
+        Task = 16,
 
         // Values  (and the same number in BEE_LOG_STATID_ElementOid table)
         // in 00xxx range
+        // Other spellings that callers use for the members above.
+        None = UnKnown,
+        Unknown = UnKnown,
     }
 }

@@ -116,9 +116,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         ExchangeInfo = 20035,
 
         [EnumMember]
-        OperatorGroupName = 20036
+        OperatorGroupName = 20036,
 
         // Values  (and the same number in BEE_LOG_STATID_ElementString table)
         // in 20xxx range
+        // Other spellings that callers use for the members above.
+        None = UnKnown,
+        Unknown = UnKnown,
     }
 }

@@ -17,7 +17,26 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.SystemStatus
         Failed,
 
         [EnumMember]
-        Unknown
+        Unknown,
+        // Other spellings that callers use for the members above.
+        Ok = Okay,
+        OK = Okay,
+        ServiceOk = Okay,
+        ReadOk = Okay,
+        Working = Okay,
+        Enabled = Okay,
+        Error = Failed,
+        ServiceStopped = Failed,
+        ReadFailed = Failed,
+        Stopped = Failed,
+        NotChecked = Unknown,
+        Waiting = Unknown,
+        NotReady = Unknown,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Warning = 3,
+        [EnumMember]
+        DetachedAndExist = 4,
     }
 
     /// <summary>

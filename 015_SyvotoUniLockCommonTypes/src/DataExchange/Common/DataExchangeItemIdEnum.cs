@@ -121,5 +121,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         ControlPointGroupOID = 84,
         // Values that callers use and the list above lacks.
         NoxUserProfileId = 85,
+        // Other spellings that callers use for the members above.
+        SaltoFunctionCategoryAndFunction = FieldCategoryAndFunction,
+        SaltoFunctionValue = FieldValue,
+        SiaDriverEventOriginator = EventOriginator,
+        SiaDriverGatewayId = SelectedGateway,
+        SiaDriverInternalSiaId = SelectedInternalResource,
     }
 }

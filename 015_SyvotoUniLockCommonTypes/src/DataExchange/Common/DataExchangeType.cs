@@ -16,6 +16,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         Export,
 
         [EnumMember]
-        Import
+        Import,
+        // Other spellings that callers use for the members above.
+        NONE = Unknown,
     }
 }

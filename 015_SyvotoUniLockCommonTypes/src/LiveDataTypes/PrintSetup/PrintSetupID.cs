@@ -61,6 +61,8 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         SpecificControlpoint = 6,
         AdditionalFieldsEnabling = 7,
         FileName = 8,
-        OneObjectPrPage = 9
+        OneObjectPrPage = 9,
+        // Values that callers use and the list above lacks.
+        AdditionalFieldId = 10,
     }
 }

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+using DriverSetupKeys = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export.SaltoIntegration
 {
