@@ -36,7 +36,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public dbLogOpsaetning()
             : base()
         {
-            this.dbBaseType.TypeName = "Logopsætning";
+            dbBaseType.TypeName = "Logopsætning";
             // Assigned through the property, not the field, so the column map gets an entry for
             // "LogHaendelser" from construction onward.
             this.LogHaendelser = 0;

@@ -44,7 +44,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public dbOperatoerModulRettighed()
             : base()
         {
-            this.dbBaseType.TypeName = "Operatør modulrettighed";
+            dbBaseType.TypeName = "Operatør modulrettighed";
             this.ObjectType = UniLockObjectType.OperatoerModulRettighed;
         } // dbOperatoerModulRettighed()
         #endregion // Constructors
