@@ -236,7 +236,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
 
         private bool ShowObjectForm(long selectedObjectOid, int selectedTabPage = 0)
         {
-            Forms.UniLockForm objectForm = m_Layout.ShowObjectForm(selectedObjectOid, Forms.ObjectViewKind.ObjectList,
+            var objectForm = m_Layout.ShowObjectForm(selectedObjectOid, Forms.ObjectViewKind.ObjectList,
                 selectedTabPage);
 
             // A null form means the window for this OID could not be shown, which the caller

@@ -318,7 +318,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl {
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
 			this.ULDateTimePicker24H_StopTime = new Syvoto.UniLock.Common.UnilockControls.Forms.ULDateTimePicker24H();
 			this.ULDateTimePicker24H_StartTime = new Syvoto.UniLock.Common.UnilockControls.Forms.ULDateTimePicker24H();
-			this.DataGridView_TimeEvents = new Syvoto.UniLock.Common.UnilockControls.Forms.ULDataGridView();
+			this.DataGridView_TimeEvents = new Syvoto.UniLock.Common.UnilockControls.ULDataGridView();
 			((System.ComponentModel.ISupportInitialize)(this.PictureBox_Trashcan)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.DataGridView_TimeEvents)).BeginInit();
