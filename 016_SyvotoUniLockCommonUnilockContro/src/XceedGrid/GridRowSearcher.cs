@@ -191,7 +191,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         private void BuildNewRowSearchString()
         {
             m_RowSearchString = m_CurrentKeyPressed.ToString();
-            DebugInfo.AddMethodInfo("Creating new Row search string. {0} pressed, Search string = {1}", true, 0, m_CurrentKeyPressed.ToString(), m_RowSearchString);
+            DebugInfo.AddMethodInfo(string.Format("Creating new Row search string. {0} pressed, Search string = {1}", m_CurrentKeyPressed.ToString(), m_RowSearchString), true, 0);
         }
 
         private bool IsTestingRowExcactMatch()
@@ -223,7 +223,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         private void AddKeyToSearchString()
         {
             m_RowSearchString += m_CurrentKeyPressed.ToString();
-            DebugInfo.AddMethodInfo("Adding {0} to row search string. Search string = {1}", true, 0, m_CurrentKeyPressed.ToString(), m_RowSearchString);
+            DebugInfo.AddMethodInfo(string.Format("Adding {0} to row search string. Search string = {1}", m_CurrentKeyPressed.ToString(), m_RowSearchString), true, 0);
         }
 
         private int RestrictRowIndex(int index)
