@@ -7,7 +7,6 @@ namespace Syvoto.UniLock.Common.UnilockControls.AppBlocks
     using System.Diagnostics.PerformanceData;
     using System.Runtime.CompilerServices;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-    using Syvoto.UniLock.Tracing;
     using Syvoto.SharedLibrary.Tracing;
     using Image = System.Drawing.Image;
     using System.Drawing.Drawing2D;
