@@ -1,5 +1,4 @@
 using System.Drawing;
-using Xceed.Utils.MiscellaneousClasses;
 
 namespace Xceed.UI
 {

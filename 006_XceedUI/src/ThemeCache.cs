@@ -33,7 +33,7 @@ namespace Xceed.UI
 				// create two instances, and the last one stored is kept.
 				if( IsPropertyDefined( WindowsClassicKey ) )
 					return GetPropertyValue( WindowsClassicKey );
-				return m_properties[ WindowsClassicKey ] = new ClassicTheme() as Theme;
+				return ( Theme )( m_properties[ WindowsClassicKey ] = new ClassicTheme() as Theme );
 			}
 		}
 		public static Theme WindowsXP
@@ -42,7 +42,7 @@ namespace Xceed.UI
 			{
 				if( IsPropertyDefined( WindowsXPKey ) )
 					return GetPropertyValue( WindowsXPKey );
-				return m_properties[ WindowsXPKey ] = new Xceed.UI.Adaptive.UserPreferenceXPTheme() as Theme;
+				return ( Theme )( m_properties[ WindowsXPKey ] = new Xceed.UI.Adaptive.UserPreferenceXPTheme() as Theme );
 			}
 		}
 		public static Theme WindowsXPBlue
@@ -51,7 +51,7 @@ namespace Xceed.UI
 			{
 				if( IsPropertyDefined( WindowsXPBlueKey ) )
 					return GetPropertyValue( WindowsXPBlueKey );
-				return m_properties[ WindowsXPBlueKey ] = new Xceed.UI.WindowsXP.WindowsXPTheme() as Theme;
+				return ( Theme )( m_properties[ WindowsXPBlueKey ] = new Xceed.UI.WindowsXP.WindowsXPTheme() as Theme );
 			}
 		}
 		public static Theme System
@@ -60,7 +60,7 @@ namespace Xceed.UI
 			{
 				if( IsPropertyDefined( SystemKey ) )
 					return GetPropertyValue( SystemKey );
-				return m_properties[ SystemKey ] = new Xceed.UI.Adaptive.UserPreferenceTheme() as Theme;
+				return ( Theme )( m_properties[ SystemKey ] = new Xceed.UI.Adaptive.UserPreferenceTheme() as Theme );
 			}
 		}
 		

@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using Xceed.UI.WindowsXP.Renderer;
-using Xceed.UI.WindowsXP.Themes;
 
 namespace Xceed.UI.WindowsXP
 {

@@ -377,7 +377,7 @@ namespace Xceed.UI.WindowsXP
         GroupPaintable = this.Group.CollapseIdle;
     }
 
-    public override void PaintGroup( Graphics graphics, Rectangle rectangle, GroupUIState uiState, Color foreColor, Color backColor, Image backgroundImage, ContentAlignment backgroundImageAlignment, Theme.ImageStyle backgroundImageStyle, double opacity )
+    public override void PaintGroup( Graphics graphics, Rectangle rectangle, GroupUIState uiState, Color foreColor, Color backColor, Image backgroundImage, ContentAlignment backgroundImageAlignment, ImageStyle backgroundImageStyle, double opacity )
     {
       // The out call below always overwrites this value, so the image the group gets depends only
       // on IsCollapsed.
@@ -402,7 +402,7 @@ namespace Xceed.UI.WindowsXP
     #endregion
 
     #region GroupByRow
-    public override void PaintGroupByRow( Graphics graphics, Rectangle rectangle, GroupByRowState uiState, Color foreColor, Color backColor, GradientMode gradientMode, double[] offsets, Color[] colors, Image backgroundImage, ContentAlignment backgroundImageAlignment, Theme.ImageStyle backgroundImageStyle, double opacity )
+    public override void PaintGroupByRow( Graphics graphics, Rectangle rectangle, GroupByRowState uiState, Color foreColor, Color backColor, GradientMode gradientMode, double[] offsets, Color[] colors, Image backgroundImage, ContentAlignment backgroundImageAlignment, ImageStyle backgroundImageStyle, double opacity )
     {
       // A transparent back colour skips the base gradient entirely, so only the gradient map and
       // the image below are drawn.
@@ -458,14 +458,14 @@ namespace Xceed.UI.WindowsXP
         HelpGlyphPaintable = this.HelpGlyph.Idle;
     }
 
-    public override void PaintHelpGlyph( Graphics graphics, Rectangle rectangle, Theme.ButtonUIState uiState, double opacity )
+    public override void PaintHelpGlyph( Graphics graphics, Rectangle rectangle, ButtonUIState uiState, double opacity )
     {
       IPaintable HelpGlyphPaintable;
       SelectHelpGlyphPaintables( uiState, out HelpGlyphPaintable );
       HelpGlyphPaintable.Paint( graphics, rectangle, opacity );
     }
 
-    public override void PaintHelpGlyph( Graphics graphics, Rectangle rectangle, Theme.ButtonUIState uiState, Color foreColor, Color backColor, double opacity )
+    public override void PaintHelpGlyph( Graphics graphics, Rectangle rectangle, ButtonUIState uiState, Color foreColor, Color backColor, double opacity )
     {
       IPaintable HelpGlyphPaintable;
       SelectHelpGlyphPaintables( uiState, out HelpGlyphPaintable );

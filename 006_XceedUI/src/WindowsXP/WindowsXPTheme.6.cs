@@ -6,7 +6,6 @@ namespace Xceed.UI.WindowsXP
   using System.Reflection;
   using System.Resources;
   using System.Globalization;
-  using Xceed.UI.InternalHelpers;
   using Xceed.UI.Adaptive;
 
   public partial class WindowsXPTheme : Theme

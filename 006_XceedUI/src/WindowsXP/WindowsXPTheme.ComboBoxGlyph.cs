@@ -1,4 +1,3 @@
-using Xceed.SmartUI;
 
 namespace Xceed.UI.WindowsXP
 {

@@ -1,5 +1,4 @@
 using System.Drawing;
-using Xceed.SmartUI;
 
 namespace Xceed.UI.WindowsXP
 {

@@ -79,6 +79,16 @@ namespace Xceed.Utils.Win32
     [ DllImport( "gdi32.dll", EntryPoint = "SelectObject", SetLastError = true ) ]
     public static extern IntPtr SelectObject( IntPtr hdc, IntPtr hgdiobj );
 
+    /// <summary>Raster operations of PatBlt: how the brush pattern combines with the destination.</summary>
+    internal static class PatBltMask
+    {
+      public const uint PATCOPY = 0x00F00021;
+      public const uint PATINVERT = 0x005A0049;
+      public const uint DSTINVERT = 0x00550009;
+      public const uint BLACKNESS = 0x00000042;
+      public const uint WHITENESS = 0x00FF0062;
+    }
+
     [DllImport( "gdi32.dll", EntryPoint = "PatBlt", SetLastError = true )]
     public static extern bool PatBlt( IntPtr hdc, int nXLeft, int nYLeft, int nWidth, int nHeight, uint dwRop );
 
