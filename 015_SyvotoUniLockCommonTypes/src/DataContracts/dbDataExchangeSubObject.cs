@@ -1,12 +1,10 @@
 using System.Runtime.Serialization;
 
 using Syvoto.SharedLibrary.CommonTypes;
-using Syvoto.SharedLibrary.DBAccess;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
-using Syvoto.UniLock.Common.Types.DataContracts.Lists;
 
-namespace Syvoto.UniLock.Common.Types.DataContracts
+namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {
     [DataContract(Namespace =
         SharedDefinitions.XmlNamespace)]

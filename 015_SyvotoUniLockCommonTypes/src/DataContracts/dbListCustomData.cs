@@ -2,11 +2,9 @@ using System;
 using System.Runtime.Serialization;
 
 using Syvoto.SharedLibrary.CommonTypes;
-using Syvoto.SharedLibrary.DBAccess;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Lists;
 
-namespace Syvoto.UniLock.Common.Types.DataContracts
+namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 {
     [DataContract(Namespace = SharedDefinitions.XmlNamespace)]
     public class dbListCustomData : dbListe

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Syvoto.UniLock.Common.Base.UI;
 using Xceed.Grid;
 
 namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
@@ -16,6 +15,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
             Unknown = 0,
             Copy,
             Insert,
+            // The insert (paste) buttons above each day.
+            Paste = Insert,
         }
 
         #endregion

@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.Types.DataExchange.Export.Formats;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export
 {
@@ -26,5 +25,9 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         Sia,
 
         Test = 100,
+
+        Any,
+
+        Dialog,
     }
 }
