@@ -1,4 +1,3 @@
-using Syvoto.SharedLibrary.Resources;
 using Syvoto.SharedLibrary.Tracing;
 
 namespace UniLockAdmin.AdminTasks

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.Resources;
 using Syvoto.UniLock.Common.Types;
 
 namespace UniLockAdmin.AdminTasks

@@ -1,5 +1,4 @@
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.Resources;
 using Syvoto.UniLock.Common.CommonClassLib.Admin;
 
 namespace UniLockAdmin.AdminTasks

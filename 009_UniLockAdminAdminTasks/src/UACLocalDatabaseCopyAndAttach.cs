@@ -6,12 +6,9 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 
-using Syvoto.SharedLibrary.Env;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Policy;
-using Syvoto.SharedLibrary.Actions;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.SharedLibrary.Multithreading.Thread.Invoker;
 using Syvoto.SharedLibrary.Winforms;
 
 using Syvoto.General.Management.SqlServer;

@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Syvoto.SharedLibrary.Forms;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.CommonClassLib.UTDBActions;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Resources;
 using Syvoto.UniLock.Common.Types.DbTypes;
-using Syvoto.UniLock.Common.Types.SqlTypes;
-using Syvoto.UniLock.Common.Types.XmlTypes;
 using Syvoto.SharedLibrary.Security;
 using Syvoto.UniLock.Common.CommonClassLib.Db;
 using Syvoto.UniLock.Common.CommonClassLib;

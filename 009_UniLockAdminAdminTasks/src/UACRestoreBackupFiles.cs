@@ -1,12 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Syvoto.SharedLibrary.Forms;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.Db;
-using Syvoto.UniLock.Common.Resources;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DbTypes;
-using Syvoto.UniLock.Common.Types.XmlTypes;
 
 namespace UniLockAdmin.AdminTasks
 {

@@ -4,13 +4,11 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
-using Syvoto.SharedLibrary.Env;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Web;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.SharedLibrary.Multithreading.Thread.Invoker;
 using Syvoto.SharedLibrary.Winforms;
 
 using Syvoto.General.Management.SqlServer;
