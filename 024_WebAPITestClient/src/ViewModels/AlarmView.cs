@@ -17,6 +17,25 @@ namespace WebAPITestClient.ViewModels
     {
         private readonly string m_SelectedOperatorGroupGuid;
 
+        public AlarmView(IContext wpfContext, ISignalRConnection signalRConnection, IWebAPIConnection webAPIConnection, string url, Credentials credentials, string selectedOperatorGroupGuid)
+        {
+            m_SelectedOperatorGroupGuid = selectedOperatorGroupGuid;
+            WpfContext = wpfContext;
+            SignalRConnection = signalRConnection;
+            WebAPIConnection = webAPIConnection;
+            Url = url;
+            Credentials = credentials;
+            JsonSerializer = new JsonSerializer { Converters = { new StringEnumConverter() } };
+            ClearAlarmViewCommand = new ClearAlarmViewCommand(this);
+            ClearSelectedAlarmsCommand = new ClearSelectedAlarmsCommand(this);
+            GetAlarmsCommand = new GetAlarmsCommand(this);
+
+            SignalRConnection.ConnectionStateChanged += OnConnectionStateChanged;
+            SignalRConnection.LogReceived += OnLogReceived;
+            SignalRConnection.AlarmsCleared += OnAlarmsCleared;
+            SignalRConnection.Connect(Url, "LogHub", Credentials, m_SelectedOperatorGroupGuid);
+        }
+
         public JsonSerializer JsonSerializer { get; set; }
 
         public async void SyncAlarms()

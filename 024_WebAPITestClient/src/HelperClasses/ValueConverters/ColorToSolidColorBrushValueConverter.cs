@@ -4,7 +4,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 using Microsoft.AspNet.SignalR.Client;
 using WebAPITestClient.Models;
-using WebAPITestClient.ViewModels.AlarmView;
+using static WebAPITestClient.ViewModels.AlarmView;
 
 namespace WebAPITestClient.HelperClasses.ValueConverters
 {

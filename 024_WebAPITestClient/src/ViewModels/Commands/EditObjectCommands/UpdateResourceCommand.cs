@@ -1,0 +1,33 @@
+using System;
+using System.Linq;
+using System.Windows.Input;
+
+namespace WebAPITestClient.ViewModels.Commands.EditObjectCommands
+{
+    public class UpdateResourceCommand : ICommand
+    {
+        private readonly MainView m_Viewmodel;
+
+        public UpdateResourceCommand(MainView viewmodel)
+        {
+            m_Viewmodel = viewmodel;
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        public void RaiseCanExecuteChanged()
+        {
+            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return m_Viewmodel.WebAPIConnection != null && m_Viewmodel.IsGuidSelected && !string.IsNullOrWhiteSpace(m_Viewmodel.EditRequest);
+        }
+
+        public async void Execute(object parameter)
+        {
+            m_Viewmodel.OutputEditResponse(await m_Viewmodel.WebAPIConnection.UpdateResource(m_Viewmodel.SelectedResourceTypeEditTab.Value, m_Viewmodel.SelectedGuid.ToString(), m_Viewmodel.EditRequest, m_Viewmodel.SelectedTypeRequiresPut));
+        }
+    }
+}

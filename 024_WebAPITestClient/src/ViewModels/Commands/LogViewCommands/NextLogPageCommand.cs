@@ -1,0 +1,36 @@
+using System;
+using System.Linq;
+using System.Windows.Input;
+
+namespace WebAPITestClient.ViewModels.Commands.LogViewCommands
+{
+    public class NextLogPageCommand : ICommand
+    {
+        private readonly ILogTabView m_Viewmodel;
+
+        public NextLogPageCommand(ILogTabView viewmodel)
+        {
+            m_Viewmodel = viewmodel;
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        public void RaiseCanExecuteChanged()
+        {
+            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return int.TryParse(m_Viewmodel.FilterTake, out var take) && take > 0 && m_Viewmodel.LogEntryAmount >= take;
+        }
+
+        public async void Execute(object parameter)
+        {
+            int.TryParse(m_Viewmodel.FilterSkip, out var skip);
+            int.TryParse(m_Viewmodel.FilterTake, out var take);
+            m_Viewmodel.FilterSkip = (skip + take).ToString();
+            await m_Viewmodel.GetLogsRequest();
+        }
+    }
+}
