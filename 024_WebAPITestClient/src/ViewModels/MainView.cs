@@ -255,7 +255,7 @@ namespace WebAPITestClient.ViewModels
 
         public Guid? SelectedGuid
         {
-            get => IsGuidSelected || !string.IsNullOrWhiteSpace(SelectedResource.Key) ? SelectedResource.Value : (Guid?)null;
+            get => IsGuidSelected ? SelectedResource.Value : (Guid?)null;
             set => SelectedResource = ResourceGuidList.FirstOrDefault(x => x.Value == value);
         }
 
