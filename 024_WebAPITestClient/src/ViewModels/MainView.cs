@@ -248,8 +248,8 @@ namespace WebAPITestClient.ViewModels
             set
             {
                 SetProperty(ref m_SelectedResource, value);
-                OnPropertyChanged(nameof(SelectedGuid));
                 IsGuidSelected = !string.IsNullOrWhiteSpace(value.Key);
+                OnPropertyChanged(nameof(SelectedGuid));
             }
         }
 
@@ -507,8 +507,8 @@ namespace WebAPITestClient.ViewModels
             set
             {
                 if (!SetProperty(ref m_SelectedStatusGuid, value)) { return; }
-                OnPropertyChanged(nameof(SelectedStatusGuidValue));
                 IsStatusGuidSelected = !string.IsNullOrWhiteSpace(value.Key);
+                OnPropertyChanged(nameof(SelectedStatusGuidValue));
                 // Choosing another object ends the subscription of the one before.
                 if (SubscribedToStatusResource) { SubscribedToStatusResource = false; }
             }
