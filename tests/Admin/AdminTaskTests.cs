@@ -1,0 +1,20 @@
+using Microsoft.Win32;
+using UniLockAdmin.AdminTasks;
+using Xunit;
+
+namespace UniLock.Tests.Admin
+{
+    public class AdminTaskTests
+    {
+        [Fact]
+        public void RemoveSimpleFileSharingTurnsForceGuestOff()
+        {
+            const string lsaKey = "HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Control\\Lsa";
+            Registry.SetValue(lsaKey, "ForceGuest", 1);
+
+            Assert.True(new UACSimpleFileSharing().DoTask());
+
+            Assert.Equal(0, Registry.GetValue(lsaKey, "ForceGuest", null));
+        }
+    }
+}
