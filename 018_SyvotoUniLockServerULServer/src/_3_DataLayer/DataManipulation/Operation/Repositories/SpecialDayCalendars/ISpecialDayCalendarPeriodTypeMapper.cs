@@ -1,0 +1,15 @@
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfConverters;
+
+namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.SpecialDayCalendars
+{
+    /// <summary>
+    /// Mapping between the entity and domain objects that SpecialDayCalendarPeriodTypeMapper carries out.
+    /// </summary>
+    internal interface ISpecialDayCalendarPeriodTypeMapper
+    {
+        SpecialDayCalendarPeriodType MapToDomainObject(efSpecialDayCalendarPeriodTypes entityObject);
+        efSpecialDayCalendarPeriodTypes MapToEntityObject(SpecialDayCalendarPeriodType domainObject);
+    }
+}
