@@ -12,7 +12,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
     /// Read-only lookups by object type or OID, passed straight to the data service; the result and
     /// out values come back unchanged.
     /// </summary>
-    public class GeneralObjectConverter : IGeneralObjectManipulator
+    public partial class GeneralObjectConverter : IGeneralObjectManipulator
     {
         readonly Interfaces.ServiceContracts.IDataService m_DataService;
         public GeneralObjectConverter(Interfaces.ServiceContracts.IDataService dataService)

@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
     /// <summary>
     /// Controls save/load of Locality data to underlying store. 
     /// </summary>
-    public class LocalityConverter : ILocalityManipulator
+    public partial class LocalityConverter : ILocalityManipulator
     {
         readonly IDataService m_DataService;
 

@@ -6,7 +6,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class MasterFieldNameSetupConverter : IMasterFieldNameSetupManipulator
+    public partial class MasterFieldNameSetupConverter : IMasterFieldNameSetupManipulator
     {
         readonly IDataService m_DataService;
 

@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class OperatorConverter : IOperatorManipulator
+    public partial class OperatorConverter : IOperatorManipulator
     {
         readonly Interfaces.ServiceContracts.IDataService m_DataService;
         public OperatorConverter(Interfaces.ServiceContracts.IDataService dataService)

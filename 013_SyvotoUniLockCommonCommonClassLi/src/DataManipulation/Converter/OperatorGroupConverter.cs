@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class OperatorGroupConverter : IOperatorGroupManipulator
+    public partial class OperatorGroupConverter : IOperatorGroupManipulator
     {
         readonly Interfaces.ServiceContracts.IDataService m_DataService;
         public OperatorGroupConverter(Interfaces.ServiceContracts.IDataService dataService)

@@ -4,7 +4,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class OperatorModuleEnablerNameConverter : IOperatorModuleEnablerNameManipulator
+    public partial class OperatorModuleEnablerNameConverter : IOperatorModuleEnablerNameManipulator
     {
         readonly IDataService m_DataService;
 

@@ -4,7 +4,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class OperatorModuleSetupConverter : IOperatorModuleSetupManipulator
+    public partial class OperatorModuleSetupConverter : IOperatorModuleSetupManipulator
     {
         readonly Interfaces.ServiceContracts.IDataService m_DataService;
         public OperatorModuleSetupConverter(Interfaces.ServiceContracts.IDataService dataService)

@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class PeriodTypeConverter : IPeriodTypeManipulator
+    public partial class PeriodTypeConverter : IPeriodTypeManipulator
     {
         readonly IDataService m_DataService;
 

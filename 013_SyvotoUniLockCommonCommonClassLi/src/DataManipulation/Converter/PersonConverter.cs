@@ -8,7 +8,7 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class PersonConverter : IPersonManipulator
+    public partial class PersonConverter : IPersonManipulator
     {
         readonly Interfaces.ServiceContracts.IDataService m_DataService;
         public PersonConverter(Interfaces.ServiceContracts.IDataService dataService)

@@ -7,7 +7,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class PersonGroupConverter : IGroupManipulator
+    public partial class PersonGroupConverter : IGroupManipulator
     {
         readonly Interfaces.ServiceContracts.IDataService m_DataService;
         public PersonGroupConverter(Interfaces.ServiceContracts.IDataService dataService)

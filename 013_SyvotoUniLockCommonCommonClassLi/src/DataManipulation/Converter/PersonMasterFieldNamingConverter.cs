@@ -6,7 +6,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class PersonMasterFieldNamingConverter : IPersonMasterFieldNamingManipulator
+    public partial class PersonMasterFieldNamingConverter : IPersonMasterFieldNamingManipulator
     {
         readonly Interfaces.ServiceContracts.IDataService m_DataService;
         public PersonMasterFieldNamingConverter(Interfaces.ServiceContracts.IDataService dataService)

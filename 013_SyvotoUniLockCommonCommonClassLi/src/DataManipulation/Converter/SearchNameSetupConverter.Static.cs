@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class SearchNameSetupConverter : ISearchNameSetupManipulator
+    public partial class SearchNameSetupConverter : ISearchNameSetupManipulator
     {
         readonly IDataService m_DataService;
 

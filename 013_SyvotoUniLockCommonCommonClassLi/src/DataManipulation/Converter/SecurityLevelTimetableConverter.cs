@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
 {
-    public class SecurityLevelTimeTableConverter : ISecurityLevelTimetableManipulator,IManipulatorNotifications
+    public partial class SecurityLevelTimeTableConverter : ISecurityLevelTimetableManipulator,IManipulatorNotifications
     {
         readonly Interfaces.ServiceContracts.IDataService m_DataService;
         public SecurityLevelTimeTableConverter(Interfaces.ServiceContracts.IDataService dataService)

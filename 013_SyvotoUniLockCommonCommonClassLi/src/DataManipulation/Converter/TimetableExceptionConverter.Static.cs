@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
     /// <summary>
     /// Controls save/load of Timetable exceptions data to underlying store. 
     /// </summary>
-    public class TimeTableExceptionConverter : ITimetableExceptionManipulator
+    public partial class TimeTableExceptionConverter : ITimetableExceptionManipulator
     {
         readonly IDataService m_DataService;
 

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types;
+
+namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
+{
+    /// <summary>
+    /// The manipulator operations that the client's data service does not carry; the import on
+    /// the client uses only the others.
+    /// </summary>
+    public partial class GeneralElementConverter
+    {
+        UniLockDBResult IGeneralElementManipulator.Load(out DomGeneralElement generalElement, GeneralElementType elementType) => m_DataService.LoadGeneralElement(out generalElement, elementType);
+        UniLockDBResult IGeneralElementManipulator.LoadMultiple(out List<DomGeneralElement> generalElements, IEnumerable<GeneralElementType> elementTypes) => throw ClientConverter.NotAvailable();
+    }
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using System;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.Structs;
+using Syvoto.UniLock.Common.Types;
+
+namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
+{
+    /// <summary>
+    /// The manipulator operations that the client's data service does not carry; the import on
+    /// the client uses only the others.
+    /// </summary>
+    public partial class GeneralObjectConverter
+    {
+        UniLockDBResult IGeneralObjectManipulator.GetGuidDictionary(out Dictionary<Guid, string> guidDictionary, UniLockObjectType objectType) => throw ClientConverter.NotAvailable();
+        UniLockDBResult IGeneralObjectManipulator.GetObjectCount(out int objectCount, UniLockObjectType objectType) => throw ClientConverter.NotAvailable();
+    }
+}

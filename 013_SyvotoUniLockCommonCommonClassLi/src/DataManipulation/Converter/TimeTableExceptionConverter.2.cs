@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System;
+using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types;
+
+namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
+{
+    /// <summary>
+    /// The manipulator operations that the client's data service does not carry; the import on
+    /// the client uses only the others.
+    /// </summary>
+    public partial class TimeTableExceptionConverter
+    {
+        UniLockDBResult ITimetableExceptionManipulator.Load(out List<dbTidstabelUndtagelse> timetableExceptions, long tableOid) => throw ClientConverter.NotAvailable();
+    }
+}
