@@ -21,7 +21,6 @@ namespace Syvoto.UniLock.Common.CommonClassLib
   using Types.DataContracts.EventObjects.ResultData;
   using Types.DataContracts.Enums;
   using Types.DbTypes.DatabaseOperation;
-  using Types.DbTypes.Misc;
   using Types;
 
 

@@ -6,7 +6,6 @@ using Syvoto.SharedLibrary.TypeExtensions;
 using System.Linq;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib.Configuration;
-using Syvoto.UniLock.Common.CommonClassLib.Data;
 using System.Collections.Generic;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.IO;

@@ -3,7 +3,6 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;
-using Syvoto.UniLock.Common.Types.DataContracts.Scheduler;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.AdgangsStatistik;
-using Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Base;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.Collections;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.MicrosoftExchangeIntegration;
-using Syvoto.UniLock.Common.Types.DataExchange.Import.PicturePath;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Module;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation
 {

@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Base;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.MicrosoftExchangeIntegration;
 

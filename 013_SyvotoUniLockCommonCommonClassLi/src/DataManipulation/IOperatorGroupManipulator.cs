@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Operator;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.CommonClassLib.Validation;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Base;
 using Syvoto.UniLock.Common.CommonClassLib.PersonSearchName;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Base;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 

@@ -6,7 +6,6 @@ using System.Text;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.ExportFormats;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.Db

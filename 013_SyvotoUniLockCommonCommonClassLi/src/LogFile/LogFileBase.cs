@@ -1,7 +1,6 @@
 using System;
 using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.SharedLibrary.Logging.Controller;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.LogFile;
 using System.IO;

@@ -4,7 +4,6 @@ using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.LogFile;
-using Syvoto.SharedLibrary.Logging.Controller;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.LogFile
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.UniLock.Common.Types.DataContracts.Enums.Extensions;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Contents;
 using Syvoto.UniLock.Common.Types.Web;

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.SharedLibrary.Logging.Controller;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Contents;

@@ -3,7 +3,6 @@ using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Setup;
-using Syvoto.SharedLibrary.Logging.Controller;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.LogFile
 {

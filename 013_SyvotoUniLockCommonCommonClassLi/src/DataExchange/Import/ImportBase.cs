@@ -13,7 +13,6 @@ using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.LALHN;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 using DBConst = Syvoto.UniLock.Common.Types.DbConsts.DBConstants;
@@ -22,7 +21,6 @@ using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.DataContracts.Factories;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Export;
-using Syvoto.UniLock.Common.CommonClassLib.LiveDataObjects.Factories;
 using Syvoto.UniLock.Common.CommonClassLib.LogFile;
 
 using Syvoto.UniLock.Common.Interfaces;

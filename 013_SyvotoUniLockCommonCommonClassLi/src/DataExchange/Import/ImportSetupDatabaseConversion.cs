@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.Types.DataContracts.Import;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 {

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.Data.V2;
-using Syvoto.UniLock.Common.Types.DataContracts.Data.V2.Import.Entities;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import

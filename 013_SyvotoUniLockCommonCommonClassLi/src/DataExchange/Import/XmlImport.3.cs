@@ -6,17 +6,13 @@ using Syvoto.General.Management;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.HashCodeCalculation;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Entity;
-using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Handler;
 using Syvoto.UniLock.Common.CommonClassLib.ExceptionPeriods;
-using Syvoto.UniLock.Common.CommonClassLib.GroupHandling;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
-using Syvoto.UniLock.Common.Types.DataContracts.Interfaces;
 using Syvoto.UniLock.Common.Types.LogFile;
 
 

@@ -5,24 +5,19 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using System.Transactions;
 
-using Syvoto.SharedLibrary.DataExtensionTools;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.IO;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.SharedLibrary.XmlExtensions;
 
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.DataAccessObjectFactory;
 using Syvoto.UniLock.Common.CommonClassLib.ExceptionPeriods;
 using Syvoto.UniLock.Common.CommonClassLib.LogFile;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.Application;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Resources;
 using Syvoto.UniLock.Common.Types.LogFile;
 
 using Syvoto.General.Management;

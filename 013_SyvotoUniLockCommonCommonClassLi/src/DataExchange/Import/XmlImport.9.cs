@@ -5,14 +5,11 @@ using System.Xml.Linq;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.PersonSearchName;
-using Syvoto.UniLock.Common.CommonClassLib.UniLockConnector;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.Database;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LogFile;
-using Syvoto.UniLock.Common.UnilockCommonResources.ResourcesDB;
 using DomDeleteDependency = Syvoto.UniLock.Common.Types.DataContracts.DAO.DomDeleteDependency;
 using StorageString = Syvoto.UniLock.Common.Types.Literals;
 

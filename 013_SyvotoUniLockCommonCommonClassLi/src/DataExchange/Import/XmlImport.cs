@@ -8,13 +8,10 @@ using System.Xml.Linq;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
-using Syvoto.UniLock.Common.CommonClassLib.DataManipulation.SaveInformation;
 using Syvoto.UniLock.Common.CommonClassLib.LogFile;
-using Syvoto.UniLock.Common.Technical;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.Extensions;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 

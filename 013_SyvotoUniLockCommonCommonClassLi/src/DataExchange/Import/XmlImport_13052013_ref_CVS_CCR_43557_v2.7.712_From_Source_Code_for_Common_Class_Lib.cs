@@ -1,17 +1,13 @@
 using System;
 using System.IO;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.XmlData;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Transient;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.LogFile;
 using System.Xml.Linq;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Syvoto.UniLock.Common.CommonClassLib.DataAccessObjectFacade;
-using Syvoto.UniLock.Common.Types.FrontEndData;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using System.Linq;
 using Syvoto.SharedLibrary.TypeExtensions;

@@ -5,7 +5,6 @@ using System.Xml.Schema;
 using System.Reflection;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.DataContracts.Configuration;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.LogFile;
 

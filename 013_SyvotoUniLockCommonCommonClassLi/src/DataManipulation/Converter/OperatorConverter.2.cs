@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using Syvoto.UniLock.Common.CommonClassLib.Validation;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Operator;
 using Syvoto.UniLock.Common.Types;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter

@@ -8,7 +8,6 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using Syvoto.General;
-using Syvoto.General.Enums;
 using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Conversion;
 using Syvoto.SharedLibrary.Diagnostics;
@@ -21,7 +20,6 @@ using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
 using Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted;
-using Syvoto.UniLock.Common.Types.BackupContainers;
 using Syvoto.UniLock.Common.Types.Collections;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
@@ -38,9 +36,6 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup;
 using Syvoto.UniLock.Common.Types.TimedTasks;
 using Syvoto.UniLock.Common.Types.TreeNodeInfo;
-using Syvoto.UniLock.Common.UnilockCommonResources.Localization;
-using Syvoto.UniLock.Common.UnilockCommonResources.Logging;
-using Syvoto.UniLock.Common.UnilockCommonResources.Workflow;
 
 
 #pragma warning disable 618

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using Syvoto.SharedLibrary.Collections;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.Interfaces.Poller.ClientCache;
 using Syvoto.UniLock.Common.Types.ActivityLog;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog;
 

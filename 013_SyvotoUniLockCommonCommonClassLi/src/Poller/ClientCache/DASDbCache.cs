@@ -3,18 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Syvoto.SharedLibrary.Collections;
-using Syvoto.SharedLibrary.Services;
 using Syvoto.SharedLibrary.Tracing;
 
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
-using Syvoto.UniLock.Common.Types.DataContracts.Collections.Access;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.UIObjects.PollerDoorList;
-using Syvoto.UniLock.Common.Types.DataContracts.UIObjects.PollerEnumList;
-using Syvoto.UniLock.Common.Types.DataContracts.UIObjects.PollerLogList;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;

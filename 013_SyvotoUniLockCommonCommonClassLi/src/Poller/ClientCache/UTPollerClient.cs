@@ -7,12 +7,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
     using System.Linq;
     using System.Windows.Forms;
     using SharedLibrary.Tracing;
-    using Types.DataContracts.Beans;
     using Types.DataContracts.EventObjects;
     using Types.LiveDataTypes.ActivityLog;
     using Timer = System.Timers.Timer;
     using ServiceClients;
-    using Common.ClientApplicationServiceManager;
     using BindingSources.Filtering;
     using SharedLibrary.Diagnostics;
     using Types.DataContracts.EventObjects.ResultData;
