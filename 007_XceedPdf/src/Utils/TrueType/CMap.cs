@@ -1,5 +1,7 @@
 using System;
 
+using Xceed.Pdf.Utils.IO;
+
 namespace Xceed.Pdf.Utils.TrueType {
   /// <summary>
   /// Reads the TrueType cmap table, keeping the first Macintosh (platform 1) and first Windows

@@ -1,4 +1,6 @@
 using System;
+using Xceed.Pdf.Utils.IO;
+
 namespace Xceed.Pdf.Utils.TrueType
 {
 	/// <summary>

@@ -1,5 +1,7 @@
 using System;
 
+using Xceed.Pdf.Utils.IO;
+
 namespace Xceed.Pdf.Utils.TrueType
 {
 	public class Head

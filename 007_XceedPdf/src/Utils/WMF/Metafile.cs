@@ -7,6 +7,8 @@ using System.IO;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
+using Xceed.Pdf.Utils.IO;
+
 namespace Xceed.Pdf.Utils.WMF
 {
 
