@@ -9,6 +9,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.TransactionScopes
     public class TransactionScopeFactory : ITransactionScopeFactory
     {
         /// <summary>
+        /// A shared factory; it holds no state.
+        /// </summary>
+        public static TransactionScopeFactory Instance { get; } = new TransactionScopeFactory();
+
+        /// <summary>
         /// Gets a new read-committed transaction scope.
         /// </summary>
         /// <returns>The new transaction scope.</returns>
