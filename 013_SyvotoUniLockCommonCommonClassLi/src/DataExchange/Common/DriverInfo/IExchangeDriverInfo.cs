@@ -12,5 +12,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Common.DriverInfo
         string Title { get; }
         string Description { get; }
         string UserManual { get; }
+
+        /// <summary>
+        /// The channel's name as the logs and lists show it: the channel number and the title.
+        /// </summary>
+        string GetCompleteName(DataExchangeChannelNumber channelNumber);
     }
 }
