@@ -171,7 +171,7 @@ namespace Xceed.Pdf
 				}
 			}
 			
-			public String Name
+			public string Name
 			{
 				get
 				{

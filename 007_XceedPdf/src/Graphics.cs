@@ -15,6 +15,8 @@ using Xceed.Pdf.Layout.Table;
 using Xceed.Pdf.Layout.Text;
 using Matrix = Xceed.Pdf.Utils.Matrix;
 using GraphicsState = Xceed.Pdf.Utils.GraphicsState;
+using String = System.String;
+using Pen = System.Drawing.Pen;
 
 namespace Xceed.Pdf
 {

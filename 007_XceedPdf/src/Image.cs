@@ -3,6 +3,7 @@ using System.Drawing;
 using Xceed.Pdf.Utils;
 using Xceed.Pdf.Utils.IO;
 using Xceed.Pdf.Atoms;
+using OutputStream = Xceed.Pdf.Utils.OutputStream;
 
 namespace Xceed.Pdf
 {
