@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 
-using Xceed.Pdf.Filters;
 using Xceed.Pdf.Utils;
 using Xceed.Pdf.Atoms;
 using Array = Xceed.Pdf.Atoms.Array;

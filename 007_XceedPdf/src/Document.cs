@@ -7,6 +7,7 @@ using Xceed.Pdf.Utils.Collections;
 using Xceed.Pdf.Utils.IO;
 using System.IO;
 using Xceed.Pdf.Utils.Defs;
+using OutputStream = Xceed.Pdf.Utils.OutputStream;
 using System.Drawing;
 
 namespace Xceed.Pdf

@@ -9,6 +9,7 @@ namespace Xceed.Pdf
 	[Flags]
 	public enum DocumentPermission
 	{
+		None					= 0,
 		Print					= 1,
 		Modify					= 2,
 		Copy   					= 4,

@@ -1,6 +1,5 @@
 using System;
 using Xceed.Pdf.Atoms;
-using Xceed.Pdf.Presentation;
 using Xceed.Pdf.Utils;
 
 using Color	=	System.Drawing.Color;

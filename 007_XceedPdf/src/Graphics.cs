@@ -17,6 +17,7 @@ using Matrix = Xceed.Pdf.Utils.Matrix;
 using GraphicsState = Xceed.Pdf.Utils.GraphicsState;
 using String = System.String;
 using Pen = System.Drawing.Pen;
+using Brush = System.Drawing.Brush;
 
 namespace Xceed.Pdf
 {

@@ -1,6 +1,5 @@
 using System;
 
-using Xceed.Pdf.Filters;
 using Xceed.Pdf.Utils;
 using Xceed.Pdf.Atoms;
 using Array = Xceed.Pdf.Atoms.Array;

@@ -11,6 +11,7 @@ namespace Xceed.Pdf
 	[Flags]
 	public enum StreamFilter
 	{
+		None					= 0,
 		ASCII85Decode			= 1,
 		FlateDecode				= 2
 	}

@@ -1,4 +1,4 @@
-namespace Xceed.Pdf.Layout
+namespace Xceed.Pdf.Layout.Text
 {
 	// **************************************************************************
 	// ** Enum ImageAlignment

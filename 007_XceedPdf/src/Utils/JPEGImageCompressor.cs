@@ -71,7 +71,7 @@ namespace Xceed.Pdf.Utils
 				return;
 						
 			ImageCodecInfo myImageCodecInfo;
-			Encoder myEncoder;
+			System.Drawing.Imaging.Encoder myEncoder;
 			EncoderParameter myEncoderParameter;
 			EncoderParameters myEncoderParameters;
 
@@ -79,7 +79,7 @@ namespace Xceed.Pdf.Utils
 			myImageCodecInfo = GetEncoderInfo("image/jpeg");
 
 			// Create an Encoder object based on the GUID
-			myEncoder = Encoder.Quality;
+			myEncoder = System.Drawing.Imaging.Encoder.Quality;
 
 			// Create an EncoderParameters object.
 			myEncoderParameters = new EncoderParameters(1);

@@ -3,6 +3,7 @@ using System.IO;
 
 namespace Xceed.Pdf.Utils
 {
+	using Stream = System.IO.Stream;
   /// <summary>
   /// Same writer as OutputStream, but it writes straight to a Stream that must be set before any
   /// Write.

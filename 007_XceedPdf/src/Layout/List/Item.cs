@@ -3,9 +3,11 @@ using System.Drawing;
 
 using Xceed.Pdf.Utils;
 using Xceed.Pdf.Layout.Text;
+using Xceed.Pdf.Utils.Misc;
 
 namespace Xceed.Pdf.Layout.List
 {
+	using Font = System.Drawing.Font;
 	/// <summary>
 	/// One list entry. Its content blocks are stacked below each other, to the right of the list's
 	/// bullet indent.

@@ -2,12 +2,12 @@ using System;
 using System.Drawing;
 using Xceed.Pdf.Layout.Text;
 using Xceed.Pdf.Layout.Text.Atoms;
-using Xceed.Pdf.Layout.Text.Bricks;
 using Xceed.Pdf.Layout.Text.Blocks;
 using Xceed.Pdf.Utils;
 
 namespace Xceed.Pdf.Layout.Text
 {
+	using ImageCollection = Xceed.Pdf.Layout.Text.Blocks.ImageCollection;
 	/// <summary>
 	/// Collects atoms, turns them into units on the first Measure, and composes them into lines
 	/// page by page. _marker records where the next page resumes.

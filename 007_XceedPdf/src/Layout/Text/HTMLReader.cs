@@ -8,6 +8,8 @@ using System.Drawing;
 
 namespace Xceed.Pdf.Layout.Text
 {
+	using Font = System.Drawing.Font;
+	using Element = Xceed.Pdf.Utils.Markup.Element;
    /// <summary>
    /// Converts a small subset of HTML-like markup into styled runs added to an IText. Tags outside
    /// the symbol table are ignored, and their inner text is still emitted with the current style.

@@ -1,4 +1,4 @@
-namespace Xceed.Pdf.Layout.Text
+namespace Xceed.Pdf.Layout
 {
    /// <summary>
    /// Link target attached to text runs. The parameterless constructor sets the target to an empty

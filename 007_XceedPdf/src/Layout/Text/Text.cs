@@ -7,6 +7,8 @@ using Xceed.Pdf.Layout.Text.Blocks;
 
 namespace Xceed.Pdf.Layout.Text
 {
+	using ImageCollection = Xceed.Pdf.Layout.Text.Blocks.ImageCollection;
+	using Font = System.Drawing.Font;
 	/// <summary>
 	/// This class represents a text block.
 	/// </summary>

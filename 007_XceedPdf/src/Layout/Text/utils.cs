@@ -3,10 +3,11 @@ using System.Drawing;
 using Xceed.Pdf.Layout.Text.Atoms;
 using Xceed.Pdf.Layout.Text.Blocks;
 using Xceed.Pdf.Utils;
-using Image = Xceed.Pdf.Layout.Text.Blocks.Image;
 
 namespace Xceed.Pdf.Layout.Text
 {
+	using Image = Xceed.Pdf.Layout.Text.Blocks.Image;
+	using ImageCollection = Xceed.Pdf.Layout.Text.Blocks.ImageCollection;
     /// <summary>
     /// A Text Module utilities class.
     /// Must not be used publicly.

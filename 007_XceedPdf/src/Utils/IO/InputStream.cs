@@ -206,6 +206,22 @@ namespace Xceed.Pdf.Utils.IO
 			}
 		}
 
+		// The TrueType readers call Read under the name ReadBlock.
+		public byte[] ReadBlock(int size)
+		{
+			return Read(size);
+		}
+
+		public void ReadBlock(byte[] buffer, int size)
+		{
+			Read(buffer, 0, size);
+		}
+
+		public void ReadBlock(byte[] buffer, int offset, int size)
+		{
+			Read(buffer, offset, size);
+		}
+
 		/// <summary>
 		/// Reads unsigned short from the input stream.
 		/// </summary>

@@ -115,6 +115,12 @@ namespace Xceed.Pdf.Utils.IO
 			_size++;
 		}
 
+		// The TrueType subsetter calls Write under the name WriteBlock.
+		public void WriteBlock(byte[] buffer)
+		{
+			Write(buffer);
+		}
+
 		public void Write(byte[] buffer) 
         {
 			Write(buffer, 0, buffer.Length);

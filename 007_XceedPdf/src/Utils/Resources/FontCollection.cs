@@ -3,6 +3,7 @@ using System.Drawing;
 
 namespace Xceed.Pdf.Utils.Resources
 {
+	using Font = System.Drawing.Font;
 	/// <summary>
 	/// Summary description for FontCollection.
 	/// </summary>

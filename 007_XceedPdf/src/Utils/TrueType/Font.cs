@@ -3,9 +3,11 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.IO;
 using Xceed.Pdf.Utils.Collections;
+using Xceed.Pdf.Utils.IO;
 
 namespace Xceed.Pdf.Utils.TrueType
 {
+	using OutputStream = Xceed.Pdf.Utils.IO.OutputStream;
 	public class Font
 	{
 

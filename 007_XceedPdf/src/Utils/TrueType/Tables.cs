@@ -5,6 +5,7 @@ using Xceed.Pdf.Utils.IO;
 
 namespace Xceed.Pdf.Utils.TrueType
 {
+	using Encoding = System.Text.Encoding;
 	/// <summary>
 	/// The 'maxp' table: only the glyph count is kept, the rest of the table is not needed to
 	/// embed a font.

@@ -11,7 +11,7 @@ namespace Xceed.Pdf.Layout.Text.Blocks
 	{
 		private Xceed.Pdf.Layout.Hyperlink _hyperlink;
 		private System.Drawing.Image _internalImage;
-		private Xceed.Pdf.Layout.ImageAlignment _alignment;
+		private ImageAlignment _alignment;
 		private Xceed.Pdf.Utils.ImageCompressor _compressor;
 
 		public Image()
@@ -20,7 +20,7 @@ namespace Xceed.Pdf.Layout.Text.Blocks
 			_hyperlink = null;
 			_internalImage = null;
 			// Images sit on the bottom of the line unless the caller picks another alignment.
-			_alignment = Xceed.Pdf.Layout.ImageAlignment.Bottom;
+			_alignment = ImageAlignment.Bottom;
 			_compressor = null;
 		}
 
@@ -36,7 +36,7 @@ namespace Xceed.Pdf.Layout.Text.Blocks
 			set{ _internalImage = value; }
 		}
 
-		public Xceed.Pdf.Layout.ImageAlignment Alignment
+		public ImageAlignment Alignment
 		{
 			get{ return _alignment; }
 			set{ _alignment = value; }
