@@ -434,7 +434,7 @@ namespace Syvoto.UniLock.Common.Types
         /// Chains to the protected constructor first, so the severity passed here replaces its
         /// Error default.
         /// </summary>
-        public UniLockDBResult(UniLockDBResultEnums result, string persistenceCaption, string persistenceMessage, FunctionFailSeverity failSeverity) 
+        public UniLockDBResult(UniLockDBResultEnums result, string persistenceCaption, string persistenceMessage, FunctionFailSeverity failSeverity = FunctionFailSeverity.Error) 
             : this(result)
         {
             PersistenceCaption = persistenceCaption;

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 
 using Syvoto.General.Management.SystemInfo;
 using Syvoto.SharedLibrary.UAC;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DbTypes;
 
 namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
