@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
+namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
 {
     using System;
     using System.Globalization;
@@ -6,11 +6,11 @@ namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
     using System.ServiceModel;
     using System.Windows.Forms;
     using General.Management.SqlServer;
-    using General.Management.SystemInfo.Hardware;
+    using static Syvoto.General.Management.SystemInfo.Hardware;
     using SharedLibrary.Tracing;
     using SharedLibrary.TypeExtensions;
     using SharedLibrary.Win32.API;
-    using RentaLioCommonResources;
+    using UnilockCommonResources;
 
     public static class SqlServerInstallerFactory
     {
@@ -120,13 +120,13 @@ namespace Syvoto.RentaLio.Common.CommonClassLib.Deployment
 
         public static string GetSqlServerName(SqlServerVersion version)
         {
-            return string.Format(RentalioResources.SQL_SERVER_EXPRESS_NAME_FORMAT,
+            return string.Format(UnilockResources.SQL_SERVER_EXPRESS_NAME_FORMAT,
                                  GetVersion(version).GetVersionName(), GetSubVersion(version));
         }
 
         public static string GetDefaultInstanceName(SqlServerVersion version)
         {
-            return string.Format(RentalioResources.DEFAULT_SQL_SERVER_INSTANCE_NAME_FORMAT,
+            return string.Format(UnilockResources.DEFAULT_SQL_SERVER_INSTANCE_NAME_FORMAT,
                                  GetVersion(version).GetServiceInstanceName());
         }
 
