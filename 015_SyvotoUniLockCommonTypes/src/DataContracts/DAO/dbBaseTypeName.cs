@@ -56,6 +56,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             }
         }
 
+        /// <summary>
+        /// The name under its column name; the same value as ObjectName.
+        /// </summary>
+        public string Navn
+        {
+            get { return ObjectName; }
+            set { ObjectName = value; }
+        }
+
         uint m_MaxNavnLength;
 
         /// <summary>

@@ -12,6 +12,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember] Continuous = 0,
 
         /// <summary>Poll locality of time and stop passed an interval</summary>
-        [EnumMember] TimeLimited = 1
+        [EnumMember] TimeLimited = 1,
+		// Other spellings that callers use for the members above.
+		POLLING_CONTINUOUS = Continuous,
     }
 }

@@ -75,7 +75,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup
         public List<dbDataExchangeExternalResource> ExternalResources { get; private set; }
         public List<DomDataExchangeResource> InternalResources { get; private set; }
 
-        public dbDataExchangeItem GetDataExchangeItem(UInt32 itemId, UInt32 itemOrder, long primaryObjectId)
+        public dbDataExchangeItem GetDataExchangeItem(UInt32 itemId, UInt32 itemOrder = 0, long primaryObjectId = 0)
         {
             if (DataExchangeItems == null)
                 return null;

@@ -65,7 +65,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
             // parses to Guid.Empty.
             var primaryAccountGuid = Guid.Parse(setupInfo.GetItemString(70, Guid.Empty.ToString()));
             var mappedAccounts = GetMappedAccounts(setupInfo, availableAccounts);
-            var linkTestIntervalMinutes = (UInt32)setupInfo.GetItemNumber(72, ExportDriverSetupSiaLinkTest.DefaultLinkTestIntervalMinutes);
+            var linkTestIntervalMinutes = (UInt32)setupInfo.GetItemNumber(72, (Int32)ExportDriverSetupSiaLinkTest.DefaultLinkTestIntervalMinutes);
             // Values that are not members of SiaEventOriginator are replaced by Exclude rather
             // than cast.
             var eventOriginator = GetEventOriginator(setupInfo.GetItemNumber(79, 0));

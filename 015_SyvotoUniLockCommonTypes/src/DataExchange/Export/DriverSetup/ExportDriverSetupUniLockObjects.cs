@@ -6,6 +6,8 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.Filter;
+using DataExchangeDriverSetupType = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
+using DataExchangeSetupType = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 {

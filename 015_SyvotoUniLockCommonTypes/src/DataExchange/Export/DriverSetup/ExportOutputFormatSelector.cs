@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+using DataExchangeSetupType = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 {

@@ -10,7 +10,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
     [DataContract(Namespace = Namespaces.DataContracts_2010_02_03)]
     public class MasterDataField
     {
-        public MasterDataField(MasterDataFieldNumber masterDataFieldNo, bool enabled)
+        public MasterDataField(MasterDataFieldNumber masterDataFieldNo, bool enabled = true)
         {
             MasterDataFieldNo = masterDataFieldNo;
             Enabled = enabled;

@@ -8,6 +8,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration;
+using ExchangeDsItemId = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
 {
