@@ -461,7 +461,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes {
                 AlarmOutputActive = alarmSetup.AlarmUdgangAktiv;
             }
 
-            SecurityLevelTimetableOID = controlPoint.SikkerhedsNiveauTidstabel_OID;
+            SecurityLevelTimetableOID = controlPoint.SikkerhedsNiveauTidstabel_OID ?? 0;
             TidsstyretSikkerhedsNiveauAktiv = controlPoint.TidsstyretSikkerhedsNiveauAktiv;
             PollingAktiv = controlPoint.PollingAktiv;
             LocalityOID = controlPoint.LocalityOID;
