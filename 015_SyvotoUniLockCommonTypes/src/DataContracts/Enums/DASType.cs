@@ -18,6 +18,25 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Local,
 
         [EnumMember]
-        DASGroup
+        DASGroup,
+        // Other spellings that callers use for the members above.
+        Group = DASGroup,
+        GroupDAS = DASGroup,
+        DASGruppe = DASGroup,
+        group = DASGroup,
+        DasGroup = DASGroup,
+        Alarm_Group = DASGroup,
+        DASGroupAlarm = DASGroup,
+        LocalDAS = Local,
+        DASLocal = Local,
+        local = Local,
+        LOCALDAS = Local,
+        NoDAS = None,
+        NoActiveDAS = None,
+        nul = None,
+        eNone = None,
+        none = None,
+        DAS_NONE = None,
+        Undefined = None,
     }
 }
