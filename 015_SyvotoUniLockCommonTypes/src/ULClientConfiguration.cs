@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Syvoto.SharedLibrary.Win32.Networking;
 
 #endregion using statements
 

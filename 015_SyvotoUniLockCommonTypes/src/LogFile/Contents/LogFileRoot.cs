@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using Syvoto.UniLock.Common.Types.Interfaces;
 
 namespace Syvoto.UniLock.Common.Types.LogFile.Contents
 {
