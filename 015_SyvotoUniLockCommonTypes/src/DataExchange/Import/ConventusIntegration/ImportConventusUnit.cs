@@ -6,6 +6,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
+using DataExchangeType = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeItemIdEnum;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration
 {
@@ -116,7 +117,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration
                 // The primary object is added before the sub-objects, and all of them point at the
                 // same persisted resource OID.
                 var setupPrioritized = new dbDataExchangePrimaryObjectPrioritized(
-                    dataConvertInfo.Oid, info.SetupType, dbExternanResource.OID, dataConvertInfo.ItemOrder);
+                    dataConvertInfo.Oid, dataConvertInfo.SetupType, dbExternanResource.OID, dataConvertInfo.ItemOrder);
                 mapping.PrimaryResourcesPrioritized.Add(setupPrioritized);
 
                 m_PersonGroups.ConvertMapping(dataConvertInfo.Oid, dataConvertInfo.SetupType, dbExternanResource.OID,
