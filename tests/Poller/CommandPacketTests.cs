@@ -66,5 +66,26 @@ namespace UniLock.Tests.Poller
             received.Data[3] ^= 0x01;
             Assert.NotEqual(received.Checksum, received.CalculateChecksum());
         }
+
+        [Fact]
+        public void ReceivedV2PacketSplitsIntoChangeKeyAndEncryptedArea()
+        {
+            byte[] changeKey = { 1, 2, 3, 4, 5, 6, 7, 8 };
+            byte[] body = { 0x10, 0x20, 0x30, 0x40, 0x50, 0x60 };
+            var packet = new DataPacketReceiverProtocolV2();
+            packet.SetCommand(ProtocolV2Command.SetDateTime);
+            packet.HeaderData.AddRange(new byte[] { 0x01, 0x00, 0x20, 0x20 });
+            packet.Data.Add(0x01); // password mode byte, then the change key
+            packet.Data.AddRange(changeKey);
+            packet.Data.AddRange(body);
+
+            Assert.Equal(changeKey, packet.ChangeKey);
+            Assert.Equal(body, packet.EncryptedData);
+
+            // The cipher's output replaces the encrypted area in place.
+            byte[] ciphered = { 0x9A, 0x8B, 0x7C, 0x6D, 0x5E, 0x4F };
+            packet.EncryptedData = ciphered.ToList();
+            Assert.Equal(new byte[] { 0xF3, 0xF5, 0x01, 0x00, 0x20, 0x20, 0x01 }.Concat(changeKey).Concat(ciphered), packet.ToEnumerable());
+        }
     }
 }
