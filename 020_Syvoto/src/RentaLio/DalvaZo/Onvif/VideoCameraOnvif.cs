@@ -12,6 +12,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.VideoSurveillance;
 using Syvoto.VideoSurveillance.Onvif.DeviceManagement;
+using DateTime = System.DateTime;
 
 namespace Syvoto.UniLock.DalvaZo.Onvif
 {
