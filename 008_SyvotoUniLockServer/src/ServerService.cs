@@ -55,7 +55,7 @@ SyvotoTrace.Tracer.TraceEvent(TraceEventType.Critical, 0, msg);
 private void InitializeComponent()
 {
 this.CanShutdown = true;
-this.ServiceName = "UniLock Poller Service";
+this.ServiceName = "PollerService";
 }
 
 

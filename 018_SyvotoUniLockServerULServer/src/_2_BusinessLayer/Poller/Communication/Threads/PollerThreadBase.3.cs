@@ -23,7 +23,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Polle
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 using Syvoto.UniLock.Server.ULServer.BusinessLayer.Factory;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.SharedLibrary.TypeExtensions.ByteExtensions;
+using static Syvoto.SharedLibrary.TypeExtensions.ByteExtensions;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.LogEntryFactory;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication.Coml.CommandHandlers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.PollerLog.PollerLogEntry;
