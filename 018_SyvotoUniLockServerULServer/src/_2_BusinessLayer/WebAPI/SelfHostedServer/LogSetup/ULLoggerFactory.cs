@@ -1,7 +1,6 @@
 using NLog;
 using NLog.Config;
 using Microsoft.Owin.Logging;
-using Microsoft.Owin.Extensions;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer.LogSetup
 {
