@@ -17,9 +17,6 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using Registry = Microsoft.Win32.Registry;
 using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Properties;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Properties;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.Properties;
 using Unity;
 
 

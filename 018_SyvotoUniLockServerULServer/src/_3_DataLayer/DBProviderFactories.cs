@@ -3,7 +3,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.Properties;
 using Syvoto.SharedLibrary.Tracing;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer
