@@ -50,6 +50,21 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         SpecialDayE,
 
         [EnumMember]
-        SpecialDayF
+        SpecialDayF,
+        // Other spellings that callers use for the members above.
+        SUNDAY = Sunday,
+        MONDAY = Monday,
+        SpecialDayPeriodA = SpecialDayA,
+        SpecialDayEventGroup01 = SpecialDayA,
+        SpecialDayPeriodB = SpecialDayB,
+        SpecialDayEventGroup02 = SpecialDayB,
+        SpecialDayPeriodC = SpecialDayC,
+        SpecialDayEventGroup03 = SpecialDayC,
+        SpecialDayPeriodD = SpecialDayD,
+        SpecialDayEventGroup04 = SpecialDayD,
+        SpecialDayPeriodE = SpecialDayE,
+        SpecialDayEventGroup05 = SpecialDayE,
+        SpecialDayPeriodF = SpecialDayF,
+        SpecialDayEventGroup06 = SpecialDayF,
     }
 }

@@ -22,6 +22,24 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] Ethernet = 2,
 		[EnumMember] USB = 3,
 		[EnumMember] CV17 = 4,
+		// Other spellings that callers use for the members above.
+		Modem = HayesModem,
+		ModemHayes = HayesModem,
+		IP = Ethernet,
+		Ip = Ethernet,
+		Tcp = Ethernet,
+		TCP_IP = Ethernet,
+		Network = Ethernet,
+		Usb = USB,
+		Cv17 = CV17,
+		Serial = RS232,
+		Com = RS232,
+		COM = RS232,
+		DirectSerial = RS232,
+		DirectCOM = RS232,
+		DirectCOMPort = RS232,
+		Direct = RS232,
+		None = Unknown,
 	}
 	#endregion
 	#region LogSearchFieldSystemType
@@ -57,6 +75,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] String = 1,
 		[EnumMember] Image = 2,
 		[EnumMember] ImageText = 3,
+		// Other spellings that callers use for the members above.
+		Text = String,
+		DateAndTime = ImageText,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Number = 4,
 	}
 	#endregion
 	#region LoginStatus
@@ -442,6 +466,41 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] PinCode			= 18,
 		[EnumMember] ActiveDirectoryObjectGuid = 19,
 		[EnumMember] Guid				= 20,
+		// Other spellings that callers use for the members above.
+		PersonId = DatabaseOID,
+		OID = DatabaseOID,
+		Oid = DatabaseOID,
+		Id = DatabaseOID,
+		UniqueID = DatabaseOID,
+		ObjectName = SearchName,
+		Personnavn = SearchName,
+		Name = SearchName,
+		PerPersonalnummer = StamdataField01,
+		EmployeeId = StamdataField01,
+		StamdataField1 = StamdataField01,
+		DBPERSON_GUID = Guid,
+		PersonGUID = Guid,
+		PINCode = PinCode,
+		KeycardNumber = KeyCode,
+		NormalKeyCode = KeyCode,
+		StamdataField2 = StamdataField02,
+		UserField01 = StamdataField02,
+		StamdataField3 = StamdataField03,
+		UserField02 = StamdataField03,
+		StamdataField4 = StamdataField04,
+		UserField03 = StamdataField04,
+		StamdataField5 = StamdataField05,
+		UserField04 = StamdataField05,
+		StamdataField6 = StamdataField06,
+		UserField05 = StamdataField06,
+		StamdataField7 = StamdataField07,
+		UserField06 = StamdataField07,
+		StamdataField8 = StamdataField08,
+		UserField07 = StamdataField08,
+		StamdataField9 = StamdataField09,
+		UserField08 = StamdataField09,
+		UserField09 = StamdataField10,
+		UserField10 = StamdataField11,
 	}
 	#endregion
 	#region PollerEventNumber
