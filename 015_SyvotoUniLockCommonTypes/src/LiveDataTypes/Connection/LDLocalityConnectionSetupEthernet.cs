@@ -9,7 +9,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Connection
     /// <summary>
     /// Base for network links; the remote endpoint is taken from Hostname and IPPort, not stored.
     /// </summary>
-    public abstract class LDLocalityConnectionSetupEthernet : LDLocalityConnectionSetup, ILocalityConnectionSetupEthernet, IIPUnit
+    public abstract class LDLocalityConnectionSetupEthernet : LDLocalityConnectionSetup, ILocalityConnectionSetupEthernet, IIPUnit, IIpUnitSetup
     {
         public LDLocalityConnectionSetupEthernet(
             GatewayConnector connection,

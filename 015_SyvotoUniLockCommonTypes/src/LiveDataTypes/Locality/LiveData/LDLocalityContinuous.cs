@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData
     /// <summary>
     /// Live data for a site polled continuously, so it has no planned polling time to compute.
     /// </summary>
-    public class LDLocalityContinuous : LocalityLiveDataBase
+    public class LDLocalityContinuous : LocalityLiveDataBase, ILocalityLiveData
     {
         public LDLocalityContinuous(ILocalityLiveData locality) : this(locality.Locality)
         {
