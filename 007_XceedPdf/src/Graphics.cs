@@ -15,6 +15,9 @@ using Xceed.Pdf.Layout.Table;
 using Xceed.Pdf.Layout.Text;
 using Matrix = Xceed.Pdf.Utils.Matrix;
 using GraphicsState = Xceed.Pdf.Utils.GraphicsState;
+using String = System.String;
+using Pen = System.Drawing.Pen;
+using Brush = System.Drawing.Brush;
 
 namespace Xceed.Pdf
 {
