@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
-using Syvoto.UniLock.Common.Types.Implementations.Events;
 #endregion
 
 namespace Syvoto.UniLock.Common.CommonClassLib.ServiceHandler.Container {
