@@ -177,13 +177,6 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceHandler {
 		}
 	}
 
-	/// <summary>The handler of the data service.</summary>
-	public class DataServiceHandler : ServiceHandler<IDataService> {
-		public DataServiceHandler(Binding binding, bool useUniLockUser, ServiceClientType clientType, ULServiceType serviceType, string endpoint)
-			: base(binding, useUniLockUser, clientType, serviceType, endpoint) {
-		}
-	}
-
 	/// <summary>The handler of the ping service.</summary>
 	public class PingServiceHandler : ServiceHandler<IPingService> {
 		public PingServiceHandler(Binding binding, bool useUniLockUser, ServiceClientType clientType, ULServiceType serviceType, string endpoint)
