@@ -132,8 +132,9 @@ namespace Microsoft.Owin.Hosting
                         body.Position = 0;
                         await body.CopyToAsync(response.OutputStream).ConfigureAwait(false);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        System.Diagnostics.Trace.TraceError("OWIN HttpListener server: request {0} failed: {1}", request.Url, ex);
                         try { response.StatusCode = 500; } catch (Exception) { }
                     }
                     finally
