@@ -139,6 +139,17 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.Internal
             }
         }
 
+        /// <summary>
+        /// Removes the given values from a specified key; a key left without values is dropped.
+        /// </summary>
+        /// <param name="key">The key to use.</param>
+        /// <param name="values">The values to remove from the key.</param>
+        public void RemoveRangeValues(T key, IEnumerable<T2> values)
+        {
+            foreach (var value in values)
+                RemoveValue(key, value);
+        }
+
         // Takes the value that is going to be added and assings it efficiently to the existing key
         private Func<T, HashSet<T2>, HashSet<T2>> UpdateValueFactory(T2 value) => new Func<T, HashSet<T2>, HashSet<T2>>((ukey, valuecollection) =>
         {

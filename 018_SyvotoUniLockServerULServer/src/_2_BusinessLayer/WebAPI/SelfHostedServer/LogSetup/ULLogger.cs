@@ -1,5 +1,6 @@
 using System;
 using Microsoft.Owin.Logging;
+using ILogger = Microsoft.Owin.Logging.ILogger;
 using NLog;
 using System.Diagnostics;
 

@@ -1,6 +1,7 @@
 using NLog;
 using NLog.Config;
 using Microsoft.Owin.Logging;
+using ILogger = Microsoft.Owin.Logging.ILogger;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer.LogSetup
 {
