@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.AdgangsEditor {
+namespace Syvoto.UniLock.AdgangsEditor {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -25,7 +25,7 @@ namespace Syvoto.RentaLio.AdgangsEditor {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Syvoto.RentaLio.AdgangsEditor.AdgangsEditorResources", typeof(AdgangsEditorResources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Syvoto.UniLock.AdgangsEditor.AdgangsEditorResources", typeof(AdgangsEditorResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -1741,6 +1741,12 @@ namespace Syvoto.RentaLio.AdgangsEditor {
         internal static string RENTALIO_ADMINAPP {
             get {
                 return ResourceManager.GetString("RENTALIO_ADMINAPP", resourceCulture);
+            }
+        }
+        
+        internal static string UNILOCK_ADMINAPP {
+            get {
+                return ResourceManager.GetString("UNILOCK_ADMINAPP", resourceCulture);
             }
         }
         
