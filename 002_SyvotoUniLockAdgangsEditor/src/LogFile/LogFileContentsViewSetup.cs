@@ -1,6 +1,5 @@
 using System;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.CommonClassLib.VIew;
 
 namespace Syvoto.UniLock.AdgangsEditor.LogFile
 {

@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.Types.Data;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print.Common
 {
