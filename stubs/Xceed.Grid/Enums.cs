@@ -4,6 +4,14 @@ using System;
 
 namespace Xceed.Grid
 {
+    /// <summary>How an image fills its area (background images, report header and footer images).</summary>
+    public enum ImageStyle
+    {
+        Stretch,
+        Tile,
+        AutoFill,
+    }
+
     public enum SortDirection
     {
         None,

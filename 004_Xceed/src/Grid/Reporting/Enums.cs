@@ -19,14 +19,6 @@ namespace Xceed.Grid.Reporting
     Fine = 300
   }
 
-  /// <summary>How an image fills the area of a header or footer element.</summary>
-  public enum ImageStyle
-  {
-    Stretch = 0,
-    Tile,
-    AutoFill
-  }
-
   /// <summary>What the progression value of a report counts: pages, or rows for an endless page.</summary>
   public enum ProgressionValueType
   {
