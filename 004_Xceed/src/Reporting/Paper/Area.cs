@@ -15,8 +15,8 @@ namespace Xceed.Reporting.Paper
 
     private enum FlagBits
     {
-      RelativeBounds = 0,
-      UseDefaultWidth,
+      RelativeBounds = 0, // 4 bits
+      UseDefaultWidth = 4,
       UseDefaultHeight,
       FavorPhysicalWidth,
       FavorPhysicalHeight
@@ -25,7 +25,7 @@ namespace Xceed.Reporting.Paper
     [Flags]
     private enum FlagMasks
     {
-      RelativeBounds = 1 << (int) FlagBits.RelativeBounds,
+      RelativeBounds = 0xF << (int) FlagBits.RelativeBounds,
       UseDefaultWidth = 1 << (int) FlagBits.UseDefaultWidth,
       UseDefaultHeight = 1 << (int) FlagBits.UseDefaultHeight,
       FavorPhysicalWidth = 1 << (int) FlagBits.FavorPhysicalWidth,
@@ -80,11 +80,14 @@ namespace Xceed.Reporting.Paper
         Flags &= ~(int) mask;
     }
 
-    /// <summary>The fixed bounds are relative to the parent's bounds rather than to the page.</summary>
-    public bool RelativeBounds
+    /// <summary>
+    /// The parts of the fixed bounds that are relative to the parent's bounds rather than to the
+    /// page; kept in the low four bits of Flags.
+    /// </summary>
+    public RectangleFlags RelativeBounds
     {
-      get { return GetFlag( FlagMasks.RelativeBounds ); }
-      set { SetFlag( FlagMasks.RelativeBounds, value ); }
+      get { return (RectangleFlags) ( Flags & (int) FlagMasks.RelativeBounds ); }
+      set { Flags = ( Flags & ~(int) FlagMasks.RelativeBounds ) | ( (int) value & (int) FlagMasks.RelativeBounds ); }
     }
 
     /// <summary>The area takes its preferred width rather than its smallest one.</summary>

@@ -16,6 +16,17 @@ namespace Xceed.Reporting.Paper
     Both = Horizontal | Vertical
   }
 
+  /// <summary>The parts of a rectangle, as flags (four bits).</summary>
+  [Flags]
+  internal enum RectangleFlags
+  {
+    None = 0,
+    X = 1,
+    Y = 2,
+    Width = 4,
+    Height = 8
+  }
+
   /// <summary>
   /// A point on the page in double precision. NaN coordinates mark a position that is not set.
   /// </summary>
