@@ -4,6 +4,17 @@ using System;
 
 namespace Xceed.Grid
 {
+    /// <summary>Where a row sits in the grid: the grid itself, its body, its fixed header or footer, a group's header or footer.</summary>
+    public enum RowLocation
+    {
+        Main,
+        Body,
+        FixedHeader,
+        FixedFooter,
+        GroupHeader,
+        GroupFooter,
+    }
+
     /// <summary>How an image fills its area (background images, report header and footer images).</summary>
     public enum ImageStyle
     {
