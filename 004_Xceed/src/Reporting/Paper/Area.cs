@@ -38,6 +38,8 @@ namespace Xceed.Reporting.Paper
     public double Weight;
     public SizeLimits SizeLimitOverrides;
     public RectangleD FixedBounds;
+    public StepRuleCollection HorizontalStepRules;
+    public StepRuleCollection VerticalStepRules;
 
     public Area() : this( Layouters.AreaLayouter )
     {

@@ -7,8 +7,6 @@ using System.Security;
 using Xceed.Utils.Collections ;
 
 using Xceed.Reporting.Paper.DesSer ;
-using Xceed.Reporting.Paper.Layout ;
-using Xceed.Reporting.Paper.Layout.Table ;
 
 namespace Xceed.Reporting.Paper.Render
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Xceed.Reporting.Paper.Render
+namespace Xceed.Reporting.Paper.DesSer
 {
   /// <summary>
   /// Ties a renderer property to the element properties that hold its expression and the schedule
