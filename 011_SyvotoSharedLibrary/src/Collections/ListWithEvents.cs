@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Syvoto.SharedLibrary.Collections
 {
     /// <summary>
-    /// A list that raises Added after items are added and Removed after items are removed (once
-    /// per call, with the list as sender).
+    /// A list that raises Added for each item added and Removed for each item removed, with the
+    /// item as sender. Clear and AddRange raise them only when asked to.
     /// </summary>
     public class ListWithEvents<T> : List<T>
     {
@@ -16,19 +17,28 @@ namespace Syvoto.SharedLibrary.Collections
         public new void Add(T item)
         {
             base.Add(item);
-            OnAdded();
+            OnAdded(item);
         }
 
         public new void AddRange(IEnumerable<T> collection)
         {
-            base.AddRange(collection);
-            OnAdded();
+            AddRange(collection, true);
+        }
+
+        public void AddRange(IEnumerable<T> collection, bool raiseEvents)
+        {
+            List<T> items = collection.ToList();
+            base.AddRange(items);
+            if (raiseEvents)
+            {
+                items.ForEach(OnAdded);
+            }
         }
 
         public new void Insert(int index, T item)
         {
             base.Insert(index, item);
-            OnAdded();
+            OnAdded(item);
         }
 
         public new bool Remove(T item)
@@ -36,7 +46,7 @@ namespace Syvoto.SharedLibrary.Collections
             bool removed = base.Remove(item);
             if (removed)
             {
-                OnRemoved();
+                OnRemoved(item);
             }
 
             return removed;
@@ -44,39 +54,42 @@ namespace Syvoto.SharedLibrary.Collections
 
         public new void RemoveAt(int index)
         {
+            T item = this[index];
             base.RemoveAt(index);
-            OnRemoved();
+            OnRemoved(item);
         }
 
         public new int RemoveAll(Predicate<T> match)
         {
+            List<T> items = FindAll(match);
             int count = base.RemoveAll(match);
-            if (count > 0)
-            {
-                OnRemoved();
-            }
-
+            items.ForEach(OnRemoved);
             return count;
         }
 
         public new void Clear()
         {
-            bool hadItems = Count > 0;
+            Clear(true);
+        }
+
+        public void Clear(bool raiseEvents)
+        {
+            List<T> items = new List<T>(this);
             base.Clear();
-            if (hadItems)
+            if (raiseEvents)
             {
-                OnRemoved();
+                items.ForEach(OnRemoved);
             }
         }
 
-        private void OnAdded()
+        private void OnAdded(T item)
         {
-            Added?.Invoke(this, EventArgs.Empty);
+            Added?.Invoke(item, EventArgs.Empty);
         }
 
-        private void OnRemoved()
+        private void OnRemoved(T item)
         {
-            Removed?.Invoke(this, EventArgs.Empty);
+            Removed?.Invoke(item, EventArgs.Empty);
         }
     }
 }

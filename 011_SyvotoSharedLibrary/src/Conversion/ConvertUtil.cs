@@ -27,7 +27,7 @@ namespace Syvoto.SharedLibrary.Conversion
         /// <param name="upperCase"></param>
         /// <param name="minLength"></param>
         /// <returns></returns>
-        public static string ConvertToHexString(long number, int spacing, string separator, bool upperCase = false, byte minLength = 0)
+        public static string ConvertToHexString(long number, int spacing = 0, string separator = " ", bool upperCase = false, byte minLength = 0)
         {
             return ConvertToHexString((ulong) number, spacing, separator, upperCase, minLength);
         }

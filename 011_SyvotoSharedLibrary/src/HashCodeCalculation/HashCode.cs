@@ -26,6 +26,14 @@ namespace Syvoto.SharedLibrary.HashCodeCalculation
 
         public int Value { get; private set; }
 
+        public void Add(params object[] values)
+        {
+            foreach (object value in values)
+            {
+                Add(value);
+            }
+        }
+
         public void Add(object value)
         {
             if (value is IEnumerable enumerable && !(value is string))

@@ -253,7 +253,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         {
             get
             {
-                return FormatNumber( this.m_LogCountMax, First: 0 );
+                return FormatNumber( this.m_LogCountMax, 0 );
             }
         }
 
@@ -261,7 +261,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         {
             get
             {
-                return FormatNumber( this.m_LogCount, First: 0 );
+                return FormatNumber( this.m_LogCount, 0 );
             }
         }
 
@@ -269,7 +269,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         {
             get
             {
-                return FormatNumber( this.m_DoorOpenTime, First: 0 );
+                return FormatNumber( this.m_DoorOpenTime, 0 );
             }
         }
 
@@ -277,7 +277,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         {
             get
             {
-                return FormatNumber( this.m_KeyCount, First: 0 );
+                return FormatNumber( this.m_KeyCount, 0 );
             }
         }
 
@@ -285,7 +285,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         {
             get
             {
-                return FormatNumber( this.m_KeyCountMax, First: 0 );
+                return FormatNumber( this.m_KeyCountMax, 0 );
             }
         }
 
@@ -358,7 +358,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         {
             get
             {
-                return Common.Types.DataContracts.Enums.DetailWindowType.Controlpoint;
+                return DetailWindowType.Controlpoint;
             }
         }
 
@@ -563,8 +563,8 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
                     this.CurrentSecurityLevelRaw = resultData.CurrentSecurityLevel;
                     this.SecLevelDefault = FormatSecurityLevel( resultData.DefaultSecurityLevel );
 
-                    this.SecurityLevelTable.SetValues( timetableNumber: resultData.SecurityLevelTimetableNumber,
-                        timetableOID: resultData.SecurityLevelTimetableOID );
+                    this.SecurityLevelTable.SetValues( resultData.SecurityLevelTimetableNumber,
+                        resultData.SecurityLevelTimetableOID );
 
                     // The DAS status must be decoded before the firmware date check, which may
                     // overwrite it.

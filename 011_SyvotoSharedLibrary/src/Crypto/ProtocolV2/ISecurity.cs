@@ -41,6 +41,11 @@ namespace Syvoto.SharedLibrary.Crypto.ProtocolV2
 
         string AccessCodeString { get; }
 
+        /// <summary>
+        /// The encryption key as its hex string (72 characters).
+        /// </summary>
+        string EncryptionString { get; }
+
         IEncryptionKey EncryptionKey { get; }
 
         IAccessCode AccessCode { get; }

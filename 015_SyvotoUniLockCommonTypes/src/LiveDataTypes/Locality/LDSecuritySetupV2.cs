@@ -56,6 +56,11 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
             get { return m_SetupData.AccessCode.ToString(); }
         }
 
+        public string EncryptionString
+        {
+            get { return m_SetupData.EncryptionKey.ToHexString(); }
+        }
+
         public IEncryptionKey EncryptionKey
         {
             get { return m_SetupData.EncryptionKey; }

@@ -130,6 +130,15 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         }
 
         /// <summary>
+        /// A control point time in log format. Control points keep time to the minute, so when it
+        /// lies in the same minute as the PC time, the PC time is shown.
+        /// </summary>
+        public static string GetLogFormatWithSameTimeCheck(this DateTime value, DateTime pcTime)
+        {
+            return value.ResetSeconds() == pcTime.ResetSeconds() ? pcTime.ToLogTimeFormat() : value.ToLogTimeFormat();
+        }
+
+        /// <summary>
         /// The date (and time) as text, or an empty string for the "no value" constants
         /// (DateTime.MinValue/MaxValue and the database limits).
         /// </summary>
