@@ -68,6 +68,11 @@ namespace Syvoto.UniLock.Common.Types
                     sb.Append("");
                     break;
 
+                // The RTSP player host ships beside the program.
+                case FolderType.OnvifPlayerFolder:
+                    sb.Append(AppInstallRoot);
+                    break;
+
                 // AppFolderDocumentation is only a relative fragment ("\Documentation");
                 // AppFilesDoc appends it to the install folder to make a full path.
                 case FolderType.AppFilesDoc:

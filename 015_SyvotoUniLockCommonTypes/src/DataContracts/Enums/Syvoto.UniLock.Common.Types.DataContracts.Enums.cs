@@ -100,7 +100,18 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UnhandledException,
 		[EnumMember]
-		EnvironmentInitializationError
+		EnvironmentInitializationError,
+		// Value that callers use and the list above lacks.
+		[EnumMember]
+		NoInternetConnection,
+		// Other spellings that callers use for the members above.
+		Success = OK,
+		LoggedIn = OK,
+		InvalidCredentials = InvalidUserCredentials,
+		InvalidLogin = InvalidUserCredentials,
+		InvalidServerAdress = InvalidServerCredentials,
+		UnknownError = UnhandledException,
+		NotInitialized = EnvironmentInitializationError
 	}
 	#endregion
 	#region MasterDataFieldNumber

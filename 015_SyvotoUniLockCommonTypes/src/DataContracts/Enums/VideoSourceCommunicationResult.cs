@@ -15,6 +15,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         OnvifProfileSException = 3,
         OnvifProfileGException = 4,
         OnvifTimeoutException = 5,
-        OnvifNoValidServiceAddress = 6
+        OnvifNoValidServiceAddress = 6,
+        // Values that callers use and the list above lacks: a source whose setup found no usable
+        // server, and a source of a disabled camera.
+        Unknown = 7,
+        ErrorDisabled = 8,
+        // Other spellings that callers use for the members above.
+        None = Disconnected,
+        Disposed = Disconnected,
+        Ok = Connected,
+        Success = Connected,
+        Failure = Failed,
+        ErrorCommunication = Failed,
+        ErrorTimeout = OnvifTimeoutException,
+        ErrorIP = OnvifNoValidServiceAddress
     }
 }

@@ -16,6 +16,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         Windows = 2,
         [EnumMember]
-        WindowsCurrentUser = 3
+        WindowsCurrentUser = 3,
+        // Other spellings that callers use for the members above: basic is the login with
+        // user name and password, Windows the Windows login of a given user, and the current
+        // user's the login of the account the program runs under.
+        No = None,
+        UsernamePassword = Basic,
+        ADFS = Basic,
+        True = Windows,
+        Userbased = Windows,
+        NtlmAuthentication = Windows,
+        Yes = WindowsCurrentUser,
+        CurrentWindowsAccount = WindowsCurrentUser
     }
 }
