@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using System.Runtime.Serialization;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
