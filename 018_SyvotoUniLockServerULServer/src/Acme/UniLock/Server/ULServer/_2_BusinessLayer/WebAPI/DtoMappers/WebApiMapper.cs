@@ -1,16 +1,16 @@
 using System;
 using System.Text.RegularExpressions;
-using Acme.UniLock.Common.Types.DataContracts.DAO;
-using Acme.UniLock.Common.Types.DataContracts.Enums;
-using Acme.UniLock.Common.Types.DataContracts.Structs;
-using Acme.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers;
-using Acme.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
-using Acme.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces;
-using Acme.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces.TimetableDTOs;
-using Acme.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
-using Acme.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.TimetableDTOs;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.Structs;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces.TimetableDTOs;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.TimetableDTOs;
 
-namespace Acme.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers
 {
 	public abstract class WebApiMapper : IWebApiMapper
 	{
