@@ -13,5 +13,6 @@ namespace Syvoto.UniLock.Common.Types
     Poller = ServerBasedWCFConnector,
     Legacy = LegacyBasedConnector,
     DundasAccess = LegacyBasedConnector,
+    ClientToServer = ServerBasedWCFConnector,
   }
 }

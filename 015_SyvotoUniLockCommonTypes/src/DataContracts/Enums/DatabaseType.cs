@@ -65,5 +65,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Devices = DataDB,
         UniLockServer = DataDB,
         UniLockDataBase = DataDB,
+        COM = DataDB,
     }
 }

@@ -41,6 +41,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         SemiFatal = Critical,
         FailureAffectsSystem = Critical,
         ServerRestart = Critical,
+        Fatal = Critical,
         Error_Level2 = Warning,
         RETURN_WITH_WARNING = Warning,
         Important = Warning,

@@ -36,6 +36,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UniLockULIMPORT = ULImport,
 		UniLockPoller = PollerService,
 		E_UNILOCK_POLLER_2012 = PollerService,
+        PollManager = PollerService,
 		ULServer = PollerService,
 		UniLockServer = PollerService,
 		ServerExe = PollerService,
