@@ -55,5 +55,43 @@ namespace UniLock.Tests.Types
             Assert.Equal(Convert.ToBase64String(SHA1.Create().ComputeHash(input)), Text("wsse:Password"));
             Assert.InRange(DateTime.Parse(created).ToUniversalTime() - DateTime.UtcNow, TimeSpan.FromMinutes(59), TimeSpan.FromMinutes(61));
         }
+
+        [Fact]
+        public void ServiceAcceptsAReceivedTokenOnlyWithTheUsersPassword()
+        {
+            var xml = new StringBuilder();
+            var serializer = new UsernameTokenSerializer(SecurityVersion.WSSecurity10);
+            using (XmlWriter writer = XmlWriter.Create(xml))
+            {
+                serializer.WriteToken(writer, new UsernameToken(new UsernameInfo("admin", "secret")));
+            }
+
+            System.IdentityModel.Tokens.SecurityToken Received()
+            {
+                using (XmlReader reader = XmlReader.Create(new StringReader(xml.ToString())))
+                {
+                    return serializer.ReadToken(reader, null);
+                }
+            }
+
+            Assert.Single(new UsernameTokenAuthenticator(new Passwords("secret")).ValidateToken(Received()));
+            Assert.Throws<System.IdentityModel.Tokens.SecurityTokenValidationException>(
+                () => new UsernameTokenAuthenticator(new Passwords("other")).ValidateToken(Received()));
+        }
+
+        private class Passwords : UsernamePasswordProvider
+        {
+            private readonly string m_Password;
+
+            public Passwords(string password)
+            {
+                m_Password = password;
+            }
+
+            public override string GetPassword(string username)
+            {
+                return username == "admin" ? m_Password : null;
+            }
+        }
     }
 }

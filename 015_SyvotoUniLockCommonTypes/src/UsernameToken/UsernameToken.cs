@@ -32,6 +32,20 @@ namespace Syvoto.UniLock.Common.Types.UsernameToken
             Created = (DateTime.UtcNow + usernameInfo.Offset).ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
         }
 
+        /// <summary>
+        /// A token as received: its digest is the one sent, to be checked against the password.
+        /// </summary>
+        internal UsernameToken(string id, string username, string passwordDigest, byte[] nonce, string created)
+        {
+            m_Id = id ?? m_Id;
+            UsernameInfo = new UsernameInfo(username, null);
+            m_ReceivedDigest = passwordDigest;
+            Nonce = nonce;
+            Created = created;
+        }
+
+        private readonly string m_ReceivedDigest;
+
         public UsernameInfo UsernameInfo { get; private set; }
 
         public byte[] Nonce { get; private set; }
@@ -43,18 +57,23 @@ namespace Syvoto.UniLock.Common.Types.UsernameToken
 
         public string PasswordDigest
         {
-            get
+            get { return m_ReceivedDigest ?? GetPasswordDigest(UsernameInfo.Password); }
+        }
+
+        /// <summary>
+        /// The digest this token's nonce and creation time give with the password.
+        /// </summary>
+        public string GetPasswordDigest(string passwordText)
+        {
+            byte[] created = Encoding.UTF8.GetBytes(Created);
+            byte[] password = Encoding.UTF8.GetBytes(passwordText ?? string.Empty);
+            byte[] input = new byte[Nonce.Length + created.Length + password.Length];
+            Buffer.BlockCopy(Nonce, 0, input, 0, Nonce.Length);
+            Buffer.BlockCopy(created, 0, input, Nonce.Length, created.Length);
+            Buffer.BlockCopy(password, 0, input, Nonce.Length + created.Length, password.Length);
+            using (var sha1 = SHA1.Create())
             {
-                byte[] created = Encoding.UTF8.GetBytes(Created);
-                byte[] password = Encoding.UTF8.GetBytes(UsernameInfo.Password ?? string.Empty);
-                byte[] input = new byte[Nonce.Length + created.Length + password.Length];
-                Buffer.BlockCopy(Nonce, 0, input, 0, Nonce.Length);
-                Buffer.BlockCopy(created, 0, input, Nonce.Length, created.Length);
-                Buffer.BlockCopy(password, 0, input, Nonce.Length + created.Length, password.Length);
-                using (var sha1 = SHA1.Create())
-                {
-                    return Convert.ToBase64String(sha1.ComputeHash(input));
-                }
+                return Convert.ToBase64String(sha1.ComputeHash(input));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IdentityModel.Selectors;
 using System.IdentityModel.Tokens;
 using System.ServiceModel.Security;
 using System.Xml;
@@ -19,6 +20,40 @@ namespace Syvoto.UniLock.Common.Types.UsernameToken
         public UsernameTokenSerializer(SecurityVersion securityVersion)
             : base(securityVersion)
         {
+        }
+
+        protected override bool CanReadTokenCore(XmlReader reader)
+        {
+            return reader.IsStartElement("UsernameToken", WsseNamespace) || base.CanReadTokenCore(reader);
+        }
+
+        protected override SecurityToken ReadTokenCore(XmlReader reader, SecurityTokenResolver tokenResolver)
+        {
+            if (!reader.IsStartElement("UsernameToken", WsseNamespace))
+            {
+                return base.ReadTokenCore(reader, tokenResolver);
+            }
+
+            string id = reader.GetAttribute("Id", WsuNamespace);
+            string username = null, passwordDigest = null, created = null;
+            byte[] nonce = new byte[0];
+            reader.ReadStartElement();
+            while (reader.IsStartElement())
+            {
+                if (reader.IsStartElement("Username", WsseNamespace))
+                    username = reader.ReadElementString();
+                else if (reader.IsStartElement("Password", WsseNamespace))
+                    passwordDigest = reader.ReadElementString();
+                else if (reader.IsStartElement("Nonce", WsseNamespace))
+                    nonce = Convert.FromBase64String(reader.ReadElementString());
+                else if (reader.IsStartElement("Created", WsuNamespace))
+                    created = reader.ReadElementString();
+                else
+                    reader.Skip();
+            }
+            reader.ReadEndElement();
+
+            return new UsernameToken(id, username, passwordDigest, nonce, created);
         }
 
         protected override bool CanWriteTokenCore(SecurityToken token)
