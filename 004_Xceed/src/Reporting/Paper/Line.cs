@@ -6,7 +6,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using Xceed.Reporting.Design;
 
 namespace Xceed.Reporting.Paper
 {

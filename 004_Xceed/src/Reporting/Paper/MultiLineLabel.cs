@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 
-using Xceed.Reporting.Design;
 using Xceed.Reporting.Paper;
 
 namespace Xceed.Reporting.Paper

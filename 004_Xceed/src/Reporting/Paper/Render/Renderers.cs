@@ -12,6 +12,9 @@ namespace Xceed.Reporting.Paper.Render
     private RendererDictionary m_rendererDictionary;
     private readonly ArrayList m_cutOffRenderers = new ArrayList();
 
+    /// <summary>The surface the page is drawn on while it is printed or previewed; null while exporting.</summary>
+    public System.Drawing.Graphics Graphics;
+
     public RendererDictionary RendererDictionary
     {
       get
