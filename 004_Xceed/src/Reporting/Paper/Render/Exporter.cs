@@ -5,6 +5,8 @@ using System.Drawing.Imaging;
 
 namespace Xceed.Reporting.Paper.Render
 {
+  using Image = System.Drawing.Image;
+
   /// <summary>
   /// Writes the rendered elements of a report into another format. A renderer sets the bounds
   /// and the drawing state (text, font, brush, pen, alignment) and then calls one Export method

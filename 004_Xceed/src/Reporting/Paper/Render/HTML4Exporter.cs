@@ -11,6 +11,8 @@ using Xceed.Utils.Streams;
 
 namespace Xceed.Reporting.Paper.Render
 {
+	using Image = System.Drawing.Image;
+
 	/// <summary>
 	/// Writes each exported element into an in-memory HTML body and collects CSS rules in five
 	/// dictionaries. Each rule is keyed by a hash of the properties that define it, so identical

@@ -4,6 +4,8 @@ using System.Drawing.Imaging;
 
 namespace Xceed.Reporting.Paper.Render
 {
+	using Image = System.Drawing.Image;
+
 	/// <summary>
 	/// Accepts every export call and produces no output.
 	/// </summary>
