@@ -171,6 +171,8 @@ namespace Xceed.Reporting.Paper
         kept.Add( child );
       }
 
+      results.CutOffLayoutables.Clear();
+
       for( ; index < children.Count; index++ )
       {
         ILayoutable child = (ILayoutable) children[ index ];
@@ -197,8 +199,16 @@ namespace Xceed.Reporting.Paper
         }
       }
 
-      if( !fit && ( results.NeededSpace.Height <= 0 ) )
-        results.NeededSpace = new SizeD( 0, double.IsNaN( available ) ? 0 : Math.Max( 0, used - available ) );
+      // A group that does not fit asks for more than the space available, so that its parent
+      // cuts it off whole.
+      if( !fit )
+      {
+        double needed = Math.Max( results.NeededSpace.Height, 1 );
+        results.NeededSpace = new SizeD( 0, needed );
+
+        if( !double.IsNaN( available ) )
+          results.CumulativeMinMax.MinSize.Height = available + needed;
+      }
 
       results.PostSizeLimitsResults( layoutable, results.CumulativeMinMax, fit, constraints, Axis.Vertical,
         results.NeededSpace, false, parentList, context );

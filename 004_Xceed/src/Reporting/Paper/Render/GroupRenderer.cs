@@ -122,6 +122,25 @@ namespace Xceed.Reporting.Paper.Render
       return exported;
     }
 
+    /// <summary>
+    /// After a printed page: the children rendered on it that have nothing left are dropped, so
+    /// the next page starts with the first child that was cut off (or only partly rendered).
+    /// True while children are left.
+    /// </summary>
+    public override bool EndRender( Environment environment, ref bool inconclusive )
+    {
+      foreach( ILayoutable child in ( (GroupAreaResults) this.Results ).Layoutables )
+      {
+        ElementRenderer renderer = child as ElementRenderer;
+        bool childInconclusive = false;
+
+        if( ( renderer != null ) && !renderer.EndRender( environment, ref childInconclusive ) )
+          m_childRenderers.Remove( renderer );
+      }
+
+      return m_childRenderers.Count > 0;
+    }
+
     public override void CleanupRender( Environment environment )
     {
       foreach( ElementRenderer renderer in m_childRenderers )

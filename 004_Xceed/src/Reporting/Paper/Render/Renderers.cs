@@ -15,6 +15,12 @@ namespace Xceed.Reporting.Paper.Render
     /// <summary>The surface the page is drawn on while it is printed or previewed; null while exporting.</summary>
     public System.Drawing.Graphics Graphics;
 
+    /// <summary>The part of the printed page the content is laid out in (inside the margins).</summary>
+    public RectangleD PageBounds;
+
+    public ReportRenderer ReportRenderer;
+    public PageRenderer PageRenderer;
+
     public RendererDictionary RendererDictionary
     {
       get
@@ -216,6 +222,50 @@ namespace Xceed.Reporting.Paper.Render
   /// </summary>
   internal static class Engine
   {
+    /// <summary>Creates the renderer of a page (of the page's renderer type, if it names one) and sets it up.</summary>
+    public static bool SetupRender( Environment environment, Page page, out PageRenderer renderer )
+    {
+      renderer = null;
+      if( page == null )
+        return false;
+
+      renderer = ( page.RendererType != null )
+        ? (PageRenderer) Activator.CreateInstance( page.RendererType, new object[] { page } )
+        : new PageRenderer( page );
+
+      return renderer.SetupRender( environment );
+    }
+
+    public static void ResetRender( Environment environment, PageRenderer renderer )
+    {
+      renderer.ResetRender( environment );
+    }
+
+    public static bool PrepareRender( Environment environment, PageRenderer renderer )
+    {
+      return renderer.PrepareRender( environment );
+    }
+
+    public static bool Render( Environment environment, PageRenderer renderer )
+    {
+      return renderer.Render( environment );
+    }
+
+    public static bool Export( Exporter exporter, Environment environment, PageRenderer renderer )
+    {
+      return renderer.Export( exporter, environment );
+    }
+
+    public static bool EndRender( Environment environment, PageRenderer renderer, ref bool inconclusive )
+    {
+      return renderer.EndRender( environment, ref inconclusive );
+    }
+
+    public static void CleanupRender( Environment environment, PageRenderer renderer )
+    {
+      renderer.CleanupRender( environment );
+    }
+
     /// <summary>
     /// An element whose limits failed to fit again after its first failure cannot fit in any
     /// page: it is shrunk to the constraints on the failing axes so that the report goes on.
