@@ -1,5 +1,10 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using System.Linq;
 using Xceed.Reporting.Paper;
+using Xceed.Reporting.Paper.Render;
 using Xunit;
 
 namespace UniLock.Tests.Xceed
@@ -24,19 +29,39 @@ namespace UniLock.Tests.Xceed
             return new SizeLimits(0, 0, width, height, width, height);
         }
 
-        [Fact]
-        public void Rows_are_stacked_on_the_page_and_the_rest_cut_off()
+        private class LineRecorder : Exporter
         {
-            var group = Rows(5, 30, keepTogether: false);
+            public readonly List<double> Rows = new List<double>();
+            public override void ExportLine(double x1, double y1, double x2, double y2) => Rows.Add(y1);
+            public override void ExportText(bool multiline) { }
+            public override void ExportImage(string filename, System.Drawing.Image image, ImageAttributes attributes, WrapMode wrapMode, RectangleD targetBounds, RectangleD portionBounds) { }
+            public override void ExportFill() { }
+            public override void ExportSpace() { }
+        }
 
-            group.Area.Layouter.AskSizeLimits(group, Page(200, 100), null, null);
-            group.Area.Layouter.AssignBounds(group, new RectangleD(0, 0, 200, 100), null, null);
+        [Fact]
+        public void A_report_lays_its_rows_out_onto_pages()
+        {
+            var rows = Enumerable.Range(0, 5).Select(i => (Element)new HorizontalLine(Color.Black) { Height = 30 }).ToArray();
+            var report = new Report(new Page(new Group(Layouters.VerticalLayouter, rows)));
+            var environment = new Environment { PageBounds = new RectangleD(10, 20, 200, 100) };
+            var renderer = new ReportRenderer(report);
 
-            // 30 + 4 + 30 + 4 + 30 = 98: three rows fit with the group's vertical spacing of 4.
-            var laid = group.GroupAreaResults.Layoutables.Cast<ILayoutable>().ToList();
-            Assert.Equal(new double[] { 0, 34, 68 }, laid.Select(row => row.Results.Bounds.Y));
-            Assert.Equal(2, group.GroupAreaResults.CutOffLayoutables.Count);
-            Assert.True(group.GroupAreaResults.Fit);
+            var pages = new List<List<double>>();
+            bool inconclusive = false;
+            Assert.True(renderer.SetupRender(environment));
+            do
+            {
+                Assert.True(renderer.PrepareRender(environment));
+                var page = new LineRecorder();
+                renderer.Export(page, environment);
+                pages.Add(page.Rows);
+            } while (renderer.EndRender(environment, ref inconclusive));
+
+            // Three 30-high rows fit in 100; each line runs through the middle of its row.
+            Assert.Equal(2, pages.Count);
+            Assert.Equal(new double[] { 35, 65, 95 }, pages[0]);
+            Assert.Equal(new double[] { 35, 65 }, pages[1]);
         }
 
         [Fact]
