@@ -53,8 +53,8 @@ namespace Xceed.Reporting.Paper
     }
 
     public Group( Layouter layouter, params Element[] elements )
+      : base( layouter )
     {
-      this.Layouter = layouter;
       m_elements = new ElementCollection( elements );
     }
 
@@ -68,5 +68,37 @@ namespace Xceed.Reporting.Paper
 
     public bool KeepTogether;
     public SpacingList Spacing = 0;
+  }
+
+  /// <summary>A group that stacks its elements from top to bottom.</summary>
+  internal class VerticalGroup : Group
+  {
+    public VerticalGroup( params Element[] elements )
+      : base( Layouters.VerticalLayouter, elements )
+    {
+    }
+  }
+
+  /// <summary>A group that places its elements side by side, from left to right.</summary>
+  internal class HorizontalGroup : Group
+  {
+    public HorizontalGroup( params Element[] elements )
+      : base( Layouters.HorizontalLayouter, elements )
+    {
+    }
+  }
+
+  /// <summary>An element that only takes room: the size its limits ask for, with nothing drawn.</summary>
+  [DefaultRenderer( typeof( Xceed.Reporting.Paper.Render.SpacerRenderer ) )]
+  internal class Spacer : Element
+  {
+    public Spacer()
+    {
+    }
+
+    public Spacer( SizeLimits sizeLimits )
+    {
+      this.SizeLimitOverrides = sizeLimits;
+    }
   }
 }

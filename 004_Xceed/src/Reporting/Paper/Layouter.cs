@@ -86,6 +86,9 @@ namespace Xceed.Reporting.Paper
     /// <summary>Stacks a group's children from top to bottom, cutting off those that don't fit.</summary>
     public static readonly Layouter VerticalLayouter = new VerticalLayouter();
 
+    /// <summary>Places a group's children side by side, cutting off those past the width.</summary>
+    public static readonly Layouter HorizontalLayouter = new HorizontalLayouter();
+
     /// <summary>Lays a group's children over each other, each on the whole group.</summary>
     public static readonly Layouter LayeredLayouter = new LayeredLayouter();
   }
@@ -319,6 +322,124 @@ namespace Xceed.Reporting.Paper
       }
 
       return PostBounds( layoutable, bounds, width, height, parentList, context );
+    }
+  }
+
+  /// <summary>
+  /// Places the children of a GroupArea side by side with the group's horizontal spacing. A
+  /// child asks for its width (its preferred width when it has one); the children whose width is
+  /// not fixed share what is left of the width equally. A child that would pass the width of the
+  /// constraints is cut off with the children after it. The group is as high as its highest child.
+  /// </summary>
+  internal class HorizontalLayouter : Layouter
+  {
+    public override SizeLimits AskSizeLimits( ILayoutable layoutable, SizeLimits constraints, LayoutableCollection parentList, object context )
+    {
+      GroupArea area = layoutable.Area as GroupArea;
+      GroupAreaResults results = layoutable.Results as GroupAreaResults;
+
+      if( ( area == null ) || ( results == null ) )
+        return Layouters.AreaLayouter.AskSizeLimits( layoutable, constraints, parentList, context );
+
+      LayoutableCollection childParents = new LayoutableCollection( parentList, layoutable );
+      double available = constraints.MaxSize.Width;
+      double used = 0;
+      double height = 0;
+      ArrayList kept = new ArrayList();
+      ILayoutable cutoff = null;
+      SizeD neededSpace = new SizeD( 0, 0 );
+      IList children = ( area.Layoutables != null ) ? area.Layoutables : new ArrayList();
+      int index = 0;
+
+      results.CutOffLayoutables.Clear();
+
+      for( ; index < children.Count; index++ )
+      {
+        ILayoutable child = (ILayoutable) children[ index ];
+        double spacing = ( kept.Count > 0 ) ? area.HorizontalSpacing[ kept.Count - 1 ] : 0;
+        SizeLimits childConstraints = new SizeLimits( 0, 0, available - used - spacing, constraints.MaxSize.Height, double.NaN, double.NaN );
+
+        child.Area.Layouter.AskSizeLimits( child, childConstraints, childParents, context );
+        double width = Length( child.Results.SizeLimits.MinSize.Width, double.NaN, double.NaN, false );
+
+        if( !double.IsNaN( available ) && ( used + spacing + width > available ) )
+        {
+          cutoff = child;
+          neededSpace.Width = used + spacing + width - available;
+          break;
+        }
+
+        used += spacing + width;
+        height = Math.Max( height, Height( child ) );
+        kept.Add( child );
+      }
+
+      for( ; index < children.Count; index++ )
+      {
+        ILayoutable child = (ILayoutable) children[ index ];
+        results.CutOffLayoutables.Add( child );
+        child.Results.TriggerCutOff( child, LayoutPhase.AskSizeLimits, childParents, context );
+      }
+
+      results.Layoutables = kept;
+
+      SizeLimits cumulative = new SizeLimits( used, height, double.NaN, double.NaN, available, height );
+      results.PostChildrenMinMaxResults( layoutable, false, false, cutoff, neededSpace, area.KeepTogether, kept.Count == 0,
+        cumulative, constraints, null, parentList, context );
+
+      bool fit = ( results.CutoffLayoutable == null ) || !( results.KeepTogether || ( kept.Count == 0 ) );
+
+      results.PostSizeLimitsResults( layoutable, results.CumulativeMinMax, fit, constraints, Axis.Horizontal,
+        results.NeededSpace, false, parentList, context );
+      return results.SizeLimits;
+    }
+
+    public override bool AssignBounds( ILayoutable layoutable, RectangleD bounds, LayoutableCollection parentList, object context )
+    {
+      GroupArea area = layoutable.Area as GroupArea;
+      GroupAreaResults results = layoutable.Results as GroupAreaResults;
+
+      if( ( area == null ) || ( results == null ) )
+        return Layouters.AreaLayouter.AssignBounds( layoutable, bounds, parentList, context );
+
+      LayoutableCollection childParents = new LayoutableCollection( parentList, layoutable );
+      IList children = results.Layoutables;
+
+      // The width left after the fixed-width children and the spacing is shared by the others.
+      double fixedWidth = 0;
+      int flexible = 0;
+
+      for( int i = 0; i < children.Count; i++ )
+      {
+        ILayoutable child = (ILayoutable) children[ i ];
+        SizeLimits limits = child.Results.SizeLimits;
+
+        if( i > 0 )
+          fixedWidth += area.HorizontalSpacing[ i - 1 ];
+
+        if( !double.IsNaN( limits.FixedWidth ) )
+          fixedWidth += limits.FixedWidth;
+        else
+          flexible++;
+      }
+
+      double share = ( flexible > 0 ) ? Math.Max( 0, bounds.Width - fixedWidth ) / flexible : 0;
+      double x = bounds.X;
+
+      for( int i = 0; i < children.Count; i++ )
+      {
+        ILayoutable child = (ILayoutable) children[ i ];
+        SizeLimits limits = child.Results.SizeLimits;
+
+        if( i > 0 )
+          x += area.HorizontalSpacing[ i - 1 ];
+
+        double width = !double.IsNaN( limits.FixedWidth ) ? limits.FixedWidth : Math.Max( share, Length( limits.MinSize.Width, double.NaN, double.NaN, false ) );
+        child.Area.Layouter.AssignBounds( child, new RectangleD( x, bounds.Y, width, bounds.Height ), childParents, context );
+        x += width;
+      }
+
+      return PostBounds( layoutable, bounds, x - bounds.X, bounds.Height, parentList, context );
     }
   }
 }

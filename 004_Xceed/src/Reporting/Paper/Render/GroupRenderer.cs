@@ -150,4 +150,18 @@ namespace Xceed.Reporting.Paper.Render
       base.CleanupRender( environment );
     }
   }
+
+  /// <summary>Renders a Spacer: its size limits take part in the layout; nothing is drawn.</summary>
+  internal class SpacerRenderer : ElementRenderer
+  {
+    public SpacerRenderer( Element element )
+      : base( element )
+    {
+    }
+
+    public override bool Render( Environment environment )
+    {
+      return true;
+    }
+  }
 }
