@@ -129,9 +129,16 @@ namespace Xceed.Reporting.Paper.Print
     public ExportPrintDocument( Report report, Environment environment )
       : base( report, environment )
     {
+      this.PrintController = new ExportPrintController();
     }
 
     public Exporter Exporter;
+
+    /// <summary>The properties of the exported document, for the formats that keep them.</summary>
+    public string Title = string.Empty;
+    public string Author = string.Empty;
+    public string Description = string.Empty;
+    public string Keywords = string.Empty;
 
     protected override void RenderPage( ReportRenderer renderer, Environment environment )
     {
@@ -139,6 +146,105 @@ namespace Xceed.Reporting.Paper.Print
         renderer.Export( this.Exporter, environment );
       else
         base.RenderPage( renderer, environment );
+    }
+  }
+
+  /// <summary>
+  /// Prints the pages of an export on images in memory (one per page, at 100 dots per inch, the
+  /// unit of the page settings), so that nothing goes to a printer.
+  /// </summary>
+  internal class ExportPrintController : PrintController
+  {
+    private Bitmap m_page;
+    private Graphics m_graphics;
+
+    public override Graphics OnStartPage( PrintDocument document, PrintPageEventArgs e )
+    {
+      Rectangle bounds = e.PageBounds;
+      m_page = new Bitmap( Math.Max( 1, bounds.Width ), Math.Max( 1, bounds.Height ) );
+      m_page.SetResolution( 100, 100 );
+      m_graphics = Graphics.FromImage( m_page );
+      return m_graphics;
+    }
+
+    public override void OnEndPage( PrintDocument document, PrintPageEventArgs e )
+    {
+      m_graphics.Dispose();
+      m_page.Dispose();
+      m_graphics = null;
+      m_page = null;
+      base.OnEndPage( document, e );
+    }
+  }
+
+  /// <summary>
+  /// Exports a report to an HTML file: each page becomes a block of the page's size holding the
+  /// exported elements, and the style rules the exporter collected go in the file's head. Images
+  /// are written beside the file.
+  /// </summary>
+  internal class HTML4ExportPrintDocument : ExportPrintDocument
+  {
+    private readonly string m_fileName;
+    private HTML4Exporter m_exporter;
+
+    public HTML4ExportPrintDocument( Report report, Environment environment, string fileName )
+      : base( report, environment )
+    {
+      m_fileName = fileName;
+    }
+
+    protected override void OnBeginPrint( PrintEventArgs e )
+    {
+      string directory = System.IO.Path.GetDirectoryName( System.IO.Path.GetFullPath( m_fileName ) );
+      m_exporter = new HTML4Exporter( directory, System.IO.Path.GetFileNameWithoutExtension( m_fileName ) );
+      this.Exporter = m_exporter;
+      base.OnBeginPrint( e );
+    }
+
+    protected override void RenderPage( ReportRenderer renderer, Environment environment )
+    {
+      RectangleD page = environment.PageBounds;
+      WriteBody( string.Format( System.Globalization.CultureInfo.InvariantCulture,
+        "<div style=\"position: relative; width: {0}px; height: {1}px; page-break-after: always\">",
+        (int) ( page.Right + page.X ), (int) ( page.Bottom + page.Y ) ) );
+      base.RenderPage( renderer, environment );
+      WriteBody( "</div>" );
+    }
+
+    private void WriteBody( string text )
+    {
+      byte[] bytes = new System.Text.UTF8Encoding( false ).GetBytes( text + "\r\n" );
+      System.IO.MemoryStream body = m_exporter.Body;
+      body.Write( bytes, 0, bytes.Length );
+    }
+
+    protected override void OnEndPrint( PrintEventArgs e )
+    {
+      base.OnEndPrint( e );
+
+      using( System.IO.StreamWriter writer = new System.IO.StreamWriter( m_fileName, false, new System.Text.UTF8Encoding( false ) ) )
+      {
+        writer.WriteLine( "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.01//EN\">" );
+        writer.WriteLine( "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\">" );
+        writer.WriteLine( "<title>{0}</title>", System.Net.WebUtility.HtmlEncode( this.Title ) );
+        writer.WriteLine( "<style type=\"text/css\">" );
+
+        foreach( System.Collections.IDictionary styles in new System.Collections.IDictionary[] {
+          m_exporter.CSSCommonStyles, m_exporter.CSSFontStyles, m_exporter.CSSLineStyles, m_exporter.CSSImageStyles, m_exporter.CSSFillStyles } )
+        {
+          foreach( string rule in styles.Values )
+            writer.WriteLine( rule );
+        }
+
+        writer.WriteLine( "</style></head><body>" );
+        writer.Flush();
+        m_exporter.Body.WriteTo( writer.BaseStream );
+        writer.WriteLine( "</body></html>" );
+      }
+
+      m_exporter.Dispose();
+      m_exporter = null;
+      this.Exporter = null;
     }
   }
 }
