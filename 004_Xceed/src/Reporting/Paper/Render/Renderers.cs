@@ -220,8 +220,102 @@ namespace Xceed.Reporting.Paper.Render
   /// <summary>
   /// The part of the report engine that the renderers notify while the pages are laid out.
   /// </summary>
+  /// <summary>
+  /// Goes through the element renderers of a chain of parents (a layout's parent list), from the
+  /// nearest parent out; other layoutables of the chain are passed over.
+  /// </summary>
+  internal class MainElementRendererEnumerator : IEnumerator
+  {
+    private readonly LayoutableCollection m_parents;
+    private int m_index;
+
+    public MainElementRendererEnumerator( LayoutableCollection parents )
+    {
+      m_parents = parents ?? new LayoutableCollection();
+      this.Reset();
+    }
+
+    public bool MoveNext()
+    {
+      while( --m_index >= 0 )
+      {
+        if( m_parents[ m_index ] is ElementRenderer )
+          return true;
+      }
+
+      return false;
+    }
+
+    public void Reset()
+    {
+      m_index = m_parents.Count;
+    }
+
+    public ElementRenderer CurrentElementRenderer
+    {
+      get
+      {
+        return (ElementRenderer) m_parents[ m_index ];
+      }
+    }
+
+    object IEnumerator.Current
+    {
+      get
+      {
+        return this.CurrentElementRenderer;
+      }
+    }
+  }
+
   internal static class Engine
   {
+    /// <summary>Called for each layoutable met on the way to a child; sets found to stop the search.</summary>
+    public delegate void FindChildDelegate( ref bool found, ILayoutable current, ILayoutable child, int level, int position, object context );
+
+    /// <summary>
+    /// Goes depth first through the renderers laid out in the group (and in its groups), calling
+    /// the delegate for each, until the delegate reports it found what it looked for or the child
+    /// is reached. Level and position tell where the search stopped; true when it stopped there.
+    /// </summary>
+    public static bool FindChild( ILayoutable child, GroupRenderer group, FindChildDelegate callback, ref int level, ref int position, object context )
+    {
+      bool found = false;
+      return FindChild( child, group, callback, ref level, ref position, context, ref found );
+    }
+
+    private static bool FindChild( ILayoutable child, GroupRenderer group, FindChildDelegate callback, ref int level, ref int position, object context, ref bool found )
+    {
+      GroupAreaResults results = group.Results as GroupAreaResults;
+      if( ( results == null ) || ( results.Layoutables == null ) )
+        return false;
+
+      int groupLevel = level;
+      position = 0;
+
+      foreach( ILayoutable current in results.Layoutables )
+      {
+        callback( ref found, current, child, groupLevel, position, context );
+
+        if( found || ( current == child ) )
+          return true;
+
+        GroupRenderer childGroup = current as GroupRenderer;
+        if( childGroup != null )
+        {
+          level = groupLevel + 1;
+          if( FindChild( child, childGroup, callback, ref level, ref position, context, ref found ) )
+            return true;
+
+          level = groupLevel;
+        }
+
+        position++;
+      }
+
+      return false;
+    }
+
     /// <summary>Creates the renderer of a page (of the page's renderer type, if it names one) and sets it up.</summary>
     public static bool SetupRender( Environment environment, Page page, out PageRenderer renderer )
     {
