@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
+using static Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
 using Syvoto.UniLock.Common.Types.Web;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DAS

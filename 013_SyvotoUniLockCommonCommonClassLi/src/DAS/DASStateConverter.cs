@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-using Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
+using static Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
 using Syvoto.UniLock.Common.Types.Web;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DAS

@@ -1,4 +1,4 @@
-using Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
+using static Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
 using Syvoto.UniLock.Common.Types.Web;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DAS
