@@ -20,7 +20,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
   using SharedLibrary.TypeExtensions;
   using Types.DataContracts.EventObjects.ResultData;
   using Types.DataContracts.Enums;
-  using Types.DbTypes.DatabaseOperation;
+  using Types.DbTypes;
   using Types;
 
 
