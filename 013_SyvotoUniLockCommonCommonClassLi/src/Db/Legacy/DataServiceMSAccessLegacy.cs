@@ -28,7 +28,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Structs;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
-using Syvoto.UniLock.Common.Types.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
