@@ -15,7 +15,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
-using DBConst = Syvoto.UniLock.Common.Types.DbConsts.DBConstants;
 
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.DataContracts.Factories;
@@ -29,7 +28,6 @@ using Syvoto.SharedLibrary.Tracing;
 
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.Types.LogFile;
-using CodeAccessCodeFormatter = Syvoto.UniLock.Common.Types.CodeAccessCodeFormatter;
 
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 

@@ -1,4 +1,3 @@
-using StorageLiterals = Syvoto.UniLock.Common.Types.Literals;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 {

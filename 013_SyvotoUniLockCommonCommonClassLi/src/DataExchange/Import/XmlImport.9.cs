@@ -10,8 +10,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LogFile;
-using DomDeleteDependency = Syvoto.UniLock.Common.Types.DataContracts.DAO.DomDeleteDependency;
-using StorageString = Syvoto.UniLock.Common.Types.Literals;
 
 namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 {
