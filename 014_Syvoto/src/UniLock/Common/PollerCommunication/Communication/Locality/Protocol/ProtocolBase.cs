@@ -1,6 +1,5 @@
 using System;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.SharedLibrary.Helpers;
 using Syvoto.SharedLibrary.Time;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
