@@ -45,10 +45,9 @@ namespace Syvoto.UniLock.AdgangsStatistik
 
         private void AboutBoxLoad(object sender, EventArgs e)
         {
-            Add("Program: ", CfgSoftware != null ? CfgSoftware.SoftwareName : Application.ProductName);
+            Add("Program: ", string.IsNullOrEmpty(CfgSoftware.SoftwareName) ? Application.ProductName : CfgSoftware.SoftwareName);
             Add("Version: ", Application.ProductVersion);
-            if (CfgSoftware != null)
-                Add("Revision: ", CfgSoftware.Revision.ToShortDateString());
+            Add("Revision: ", CfgSoftware.Revision.ToShortDateString());
 
             if (Licenseinfo != null && !Licenseinfo.IsDemo)
                 Add("Licensnummer: ", Licenseinfo.LicenseNumber.ToString("X8"));

@@ -7,5 +7,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
   {
     IOStatus = 0,
     NodeStatus = 1,
+    // A reader port shows an I/O status.
+    ReaderPort = IOStatus,
   }
 }

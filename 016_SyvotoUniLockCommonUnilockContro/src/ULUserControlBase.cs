@@ -49,7 +49,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
                 if (item is StatusIndicator)
                 {
                     StatusIndicator statusIndicator = item as StatusIndicator;
-                    if (statusIndicator.Type == StatusIndicatorType.NODE) 
+                    if (statusIndicator.Type == IndicatorType.NodeStatus) 
                         statusIndicator.NodeStatus = ULNodeStatus.NODE_ERROR;
                     else
                         statusIndicator.Status = IOPortStatus.IGNORE;

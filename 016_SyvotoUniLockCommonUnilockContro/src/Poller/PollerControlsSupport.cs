@@ -7,7 +7,6 @@ using Syvoto.SharedLibrary;
 using System.Drawing;
 
 using Syvoto.UniLock.Common.Types;
-using Syvoto.SharedLibrary.CommonExtensions;
 
 namespace Syvoto.UniLock.Common.UnilockControls.Poller
 {
