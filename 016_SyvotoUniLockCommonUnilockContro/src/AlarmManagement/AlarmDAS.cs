@@ -16,7 +16,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using System.Drawing;
-using Syvoto.UniLock.Common.Types.ServiceClientCommunication.ClientToServer;
 using Syvoto.SharedLibrary.TypeExtensions;
 
 namespace Syvoto.UniLock.Common.UnilockControls.AlarmManagement

@@ -13,7 +13,6 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Winforms;
 using Syvoto.UniLock.Common.CommonClassLib.FilesDownloading;
-using Syvoto.UniLock.Common.Types.ApplicationInfo;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.Properties;

@@ -9,7 +9,6 @@ using Rectangle = System.Drawing.Rectangle;
 using SystemException = System.Exception;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.CommonClassLib.WindowControl;
-using Syvoto.UniLock.Common.Interfaces.SingleTypes;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.OperatorRights;
 using Syvoto.SharedLibrary.Tracing;

@@ -10,8 +10,6 @@ using Syvoto.UniLock.Common.UnilockControls.Properties;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.UniLock.Common.Interfaces;
-using Syvoto.UniLock.Common.GmanCommon;
-using Syvoto.UniLock.Common.GTime;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Winforms;
 

@@ -7,7 +7,6 @@ using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
-using Syvoto.UniLock.Common.Types.DataContracts.Settings;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 
 namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl

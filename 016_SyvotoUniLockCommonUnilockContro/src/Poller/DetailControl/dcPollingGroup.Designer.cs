@@ -8,7 +8,6 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-using Syvoto.UniLock.Common.Types.DataWindowTypes;
 
 
 

@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.UniLock.UOPClient.UnilockControls;
 
 namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
 {
