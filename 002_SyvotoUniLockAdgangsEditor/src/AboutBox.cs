@@ -10,7 +10,7 @@ using System.IO;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {
-    public partial class AboutBox : UniLock.Common.UnilockControls.UniLockAboutBox
+    public partial class AboutBox : UniLockAboutBox
     {
         private const int InstallPlaceData = 5;
         private const int VendorData = 4;

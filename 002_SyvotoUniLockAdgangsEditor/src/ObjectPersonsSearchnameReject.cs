@@ -12,7 +12,7 @@ namespace Syvoto.UniLock.AdgangsEditor
     /// Dialog reporting that search names cannot be renamed to unique values. It shows four person
     /// totals and a grid pairing each old search name with its proposed new one.
     /// </summary>
-    public class ObjectPersonsSearchnameReject : Syvoto.UniLock.Common.CommonClassLib.UIBase
+    public class ObjectPersonsSearchnameReject : UIBase
     {
         private IContainer components;
         protected PictureBox pictureBox_Setup_Personer_Rename_Question;

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Syvoto
+namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
 {
     partial class SPExportOutputFormatSelector
     {

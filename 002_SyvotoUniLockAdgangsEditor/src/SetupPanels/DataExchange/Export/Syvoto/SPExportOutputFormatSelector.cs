@@ -10,7 +10,7 @@ using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 
-namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Syvoto
+namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
 {
     public partial class SPExportOutputFormatSelector : ChildSetupPanel, ISetupPanelUserControl, ISPExchangeViewPopulate<ExchangeDriverSetup>
     {
