@@ -12,6 +12,7 @@ using Syvoto.UniLock.Common.CommonClassLib.Admin;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.Win32;
+using API = Syvoto.SharedLibrary.Win32.API;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

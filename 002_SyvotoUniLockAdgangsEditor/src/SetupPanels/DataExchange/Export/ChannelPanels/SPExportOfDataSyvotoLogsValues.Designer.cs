@@ -8,6 +8,7 @@ using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
 {
+    using Controls = Syvoto.UniLock.AdgangsEditor.Controls;
     public class SPExportOfDataSyvotoLogsValues : SPExchangeChannelPanelBase,
                                                   Common.Interfaces.ISPExportChannel,
                                                   Common.Interfaces.ISPExchangeChannel,

@@ -6,6 +6,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
 {
+    using Controls = Syvoto.UniLock.AdgangsEditor.Controls;
     public class SPExportOfDataTransactionRegistration : SPExchangeChannelPanelBase,
                                                          Common.Interfaces.ISPExportChannel,
                                                          Common.Interfaces.ISPExchangeChannel,
