@@ -14,6 +14,21 @@ namespace Syvoto.SharedLibrary.Exceptions
     }
 
     /// <summary>
+    /// A part of the program could not be initialized; the server's start catches it.
+    /// </summary>
+    public class UTInitializationException : Exception
+    {
+        public UTInitializationException()
+        {
+        }
+
+        public UTInitializationException(string message)
+            : base(message)
+        {
+        }
+    }
+
+    /// <summary>
     /// The SQL Server version is older than the program supports; the message names it.
     /// </summary>
     public class SqlServerObsoleteException : Exception

@@ -15,5 +15,12 @@ namespace Syvoto.UniLock.Common.Types.Web {
             }
             return text;
         }
+
+        /// <summary>
+        /// The value's text, or "-" for null (numbers such as a door's UInt16 fields).
+        /// </summary>
+        public static string SetValidString(object value) {
+            return SetValidString(value?.ToString());
+        }
     }
 }
