@@ -134,6 +134,22 @@ namespace Syvoto.SharedLibrary.TypeExtensions
             return new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
         }
 
+        /// <summary>
+        /// Most significant byte first.
+        /// </summary>
+        public static byte[] ToBigEndian(this ulong value)
+        {
+            return ((uint)(value >> 32)).ToBigEndian().Concat(((uint)value).ToBigEndian()).ToArray();
+        }
+
+        /// <summary>
+        /// The first maxLength bytes as hex text; a negative maxLength gives them all.
+        /// </summary>
+        public static string ToHexString(this byte[] data, int maxLength)
+        {
+            return data == null || maxLength < 0 || maxLength >= data.Length ? data.ToHexString() : data.Take(maxLength).ToHexString();
+        }
+
         public static string ToHexString(this byte[] data)
         {
             return data == null ? string.Empty : HexStringConverter.ToHexString(data);
@@ -179,6 +195,19 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         public static string ToHex(this uint value)
         {
             return string.Format(CultureInfo.InvariantCulture, "0x{0:X8}", value);
+        }
+
+        public static string ToHex(this ushort value)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "0x{0:X4}", value);
+        }
+
+        /// <summary>
+        /// Four BCD digits to their value, e.g. 0x1234 gives 1234.
+        /// </summary>
+        public static ushort BCDToDec(ushort bcd)
+        {
+            return bcd.BCDToDec();
         }
     }
 
