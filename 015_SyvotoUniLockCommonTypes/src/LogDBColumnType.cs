@@ -18,5 +18,20 @@ namespace Syvoto.UniLock.Common.Types
     KPunktLID,
     PersonOID,
     PersonName,
+    // Other spellings that callers use for the members above.
+    Id = ID,
+    // Values that callers use and the list above lacks.
+    ControlPoint = 11,
+    KpunktID = 12,
+    KpunktIDNummer = 13,
+    KpunktNavn = 14,
+    KpunktTid = 15,
+    LogType = 16,
+    N = 17,
+    PcTid = 18,
+    Person = 19,
+    PersonId = 20,
+    Sikkerhedsniveau = 21,
+    Time = 22,
   }
 }

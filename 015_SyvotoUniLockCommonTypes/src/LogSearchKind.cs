@@ -13,6 +13,25 @@ namespace Syvoto.UniLock.Common.Types
 
     RarelyUsedKeys,
 
-    Operator
+    Operator,
+    // Other spellings that callers use for the members above.
+    OPERATOR = Operator,
+    POLLING = Polling,
+    // Values that callers use and the list above lacks.
+    DBLog = 5,
+    Default = 6,
+    Events = 7,
+    LogTableSearch = 8,
+    LogsFromPolled = 9,
+    OperatorLogs = 10,
+    OutsideValidity = 11,
+    PersonPresence = 12,
+    Poller = 13,
+    PollerLogTableSearch = 14,
+    RARELY_USED_KEYS = 15,
+    SearchForLogs = 16,
+    UNUSED_KEYS = 17,
+    ValidEventsCount = 18,
+    VisitorLog = 19,
   }
 }

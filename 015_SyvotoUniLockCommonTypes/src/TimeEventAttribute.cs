@@ -12,5 +12,13 @@ namespace Syvoto.UniLock.Common.Types
     Focus = 0x01,
     Selected = 0x02,
     Greyed = 0x04,
+    // Values that callers use and the list above lacks.
+    Drag = 8,
+    Dragged = 16,
+    Exception = 32,
+    Hovered = 64,
+    MouseOver = 128,
+    New = 256,
+    Other = 512,
   }
 }

@@ -62,5 +62,42 @@ namespace Syvoto.UniLock.Common.Types
     /// </summary>
     [EnumMember]
     StartingProgress,
+    // Other spellings that callers use for the members above.
+    DataDbAttachment = DataDBAttachment,
+    DataDbFileExisting = DataDBFileExisting,
+    LogDbAttachment = LogDBAttachment,
+    LogDbFileExisting = LogDBFileExisting,
+    // Values that callers use and the list above lacks.
+    [EnumMember]
+    AccessEditor = 17,
+    [EnumMember]
+    AccessEditorAttachment = 18,
+    [EnumMember]
+    DBServerConnection = 19,
+    [EnumMember]
+    DataLogMaster = 20,
+    [EnumMember]
+    DataLogMasterAttachment = 21,
+    [EnumMember]
+    HWPolling = 22,
+    [EnumMember]
+    HardwarePolling = 23,
+    [EnumMember]
+    InvalidItem = 24,
+    [EnumMember]
+    Localities = 25,
+    [EnumMember]
+    LogLogMaster = 26,
+    [EnumMember]
+    LogLogMasterAttachment = 27,
+    [EnumMember]
+    Poller = 28,
+    [EnumMember]
+    PollerAttachment = 29,
+    [EnumMember]
+    SQLServer = 30,
+    // The number of items; it stays last.
+    [EnumMember]
+    Count = 31,
   }
 }

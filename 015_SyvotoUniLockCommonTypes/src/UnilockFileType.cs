@@ -9,6 +9,11 @@ namespace Syvoto.UniLock.Common.Types
     CfgSourceMediaFilename,
     CfgWebFilename,
     CfgFilename,
-    SyvotoUri
+    SyvotoUri,
+    // Values that callers use and the list above lacks.
+    LicFileNew = 5,
+    LicFileServer = 6,
+    LicenseDownloadFile = 7,
+    LicenseFile = 8,
   }
 }

@@ -271,5 +271,60 @@ namespace Syvoto.UniLock.Common.Types.ActivityLog
     /// </summary>
     [EnumMember]
     DataExchangeImportError,
+    // Values that callers use and the list above lacks.
+    [EnumMember]
+    BoardFirmwareAvailableCheckError = 122,
+    [EnumMember]
+    ComHardwareReset = 123,
+    [EnumMember]
+    ComInterfaceRestart = 124,
+    [EnumMember]
+    ControllerInformation = 125,
+    [EnumMember]
+    CurrentAlarms = 126,
+    [EnumMember]
+    HardwareReboot = 127,
+    [EnumMember]
+    InternalError = 128,
+    [EnumMember]
+    LogCategoryUndefined = 129,
+    [EnumMember]
+    NewBoardFirmwareAvailable = 130,
+    [EnumMember]
+    NotSpecified = 131,
+    [EnumMember]
+    Ntp = 132,
+    [EnumMember]
+    ReportAlarmToServerOK = 133,
+    [EnumMember]
+    ReportAlarmToServerWarning = 134,
+    [EnumMember]
+    ReportBoardInfo = 135,
+    [EnumMember]
+    ReportBoardInfoWarning = 136,
+    [EnumMember]
+    ReportEventToServerOK = 137,
+    [EnumMember]
+    ReportEventToServerWarning = 138,
+    [EnumMember]
+    ReportLatchReleaseTimeToServer = 139,
+    [EnumMember]
+    ReportLatchReleaseTimeToServerWarning = 140,
+    [EnumMember]
+    ReportRegistrationToServerOK = 141,
+    [EnumMember]
+    ReportRegistrationToServerWarning = 142,
+    [EnumMember]
+    ReportTamperToServerOK = 143,
+    [EnumMember]
+    ReportTamperToServerWarning = 144,
+    [EnumMember]
+    ReportToServerComError = 145,
+    [EnumMember]
+    SerialPortReset = 146,
+    [EnumMember]
+    TamperClose = 147,
+    [EnumMember]
+    TamperOpen = 148,
   }
 }

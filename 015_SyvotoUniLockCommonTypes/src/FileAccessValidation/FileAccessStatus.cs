@@ -12,5 +12,10 @@ namespace Syvoto.UniLock.Common.Types.FileAccessValidation
       [EnumMember] Unknown = 0,
       [EnumMember] Allowed,
       [EnumMember] Denied,
+      // Values that callers use and the list above lacks.
+      [EnumMember]
+      Error = 3,
+      [EnumMember]
+      Ok = 4,
    }
 }

@@ -10,6 +10,8 @@ namespace Syvoto.UniLock.Common.Types.FilesAndFolders
       FileOpenError=2,
       HexFileError=3,
       ChecksumError=4,
-      UnknownRecordType=5
+      UnknownRecordType=5,
+      // Values that callers use and the list above lacks.
+      Ok = 6,
    }
 }

@@ -8,6 +8,8 @@ namespace Syvoto.UniLock.Common.Types.HistoryFolder
       UnitTest = -1,
       Import = 1,
       Maintenance = 2,
-      WebAPI = 3
+      WebAPI = 3,
+      // Values that callers use and the list above lacks.
+      ChannelFolderName = 4,
    }
 }

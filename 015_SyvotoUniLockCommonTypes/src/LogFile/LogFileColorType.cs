@@ -10,6 +10,17 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         Paragraph,
         Summary,
         Warning,
-        Error
+        Error,
+        // Other spellings that callers use for the members above.
+        ERROR = Error,
+        PARAGRAPH = Paragraph,
+        SUMMARY = Summary,
+        WARNING = Warning,
+        // Values that callers use and the list above lacks.
+        OperationBeginEnd = 5,
+        OperationFailed = 6,
+        OperationSucceeded = 7,
+        OperationSummary = 8,
+        OperationWarning = 9,
     }
 }

@@ -95,5 +95,84 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         CachingExecute = Caching,
         ValidationBegin = ValidationStart,
         ValidationExecute = Validation,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        BackupBegin = 8005,
+        [EnumMember]
+        CONFIGURATION_DOORGROUP = 8006,
+        [EnumMember]
+        DeleteExecuteBegin = 8007,
+        [EnumMember]
+        DeleteExecuteEnd = 8008,
+        [EnumMember]
+        DeletePrepareBegin = 8009,
+        [EnumMember]
+        DeletePrepareEnd = 8010,
+        [EnumMember]
+        Edit = 8011,
+        [EnumMember]
+        FileCopy = 8012,
+        [EnumMember]
+        ImportSource = 8013,
+        [EnumMember]
+        MaintenanceBegin = 8014,
+        [EnumMember]
+        MaintenanceBeginManual = 8015,
+        [EnumMember]
+        SYSTEM_DATABASE_ATTACHMENT_ERROR_IMPORT = 8016,
+        [EnumMember]
+        Service = 8017,
+        [EnumMember]
+        SubTaskBegin = 8018,
+        [EnumMember]
+        SubTaskEnd = 8019,
+        [EnumMember]
+        SubTaskError = 8020,
+        [EnumMember]
+        SubTaskInfo = 8021,
+        [EnumMember]
+        SubTaskProgress = 8022,
+        [EnumMember]
+        SubTaskSkipped = 8023,
+        [EnumMember]
+        SubTaskWarning = 8024,
+        [EnumMember]
+        TaskBegin = 8025,
+        [EnumMember]
+        TaskCompletionStatus = 8026,
+        [EnumMember]
+        TaskDurationReport = 8027,
+        [EnumMember]
+        TaskEnd = 8028,
+        [EnumMember]
+        TaskError = 8029,
+        [EnumMember]
+        TaskSubError = 8030,
+        [EnumMember]
+        TaskSubResults = 8031,
+        [EnumMember]
+        TaskSubStarted = 8032,
+        [EnumMember]
+        TaskWarning = 8033,
+        [EnumMember]
+        UnexpectedError = 8034,
+        [EnumMember]
+        UnexpectedException = 8035,
+        [EnumMember]
+        UnexpectedInfo = 8036,
+        [EnumMember]
+        UnexpectedMessage = 8037,
+        [EnumMember]
+        UnexpectedWarning = 8038,
+        [EnumMember]
+        UnformattedCategorizedError = 8039,
+        [EnumMember]
+        UnformattedCategorizedInfo = 8040,
+        [EnumMember]
+        UnformattedCategorizedMessage = 8041,
+        [EnumMember]
+        UnformattedCategorizedWarning = 8042,
+        [EnumMember]
+        UnformattedMessage = 8043,
     }
 }

@@ -17,5 +17,12 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         Maintenance,
         [EnumMember]
         WebApi,
+        // Other spellings that callers use for the members above.
+        WebAPI = WebApi,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ConversionDatabase = 4,
+        [EnumMember]
+        Task = 5,
     }
 }

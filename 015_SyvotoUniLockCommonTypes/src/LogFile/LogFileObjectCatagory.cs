@@ -13,6 +13,9 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         [EnumMember]
         DataStorage,
         [EnumMember]
-        SubTask
+        SubTask,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        OBJECT = 4,
     }
 }

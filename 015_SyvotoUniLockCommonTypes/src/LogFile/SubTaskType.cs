@@ -11,6 +11,11 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         [EnumMember]
         PersonDeletion = 1,
         [EnumMember]
-        OperatorDeletion = 2
+        OperatorDeletion = 2,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        DeleteLocktag = 3,
+        [EnumMember]
+        DeleteLooker = 4,
     }
 }

@@ -7,6 +7,10 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
     {
         CV12,
         CV72,
-        CV17
+        CV17,
+        // Values that callers use and the list above lacks.
+        All = 3,
+        PicCV72 = 4,
+        Readers = 5,
     }
 }

@@ -1092,6 +1092,17 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
             DelayedCoupling = 0x31,
             Coupled = 0x41,
             NotActive = 0xFF,
+            // Values that callers use and the list above lacks.
+            Alarm = 256,
+            AlarmStateinputHigh = 257,
+            AlarmstateInputLow = 258,
+            Armed = 259,
+            Blocked = 260,
+            ClientNotConnected = 261,
+            CoupledTimeShift = 262,
+            Disarmed = 263,
+            OffLine = 264,
+            OverDasArmed = 265,
         };
 
         /// <summary>

@@ -11,6 +11,11 @@ namespace Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted
     Overall,
     DataDatabaseBackup,
     LogDatabaseBackup,
-    FileCopy
+    FileCopy,
+    // Values that callers use and the list above lacks.
+    CopyFiles = 4,
+    LogBackup = 5,
+    SqlBackup = 6,
+    SqlServerDataBaseFiles = 7,
   }
 }

@@ -24,7 +24,22 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Admin
     UnknownError,
 
     [EnumMember]
-    NoneInstalled
+    NoneInstalled,
+    // Values that callers use and the list above lacks.
+    [EnumMember]
+    ConnectFailed = 6,
+    [EnumMember]
+    DbServerConnected = 7,
+    [EnumMember]
+    NoInstanceInstalled = 8,
+    [EnumMember]
+    NoInstanceRunning = 9,
+    [EnumMember]
+    NoSQLInstalled = 10,
+    [EnumMember]
+    ServiceStoped = 11,
+    [EnumMember]
+    SqlNotInstalled = 12,
   }
 
 }

@@ -8,6 +8,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Containers
         Ok,
         NullObject,
         ExistingObject,
-        ContainerFull
+        ContainerFull,
+        // Values that callers use and the list above lacks.
+        Existing = 4,
+        Exists = 5,
+        Failed = 6,
+        Full = 7,
+        IntersectsMultiple = 8,
+        Null = 9,
     }
 }

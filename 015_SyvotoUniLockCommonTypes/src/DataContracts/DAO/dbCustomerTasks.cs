@@ -86,5 +86,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         /// </summary>
         [EnumMember]
         AddPeriod = 1,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Activate = 2,
     }
 }

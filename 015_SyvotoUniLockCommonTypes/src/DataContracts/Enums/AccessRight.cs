@@ -73,5 +73,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Unknown = Null,
         NotSet = Null,
         AC_UNDEFINED = Null,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Dynamic = 6,
+        [EnumMember]
+        cs = 7,
+        [EnumMember]
+        kFunction = 8,
     }
 }

@@ -17,5 +17,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         Update = 2,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Delete = 3,
     }
 }

@@ -22,5 +22,27 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [System.Runtime.Serialization.EnumMember]
         OperatorAlarm = 4, // Operator Alarm
+        // Values that callers use and the list above lacks.
+        Alarm = 5,
+        AlarmTypeNone = 6,
+        AlarmTypeWarning = 7,
+        AreaMonitoring = 8,
+        BurglaryAlert = 9,
+        GroundAlarm = 10,
+        Message = 11,
+        NONE = None,
+        New = 13,
+        NoPlayBackOvertime = 14,
+        None = 15,
+        Normal = 16,
+        ServeLight = 17,
+        Severe = 18,
+        SystemIntervention = 19,
+        Technical = 20,
+        Unsatisfied = 21,
+        Wait = 22,
+        WebserverAlarm = 23,
+        Yellow = 24,
+        system = 25,
     }
 }

@@ -22,6 +22,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// The search name is entered by the user rather than built from the names.
         /// </summary>
         [EnumMember]
-        Userdefined = 4
+        Userdefined = 4,
+        // Other spellings that callers use for the members above.
+        UserDefined = Userdefined,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        FirstLast = 5,
+        [EnumMember]
+        ForeNameLastName = 6,
+        [EnumMember]
+        Inactive = 7,
+        [EnumMember]
+        LastFirst = 8,
+        [EnumMember]
+        WinkasKeyValue = 9,
     }
 }

@@ -32,6 +32,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// Uni-Lock Sentinel 
         /// </summary>
         [EnumMember]
-        System
+        System,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AdgangsEditor = 4,
+        [EnumMember]
+        Adgangseditor_TestBackup = 5,
+        [EnumMember]
+        Automatic = 6,
+        [EnumMember]
+        ConfigurationFile = 7,
+        [EnumMember]
+        DbCopy = 8,
     }
 }

@@ -13,6 +13,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         BackupDaily = 1,
         
         [EnumMember]
-        BackupInterval 
+        BackupInterval, 
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Backup = 3,
+        [EnumMember]
+        Daily = 4,
+        [EnumMember]
+        Interval = 5,
     }
 }

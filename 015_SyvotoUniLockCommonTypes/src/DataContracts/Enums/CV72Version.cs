@@ -25,6 +25,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// V2 pin assingment
         /// </summary>
         [EnumMember]
-        V2
+        V2,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        CV72V1 = 3,
+        [EnumMember]
+        CV72V2 = 4,
+        [EnumMember]
+        CV72_V1 = 5,
+        [EnumMember]
+        CV72_V2 = 6,
+        [EnumMember]
+        Standard = 7,
     }
 }

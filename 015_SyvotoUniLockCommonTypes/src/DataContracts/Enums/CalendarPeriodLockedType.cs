@@ -13,6 +13,25 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         NotLocked = 1,
 
         [EnumMember]
-        LockedOnDate
+        LockedOnDate,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        EveryYear = 3,
+        [EnumMember]
+        FakeY2KYear = 4,
+        [EnumMember]
+        HolidayStart = 5,
+        [EnumMember]
+        LOCKED_YEARLY = 6,
+        [EnumMember]
+        Locked = 7,
+        [EnumMember]
+        None = 0,
+        [EnumMember]
+        OneTime = 9,
+        [EnumMember]
+        Recurring = 10,
+        [EnumMember]
+        ReoccurringYearly = 11,
     }
 }

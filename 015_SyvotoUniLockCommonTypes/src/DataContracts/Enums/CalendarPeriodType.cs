@@ -66,5 +66,62 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         SpecialDayEventGroup05 = SpecialDayE,
         SpecialDayPeriodF = SpecialDayF,
         SpecialDayEventGroup06 = SpecialDayF,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AllDayType = 14,
+        [EnumMember]
+        CloseFrom = 15,
+        [EnumMember]
+        CloseTo = 16,
+        [EnumMember]
+        DefaultDaytype = 17,
+        [EnumMember]
+        ExceptionOpenAll = 18,
+        [EnumMember]
+        ExceptionOpenFrom = 19,
+        [EnumMember]
+        FictiveDayA = 20,
+        [EnumMember]
+        FictiveDayB = 21,
+        [EnumMember]
+        FictiveDayC = 22,
+        [EnumMember]
+        FictiveDayD = 23,
+        [EnumMember]
+        FictiveDayE = 24,
+        [EnumMember]
+        FictiveDayF = 25,
+        [EnumMember]
+        FullWeek = 26,
+        [EnumMember]
+        LocationCode = 27,
+        [EnumMember]
+        NoSelection = 28,
+        [EnumMember]
+        NotApplicable = 29,
+        [EnumMember]
+        OpenAll = 30,
+        [EnumMember]
+        OpenFrom = 31,
+        [EnumMember]
+        Special_A = 32,
+        [EnumMember]
+        Special_B = 33,
+        [EnumMember]
+        Special_C = 34,
+        [EnumMember]
+        Special_D = 35,
+        [EnumMember]
+        Special_E = 36,
+        [EnumMember]
+        Special_F = 37,
+        [EnumMember]
+        Specific = 38,
+        [EnumMember]
+        Undefined = 39,
+        [EnumMember]
+        Unknown = 40,
+        [EnumMember]
+        Workday = 41,
     }
 }

@@ -38,5 +38,46 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         none = None,
         DAS_NONE = None,
         Undefined = None,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        CUAlarm = 3,
+        [EnumMember]
+        Controlpoint = 4,
+        [EnumMember]
+        DAS = 5,
+        [EnumMember]
+        DAS200 = 6,
+        [EnumMember]
+        DASCluster = 7,
+        [EnumMember]
+        DASUNIlock = 8,
+        [EnumMember]
+        Integrated = 9,
+        [EnumMember]
+        Main = 10,
+        [EnumMember]
+        Major = 11,
+        [EnumMember]
+        New = 12,
+        [EnumMember]
+        One = 13,
+        [EnumMember]
+        Owa_Dialogue = 14,
+        [EnumMember]
+        Shunt_MK4 = 15,
+        [EnumMember]
+        Standard = 16,
+        [EnumMember]
+        Traditional = 17,
+        [EnumMember]
+        Two = 18,
+        [EnumMember]
+        Udgaaende = 19,
+        [EnumMember]
+        Unilock_MK3 = 20,
+        [EnumMember]
+        one = 21,
+        [EnumMember]
+        two = 22,
     }
 }

@@ -17,5 +17,33 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         Guid = 2,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        D0_Oid = 3,
+        [EnumMember]
+        IdOrName = 4,
+        NONE = None,
+        [EnumMember]
+        None = 6,
+        [EnumMember]
+        OID = 7,
+        [EnumMember]
+        Oid = 8,
+        [EnumMember]
+        SecurityLevelSharedExceptionSetOid = 9,
+        [EnumMember]
+        SecurityLevelTimetableOid = 10,
+        [EnumMember]
+        SpecialDayCalendarOid = 11,
+        [EnumMember]
+        TimetableOid = 12,
+        [EnumMember]
+        UL_GUID = 13,
+        [EnumMember]
+        UL_NAME = 14,
+        [EnumMember]
+        oid = 15,
+        [EnumMember]
+        unique_name = 16,
     }
 }

@@ -12,5 +12,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         CreateFromExisting = 2,
         ImportExisting = 4,
         CreateFromExistingSQLBackup = 8,
+        // Other spellings that the editor's database setup uses for the members above.
+        CreateDemoDb = DefaultWithDemo,
+        RestoreFromBackup = CreateFromExisting,
+        RestoreFromFile = CreateFromExistingSQLBackup,
+        ConvertFromOldDatabase = ImportExisting,
+        // Values that callers use and the list above lacks.
+        InstallNoDemo = 16,
     }
 }

@@ -20,6 +20,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Master = 2,
         
         [EnumMember]
-        All = 3
+        All = 3,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        FreeSpaceAvailableForReuse = 4,
+        [EnumMember]
+        Light = 8,
+        [EnumMember]
+        LogOnly = 16,
+        [EnumMember]
+        MasterAndTransactionLogFiles = 32,
+        [EnumMember]
+        MasterFiles = 64,
+        [EnumMember]
+        TransactionLogFiles = 128,
     }
 }

@@ -40,6 +40,37 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         TooManySpecialDayCalendars = 64,
 
         [EnumMember]
-        TooManyOperators = 128
+        TooManyOperators = 128,
+        // Other spellings that callers use for the members above.
+        TooManyWorkStations = TooManyWorkstations,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        COMPULOCK_NOT_ACTIVATED = 256,
+        [EnumMember]
+        DemoNotActivated = 512,
+        [EnumMember]
+        ExtraGateways = 1024,
+        [EnumMember]
+        INVALID_CFG_FILE = 2048,
+        [EnumMember]
+        ManyControlPoints = 4096,
+        [EnumMember]
+        MissingLicense = 8192,
+        [EnumMember]
+        MoreSpecialDayCalendars = 16384,
+        [EnumMember]
+        OldHardware = 32768,
+        [EnumMember]
+        TOO_MANY_ACTIVITY_LOCATIONS = 65536,
+        [EnumMember]
+        TOO_MANY_IP_WORKSTATIONS = 131072,
+        [EnumMember]
+        TOO_MANY_LOCATIONS = 262144,
+        [EnumMember]
+        TOO_MANY_OPERATORS = 524288,
+        [EnumMember]
+        TOO_MANY_WORKSTATIONS = 1048576,
+        [EnumMember]
+        ViolationDongleNotActivated = 2097152,
     }
 }

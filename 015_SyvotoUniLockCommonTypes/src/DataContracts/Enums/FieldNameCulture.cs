@@ -13,6 +13,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         FieldShowCultureDK = 1,
 
         [System.Runtime.Serialization.EnumMember]
-        FieldShowCultureEng = 2
+        FieldShowCultureEng = 2,
+        // Values that callers use and the list above lacks.
+        DaDk = 3,
+        EN_US = 4,
+        EnUS = 5,
+        SecondaryCulture = 6,
+        da_DK = 7,
+        en_US = 8,
     }
 }

@@ -55,6 +55,27 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// GSM module not responding to server at all
         /// </summary>
         [EnumMember]
-        Error_NoResponseFromModule = 7
+        Error_NoResponseFromModule = 7,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ConnectedToService = 8,
+        [EnumMember]
+        ConnectingToService = 9,
+        [EnumMember]
+        Error_MissingSIMCard = 10,
+        [EnumMember]
+        Error_SIMCardHasPINCode = 11,
+        [EnumMember]
+        GsmNotRegistered = 12,
+        [EnumMember]
+        GsmOn = 13,
+        [EnumMember]
+        GsmRegistered = 14,
+        [EnumMember]
+        GsmRoaming = 15,
+        [EnumMember]
+        PinCodeError = 16,
+        [EnumMember]
+        RestartInProgress = 17,
     }
 }

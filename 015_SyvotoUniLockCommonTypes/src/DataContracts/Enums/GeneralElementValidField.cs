@@ -25,6 +25,31 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         BoolField = 4,
         
         [EnumMember]
-        DateTimeField = 8
+        DateTimeField = 8,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Boolean = 16,
+        [EnumMember]
+        DateTime = 32,
+        [EnumMember]
+        DateTimeValue = 64,
+        [EnumMember]
+        DateTimeValueValid = 128,
+        [EnumMember]
+        Description = 256,
+        [EnumMember]
+        Flag08 = 512,
+        [EnumMember]
+        Number = 1024,
+        [EnumMember]
+        NumberValue = 2048,
+        [EnumMember]
+        NumberValueValid = 4096,
+        [EnumMember]
+        Text = 8192,
+        [EnumMember]
+        TextValue = 16384,
+        [EnumMember]
+        ValueDateTime = 32768,
     }
 }

@@ -21,6 +21,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         // Øverste højre hjørne mod nederste venstre hjørne.
         [EnumMember]
-        Center = 4 // Ydre del mod center
+        Center = 4, // Ydre del mod center
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        BackwardDiagonal = 5,
+        [EnumMember]
+        ForwardDiagonal = 6,
+        [EnumMember]
+        Horization = 7,
+        [EnumMember]
+        Radial = 8,
     }
 }

@@ -16,6 +16,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Graphic = 1,
         
         [EnumMember]
-        Picture = 2
+        Picture = 2,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        IDCardGraphics = 3,
+        [EnumMember]
+        IDCardPicture = 4,
+        [EnumMember]
+        IDCardTextType = 5,
     }
 }

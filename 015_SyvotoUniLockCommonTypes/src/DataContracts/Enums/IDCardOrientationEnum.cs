@@ -13,6 +13,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Landscape = 0,
         
         [EnumMember]
-        Portrait = 1
+        Portrait = 1,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Horizontal = 2,
+        [EnumMember]
+        Vertical = 3,
     }
 }

@@ -62,5 +62,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         DontCare = Unknown,
         Unused = Unknown,
         IGNORE = Unknown,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Closed = 4,
+        [EnumMember]
+        InputChanged = 8,
+        [EnumMember]
+        InputchangedAndPolled = 16,
     }
 }

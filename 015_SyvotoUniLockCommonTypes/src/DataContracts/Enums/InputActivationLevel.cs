@@ -13,6 +13,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Low = 0,
         
         [EnumMember]
-        High = 1
+        High = 1,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        I1 = 2,
     }
 }

@@ -29,6 +29,29 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         KeyNumberThree,
 
         [EnumMember]
-        KeyNumberFour
+        KeyNumberFour,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ActiveKey1 = 5,
+        [EnumMember]
+        All = 6,
+        [EnumMember]
+        Backup = 7,
+        [EnumMember]
+        Empty = 8,
+        [EnumMember]
+        Key1 = 9,
+        [EnumMember]
+        NoKey = 10,
+        [EnumMember]
+        Number1 = 11,
+        [EnumMember]
+        Number2 = 12,
+        [EnumMember]
+        Number3 = 13,
+        [EnumMember]
+        Number4 = 14,
+        [EnumMember]
+        SecondKeyActive = 15,
     }
 }

@@ -6,6 +6,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
     public enum KeyCreationMode
     {
         DeleteThenAdd,
-        AddToExisting
+        AddToExisting,
+        // Values that callers use and the list above lacks.
+        Add = 2,
+        Clear = 3,
+        SingleKey = 4,
     }
 }

@@ -20,6 +20,23 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         KeyNumberThree,
 
         [EnumMember]
-        KeyNumberFour
+        KeyNumberFour,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Backup = 4,
+        [EnumMember]
+        First = 5,
+        [EnumMember]
+        Normal = 6,
+        [EnumMember]
+        Number1 = 7,
+        [EnumMember]
+        Number2 = 8,
+        [EnumMember]
+        PrimaryKey = 9,
+        [EnumMember]
+        Second = 10,
+        [EnumMember]
+        SecondaryKey = 11,
     }
 }

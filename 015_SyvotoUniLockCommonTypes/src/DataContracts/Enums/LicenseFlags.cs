@@ -24,6 +24,25 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         LicenceUpdateViolation = 8,
 
         [EnumMember]
-        DemoLicenceExpired = 16
+        DemoLicenceExpired = 16,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        DemoMode = 32,
+        [EnumMember]
+        DialogNotShown = 64,
+        [EnumMember]
+        Expired = 128,
+        [EnumMember]
+        Full = 256,
+        [EnumMember]
+        Imperfect = 512,
+        [EnumMember]
+        OutOfDays = 1024,
+        [EnumMember]
+        SoftwareStopped = 2048,
+        [EnumMember]
+        Upgradable = 4096,
+        [EnumMember]
+        Web_Suite = 8192,
     }
 }

@@ -65,8 +65,47 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// Same name as a DemoReasonFlags member, but the value here is 14, not 32.
         /// </summary>
         [EnumMember]
-        InvalidCfgFile = 14
+        InvalidCfgFile = 14,
 
         #endregion Fejlkoder ved læsning af licensfil
+        // Other spellings that callers use for the members above.
+        OK = Ok,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        BadCfgLicenseSwNr = 15,
+        [EnumMember]
+        CfgFileNotFound = 16,
+        [EnumMember]
+        CouldNotWriteLicenseFile = 17,
+        [EnumMember]
+        Demo = 18,
+        [EnumMember]
+        InvalidLicense = 19,
+        [EnumMember]
+        LicenseFileNotFound = 20,
+        [EnumMember]
+        LicenseFileNotUpdatedYet = 21,
+        [EnumMember]
+        LicenseFilePathNotFound = 22,
+        [EnumMember]
+        LicenseKeyNotMatchingCfgFileLicenseKey = 23,
+        [EnumMember]
+        LicenseMissmatch = 24,
+        [EnumMember]
+        LicenseNumberNotFound = 25,
+        [EnumMember]
+        LicenseNumberOrKeyMismatch = 26,
+        [EnumMember]
+        NoError = 27,
+        [EnumMember]
+        NoVendorStringsToSave = 28,
+        [EnumMember]
+        NotActivated = 29,
+        [EnumMember]
+        SWRevisionToHigh = 30,
+        [EnumMember]
+        Unspecified = 31,
+        [EnumMember]
+        Valid = 32,
     }
 }

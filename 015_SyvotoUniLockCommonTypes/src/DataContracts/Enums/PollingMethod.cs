@@ -15,5 +15,40 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember] TimeLimited = 1,
 		// Other spellings that callers use for the members above.
 		POLLING_CONTINUOUS = Continuous,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Always = 2,
+		[EnumMember]
+		AlwaysOnCycleClientDeviceReport = 3,
+		[EnumMember]
+		Call = 4,
+		[EnumMember]
+		Continous = 5,
+		[EnumMember]
+		ControlPointList = 6,
+		[EnumMember]
+		DIRECT = 7,
+		[EnumMember]
+		DialOut = 8,
+		[EnumMember]
+		Encrypt = 9,
+		[EnumMember]
+		MODEM = 10,
+		[EnumMember]
+		Manual = 11,
+		[EnumMember]
+		None = 12,
+		[EnumMember]
+		OnlyPollIp = 13,
+		[EnumMember]
+		ProgrammedDelay = 14,
+		[EnumMember]
+		SINGLE_SHOT = 15,
+		[EnumMember]
+		Standard = 16,
+		[EnumMember]
+		Timed = 17,
+		[EnumMember]
+		UniLockServer = 18,
     }
 }

@@ -26,6 +26,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>
         ///     The poller has shutdown fully
         /// </summary>
-        [EnumMember] Stopped = 3
+        [EnumMember] Stopped = 3,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Running = 4,
     }
 }

@@ -41,6 +41,31 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>
         ///     An attempt to save attributes of the poller state failed
         /// </summary>
-        [EnumMember] ErrorSavingLog = 6
+        [EnumMember] ErrorSavingLog = 6,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ActivateUserPolling = 7,
+        [EnumMember]
+        ConfirmStart = 8,
+        [EnumMember]
+        DeactivateUserPolling = 9,
+        [EnumMember]
+        Demo = 10,
+        [EnumMember]
+        Disable = 11,
+        [EnumMember]
+        EngineSoftwareError = 12,
+        [EnumMember]
+        FullyActivate = 13,
+        [EnumMember]
+        FullyDeactivate = 14,
+        [EnumMember]
+        Maintenance = 15,
+        [EnumMember]
+        PollingInactive = 16,
+        [EnumMember]
+        ShutDown = 17,
+        [EnumMember]
+        UserActivatedWait = 18,
     }
 }

@@ -21,6 +21,43 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>
         ///     Indicating a program was created by an import
         /// </summary>
-        [EnumMember] Import = 2
+        [EnumMember] Import = 2,
+        // Other spellings that callers use for the members above.
+        all = All,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ActiveDirectory = 3,
+        [EnumMember]
+        AdgangsEditor = 4,
+        [EnumMember]
+        ConventusIntegration = 5,
+        [EnumMember]
+        ConvertAccess = 6,
+        [EnumMember]
+        EasyConnect = 7,
+        [EnumMember]
+        Konventus = 8,
+        [EnumMember]
+        NotDefined = 9,
+        [EnumMember]
+        OPPE = 10,
+        [EnumMember]
+        Online = 11,
+        [EnumMember]
+        PersonsEditor = 12,
+        [EnumMember]
+        ProgramCreatorNone = 13,
+        [EnumMember]
+        System = 14,
+        [EnumMember]
+        ULServerImport = 15,
+        [EnumMember]
+        ULXML = 16,
+        [EnumMember]
+        UniLockImport = 17,
+        [EnumMember]
+        UniLock_Unknown = 18,
+        [EnumMember]
+        Unknown = 19,
     }
 }

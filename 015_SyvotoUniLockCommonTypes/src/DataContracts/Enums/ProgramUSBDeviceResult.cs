@@ -26,6 +26,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>
         ///     Indicating that the device updated successfully.
         /// </summary>
-        [EnumMember] DeviceUpdated
+        [EnumMember] DeviceUpdated,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        DeviceNotUpgraded = 4,
+        [EnumMember]
+        DeviceUpgradeNotRequired = 5,
+        [EnumMember]
+        DeviceUpgraded = 6,
     }
 }

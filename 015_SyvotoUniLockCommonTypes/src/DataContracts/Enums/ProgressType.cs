@@ -26,6 +26,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>
         ///     Restore of a backup
         /// </summary>
-        [EnumMember] Restore
+        [EnumMember] Restore,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Modifying = 4,
+        [EnumMember]
+        RestoreProgress = 5,
+        [EnumMember]
+        VerifyProgress = 6,
     }
 }

@@ -15,6 +15,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember] RegisterInside = 1,
 
         /// <summary>Register person outside</summary>
-        [EnumMember] RegisterOutside = 2
+        [EnumMember] RegisterOutside = 2,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        CheckAreaStatus = 3,
+        [EnumMember]
+        EntranceControl = 4,
+        [EnumMember]
+        ExitControl = 5,
+        [EnumMember]
+        NoAction = 6,
     }
 }

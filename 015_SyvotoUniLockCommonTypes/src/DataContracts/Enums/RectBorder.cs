@@ -36,6 +36,31 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember] BottomCenter,
 
         /// <summary>Bottom right corner</summary>
-        [EnumMember] BottomRight
+        [EnumMember] BottomRight,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Bottom = 10,
+        [EnumMember]
+        Center = 11,
+        [EnumMember]
+        Left = 12,
+        [EnumMember]
+        LeftBottom = 13,
+        [EnumMember]
+        LeftTop = 14,
+        [EnumMember]
+        MiddleCenter = 15,
+        [EnumMember]
+        MiddleLeft = 16,
+        [EnumMember]
+        MiddleRight = 17,
+        [EnumMember]
+        Right = 18,
+        [EnumMember]
+        RightBottom = 19,
+        [EnumMember]
+        RightTop = 20,
+        [EnumMember]
+        Top = 21,
     }
 }

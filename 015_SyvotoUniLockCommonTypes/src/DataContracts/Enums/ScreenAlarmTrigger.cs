@@ -27,6 +27,34 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember] ChangeAcDc = 5,
 
         /// <summary>Five wrong pincodes has been entered</summary>
-        [EnumMember] WrongPinCodeMultiple = 6
+        [EnumMember] WrongPinCodeMultiple = 6,
+        // Other spellings that callers use for the members above.
+        DoorNotClosed = DoorNotclosed,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AcDcChangeAlarmShunt = 7,
+        [EnumMember]
+        LogHaendelseAAES = 8,
+        [EnumMember]
+        LogHaendelseALRM = 9,
+        [EnumMember]
+        LogHaendelseBSBA = 10,
+        [EnumMember]
+        LogHaendelseDINF = 11,
+        [EnumMember]
+        LogHaendelseEKTI = 12,
+        [EnumMember]
+        LogHaendelseLDINDB = 13,
+        [EnumMember]
+        MultipleWrongPIN = 14,
+        None = Unknown,
+        [EnumMember]
+        RejectedPDKey = 16,
+        [EnumMember]
+        WrongPIN = 17,
+        [EnumMember]
+        WrongPin = 18,
+        [EnumMember]
+        WrongPinMultiple = 19,
     }
 }

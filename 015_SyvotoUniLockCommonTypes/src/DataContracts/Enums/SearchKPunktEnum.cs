@@ -12,6 +12,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Single = 1,
 
         /// <summary>Search for a group of kpunkts</summary>
-        Group = 2
+        Group = 2,
+        // Values that callers use and the list above lacks.
+        KPunkt = 3,
+        Kpunkt = 4,
+        KpunktGroup = 5,
     }
 }

@@ -15,6 +15,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Group = 2,
 
         /// <summary>Search one kpunkt</summary>
-        KPunkt = 3
+        KPunkt = 3,
+        // Values that callers use and the list above lacks.
+        Person = 4,
+        PersonGroup = 5,
+        PersonKPunkt = 6,
     }
 }

@@ -15,6 +15,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         LoadPeriod = 2,
 
         /// <summary>Load all results for one person with parameters passed along chosen date</summary>
-        Person = 3
+        Person = 3,
+        // Values that callers use and the list above lacks.
+        Month = 4,
+        Period = 5,
+        PersonCount = 6,
+        SearchByMonth = 7,
+        SearchByTimePeriod = 8,
+        SearchByWeekDay = 9,
+        Week = 10,
     }
 }

@@ -65,6 +65,152 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SikkerhedsNiveau_3_Advanced_Plus = Level_32,
 		SikkerhedsNiveau_4 = Level_40,
 		SikkerhedsNiveau_4_Advanced = Level_41,
+		// Device levels that callers name by their hex number (HCS..._X<hex>).
+		HCS1_NOT_USED_X20 = Level_20,
+		HCS3_NOT_USED_X21 = Level_21,
+		[EnumMember]
+		HCS1_NOT_USED_X48 = 0x48,
+		[EnumMember]
+		HCS3_NOT_USED_X49 = 0x49,
+		[EnumMember]
+		HCS1_NOT_USED_X50 = 0x50,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		ALARM = 81,
+		[EnumMember]
+		AccessDeniedWithoutKey = 82,
+		[EnumMember]
+		AlarmPhase = 83,
+		[EnumMember]
+		Allow = 84,
+		[EnumMember]
+		CODELESS = 85,
+		[EnumMember]
+		CancelByIDLE = 86,
+		[EnumMember]
+		Closed = 87,
+		[EnumMember]
+		ClosedByGuard = 88,
+		[EnumMember]
+		Continuous = 89,
+		[EnumMember]
+		DisArmed = 90,
+		[EnumMember]
+		DisArmedOpenOnly = 91,
+		[EnumMember]
+		DoNotProcess = 92,
+		[EnumMember]
+		Emergency = 93,
+		[EnumMember]
+		HCS_ACTIVE_LOCKDOWN = 94,
+		[EnumMember]
+		HCS_INACTIVE_LOCKDOWN = 95,
+		[EnumMember]
+		HCS_MASTER_NOT_USED = 96,
+		[EnumMember]
+		HCS_SERVICE_C600REMOTE_NOT_USED = 97,
+		[EnumMember]
+		HCS_SERVICE_NOT_USED = 98,
+		[EnumMember]
+		LockAlarm = 99,
+		[EnumMember]
+		LockAlarmNoLockHomePosition = 100,
+		[EnumMember]
+		LockAlarmOpenOnly = 101,
+		[EnumMember]
+		NoEntry = 102,
+		[EnumMember]
+		NoLock = 103,
+		[EnumMember]
+		NoLockHomePosition = 104,
+		[EnumMember]
+		None = 105,
+		[EnumMember]
+		Normal = 106,
+		[EnumMember]
+		NotProcessed = 107,
+		[EnumMember]
+		OPEN = 108,
+		[EnumMember]
+		Off = 109,
+		[EnumMember]
+		Open = 110,
+		[EnumMember]
+		OpenGuard = 111,
+		[EnumMember]
+		STcode1 = 112,
+		[EnumMember]
+		STnormal = 113,
+		[EnumMember]
+		STshopOpen = 114,
+		[EnumMember]
+		STsleep = 115,
+		[EnumMember]
+		SimpleCode1Online = 116,
+		[EnumMember]
+		SimpleOnline = 117,
+		[EnumMember]
+		SimpleShopOpenOnline = 118,
+		[EnumMember]
+		Trace = 119,
+		[EnumMember]
+		UL_LEVEL_EVENT_BIO_READ_VALID = 120,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_1_VALID = 121,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_1_VALID2_VALID = 122,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_1_VALID_BIO_READ_VALID = 123,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_1_VALID_PIN_VALID = 124,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_1_VALID_QUESTION_ANSWERED = 125,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_2_VALID2_VALID = 126,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_2_VALID_BIO_VALID = 127,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_2_VALID_PIN_VALID = 128,
+		[EnumMember]
+		UL_LEVEL_EVENT_CARD_2_VALID_QUESTION_ANSWERED = 129,
+		[EnumMember]
+		UL_LEVEL_EVENT_PIN_VALID = 130,
+		[EnumMember]
+		UL_LEVEL_EVENT_QUESTION_ANSWERED = 131,
+		[EnumMember]
+		UL_LEVEL_EVENT_UNLOCK_CARD = 132,
+		[EnumMember]
+		UnLock = 133,
+		[EnumMember]
+		UnLockHomePosition = 134,
+		[EnumMember]
+		UnLockHomePositionOpenOnly = 135,
+		[EnumMember]
+		Undefined = 136,
+		[EnumMember]
+		UniLESScode1 = 137,
+		[EnumMember]
+		UniLESSnormal = 138,
+		[EnumMember]
+		UniLESSshopOpen = 139,
+		[EnumMember]
+		UniLESSsleep = 140,
+		[EnumMember]
+		V = 141,
+		[EnumMember]
+		Video = 142,
+		[EnumMember]
+		WarningAlarmPhase = 143,
+		[EnumMember]
+		WarningIgnoredWarningPhase = 144,
+		[EnumMember]
+		WarningLongOpen = 145,
+		[EnumMember]
+		WarningNotReset = 146,
+		[EnumMember]
+		WarningPhase = 147,
+		[EnumMember]
+		WarningSequenceError = 148,
 	};
 
 

@@ -24,7 +24,36 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OtherTimeTable = 3,
 
 		[EnumMember]
-		UseSpecialday = 4
+		UseSpecialday = 4,
+		// Other spellings that callers use for the members above.
+		OtherTimetable = OtherTimeTable,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		ConstantSecurityLevel = 5,
+		[EnumMember]
+		ConstantValue = 6,
+		[EnumMember]
+		OtherTimetableValue = 7,
+		[EnumMember]
+		SecurityTimetable = 8,
+		[EnumMember]
+		SpecialDay = 9,
+		[EnumMember]
+		SpecialDayCalendar = 10,
+		[EnumMember]
+		SpecialDayCalendarValue = 11,
+		[EnumMember]
+		UseOther = 12,
+		[EnumMember]
+		UseOtherSecurityTimetable = 13,
+		[EnumMember]
+		UsePeriodInTimetable = 14,
+		[EnumMember]
+		UseSecurityLevel = 15,
+		[EnumMember]
+		UseSpecialDayCalendar = 16,
+		[EnumMember]
+		UseSpecialDayCalendarPeriod = 17,
 	};
 
 

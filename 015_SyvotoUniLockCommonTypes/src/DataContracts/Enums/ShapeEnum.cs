@@ -14,6 +14,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Square,
 
 		[EnumMember]
-		Ellipse
+		Ellipse,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Rectangle = 2,
+		[EnumMember]
+		Round = 3,
 	}
 }

@@ -22,6 +22,37 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		FileNotFound = 5,
 		[EnumMember]
-		InstallingFirmware = 6
+		InstallingFirmware = 6,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		CodeImageIsValid = 7,
+		[EnumMember]
+		Completed = 8,
+		[EnumMember]
+		Failed = 9,
+		[EnumMember]
+		GenericError = 10,
+		[EnumMember]
+		InstallationInitiated_FC30 = 11,
+		[EnumMember]
+		OK = 12,
+		[EnumMember]
+		SwUpdateCheckingChecksum = 13,
+		[EnumMember]
+		SwUpdateIdle = 14,
+		[EnumMember]
+		SwUpdateInProgress = 15,
+		[EnumMember]
+		SwUpdateNone = 16,
+		[EnumMember]
+		TransferComplete = 17,
+		[EnumMember]
+		UpdatingImage = 18,
+		[EnumMember]
+		UploadInProgress = 19,
+		[EnumMember]
+		Valid = 20,
+		[EnumMember]
+		ValidatingUpdate = 21,
 	}
 }

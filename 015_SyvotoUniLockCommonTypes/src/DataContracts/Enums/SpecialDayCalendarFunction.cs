@@ -12,6 +12,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 	public enum SpecialDayCalendarFunction
 	{
 		[EnumMember]
-		SpecialDay = 4
+		SpecialDay = 4,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		UseSpecialDayCalendarPeriod = 5,
 	};
 }

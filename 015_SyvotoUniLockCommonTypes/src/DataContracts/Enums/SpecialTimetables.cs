@@ -21,5 +21,42 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		NeverTimetable = 0x02,
 		[EnumMember]
 		NoneTimetable = 0x04,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Always = 8,
+		[EnumMember]
+		ArbejdsTidstabel = 16,
+		[EnumMember]
+		BackstopTimetable = 32,
+		[EnumMember]
+		BagstopperTidstabel = 64,
+		[EnumMember]
+		DASAlwaysActiveTimetable = 128,
+		[EnumMember]
+		DASAlwaysOffTimetable = 256,
+		[EnumMember]
+		Dim2 = 512,
+		[EnumMember]
+		Invalid = 1024,
+		[EnumMember]
+		MO = 2048,
+		[EnumMember]
+		MaintenanceTimetable = 4096,
+		[EnumMember]
+		Never = 8192,
+		[EnumMember]
+		SpecialCase = 16384,
+		[EnumMember]
+		TimeControlled = 32768,
+		[EnumMember]
+		TimedInputOverrideTimetable = 65536,
+		[EnumMember]
+		TimetableWorkingHours = 131072,
+		[EnumMember]
+		Ubegr = 262144,
+		[EnumMember]
+		Unlimited = 524288,
+		[EnumMember]
+		WorkingHoursTimetable = 1048576,
 	};
 }

@@ -125,5 +125,28 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		/// </summary>
 		[EnumMember]
 		None = 201,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Company = 202,
+		[EnumMember]
+		FirstName = 203,
+		[EnumMember]
+		ForeName = 204,
+		[EnumMember]
+		LastName = 205,
+		[EnumMember]
+		OIDExternal = 206,
+		[EnumMember]
+		Stamdata1 = 207,
+		[EnumMember]
+		Stamdata3 = 208,
+		[EnumMember]
+		StamdataEmployeeNumber = 209,
+		[EnumMember]
+		StamdataFirstname = 210,
+		[EnumMember]
+		StamdataLastname = 211,
+		[EnumMember]
+		UsernameActiveDirectory = 212,
 	}
 }

@@ -40,6 +40,65 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DirectCOMPort = RS232,
 		Direct = RS232,
 		None = Unknown,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		AsGateway = 5,
+		[EnumMember]
+		COMPortTerminalServer = 6,
+		[EnumMember]
+		CV72 = 7,
+		[EnumMember]
+		Dialup = 8,
+		[EnumMember]
+		EthernetHTTP = 9,
+		[EnumMember]
+		EthernetLX32Encrypt = 10,
+		[EnumMember]
+		EthernetPOE = 11,
+		[EnumMember]
+		EthernetUpload = 12,
+		[EnumMember]
+		Ftp = 13,
+		[EnumMember]
+		GSMModem = 14,
+		[EnumMember]
+		GsmModem = 15,
+		[EnumMember]
+		IP2COM = 16,
+		[EnumMember]
+		IP_MASK = 17,
+		[EnumMember]
+		LOCAL = 18,
+		[EnumMember]
+		LOCAL_IP = 19,
+		[EnumMember]
+		LOCAL_MODEM = 20,
+		[EnumMember]
+		LOCAL_MODEM_IP = 21,
+		[EnumMember]
+		LOCAL_USB = 22,
+		[EnumMember]
+		Lan = 23,
+		[EnumMember]
+		Local = 24,
+		[EnumMember]
+		LocalDevice = 25,
+		[EnumMember]
+		LocalDialByLocalityID = 26,
+		[EnumMember]
+		ModemDialByLocalityID = 27,
+		[EnumMember]
+		ModemIP = 28,
+		[EnumMember]
+		Modem_CV17 = 29,
+		[EnumMember]
+		OldModem = 30,
+		[EnumMember]
+		PlainTextFile = 31,
+		[EnumMember]
+		RS485 = 32,
+		[EnumMember]
+		RS485_CV12 = 33,
 	}
 	#endregion
 	#region LogSearchFieldSystemType
@@ -55,6 +114,21 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] Datetime = 3,
 		[EnumMember] NotUsed = 4,
 		[EnumMember] Long = 5,
+		// Other spellings that callers use for the members above.
+		DATETIME = Datetime,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		INT = 6,
+		[EnumMember]
+		_NVCHAR = 7,
+		[EnumMember]
+		ftBool = 8,
+		[EnumMember]
+		ftDateTime = 9,
+		[EnumMember]
+		ftInt = 10,
+		[EnumMember]
+		ftText = 11,
 	}
 	#endregion
 	#region LogType
@@ -65,6 +139,27 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] ControlPoint = 1,
 		[EnumMember] PC = 2,
 		[EnumMember] Operator = 3,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		AccessLog = 4,
+		[EnumMember]
+		ControlPointLog = 5,
+		[EnumMember]
+		Info = 6,
+		[EnumMember]
+		Normal = 7,
+		[EnumMember]
+		OperatorLog = 8,
+		[EnumMember]
+		PCLog = 9,
+		[EnumMember]
+		SoftwareError = 10,
+		[EnumMember]
+		System = 11,
+		[EnumMember]
+		SystemLog = 12,
+		[EnumMember]
+		TransactionLog = 13,
 	}
 	#endregion
 	#region LogValueType
@@ -172,6 +267,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		FirstName1 = FirstName,
 		First_name = FirstName,
 		Fornavn = FirstName,
+		Efternavn = LastName,
 		FreeField03 = Field03,
 		LastName1 = LastName,
 		Last_name = LastName,
@@ -242,6 +338,27 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PersonId = 208,
 		[EnumMember]
 		WebUrl = 209,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Adresse_1 = 210,
+		[EnumMember]
+		Adresse_2 = 211,
+		[EnumMember]
+		AltidAdgang = 212,
+		[EnumMember]
+		By = 213,
+		[EnumMember]
+		Email = 214,
+		[EnumMember]
+		Mobil = 215,
+		[EnumMember]
+		Postnummer = 216,
+		[EnumMember]
+		Stilling = 217,
+		[EnumMember]
+		Telefon = 218,
+		[EnumMember]
+		Ydernummer = 219,
 	}
 	#endregion
 	#region ObjectChangedEvent
@@ -304,7 +421,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		CreateManually = 1,
 		[EnumMember]
-		SearchAndCreate = 2
+		SearchAndCreate = 2,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		ManualOnvif = 3,
 	}
 	#endregion
 	#region OperatorAuthenticationType
@@ -320,6 +440,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Windows,
 		[EnumMember]
 		WindowsCurrentUser,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		AuthenticateUsingDomain = 3,
+		[EnumMember]
+		NoAuthentication = 4,
+		[EnumMember]
+		Normal = 5,
+		[EnumMember]
+		Password = 6,
+		[EnumMember]
+		SyncUsingDomain = 7,
+		[EnumMember]
+		Unspecified = 8,
 	}
 	#endregion
 	#region OperatorGroupType
@@ -331,7 +464,26 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UniLock = 0,
 		[EnumMember]
-		System
+		System,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Administrator = 2,
+		[EnumMember]
+		Administrators = 3,
+		[EnumMember]
+		BuiltInOperatorGroup = 4,
+		[EnumMember]
+		Installation = 5,
+		[EnumMember]
+		Invalid = 6,
+		[EnumMember]
+		ManipulateGroup = 7,
+		[EnumMember]
+		Regular = 8,
+		[EnumMember]
+		Undefined = 9,
+		[EnumMember]
+		User = 10,
 	}
 	#endregion
 	#region OperatorLogChangeType
@@ -385,7 +537,32 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ServerNoResponse,
 		[EnumMember]
-		ExceededMembershipLimitPerUser
+		ExceededMembershipLimitPerUser,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		LdapServerDown = 12,
+		[EnumMember]
+		None = 13,
+		[EnumMember]
+		account_disabled = 14,
+		[EnumMember]
+		account_expired = 15,
+		[EnumMember]
+		account_locked = 16,
+		[EnumMember]
+		cert_conficate = 17,
+		[EnumMember]
+		incorrect_password = 18,
+		[EnumMember]
+		incorrect_username = 19,
+		[EnumMember]
+		invalid_logon_hours = 20,
+		[EnumMember]
+		invalid_workstation = 21,
+		[EnumMember]
+		must_change_password = 22,
+		[EnumMember]
+		password_expired = 23,
 	}
 	#endregion
 	#region OperatorType
@@ -399,7 +576,28 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ActiveDirectory = 1,
 		[EnumMember]
-		System = 2
+		System = 2,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		ActiveDirectoryOperator = 3,
+		[EnumMember]
+		Administrator = 4,
+		[EnumMember]
+		BasicOperator = 5,
+		[EnumMember]
+		BuiltInAdmin = 6,
+		[EnumMember]
+		BuiltInOperator = 7,
+		[EnumMember]
+		Operator = 8,
+		[EnumMember]
+		SuperOperator = 9,
+		[EnumMember]
+		SysAdmin = 10,
+		[EnumMember]
+		UNDEFINED = 11,
+		[EnumMember]
+		UniLockAutomaticUser = 12,
 	}
 	#endregion
 	#region OutReaderFunction
@@ -411,7 +609,20 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		NoBuyTime			= 1,
 		[EnumMember]
-		NoUnlock			= 2
+		NoUnlock			= 2,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		FunktionIkkeTilStede = 3,
+		[EnumMember]
+		LukOgReetableFunktion = 4,
+		[EnumMember]
+		Normal = 5,
+		[EnumMember]
+		NotBuying = 6,
+		[EnumMember]
+		ReetableFunktion = 7,
+		[EnumMember]
+		WillNotUnlock = 8,
 	}
 	#endregion
 	#region PLThreadServiceState
@@ -421,7 +632,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Online = 0,
 		[EnumMember]
-		SQlServerOffline = 1
+		SQlServerOffline = 1,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Running = 2,
+		[EnumMember]
+		Stopped = 3,
 	}
 	#endregion
 	#region PeriodStatus
@@ -435,7 +651,26 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Invalid,
 		Expired,
 		Pending,
-		Active
+		Active,
+		// Values that callers use and the list above lacks.
+		AllPeriodsAreInactive = 5,
+		ExpiredPeriod = 6,
+		Future = 7,
+		HasAnyPeriods = 8,
+		Infinite = 9,
+		IsFuture = 10,
+		IsInvalid = 11,
+		IsPast = 12,
+		IsPresent = 13,
+		NextPeriod = 14,
+		NoPeriodsInSelectedView = 15,
+		NoPeriodsOrInaccessibleArea = 16,
+		None = Unknown,
+		NotActiveTakenByOtherPeriod = 18,
+		NotSet = Unknown,
+		OngoingPeriod = 20,
+		Past = 21,
+		PuresPeriod = 22,
 	}
 	#endregion
 	#region PersonAccessRightType
@@ -512,6 +747,56 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UserField08 = StamdataField09,
 		UserField09 = StamdataField10,
 		UserField10 = StamdataField11,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Address = 21,
+		[EnumMember]
+		City = 22,
+		[EnumMember]
+		Company = 23,
+		[EnumMember]
+		CompanyReferenceNumber = 24,
+		[EnumMember]
+		Country = 25,
+		[EnumMember]
+		CountryCode = 26,
+		[EnumMember]
+		CprNumber = 27,
+		[EnumMember]
+		Department = 28,
+		[EnumMember]
+		Email = 29,
+		[EnumMember]
+		Language = 30,
+		[EnumMember]
+		NONE = 31,
+		[EnumMember]
+		OIDExternal = 32,
+		[EnumMember]
+		Occupation = 33,
+		[EnumMember]
+		PersonNumber = 34,
+		[EnumMember]
+		Person_WhatToDo = 35,
+		[EnumMember]
+		Personale = 36,
+		[EnumMember]
+		Phone = 37,
+		[EnumMember]
+		StamdataField14 = 38,
+		[EnumMember]
+		StamdataField15 = 39,
+		[EnumMember]
+		State = 40,
+		[EnumMember]
+		StateCode = 41,
+		[EnumMember]
+		Title = 42,
+		[EnumMember]
+		Wiegand = 43,
+		[EnumMember]
+		Zipcode = 44,
+		none = NONE,
 	}
 	#endregion
 	#region PollerEventNumber
@@ -535,7 +820,52 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		WrongEncryption = 7,
 		[EnumMember]
-		WrongAccessCode = 8
+		WrongAccessCode = 8,
+		// Other spellings that callers use for the members above.
+		NONE = None,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		CANCEL_STATE = 9,
+		[EnumMember]
+		ContolPointWrongEncryptionKey = 10,
+		[EnumMember]
+		ContolPointWrongPassword = 11,
+		[EnumMember]
+		ControlPointStartPoll = 12,
+		[EnumMember]
+		ControlUnitPolledStart = 13,
+		[EnumMember]
+		FIRMWARE_UPDATE = 14,
+		[EnumMember]
+		IDLE = 15,
+		[EnumMember]
+		INVALID_ACCESS_CODE = 16,
+		[EnumMember]
+		INVALID_ENCRYPTION_KEY = 17,
+		[EnumMember]
+		LOCAL_TIME_UPDATE = 18,
+		[EnumMember]
+		Offline = 19,
+		[EnumMember]
+		POLLING = 20,
+		[EnumMember]
+		PRINT_REPORT = 21,
+		[EnumMember]
+		SetTime = 22,
+		[EnumMember]
+		StatusAreaChecker = 23,
+		[EnumMember]
+		StatusAreaChecker2 = 24,
+		[EnumMember]
+		StatusAreaPoller = 25,
+		[EnumMember]
+		StatusClockSetTime = 26,
+		[EnumMember]
+		StatusNone = 27,
+		[EnumMember]
+		TaskSample = 28,
+		[EnumMember]
+		UTC_TIME_UPDATE = 29,
 	}
 	#endregion
 	#region PollerMessageType
@@ -587,7 +917,74 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UploadFirmwareQuickly,
 		[EnumMember]
-		SendDeleteAndAddTimeTable
+		SendDeleteAndAddTimeTable,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Add = 23,
+		[EnumMember]
+		AddPersonMatrix = 24,
+		[EnumMember]
+		ArmInputAlarm = 25,
+		[EnumMember]
+		ClearSpecialTimeTable = 26,
+		[EnumMember]
+		CloseDoor = 27,
+		[EnumMember]
+		CreateExternalImpuls = 28,
+		[EnumMember]
+		Delete = 29,
+		[EnumMember]
+		DeleteSpecialTimeTable = 30,
+		[EnumMember]
+		DeleteTimeTable = 31,
+		[EnumMember]
+		Delete_Timetable = 32,
+		[EnumMember]
+		Drift = 33,
+		[EnumMember]
+		PermissionRecalcAndWrite = 34,
+		[EnumMember]
+		QuickFirmwareUpload = 35,
+		[EnumMember]
+		RemovePersonMatrix = 36,
+		[EnumMember]
+		Reset = 37,
+		[EnumMember]
+		SecurityLevel = 38,
+		[EnumMember]
+		SendAllMatrix = 39,
+		[EnumMember]
+		SendDASCommandWithTime = 40,
+		[EnumMember]
+		SendDriftString = 41,
+		[EnumMember]
+		SendOperatorTimetable = 42,
+		[EnumMember]
+		SendPersonSpecialTimetable = 43,
+		[EnumMember]
+		SendPersonTimetable = 44,
+		[EnumMember]
+		SendSecurityLevelSpecialTimetable = 45,
+		[EnumMember]
+		SendSpecialTimeTable = 46,
+		[EnumMember]
+		SendSpecialTimeTableUIDs = 47,
+		[EnumMember]
+		SendUnkownPersonTimetable = 48,
+		[EnumMember]
+		ToggleControlpoint = 49,
+		[EnumMember]
+		ToggleOutput = 50,
+		[EnumMember]
+		UploadFirmware = 51,
+		[EnumMember]
+		eCreateKey = 52,
+		[EnumMember]
+		eDeleteKey = 53,
+		[EnumMember]
+		eDeleteTimeTable = 54,
+		[EnumMember]
+		eGetAllPersons = 55,
 	}
 	#endregion
 	#region PollerModuleState
@@ -660,6 +1057,91 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ExportChannel3 = 10,
 		[EnumMember]
 		ExportChannel4 = 11,
+		// Other spellings that callers use for the members above.
+		NONE = None,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		ACAEditor = 12,
+		[EnumMember]
+		Backup_Auto = 13,
+		[EnumMember]
+		Backup_Manual = 14,
+		[EnumMember]
+		CardHandling = 15,
+		[EnumMember]
+		CopyFiles = 16,
+		[EnumMember]
+		DataOutChannel1 = 17,
+		[EnumMember]
+		DataOutChannel2 = 18,
+		[EnumMember]
+		DataOutChannel3 = 19,
+		[EnumMember]
+		DataOutChannel4 = 20,
+		[EnumMember]
+		DatabaseBackupPoller = 21,
+		[EnumMember]
+		DatabaseBackupServer = 22,
+		[EnumMember]
+		E1_InterfaceActiveTest = 23,
+		[EnumMember]
+		E2_FileInterfaceMasterdata_ActiveTest = 24,
+		[EnumMember]
+		E3_FileInterfaceMasterdata_ActiveTest = 25,
+		[EnumMember]
+		E4_FileInterfaceMasterdata_ActiveTest = 26,
+		[EnumMember]
+		Export1 = 27,
+		[EnumMember]
+		Export2 = 28,
+		[EnumMember]
+		Export3 = 29,
+		[EnumMember]
+		Export4 = 30,
+		[EnumMember]
+		ExportTask1 = 31,
+		[EnumMember]
+		ExportTask2 = 32,
+		[EnumMember]
+		ExportTask3 = 33,
+		[EnumMember]
+		ExportTask4 = 34,
+		[EnumMember]
+		IdmalAdgangsEksport = 35,
+		[EnumMember]
+		IdmalAdgangsEksport2 = 36,
+		[EnumMember]
+		IdmalAdgangsEksport3 = 37,
+		[EnumMember]
+		IdmalAdgangsEksport4 = 38,
+		[EnumMember]
+		ImportTask1 = 39,
+		[EnumMember]
+		ImportTask2 = 40,
+		[EnumMember]
+		ImportTask3 = 41,
+		[EnumMember]
+		ImportTask4 = 42,
+		[EnumMember]
+		ImportXmlChannel1 = 43,
+		[EnumMember]
+		ImportXmlChannel2 = 44,
+		[EnumMember]
+		ImportXmlChannel3 = 45,
+		[EnumMember]
+		ImportXmlChannel4 = 46,
+		[EnumMember]
+		NoPoller = 47,
+		[EnumMember]
+		NoxExportChannel1 = 48,
+		[EnumMember]
+		NoxExportChannel2 = 49,
+		[EnumMember]
+		NoxExportChannel3 = 50,
+		[EnumMember]
+		NoxExportChannel4 = 51,
+		Undefined = None,
+		Unknown = None,
 	}
 	#endregion
 	#region PollerStateChangeType
@@ -669,7 +1151,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Start = 1,
 		[EnumMember]
-		Stop
+		Stop,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		StartPolling = 3,
+		[EnumMember]
+		StopPolling = 4,
 	}
 	#endregion
 	#region PollerStatusEnum
@@ -685,7 +1172,44 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UserStoppedPolling = 3,
 		[EnumMember]
-		ErrorSavingLog = 4
+		ErrorSavingLog = 4,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		ConflictingState = 5,
+		[EnumMember]
+		Demoexpired = 6,
+		[EnumMember]
+		InvalidState = 7,
+		[EnumMember]
+		NOT_ACTIVE = 8,
+		[EnumMember]
+		OK = 9,
+		[EnumMember]
+		OffByClient = 10,
+		[EnumMember]
+		OffByShutdown = 11,
+		[EnumMember]
+		On = 12,
+		[EnumMember]
+		OnNewMachine = 13,
+		[EnumMember]
+		OtherRunning = 14,
+		[EnumMember]
+		Restart = 15,
+		[EnumMember]
+		StoppedByAdmin = 16,
+		[EnumMember]
+		StoppedDBChanged = 17,
+		[EnumMember]
+		StoppedExpiredLic = 18,
+		[EnumMember]
+		StoppedWritingLogFailed = 19,
+		[EnumMember]
+		Undefined = 20,
+		[EnumMember]
+		UnknownError = 21,
+		[EnumMember]
+		eStopped = 22,
 	}
 	#endregion
 }

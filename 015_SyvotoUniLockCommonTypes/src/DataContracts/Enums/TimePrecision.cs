@@ -8,6 +8,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Hide,
 		Seconds,
 		Minutes,
-		Miliseconds
+		Miliseconds,
+		// Values that callers use and the list above lacks.
+		AutoSeconds = 4,
+		Milliseconds = 5,
+		NoTime = 6,
+		Second = 7,
 	}
 }

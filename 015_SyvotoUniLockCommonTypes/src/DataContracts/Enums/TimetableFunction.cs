@@ -18,7 +18,42 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OtherTimeTable = 3,
 		[EnumMember]
-		UseSpecialday = 4
+		UseSpecialday = 4,
+		// Other spellings that callers use for the members above.
+		OtherTimetable = OtherTimeTable,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		BySpecialDay = 5,
+		[EnumMember]
+		ByTimetable = 6,
+		[EnumMember]
+		NA = 7,
+		[EnumMember]
+		Off = 8,
+		[EnumMember]
+		On = 9,
+		[EnumMember]
+		OnDuringPeriod = 10,
+		[EnumMember]
+		Other = 11,
+		[EnumMember]
+		SpecialCalendarDay = 12,
+		[EnumMember]
+		SpecialDay = 13,
+		[EnumMember]
+		Spl_Day = 14,
+		[EnumMember]
+		UseOtherTimetable = 15,
+		[EnumMember]
+		UsePeriodInAnotherTimetable = 16,
+		[EnumMember]
+		UsePeriodInGatewayTimetable = 17,
+		[EnumMember]
+		UsePeriodInSecurityLevelTimetable = 18,
+		[EnumMember]
+		UseSpecialDayCalendar = 19,
+		[EnumMember]
+		UseSpecialDayCalendarPeriod = 20,
 	};
 
 

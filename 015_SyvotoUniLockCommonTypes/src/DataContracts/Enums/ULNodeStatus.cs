@@ -16,6 +16,61 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Offline,
 		[EnumMember]
-		NotPolled
+		NotPolled,
+		// Other spellings that callers use for the members above.
+		OFFLINE = Offline,
+		OffLine = Offline,
+		OnLine = Online,
+		UNKNOWN = Unknown,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		BLOCKED = 4,
+		[EnumMember]
+		Burglary = 5,
+		[EnumMember]
+		Connected = 6,
+		[EnumMember]
+		Disconnected = 7,
+		[EnumMember]
+		Error = 8,
+		[EnumMember]
+		NODE_ERROR = 9,
+		[EnumMember]
+		NodeStatus_None = 10,
+		[EnumMember]
+		NotActivated = 11,
+		[EnumMember]
+		NotAvailable = 12,
+		[EnumMember]
+		NotConfigured = 13,
+		NotDefined = Unknown,
+		[EnumMember]
+		NotReady = 15,
+		[EnumMember]
+		OfflineLockdown = 16,
+		[EnumMember]
+		OfflineNotOperational = 17,
+		[EnumMember]
+		Ok = 18,
+		[EnumMember]
+		OperationalOnlineBusy = 19,
+		[EnumMember]
+		PollerInaktiv = 20,
+		[EnumMember]
+		PollingDisabled = 21,
+		[EnumMember]
+		PollingNotActive = 22,
+		[EnumMember]
+		Ready = 23,
+		[EnumMember]
+		Stopped = 24,
+		[EnumMember]
+		Unkown = 25,
+		[EnumMember]
+		Unset = 26,
+		[EnumMember]
+		Waiting = 27,
+		[EnumMember]
+		WriteBad = 28,
 	};
 }

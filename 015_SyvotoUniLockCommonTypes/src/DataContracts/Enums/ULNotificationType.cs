@@ -40,6 +40,43 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] PersonInAreaChanged,
 		[EnumMember] AvailableLogFilesMessage,
 		[EnumMember] LogFileWriteMessage,
-		[EnumMember] SqlServerObsolete
+		[EnumMember] SqlServerObsolete,
+		// Other spellings that callers use for the members above.
+		AvailableLogfilesMessage = AvailableLogFilesMessage,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		AlarmLogReset = 30,
+		[EnumMember]
+		AreaMonitoringPersonInAreaChanged = 31,
+		[EnumMember]
+		ExportDriverTestResult = 32,
+		[EnumMember]
+		LicenseFileDownloadStatus = 33,
+		[EnumMember]
+		LicenseFileUpdateStatus = 34,
+		[EnumMember]
+		LogEvent = 35,
+		[EnumMember]
+		LogOff = 36,
+		[EnumMember]
+		LogOn = 37,
+		[EnumMember]
+		OnlineStatus = 38,
+		[EnumMember]
+		PollAndCheckTime = 39,
+		[EnumMember]
+		PollingEvent = 40,
+		[EnumMember]
+		PollingState = 41,
+		[EnumMember]
+		ResultData = 42,
+		[EnumMember]
+		SoftwareUpdate = 43,
+		[EnumMember]
+		SqlServerInfoMessage = 44,
+		[EnumMember]
+		TaskCompleted = 45,
+		[EnumMember]
+		TaskProgressChanged = 46,
 	}
 }

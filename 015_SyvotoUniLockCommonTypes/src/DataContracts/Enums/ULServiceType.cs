@@ -21,6 +21,37 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Ping = 8738,
 		[EnumMember]
-		Export = 8739
+		Export = 8739,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Editor = 8740,
+		[EnumMember]
+		POLLER_CALLBACK = 8741,
+		[EnumMember]
+		POLLER_DATA = 8742,
+		[EnumMember]
+		POLLER_PING = 8743,
+		[EnumMember]
+		Poller = 8744,
+		[EnumMember]
+		ServiceWebServerName = 8745,
+		[EnumMember]
+		ULDatabase = 8746,
+		[EnumMember]
+		ULServiceEventChannel = 8747,
+		[EnumMember]
+		UlAdmin = 8748,
+		[EnumMember]
+		UlData = 8749,
+		[EnumMember]
+		UlLog = 8750,
+		[EnumMember]
+		UlSystem = 8751,
+		[EnumMember]
+		UlUser = 8752,
+		[EnumMember]
+		WS = 8753,
+		[EnumMember]
+		cULPollerWCF = 8754,
 	}
 }

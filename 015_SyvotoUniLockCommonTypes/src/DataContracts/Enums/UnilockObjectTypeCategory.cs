@@ -24,6 +24,53 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Specialized,
 
 		[EnumMember]
-		NotCategorized
+		NotCategorized,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		BaseType = 4,
+		[EnumMember]
+		CA = 5,
+		[EnumMember]
+		Collection = 6,
+		[EnumMember]
+		Column = 7,
+		[EnumMember]
+		Complex = 8,
+		[EnumMember]
+		ConfigItem = 9,
+		[EnumMember]
+		DOM = 10,
+		[EnumMember]
+		DomType = 11,
+		[EnumMember]
+		Generic = 12,
+		[EnumMember]
+		IO = 13,
+		[EnumMember]
+		Link = 14,
+		[EnumMember]
+		Lookup = 15,
+		[EnumMember]
+		MainLevel = 16,
+		[EnumMember]
+		Other = 17,
+		[EnumMember]
+		POM = 18,
+		[EnumMember]
+		SPOM = 19,
+		[EnumMember]
+		Simple = 20,
+		[EnumMember]
+		SpecialType = 21,
+		[EnumMember]
+		SpecializedDomType = 22,
+		[EnumMember]
+		Sumtable = 23,
+		[EnumMember]
+		UnilockClass = 24,
+		[EnumMember]
+		UnilockConfig = 25,
+		[EnumMember]
+		UnknownOrDefault = 26,
 	}
 }

@@ -14,6 +14,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Insert,
 		[EnumMember]
-		None
+		None,
+		// Other spellings that callers use for the members above.
+		INSERT = Insert,
+		UPDATE = Update,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		DoNothing = 3,
+		[EnumMember]
+		ERROR = 4,
 	}
 }

@@ -17,6 +17,25 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ExceptionPeriods,
 
 		[EnumMember]
-		SharedExceptionsPeriod
+		SharedExceptionsPeriod,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Custom = 3,
+		[EnumMember]
+		Inactive = 4,
+		[EnumMember]
+		Individual = 5,
+		[EnumMember]
+		None = 6,
+		[EnumMember]
+		OtherValidityPeriods = 7,
+		[EnumMember]
+		PersonalValidityExceptionPeriods = 8,
+		[EnumMember]
+		Shared = 9,
+		[EnumMember]
+		SharedValidityExceptionPeriod = 10,
+		[EnumMember]
+		UsesSharedExceptionDay = 11,
 	}
 }

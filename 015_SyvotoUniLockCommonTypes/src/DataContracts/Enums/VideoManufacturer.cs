@@ -14,6 +14,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Milestone,
 		[EnumMember]
-		Onvif
+		Onvif,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Axis = 3,
 	}
 }

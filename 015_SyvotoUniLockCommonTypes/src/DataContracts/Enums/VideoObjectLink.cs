@@ -19,6 +19,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// Link form camera to a control point
         /// </summary>
         [EnumMember]
-        CameraToControlpoints = 1
+        CameraToControlpoints = 1,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ControlPoint = 2,
+        [EnumMember]
+        Controlpoint = 3,
+        [EnumMember]
+        SearchControlpointOID = 4,
+        [EnumMember]
+        SearchVideoCameraOID = 5,
+        [EnumMember]
+        Undefined = 6,
+        [EnumMember]
+        VideoCamera = 7,
     }
 }

@@ -23,6 +23,22 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         Stopped = 4,
         [EnumMember]
-        StoppedWithInfo = 5
+        StoppedWithInfo = 5,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Error = 6,
+        [EnumMember]
+        Faulted = 7,
+        [EnumMember]
+        OnDemo = 8,
+        [EnumMember]
+        Starting = 9,
+        Undefined = Unknown,
+        [EnumMember]
+        Warning = 11,
+        [EnumMember]
+        not_running = 12,
+        [EnumMember]
+        temporally_down = 13,
     }
 }

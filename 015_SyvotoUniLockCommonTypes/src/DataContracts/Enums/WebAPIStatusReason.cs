@@ -29,6 +29,41 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         Operator = 7,
         [EnumMember]
-        UnknownError = 8
+        UnknownError = 8,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AlreadyStarted = 9,
+        [EnumMember]
+        CertificateNotFound = 10,
+        [EnumMember]
+        CertificatePrivateKeyMissing = 11,
+        [EnumMember]
+        DemoLimitReached = 12,
+        [EnumMember]
+        DemoMode = 13,
+        [EnumMember]
+        DemoRunning = 14,
+        [EnumMember]
+        ExpiredCertificate = 15,
+        [EnumMember]
+        GeneralException = 16,
+        [EnumMember]
+        LicenseFeatureNotActive = 17,
+        [EnumMember]
+        LincenseMissing = 18,
+        [EnumMember]
+        ManualShutdown = 19,
+        [EnumMember]
+        NoCertificateAvailable = 20,
+        [EnumMember]
+        PortUnavailable = 21,
+        [EnumMember]
+        certificate_about_to_expire = 22,
+        [EnumMember]
+        certificate_is_expired = 23,
+        [EnumMember]
+        license_expired = 24,
+        [EnumMember]
+        online_demo_round_ended = 25,
     }
 }

@@ -14,6 +14,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         AllowViewing = 2,
         [EnumMember]
-        AllowAll = 3
+        AllowAll = 3,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AllUserMustBeAuthorized = 4,
+        [EnumMember]
+        AllowAccessWithoutLoginWebViewer = 5,
+        [EnumMember]
+        AlwaysAccessIsAllowed = 6,
+        [EnumMember]
+        AlwaysLogin = 7,
+        [EnumMember]
+        AnonymousAllowed = 8,
+        [EnumMember]
+        AnonymousGetsReadOnly = 9,
     }
 }

@@ -11,6 +11,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         Show8Seconds = 0,
         [EnumMember]
-        ShowAlways = 1
+        ShowAlways = 1,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        DEACTIVATED = 2,
+        [EnumMember]
+        ON = 3,
     }
 }

@@ -17,6 +17,31 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         ConnectionClosing = 3,
         [EnumMember]
-        ConnectionFailed = 4
+        ConnectionFailed = 4,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Close = 5,
+        [EnumMember]
+        Closed = 6,
+        [EnumMember]
+        Closing = 7,
+        [EnumMember]
+        Connected = 8,
+        [EnumMember]
+        Connecting = 9,
+        [EnumMember]
+        Disconnected = 10,
+        [EnumMember]
+        Disconnection = 11,
+        [EnumMember]
+        Error = 12,
+        [EnumMember]
+        Failed = 13,
+        [EnumMember]
+        Online = 14,
+        [EnumMember]
+        Open = 15,
+        [EnumMember]
+        Opening = 16,
     }
 }

@@ -21,6 +21,40 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         Wrong = 3,
 
         [EnumMember]
-        Unavailable = 4
+        Unavailable = 4,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AccessCodeDemo = 5,
+        [EnumMember]
+        AccessCodeNotInstalled = 6,
+        [EnumMember]
+        AccessCodeOff = 7,
+        [EnumMember]
+        AccessCodeOn = 8,
+        [EnumMember]
+        AccessCodeStatusUnknown = 9,
+        [EnumMember]
+        Disable = 10,
+        [EnumMember]
+        Enable = 11,
+        [EnumMember]
+        Encrypted = 12,
+        [EnumMember]
+        EncryptionErrors = 13,
+        [EnumMember]
+        EncryptionOnLocality = 14,
+        [EnumMember]
+        Invalid = 15,
+        [EnumMember]
+        NoEncryptionOnLocality = 16,
+        [EnumMember]
+        None = 17,
+        [EnumMember]
+        NotAccessible = 18,
+        [EnumMember]
+        NotApplicable = 19,
+        [EnumMember]
+        WrongKey = 20,
+        invalid = Invalid,
     }
 }

@@ -11,6 +11,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         AccessCode = 0,
         [EnumMember]
-        EncryptionKey = 1
+        EncryptionKey = 1,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        EncryptionByAccessCode = 2,
     }
 }

@@ -15,6 +15,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         Done = 2,
         [EnumMember]
-        Error = 3
+        Error = 3,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Completed = 4,
+        [EnumMember]
+        Copying = 5,
+        [EnumMember]
+        Failed = 6,
+        [EnumMember]
+        FileCopy = 7,
     }
 }

@@ -43,6 +43,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         Cancelled = 3,
         [EnumMember]
-        IllegalFileFormat = 4
+        IllegalFileFormat = 4,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Canceled = 5,
+        [EnumMember]
+        Completed = 6,
+        [EnumMember]
+        Downloading = 7,
+        [EnumMember]
+        InvalidFile = 8,
+        [EnumMember]
+        Ok = 9,
     }
 }

@@ -41,6 +41,21 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         FileEmpty = 2,
         [EnumMember]
-        Error = 3
+        Error = 3,
+        // Other spellings that callers use for the members above.
+        Ok = OK,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Completed = 4,
+        [EnumMember]
+        EmptyFileNewCfg = 5,
+        [EnumMember]
+        MissingFileNewCfg = 6,
+        [EnumMember]
+        NewFileEmpty = 7,
+        [EnumMember]
+        SourceFileNotFound = 8,
+        [EnumMember]
+        UnknownException = 9,
     }
 }

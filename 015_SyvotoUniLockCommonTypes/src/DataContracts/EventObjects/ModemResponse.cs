@@ -32,6 +32,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         Ok = 1 << 8,
         [EnumMember]
-        Ring = 1 << 9
+        Ring = 1 << 9,
+        // Other spellings that callers use for the members above.
+        NoDialTone = NoDialtone,
+        OK = Ok,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Data = 1024,
     }
 }

@@ -13,6 +13,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         StandardHayes = 1,
         [EnumMember]
-        CV61GsmV2 = 2
+        CV61GsmV2 = 2,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        CV61 = 3,
+        [EnumMember]
+        CV61GSM_V2 = 4,
+        [EnumMember]
+        Hayes = 5,
+        [EnumMember]
+        HayesModem = 6,
+        [EnumMember]
+        LocalityCVxx = 7,
+        [EnumMember]
+        LocalityPhone = 8,
     }
 }

@@ -9,6 +9,18 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.License
         CustomerName = 1,
         Address = 2,
         ZipAndCity = 3,
-        Phone = 4
+        Phone = 4,
+        // Values that callers use and the list above lacks.
+        City = 5,
+        Comment = 6,
+        Customer = 7,
+        CustomerNr = 8,
+        DisplayName = 9,
+        IndividualName = 10,
+        LicenseKey = 11,
+        Name = 12,
+        OrderPlace = 13,
+        UniLock = 14,
+        Zip = 15,
     }
 }

@@ -29,5 +29,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above.
         None = UnKnown,
         Unknown = UnKnown,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        IsExitReader = 40005,
+        [EnumMember]
+        LicenseAlmostFull = 40006,
     }
 }

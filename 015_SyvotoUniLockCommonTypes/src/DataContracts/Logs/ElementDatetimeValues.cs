@@ -28,5 +28,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above.
         None = UnKnown,
         Unknown = UnKnown,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        CertificateExpiryDate = 10005,
     }
 }

@@ -62,5 +62,28 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above.
         None = UnKnown,
         Unknown = UnKnown,
+        // Other spellings that callers use for the members above.
+        Controlpoint = ControlPoint,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AntiEntry = 50016,
+        [EnumMember]
+        AskingOperator = 50017,
+        [EnumMember]
+        Building = 50018,
+        [EnumMember]
+        CodeList = 50019,
+        [EnumMember]
+        Department = 50020,
+        [EnumMember]
+        Individual = 50021,
+        [EnumMember]
+        OperatorGuid = 50022,
+        [EnumMember]
+        RoomGroup = 50023,
+        [EnumMember]
+        SecondaryOperator = 50024,
+        [EnumMember]
+        Udi = 50025,
     }
 }

@@ -127,5 +127,40 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above.
         None = UnKnown,
         Unknown = UnKnown,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ArmTimeMinutesSinceMidnight = 30039,
+        [EnumMember]
+        AsteriskNumber = 30040,
+        [EnumMember]
+        ControlPointArmTime = 30041,
+        [EnumMember]
+        ControlPointArmTimeMinutesSinceMidnight = 30042,
+        [EnumMember]
+        ControlPointIdNumber = 30043,
+        [EnumMember]
+        CreateAndDeleteKeys = 30044,
+        [EnumMember]
+        DB_Revision = 30045,
+        [EnumMember]
+        DemoReason = 30046,
+        [EnumMember]
+        InputPort = 30047,
+        [EnumMember]
+        KeyActive = 30048,
+        [EnumMember]
+        NumberOfOverflows = 30049,
+        [EnumMember]
+        OpSrcTyTyp = 30050,
+        [EnumMember]
+        Parameter4 = 30051,
+        [EnumMember]
+        ServiceID = 30052,
+        [EnumMember]
+        WebServicePort = 30053,
+        [EnumMember]
+        authentication_type = 30054,
+        [EnumMember]
+        error_code = 30055,
     }
 }

@@ -62,5 +62,46 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above.
         None = UnKnown,
         Unknown = UnKnown,
+        // Other spellings that callers use for the members above.
+        Controlpoint = ControlPoint,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AffectedObject = 17,
+        [EnumMember]
+        AskingOperator = 18,
+        [EnumMember]
+        Building = 19,
+        [EnumMember]
+        CodeList = 20,
+        [EnumMember]
+        CpnOID = 21,
+        [EnumMember]
+        Department = 22,
+        [EnumMember]
+        ExchangeChannel = 23,
+        [EnumMember]
+        Gateway = 24,
+        [EnumMember]
+        Individual = 25,
+        [EnumMember]
+        ObjID = 26,
+        [EnumMember]
+        OpSrcOID = 27,
+        [EnumMember]
+        PersonGroup = 28,
+        [EnumMember]
+        RoomGroup = 29,
+        [EnumMember]
+        SecondaryOperator = 30,
+        [EnumMember]
+        SgSrcGrpOID = 31,
+        [EnumMember]
+        SgSrcOID = 32,
+        [EnumMember]
+        SpecialDayItem = 33,
+        [EnumMember]
+        System = 34,
+        [EnumMember]
+        Udi = 35,
     }
 }

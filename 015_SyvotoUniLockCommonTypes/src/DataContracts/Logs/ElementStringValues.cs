@@ -123,5 +123,56 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above.
         None = UnKnown,
         Unknown = UnKnown,
+        // Other spellings that callers use for the members above.
+        DASGroupName = DasGroupName,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AffectedObjectName = 20037,
+        [EnumMember]
+        BackupObject = 20038,
+        [EnumMember]
+        BackupTime = 20039,
+        [EnumMember]
+        CertificateName = 20040,
+        [EnumMember]
+        GatewayName = 20041,
+        [EnumMember]
+        Hostname = 20042,
+        [EnumMember]
+        Info = 20043,
+        [EnumMember]
+        InputPort = 20044,
+        [EnumMember]
+        OperatorLogText = 20045,
+        [EnumMember]
+        OperatorLoginDomainPath = 20046,
+        [EnumMember]
+        Parameter1 = 20047,
+        [EnumMember]
+        Parameter5 = 20048,
+        [EnumMember]
+        PersonGroupName = 20049,
+        [EnumMember]
+        RemoteAddress = 20050,
+        [EnumMember]
+        SdNameTextFullName = 20051,
+        [EnumMember]
+        SdNameTextName = 20052,
+        [EnumMember]
+        SdNameTextRdrName = 20053,
+        [EnumMember]
+        ServerName = 20054,
+        [EnumMember]
+        SgSrcGrpNnTextName = 20055,
+        [EnumMember]
+        SgSrcSgNnTextFullName = 20056,
+        [EnumMember]
+        WorkstationFullName = 20057,
+        [EnumMember]
+        additional_information = 20058,
+        [EnumMember]
+        attempt_user_name = 20059,
+        [EnumMember]
+        domain_name = 20060,
     }
 }

@@ -8,6 +8,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Structs
     {
         gpStart,
         gpStop,
-        gpUndefined
+        gpUndefined,
+        // Values that callers use and the list above lacks.
+        Starting = 3,
+        Stopping = 4,
     }
 }

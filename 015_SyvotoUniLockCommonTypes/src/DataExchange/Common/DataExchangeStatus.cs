@@ -21,7 +21,46 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         Success,
 
         [EnumMember]
-        Failed
+        Failed,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Completed = 5,
+        [EnumMember]
+        Done = 6,
+        [EnumMember]
+        Error = 7,
+        [EnumMember]
+        Fail = 8,
+        [EnumMember]
+        Failure = 9,
+        [EnumMember]
+        Finished = 10,
+        [EnumMember]
+        InProgress = 11,
+        [EnumMember]
+        Invalid = 12,
+        [EnumMember]
+        Invoking = 13,
+        None = Unknown,
+        [EnumMember]
+        Running = 15,
+        [EnumMember]
+        SynchronizeStatusExecuting = 16,
+        [EnumMember]
+        SynchronizeStatusFailed = 17,
+        [EnumMember]
+        SynchronizeStatusInitial = 18,
+        [EnumMember]
+        SynchronizeStatusSuccess = 19,
+        [EnumMember]
+        SynchronizeStatusSynchronizing = 20,
+        [EnumMember]
+        Synchronized = 21,
+        [EnumMember]
+        Synchronizing = 22,
+        Undefined = Unknown,
+        [EnumMember]
+        Valid = 24,
     }
 
     /// <summary>
@@ -47,6 +86,57 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         AccessDenied,
 
         [EnumMember]
-        Warning
+        Warning,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Checking = 6,
+        [EnumMember]
+        ConnectFailed = 7,
+        [EnumMember]
+        ConnectFailure = 8,
+        [EnumMember]
+        Connected = 9,
+        [EnumMember]
+        Connecting = 10,
+        [EnumMember]
+        ConnectionError = 11,
+        [EnumMember]
+        InProgress = 12,
+        [EnumMember]
+        Invalid = 13,
+        [EnumMember]
+        InvalidParameters = 14,
+        None = Unknown,
+        [EnumMember]
+        OK = 16,
+        [EnumMember]
+        Ok = 17,
+        [EnumMember]
+        Processing = 18,
+        [EnumMember]
+        Succeeded = 19,
+        [EnumMember]
+        SuccessWhenReady = 20,
+        [EnumMember]
+        TcpClientConnectException = 21,
+        Undefined = Unknown,
+        [EnumMember]
+        UndefinedFailure = 23,
+        [EnumMember]
+        Valid = 24,
+        [EnumMember]
+        ValidateFailed = 25,
+        [EnumMember]
+        ValidateStatusFailed = 26,
+        [EnumMember]
+        ValidateStatusInitial = 27,
+        [EnumMember]
+        ValidateStatusSuccess = 28,
+        [EnumMember]
+        ValidateStatusValidating = 29,
+        [EnumMember]
+        ValidateSucceded = 30,
+        [EnumMember]
+        WriteFailure = 31,
     }
 }

@@ -19,5 +19,18 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         Import,
         // Other spellings that callers use for the members above.
         NONE = Unknown,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ClientBackup = 3,
+        [EnumMember]
+        ConventusBookingMember = 4,
+        [EnumMember]
+        ConventusBookingPin = 5,
+        [EnumMember]
+        ConventusBookingUnlocked = 6,
+        [EnumMember]
+        Invalid = 7,
+        [EnumMember]
+        NormalDataExchange = 8,
     }
 }

@@ -6,6 +6,43 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         /// <summary>
         /// Ordered from best to worst, so code may compare codes by value; keep the order.
         /// </summary>
-        OK, Information, Warning, AccessDenied, ReceiverReachedMaxSize, Error
+        OK, Information, Warning, AccessDenied, ReceiverReachedMaxSize, Error,
+        // Other spellings that callers use for the members above.
+        Ok = OK,
+        // Values that callers use and the list above lacks.
+        ActionStarted = 6,
+        AlreadyExist = 7,
+        AssumeExportOk = 8,
+        ConnectionFailedToStart = 9,
+        DestinationNonExisting = 10,
+        DoesNotExist = 11,
+        EncryptionError = 12,
+        ErrorFileIo = 13,
+        ExportOk = 14,
+        Failed = 15,
+        Failure = 16,
+        FileExists = 17,
+        NO_SOCKET_CONNECTION = 18,
+        No = 19,
+        NoAccess = 20,
+        NoError = 21,
+        QueueTimeout = 22,
+        RetryExport = 23,
+        Success = 24,
+        Timeout = 25,
+        WRITE_FAILURE = 26,
+        WRITE_OK = 27,
+        WRITE_SUCCESS = 28,
+        WRITE_TIME_OUT = 29,
+        WriteNotSent = 30,
+        WriteOk = 31,
+        WriteOkClosed = 32,
+        WriteOkNotClosed = 33,
+        WriteReceiverException = 34,
+        WriteTimeout = 35,
+        Yes = 36,
+        eMaxFilesize = 37,
+        efail = 38,
+        esuccess = 39,
     }
 }

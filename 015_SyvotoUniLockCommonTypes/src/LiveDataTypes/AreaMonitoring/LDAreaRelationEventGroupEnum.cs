@@ -14,5 +14,20 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       LastPersonEvent,
       [EnumMember]
       LastAreaEvent,
+      // Values that callers use and the list above lacks.
+      [EnumMember]
+      Area = 3,
+      [EnumMember]
+      Area2Area = 4,
+      [EnumMember]
+      AreaLastEvent = 5,
+      [EnumMember]
+      Person = 6,
+      [EnumMember]
+      PersonEvent_Area = 7,
+      [EnumMember]
+      PersonLastEvent = 8,
+      [EnumMember]
+      PersonLastEventForArea = 9,
    }
 }

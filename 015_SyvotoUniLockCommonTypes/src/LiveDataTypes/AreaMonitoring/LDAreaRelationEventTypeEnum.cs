@@ -13,5 +13,30 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       [EnumMember] Left = 2,
       [EnumMember] DASArmed = 3,
       [EnumMember] StayTimeExpired = 4,
+      // Values that callers use and the list above lacks.
+      [EnumMember]
+      DoorEntryEvent = 5,
+      [EnumMember]
+      DoorExitEvent = 6,
+      [EnumMember]
+      Enter = 7,
+      [EnumMember]
+      Exit = 8,
+      [EnumMember]
+      ExitDasArmed = 9,
+      [EnumMember]
+      ExitStayExpired = 10,
+      [EnumMember]
+      Leave = 11,
+      [EnumMember]
+      MoveArea = 12,
+      [EnumMember]
+      PersonInputAddToArea = 13,
+      [EnumMember]
+      PersonInputRemoveFromArea = 14,
+      [EnumMember]
+      Remove = 15,
+      [EnumMember]
+      StayExpired = 16,
    }
 }

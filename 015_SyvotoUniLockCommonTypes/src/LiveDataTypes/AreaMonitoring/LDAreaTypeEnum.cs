@@ -10,6 +10,30 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       /// </summary>
       [EnumMember] PersonOverview = 1,
       [EnumMember] Outside = 2,
-      [EnumMember] Area = 3
+      [EnumMember] Area = 3,
+      // Other spellings that callers use for the members above.
+      AREA = Area,
+      OUTSIDE = Outside,
+      // Values that callers use and the list above lacks.
+      [EnumMember]
+      APBNodeArea = 4,
+      [EnumMember]
+      AccessArea = 5,
+      [EnumMember]
+      ApbSmallArea = 6,
+      [EnumMember]
+      AreaType = 7,
+      [EnumMember]
+      Door = 8,
+      [EnumMember]
+      NoIn_Out_Area = 9,
+      [EnumMember]
+      OutsideAreaMonOID = 10,
+      [EnumMember]
+      PERSON_OVERVIEW = 11,
+      [EnumMember]
+      PersonList = 12,
+      [EnumMember]
+      PostArea = 13,
    }
 }

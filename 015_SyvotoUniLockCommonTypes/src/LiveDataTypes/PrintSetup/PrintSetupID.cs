@@ -14,7 +14,20 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         [EnumMember]
         All,
         [EnumMember]
-        Specific
+        Specific,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        AllItems = 3,
+        [EnumMember]
+        SelectItem = 4,
+        [EnumMember]
+        Selected = 5,
+        [EnumMember]
+        SelectedItem = 6,
+        [EnumMember]
+        ShowAll = 7,
+        [EnumMember]
+        ShowSelected = 8,
     }
 
     [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
@@ -29,7 +42,16 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         [EnumMember]
         FilterOnGroup,
         [EnumMember]
-        FilterOnControlpoint
+        FilterOnControlpoint,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        PrintSetupFilterModePersonAll = 5,
+        [EnumMember]
+        PrintSetupFilterModePersonSelected = 6,
+        [EnumMember]
+        PrintSetupFilterModePersonWithDoor = 7,
+        [EnumMember]
+        PrintSetupFilterModePersonWithGroup = 8,
     }
 
     [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
@@ -40,7 +62,12 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         [EnumMember]
         Short,
         [EnumMember]
-        Long
+        Long,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        PrintSetupFormLong = 3,
+        [EnumMember]
+        PrintSetupFormShort = 4,
     }
 
     /// <summary>

@@ -4,7 +4,9 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
     {
         Exclude,
 
-        IncludeSearchName
+        IncludeSearchName,
+        // Values that callers use and the list above lacks.
+        Controlpoint = 2,
     }
 
     public interface IExportDriverSetupSiaEventOriginator

@@ -52,6 +52,13 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.SaltoIntegration
         GeneralPurposeFieldB = 5,
         [EnumMember]
         GeneralPurposeFieldC = 6,        
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        GenericProperty1 = 7,
+        [EnumMember]
+        GenericProperty2 = 8,
+        [EnumMember]
+        GenericProperty3 = 9,
     }
     
     [DataContract(Namespace = Globals.XmlNamespace)]
@@ -72,6 +79,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.SaltoIntegration
         ShortTermKeyExpirationPeriod          = 1,
         [EnumMember]
         ShortTermKeyExpirationUnitOfPeriod    = 2,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Period = 3,
+        [EnumMember]
+        UnitOfPeriod = 4,
     }
     
     /// <summary>
@@ -100,6 +112,9 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.SaltoIntegration
         /// </summary>
         [EnumMember]
         Deactivated				  = 0x0001,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        KeyEditor = 2,
     }
 
     [DataContract(Namespace = Globals.XmlNamespace)]
