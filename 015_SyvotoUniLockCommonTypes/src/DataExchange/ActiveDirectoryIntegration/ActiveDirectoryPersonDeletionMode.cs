@@ -26,6 +26,13 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.ActiveDirectoryIntegration
         /// persons will not deleted or disabled, but removed from ad group sync
         /// </summary>
         [EnumMember]
-        Leave
+        Leave,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ClearMarkedAccessRightsFromUniLock = 4,
+        [EnumMember]
+        DoNotDeletePersons = 5,
+        [EnumMember]
+        RemoveMasterdatafields = 6,
     }
 }

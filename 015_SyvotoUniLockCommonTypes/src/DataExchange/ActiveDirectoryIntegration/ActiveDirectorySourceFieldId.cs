@@ -126,6 +126,27 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.ActiveDirectoryIntegration
         /// field containing the pin code
         /// </summary>
         [EnumMember]
-        FieldPinCode = 275
+        FieldPinCode = 275,
+        // Other spellings and values that callers use.
+        FourthKey = FieldFourthKeyData,
+        MasterDataField1 = Field1,
+        MasterDataField10 = Field10,
+        MasterDataField11 = Field11,
+        MasterDataField12 = Field12,
+        MasterDataField13 = Field13,
+        MasterDataField2 = Field2,
+        MasterDataField3 = Field3,
+        MasterDataField4 = Field4,
+        MasterDataField5 = Field5,
+        MasterDataField6 = Field6,
+        MasterDataField7 = Field7,
+        MasterDataField8 = Field8,
+        MasterDataField9 = Field9,
+        NormalKey = FieldNormalKeyData,
+        PersonPicture = FieldPicturePath,
+        PinCode = FieldPinCode,
+        SecondKey = FieldSecondKeyData,
+        ThirdKey = FieldThirdKeyData,
+        Validity = FieldValidityExpires,
     }
 }

@@ -32,6 +32,17 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.ActiveDirectoryIntegration
         /// uses the filter from the export driver setup
         /// </summary>
         [EnumMember]
-        ManuelFiltering = 4
+        ManuelFiltering = 4,
+        // Other spellings and values that callers use.
+        ByManuelFiltering = ManuelFiltering,
+        BySingleDataField = ByDataField,
+        MemberOfAdGroup = MembersOfAdGroup,
+        MinualFiltering = ManuelFiltering,
+        [EnumMember]
+        NoSync = 5,
+        SynchronizationByDataField = ByDataField,
+        SynchronizationFromDomainRoot = FromDomainRoot,
+        SynchronizationManuelFiltering = ManuelFiltering,
+        SynchronizationMemberOfAdGroup = MembersOfAdGroup,
     }
 }

@@ -20,6 +20,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.MicrosoftExchangeIntegration
         /// exchange online / microsoft 365
         /// </summary>
         [EnumMember]
-        Online
+        Online,
+        // Other spellings and values that callers use.
+        ExchangeOnline = Online,
+        [EnumMember]
+        None = 0,
+        OnPremises = Local,
     }
 }

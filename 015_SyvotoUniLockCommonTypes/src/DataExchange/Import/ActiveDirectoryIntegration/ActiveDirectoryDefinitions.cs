@@ -23,6 +23,13 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegra
         Delete = 2,
 
         [EnumMember]
-        Leave = 3
+        Leave = 3,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ClearMarkedAccessRightsFromUniLock = 4,
+        [EnumMember]
+        DoNotDeletePersons = 5,
+        [EnumMember]
+        RemoveMasterdatafields = 6,
     }
 }

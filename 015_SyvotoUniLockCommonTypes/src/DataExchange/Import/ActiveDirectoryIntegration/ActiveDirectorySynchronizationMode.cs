@@ -14,5 +14,16 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegra
       [EnumMember] ByDataField = 2,
       [EnumMember] MembersOfAdGroup = 3,
       [EnumMember] ManuelFiltering = 4,
+      // Other spellings and values that callers use.
+      ByManuelFiltering = ManuelFiltering,
+      BySingleDataField = ByDataField,
+      MemberOfAdGroup = MembersOfAdGroup,
+      MinualFiltering = ManuelFiltering,
+      [EnumMember]
+      NoSync = 5,
+      SynchronizationByDataField = ByDataField,
+      SynchronizationFromDomainRoot = FromDomainRoot,
+      SynchronizationManuelFiltering = ManuelFiltering,
+      SynchronizationMemberOfAdGroup = MembersOfAdGroup,
    }
 }

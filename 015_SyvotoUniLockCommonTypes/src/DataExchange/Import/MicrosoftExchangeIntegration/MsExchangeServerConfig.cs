@@ -16,5 +16,10 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.MicrosoftExchangeInteg
       /// The system is located on the online network.
       /// </summary>
       [EnumMember] Online = 2,
+      // Other spellings and values that callers use.
+      ExchangeOnline = Online,
+      [EnumMember]
+      None = 0,
+      OnPremises = Local,
    }
 }

@@ -21,6 +21,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.PronestorIntegration.Api
         Other = 4,
 
         [EnumMember]
-        Services = 5
+        Services = 5,
+        // Other spellings and values that callers use.
+        Room = Rooms,
     }
 }

@@ -10,6 +10,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.PronestorIntegration.A
       [EnumMember] Catering = 0,
       [EnumMember] Rooms = 1,
       [EnumMember] Other = 4,
-      [EnumMember] Services = 5
+      [EnumMember] Services = 5,
+      // Other spellings and values that callers use.
+      Room = Rooms,
    }
 }
