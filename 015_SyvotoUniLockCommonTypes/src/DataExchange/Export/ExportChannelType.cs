@@ -10,7 +10,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         {
             // Built from the enum values, so a new member becomes selectable automatically unless
             // it is removed here.
-            List<ExportChannelType> channelTypes = System.Enum.GetValues(typeof (ExportChannelType)).Cast<ExportChannelType>().ToList();
+            List<ExportChannelType> channelTypes = System.Enum.GetValues(typeof (ExportChannelType)).Cast<ExportChannelType>().Distinct().ToList();
             // Test is always excluded; None is dropped only for selectable lists.
             channelTypes.Remove(ExportChannelType.Test);
             if (selectable)

@@ -10,7 +10,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import
         /// </summary>
         public static IEnumerable<ImportChannelType> GetAll(bool selectable)
         {
-            var lst = System.Enum.GetValues(typeof(ImportChannelType)).Cast<ImportChannelType>().ToList();
+            var lst = System.Enum.GetValues(typeof(ImportChannelType)).Cast<ImportChannelType>().Distinct().ToList();
             lst.Remove(ImportChannelType.Test);
             if (selectable) lst.Remove(ImportChannelType.None);
             return lst;
