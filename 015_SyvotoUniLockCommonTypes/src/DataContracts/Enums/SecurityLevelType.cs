@@ -86,19 +86,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		CODELESS = 85,
 		[EnumMember]
-		CancelByIDLE = 86,
-		[EnumMember]
 		Closed = 87,
 		[EnumMember]
 		ClosedByGuard = 88,
 		[EnumMember]
 		Continuous = 89,
-		[EnumMember]
-		DisArmed = 90,
-		[EnumMember]
-		DisArmedOpenOnly = 91,
-		[EnumMember]
-		DoNotProcess = 92,
 		[EnumMember]
 		Emergency = 93,
 		[EnumMember]
@@ -112,23 +104,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		HCS_SERVICE_NOT_USED = 98,
 		[EnumMember]
-		LockAlarm = 99,
-		[EnumMember]
-		LockAlarmNoLockHomePosition = 100,
-		[EnumMember]
-		LockAlarmOpenOnly = 101,
-		[EnumMember]
 		NoEntry = 102,
-		[EnumMember]
-		NoLock = 103,
-		[EnumMember]
-		NoLockHomePosition = 104,
 		[EnumMember]
 		None = 105,
 		[EnumMember]
 		Normal = 106,
-		[EnumMember]
-		NotProcessed = 107,
 		[EnumMember]
 		OPEN = 108,
 		[EnumMember]
@@ -180,12 +160,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UL_LEVEL_EVENT_UNLOCK_CARD = 132,
 		[EnumMember]
-		UnLock = 133,
-		[EnumMember]
-		UnLockHomePosition = 134,
-		[EnumMember]
-		UnLockHomePositionOpenOnly = 135,
-		[EnumMember]
 		Undefined = 136,
 		[EnumMember]
 		UniLESScode1 = 137,
@@ -211,6 +185,34 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WarningPhase = 147,
 		[EnumMember]
 		WarningSequenceError = 148,
+		// The levels a timetable strip draws, in the order the strip reads them: from the lowest line
+		// (DoNotProcess) up to the highest (DisArmedOpenOnly), then CancelByIDLE above them all.
+		[EnumMember]
+		DoNotProcess = 149,
+		[EnumMember]
+		NotProcessed = 150,
+		[EnumMember]
+		NoLock = 151,
+		[EnumMember]
+		NoLockHomePosition = 152,
+		[EnumMember]
+		UnLock = 153,
+		[EnumMember]
+		UnLockHomePosition = 154,
+		[EnumMember]
+		UnLockHomePositionOpenOnly = 155,
+		[EnumMember]
+		LockAlarm = 156,
+		[EnumMember]
+		LockAlarmNoLockHomePosition = 157,
+		[EnumMember]
+		LockAlarmOpenOnly = 158,
+		[EnumMember]
+		DisArmed = 159,
+		[EnumMember]
+		DisArmedOpenOnly = 160,
+		[EnumMember]
+		CancelByIDLE = 161,
 	};
 
 
