@@ -9,7 +9,9 @@ namespace Syvoto.UniLock.AdgangsEditor.Loader.Step {
             Pending       = 0x0004,
             Success       = 0x0008,
             Warning       = 0x0010,
-            Failed        = 0x0020
+            Failed        = 0x0020,
+            // A step done and the loader going on to the next one.
+            NextStep      = Success
                                   
         } 
 
