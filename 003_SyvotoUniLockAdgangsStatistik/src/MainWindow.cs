@@ -46,7 +46,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
         private bool m_LandscapePrinting = false;
 
         private dbLicense m_License = null;
-        private CfgSoftware m_CfgSoftware = null;
+        private CfgSoftware m_CfgSoftware;
         private List<ProgramRight> m_Rights = null;
         private CfgInformation m_CfgInfo = null;
 
