@@ -10,6 +10,7 @@ namespace Syvoto.UniLock.Common.Types.FilesAndFolders
       FileOpenError=2,
       HexFileError=3,
       ChecksumError=4,
-      UnknownRecordType=5
+      UnknownRecordType=5,
+      Ok = NoError
    }
 }

@@ -7,6 +7,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
     {
         CV12,
         CV72,
-        CV17
+        CV17,
+        Readers
     }
 }

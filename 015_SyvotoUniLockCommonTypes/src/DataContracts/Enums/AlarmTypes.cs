@@ -22,5 +22,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [System.Runtime.Serialization.EnumMember]
         OperatorAlarm = 4, // Operator Alarm
+        None = NotAlarm,
     }
 }

@@ -28,6 +28,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         NoDomain = 5,
 
         [EnumMember]
-        Timeout = 6
+        Timeout = 6,
+        [EnumMember]
+        NOT_REGISTERED_APPLICATION_ERROR = 7,
+        [EnumMember]
+        NOT_REGISTERED_SERVER_ERROR = 8,
+        [EnumMember]
+        NOT_REGISTERED_SERVER_NOT_RESONSIBLE = 9,
+        NameRegistered = NoError,
+        NOT_REGISTERED_IN_PROGRESS = RegistrationOngoing,
+        NOT_REGISTERED_TIMEOUT = Timeout
     }
 }

@@ -17,5 +17,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         Guid = 2,
+        Oid = DatabaseOID,
+        TimetableOid = DatabaseOID,
+        SpecialDayCalendarOid = DatabaseOID,
+        SecurityLevelTimetableOid = DatabaseOID,
+        SecurityLevelSharedExceptionSetOid = DatabaseOID,
     }
 }

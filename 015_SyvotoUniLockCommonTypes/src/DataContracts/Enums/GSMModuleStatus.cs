@@ -55,6 +55,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// GSM module not responding to server at all
         /// </summary>
         [EnumMember]
-        Error_NoResponseFromModule = 7
+        Error_NoResponseFromModule = 7,
+        [EnumMember]
+        GsmRoaming = 8,
+        [EnumMember]
+        ConnectingToService = 9,
+        [EnumMember]
+        RestartInProgress = 10,
+        GsmOn = Initializing,
+        GsmNotRegistered = Connecting_GSMNet,
+        GsmRegistered = Connected_GSMNet,
+        ConnectedToService = Connected_Gateway,
+        PinCodeError = Error_PINCodeONSIMCard
     }
 }

@@ -29,6 +29,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         KeyNumberThree,
 
         [EnumMember]
-        KeyNumberFour
+        KeyNumberFour,
+        Number1 = Normal
     }
 }

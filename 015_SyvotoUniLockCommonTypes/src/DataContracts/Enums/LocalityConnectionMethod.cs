@@ -32,5 +32,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// </summary>
         [EnumMember]
         USB = 3,
+        IP = Ethernet,
     }
 }

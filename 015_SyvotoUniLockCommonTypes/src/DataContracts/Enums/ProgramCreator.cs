@@ -21,6 +21,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>
         ///     Indicating a program was created by an import
         /// </summary>
-        [EnumMember] Import = 2
+        [EnumMember] Import = 2,
+        ProgramCreatorNone = All
     }
 }

@@ -26,6 +26,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>
         ///     Indicating that the device updated successfully.
         /// </summary>
-        [EnumMember] DeviceUpdated
+        [EnumMember] DeviceUpdated,
+        DeviceUpgraded = DeviceUpdated,
+        DeviceNotUpgraded = DeviceUpdateFailed,
+        DeviceUpgradeNotRequired = DeviceUpToDate
     }
 }

@@ -26,6 +26,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>
         ///     Restore of a backup
         /// </summary>
-        [EnumMember] Restore
+        [EnumMember] Restore,
+        RestoreProgress = Restore
     }
 }

@@ -22,6 +22,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		FileNotFound = 5,
 		[EnumMember]
-		InstallingFirmware = 6
+		InstallingFirmware = 6,
+		[EnumMember]
+		SwUpdateIdle = 7,
+		[EnumMember]
+		GenericError = 8,
+		[EnumMember]
+		Failed = 9,
+		SwUpdateNone = NoUpdate,
+		SwUpdateInProgress = UpdateStarted,
+		UploadInProgress = UpdateStarted,
+		SwUpdateCheckingChecksum = TransferDone,
+		Completed = ImageValid
 	}
 }

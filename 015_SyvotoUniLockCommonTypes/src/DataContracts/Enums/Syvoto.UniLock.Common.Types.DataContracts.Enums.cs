@@ -65,6 +65,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] ControlPoint = 1,
 		[EnumMember] PC = 2,
 		[EnumMember] Operator = 3,
+		[EnumMember] System = 4,
 	}
 	#endregion
 	#region LogValueType
@@ -320,6 +321,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Windows,
 		[EnumMember]
 		WindowsCurrentUser,
+		Normal = Basic,
+		Password = Basic,
 	}
 	#endregion
 	#region OperatorGroupType

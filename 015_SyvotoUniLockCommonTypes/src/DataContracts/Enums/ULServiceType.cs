@@ -21,6 +21,18 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Ping = 8738,
 		[EnumMember]
-		Export = 8739
+		Export = 8739,
+		UlUser = Ping,
+		UlAdmin = Command,
+		UlLog = Event,
+		UlData = Data,
+		UlSystem = Admin,
+		POLLER_PING = Ping,
+		POLLER_CALLBACK = Event,
+		POLLER_DATA = Data,
+		Poller = Event,
+		cULPollerWCF = Event,
+		WS = Data,
+		ServiceWebServerName = WS
 	}
 }

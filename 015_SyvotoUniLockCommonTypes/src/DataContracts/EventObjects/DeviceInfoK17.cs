@@ -12,7 +12,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects {
     public class DeviceInfoK17 : DeviceInfoBase {
         public enum OperationModeK17{
             Operation = 0,
-            Bootmode = 1
+            Bootmode = 1,
+            BootMode = Bootmode
         }
 
         public OperationModeK17 OperationMode { get; private set; }

@@ -21,6 +21,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         Wrong = 3,
 
         [EnumMember]
-        Unavailable = 4
+        Unavailable = 4,
+        InvalidEncryptionKey = Wrong
     }
 }

@@ -32,6 +32,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         Ok = 1 << 8,
         [EnumMember]
-        Ring = 1 << 9
+        Ring = 1 << 9,
+        [EnumMember]
+        Data = 1 << 10,
+        OK = Ok,
+        NoDialTone = NoDialtone
     }
 }
