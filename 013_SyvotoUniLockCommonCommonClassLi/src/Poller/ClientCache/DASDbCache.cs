@@ -10,7 +10,6 @@ using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.DataContracts.UIObjects.PollerDoorList;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
