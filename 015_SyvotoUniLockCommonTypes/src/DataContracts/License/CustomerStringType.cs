@@ -9,6 +9,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.License
         CustomerName = 1,
         Address = 2,
         ZipAndCity = 3,
-        Phone = 4
+        Phone = 4,
+        UniLock = LicenseName
     }
 }
