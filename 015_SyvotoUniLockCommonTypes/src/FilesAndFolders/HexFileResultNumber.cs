@@ -11,6 +11,7 @@ namespace Syvoto.UniLock.Common.Types.FilesAndFolders
       HexFileError=3,
       ChecksumError=4,
       UnknownRecordType=5,
-      Ok = NoError
+      Ok = NoError,
+      // Values that callers use and the list above lacks.
    }
 }

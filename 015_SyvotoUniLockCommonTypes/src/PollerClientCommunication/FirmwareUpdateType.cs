@@ -8,6 +8,9 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         CV12,
         CV72,
         CV17,
-        Readers
+        // Values that callers use and the list above lacks.
+        All = 3,
+        PicCV72 = 4,
+        Readers = 5,
     }
 }

@@ -22,5 +22,23 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         SpecialDayCalendarOid = DatabaseOID,
         SecurityLevelTimetableOid = DatabaseOID,
         SecurityLevelSharedExceptionSetOid = DatabaseOID,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        D0_Oid = 3,
+        [EnumMember]
+        IdOrName = 4,
+        NONE = None,
+        [EnumMember]
+        None = 6,
+        [EnumMember]
+        OID = 7,
+        [EnumMember]
+        UL_GUID = 13,
+        [EnumMember]
+        UL_NAME = 14,
+        [EnumMember]
+        oid = 15,
+        [EnumMember]
+        unique_name = 16,
     }
 }

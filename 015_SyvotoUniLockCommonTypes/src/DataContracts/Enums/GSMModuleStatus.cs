@@ -56,16 +56,26 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// </summary>
         [EnumMember]
         Error_NoResponseFromModule = 7,
+        // Values that callers use and the list above lacks.
         [EnumMember]
-        GsmRoaming = 8,
+        ConnectedToService = 8,
         [EnumMember]
         ConnectingToService = 9,
         [EnumMember]
-        RestartInProgress = 10,
-        GsmOn = Initializing,
-        GsmNotRegistered = Connecting_GSMNet,
-        GsmRegistered = Connected_GSMNet,
-        ConnectedToService = Connected_Gateway,
-        PinCodeError = Error_PINCodeONSIMCard
+        Error_MissingSIMCard = 10,
+        [EnumMember]
+        Error_SIMCardHasPINCode = 11,
+        [EnumMember]
+        GsmNotRegistered = 12,
+        [EnumMember]
+        GsmOn = 13,
+        [EnumMember]
+        GsmRegistered = 14,
+        [EnumMember]
+        GsmRoaming = 15,
+        [EnumMember]
+        PinCodeError = 16,
+        [EnumMember]
+        RestartInProgress = 17,
     }
 }

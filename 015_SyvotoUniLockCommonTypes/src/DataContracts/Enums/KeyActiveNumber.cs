@@ -30,6 +30,27 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         KeyNumberFour,
-        Number1 = Normal
+        Number1 = Normal,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ActiveKey1 = 5,
+        [EnumMember]
+        All = 6,
+        [EnumMember]
+        Backup = 7,
+        [EnumMember]
+        Empty = 8,
+        [EnumMember]
+        Key1 = 9,
+        [EnumMember]
+        NoKey = 10,
+        [EnumMember]
+        Number2 = 12,
+        [EnumMember]
+        Number3 = 13,
+        [EnumMember]
+        Number4 = 14,
+        [EnumMember]
+        SecondKeyActive = 15,
     }
 }

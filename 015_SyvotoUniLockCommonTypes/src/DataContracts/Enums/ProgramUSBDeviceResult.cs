@@ -29,6 +29,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember] DeviceUpdated,
         DeviceUpgraded = DeviceUpdated,
         DeviceNotUpgraded = DeviceUpdateFailed,
-        DeviceUpgradeNotRequired = DeviceUpToDate
+        DeviceUpgradeNotRequired = DeviceUpToDate,
+        // Values that callers use and the list above lacks.
     }
 }

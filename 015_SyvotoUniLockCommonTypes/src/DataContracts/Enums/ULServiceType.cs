@@ -33,6 +33,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Poller = Event,
 		cULPollerWCF = Event,
 		WS = Data,
-		ServiceWebServerName = WS
+		ServiceWebServerName = WS,
+		// Values that callers use and the list above lacks.
+		[EnumMember]
+		Editor = 8740,
+		[EnumMember]
+		ULDatabase = 8746,
+		[EnumMember]
+		ULServiceEventChannel = 8747,
 	}
 }

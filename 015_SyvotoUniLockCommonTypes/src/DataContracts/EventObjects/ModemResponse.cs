@@ -36,6 +36,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         Data = 1 << 10,
         OK = Ok,
-        NoDialTone = NoDialtone
+        NoDialTone = NoDialtone,
+        // Other spellings that callers use for the members above.
+        // Values that callers use and the list above lacks.
     }
 }

@@ -10,6 +10,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.License
         Address = 2,
         ZipAndCity = 3,
         Phone = 4,
-        UniLock = LicenseName
+        UniLock = LicenseName,
+        // Values that callers use and the list above lacks.
+        City = 5,
+        Comment = 6,
+        Customer = 7,
+        CustomerNr = 8,
+        DisplayName = 9,
+        IndividualName = 10,
+        LicenseKey = 11,
+        Name = 12,
+        OrderPlace = 13,
+        Zip = 15,
     }
 }
