@@ -22,6 +22,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [System.Runtime.Serialization.EnumMember]
         OperatorAlarm = 4, // Operator Alarm
+        None = NotAlarm,
         // Values that callers use and the list above lacks.
         Alarm = 5,
         AlarmTypeNone = 6,
@@ -33,7 +34,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         NONE = None,
         New = 13,
         NoPlayBackOvertime = 14,
-        None = 15,
         Normal = 16,
         ServeLight = 17,
         Severe = 18,

@@ -17,6 +17,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         Guid = 2,
+        Oid = DatabaseOID,
+        TimetableOid = DatabaseOID,
+        SpecialDayCalendarOid = DatabaseOID,
+        SecurityLevelTimetableOid = DatabaseOID,
+        SecurityLevelSharedExceptionSetOid = DatabaseOID,
         // Values that callers use and the list above lacks.
         [EnumMember]
         D0_Oid = 3,
@@ -27,16 +32,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         None = 6,
         [EnumMember]
         OID = 7,
-        [EnumMember]
-        Oid = 8,
-        [EnumMember]
-        SecurityLevelSharedExceptionSetOid = 9,
-        [EnumMember]
-        SecurityLevelTimetableOid = 10,
-        [EnumMember]
-        SpecialDayCalendarOid = 11,
-        [EnumMember]
-        TimetableOid = 12,
         [EnumMember]
         UL_GUID = 13,
         [EnumMember]

@@ -30,6 +30,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         KeyNumberFour,
+        Number1 = Normal,
         // Values that callers use and the list above lacks.
         [EnumMember]
         ActiveKey1 = 5,
@@ -43,8 +44,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Key1 = 9,
         [EnumMember]
         NoKey = 10,
-        [EnumMember]
-        Number1 = 11,
         [EnumMember]
         Number2 = 12,
         [EnumMember]

@@ -22,6 +22,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ///     Indicating a program was created by an import
         /// </summary>
         [EnumMember] Import = 2,
+        ProgramCreatorNone = All,
         // Other spellings that callers use for the members above.
         all = All,
         // Values that callers use and the list above lacks.
@@ -45,8 +46,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Online = 11,
         [EnumMember]
         PersonsEditor = 12,
-        [EnumMember]
-        ProgramCreatorNone = 13,
         [EnumMember]
         System = 14,
         [EnumMember]

@@ -27,12 +27,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ///     Indicating that the device updated successfully.
         /// </summary>
         [EnumMember] DeviceUpdated,
+        DeviceUpgraded = DeviceUpdated,
+        DeviceNotUpgraded = DeviceUpdateFailed,
+        DeviceUpgradeNotRequired = DeviceUpToDate,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        DeviceNotUpgraded = 4,
-        [EnumMember]
-        DeviceUpgradeNotRequired = 5,
-        [EnumMember]
-        DeviceUpgraded = 6,
     }
 }

@@ -27,11 +27,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ///     Restore of a backup
         /// </summary>
         [EnumMember] Restore,
+        RestoreProgress = Restore,
         // Values that callers use and the list above lacks.
         [EnumMember]
         Modifying = 4,
-        [EnumMember]
-        RestoreProgress = 5,
         [EnumMember]
         VerifyProgress = 6,
     }

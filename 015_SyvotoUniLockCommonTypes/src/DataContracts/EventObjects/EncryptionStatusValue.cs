@@ -22,6 +22,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
 
         [EnumMember]
         Unavailable = 4,
+        InvalidEncryptionKey = Wrong,
         // Values that callers use and the list above lacks.
         [EnumMember]
         AccessCodeDemo = 5,

@@ -33,11 +33,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         Ok = 1 << 8,
         [EnumMember]
         Ring = 1 << 9,
-        // Other spellings that callers use for the members above.
-        NoDialTone = NoDialtone,
-        OK = Ok,
-        // Values that callers use and the list above lacks.
         [EnumMember]
-        Data = 1024,
+        Data = 1 << 10,
+        OK = Ok,
+        NoDialTone = NoDialtone,
+        // Other spellings that callers use for the members above.
+        // Values that callers use and the list above lacks.
     }
 }

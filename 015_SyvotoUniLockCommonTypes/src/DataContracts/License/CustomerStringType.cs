@@ -10,6 +10,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.License
         Address = 2,
         ZipAndCity = 3,
         Phone = 4,
+        UniLock = LicenseName,
         // Values that callers use and the list above lacks.
         City = 5,
         Comment = 6,
@@ -20,7 +21,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.License
         LicenseKey = 11,
         Name = 12,
         OrderPlace = 13,
-        UniLock = 14,
         Zip = 15,
     }
 }
