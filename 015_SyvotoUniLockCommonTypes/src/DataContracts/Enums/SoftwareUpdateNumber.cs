@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		FileNotFound = 5,
 		[EnumMember]
 		InstallingFirmware = 6,
-		// Values that callers use and the list above lacks.
+		// Values that callers use and the list above lacks; the device status bytes 1-3 (see KLVBase) keep their numbers.
 		[EnumMember]
 		CodeImageIsValid = 7,
 		[EnumMember]
@@ -37,13 +37,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OK = 12,
 		[EnumMember]
-		SwUpdateCheckingChecksum = 13,
+		SwUpdateCheckingChecksum = TransferDone,
 		[EnumMember]
 		SwUpdateIdle = 14,
 		[EnumMember]
-		SwUpdateInProgress = 15,
+		SwUpdateInProgress = UpdateStarted,
 		[EnumMember]
-		SwUpdateNone = 16,
+		SwUpdateNone = NoUpdate,
 		[EnumMember]
 		TransferComplete = 17,
 		[EnumMember]
