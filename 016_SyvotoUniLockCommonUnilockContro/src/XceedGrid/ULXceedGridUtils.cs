@@ -213,7 +213,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         /// Gives the named column whatever display width the other visible columns leave free; does
         /// nothing if the list or column is missing.
         /// </summary>
-        public static void SetColumnDefaultWidth(ColumnList xcColumnList, int displayWidth, string fieldName, EventHandler widthChangedEventHandler = null)
+        public static void SetColumnDefaultWidth(this ColumnList xcColumnList, int displayWidth, string fieldName, EventHandler widthChangedEventHandler = null)
         {
             IList<Column> columns;
             Column column;
