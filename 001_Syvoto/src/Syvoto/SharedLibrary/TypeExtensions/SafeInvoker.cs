@@ -35,5 +35,34 @@ namespace Syvoto.SharedLibrary.TypeExtensions
 
             control.Invoke(method);
         }
+
+        /// <summary>
+        /// Runs a delegate with the given arguments the same way.
+        /// </summary>
+        public static void Call(Delegate method, Control control, params object[] args)
+        {
+            if (method == null)
+            {
+                return;
+            }
+
+            if (control == null || !control.InvokeRequired)
+            {
+                if (control != null && control.IsDisposed)
+                {
+                    return;
+                }
+
+                method.DynamicInvoke(args);
+                return;
+            }
+
+            if (control.IsDisposed || control.Disposing || !control.IsHandleCreated)
+            {
+                return;
+            }
+
+            control.Invoke(method, args);
+        }
     }
 }
