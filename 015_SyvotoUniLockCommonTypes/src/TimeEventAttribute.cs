@@ -20,5 +20,6 @@ namespace Syvoto.UniLock.Common.Types
     MouseOver = 128,
     New = 256,
     Other = 512,
+    AutomaticStartDay = 1024,
   }
 }

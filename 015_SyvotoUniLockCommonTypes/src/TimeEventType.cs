@@ -26,5 +26,9 @@ namespace Syvoto.UniLock.Common.Types
     Time = 15,
     TimeBackground = 16,
     TimeTableControl = 17,
+    SecurityLevelTable = 18,
+    SecurityLevelTableInsert = 19,
+    SecurityLevelTableRelated = 20,
+    TimetableException = 21,
   }
 }

@@ -22,7 +22,7 @@ namespace Syvoto.UniLock.Common.Types.DbTypes
         {
             /// <summary>
             /// The names and numbers cross service boundaries and are stored with results, so don't
-            /// renumber or rename members. Values 0-35 are general results, and SMO-related codes
+            /// renumber or rename members. Values 0-39 are general results, and SMO-related codes
             /// start at 10000.
             /// </summary>
             [EnumMember] Success = 0,
@@ -66,6 +66,10 @@ namespace Syvoto.UniLock.Common.Types.DbTypes
             [EnumMember] AttachDatabaseFailedReadOnly = 33,
             [EnumMember] Verify = 34,
             [EnumMember] VerifyFailed = 35,
+            [EnumMember] UnknownException = 36,
+            [EnumMember] UnkSqlServerException = 37,
+            [EnumMember] CannotCreateDatabaseCopyWork = 38,
+            [EnumMember] CannotCreateDatabaseDetachWork = 39,
 
             /* SMO */
             [EnumMember] SmoException = 10000,
@@ -94,6 +98,13 @@ namespace Syvoto.UniLock.Common.Types.DbTypes
             [EnumMember] SmoWrongPropertyValue = 10023,
             // Other spellings that callers use for the members above.
             OK = Success,
+            Ok = Success,
+            GeneralError = Error,
+            Argument = ArgumentCountMismatch,
+            InvalidArguments = ArgumentCountMismatch,
+            MissingArgument = ArgumentCountMismatch,
+            Target = UnknownAdminTask,
+            FileUnauthorizedAccess = UnauthorizedFolderAccess,
         }
 
         /// <summary>
