@@ -64,5 +64,13 @@ namespace Syvoto.SharedLibrary.TypeExtensions
 
             control.Invoke(method, args);
         }
+
+        /// <summary>
+        /// Runs the method on the control's own thread, as Call does.
+        /// </summary>
+        public static void SafeInvoke(this Control control, Action method)
+        {
+            Call(method, control);
+        }
     }
 }
