@@ -13,8 +13,26 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.EventForms
         /// <summary>
         /// A null item yields an empty list rather than an exception.
         /// </summary>
-        public static List<CalendarPeriodType> GetCalendarPeriods(ComboBoxItemOid day) {
+        public static List<CalendarPeriodType> GetCalendarPeriods(this ComboBoxItemOid day) {
             return day != null ? GetCalendarPeriods(day.Data) : new List<CalendarPeriodType>();
+        }
+
+        /// <summary>
+        /// The single periods a choice stands for: everyday gives Monday to Sunday, weekday Monday
+        /// to Friday, all days every weekday and special day; any other value is that one period.
+        /// </summary>
+        public static List<CalendarPeriodType> GetCalendarPeriods(long calendarPeriod) {
+            var periods = new List<CalendarPeriodType>();
+            if (calendarPeriod == CALENDER_PERIOD_TYPE_WEEKDAY) {
+                for (var day = CalendarPeriodType.Monday; day <= CalendarPeriodType.Friday; day++) periods.Add(day);
+            } else if (calendarPeriod == CALENDER_PERIOD_TYPE_EVERYDAY) {
+                for (var day = CalendarPeriodType.Monday; day <= CalendarPeriodType.Sunday; day++) periods.Add(day);
+            } else if (calendarPeriod == CALENDER_PERIOD_TYPE_ALLDAY) {
+                for (var day = CalendarPeriodType.Monday; day <= CalendarPeriodType.SpecialDayF; day++) periods.Add(day);
+            } else {
+                periods.Add((CalendarPeriodType) calendarPeriod);
+            }
+            return periods;
         }
 
         /// <summary>
@@ -27,7 +45,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.EventForms
                     calendarPeriod == CALENDER_PERIOD_TYPE_ALLDAY);
         }
 
-        public static bool IsMultipleCalendarPeriod(ComboBoxItemOid day) {
+        public static bool IsMultipleCalendarPeriod(this ComboBoxItemOid day) {
             return (day != null && IsMultipleCalendarPeriod(day.Data));
         }
 
@@ -44,7 +62,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.EventForms
                     calendarPeriod == (uint) CalendarPeriodType.SpecialDayEventGroup06);
         }
 
-        public static bool IsSpecialCalendarPeriod(ComboBoxItemOid day) {
+        public static bool IsSpecialCalendarPeriod(this ComboBoxItemOid day) {
             return (day != null && IsSpecialCalendarPeriod(day.Data));
         }
     }

@@ -18,7 +18,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.EventForms
     public class ULEventContainer<T>
     {
         private readonly byte m_Capacity;
-        private readonly SortedDictionary<ULEventKey, KeyValuePair<object, T>> m_Events;
+        private readonly SortedList<ULEventKey, KeyValuePair<object, T>> m_Events;
         private readonly BindingSource m_BindingSource;
         private readonly List<ComboBoxItemOid> m_CalendarPeriods;
         private readonly List<ComboBoxItemOid> m_SecurityLevels;
@@ -29,7 +29,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.EventForms
         /// </summary>
         public ULEventContainer(List<SpecialDayCalendarPeriodType> periodTypes, List<T> events, byte capacity)
         {
-            m_Events = new SortedDictionary<ULEventKey, KeyValuePair<object, T>>();
+            m_Events = new SortedList<ULEventKey, KeyValuePair<object, T>>();
             m_BindingSource = new BindingSource
             {
                 DataSource = new BindingList<object>()
