@@ -33,5 +33,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         USB = 3,
         IP = Ethernet,
+        Local = RS232,
+        LocalUSB = USB,
     }
 }
