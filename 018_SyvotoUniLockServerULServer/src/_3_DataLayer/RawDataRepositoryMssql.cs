@@ -12,6 +12,7 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.ConnectionProvider;
 using Syvoto.SharedLibrary.Diagnostics;
 

@@ -1,13 +1,11 @@
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 using Syvoto.UniLock.Common.Types.CommFoundation;
 using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Host.Authentication;
-using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data;
 using Syvoto.SharedLibrary.Tracing;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Unity;
-using Unity.Wcf;
 
 namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Host
 {

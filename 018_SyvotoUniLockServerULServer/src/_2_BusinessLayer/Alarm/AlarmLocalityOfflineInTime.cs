@@ -6,7 +6,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogEntryFactory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Alarm

@@ -13,7 +13,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring
     using DataManipulation.Cache.Base;
     using DataManipulation.Operation;
     using Model;
-    using Model.LogAreaActions;
+    using static Model.LogAreaActions;
     using SharedLibrary.TypeExtensions;
     using SharedLibrary.Tracing;
     using WorkItems;
@@ -119,7 +119,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring
         /// <returns>
         /// The identifiers of the person overview and of the outside area.
         /// </returns>
-        public (ObjectIdentifiers Person, ObjectIdentifiers Outside) GetStaticAreas()
+        public ValueTuple<ObjectIdentifiers, ObjectIdentifiers> GetStaticAreas()
         {
             // These values are read from whatever model is current and do not check
             // ModelLoadComplete, unlike the query methods below.

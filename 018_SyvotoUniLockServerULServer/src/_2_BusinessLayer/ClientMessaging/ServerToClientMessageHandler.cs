@@ -19,8 +19,6 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.CommunicationHandler;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.Database;
-using Syvoto.UniLock.Common.Types.SqlServer;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Contents;
 using Syvoto.UniLock.Common.Types.LogFile.Setup;

@@ -17,8 +17,7 @@ using Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
-using Syvoto.UniLock.Common.Types.DataContracts.LogEvent;
-using Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
+using static Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup

@@ -7,7 +7,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Exceptions
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
-    using LimitsMiddleware.Properties;
 
     /// <summary>
     /// Builds sorted, merged exception periods from special-day calendar entries.

@@ -1,10 +1,8 @@
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
-using Syvoto.UniLock.Server.ULServer._0_ServerController.Common;
 using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Admin;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Applicaiton;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AsyncTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.FileHandling;
@@ -12,7 +10,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogFile;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Integration.MsSql.Table;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Triggers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;

@@ -1,5 +1,3 @@
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ClientCommunication;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Integration.MsSql.Table;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 

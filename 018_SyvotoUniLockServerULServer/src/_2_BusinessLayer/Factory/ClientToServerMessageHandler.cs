@@ -16,13 +16,9 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection.LiveData;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Integration.MsSql.Table;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Integration.MsSql.Table.Service;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Integration.MsSql.Table.Service.HandleMessage;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threads;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Exchange.WebServices.Data;
 using Unity;
 using Syvoto.SharedLibrary.Crypto;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.Callbacks.System;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
@@ -30,8 +28,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Prones
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.WinkasIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Server;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Commands = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands;
 

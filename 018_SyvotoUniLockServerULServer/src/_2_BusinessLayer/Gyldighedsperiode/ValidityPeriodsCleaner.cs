@@ -5,7 +5,6 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 // ReSharper disable RedundantUsingDirective
-using Syvoto.UniLock.Common.Types.SyvotoTracing;
 // ReSharper restore RedundantUsingDirective
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Gyldighedsperiode

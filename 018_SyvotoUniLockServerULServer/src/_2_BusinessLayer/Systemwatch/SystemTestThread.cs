@@ -10,7 +10,6 @@ using Syvoto.UniLock.Common.Types.WatchDog;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch.Impl;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 

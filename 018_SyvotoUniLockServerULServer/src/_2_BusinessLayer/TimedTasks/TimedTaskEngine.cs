@@ -5,7 +5,6 @@ using System.Threading;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Threading;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.SharedLibrary.Tracing.SyvotoTraceExtensions.Managed;
 using Syvoto.UniLock.Common.Types.TimedTasks;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.HashCodeCalculation;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.SharedLibrary.Tracing.SyvotoTraceExtensions.Managed;
 using Syvoto.UniLock.Common.Types.TimedTasks;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks

@@ -1,13 +1,10 @@
 using System.Data.Common;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DBUtilityTypes;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.ConnectionProvider;
-using Syvoto.UniLock.Common.Types.Helpers.SQLResults;
 using Syvoto.SharedLibrary.Interfaces;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types;
-using Unity.Attributes;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
 {

@@ -10,7 +10,6 @@ using Syvoto.UniLock.Common.Interfaces;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
 using Syvoto.UniLock.Common.Types.Imaging;
-using Syvoto.UniLock.Common.Types.Logs;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.Picture
 {

@@ -23,7 +23,6 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Command
 	using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 	using Syvoto.UniLock.Common.Types.DbTypes;
 	using Syvoto.UniLock.Server.ULServer._0_ServerController;
-	using Syvoto.UniLock.Server.ULServer._0_ServerController.Interface;
 	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
 	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;

@@ -22,7 +22,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.License;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event.Messaging;
 
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.License;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Sessions;
 
 using Syvoto.SharedLibrary.Diagnostics;

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.Helpers;
-using Syvoto.UniLock.Common.CommonClassLib.SecuritySystem;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Others;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.Model;
 

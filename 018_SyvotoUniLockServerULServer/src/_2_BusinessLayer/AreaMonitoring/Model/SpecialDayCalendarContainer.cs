@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Syvoto.SharedLibrary.Collections;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.Others;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.Model
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
-using Syvoto.UniLock.Common.Types.DataContracts.AreaMoniotoring;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
-using Syvoto.UniLock.Common.Types.DataContracts.AreaMoniotoring;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.Model;

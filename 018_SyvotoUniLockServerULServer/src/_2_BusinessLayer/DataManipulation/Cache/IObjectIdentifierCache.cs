@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Common.Types.Exceptions;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
-using Syvoto.UniLock.Server.ULServer.AppUtil.Persistence;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
 {

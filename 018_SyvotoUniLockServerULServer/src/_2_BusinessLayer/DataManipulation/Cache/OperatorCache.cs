@@ -1,9 +1,6 @@
 using System;
 using System.Runtime.Caching;
-using Syvoto.SharedLibrary.LogPoint;
-using Syvoto.SharedLibrary.Print;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Diagnostics;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache.Base;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Syvoto.General.Management.Diagnostics;
-using Syvoto.SharedLibrary.LogPoint;
-using Syvoto.SharedLibrary.Print;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Diagnostics;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
 {

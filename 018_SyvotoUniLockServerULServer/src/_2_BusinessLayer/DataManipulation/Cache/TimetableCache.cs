@@ -3,7 +3,6 @@ using System.Runtime.Caching;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache.Base;
-using Syvoto.UniLock.Server.ULServer._3_DataAccessLayer.Interfaces;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache;
 

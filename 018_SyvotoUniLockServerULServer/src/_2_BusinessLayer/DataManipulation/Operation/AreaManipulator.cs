@@ -12,10 +12,8 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.DataLayerWrappers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

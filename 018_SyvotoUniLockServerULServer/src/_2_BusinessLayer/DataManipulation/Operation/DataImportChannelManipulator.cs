@@ -6,10 +6,8 @@ using System.Text.RegularExpressions;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.UniLock.Common.CommonClassLib.CheckInfo;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
-using Syvoto.UniLock.Common.CommonClassLib.Validation;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
@@ -24,7 +22,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exception
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.DataExchange;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange;
-using Syvoto.UniLock.Common.UnilockCommonResources.Dictionary;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

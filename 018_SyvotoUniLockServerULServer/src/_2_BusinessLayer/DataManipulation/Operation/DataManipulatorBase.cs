@@ -4,7 +4,6 @@ using Syvoto.UniLock.Common.PollerCommunication.Communication.LogEntryFactory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation.Wrappers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogEntryFactory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engine;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.PollerMessages;

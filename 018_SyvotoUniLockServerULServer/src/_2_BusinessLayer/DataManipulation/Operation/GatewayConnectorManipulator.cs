@@ -12,7 +12,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exception
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.GatewayConnectors;
-using Syvoto.UniLock.Server.ULServer._4_DataAccessLayer.UnitOfWork;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Syvoto.SharedLibrary.Diagnostics;

@@ -8,7 +8,6 @@ using Syvoto.SharedLibrary.Crypto.SecurityGenerator;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
-using Syvoto.UniLock.Common.CommonClassLib.FactoriesHelper;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.Types;
@@ -17,7 +16,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Gateways;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

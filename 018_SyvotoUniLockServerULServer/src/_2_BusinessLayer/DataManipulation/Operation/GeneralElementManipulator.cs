@@ -9,7 +9,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache.Bas
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.GeneralElement;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.UnilockCommonResources._7_Naming;
 using System;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

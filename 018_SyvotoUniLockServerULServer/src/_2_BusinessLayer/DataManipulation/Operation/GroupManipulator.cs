@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Transactions;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.SharedLibrary.Extensions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Interfaces;
@@ -16,12 +15,10 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Group;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
-using PersistFactories = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo.Factory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

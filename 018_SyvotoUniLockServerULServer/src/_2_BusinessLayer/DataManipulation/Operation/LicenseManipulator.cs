@@ -19,7 +19,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.License;
-using Syvoto.UniLock.Server.ULServer.DataManipulation.Manipulators.DataManipulation;
 using static Syvoto.UniLock.Common.Types.DataContracts.SystemStatus.SystemStatusInfo;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

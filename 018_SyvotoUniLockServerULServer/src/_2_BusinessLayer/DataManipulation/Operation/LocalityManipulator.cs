@@ -18,12 +18,10 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataPersistence.Repository.Api;
 
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 
-using TransactionScopeFactory = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions.TransactionScopeFactory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

@@ -15,7 +15,6 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
-using TransactionScopeFactory = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions.TransactionScopeFactory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

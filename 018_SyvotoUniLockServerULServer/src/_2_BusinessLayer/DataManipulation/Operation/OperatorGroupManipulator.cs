@@ -10,16 +10,12 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Common.Types.DataContracts.Structs.ListOfKeyValuePairsItems;
 
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.CommonClassLib.Db.TransactionScopes;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
-using Syvoto.UniLock.Common.CommonClassLib.SystemLogNumbers.Db;
-using Syvoto.UniLock.Common.CommonClassLib.SystemLogNumbers.PollingLogDataHandling;
-using Syvoto.UniLock.Common.Interfaces.DataManipulation;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache;
@@ -27,8 +23,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exception
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Serialization.ConditionalSerialization;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorGroup;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

@@ -1,5 +1,4 @@
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation.ProgramSetup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

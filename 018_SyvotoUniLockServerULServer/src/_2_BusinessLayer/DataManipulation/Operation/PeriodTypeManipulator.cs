@@ -10,7 +10,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exception
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._4_Core;
 using Syvoto.SharedLibrary.Tracing;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

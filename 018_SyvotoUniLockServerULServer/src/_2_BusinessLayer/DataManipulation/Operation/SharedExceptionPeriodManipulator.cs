@@ -11,12 +11,10 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Arc.Engine;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

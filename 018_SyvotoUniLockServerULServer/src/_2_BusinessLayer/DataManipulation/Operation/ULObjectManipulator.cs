@@ -12,7 +12,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Common.Types.DataContracts.Validations;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
@@ -22,8 +21,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache.Bas
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement.DataManipulation;
 using Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Diagnostics;

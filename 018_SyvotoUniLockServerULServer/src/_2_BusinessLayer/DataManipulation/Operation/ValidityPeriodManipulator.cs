@@ -7,7 +7,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
     using SharedLibrary.Tracing;
 
     using Common.CommonClassLib.DataManipulation;
-    using Common.CommonClassLib.ValidityPeriods;
     using Common.Types.DataContracts.DAO;
     using Common.Types.DataContracts.Enums;
 

@@ -20,7 +20,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
     using Exceptions;
     using Factory;
 
-    using PersistFactories = Exceptions.PersistFactories;
 
     public class VideoServerManipulator
         : DataManipulatorBase,

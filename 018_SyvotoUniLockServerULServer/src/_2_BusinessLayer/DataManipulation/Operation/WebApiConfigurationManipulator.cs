@@ -98,7 +98,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         /// On any failure the setup in the returned tuple is null, so check the result before using
         /// it.
         /// </summary>
-        public (UniLockDBResult persistenceResult, WebApiSetup webApiSetup) Load(dbSessionInfo sessionInfo)
+        public (UniLockDBResult result, WebApiSetup webApiSetup) Load(dbSessionInfo sessionInfo)
         {
             // This stays null if the rights check or the load fails.
             WebApiSetup webApiSetup = default;

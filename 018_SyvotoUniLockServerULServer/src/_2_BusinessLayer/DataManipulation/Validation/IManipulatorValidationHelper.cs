@@ -22,7 +22,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Valid
         /// <param name="requiredLevel">The required level of the right the operator should have</param>
         void VerifySufficientRights(dbSessionInfo sessionInfo, UniLockObjectType parentRightsType, UniLockObjectType specificRightsType, AccessRight requiredLevel = AccessRight.Edit);
         /// <summary> Returns the operator information if there is any, based on which function is running </summary>
-        (DomOperator theOperator, DomOperatorGroup theOperatorGroup) GetSessionOperatorInfo(dbSessionInfo sessionInfo);
+        (DomOperator @operator, DomOperatorGroup operatorGroup) GetSessionOperatorInfo(dbSessionInfo sessionInfo);
         /// <summary>
         /// Overloads taking an oid and taking a Guid load the same kind of object, so either key
         /// can be used.

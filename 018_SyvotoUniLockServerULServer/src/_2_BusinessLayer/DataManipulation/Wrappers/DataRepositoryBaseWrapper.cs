@@ -2,7 +2,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Wrapp
 {
     using Syvoto.SharedLibrary.Sql;
     using Syvoto.UniLock.Common.CommonClassLib;
-    using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaInfo;
     using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
@@ -11,7 +10,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Wrapp
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
     using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
-    using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Tables;
 
     /// <summary>
     /// Base for the repository wrappers. It holds the data layer, the system status and the

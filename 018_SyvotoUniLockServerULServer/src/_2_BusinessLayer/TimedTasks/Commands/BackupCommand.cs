@@ -10,7 +10,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;
-using Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
+using static Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
 using Syvoto.UniLock.Common.Types.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Timing;

@@ -5,7 +5,6 @@ using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
-using Syvoto.UniLock.Common.Types.DataMessage;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import;

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
-using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Validators;
-using Syvoto.UniLock.Common.Interfaces.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
@@ -11,7 +9,6 @@ using Syvoto.UniLock.Common.Types.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.CalendarIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Timing;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Folders;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
 

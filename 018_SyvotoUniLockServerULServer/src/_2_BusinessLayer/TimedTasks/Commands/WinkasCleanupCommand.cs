@@ -1,7 +1,5 @@
 using System;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
-using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Validators;
-using Syvoto.UniLock.Common.Interfaces.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;

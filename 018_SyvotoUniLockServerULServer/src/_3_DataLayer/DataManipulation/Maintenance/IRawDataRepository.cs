@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DBUtilityTypes;
-using Syvoto.UniLock.Common.Types.Helpers.SQLResults;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance
 {

@@ -17,7 +17,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
     /// <summary>
     /// The data layer manager operations.
     /// </summary>
-    public partial class DataRepositoryMssql : Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.DataRepositoryMssqlBase, Common.Interfaces.IDataRepository, Common.Interfaces.IDataRepositoryBase {
+    public partial class DataRepositoryMssql : DataRepositoryMssqlBase, IDataRepository, IDataRepositoryBase {
 
         /// <summary>
         /// Search UniLock persisted objects.

@@ -6,7 +6,6 @@ using System.Data.Common;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.UTHelpers;
 using Syvoto.UniLock.Common.Interfaces;
 using Syvoto.UniLock.Common.PollerCommunication;
 using Syvoto.UniLock.Common.Types;
@@ -15,15 +14,9 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using System.Reflection;
 using System.Data;
 using System.Transactions;
-using EFUtilities;
-using Microsoft.Exchange.WebServices.Data;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.UniLock.Common.Types.DataContracts.UnilockClient;
-using Syvoto.UniLock.Server.ULServer._0_ConsoleApp._0_Program;
-using Syvoto.UniLock.Server.ULServer._9_CommonResources.ServerResources;
-using Z.Collections.Extensions;
 using Z.EntityFramework.Plus;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation

@@ -7,8 +7,6 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.BusinessLogicTypes;
-using Syvoto.UniLock.Common.Types.DataContracts.DAO.ApplicationSecurity;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 

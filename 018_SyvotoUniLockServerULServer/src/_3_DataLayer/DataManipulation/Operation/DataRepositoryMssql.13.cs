@@ -15,20 +15,13 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
     using Syvoto.SharedLibrary.Sql;
     using Syvoto.SharedLibrary.Tracing;
     using Syvoto.UniLock.Common.CommonClassLib;
-    using Syvoto.UniLock.Common.CommonClassLib.DataFileOperations;
-    using Syvoto.UniLock.Common.CommonClassLib.DebugInfoUtil;
     using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-    using Syvoto.UniLock.Common.CommonClassLib.Helpers;
-    using Syvoto.UniLock.Common.CommonClassLib.HelpObjects;
     using Syvoto.UniLock.Common.Types;
     using Syvoto.UniLock.Common.Types.DataContracts;
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using Syvoto.UniLock.Common.Types.DataExchange.Common;
-    using Syvoto.UniLock.Common.Types.DataExchange.Mobil;
-    using Syvoto.UniLock.Common.Types.DataExchange.Score;
     using Syvoto.UniLock.Common.Types.SqlGeneration;
-    using Syvoto.UniLock.Server.Common.UC;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
     using Unity;
 

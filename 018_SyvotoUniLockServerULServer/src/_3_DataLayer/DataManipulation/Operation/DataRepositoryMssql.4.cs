@@ -8,16 +8,10 @@ using System.Transactions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
-using Syvoto.UniLock.Common.CommonClassLib.Transactor;
-using Syvoto.UniLock.Common.CommonClassLib.XMLHelp;
-using Syvoto.UniLock.Common.Interfaces.Transactor;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
-using Syvoto.UniLock.Common.Types.DataExchange.Common.NewGroup;
-using Syvoto.UniLock.Common.Types.DataExchange.Common.NewGroup.AccessRights;using Syvoto.UniLock.Common.Types.DataExchange.Common.NewGroup.Logic;using Syvoto.UniLock.Common.Types.DataExchange.Common.NewGroup.TimeMatrix;using Syvoto.UniLock.Common.Types.DataExchange.Common.NewGroup.Timetable;using Syvoto.UniLock.Common.Types.DataExchange.Common.NewGroup.TimeZones;using Syvoto.UniLock.Common.Types.DataExchange.Common.OverviewDataImportExport;using Syvoto.UniLock.Common.Types.DataExchange.Common.PasswordPolicy;using Syvoto.UniLock.Common.Types.DataExchange.CommServersExchange;using Syvoto.UniLock.Common.Types.DataExchange.Receive;
-using Syvoto.UniLock.Server.ULServer.DataLayer.DataManipulation.Operation;
 using Z.EntityFramework.Plus;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation

@@ -5,11 +5,9 @@ using System.Linq;
 using System.Text;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.Interfaces.Components.Constitution;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataTypes;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation

@@ -11,16 +11,12 @@ using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Sql;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.SharedLibrary.Utilities;
 using Syvoto.UniLock.Common;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.Profile;
-using Syvoto.UniLock.Server.ULServer._2_DomainLayer.Helpers;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataRetrieval;
-using Syvoto.UniLock.Server.ULServer._7_VersionUpdate.HistoricalUpdate;
+using DataExchange = Syvoto.UniLock.Common.Types.DataExchange;
 
 #endregion
 

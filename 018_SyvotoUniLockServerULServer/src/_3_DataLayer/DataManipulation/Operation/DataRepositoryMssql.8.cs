@@ -13,7 +13,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Common.Types.Enums;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.EffectiveAccessRights;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation

@@ -9,7 +9,6 @@ using System.Transactions;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Sql;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.SharedLibrary.Utilities;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.PersonSearchName;
 using Syvoto.UniLock.Common.Interfaces;
@@ -18,9 +17,7 @@ using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;
-using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation.LogEntryLoaders;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Creation;
 using Syvoto.SharedLibrary.Tracing;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation

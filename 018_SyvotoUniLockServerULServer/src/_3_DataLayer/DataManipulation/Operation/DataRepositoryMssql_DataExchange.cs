@@ -12,9 +12,7 @@ using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Common.DriverInfo;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Performance;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
-using Syvoto.UniLock.Server.ULServer._5_BusinessLayer.DataManipulation.Management;
 
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation

@@ -5,7 +5,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Maint
     using System.Data.Common;
 
     using Syvoto.SharedLibrary.Sql;
-    using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaInfo;
     using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
     using Syvoto.UniLock.Common.Types;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;

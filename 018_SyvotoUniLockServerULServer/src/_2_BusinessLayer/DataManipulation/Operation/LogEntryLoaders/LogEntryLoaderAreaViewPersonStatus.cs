@@ -5,7 +5,7 @@ using System.Linq.Expressions;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.Model.LogAreaActions;
+using static Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.Model.LogAreaActions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation.LogEntryLoaders

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Transactions;
 using Syvoto.UniLock.Common.CommonClassLib.Db.TransactionScopes;
-using Syvoto.UniLock.Common.CommonClassLib.LogUtils;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;

@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DataLayer;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
@@ -21,8 +20,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Wrappers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
-using Syvoto.UniLock.Server.ULServer.General;
-using Syvoto.UniLock.Server.ULServer.General.Constants;
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation.Wrappers
 {
     /// <summary>

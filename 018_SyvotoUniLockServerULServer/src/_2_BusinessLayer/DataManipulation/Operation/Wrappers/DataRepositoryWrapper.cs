@@ -5,7 +5,6 @@ using Syvoto.SharedLibrary.Sql;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
-using Syvoto.UniLock.Common.CommonClassLib.ServiceUrls;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.NetworkMapping;
 using Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
@@ -15,8 +14,6 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.CommunicationHandler;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.NetworkMapping;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.ObjectHandler;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.PollerMessages;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threads;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;

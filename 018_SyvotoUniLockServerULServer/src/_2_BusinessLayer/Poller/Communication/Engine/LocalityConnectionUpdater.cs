@@ -1,5 +1,4 @@
 using Syvoto.SharedLibrary.Logging;
-using Syvoto.UniLock.Common.CommonClassLib.Extensions;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;

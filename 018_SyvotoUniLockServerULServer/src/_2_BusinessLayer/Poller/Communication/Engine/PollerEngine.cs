@@ -13,19 +13,13 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
-using Syvoto.UniLock.Common.CommonClassLib.ValidityPeriods;
 using Syvoto.UniLock.Common.Interfaces;
-using Syvoto.UniLock.Common.Interfaces.Exceptions;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate;
-using Syvoto.UniLock.Common.Time;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.AlarmCounter;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.Version;
-using Syvoto.UniLock.Common.Types.DataContracts.ObjectListEntry.General;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
 using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
@@ -50,8 +44,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TableExceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.EffectiveAccessRights;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.OperationDomain;
-using Syvoto.UniLock.Server.ULServer.Properties;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engine

@@ -2,7 +2,7 @@ using Syvoto.SharedLibrary.Logging;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
-using Syvoto.UniLock.Server.ULServer._0_ServerController.ServerController;
+using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using System.Collections.Generic;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engine

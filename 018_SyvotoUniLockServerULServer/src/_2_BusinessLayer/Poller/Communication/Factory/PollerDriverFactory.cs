@@ -1,6 +1,5 @@
 using Syvoto.SharedLibrary.Crypto.EncryptionKeySelecter;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
-using Syvoto.UniLock.Common.PollerCommunication.Commands;
 using Syvoto.UniLock.Common.PollerCommunication.Communication;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.ControlUnit.CommunicationHandler;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.ControlUnit.Protocol;
@@ -21,7 +20,6 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.ControlUnit.Protocol;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engine;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.CommunicationHandler;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.Protocol;

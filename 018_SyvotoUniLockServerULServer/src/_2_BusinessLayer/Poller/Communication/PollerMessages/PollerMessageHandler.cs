@@ -8,16 +8,10 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engine.PollerMessages;
 using System.Diagnostics;
-using TracingLib;
-using Syvoto.UniLock.Common.CommonClassLib.UnilockEventLog;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.SharedLibrary.ObjectTagging;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.CommunicationHandler;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Service.Objects;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Watchman.ClientCommunication;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Watchman.Objects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 

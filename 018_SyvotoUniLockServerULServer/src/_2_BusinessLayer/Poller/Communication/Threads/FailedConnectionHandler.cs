@@ -6,7 +6,6 @@ using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.LogEntryFactory;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.Entities;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
@@ -14,7 +13,6 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.CommunicationHandlerFinder;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using System.Runtime.Caching;
-using Syvoto.UniLock.Common.Constants.UniLock;
-using Syvoto.UniLock.Common.Helpers;
 using Syvoto.UniLock.Common.Interfaces;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.PollerCommunication.Communication;
@@ -21,12 +19,9 @@ using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engine;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.PollerMessages;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
-using Syvoto.UniLock.Server.ULServer.BusinessLayer.Factory;
 using Syvoto.SharedLibrary.TypeExtensions;
 using static Syvoto.SharedLibrary.TypeExtensions.ByteExtensions;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.LogEntryFactory;
-using Syvoto.UniLock.Common.Types.PollerClientCommunication.Coml.CommandHandlers;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.PollerLog.PollerLogEntry;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threads

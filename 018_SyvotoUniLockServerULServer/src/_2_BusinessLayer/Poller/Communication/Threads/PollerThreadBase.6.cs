@@ -28,12 +28,9 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.BusinessLogic.Interface.Operation.Logging;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.BusinessLogic.Logging.ActivityLog;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engine;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer._3_EntityFramework.DAO;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.EffectiveAccessRights;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threads

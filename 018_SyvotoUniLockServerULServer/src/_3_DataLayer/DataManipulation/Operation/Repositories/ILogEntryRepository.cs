@@ -4,8 +4,6 @@ using System.Linq;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.CommandsAndOperations.Authentication;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.CommandsAndOperations.Base;
 
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories

@@ -10,7 +10,6 @@ using System.Threading;
 using System.Transactions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.Db.TransactionScopes;
-using Syvoto.UniLock.Common.CommonClassLib.LogUtils;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;

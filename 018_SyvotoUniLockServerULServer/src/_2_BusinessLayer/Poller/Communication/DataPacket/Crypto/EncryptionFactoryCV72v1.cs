@@ -3,7 +3,6 @@ using Syvoto.SharedLibrary.Crypto.EncryptionKeySelecter;
 using Syvoto.SharedLibrary.Crypto.EncryptionKeys;
 using Syvoto.SharedLibrary.Crypto.ProtocolV2;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket.Crypto;
-using Syvoto.UniLock.Common.Types.DataContracts.Entities;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.DataPacket.Crypto
 {

@@ -2,7 +2,6 @@ using Syvoto.SharedLibrary.Crypto;
 using Syvoto.SharedLibrary.Crypto.EncryptionKeys;
 using Syvoto.SharedLibrary.Crypto.ProtocolV2;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket.Crypto;
-using Syvoto.UniLock.Common.Types.DataContracts.Entities;
 using Syvoto.SharedLibrary.Crypto.EncryptionKeySelecter;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.DataPacket.Crypto

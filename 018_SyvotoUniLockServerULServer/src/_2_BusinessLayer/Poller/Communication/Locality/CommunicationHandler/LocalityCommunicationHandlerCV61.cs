@@ -7,12 +7,9 @@ using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using System;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.Terminal;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.Unit;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.UniLock.Common.Types.DataContracts.PollerMessaging;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.CommunicationHandler
 {

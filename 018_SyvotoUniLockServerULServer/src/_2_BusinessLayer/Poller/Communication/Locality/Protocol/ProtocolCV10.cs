@@ -8,7 +8,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
     using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Protocol;
     using Syvoto.UniLock.Common.PollerCommunication.Communication.Protocol;
     using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.ControlUnit.Protocol;
 
     /// <summary>
     /// The protocol CV1.0 for locality unit.

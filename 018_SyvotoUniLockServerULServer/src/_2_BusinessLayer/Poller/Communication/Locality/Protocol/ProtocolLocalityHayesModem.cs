@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnection
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Protocol;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Communication;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;

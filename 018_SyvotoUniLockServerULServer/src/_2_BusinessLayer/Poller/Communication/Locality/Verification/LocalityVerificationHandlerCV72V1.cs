@@ -1,12 +1,7 @@
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Factory;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Verification;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.MessageHandler;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.Delegates;
-using Syvoto.UniLock.Common.Types.Enums;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Logic;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
-using Syvoto.UniLock.Common.UnilockCommonResources.Localization;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.Protocol;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;

@@ -1,12 +1,8 @@
 using System;
-using Syvoto.UniLock.Common.Interfaces.CommunicationProtocol;
-using Syvoto.UniLock.Common.Interfaces.Protocol2;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Factory;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnection.CommunicationHandler;
-using Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityNumbers;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
-using Syvoto.UniLock.Common.Types.Locality;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using EFUtilities;
-using GenericFactory;
 using Z.EntityFramework.Plus;
 using Syvoto.General.Management;
 using Syvoto.SharedLibrary.Tracing;
@@ -10,8 +8,6 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Common.Types.DataContracts.StructuredType;
-using Syvoto.UniLock.Common.UnilockCommonConstants;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.SharedLibrary.Conversion;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;

@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Extensions;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfConverters;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using Z.EntityFramework.Plus;

@@ -83,7 +83,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         /// parameters loaded eagerly; the parameter list is empty (never null) when nothing
         /// matches.
         /// </summary>
-        public (DAO.LogSearchSetup logSearchSetup, List<LogSearchSetupParameter> parameterList) Load(long operatorSessionConfigurationOid, LogSearchKind kind)
+        public (DAO.LogSearchSetup LogSearchSetup, List<LogSearchSetupParameter> LogSearchSetupParameters) Load(long operatorSessionConfigurationOid, LogSearchKind kind)
         {
             List<DAO.LogSearchSetupParameter> parameters = new List<LogSearchSetupParameter>();            
 

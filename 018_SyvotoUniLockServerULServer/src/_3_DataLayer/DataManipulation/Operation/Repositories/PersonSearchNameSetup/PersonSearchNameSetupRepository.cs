@@ -4,7 +4,6 @@ using System.Linq;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Entities;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfConverters;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using Z.EntityFramework.Plus;

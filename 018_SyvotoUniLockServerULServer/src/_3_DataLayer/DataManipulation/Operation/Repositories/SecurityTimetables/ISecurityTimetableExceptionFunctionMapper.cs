@@ -1,4 +1,3 @@
-using DSS.Data;
 using System;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;

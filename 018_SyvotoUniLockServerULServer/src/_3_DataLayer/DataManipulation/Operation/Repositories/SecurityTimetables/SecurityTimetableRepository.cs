@@ -6,7 +6,6 @@ using SLDataContracts = Syvoto.UniLock.Common.Types.DataContracts;
 using SLEnums = Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
-using efUniLockModel;
 using Z.EntityFramework.Plus;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.SecurityTimetables

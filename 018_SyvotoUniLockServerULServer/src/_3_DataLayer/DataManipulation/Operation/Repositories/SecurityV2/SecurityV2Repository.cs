@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.DataContracts.Ciphering;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfConverters;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
