@@ -27,11 +27,12 @@ namespace Syvoto.UniLock.Common.Types
     KpunktNavn = 14,
     KpunktTid = 15,
     LogType = 16,
-    N = 17,
+    NøglesætNavn = 17,
     PcTid = 18,
     Person = 19,
     PersonId = 20,
     Sikkerhedsniveau = 21,
     Time = 22,
+    NøglesætID = 23,
   }
 }

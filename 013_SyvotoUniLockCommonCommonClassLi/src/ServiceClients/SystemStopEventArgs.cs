@@ -1,6 +1,7 @@
 #region Directives
 using System;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 #endregion
 
 namespace Syvoto.UniLock.Common.CommonClassLib.ServiceClients {
@@ -10,6 +11,14 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceClients {
 	public class SystemStopEventArgs : EventArgs {
 		public SystemStopEventArgs(SystemStopReason reason = SystemStopReason.UniLock) {
 			Reason = reason;
+		}
+		/// <summary>
+		/// Takes the reason from the server's stop notification; UniLock when it carries none.
+		/// </summary>
+		public SystemStopEventArgs(ULPollerServerEventArgs serverEventArgs)
+			: this(serverEventArgs?.PollerData is ClientNotification
+				? ((ClientNotification) serverEventArgs.PollerData).Reason
+				: SystemStopReason.UniLock) {
 		}
 		/// <summary>
 		/// Set only by the constructor.

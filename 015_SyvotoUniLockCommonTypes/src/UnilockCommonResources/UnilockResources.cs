@@ -5550,5 +5550,23 @@ namespace Syvoto.UniLock.Common.UnilockCommonResources {
                 return ResourceManager.GetString("YES", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Opholdstid udløbet.
+        /// </summary>
+        public static string LogUtils_EnsureLogNrDictionary_Opholdstid_udløbet {
+            get {
+                return ResourceManager.GetString("LogUtils_EnsureLogNrDictionary_Opholdstid_udløbet", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Områdelogninger.
+        /// </summary>
+        public static string LogUtils_EnsureLogNrDictionary_Områdelogninger {
+            get {
+                return ResourceManager.GetString("LogUtils_EnsureLogNrDictionary_Områdelogninger", resourceCulture);
+            }
+        }
     }
 }

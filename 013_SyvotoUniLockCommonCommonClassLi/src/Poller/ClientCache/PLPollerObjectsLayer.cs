@@ -542,6 +542,22 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
 
         #region IPollerObserver
         /// <summary>
+        /// Subscribes the object to the polling results of the data provider
+        /// </summary>
+        private bool SubscribeToPollerDataProviderEvents(IPLPollerObjectData subscribeObject)
+        {
+            return GetCurrentUpdateEvent(subscribeObject, true);
+        }
+
+        /// <summary>
+        /// Unsubscribes the object from the polling results of the data provider
+        /// </summary>
+        private bool UnsubscribeFromObserverSubjectEvents(IPLPollerObjectData unsubscribeObject)
+        {
+            return GetCurrentUpdateEvent(unsubscribeObject, false);
+        }
+
+        /// <summary>
         /// Subscribes or unsubscribes the object to the polling results matching its object type
         /// </summary>
         /// <param name="subscribeObject"></param>

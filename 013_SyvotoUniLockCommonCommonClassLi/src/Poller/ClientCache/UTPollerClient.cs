@@ -448,10 +448,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
         private void OnPollingEvent(ULPollerServerEventArgs t)
         {
             IPollerEventDataContainer eventContainer = t.PollerData;
-            var data = eventContainer as PollingEvent;
+            var data = eventContainer as PollingEvent?;
             if (data != null)
             {
-                PollingEvent eventData = data;
+                PollingEvent eventData = data.Value;
                 
                 if (PollerStatusChanged != null)
                 {
@@ -487,6 +487,59 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
                 var pollerTimeUpdated = (PollingTimeStatus)t.PollerData;
                 PollingTimeUpdated?.Invoke(pollerTimeUpdated);
             }
+        }
+
+        /// <summary>
+        /// Called on a polling result; hands the result data on to the subscribers of its kind.
+        /// </summary>
+        /// <param name = "t">Args</param>
+        private void OnPollerResult(ULPollerServerEventArgs t)
+        {
+            IPollerEventDataContainer pollerData = t.PollerData;
+
+            if (pollerData is ResultDataControlpoint)
+                NotifyResultControlpoint((ResultDataControlpoint)pollerData);
+            else if (pollerData is ResultDataIOEvent)
+            {
+                var ioEvent = (ResultDataIOEvent)pollerData;
+                OnControlpointIOEvent(ioEvent);
+                NotifyIOEventResult(ioEvent);
+            }
+            else if (pollerData is DASStatusCompactCheck)
+                NotifyDASStatusCheckEventResult((DASStatusCompactCheck)pollerData);
+            else if (pollerData is LocalityCallStatus)
+                NotifyLocalityCallStatusResult((LocalityCallStatus)pollerData);
+            else if (pollerData is ResultDataEncryptionStatus)
+                NotifyLocalityEncryptionStatusResult((ResultDataEncryptionStatus)pollerData);
+            else if (pollerData is ResultDataIPUnitSetup)
+            {
+                var ipUnitSetup = (ResultDataIPUnitSetup)pollerData;
+                switch (Types.UniLockOID.GetTypeFromOID(ipUnitSetup.OID))
+                {
+                    case UniLockObjectType.PLLocalityConnection:
+                    case UniLockObjectType.PLLocalityConnectionCOM:
+                    case UniLockObjectType.PLLocalityConnectionIP:
+                        NotifyResultLocalityConnectionIpInfo(ipUnitSetup);
+                        break;
+                    default:
+                        NotifyResultLocalityIpInfo(ipUnitSetup);
+                        break;
+                }
+            }
+            else if (pollerData is ResultDataLocalityConnectionIPModem)
+            {
+                // The locality connection objects take their results from the IP results.
+                NotifyResultLocalityConnectionModem((IPollerObjectEventData)pollerData);
+                NotifyResultLocalityIp((IPollerObjectEventData)pollerData);
+            }
+            else if (pollerData is ResultDataIPUnit)
+                NotifyResultLocalityIp((ResultDataIPUnit)pollerData);
+            else if (pollerData is ResultDataModem)
+                NotifyResultLocalityModem((ResultDataModem)pollerData);
+            else if (pollerData is ResultDataComportLocality)
+                NotifyResultLocalityCom((ResultDataComportLocality)pollerData);
+            else if (pollerData is ResultDataUSBDataCounters || pollerData is IDeviceInfoUSB)
+                NotifyResultLocalityUsb((IPollerObjectEventData)pollerData);
         }
 
         /// <summary>

@@ -51,8 +51,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Deny = None,
         Hide = None,
         Hidden = None,
-        Inactive = None,
-        Locked = None,
         Write = All,
         Edit = All,
         Change = All,
@@ -80,5 +78,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         cs = 7,
         [EnumMember]
         kFunction = 8,
+        [EnumMember]
+        Inactive = 9,
+        [EnumMember]
+        Locked = 10,
     }
 }

@@ -35,7 +35,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         GrantDenied = Low,
         NotCertified = Low,
         Uncertified = Low,
-        NotPossible = Low,
         LOW = Low,
         Alarm = Low,
         Red = Low,
@@ -58,7 +57,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         CertifiedWithError = Waiting,
         Impulse = Waiting,
         Neutral = Unknown,
-        Undefined = Unknown,
         DontCare = Unknown,
         Unused = Unknown,
         IGNORE = Unknown,
@@ -69,5 +67,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         InputChanged = 8,
         [EnumMember]
         InputchangedAndPolled = 16,
+        [EnumMember]
+        Undefined = 32,
+        [EnumMember]
+        NotPossible = 64,
     }
 }

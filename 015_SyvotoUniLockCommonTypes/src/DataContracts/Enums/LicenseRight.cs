@@ -110,7 +110,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         MultiUserMode = CanUseManyOperators,
         PcMaxControlPoints = MaxNoOfKPunkts,
         SetValidityPeriods = CanUseValidityPeriods,
-        SimpleDAS = CanUseDAS,
         SpecialDayCalendar = CanUseMoreSpecialDayCalendars,
         StaffPicture = CanUsePersonPicture,
         ULE_AE_USE_AREA = CanRunAreaView,
@@ -233,5 +232,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         UnilockPlus = 80,
         [EnumMember]
         UserProfiles = 81,
+        [EnumMember]
+        SimpleDAS = 82,
     }
 }

@@ -24,7 +24,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] CV17 = 4,
 		// Other spellings that callers use for the members above.
 		Modem = HayesModem,
-		ModemHayes = HayesModem,
 		IP = Ethernet,
 		Ip = Ethernet,
 		Tcp = Ethernet,
@@ -37,7 +36,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		COM = RS232,
 		DirectSerial = RS232,
 		DirectCOM = RS232,
-		DirectCOMPort = RS232,
 		Direct = RS232,
 		None = Unknown,
 		// Values that callers use and the list above lacks.
@@ -99,6 +97,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		RS485 = 32,
 		[EnumMember]
 		RS485_CV12 = 33,
+		[EnumMember]
+		ModemHayes = 34,
+		[EnumMember]
+		DirectCOMPort = 35,
 	}
 	#endregion
 	#region LogSearchFieldSystemType

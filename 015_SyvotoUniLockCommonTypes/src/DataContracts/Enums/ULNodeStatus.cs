@@ -43,7 +43,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		NotAvailable = 12,
 		[EnumMember]
 		NotConfigured = 13,
-		NotDefined = Unknown,
+		[EnumMember]
+		NotDefined = 14,
 		[EnumMember]
 		NotReady = 15,
 		[EnumMember]

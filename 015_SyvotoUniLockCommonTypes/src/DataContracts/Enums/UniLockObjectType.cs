@@ -435,7 +435,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Gyldighedsperiode = GyldighedsPeriode,
 		IDCARD = IDCard,
 		IDCardDesign = IDCard,
-		IdCard = IDCard,
 		IdCardDesign = IDCard,
 		IdCardGraphics = IDCardGraphics,
 		IdCardPicture = IDCardPicture,
@@ -2756,5 +2755,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		uId_Pronestor_Room = 1447,
 		[EnumMember]
 		uId_SharedExceptionPeriod = 1448,
+		[EnumMember]
+		IdCard = 1449,
 	}
 }

@@ -16,7 +16,7 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         private static readonly MethodInfo MemberwiseCloneMethod =
             typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        public static T Clone<T>(T source)
+        public static T Clone<T>(this T source)
         {
             return (T)Copy(source, new Dictionary<object, object>(ReferenceComparer.Instance));
         }
