@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Xceed.Grid;
@@ -56,6 +57,11 @@ namespace Syvoto.UniLock.Common.UnilockControls
         }
 
         public int RowSearchResetInterval { get; set; }
+
+        /// <summary>
+        /// The drag types this grid takes on a drop, as on ULXceedGrid; the designer sets it.
+        /// </summary>
+        public HashSet<int> AllowedDropTypes { get; set; }
 
         #endregion Properties
 

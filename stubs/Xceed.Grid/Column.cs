@@ -1,6 +1,7 @@
 // Stand-in for the Xceed Grid library (not served by any registry): columns.
 using System;
 using System.ComponentModel;
+using System.Linq;
 using Xceed.Grid.Editors;
 using Xceed.Grid.Viewers;
 
@@ -178,6 +179,25 @@ namespace Xceed.Grid
         public CellEditorManager CellEditorManager { get; set; }
 
         public CellViewerManager CellViewerManager { get; set; }
+
+        /// <summary>Width that shows the whole text of the column's widest cell, in the header rows and the data rows.</summary>
+        public int GetFittedWidth()
+        {
+            int width = 0;
+            if (m_Grid != null)
+            {
+                foreach (Row row in m_Grid.FixedHeaderRows.Cast<Row>().Concat(m_Grid.DataRows))
+                {
+                    Cell cell = (row as CellRow)?.Cells[this];
+                    if (cell != null)
+                    {
+                        width = Math.Max(width, cell.GetFittedWidth());
+                    }
+                }
+            }
+
+            return width;
+        }
 
         public override string ToString()
         {

@@ -96,7 +96,8 @@ namespace Xceed.Grid
 
         public HorizontalAlignment HorizontalAlignment
         {
-            get => m_HorizontalAlignment != HorizontalAlignment.Default ? m_HorizontalAlignment : ParentElement?.HorizontalAlignment ?? HorizontalAlignment.Left;
+            get => m_HorizontalAlignment != HorizontalAlignment.Default ? m_HorizontalAlignment : ParentElement?.HorizontalAlignment
+                ?? (GridControl != null && GridControl.HorizontalAlignment != HorizontalAlignment.Default ? GridControl.HorizontalAlignment : HorizontalAlignment.Left);
             set { m_HorizontalAlignment = value; Invalidate(); }
         }
 

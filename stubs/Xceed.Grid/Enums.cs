@@ -53,6 +53,8 @@ namespace Xceed.Grid
         Horizontal,
         Vertical,
         Both,
+        /// <summary>The vertical scroll bar always shows; the horizontal one when needed.</summary>
+        ForcedVertical,
     }
 
     public enum UIVirtualizationMode

@@ -153,6 +153,12 @@ namespace Xceed.Grid
 
         public Color GridLineColor { get; set; } = SystemColors.ControlLight;
 
+        /// <summary>The grid is drawn in its own colours (this stand-in has no UI theme, so it always is).</summary>
+        public bool OverrideUIStyle { get; set; }
+
+        /// <summary>Alignment of the cells that neither they nor their rows set.</summary>
+        public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Default;
+
         public Color ErrorForeColor { get; set; } = Color.Red;
 
         public Color ErrorBackColor { get; set; } = Color.Transparent;
@@ -231,6 +237,11 @@ namespace Xceed.Grid
             get => m_CurrentRow;
             set
             {
+                if (value != null && !value.CanBeCurrent)
+                {
+                    return;
+                }
+
                 if (m_CurrentRow != value)
                 {
                     EndEditCell(true);
@@ -286,6 +297,14 @@ namespace Xceed.Grid
                 }
 
                 return null;
+            }
+            set
+            {
+                int index = Display.FindIndex(d => d.Row == value);
+                if (index >= 0)
+                {
+                    SetFirstDisplayIndex(index);
+                }
             }
         }
 
@@ -889,8 +908,8 @@ namespace Xceed.Grid
             List<DisplayItem> display = Display;
             int totalHeight = display.Sum(DisplayItemHeight);
             int totalWidth = LeftOffset + m_Columns.Where(c => c.Visible).Sum(c => c.Width);
-            bool vertical = (m_ScrollBars == GridScrollBars.Vertical || m_ScrollBars == GridScrollBars.Both) && totalHeight > ClientSize.Height - HeaderHeight - FooterHeight;
-            bool horizontal = (m_ScrollBars == GridScrollBars.Horizontal || m_ScrollBars == GridScrollBars.Both) && totalWidth > ClientSize.Width - (vertical ? m_VScrollBar.Width : 0);
+            bool vertical = m_ScrollBars == GridScrollBars.ForcedVertical || (m_ScrollBars == GridScrollBars.Vertical || m_ScrollBars == GridScrollBars.Both) && totalHeight > ClientSize.Height - HeaderHeight - FooterHeight;
+            bool horizontal = (m_ScrollBars == GridScrollBars.Horizontal || m_ScrollBars == GridScrollBars.Both || m_ScrollBars == GridScrollBars.ForcedVertical) && totalWidth > ClientSize.Width - (vertical ? m_VScrollBar.Width : 0);
             m_VScrollBar.Visible = vertical;
             m_HScrollBar.Visible = horizontal;
             if (vertical)

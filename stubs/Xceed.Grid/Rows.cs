@@ -29,6 +29,10 @@ namespace Xceed.Grid
             m_Visible = template.m_Visible;
             m_ReadOnly = template.m_ReadOnly;
             m_AllowCellNavigation = template.m_AllowCellNavigation;
+            CanBeCurrent = template.CanBeCurrent;
+            CanBeSelected = template.CanBeSelected;
+            OverrideUIStyle = template.OverrideUIStyle;
+            ShowFixedColumnSplitter = template.ShowFixedColumnSplitter;
             VisibleChanged = template.VisibleChanged;
             HeightChanged = template.HeightChanged;
             IsSelectedChanged = template.IsSelectedChanged;
@@ -90,6 +94,18 @@ namespace Xceed.Grid
 
         public Reporting.RowReportStyle ReportStyle { get; private set; } = new Reporting.RowReportStyle();
 
+        /// <summary>False keeps the row from becoming the grid's current row.</summary>
+        public bool CanBeCurrent { get; set; } = true;
+
+        /// <summary>False keeps the row out of the grid's selection.</summary>
+        public bool CanBeSelected { get; set; } = true;
+
+        /// <summary>The row is drawn in its own colours (this stand-in has no UI theme, so it always is).</summary>
+        public bool OverrideUIStyle { get; set; }
+
+        /// <summary>This stand-in draws no fixed-column splitter.</summary>
+        public ShowFixedColumnSplitter ShowFixedColumnSplitter { get; set; } = ShowFixedColumnSplitter.WhenFixedColumnsExist;
+
         public bool IsSelected
         {
             get => m_Grid != null && m_Grid.SelectedRows.Contains(this);
@@ -102,6 +118,11 @@ namespace Xceed.Grid
 
                 if (value)
                 {
+                    if (!CanBeSelected)
+                    {
+                        return;
+                    }
+
                     m_Grid.SelectedRows.AddInternal(this);
                 }
                 else

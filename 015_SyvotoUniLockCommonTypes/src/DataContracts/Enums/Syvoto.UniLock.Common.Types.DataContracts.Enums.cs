@@ -87,8 +87,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		LocalDialByLocalityID = 26,
 		[EnumMember]
 		ModemDialByLocalityID = 27,
-		[EnumMember]
-		ModemIP = 28,
+		ModemIP = CV17, // the modem-over-IP (CV17) locality, as TimedLocalityConnectionMethod.EthernetModemCV17
 		[EnumMember]
 		Modem_CV17 = 29,
 		[EnumMember]

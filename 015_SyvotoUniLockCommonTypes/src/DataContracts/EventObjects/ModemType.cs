@@ -27,5 +27,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         LocalityCVxx = 7,
         [EnumMember]
         LocalityPhone = 8,
+        [EnumMember]
+        Verizon = 9,
     }
 }

@@ -42,11 +42,11 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
 
 		public TimedLocalityConnectionMethod ConnectionMethod
 		{
-			get{return m_ConnectionType;}
+			get{return (TimedLocalityConnectionMethod)m_ConnectionType;}
 			set
 			{
 				// Each assignment reformats both info labels for the new connection type.
-				m_ConnectionType = value;
+				m_ConnectionType = (LocalityConnectionType)value;
 				SetStaticTexts();
 			}
 		}

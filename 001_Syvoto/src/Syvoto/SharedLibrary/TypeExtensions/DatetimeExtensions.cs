@@ -130,12 +130,18 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         }
 
         /// <summary>
+        /// Shown in place of a control point time that lies in the same minute as the PC time
+        /// (the log grids centre it; see StringExtensions.IsSameTimeSymbol).
+        /// </summary>
+        public const string SameTimeSymbol = "=";
+
+        /// <summary>
         /// A control point time in log format. Control points keep time to the minute, so when it
-        /// lies in the same minute as the PC time, the PC time is shown.
+        /// lies in the same minute as the PC time, the same-time symbol is shown instead.
         /// </summary>
         public static string GetLogFormatWithSameTimeCheck(this DateTime value, DateTime pcTime)
         {
-            return value.ResetSeconds() == pcTime.ResetSeconds() ? pcTime.ToLogTimeFormat() : value.ToLogTimeFormat();
+            return value.ResetSeconds() == pcTime.ResetSeconds() ? SameTimeSymbol : value.ToLogTimeFormat();
         }
 
         /// <summary>
