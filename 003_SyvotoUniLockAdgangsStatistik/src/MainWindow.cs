@@ -1164,7 +1164,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
             {
                 // Even a valid licence is refused when its status has the UpdateExpired bit,
                 // because then the licence does not cover this program revision.
-                if ((m_CfgInfo.Status & StatusBit.UpdateExpired) == StatusBit.UpdateExpired)
+                if ((m_CfgInfo.Status & LicenseFlags.LicenceUpdateViolation) == LicenseFlags.LicenceUpdateViolation)
                 {
                     MessageBox.Show("Licensen dækker ikke denne programrevision", "Opdateringsaftale udløbet", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
