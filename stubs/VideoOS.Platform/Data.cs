@@ -96,6 +96,12 @@ namespace VideoOS.Platform.Live
             throw new ServerNotFoundMIPException(m_Item == null ? "No camera item" : "Recording server for '" + m_Item.Name + "' not found");
         }
 
+        /// <summary>Sends Width and Height to the running stream; with no server no stream runs, so
+        /// the new size waits for the next Init.</summary>
+        public void SetWidthHeight()
+        {
+        }
+
         public void Close()
         {
             LiveModeStart = false;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Syvoto.UniLock.Common.Interfaces;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
-using Syvoto.UniLock.Common.Types.Data.CameraEvents;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.VideoSurveillance;

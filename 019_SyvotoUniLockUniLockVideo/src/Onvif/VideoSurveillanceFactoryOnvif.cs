@@ -8,7 +8,6 @@ using Syvoto.UniLock.Common.Interfaces.VideoSurveillance;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.VideoSurveillance;
-using Syvoto.UniLock.Common.Types.VideoSurveillance.Onvif.Contracts;
 using Syvoto.UniLock.DalvaZo;
 using Syvoto.UniLock.DalvaZo.Onvif;
 

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Exceptions;
-using Syvoto.SharedLibrary.Extensions;
 using Syvoto.SharedLibrary.Formatting;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Winforms;
