@@ -6,6 +6,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.SharedLibrary.Tracing;
 using System.Linq;
 using System.Threading.Tasks;
+using AsyncTaskStarted = Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AsyncTasks
 {

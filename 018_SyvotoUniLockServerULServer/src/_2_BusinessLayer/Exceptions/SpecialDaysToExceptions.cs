@@ -6,6 +6,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Exceptions
 
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+    using JetBrains.Annotations;
 
 
     /// <summary>

@@ -1,6 +1,7 @@
 using Syvoto.UniLock.Common.PollerCommunication.Communication.LogEntryFactory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Alarm;
+using PollerCommunication.Communication.LogEntryFactory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
 {

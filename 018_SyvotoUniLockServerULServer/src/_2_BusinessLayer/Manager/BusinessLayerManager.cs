@@ -26,6 +26,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engin
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch.SystemResourcesMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Triggers;
+using PollerCommunication.Communication.LogEntryFactory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager
 {

@@ -38,6 +38,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             // Resolved once and handed to both the control point and the DAS group handlers, so
             // within this constructor they receive the same reference.
             IAreaMonitoringLogic areaMonitoringLogic = UnityConfiguration.Container.Resolve<IAreaMonitoringLogic>();
+            m_LocalityConnection = new LocalityConnectionManipulator(bizLayerFactory);
             // The timetable, security level timetable and special day calendar handlers are passed
             // as Lazy, so ULObject resolves them only on first use rather than during this
             // constructor.
@@ -324,6 +325,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         /// internal interface.
         /// </summary>
         IGatewayConnectorManipulatorInternal IDataManipulationHandlerInternal.GatewayConnectorInternal => (IGatewayConnectorManipulatorInternal)GatewayConnector;
+        /// <summary>
+        /// Internal view of the locality connections, used while a locality is saved or loaded.
+        /// </summary>
+        ILocalityConnectionManipulatorInternal IDataManipulationHandlerInternal.LocalityConnectionInternal => m_LocalityConnection;
+        private readonly LocalityConnectionManipulator m_LocalityConnection;
         #endregion
 
     }

@@ -23,5 +23,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         /// </value>
         IGatewayConnectorManipulatorInternal GatewayConnectorInternal { get; }
 
+        /// <summary>
+        /// Gets the locality connection internal manipulator.
+        /// </summary>
+        ILocalityConnectionManipulatorInternal LocalityConnectionInternal { get; }
+
     }
 }

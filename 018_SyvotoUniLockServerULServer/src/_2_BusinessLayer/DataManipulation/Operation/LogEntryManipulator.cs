@@ -24,6 +24,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Person;
+using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

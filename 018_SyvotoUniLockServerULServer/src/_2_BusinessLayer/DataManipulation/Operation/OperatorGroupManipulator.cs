@@ -24,6 +24,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validatio
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorGroup;
+using Syvoto.UniLock.Common.Types.DataContracts;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

@@ -40,6 +40,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
         }
 
         /// <summary>
+        /// CV1.0 has no check request of its own (as it has no set-time packet), so no check packet is sent.
+        /// </summary>
+        public IDataPacketTransmit GetCheckUnitPacket()
+        {
+            return null;
+        }
+
+        /// <summary>
         /// Gets the relay packet.
         /// </summary>
         /// <param name="controlUnitPacket">The control unit packet.</param>

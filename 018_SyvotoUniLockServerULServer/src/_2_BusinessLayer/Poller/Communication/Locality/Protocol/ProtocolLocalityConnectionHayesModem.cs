@@ -9,6 +9,7 @@ using Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnection
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Protocol;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
+using Syvoto.UniLock.Common.PollerCommunication.Communication.Protocol;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.Protocol
 {
