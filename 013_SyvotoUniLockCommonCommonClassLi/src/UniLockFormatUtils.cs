@@ -207,7 +207,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         /// <param name="connectionType"></param>
         /// <param name="currentUiCulture"></param>
         /// <returns>String, a "no description" text if Enum value not found</returns>
-        public static string GetLocationName(LocalityConnectionType connectionType, CultureInfo currentUiCulture)
+        public static string GetLocationName(LocalityConnectionType connectionType, CultureInfo currentUiCulture = null)
         {
             // Both overloads return the text that UnilockResources yields for the value.
             return GetLocalityTypeString(connectionType);
@@ -219,7 +219,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         /// <param name="connectionMethod"></param>
         /// <param name="currentUICulture"></param>
         /// <returns></returns>
-        public static string GetLocationName(LocalityConnectionMethod connectionMethod, CultureInfo currentUICulture)
+        public static string GetLocationName(LocalityConnectionMethod connectionMethod, CultureInfo currentUICulture = null)
         {
             return GetLocalityMethodString(connectionMethod);
         }

@@ -54,6 +54,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ActivityLog
         public int ColumnWidthPcDateTime { get; private set; }
         public string ColumnNameControlPointDateTime { get; private set; }
         public int ColumnWidthControlPointDateTime { get; private set; }
+        public string ColumnNameControlpointDateTime => ColumnNameControlPointDateTime;
         public string ColumnNameLogText { get; private set; }
         public int ColumnWidthLogText { get; private set; }
         public int ColumnWidthLogTextAlarm { get; private set; }

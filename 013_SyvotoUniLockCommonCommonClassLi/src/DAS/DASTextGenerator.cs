@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using Syvoto.SharedLibrary.Diagnostics;
+using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using static Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
 
 [assembly:InternalsVisibleTo("CommonTestClassLib")]

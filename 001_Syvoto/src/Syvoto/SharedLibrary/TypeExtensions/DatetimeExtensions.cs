@@ -130,12 +130,25 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         }
 
         /// <summary>
+        /// Shown in place of a control point time that lies in the same minute as the PC time.
+        /// </summary>
+        public const string SameTimeSymbol = "=";
+
+        /// <summary>
         /// A control point time in log format. Control points keep time to the minute, so when it
-        /// lies in the same minute as the PC time, the PC time is shown.
+        /// lies in the same minute as the PC time, the same-time symbol is shown instead.
         /// </summary>
         public static string GetLogFormatWithSameTimeCheck(this DateTime value, DateTime pcTime)
         {
-            return value.ResetSeconds() == pcTime.ResetSeconds() ? pcTime.ToLogTimeFormat() : value.ToLogTimeFormat();
+            return value.ResetSeconds() == pcTime.ResetSeconds() ? SameTimeSymbol : value.ToLogTimeFormat();
+        }
+
+        /// <summary>
+        /// True when a control point time text is the same-time symbol.
+        /// </summary>
+        public static bool IsSameTimeSymbol(this string value)
+        {
+            return value == SameTimeSymbol;
         }
 
         /// <summary>
