@@ -12,6 +12,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
   using General.Management.SqlServer;
   using Microsoft.SqlServer.Management.Common;
   using Microsoft.SqlServer.Management.Smo;
+  using PropertyNotSetException = Microsoft.SqlServer.Management.Smo.PropertyNotSetException;
   using SharedLibrary.Configuration;
   using SharedLibrary.Diagnostics;
   using SharedLibrary.FilesFolders;
@@ -530,12 +531,6 @@ namespace Syvoto.UniLock.Common.CommonClassLib
 
         case UniLockObjectType.PollerStatus:
           result = "PollerStatus";
-          break;
-
-        // KPunkt and ControlPoint map to the same table. KPunkt is in the ignore list, so the
-        // table appears only once in the delete list.
-        case UniLockObjectType.KPunkt:
-          result = "KPunkter";
           break;
 
         case UniLockObjectType.Department:
@@ -2491,7 +2486,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
           new List<Db.SchemaManipulation.ColumnSetup>
           {
               // AutoID
-              new Db.SchemaManipulation.ColumnSetup(COLUMN_ID, Db.SchemaManipulation.ULDataType.BigInt, isUnsigned: false, isAutoIncremental: true),
+              new Db.SchemaManipulation.ColumnSetup(COLUMN_ID, Db.SchemaManipulation.ULDataType.BigInt, nullable: false, identity: true),
 
               // PCDateTime
               new Db.SchemaManipulation.ColumnSetup(COLUMN_PC_DATE_TIME, Db.SchemaManipulation.ULDataType.DateTime),
@@ -2663,8 +2658,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         new Db.SchemaManipulation.ColumnSetup(
           COLUMN_ID,
           Db.SchemaManipulation.ULDataType.BigInt,
-          isUnsigned: false,
-          isAutoIncremental: true),
+          nullable: false,
+          identity: true),
 
         // ItemType
         new Db.SchemaManipulation.ColumnSetup(

@@ -28,7 +28,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ExceptionPeriods
             return exceptionContainer;
         }
 
-        public ExceptionPeriodsContainer Get(List<dbException> exceptions, long ownerOid, bool onlyValidExceptions)
+        public ExceptionPeriodsContainer Get(List<dbException> exceptions, long ownerOid, bool onlyValidExceptions = false)
         {
             // -1 means no limit on the number of exceptions.
             return Get(exceptions, ownerOid, onlyValidExceptions, -1);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockCommonResources;
@@ -9,6 +10,15 @@ namespace Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars
 {
     public static class SpecialDayCalendarsUtils
     {
+        /// <summary>
+        /// The OID of the first special day calendar: the server numbers calendars from the base
+        /// OID of their type plus one.
+        /// </summary>
+        public static long GetFirstOid()
+        {
+            return UniLockOID.GetBaseOID(UniLockObjectType.SpecialDayCalendar) + 1;
+        }
+
         /// <summary>
         /// The period types of a new special day calendar: the seven weekdays, named in Danish as
         /// the server names them, followed by special days A to F.

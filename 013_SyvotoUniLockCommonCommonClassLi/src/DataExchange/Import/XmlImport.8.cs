@@ -241,7 +241,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                         // prefix, so a code of 255 is searched as "ff". If the key
                                         // data cannot be converted, the search value stays null
                                         // and the lookup runs with null.
-                                        personObject = string.Format("{0:x}", ULKeyCodeConversion.CalculateKeyCode(GetKeyForIdentification(person.NormalKeyData, person.NormalKeyType)));
+                                        personObject = string.Format("{0:x}", ULKeyCodeConversion.CalculateKeyCode(GetKeyForIdentification(person.NormalKeyData, person.NormalKeyType), m_Settings.BrugAlleCifreTilBeregningAfNoeglekode));
                                     }
                                     catch 
                                     {
@@ -253,7 +253,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                     addrType = PersonUniqueField.KeyCode;
                                     try
                                     {
-                                        personObject = string.Format("{0:x}", ULKeyCodeConversion.CalculateKeyCode(GetKeyForIdentification(person.BackupKeyData, person.BackupKeyType)));
+                                        personObject = string.Format("{0:x}", ULKeyCodeConversion.CalculateKeyCode(GetKeyForIdentification(person.BackupKeyData, person.BackupKeyType), m_Settings.BrugAlleCifreTilBeregningAfNoeglekode));
                                     }
                                     catch
                                     {

@@ -357,7 +357,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
             return null;
         }
 
-        private void TraceDurationLog(string method, int index, Stopwatch stopWatch, bool completed = false)
+        private void TraceDurationLog(string method, int index, Stopwatch stopwatchLoop, bool overAll = false)
         {
         }
 

@@ -60,7 +60,7 @@ namespace Syvoto.SharedLibrary.FilesFolders
         /// <param name="excludeFiles">Filer der skal ignoreres</param>
         /// <param name="includeRootFiles">Inkluder filerne i roden</param>
         /// <returns>Succes</returns>
-        public bool CopyFileStructure(string sourceFolderName, string destinationFolderName, System.Collections.Generic.HashSet<string> excludeFolders, System.Collections.Generic.HashSet<string> excludeFiles, bool includeRootFiles = true)
+        public bool CopyFileStructure(string sourceFolderName, string destinationFolderName, System.Collections.Generic.HashSet<string> excludeFolders = null, System.Collections.Generic.HashSet<string> excludeFiles = null, bool includeRootFiles = true)
         {
             // This local only satisfies the ref parameter. The size it collects is discarded.
             long fileSize = 0;
