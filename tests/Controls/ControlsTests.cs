@@ -4,7 +4,9 @@ using System.Linq;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.AlarmManagement;
+using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.Forms.EventForms;
+using Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls;
 using Xunit;
 
@@ -52,6 +54,20 @@ namespace UniLock.Tests.Controls
                 Assert.Equal(0, proposed.Minute);
                 Assert.True(proposed > before && proposed <= before.AddHours(1));
                 Assert.False(string.IsNullOrEmpty(dialog.Controls["lbTimeDelayedArmingText"].Text));
+            }
+        }
+
+        [Fact]
+        public void CallStatusPanelNamesTheLocalityKindOfItsConnection()
+        {
+            using (var panel = new dcTimedLocalityCallStatus())
+            {
+                panel.ConnectionMethod = TimedLocalityConnectionMethod.EthernetModemCV17;
+                Assert.Equal(TimedLocalityConnectionMethod.EthernetModemCV17, panel.ConnectionMethod);
+                Assert.Contains(UnilockResources.LocalityTypeModemIP, panel.Controls.Find("l_CallInfo", true)[0].Text);
+
+                panel.ConnectionMethod = TimedLocalityConnectionMethod.Ethernet;
+                Assert.Contains(UnilockResources.LocalityTypeIP, panel.Controls.Find("l_ManualCallInfo", true)[0].Text);
             }
         }
     }
