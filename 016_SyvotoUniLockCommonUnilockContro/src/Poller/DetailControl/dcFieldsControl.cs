@@ -17,6 +17,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
         private readonly GroupBox m_Group = new GroupBox { Dock = DockStyle.Fill, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
         private readonly TableLayoutPanel m_Table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoSize = true };
         private readonly List<Label> m_Values = new List<Label>();
+        private readonly Dictionary<Control, Label> m_Captions = new Dictionary<Control, Label>();
 
         protected dcFieldsControl(string title)
         {
@@ -39,8 +40,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
         protected Label AddField(string caption)
         {
             var value = new Label { AutoSize = true, Margin = new Padding(3, 2, 3, 2) };
-            m_Table.Controls.Add(new Label { Text = caption, AutoSize = true, Margin = new Padding(3, 2, 3, 2) });
-            m_Table.Controls.Add(value);
+            AddRow(caption, value);
             m_Values.Add(value);
             return value;
         }
@@ -48,8 +48,10 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
         /// <summary>Adds a row holding the given control in the value column.</summary>
         protected T AddRow<T>(string caption, T control) where T : Control
         {
-            m_Table.Controls.Add(new Label { Text = caption, AutoSize = true, Margin = new Padding(3, 2, 3, 2) });
+            var captionLabel = new Label { Text = caption, AutoSize = true, Margin = new Padding(3, 2, 3, 2) };
+            m_Table.Controls.Add(captionLabel);
             m_Table.Controls.Add(control);
+            m_Captions[control] = captionLabel;
             return control;
         }
 
@@ -57,8 +59,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
         protected void SetRowVisible(Control value, bool visible)
         {
             value.Visible = visible;
-            Control caption = m_Table.GetControlFromPosition(0, m_Table.GetRow(value));
-            if (caption != null)
+            Label caption;
+            if (m_Captions.TryGetValue(value, out caption))
                 caption.Visible = visible;
         }
 
