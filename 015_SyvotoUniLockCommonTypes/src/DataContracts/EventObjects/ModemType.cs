@@ -14,15 +14,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         StandardHayes = 1,
         [EnumMember]
         CV61GsmV2 = 2,
+        // Other spellings that callers use for the members above.
+        CV61GSM_V2 = CV61GsmV2,
+        Hayes = StandardHayes,
+        HayesModem = StandardHayes,
         // Values that callers use and the list above lacks.
         [EnumMember]
         CV61 = 3,
-        [EnumMember]
-        CV61GSM_V2 = 4,
-        [EnumMember]
-        Hayes = 5,
-        [EnumMember]
-        HayesModem = 6,
         [EnumMember]
         LocalityCVxx = 7,
         [EnumMember]

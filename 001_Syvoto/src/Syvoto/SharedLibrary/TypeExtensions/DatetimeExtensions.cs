@@ -130,8 +130,7 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         }
 
         /// <summary>
-        /// Shown in place of a control point time that lies in the same minute as the PC time
-        /// (the log grids centre it; see StringExtensions.IsSameTimeSymbol).
+        /// Shown in place of a control point time that lies in the same minute as the PC time.
         /// </summary>
         public const string SameTimeSymbol = "=";
 
@@ -142,6 +141,14 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         public static string GetLogFormatWithSameTimeCheck(this DateTime value, DateTime pcTime)
         {
             return value.ResetSeconds() == pcTime.ResetSeconds() ? SameTimeSymbol : value.ToLogTimeFormat();
+        }
+
+        /// <summary>
+        /// True when a control point time text is the same-time symbol.
+        /// </summary>
+        public static bool IsSameTimeSymbol(this string value)
+        {
+            return value == SameTimeSymbol;
         }
 
         /// <summary>

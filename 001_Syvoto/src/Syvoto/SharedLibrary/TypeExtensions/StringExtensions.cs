@@ -23,14 +23,6 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         private const string URI_SEPERATOR = "/";
 
         /// <summary>
-        /// True for a log time text that is the same-time symbol (DatetimeExtensions.GetLogFormatWithSameTimeCheck).
-        /// </summary>
-        public static bool IsSameTimeSymbol(this string value)
-        {
-            return value == DatetimeExtensions.SameTimeSymbol;
-        }
-
-        /// <summary>
         /// Converts a path to that used by windows UNC pathing.
         /// </summary>
         /// <param name="path">The path to convert.</param>
