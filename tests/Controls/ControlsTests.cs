@@ -7,6 +7,9 @@ using Syvoto.UniLock.Common.UnilockControls.AlarmManagement;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.Forms.EventForms;
 using Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl;
+using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.ControlUnit;
+using Syvoto.UniLock.Common.Types.PollerClientCommunication;
+using System.Windows.Forms;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls;
 using Xunit;
 
@@ -69,6 +72,34 @@ namespace UniLock.Tests.Controls
                 panel.ConnectionMethod = TimedLocalityConnectionMethod.Ethernet;
                 Assert.Contains(UnilockResources.LocalityTypeIP, panel.Controls.Find("l_ManualCallInfo", true)[0].Text);
             }
+        }
+
+        [Fact]
+        public void ControlPointWindowAsksForItsControlPointsDoorAndSelectedOutputPort()
+        {
+            var controlPoint = new PLControlPoint(PollingMethod.Continuous, 4711, "Hoveddør");
+            var requests = new List<string>();
+
+            using (var form = new Form())
+            using (var window = new DWControlPoint { ActiveOID = 4711, Datasource = controlPoint })
+            {
+                window.TriggerPort += (oid, port, activate) => requests.Add(oid + ":" + port + ":" + activate);
+                window.UnlockDoor += oid => requests.Add("unlock " + oid);
+                form.Controls.Add(window);
+                form.Show(); // the window fills its panels when it loads
+
+                var ports = (ListView)window.Controls.Find("lv_Ports", true)[0];
+                int inputs = controlPoint.InputPorts.Count;
+                Assert.Equal(inputs + controlPoint.OutputPorts.Count, ports.Items.Count);
+                ports.Items[inputs + 1].Selected = true; // the second output port
+                ((Button)window.Controls.Find("b_ActivatePort", true)[0]).PerformClick();
+                ports.Items[0].Selected = true; // an input port cannot be set
+                Assert.False(window.Controls.Find("b_DeactivatePort", true)[0].Enabled);
+                ((Button)window.Controls.Find("b_UnlockDoor", true)[0]).PerformClick();
+                form.Close();
+            }
+
+            Assert.Equal(new[] { "4711:" + controlPoint.OutputPorts[1].PortNo + ":True", "unlock 4711" }, requests);
         }
     }
 }
