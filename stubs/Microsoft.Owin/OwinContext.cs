@@ -56,6 +56,7 @@ namespace Microsoft.Owin
         string Accept { get; set; }
         Stream Body { get; set; }
         CancellationToken CallCancelled { get; set; }
+        System.Security.Principal.IPrincipal User { get; set; }
     }
 
     public class OwinRequest : IOwinRequest
@@ -112,6 +113,13 @@ namespace Microsoft.Owin
         {
             get { return Get<CancellationToken>("owin.CallCancelled"); }
             set { Environment["owin.CallCancelled"] = value; }
+        }
+
+        /// <summary>The user the authentication middleware has signed in for this request.</summary>
+        public System.Security.Principal.IPrincipal User
+        {
+            get { return Get<System.Security.Principal.IPrincipal>("server.User"); }
+            set { Environment["server.User"] = value; }
         }
 
         private T Get<T>(string key)

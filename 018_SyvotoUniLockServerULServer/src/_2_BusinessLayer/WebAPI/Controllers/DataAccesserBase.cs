@@ -4,7 +4,6 @@ using System.Linq;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Common.Types.DataStructures.DTO;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Middleware.Authentication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DataAccessorResult;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
@@ -15,11 +14,9 @@ using Syvoto.SharedLibrary.Tracing;
 using System.Web.Http.ExceptionHandling;
 using System.Data.Entity.Validation;
 using System.Net.Http;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Validators;
 using Microsoft.Owin;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization.WebAPI;
 using System.Web.Http.Controllers;
-using Microsoft.Owin.Security.Infrastructure;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers
 {

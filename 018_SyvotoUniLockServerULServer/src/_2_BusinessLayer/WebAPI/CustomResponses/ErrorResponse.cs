@@ -2,7 +2,6 @@ using System.Net;
 using System.Net.Http;
 using System.Runtime.Serialization;
 using Newtonsoft.Json;
-using Syvoto.UniLock.Common.Types.BusinessLayerObjects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.ResponseContent;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;

@@ -7,15 +7,10 @@ using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DataAccessors.Enums;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DataAccessors.Value.SpecialFilters.Parameters;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.OperatorGroupDtoMapper;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Helper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DataAccessorResult;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Validators;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Validators.Filters;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DataAccessors
 {

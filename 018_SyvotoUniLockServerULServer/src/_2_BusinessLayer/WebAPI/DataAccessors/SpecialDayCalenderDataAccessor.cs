@@ -5,13 +5,9 @@ using System.Net.Http;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.SpecialDayCalenderDtoMapper;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EntityFramework.DomainModel;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DataAccessorResult;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Validators.Exceptions;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Validators.Validationpattern;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DataAccessors
 {

@@ -1,7 +1,6 @@
 using FluentValidation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ValidationUtils;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.AuxiliaryModels;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces.ControlpointDTOs;
 using DeviceValidator = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ControlPointValidators.DeviceDtoValidator;
 

@@ -6,7 +6,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LiveDataHandling.UpdateHandling.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
 using SelfHostedServer = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer;

@@ -93,5 +93,32 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models
 
         //Modules with ram modul does handle PIN codes
         public const int MaxNumberOfKeysWithPINEnabled = 2500;
+
+        /// <summary>
+        /// XML namespace of the REST data contracts; the same as the other data contracts'.
+        /// </summary>
+        public const string RESTXMLNAMESPACE = Syvoto.UniLock.Common.Types.Globals.XmlNamespace;
+
+        // Data contract names the DTOs are serialized under; a control point's arming and pre-alarm
+        // differ from the DAS group's ones of the same type name.
+        public const string IOPortDto_DataContractName = "IOPort";
+        public const string AlarmConfigurationDto_DataContractName = "AlarmConfiguration";
+        public const string AlarmConfigurationDto_Input_DataMemberName = "Input";
+        public const string AlarmConfigurationDto_Output_DataMemberName = "Output";
+        public const string AlarmConfigurationDto_DelayedUnlock_DataMemberName = "DelayedUnlock";
+        public const string ArmingDto_DataContractName = "ArmingControlPoint";
+        public const string DelayedUnlockDto_DataContractName = "DelayedUnlock";
+        public const string DisarmingDto_DataContractName = "Disarming";
+        public const string PreAlarmDto_DataContractName = "PreAlarmControlPoint";
+        public const string TimeConfigurationDto_DataContractName = "TimeConfiguration";
+        public const string TotalArmingDto_DataContractName = "TotalArming";
+        public const string ExceptionPeriodDto_DataContractName = "ExceptionPeriod";
+        public const string TimePeriodDto_DataContractName = "TimePeriod";
+        public const string TimeTableExceptionDto_DataContractName = "TimeTableException";
+        public const string TimeTableUseSpecialDayCalenderDto_DataContractName = "TimeTableUseSpecialDayCalender";
+        public const string SecurityLevelShiftDto_DataContractName = "SecurityLevelShift";
+        public const string SecurityLevelTimeTableExceptionDto_DataContractName = "SecurityLevelTimeTableException";
+        public const string SecurityLevelTimeTableUseSpecialDayCalenderDto_DataContractName = "SecurityLevelTimeTableUseSpecialDayCalender";
+        public const string GatewayCOMSetupDto_DataContractName = "GatewayCOMSetup";
     }
 }

@@ -1,10 +1,6 @@
-using Syvoto.UniLock.Common.Types.ConfigurationKeys.ConfigSections.UCSection;
 using Syvoto.UniLock.Common.Types.DataContracts;
-using Syvoto.UniLock.Common.Types.DataContracts.Acl;
-using Syvoto.UniLock.Common.Types.DataContracts.Attributes;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.Extensions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestResults;
 using Syvoto.SharedLibrary.Crypto;

@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.Types.ConfigurationKeys.ConfigSections.UCSection;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 using Syvoto.SharedLibrary.Crypto;

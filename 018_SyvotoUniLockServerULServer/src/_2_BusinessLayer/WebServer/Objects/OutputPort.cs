@@ -1,6 +1,5 @@
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
-using Syvoto.UniLock.Common.Types.DataContracts.BasicTypes;
 using System.Runtime.Serialization;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Objects

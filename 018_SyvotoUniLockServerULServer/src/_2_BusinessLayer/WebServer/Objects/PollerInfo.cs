@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Syvoto.UniLock.Common.Types.Utilities;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestResults;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Objects

@@ -8,10 +8,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
 
     using Syvoto.UniLock.Common.Types;
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-    using Syvoto.UniLock.Common.Types.SettingsOptions;
 
 
-    using Syvoto.UniLock.Server.ULServer.Properties;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorization;
 
     public class BasePageRequestHandler : BaseRequestHandler, IBasePageRequestHandler

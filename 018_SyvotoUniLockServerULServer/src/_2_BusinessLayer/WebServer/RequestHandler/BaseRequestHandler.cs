@@ -21,7 +21,6 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Web;
 using System.Text;
 using Syvoto.UniLock.Common.UnilockCommonResources;
-using Syvoto.UniLock.Server.ULServer.Properties;
 using Syvoto.SharedLibrary.HashCodeCalculation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler

@@ -4,7 +4,6 @@ using Syvoto.SharedLibrary.Web;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorization;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestResults;
-using Syvoto.UniLock.Server.ULServer.Properties;
 using System;
 using System.ServiceModel.Web;
 

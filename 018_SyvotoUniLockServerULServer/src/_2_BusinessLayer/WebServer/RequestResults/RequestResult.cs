@@ -1,6 +1,5 @@
 using System.ServiceModel;
 
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Super_Classes;
 using Syvoto.SharedLibrary.Web;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorization;
 using System.Runtime.Serialization;

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Super_Classes;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Objects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorization;
 

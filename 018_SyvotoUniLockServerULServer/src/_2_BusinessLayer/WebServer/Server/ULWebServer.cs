@@ -4,7 +4,6 @@ using Syvoto.SharedLibrary.Web;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Structures.MsgToSvr;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorization;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;

@@ -2,7 +2,6 @@ using EFUtilities;
 using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.CommunicationHandler;
-using Syvoto.UniLock.Common.Types.BusinessLayerObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;

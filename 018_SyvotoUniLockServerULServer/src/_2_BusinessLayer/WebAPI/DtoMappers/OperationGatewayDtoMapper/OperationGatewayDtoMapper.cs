@@ -6,14 +6,8 @@ using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Communica
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.EncryptionInfo;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.GSM;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.IP;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.IP.TCP;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.PC;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
-using Syvoto.UniLock.Common.Types.APITypes.LDLocalityAPITypes;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection.LiveData;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;

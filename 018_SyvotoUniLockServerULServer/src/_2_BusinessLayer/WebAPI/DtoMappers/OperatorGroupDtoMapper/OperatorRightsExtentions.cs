@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.Types.DataContracts.BusinessObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 

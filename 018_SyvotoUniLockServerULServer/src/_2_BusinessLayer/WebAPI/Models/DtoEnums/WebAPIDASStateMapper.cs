@@ -1,5 +1,4 @@
 using System;
-using Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
 {

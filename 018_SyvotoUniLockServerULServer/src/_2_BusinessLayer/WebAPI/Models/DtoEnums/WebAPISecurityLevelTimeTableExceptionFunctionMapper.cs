@@ -1,5 +1,4 @@
 using System;
-using Syvoto.UniLock.Common.UnilockCommonResources.IPTables;
 using SecurityLevelType = Syvoto.UniLock.Common.Types.DataContracts.Enums.SecurityLevelType;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums

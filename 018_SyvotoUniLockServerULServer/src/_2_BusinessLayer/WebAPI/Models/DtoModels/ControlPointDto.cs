@@ -11,6 +11,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
   using System.Runtime.Serialization;
   using System.Xml.Serialization;
 
+  using ValidationResult = FluentValidation.Results.ValidationResult;
   /// <summary>
   /// Unlike the other root DTOs, this type has no Validator attribute, so validation happens only
   /// through Validate below.

@@ -11,9 +11,9 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterface
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces.DASGroupDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.ControlPointDTOs.DASConfigDtos;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.DASGroupDTOs;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Proxy.ClientSide.DtoModels;
 using Newtonsoft.Json;
 
+using ValidationResult = FluentValidation.Results.ValidationResult;
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels
 {
     /// <summary>

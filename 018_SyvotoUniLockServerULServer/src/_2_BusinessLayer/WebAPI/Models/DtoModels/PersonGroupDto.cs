@@ -12,8 +12,8 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces.PersonGroupDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.PersonDTOs;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Proxy.ClientSide.DtoModels;
 
+using ValidationResult = FluentValidation.Results.ValidationResult;
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels
 {
     /// <summary>

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Proxy.ClientSide.DtoInterfaces;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels
 {

@@ -5,10 +5,10 @@ using System.Xml.Serialization;
 using FluentValidation.Results;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Proxy.ClientSide.DtoModels;
 using Newtonsoft.Json;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ValidationUtils.ValidationAttributes;
 
+using ValidationResult = FluentValidation.Results.ValidationResult;
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels
 {
     /// <summary>

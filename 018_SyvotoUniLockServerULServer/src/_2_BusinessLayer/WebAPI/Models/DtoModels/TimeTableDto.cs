@@ -9,10 +9,10 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces.TimetableDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.TimetableDTOs;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Proxy.ClientSide.DtoModels;
 using System.ComponentModel.DataAnnotations;
 using Newtonsoft.Json;
 
+using ValidationResult = FluentValidation.Results.ValidationResult;
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels
 {
     /// <summary>

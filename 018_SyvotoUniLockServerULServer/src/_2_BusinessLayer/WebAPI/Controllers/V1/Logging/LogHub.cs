@@ -5,7 +5,6 @@ using Microsoft.AspNet.SignalR.Hubs;
 using NLog;
 using System.Collections.Generic;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization.SignalR;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Helpers.Logging;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SignalR;
 

@@ -1,6 +1,5 @@
 using FluentValidation;
 using FluentValidation.Validators;
-using Syvoto.UniLock.Server.ULServer._1_PresentationLayer.WebAPI.Controllers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CusomResponses.ResponseContent;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ControlpointValidators.SecurityLevelValidators;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ValidationUtils;

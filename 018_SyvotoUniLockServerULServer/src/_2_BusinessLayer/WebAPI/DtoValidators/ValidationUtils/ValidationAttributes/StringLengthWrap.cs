@@ -10,14 +10,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.V
     public class StringLengthWrap : StringLengthAttribute
     {
         public const string ErrorFormatString = "[{0}] must be between {1} and {2} characters. Recieved {3} characters.";
-        public StringLengthWrap(int minimumlength, int maximumLength) : base(maximumLength)
+        public StringLengthWrap(int minimum, int maximum) : base(maximum)
         {
-            MinimumLength = minimumlength;
+            MinimumLength = minimum;
         }
         /// <summary>
         /// A single-argument form means there is no lower bound, so an empty string passes.
         /// </summary>
-        public StringLengthWrap(int maximumLength) : base(maximumLength)
+        public StringLengthWrap(int maximum) : base(maximum)
         {
             MinimumLength = 0;
         }

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Interfaces;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces.ControlpointDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces;
 using Newtonsoft.Json;

@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.ResponseContent;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Base;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.OperatorAreaDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DataAccessorResult;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;

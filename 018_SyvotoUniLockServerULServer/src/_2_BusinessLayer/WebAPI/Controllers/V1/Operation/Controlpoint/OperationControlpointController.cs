@@ -8,11 +8,9 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DataAccessorResult;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Utility;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CusomResponses;
 using System.Net;
 using System.Net.Http;
-using Syvoto.UniLock.Server.ULServer._1_PresentationLayer.Utility.Network;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Operation.Controlpoint
 {
@@ -34,21 +32,21 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
         }
 
         [Route("")]
-        [ReadAuthorization(WebAPIUniLockObjectType.ControlPoint)]
+        [ReadAuthorization(WebAPIOperatorRight.ControlPoint)]
         public IHttpActionResult Get()
         {
             return GetRessources();
         }
 
         [Route("{id}")]
-        [ReadAuthorization(WebAPIUniLockObjectType.ControlPoint)]
+        [ReadAuthorization(WebAPIOperatorRight.ControlPoint)]
         public IHttpActionResult Get(string id)
         {
             return GetRessource(id);
         }
 
         [Route("{id}/{msgtype}")]
-        [UpdateAuthorization(WebAPIUniLockObjectType.ControlPoint)]
+        [UpdateAuthorization(WebAPIOperatorRight.ControlPoint)]
         public IHttpActionResult Put(string id, string msgtype)
         {
             // 400 Bad Request if misformatted type of argument(s)

@@ -1,20 +1,15 @@
 using System;
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.ClassLib.LiveDataTypes;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DAO.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Server.Common.Interfaces;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.PersonGroupDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DataAccessorResult;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Persistence;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Ver1;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.PersonGroup
 {

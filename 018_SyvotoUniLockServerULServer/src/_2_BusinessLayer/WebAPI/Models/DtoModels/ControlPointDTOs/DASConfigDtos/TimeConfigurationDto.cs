@@ -2,7 +2,6 @@ using System.ServiceModel;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.CommonClassLib.Enums;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ValidationUtils.ValidationAttributes;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoInterfaces.ControlpointDTOs;
