@@ -13,17 +13,11 @@ using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.Contracts;
-using Syvoto.UniLock.Common.CommonClassLib.DataExchange.LogFile;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.CommonClassLib.Poller;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.Messages.Poller;
-using Syvoto.UniLock.Common.Types.Messages.Poller.DbCommConnectionServices;
-using Syvoto.UniLock.Common.Types.Messages.Poller.SettingsServices;
-using Syvoto.UniLock.Common.Types.Messages.Service.Security;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.CommonClassLib.LogFile;
@@ -31,15 +25,10 @@ using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Export;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.EventInfo;
-using Syvoto.UniLock.Common.Types.DataContracts.Interface.ALink.enums;
 using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 using Syvoto.UniLock.Common.Types.DataExchange;
-using Syvoto.UniLock.Common.Types.DataExchange.Csv;
-using Syvoto.UniLock.Common.Types.DataExchange.Firmware;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Setup;
-using Syvoto.UniLock.Common.Types.LogFile.States;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

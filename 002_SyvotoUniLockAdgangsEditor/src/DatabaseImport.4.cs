@@ -7,7 +7,6 @@ using Syvoto.UniLock.AdgangsEditor.Properties;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
-using Syvoto.UniLock.Common.Types.DataContracts.LocalitySearch;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types.DataContracts;

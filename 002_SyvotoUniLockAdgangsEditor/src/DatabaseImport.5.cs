@@ -1,15 +1,10 @@
 using Syvoto.General.Management;
-using Syvoto.General.Management.Base;
-using Syvoto.General.Management.Common;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.Management.Data;
-using Syvoto.UniLock.Common.Management.UI;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LogFile;
-using Syvoto.UniLock.Common.UnilockControls.Forms.System;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using System;
 using System.Collections.Generic;

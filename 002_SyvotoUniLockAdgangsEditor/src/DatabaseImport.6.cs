@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.Formatting;
-using Syvoto.SharedLibrary.Reflection;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types;
@@ -13,9 +12,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.Properties;
-using Syvoto.UniLock.Common.UnilockControls.UtilityClasses;
-using Syvoto.UniLock.IacTranslator.ExternalImportData;
-using UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 
 namespace Syvoto.UniLock.AdgangsEditor

@@ -7,17 +7,14 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.Data;
-using Syvoto.SharedLibrary.Extensions;
 using Syvoto.SharedLibrary.Formatting;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.Interfaces.CommunicationHost;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.AdgangsEditor.Properties;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
-using Syvoto.UniLock.Common.UnilockCommonResources.Common;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 
 namespace Syvoto.UniLock.AdgangsEditor

@@ -6,23 +6,14 @@ namespace Syvoto.UniLock.AdgangsEditor
     using System.Linq;
     using System.Windows.Forms;
     using Syvoto.General.Management;
-    using Syvoto.SharedLibrary.DataExchange;
     using Syvoto.SharedLibrary.Formatting;
     using Syvoto.UniLock.Common.CommonClassLib;
     using Syvoto.UniLock.Common.Interfaces;
-    using Syvoto.UniLock.Common.LogFile;
-    using Syvoto.UniLock.Common.Tracing;
     using Syvoto.UniLock.Common.Types;
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using Syvoto.UniLock.Common.UnilockControls.Forms;
-    using Syvoto.UniLock.Common.UnilockControls.Forms.DomainForms;
-    using Syvoto.UniLock.Common.UnilockControls.Interface;
-    using Syvoto.UniLock.Common.UnilockControls.Interface.DomainForms;
-    using Syvoto.UniLock.Common.UnilockControls.Miscellaneous;
-    using Syvoto.UniLock.Common.UnilockSynchronization;
     using Syvoto.UniLock.Common.UsbDriver;
-    using Syvoto.UniLock.CommunicationLogControl;
     using Syvoto.UniLock.Common.UnilockCommonResources;
     using Xceed.Grid;
 

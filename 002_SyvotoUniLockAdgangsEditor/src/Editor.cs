@@ -16,7 +16,6 @@ using System.Windows.Forms;
 using Syvoto.UniLock.AdgangsEditor.ActivityLog;
 using Syvoto.UniLock.AdgangsEditor.Area;
 using Syvoto.UniLock.AdgangsEditor.IDCardDesign;
-using Syvoto.UniLock.AdgangsEditor.ImportDatabase;
 using Syvoto.UniLock.AdgangsEditor.Login;
 using Syvoto.UniLock.AdgangsEditor.Loader.Controller;
 using Syvoto.UniLock.AdgangsEditor.Loader.Handler;
@@ -48,7 +47,6 @@ using Syvoto.SharedLibrary.Winforms;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Win32.API;
 using Syvoto.UniLock.AdgangsEditor.LogFile;
-using Syvoto.UniLock.AdgangsEditor.SetupPanels.ImportDataBaseSetup;
 using Syvoto.UniLock.AdgangsEditor.USBUpdate;
 using static Syvoto.SharedLibrary.UniPopupArgBuilder.UniPopupArgBuilder;
 

@@ -9,14 +9,12 @@ using Syvoto.UniLock.AdgangsEditor.Print.ControlPoints;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
-using Syvoto.UniLock.Common.Settings;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
-using Syvoto.UniLock.Common.UnilockControls.Forms.Dialogs;
 using DAOEntities = Syvoto.UniLock.Common.Types.DataContracts.DAO.DAOEntities;
 
 namespace Syvoto.UniLock.AdgangsEditor {

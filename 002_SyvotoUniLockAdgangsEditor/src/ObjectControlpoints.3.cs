@@ -8,20 +8,11 @@ namespace Syvoto.UniLock.AdgangsEditor
 
     using Xceed.Grid;
 
-    using Syvoto.General.Auxillary;
-    using Syvoto.General.Types.DataContracts.DAO;
-    using Syvoto.General.Types.DataContracts.Enums;
-    using Syvoto.UniLock.Common.Ado;
     using Syvoto.UniLock.Common.CommonClassLib;
     using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
-    using Syvoto.UniLock.Common.DBCustomProperties;
     using Syvoto.UniLock.Common.Types;
-    using Syvoto.UniLock.Common.Types.Dialogs;
-    using Syvoto.UniLock.Common.Types.DialogView;
-    using Syvoto.UniLock.Common.Types.Events;
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-    using Syvoto.UniLock.Common.UnilockControls.Dialogs;
     using Syvoto.UniLock.Common.UnilockControls.EditControl;
     using Syvoto.UniLock.UniLockVideo;
 

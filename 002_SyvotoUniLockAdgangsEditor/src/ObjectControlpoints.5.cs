@@ -1,19 +1,12 @@
 using System;
 using System.Windows.Forms;
 using System.Reflection;
-using Syvoto.UniLock.Common.Types.IPR;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.Interfaces;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Containers;
-using Syvoto.UniLock.Common.Types.IPR.Objects;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.IPR.Communication.SharedLib;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.CommonSubClasses.DataContracts;
-using Syvoto.UniLock.Common.CommonClassLib.Containers;
 
-using Syvoto.UniLock.Common.CommonSubClasses.Interfaces;
 using Syvoto.UniLock.Common.UnilockControls;
 
 

@@ -6,26 +6,18 @@ using System.Windows.Forms;
 using Syvoto.SharedLibrary.Conversion;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.Resources;
 using Syvoto.UniLock.Common.Interfaces;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.Decoders;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.EditControl;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Syvoto.UniLock.AdgangsEditor.Properties;
-using Syvoto.UniLock.VideoSurveillance.Interfaces;
-using Syvoto.UniLock.Common.Protocol;
-using Syvoto.UniLock.AdgangsEditor.Types;
 
 using ULCC = Syvoto.UniLock.Common.CommonClassLib;
 using ULR = Syvoto.UniLock.Common.CommonClassLib.Resources;
-using Syvoto.UniLock.Common.Types.DataContracts.ExtendedDataValidators;
-using Syvoto.UniLock.Common.Types.DataContracts.DAO.CompleteDaos;
 using static Syvoto.UniLock.Common.CommonClassLib.Extensions.LogicExtensions;
-using WinFormsEx;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -2,21 +2,15 @@ using System;
 using System.Windows.Forms;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Interfaces;
-using Syvoto.UniLock.Common.Types.UniLockDataContracts;
 using Syvoto.UniLock.Common.UnilockCommonResources;
-using Syvoto.UniLock.Common.DataAccessLayer;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
-using Syvoto.UniLock.Common.Types.UniLockDataContracts.ItemMetaData;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls;
-using Syvoto.UniLock.Common.UnilockControls.Timing;
-using Syvoto.UniLock.Common.Types.UniLockDataContracts.VideoSurveillance;
 using Organization = Syvoto.UniLock.Common.Types.Config.Organization;
 using Syvoto.SharedLibrary.Exceptions;
 using Timer = Syvoto.UniLock.Common.Types.UniLockDataContracts.Timer;
-using Syvoto.Os.Generic;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -165,7 +165,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 m_ObjectPersisted = true;
                 // The "not saved" label is hidden once the object exists on the server.
                 this.lbNewObjectNotSaved.Visible = false;
-                m_SelectedObject.Change(oid: m_EditDASGroup.OID, objectName: m_EditDASGroup.ObjectName);
+                m_SelectedObject.Change(oid: m_EditDASGroup.OID, name: m_EditDASGroup.ObjectName);
                 // The group list is refreshed so the hierarchy combo box and tree include the
                 // saved name and placement.
                 m_HierarchyInfo.UpdateGroups();

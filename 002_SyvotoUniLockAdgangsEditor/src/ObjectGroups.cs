@@ -10,7 +10,6 @@ using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Standard;
 using Syvoto.UniLock.AdgangsEditor.Print.PersonGroups;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.Forms.EditForm.ObjectPrint;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types;

@@ -6,7 +6,6 @@ using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.ApiCollections;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockCommonResources;

@@ -7,22 +7,14 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Collections;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.Comparer;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.CommandBase;
-using Syvoto.UniLock.Common.CommonClassLib.Resources;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 using Syvoto.UniLock.Common.Interfaces;
 using Syvoto.UniLock.Common.UnilockControls;
-using Syvoto.UniLock.Common.UnilockControls.Constants;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
-using Syvoto.UniLock.Common.UniLockMessageBoxes.Enums;
 
-using Syvoto.UniLock.DalvaZo.VideoManagement;
-using Syvoto.UniLock.DalvaZo.Events;
-using VideoOS.Platform.Admin;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

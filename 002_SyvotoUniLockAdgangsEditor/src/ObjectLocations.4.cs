@@ -7,20 +7,12 @@ using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Interfaces;
-using Syvoto.UniLock.Common.CommonResources;
 using Xceed.Grid;
 using Xceed.Grid.Editors;
 using Xceed.Grid.DataSources;
 using Syvoto.UniLock.AdgangsEditor.Properties;
-using Syvoto.UniLock.Common.CommonForms;
-using Syvoto.UniLock.Common.UnilockControls.Extensions;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
-using Syvoto.UniLock.Common.UnilockControls.XceedGrid.EventArguments;
-using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Structures;
-using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Util;
-using Syvoto.UniLock.Common.UnilockControls.Extensions.BaseTypes;
-using Xceed.Grid.Evaluation;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -5,11 +5,8 @@ using Xceed.Grid.DataCards;
 using Xceed.Grid.Serialization;
 using Xceed.Grid.DataTransfer;
 
-using Syvoto.UniLock.UniLockCommonResources;
 using Syvoto.UniLock.Common;
-using GeneralManagement.Collections;
 using Syvoto.General.Management;
-using Syvoto.UniLock.Common.Controls;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Tracing;

@@ -27,7 +27,6 @@ using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 using Syvoto.UniLock.Common.UnilockControls.Exceptions;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
-using Syvoto.UniLock.Common.UnilockControls.ObjectListCommon;
 using Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;

@@ -1,7 +1,5 @@
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.LogEntry;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
-using Syvoto.UniLock.Common.Interfaces.Service;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
@@ -10,7 +8,6 @@ using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.AccessRestrictable;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 using Syvoto.UniLock.Common.UnilockControls.Exceptions;
-using Syvoto.UniLock.Common.UnilockControls.ExceptionTables;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Syvoto.UniLock.Common.UnilockControls.TimetableControl;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
@@ -18,7 +15,6 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.SharedLibrary.Utilities;
 using Syvoto.SharedLibrary.Win32.API;
 using System;
 using System.Collections.Generic;
@@ -31,8 +27,6 @@ using Xceed.Grid;
 using Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.Print;
-using Syvoto.UniLock.Common.UnilockControls.UnilockTabPage;
-using Syvoto.UniLock.Common.CommonClassLib.Common;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

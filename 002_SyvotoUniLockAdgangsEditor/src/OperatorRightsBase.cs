@@ -8,7 +8,6 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
-using Syvoto.UniLock.Common.UnilockControls.Interfaces;
 using Syvoto.UniLock.Common.UnilockControls.OperatorRights;
 
 namespace Syvoto.UniLock.AdgangsEditor

@@ -24,7 +24,6 @@ using Syvoto.UniLock.Common.UnilockControls.AccessRestrictable;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.OperatorRights;
 using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow;
-using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.ControlUnit;
 using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.Interfaces;
 using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.Locality;
 using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.LocalityConnection;

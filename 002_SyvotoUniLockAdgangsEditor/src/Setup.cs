@@ -9,29 +9,21 @@ using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.AdgangsEditor.ObjectWorkLockManager;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import;
-using Syvoto.UniLock.AdgangsEditor.Utilities;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.AESync;
 using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
-using Syvoto.UniLock.Common.CommonClassLib.Controls;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
-using Syvoto.UniLock.Common.CommonClassLib.Utilities;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.DataContracts.AE;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Events;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.OperatorRights;
-using Syvoto.UniLock.Common.UnilockControls.UTree;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -4,7 +4,6 @@ using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.Formatting;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.Metatags;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.CommonClassLib.Poller;
 using Syvoto.UniLock.Common.CommonClassLib.Poller.Service;

@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.SharedLibrary;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.Types.EventArgs;
 using Syvoto.SharedLibrary.Win32.API;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using System.Drawing;

@@ -9,7 +9,6 @@ using Syvoto.SharedLibrary.Winforms;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.Poller.Service;
 using Syvoto.UniLock.Common.Types;
-using Syvoto.UniLock.Common.Types.Configuration.Types;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Syvoto.UniLock.AdgangsEditor.Area.Dialogs;
 using Syvoto.UniLock.AdgangsEditor.Area.ViewModel;
 using Syvoto.UniLock.AdgangsEditor.Print.Area;
-using Syvoto.UniLock.AdgangsEditor.UTControls;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing;
 using Syvoto.UniLock.Common.CommonClassLib;
@@ -33,7 +31,6 @@ using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.SharedLibrary.Winforms;
 using Syvoto.SharedLibrary.Collections;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.SharedLibrary.ObjectGeneric;
 
 namespace Syvoto.UniLock.AdgangsEditor.Area
 {

@@ -11,7 +11,6 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
     using Common.CommonClassLib.ServiceClients;
     using Common.Types.DataContracts.DAO;
     using Common.Types.DataContracts.Enums;
-    using Common.Types.DataContracts.Enums.GeneralInterface;
     using Common.Types;
     using Common.UnilockControls.IDCardDesign;
     using Common.UnilockControls;

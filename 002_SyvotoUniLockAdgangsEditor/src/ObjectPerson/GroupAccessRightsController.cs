@@ -1,8 +1,6 @@
 using Syvoto.UniLock.AdgangsEditor.Controls.MVC;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Sortable;
-using Syvoto.UniLock.AdgangsEditor.Controls.PanelObjectSelector;
-using Syvoto.UniLock.AdgangsEditor.Controls.PanelObjectSelector.Sortable;
 
 namespace Syvoto.UniLock.AdgangsEditor.ObjectPerson
 {

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.TypeExtensions;
-using Syvoto.UniLock.AdgangsEditor.Objects;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Log;
-using Syvoto.UniLock.Common.Types.DataContracts.UniLock;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 
 namespace Syvoto.UniLock.AdgangsEditor.RenbeRix

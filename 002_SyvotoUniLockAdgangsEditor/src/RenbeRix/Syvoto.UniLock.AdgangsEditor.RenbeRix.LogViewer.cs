@@ -10,13 +10,11 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Winforms;
 using Syvoto.UniLock.AdgangsEditor.Print.LogSearch;
-using Syvoto.UniLock.AdgangsEditor.RenbeRix.Search;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
-using Syvoto.UniLock.Common.CommonClassLib.Properties;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.ActivityLog;
@@ -26,13 +24,11 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ProgressEvents;
-using Syvoto.UniLock.Common.Types.RightsInfo;
 using Syvoto.UniLock.Common.Types.VideoSurveillance;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.OperatorRights;
 using Syvoto.UniLock.Common.UnilockCommonResources;
-using Syvoto.UniLock.Common.UnilockControls.Forms.Interfaces;
 using Syvoto.UniLock.UniLockVideo;
 
 namespace Syvoto.UniLock.AdgangsEditor.RenbeRix

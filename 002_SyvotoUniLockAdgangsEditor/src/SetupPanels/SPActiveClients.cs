@@ -4,15 +4,11 @@ using Syvoto.UniLock.Common.Types;
 
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.CommonClassLib;
-using Syvoto.UniLock.Common.CommonClassLib.DbManager;
-using Syvoto.UniLock.Common.Interfaces.Container;
-using Syvoto.UniLock.Common.Types.DataContracts.AccessEditor;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.CommonClassLib.Poller.Service;
 
 using System.ServiceModel.Discovery;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
-using Syvoto.UniLock.Common.Types.DataContracts.UI;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 {

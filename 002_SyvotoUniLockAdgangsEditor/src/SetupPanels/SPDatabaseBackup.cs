@@ -13,7 +13,6 @@ using Syvoto.SharedLibrary.Winforms;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.Dialogs;
 using Syvoto.UniLock.AdgangsEditor.Properties;
-using Syvoto.UniLock.AdgangsEditor.Resources;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;

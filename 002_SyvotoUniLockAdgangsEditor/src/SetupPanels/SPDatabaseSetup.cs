@@ -14,7 +14,6 @@ using Syvoto.UniLock.Common.CommonClassLib.Admin;
 using Syvoto.UniLock.Common.CommonClassLib.Db;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache;
-using Syvoto.UniLock.Common.CommonClassLib.Pollers;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;

@@ -11,7 +11,6 @@ using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Setups;
 using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels

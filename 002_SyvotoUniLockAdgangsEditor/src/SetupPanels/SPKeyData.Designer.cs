@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.Winforms;
-using Syvoto.UniLock.UniLockVideo.UserControls;
-using Syvoto.SharedLibrary.Forms;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.ViewDAO;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 

@@ -1,6 +1,5 @@
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.UL_Objects;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 {

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
-using Syvoto.UniLock.Common.Interfaces.Events.EventArg;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.BootLoader.K17;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.BootLoader.Types;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Threading;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.AdgangsEditor.Loader.Manager;
 using Syvoto.UniLock.AdgangsEditor.Loader.Model;
 using Syvoto.UniLock.AdgangsEditor.Loader.Step;
 

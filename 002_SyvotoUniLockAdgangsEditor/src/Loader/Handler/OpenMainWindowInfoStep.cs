@@ -1,3 +1,5 @@
+using Syvoto.UniLock.AdgangsEditor.Loader.Step;
+
 namespace Syvoto.UniLock.AdgangsEditor.Loader.Handler
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using System.Drawing;
 using System.Drawing.Printing;
-using Syvoto.UniLock.UniLockVideo.Common;
-using Syvoto.UniLock.UniLockVideo.Common.Digisign;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print.Common
 {

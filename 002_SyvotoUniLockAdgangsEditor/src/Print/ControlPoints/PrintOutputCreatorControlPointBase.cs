@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using Syvoto.UniLock.AdgangsEditor.Print.Common;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.CommonClassLib.Utils;
-using Syvoto.UniLock.Common.Interfaces.DataTransferObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.DataContracts.DTO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 

@@ -13,7 +13,6 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 using Syvoto.UniLock.Common.Types.VideoSurveillance;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing;
-using Syvoto.UniLock.AdgangsEditor.Resource;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Xceed.Grid;
 using Xceed.Utils.Collections;

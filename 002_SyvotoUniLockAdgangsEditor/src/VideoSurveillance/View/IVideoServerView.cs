@@ -1,6 +1,5 @@
 #region Using Directives
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.Types.DataContracts.DTOs;
 #endregion
 namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 {

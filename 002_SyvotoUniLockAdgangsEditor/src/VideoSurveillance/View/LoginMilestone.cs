@@ -8,7 +8,6 @@ using Syvoto.UniLock.Common.Types.VideoSurveillance;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.Model;
 using Syvoto.UniLock.DalvaZo.Milestone;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.SharedLibrary.Validation;
 using Syvoto.SharedLibrary.TypeExtensions;
 
 namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View

@@ -1,12 +1,8 @@
 using Syvoto.UniLock.AdgangsEditor.Properties;
-using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.Controller;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.Model;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing;
-using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing.Milestone;
 using Syvoto.UniLock.Common.Types.VideoSurveillance;
 using Syvoto.UniLock.Common.UnilockCommonResources;
-using Syvoto.UniLock.Common.UnilockControls.StatusBar;
-using Syvoto.UniLock.Common.UnilockControls.TreeView;
 using ServerType = Syvoto.UniLock.Common.Types.DataContracts.Enums.VideoManufacturer;
 
 namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View

@@ -1,4 +1,3 @@
-using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.Controller;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing;
 using Syvoto.UniLock.Common.Interfaces.VideoSurveillance;
 using Syvoto.UniLock.Common.Types.VideoSurveillance;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Base;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Containers;
-using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Models.Standard;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Validation;
 
 namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Standard

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.AdgangsEditor.Controls;
-using Syvoto.UniLock.AdgangsEditor.NewLayout;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.EventArguments;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Factories;

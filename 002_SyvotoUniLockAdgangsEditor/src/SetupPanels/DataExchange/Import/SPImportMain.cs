@@ -7,7 +7,6 @@ using Syvoto.SharedLibrary.Win32.API;
 using Syvoto.UniLock.AdgangsEditor.Dialogs;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.EventArguments;
-using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.ChannelPanels;
 using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Common.DriverInfo;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;

@@ -4,7 +4,6 @@ using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
 using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
-using Syvoto.UniLock.Common.CommonClassLib.Tracing;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels;
-using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.ChannelPanels;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;

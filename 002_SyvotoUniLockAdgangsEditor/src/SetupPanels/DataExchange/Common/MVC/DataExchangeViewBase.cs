@@ -9,8 +9,6 @@ using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
-using Syvoto.UniLock.Common.Types.DataExchange.Common.SetupConfig;
-using Syvoto.UniLock.Common.Types.LanguageSpec;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.MVC
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Containers;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Sortable;
-using Syvoto.UniLock.CommonClassLib;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.AdgangsEditor.Controls.MVC;

@@ -1,6 +1,5 @@
 using System;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
-using Syvoto.UniLock.CommonClassLib;
 using Syvoto.UniLock.AdgangsEditor.Controls.MVC;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.ActiveDirectoryIntegration

@@ -5,7 +5,6 @@ using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Sortable;
 using Syvoto.UniLock.AdgangsEditor.Controls.MVC;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Containers;
-using Syvoto.UniLock.CommonClassLib;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 

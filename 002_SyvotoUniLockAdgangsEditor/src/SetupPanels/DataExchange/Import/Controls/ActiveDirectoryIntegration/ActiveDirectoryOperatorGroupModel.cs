@@ -8,7 +8,6 @@ using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Containers;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.MVC;
 using Syvoto.UniLock.AdgangsEditor.Controls.MVC;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegration;
-using Syvoto.UniLock.Common.Types.DataExchange.Import.GenericComponents;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.ActiveDirectoryIntegration

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
-using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces.LicenseControl;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegration;

@@ -4,7 +4,6 @@ using Syvoto.UniLock.AdgangsEditor.Controls.MVC;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Sortable;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
-using Syvoto.UniLock.Common.Types.DataExchange.Conventus;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.ConventusIntegration
 {

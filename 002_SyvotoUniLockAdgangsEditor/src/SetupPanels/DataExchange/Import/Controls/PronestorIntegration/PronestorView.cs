@@ -4,17 +4,12 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Base;
     using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Containers;
     using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.EventArguments;
-    using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Events;
     using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Hierarchic;
     using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Standard;
     using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Validation;
-    using Syvoto.UniLock.AdgangsEditor.Controls.OSDP;
-    using Syvoto.UniLock.AdgangsEditor.Controls.XceedGrid;
-    using Syvoto.UniLock.AdgangsEditor.Events;
     using Syvoto.UniLock.AdgangsEditor.Properties;
     using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
     using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.MVC;
-    using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Ulock;
     using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Validation;
     using Syvoto.UniLock.Common.CommonClassLib;
     using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
@@ -26,7 +21,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     using Syvoto.SharedLibrary.Exceptions;
     using Syvoto.SharedLibrary.Objects;
     using Syvoto.SharedLibrary.Tracing;
-    using Syvoto.SharedLibrary.Version;
     using Syvoto.SharedLibrary.Winforms;
     using System;
     using System.Collections.Generic;

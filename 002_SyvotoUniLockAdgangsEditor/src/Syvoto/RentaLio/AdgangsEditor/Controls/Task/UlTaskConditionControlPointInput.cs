@@ -4,11 +4,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.Formatting;
-using Syvoto.RentaLio.Common.Types.DataContracts.DAO;
-using Syvoto.RentaLio.Common.Types.DataContracts.Enums;
-using Syvoto.RentaLio.Common.RentalioCommonResources;
-using Syvoto.RentaLio.Common.RentalioControls;
-using Syvoto.RentaLio.Common.RentalioControls.Forms.ComboBoxUtil;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.UnilockCommonResources;
+using Syvoto.UniLock.Common.UnilockControls;
+using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 
 namespace Syvoto.RentaLio.AdgangsEditor.Controls.Task
 {

@@ -2,14 +2,14 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
-using Syvoto.RentaLio.Common.RentalioControls.XceedGrid;
-using Syvoto.RentaLio.Common.RentalioControls.XceedGrid.Setup;
-using Syvoto.RentaLio.Common.Types.VideoSurveillance;
+using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
+using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
+using Syvoto.UniLock.Common.Types.VideoSurveillance;
 using SafeInvoker = Syvoto.SharedLibrary.TypeExtensions.SafeInvoker;
 using Xceed.Grid;
-using Syvoto.RentaLio.Common.RentalioControls.XceedGrid.DataRows.Value;
-using Syvoto.RentaLio.Common.RentalioControls.XceedGrid.DataCells.Value;
-using Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.Model;
+using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Value;
+using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataCells.Value;
+using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.Model;
 
 namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
 {

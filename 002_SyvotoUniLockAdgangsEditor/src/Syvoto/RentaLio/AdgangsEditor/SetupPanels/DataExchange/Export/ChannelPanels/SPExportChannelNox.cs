@@ -2,25 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Syvoto.General.Setup.Implementation;
-using Syvoto.General.Setup.V2.Interfaces;
-using Syvoto.General.Workspace.Setup.V2.DataModels;
 using Syvoto.RentaLio.AdgangsEditor.Controls;
-using Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
-using Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.DataContractsExtensions;
-using Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
-using Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.Controls;
-using Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.Services;
-using Syvoto.RentaLio.Common.CommonClassLib.AsyncTasks;
-using Syvoto.RentaLio.Common.CommonClassLib.DataContractExtensions;
-using Syvoto.RentaLio.Common.CommonClassLib.ServiceClients;
-using Syvoto.RentaLio.Common.Types.DataContracts.DAO;
-using Syvoto.RentaLio.Common.Types.DataContracts.Enums;
-using Syvoto.RentaLio.Common.Types.DataContracts.EventObjects;
-using Syvoto.RentaLio.Common.Types.DataExchange.Common;
-using Syvoto.RentaLio.Common.Types.DataExchange.Export;
-using Syvoto.RentaLio.Common.Types.DataExchange.Export.DriverSetup;
-using Syvoto.RentaLio.Common.RentalioControls.Forms.ComboBoxUtil;
+using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
+using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
+using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls;
+using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
+using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
+using Syvoto.UniLock.Common.Types.DataExchange.Common;
+using Syvoto.UniLock.Common.Types.DataExchange.Export;
+using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
+using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 
 namespace Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
 {
