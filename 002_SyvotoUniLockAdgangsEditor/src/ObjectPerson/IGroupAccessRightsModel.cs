@@ -16,6 +16,6 @@ namespace Syvoto.UniLock.AdgangsEditor.ObjectPerson {
         /// <summary>
         /// Keys are object ids, each paired with its validity period type and exception periods.
         /// </summary>
-        void Populate(IDictionary<long, (ValidityPeriodType validityPeriodType, ExceptionPeriodsContainer exceptionPeriodsContainer)> selectedItems);
+        void Populate(IDictionary<long, (ValidityPeriodType ValidityPeriodType, ExceptionPeriodsContainer ExceptionPeriodsContainer)> selectedItems);
     }
 }

@@ -17,10 +17,10 @@ namespace Syvoto.UniLock.AdgangsEditor.ObjectPerson {
         /// <summary>
         /// statusColumnsVisible shows or hides the grid status columns.
         /// </summary>
-        void Populate(Dictionary<long, (ValidityPeriodType validityPeriodType, ExceptionPeriodsContainer exceptionPeriodsContainer)> idsSelected, bool statusColumnsVisible);
+        void Populate(Dictionary<long, (ValidityPeriodType ValidityPeriodType, ExceptionPeriodsContainer ExceptionPeriodsContainer)> idsSelected, bool statusColumnsVisible);
         /// <summary>
         /// Applies the validity values to the current row only.
         /// </summary>
-        void UpdateCurrentObject(ValidityPeriodType validityPeriodType, ExceptionPeriodsContainer exceptionPeriodsContainer);
+        void UpdateCurrentObject(ValidityPeriodType ValidityPeriodType, ExceptionPeriodsContainer ExceptionPeriodsContainer);
     }
 }

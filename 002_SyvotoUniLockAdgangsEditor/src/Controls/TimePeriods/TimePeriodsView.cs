@@ -25,35 +25,6 @@ using Xceed.Grid.Viewers;
 
 namespace Syvoto.UniLock.AdgangsEditor.Controls.TimePeriods
 {
-    /// <summary>
-    /// Represents a list of exception periods for an entity such as an employee, person or reader.
-    /// </summary>
-    public interface ITimePeriodsView
-    {
-        /// <summary>
-        /// Raised when exception periods list is refreshed.
-        /// </summary>
-        event EventHandler<PeriodsStatusEventArgs> Refreshed;
-
-        /// <summary>
-        /// Raised when periods list is updated.
-        /// </summary>
-        event EventHandler Updated;
-    }
-
-    /// <summary>
-    /// Represents a list of exception periods for an entity such as an employee, person or reader.
-    /// </summary>
-    /// <typeparam name="TPeriod"> The exception period container type. </typeparam>
-    public interface ITimePeriodsView<TPeriod> : ITimePeriodsView where TPeriod : class, ICloneable, new()
-    {
-        /// <summary>
-        /// Checks if period list is valid. (A period list is valid if it contains no "deleted" tags, and after sorting, if no overlaps between periods are found)
-        /// </summary>
-        /// <returns></returns>
-        bool VerifyPeriodsValid();
-    }
-
     public abstract class TimePeriodsView<TPeriod> : ITimePeriodsView<TPeriod> where TPeriod : class, ICloneable, new()
     {
         #region Nested type: PeriodInfo

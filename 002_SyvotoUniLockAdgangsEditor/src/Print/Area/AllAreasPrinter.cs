@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
-using Syvoto.UniLock.AdgangsEditor.Annotations;
+using JetBrains.Annotations;
 using Syvoto.UniLock.AdgangsEditor.Print.Common;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 

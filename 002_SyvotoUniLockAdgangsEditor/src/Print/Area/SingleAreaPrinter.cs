@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Collections.Generic;
-using Syvoto.UniLock.AdgangsEditor.Annotations;
+using JetBrains.Annotations;
 using Syvoto.UniLock.AdgangsEditor.Print.Common;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 

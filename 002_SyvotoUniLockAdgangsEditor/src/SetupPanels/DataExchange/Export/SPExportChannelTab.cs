@@ -20,6 +20,7 @@ using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
+using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ExportDriverTestResult;
 using DataExchangeChannelNumber = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeChannelNumber;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export

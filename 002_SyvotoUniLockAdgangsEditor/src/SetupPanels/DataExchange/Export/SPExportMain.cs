@@ -20,6 +20,7 @@ using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
+using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ExportDriverTestResult;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export
 {

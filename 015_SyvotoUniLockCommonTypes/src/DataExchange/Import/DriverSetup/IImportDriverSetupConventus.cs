@@ -9,7 +9,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
    /// Combines polling timing with cleanup timing, unlike the Active Directory setup, which has no
    /// cleanup.
    /// </summary>
-   public interface IImportDriverSetupConventus : IExchangeTimingSetup, ICleanupTimingSetup, IExchangeDriverSetupConvertMapping, IExchangeDriverSetupConvertSelection
+   public interface IImportDriverSetupConventus : IExchangeTimingSetup, IImportDriverSetup, ICleanupTimingSetup, IExchangeDriverSetupConvertMapping, IExchangeDriverSetupConvertSelection
    {
       /// <summary>
       /// The Conventus Uri

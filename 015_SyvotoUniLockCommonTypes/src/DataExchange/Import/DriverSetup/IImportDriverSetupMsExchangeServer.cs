@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
    /// <summary>
    /// Interface for the MsExchangeServer driver setup
    /// </summary>
-   public interface IImportDriverSetupMsExchangeServer : IExchangeTimingSetup, IMsExchangeServerLoginInfo, IExchangeDriverSetupConvertMapping,
+   public interface IImportDriverSetupMsExchangeServer : IExchangeTimingSetup, IImportDriverSetup, IMsExchangeServerLoginInfo, IExchangeDriverSetupConvertMapping,
       IExchangeDriverSetupConvertSelection
    {
 

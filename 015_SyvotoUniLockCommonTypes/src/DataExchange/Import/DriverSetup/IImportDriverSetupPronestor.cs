@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
    /// <summary>
    /// Pronestor Setup Interface
    /// </summary>
-   public interface IImportDriverSetupPronestor : IExchangeTimingSetup, IExchangeCutoffSetup, IExchangeDriverSetupConvertMapping, IExchangeDriverSetupConvertSelection
+   public interface IImportDriverSetupPronestor : IExchangeTimingSetup, IImportDriverSetup, IExchangeCutoffSetup, IExchangeDriverSetupConvertMapping, IExchangeDriverSetupConvertSelection
    {
       /// <summary>
       /// Network Security Credentials

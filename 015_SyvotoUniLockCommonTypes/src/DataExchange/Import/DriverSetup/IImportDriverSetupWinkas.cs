@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
    /// <summary>
    /// The only setup here with polling timing, a cutoff and cleanup timing all together.
    /// </summary>
-   public interface IImportDriverSetupWinkas : IExchangeTimingSetup, IExchangeCutoffSetup, ICleanupTimingSetup, IExchangeDriverSetupConvertMapping, IExchangeDriverSetupConvertSelection
+   public interface IImportDriverSetupWinkas : IExchangeTimingSetup, IImportDriverSetup, IExchangeCutoffSetup, ICleanupTimingSetup, IExchangeDriverSetupConvertMapping, IExchangeDriverSetupConvertSelection
    {
       /// <summary>
       /// Gets the server URI.

@@ -21,6 +21,7 @@ using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
+using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ExportDriverTestResult;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
 {

@@ -12,6 +12,7 @@ using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SiaIntegration;
+using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ExportDriverTestResult;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
 {

@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     /// <summary>
     /// Settings for importing group access rights from the directory.
     /// </summary>
-    public interface IActiveDirectoryAccessRightsModel : IDataExchangePopulateModel<Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup.IImportDriverSetupActiveDirectory>, IViewClear, IViewReset
+    public interface IActiveDirectoryAccessRightsModel : IDataExchangePopulateModel<Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup.IImportDriverSetupActiveDirectory>, Syvoto.UniLock.AdgangsEditor.Controls.MVC.IBasicModel, IViewClear, IViewReset
     {
         bool ImportGroupAccessRights { get; set; }
 

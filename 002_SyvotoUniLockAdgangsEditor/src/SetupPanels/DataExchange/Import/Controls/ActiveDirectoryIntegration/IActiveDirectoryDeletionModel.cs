@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     /// <summary>
     /// Keeps the chosen deletion mode for the directory import setup.
     /// </summary>
-    public interface IActiveDirectoryDeletionModel : IDataExchangePopulateModel<Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup.IImportDriverSetupActiveDirectory>, IViewClear, IViewReset
+    public interface IActiveDirectoryDeletionModel : IDataExchangePopulateModel<Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup.IImportDriverSetupActiveDirectory>, Syvoto.UniLock.AdgangsEditor.Controls.MVC.IBasicModel, IViewClear, IViewReset
     {
         ActiveDirectoryPersonDeletionMode Mode { get; set; }
     }

@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     /// <summary>
     /// Top model that holds one sub-model per part of the directory import setup.
     /// </summary>
-    public interface IActiveDirectoryModel : IDataExchangePopulateModel<IImportDriverSetupActiveDirectory>, IViewClear, IViewReset
+    public interface IActiveDirectoryModel : IDataExchangePopulateModel<IImportDriverSetupActiveDirectory>, Syvoto.UniLock.AdgangsEditor.Controls.MVC.IBasicModel, IViewClear, IViewReset
     {
         IActiveDirectoryConnectionModel Connection { get; }
         IActiveDirectorySynchronizationModel Synchronization { get; }

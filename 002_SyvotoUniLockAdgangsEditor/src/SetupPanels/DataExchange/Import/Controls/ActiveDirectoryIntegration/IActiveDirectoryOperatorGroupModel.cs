@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     /// <summary>
     /// Settings for importing operator groups from the directory.
     /// </summary>
-    public interface IActiveDirectoryOperatorGroupModel : IDataExchangePopulateModel<Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup.IImportDriverSetupActiveDirectory>, IViewClear, IViewReset
+    public interface IActiveDirectoryOperatorGroupModel : IDataExchangePopulateModel<Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup.IImportDriverSetupActiveDirectory>, Syvoto.UniLock.AdgangsEditor.Controls.MVC.IBasicModel, IViewClear, IViewReset
     {
         /// <summary>
         /// When false, the operator group mapping is not applied.

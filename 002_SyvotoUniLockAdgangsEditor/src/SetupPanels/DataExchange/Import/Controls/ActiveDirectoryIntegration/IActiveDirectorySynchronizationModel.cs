@@ -9,7 +9,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     /// <summary>
     /// Sync settings: mode, search path, match field pair and manual filter.
     /// </summary>
-    public interface IActiveDirectorySynchronizationModel : IDataExchangePopulateModel<Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup.IImportDriverSetupActiveDirectory>, IViewClear, IViewReset
+    public interface IActiveDirectorySynchronizationModel : IDataExchangePopulateModel<Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup.IImportDriverSetupActiveDirectory>, Syvoto.UniLock.AdgangsEditor.Controls.MVC.IBasicModel, IViewClear, IViewReset
     {
         ActiveDirectorySynchronizationMode Mode { get; set; }
         /// <summary>

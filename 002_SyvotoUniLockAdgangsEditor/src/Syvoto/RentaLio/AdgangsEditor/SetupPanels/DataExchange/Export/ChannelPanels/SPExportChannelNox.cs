@@ -15,6 +15,7 @@ using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
+using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ExportDriverTestResult;
 
 namespace Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
 {
