@@ -10,9 +10,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types.DataContracts;
-using static Syvoto.UniLock.Common.Interfaces.DataBase.DasInBuildingCommunication;
-using Db = Syvoto.UniLock.Common.Interfaces.DataBase.Legacy;
-using db = Syvoto.UniLock.Common.Interfaces.DataBase;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

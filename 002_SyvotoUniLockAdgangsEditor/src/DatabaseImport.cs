@@ -31,7 +31,6 @@ using Syvoto.UniLock.Common.Types.LogFile.Setup;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
-using WindowManager = Syvoto.UniLock.Common.CommonClassLib.WindowManager;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -1,6 +1,5 @@
 namespace Syvoto.UniLock.AdgangsEditor
 {
-    using LogMarker = Syvoto.UniLock.Common.UnilockCommonResources.LogMarkers;
     using System;
     using System.Collections.Generic;
     using System.Linq;

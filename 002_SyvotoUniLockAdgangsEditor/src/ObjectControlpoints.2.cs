@@ -15,7 +15,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
-using DAOEntities = Syvoto.UniLock.Common.Types.DataContracts.DAO.DAOEntities;
 
 namespace Syvoto.UniLock.AdgangsEditor {
     public partial class ObjectControlpoints : ObjectBase {

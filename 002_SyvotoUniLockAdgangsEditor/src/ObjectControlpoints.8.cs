@@ -8,7 +8,6 @@ using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls;
-using Organization = Syvoto.UniLock.Common.Types.Config.Organization;
 using Syvoto.SharedLibrary.Exceptions;
 using Timer = Syvoto.UniLock.Common.Types.UniLockDataContracts.Timer;
 

@@ -28,7 +28,6 @@ using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 using Xceed.Grid.Collections;
-using OnlineLibResources = Syvoto.UniLock.AdgangsEditor.Properties.OnlineLibResources;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -14,7 +14,6 @@ using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using Syvoto.UniLock.Common.Types;
 
-using serviceEntities =  Syvoto.UniLock.Common.Types.ClientService.Entities ;
 
 
 namespace Syvoto.UniLock.AdgangsEditor

@@ -27,9 +27,6 @@ using Syvoto.UniLock.AdgangsEditor.Controls.TimePeriods;
 using VideoOS.Platform;
 using Xceed.Grid;
 using Syvoto.SharedLibrary.Tracing;
-using NamedLogger = Syvoto.UniLock.UniLockVideo.Common.Extensions.NamedLogger;
-using LogLevel = Syvoto.SharedLibrary.Tracing.LogLevel;
-using Helpers = Syvoto.UniLock.Common.CommonClassLib.Helpers;
 using ProgramCreator = Syvoto.UniLock.Common.Types.DataContracts.Enums.ProgramCreator;
 using Syvoto.UniLock.AdgangsEditor.ObjectPerson;
 

@@ -9,13 +9,14 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
+using Syvoto.UniLock.AdgangsEditor.Print.Common;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print
 {
     /// <summary>
     /// Class is used to print the list of object to the printer.
     /// </summary>
-    public class frmObjectBasePrint : FrmBasePrint
+    public class frmObjectBasePrint : ObjectPrintBase
     {
         #region Private Fields
 

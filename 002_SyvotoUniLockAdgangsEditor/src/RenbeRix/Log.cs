@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.SharedLibrary.Winforms;
 using Syvoto.SharedLibrary.TypeExtensions;
-using UErr = Syvoto.UniLock.Common.Types.UniLockCommonErrors;
 using static Syvoto.UniLock.Common.CommonClassLib.LogUtils;
 
 

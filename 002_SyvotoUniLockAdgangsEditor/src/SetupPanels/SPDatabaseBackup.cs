@@ -460,12 +460,12 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 
         #region IAsyncTaskEvents
 
-        AsyncTaskEventResult IAsyncTaskEvents.OnProgress(ULPollerServerEventArgs progressEvent)
+        IAsyncTaskEventResult IAsyncTaskEvents.OnProgressEvent(ULPollerServerEventArgs progressEvent)
         {
             return OnBackupProgress(progressEvent);
         }
 
-        AsyncTaskEventResult IAsyncTaskEvents.OnCompleted(ULPollerServerEventArgs completedEvent)
+        IAsyncTaskEventResult IAsyncTaskEvents.OnCompletedEvent(ULPollerServerEventArgs completedEvent)
         {
             return OnBackupCompleted(completedEvent);
         }

@@ -20,7 +20,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
-using static Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
+using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 {

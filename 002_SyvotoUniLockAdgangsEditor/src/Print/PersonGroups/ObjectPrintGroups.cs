@@ -12,6 +12,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
+using ComboBoxUtil = Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print.PersonGroups

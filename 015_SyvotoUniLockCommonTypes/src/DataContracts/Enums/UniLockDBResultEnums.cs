@@ -347,6 +347,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		RootNotFound = 83,
 		[EnumMember]
 		DBAllreadyDeletedAlias = 84,
+		[EnumMember]
+		MaximumValueExceeded = 85,
 	}
 
 }

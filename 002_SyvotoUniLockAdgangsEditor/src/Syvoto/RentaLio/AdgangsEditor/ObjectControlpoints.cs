@@ -7,12 +7,12 @@ using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
-using ComboBoxUtil = Syvoto.RentaLio.Common.RentalioControls.Forms.ComboBoxUtil;
-using PersistenceInfo = Syvoto.RentaLio.Common.CommonClassLib.PersistenceInfo;
-using RentalioCommonResources = Syvoto.RentaLio.Common.RentalioCommonResources;
+using ComboBoxUtil = Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
+using Syvoto.UniLock.Common.UnilockCommonResources;
 using Winforms = Syvoto.SharedLibrary.Winforms;
 
-namespace Syvoto.RentaLio.AdgangsEditor
+namespace Syvoto.UniLock.AdgangsEditor
 {
 	public partial class ObjectControlpoints : ObjectBase
 	{
@@ -261,7 +261,7 @@ namespace Syvoto.RentaLio.AdgangsEditor
 
 		private void OnLicenseButtonClick(object sender, EventArgs e)
 		{
-			ShowObjectWindow(RentaLioObjectType.License);
+			ShowObjectWindow(UniLockObjectType.License);
 		}
 
 		/// <summary>
@@ -310,7 +310,7 @@ namespace Syvoto.RentaLio.AdgangsEditor
 
 		private void buttonUsedByJump_Click(object sender, EventArgs e)
 		{
-			JumpToSelectedObject(UsedByGroupsList, RentaLioObjectType.KeyGroup, 0);
+			JumpToSelectedObject(UsedByGroupsList, UniLockObjectType.KeyGroup, 0);
 		}
 
 		private void TimetablesUsedInControlpointNodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
@@ -334,16 +334,16 @@ namespace Syvoto.RentaLio.AdgangsEditor
 			}
 		}
 
-		private int GetTabPageIndex(RentaLioObjectType objectType)
+		private int GetTabPageIndex(UniLockObjectType objectType)
 		{
 			// Tabs not listed here fall back to index 0.
 			int tabIndex = 0;
 			switch (objectType)
 			{
-				case RentaLioObjectType.Worktimetable:
+				case UniLockObjectType.Worktimetable:
 					tabIndex = 1;
 					break;
-				case RentaLioObjectType.PrealarmSignal:
+				case UniLockObjectType.PrealarmSignal:
 					tabIndex = 3;
 					break;
 			}
@@ -355,7 +355,7 @@ namespace Syvoto.RentaLio.AdgangsEditor
 			// The button is disabled during the blocking load so it cannot start a second load. If
 			// the populate throws, the wait dialog stays open and the button stays disabled.
 			btUpdateTimetableTabPage.Enabled = false;
-			var waitModalDialog = Winforms.WaitModalDialog.ShowMarqueeScreenCentered(RentalioCommonResources.RentalioResources.Global_RentaLioNetTitle, "Henter tidstabeller");
+			var waitModalDialog = Winforms.WaitModalDialog.ShowMarqueeScreenCentered(UnilockResources.Global_UniLockNetTitle, "Henter tidstabeller");
 			PopulateTimeTablesRelatedObjects();
 			waitModalDialog.Close();
 			btUpdateTimetableTabPage.Enabled = true;
@@ -414,7 +414,7 @@ namespace Syvoto.RentaLio.AdgangsEditor
 			Winforms.WaitModalDialog waitModalDialog = null;
 			if (!limitPersons)
 			{
-				waitModalDialog = Winforms.WaitModalDialog.ShowMarqueeScreenCentered(RentalioCommonResources.RentalioResources.Global_RentaLioNetTitle, "Henter personer med adgang til dette k-punkt");
+				waitModalDialog = Winforms.WaitModalDialog.ShowMarqueeScreenCentered(UnilockResources.Global_UniLockNetTitle, "Henter personer med adgang til dette k-punkt");
 			}
 			// The out parameters write straight into the fields, so a failed call can still
 			// overwrite them. PopulatePersons runs only on an ok or empty result.
@@ -489,7 +489,7 @@ namespace Syvoto.RentaLio.AdgangsEditor
 				default:
 					return false;
 			}
-			var persistenceMsgNoMax = PersistenceInfo.PersistenceMessageFactory.GetPersistenceMessage(PersistenceInfo.PersistenceAction.Create, RentaLioDBResultEnums.MaximumValueExceeded, PersistenceInfo.PersistenceObjectInfoFactory.Fast.Get(RentaLioObjectType.ControlPoint), ProgramLicense.GetModuleName(125, 512, LicenseRight.MaxNoKpunkter), max);
+			var persistenceMsgNoMax = PersistenceInfo.PersistenceMessageFactory.GetPersistenceMessage(PersistenceInfo.PersistenceAction.Create, UniLockDBResultEnums.MaximumValueExceeded, PersistenceInfo.PersistenceObjectInfoFactory.Fast.Get(UniLockObjectType.ControlPoint), ProgramLicense.GetModuleName(125, 512, LicenseRight.MaxNoKpunkter), max);
 			ShowMessageBox(persistenceMsgNoMax);
 			// The message uses the Create action and MaximumValueExceeded, and includes max.
 			return true;

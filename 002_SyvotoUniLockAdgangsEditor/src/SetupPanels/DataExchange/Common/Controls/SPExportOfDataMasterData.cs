@@ -12,6 +12,7 @@ using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
+using ComboBoxUtil = Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
 {

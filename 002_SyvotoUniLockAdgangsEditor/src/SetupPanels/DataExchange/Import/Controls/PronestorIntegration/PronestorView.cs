@@ -28,6 +28,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     using System.Linq;
     using System.Windows.Forms;
     using Syvoto.UniLock.Common.Types;
+    using Syvoto.UniLock.Common.Types.AsyncTasks;
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using Syvoto.UniLock.Common.Types.DataExchange;

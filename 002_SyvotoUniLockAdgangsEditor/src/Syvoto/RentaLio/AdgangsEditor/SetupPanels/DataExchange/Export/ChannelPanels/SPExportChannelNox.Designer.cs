@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
+namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
 {
     partial class SPExportChannelNox
     {
@@ -30,12 +30,12 @@ namespace Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelP
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SPExportChannelNox));
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.spExchangeFilePathSelector1 = new Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExchangeFilePathSelector();
-            this.spExportOfDataMasterData1 = new Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExportOfDataMasterData();
-            this.spExportInvertKeyCode1 = new Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExportInvertKeyCode();
-            this.spNoxUserProfiles1 = new Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SPNoxUserProfiles();
-            this.spNoxOperatorProfiles1 = new Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SPNoxOperatorProfiles();
-            this.spSynchronize = new Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPSynchronize();
+            this.spExchangeFilePathSelector1 = new Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExchangeFilePathSelector();
+            this.spExportOfDataMasterData1 = new Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExportOfDataMasterData();
+            this.spExportInvertKeyCode1 = new Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExportInvertKeyCode();
+            this.spNoxUserProfiles1 = new Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SPNoxUserProfiles();
+            this.spNoxOperatorProfiles1 = new Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SPNoxOperatorProfiles();
+            this.spSynchronize = new Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPSynchronize();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.label1 = new System.Windows.Forms.Label();
             this.tableLayoutPanel1.SuspendLayout();
@@ -203,12 +203,12 @@ namespace Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelP
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExchangeFilePathSelector spExchangeFilePathSelector1;
-        private Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExportOfDataMasterData spExportOfDataMasterData1;
-        private Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExportInvertKeyCode spExportInvertKeyCode1;
-        private Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SPNoxUserProfiles spNoxUserProfiles1;
-        private Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SPNoxOperatorProfiles spNoxOperatorProfiles1;
-        private Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPSynchronize spSynchronize;
+        private Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExchangeFilePathSelector spExchangeFilePathSelector1;
+        private Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExportOfDataMasterData spExportOfDataMasterData1;
+        private Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPExportInvertKeyCode spExportInvertKeyCode1;
+        private Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SPNoxUserProfiles spNoxUserProfiles1;
+        private Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.SPNoxOperatorProfiles spNoxOperatorProfiles1;
+        private Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls.SPSynchronize spSynchronize;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Label label1;
     }

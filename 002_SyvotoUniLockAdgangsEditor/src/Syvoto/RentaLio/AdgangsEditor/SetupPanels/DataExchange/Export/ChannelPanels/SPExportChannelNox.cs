@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Syvoto.RentaLio.AdgangsEditor.Controls;
+using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls;
@@ -17,7 +17,7 @@ using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ExportDriverTestResult;
 
-namespace Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
+namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPanels
 {
     /// <summary>
     /// Used for managing one transfer channel and the associated visualisation.
@@ -33,7 +33,7 @@ namespace Syvoto.RentaLio.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelP
         /// Init runs straight after InitializeComponent because it wires events on the
         /// designer-created child panels and fills them, so the panels must already exist.
         /// </summary>
-        public SPExportChannelNox(UIBase host, RentaLioObjectType objectType, SetupValues setupValues, ExportDriverSetup exportDriverSetup, Control parent, IViewDirty viewDirty)
+        public SPExportChannelNox(UIBase host, UniLockObjectType objectType, SetupValues setupValues, ExportDriverSetup exportDriverSetup, Control parent, IViewDirty viewDirty)
             : base(host, objectType, setupValues, exportDriverSetup, parent)
         {
             InitializeComponent();
