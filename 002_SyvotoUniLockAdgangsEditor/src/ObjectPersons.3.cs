@@ -5,36 +5,29 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Syvoto.ExtensionMethods;
 using Syvoto.General.Management;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Exceptions;
-using Syvoto.SharedLibrary.ExtensionMethods;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataCells.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Value;
 using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
-using Syvoto.UniLock.AdgangsEditor.ControlsData.Infrastructure;
 using Syvoto.UniLock.AdgangsEditor.Dialogs;
 using Syvoto.UniLock.AdgangsEditor.IDCardDesign;
 using Syvoto.UniLock.AdgangsEditor.Print.Persons;
 using Syvoto.UniLock.AdgangsEditor.Properties;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
-using Syvoto.UniLock.Common.DataStructures;
-using Syvoto.UniLock.Common.DataStructures.Licence;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.Helpers;
 using Syvoto.UniLock.Common.Types.Interfaces;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 using Xceed.Grid.Collections;
-using OnlineLibResources = Syvoto.UniLock.AdgangsEditor.Properties.OnlineLibResources;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

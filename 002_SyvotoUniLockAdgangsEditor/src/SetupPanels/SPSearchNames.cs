@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Syvoto.SharedLibrary.Application;
 using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
@@ -17,12 +16,11 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Event;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
-using static Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
+using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 {
