@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace Xceed.Grid.Collections
 {
-    public abstract class GridList<T> : IEnumerable<T>, ICollection where T : class
+    public abstract class GridList<T> : IEnumerable<T>, IList where T : class
     {
         protected readonly List<T> m_Items = new List<T>();
 
@@ -28,6 +28,31 @@ namespace Xceed.Grid.Collections
         bool ICollection.IsSynchronized => false;
 
         object ICollection.SyncRoot => m_Items;
+
+        // Read as a plain list (the report indexes the rows it prints); changes go through the typed methods.
+        object IList.this[int index]
+        {
+            get => m_Items[index];
+            set => throw new NotSupportedException();
+        }
+
+        bool IList.IsReadOnly => true;
+
+        bool IList.IsFixedSize => false;
+
+        bool IList.Contains(object value) => Contains(value as T);
+
+        int IList.IndexOf(object value) => IndexOf(value as T);
+
+        int IList.Add(object value) => throw new NotSupportedException();
+
+        void IList.Insert(int index, object value) => throw new NotSupportedException();
+
+        void IList.Remove(object value) => throw new NotSupportedException();
+
+        void IList.RemoveAt(int index) => throw new NotSupportedException();
+
+        void IList.Clear() => throw new NotSupportedException();
     }
 
     /// <summary>What owns a list of columns: the grid, or a detail grid template.</summary>
@@ -217,6 +242,22 @@ namespace Xceed.Grid.Collections
     }
 
     /// <summary>A snapshot of rows, e.g. the data rows in their sorted order.</summary>
+    public class ReadOnlyGroupList : GridList<Group>
+    {
+        internal ReadOnlyGroupList(IEnumerable<Group> groups)
+        {
+            m_Items.AddRange(groups);
+        }
+    }
+
+    public class ReadOnlyDetailGridList : GridList<DetailGrid>
+    {
+        internal ReadOnlyDetailGridList(IEnumerable<DetailGrid> detailGrids)
+        {
+            m_Items.AddRange(detailGrids);
+        }
+    }
+
     public class ReadOnlyDataRowList : GridList<DataRow>
     {
         internal ReadOnlyDataRowList(IEnumerable<DataRow> rows)
@@ -344,24 +385,24 @@ namespace Xceed.Grid.Collections
 
         public void Insert(int index, Row row)
         {
-            row.m_Grid = m_Owner.Grid;
+            row.m_Grid = m_Owner?.Grid;
             row.m_Columns = m_Columns;
             (row as CellRow)?.SyncCells(m_Columns);
             m_Items.Insert(index, row);
-            m_Owner.Grid?.UpdateLayout();
+            m_Owner?.Grid?.UpdateLayout();
         }
 
         public bool Remove(Row row)
         {
             bool removed = m_Items.Remove(row);
-            m_Owner.Grid?.UpdateLayout();
+            m_Owner?.Grid?.UpdateLayout();
             return removed;
         }
 
         public void Clear()
         {
             m_Items.Clear();
-            m_Owner.Grid?.UpdateLayout();
+            m_Owner?.Grid?.UpdateLayout();
         }
 
         internal void SetGrid(GridControl grid)
@@ -450,6 +491,8 @@ namespace Xceed.Grid.Collections
 
         public void Add(Group group)
         {
+            group.ParentGroup = m_Grid.MainGroup;
+            group.HeaderRows.SetGrid(m_Grid);
             m_Items.Add(group);
             m_Grid.UpdateLayout();
         }

@@ -12,7 +12,11 @@ using Xceed.Grid.Collections;
 
 namespace Xceed.Grid
 {
-    public class DetailGrid : ISupportInitialize, IColumnOwner
+    /// <summary>
+    /// A detail grid template (in DetailGridTemplates), or the detail grid made from one under a
+    /// master row, holding that row's detail rows.
+    /// </summary>
+    public class DetailGrid : GroupBase, ISupportInitialize, IColumnOwner
     {
         private GridControl m_Grid;
         private DataRow m_DataRowTemplate;
@@ -26,6 +30,27 @@ namespace Xceed.Grid
             FixedColumnSplitter = new FixedColumnSplitter(null);
             SelectionVisualStyle = new StatelessVisualGridElementStyle { BackColor = System.Drawing.SystemColors.Highlight, ForeColor = System.Drawing.SystemColors.HighlightText };
             InactiveSelectionVisualStyle = new StatelessVisualGridElementStyle { BackColor = System.Drawing.SystemColors.InactiveCaption, ForeColor = System.Drawing.SystemColors.InactiveCaptionText };
+            FooterRows = new RowList(this, Columns);
+        }
+
+        /// <summary>The detail grid of a master row, sharing the template's columns and header rows.</summary>
+        private DetailGrid(DetailGrid template, DataRow master)
+        {
+            Template = template;
+            Master = master;
+            Columns = template.Columns;
+            HeaderRows = template.HeaderRows;
+            FooterRows = template.FooterRows;
+            m_DataRowTemplate = template.m_DataRowTemplate;
+            m_Grid = template.m_Grid;
+            m_Collapsed = template.m_Collapsed;
+            FixedColumnSplitter = template.FixedColumnSplitter;
+            SelectionVisualStyle = template.SelectionVisualStyle;
+            InactiveSelectionVisualStyle = template.InactiveSelectionVisualStyle;
+            ShowTreeLines = template.ShowTreeLines;
+            DataMember = template.DataMember;
+            ParentGroup = master.ParentGroup;
+            m_ParentGrid = master.ParentGrid;
         }
 
         public event ColumnAddedEventHandler ColumnAdded;
@@ -36,7 +61,22 @@ namespace Xceed.Grid
 
         public ColumnList Columns { get; }
 
-        public RowList HeaderRows { get; }
+        public override RowList HeaderRows { get; }
+
+        public override RowList FooterRows { get; }
+
+        /// <summary>Detail grids are not grouped: they hold no groups.</summary>
+        public override ReadOnlyGroupList Groups => new ReadOnlyGroupList(Enumerable.Empty<Group>());
+
+        /// <summary>The detail rows of the master row (none on a template).</summary>
+        public override ReadOnlyDataRowList GetSortedDataRows(bool recursive) => new ReadOnlyDataRowList(Rows);
+
+        /// <summary>The template this detail grid was made from (null on a template).</summary>
+        internal DetailGrid Template { get; }
+
+        internal DataRow Master { get; }
+
+        internal List<DataRow> Rows { get; } = new List<DataRow>();
 
         public FixedColumnSplitter FixedColumnSplitter { get; }
 
@@ -147,9 +187,9 @@ namespace Xceed.Grid
         }
 
         /// <summary>Makes the detail rows of one master row.</summary>
-        internal Detail CreateDetail(DataRow master)
+        internal DetailGrid CreateDetail(DataRow master)
         {
-            var detail = new Detail(this, master) { Collapsed = m_Collapsed };
+            var detail = new DetailGrid(this, master);
             IList items = GetChildItems(master.SourceObject);
             if (items == null)
             {
@@ -177,6 +217,7 @@ namespace Xceed.Grid
                 row.m_Columns = Columns;
                 row.SyncCells(Columns);
                 row.SourceObject = item;
+                row.m_ParentGrid = detail;
                 foreach (Cell cell in row.Cells)
                 {
                     PropertyDescriptor property = properties.Find(cell.FieldName, false);
@@ -194,27 +235,13 @@ namespace Xceed.Grid
             return detail;
         }
 
-        /// <summary>The detail rows shown under one master row.</summary>
-        internal sealed class Detail
+        /// <summary>Shows or hides the detail rows; the template's handlers hear of it.</summary>
+        internal void SetCollapsed(bool collapsed)
         {
-            public Detail(DetailGrid template, DataRow master)
+            if (m_Collapsed != collapsed)
             {
-                Template = template;
-                Master = master;
-            }
-
-            public DetailGrid Template { get; }
-            public DataRow Master { get; }
-            public List<DataRow> Rows { get; } = new List<DataRow>();
-            public bool Collapsed { get; set; }
-
-            public void SetCollapsed(bool collapsed)
-            {
-                if (Collapsed != collapsed)
-                {
-                    Collapsed = collapsed;
-                    Template.CollapsedChanged?.Invoke(Template, EventArgs.Empty);
-                }
+                m_Collapsed = collapsed;
+                Template.CollapsedChanged?.Invoke(Template, EventArgs.Empty);
             }
         }
     }

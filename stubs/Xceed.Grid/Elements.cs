@@ -9,7 +9,12 @@ namespace Xceed.Grid
 {
     public abstract class GridElement
     {
+        internal DetailGrid m_ParentGrid;
+
         public object Tag { get; set; }
+
+        /// <summary>The detail grid this element is in; null in the master grid.</summary>
+        public DetailGrid ParentGrid => m_ParentGrid;
     }
 
     /// <summary>

@@ -219,6 +219,11 @@ namespace Xceed.Grid
 
         public Reporting.ReportSettings ReportSettings { get; } = new Reporting.ReportSettings();
 
+        private MainGroup m_MainGroup;
+
+        /// <summary>The grid as the group of all its rows (the report prints it group by group).</summary>
+        internal GroupBase MainGroup => m_MainGroup ?? (m_MainGroup = new MainGroup(this));
+
         /// <summary>The groups the rows are shown in, as their group templates.</summary>
         public GroupList Groups => m_GroupTemplates;
 
@@ -811,7 +816,7 @@ namespace Xceed.Grid
                 return;
             }
 
-            foreach (DetailGrid.Detail detail in row.Details)
+            foreach (DetailGrid detail in row.Details)
             {
                 if (detail.Collapsed || detail.Rows.Count == 0)
                 {
@@ -1269,7 +1274,7 @@ namespace Xceed.Grid
                         && Rectangle.Inflate(GetDetailGlyphBounds(item.Value), 2, 2).Contains(e.Location))
                     {
                         bool expand = masterRow.Details.All(d => d.Collapsed);
-                        foreach (DetailGrid.Detail detail in masterRow.Details)
+                        foreach (DetailGrid detail in masterRow.Details)
                         {
                             detail.SetCollapsed(!expand);
                         }

@@ -1,6 +1,8 @@
 // Stand-in for the Xceed Grid library (not served by any registry): rows. A row given to the grid
 // as a template is copied (CreateInstance) for every data row the grid makes.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -45,6 +47,9 @@ namespace Xceed.Grid
         internal void RaiseIsSelectedChanged() => IsSelectedChanged?.Invoke(this, EventArgs.Empty);
 
         public override GridControl GridControl => m_Grid;
+
+        /// <summary>The group the row is in: the main group of its grid (or of its detail grid).</summary>
+        public GroupBase ParentGroup => (GroupBase)m_ParentGrid ?? m_Grid?.MainGroup;
 
         internal override VisualGridElement ParentElement => null;
 
@@ -267,7 +272,10 @@ namespace Xceed.Grid
         public RowSelector RowSelector { get; }
 
         /// <summary>The detail rows shown under this row, one set per detail grid template.</summary>
-        internal System.Collections.Generic.List<DetailGrid.Detail> Details { get; set; }
+        internal System.Collections.Generic.List<DetailGrid> Details { get; set; }
+
+        /// <summary>The detail grids under this row, one per detail grid template.</summary>
+        public Collections.ReadOnlyDetailGridList DetailGrids => new Collections.ReadOnlyDetailGridList(Details ?? new System.Collections.Generic.List<DetailGrid>());
 
         /// <summary>The item of the data source this row shows, or null for a row added in code.</summary>
         public object SourceObject { get; internal set; }
@@ -383,9 +391,18 @@ namespace Xceed.Grid
         }
     }
 
-    /// <summary>Groups the rows by the values of one column.</summary>
-    public class Group
+    /// <summary>
+    /// Groups the rows by the values of one column. Added to the grid's group templates, it names
+    /// the column; the grid's main group then holds one group of this kind per value of the column,
+    /// with the rows (or the next template's groups) that have that value.
+    /// </summary>
+    public class Group : GroupBase
     {
+        private RowList m_HeaderRows;
+        private RowList m_FooterRows;
+        private readonly List<Group> m_Groups = new List<Group>();
+        private readonly List<DataRow> m_Rows = new List<DataRow>();
+
         public Group()
         {
         }
@@ -395,7 +412,66 @@ namespace Xceed.Grid
             GroupBy = groupBy;
         }
 
+        internal Group(Group template, object key, GroupBase parentGroup)
+        {
+            GroupBy = template.GroupBy;
+            Collapsed = template.Collapsed;
+            Key = key;
+            ParentGroup = parentGroup;
+            m_ParentGrid = parentGroup.ParentGrid;
+            m_HeaderRows = template.HeaderRows;
+            m_FooterRows = template.FooterRows;
+        }
+
         public string GroupBy { get; set; }
         public bool Collapsed { get; set; }
+
+        /// <summary>The value of the GroupBy column shared by the rows of this group (null on a template).</summary>
+        public object Key { get; }
+
+        public override RowList HeaderRows => m_HeaderRows ?? (m_HeaderRows = new RowList(null, null));
+
+        public override RowList FooterRows => m_FooterRows ?? (m_FooterRows = new RowList(null, null));
+
+        public override ReadOnlyGroupList Groups => new ReadOnlyGroupList(m_Groups);
+
+        public override ReadOnlyDataRowList GetSortedDataRows(bool recursive)
+        {
+            return new ReadOnlyDataRowList(m_Rows);
+        }
+
+        /// <summary>
+        /// Splits rows already sorted by the templates' columns into groups of equal values of the
+        /// first template's column, each split again by the next template's column.
+        /// </summary>
+        internal static List<Group> CreateGroups(GroupBase parentGroup, IList<Group> templates, int level, IList<DataRow> sortedRows, IComparer comparer)
+        {
+            var groups = new List<Group>();
+            if (level >= templates.Count)
+            {
+                return groups;
+            }
+
+            Group template = templates[level];
+            Group current = null;
+            foreach (DataRow row in sortedRows)
+            {
+                object key = row.Cells[template.GroupBy]?.Value;
+                if (current == null || comparer.Compare(current.Key, key) != 0)
+                {
+                    current = new Group(template, key, parentGroup);
+                    groups.Add(current);
+                }
+
+                current.m_Rows.Add(row);
+            }
+
+            foreach (Group group in groups)
+            {
+                group.m_Groups.AddRange(CreateGroups(group, templates, level + 1, group.m_Rows, comparer));
+            }
+
+            return groups;
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace Xceed.Grid.Reporting
   /// pass.
   /// </summary>
   [DefaultRenderer( typeof( InternalReportRenderer ) )]
-  internal class InternalReport : Report
+  internal class InternalReport : Xceed.Reporting.Paper.Report
   {
     private PropertyManager m_properties;
 

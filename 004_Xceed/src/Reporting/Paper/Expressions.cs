@@ -150,6 +150,17 @@ namespace Xceed.Reporting.Paper
     }
   }
 
+  /// <summary>An expression whose value is an ElementCollection.</summary>
+  internal abstract class ElementCollectionExpression : Expression
+  {
+    public abstract ElementCollection EvaluateElementCollection( ElementRenderer elementRenderer, Environment environment );
+
+    public override object Evaluate( ElementRenderer elementRenderer, Environment environment )
+    {
+      return this.EvaluateElementCollection( elementRenderer, environment );
+    }
+  }
+
   /// <summary>An expression whose value is a BorderCollection.</summary>
   internal abstract class BorderCollectionExpression : Expression
   {

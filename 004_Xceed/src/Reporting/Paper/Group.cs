@@ -68,6 +68,12 @@ namespace Xceed.Reporting.Paper
 
     public bool KeepTogether;
     public SpacingList Spacing = 0;
+
+    /// <summary>When set, gives the elements each renderer of the group lays out, in place of Elements.</summary>
+    public ElementCollectionExpression ElementsExpression;
+
+    /// <summary>When set, tells each renderer of the group whether it is kept together, in place of KeepTogether.</summary>
+    public BooleanExpression KeepTogetherExpression;
   }
 
   /// <summary>A group that stacks its elements from top to bottom.</summary>

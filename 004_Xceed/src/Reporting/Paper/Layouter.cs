@@ -59,6 +59,22 @@ namespace Xceed.Reporting.Paper
       limits.DefaultSize.Height = Override( limits.DefaultSize.Height, overrides.DefaultSize.Height );
     }
 
+    /// <summary>A height raised to the least height set on the area, and (when asked) lowered to its greatest.</summary>
+    protected static double OverrideHeight( Area area, double height, bool applyMaximum )
+    {
+      SizeLimits overrides = area.SizeLimitOverrides;
+      if( overrides == null )
+        return height;
+
+      if( !double.IsNaN( overrides.MinSize.Height ) )
+        height = Math.Max( height, overrides.MinSize.Height );
+
+      if( applyMaximum && !double.IsNaN( overrides.MaxSize.Height ) )
+        height = Math.Min( height, overrides.MaxSize.Height );
+
+      return height;
+    }
+
     private static double Override( double value, double overrideValue )
     {
       return double.IsNaN( overrideValue ) ? value : overrideValue;
@@ -184,6 +200,10 @@ namespace Xceed.Reporting.Paper
       }
 
       results.Layoutables = kept;
+
+      // A group with all its children laid out is at least as high as its least height.
+      if( cutoff == null )
+        used = OverrideHeight( area, used, false );
 
       SizeLimits cumulative = new SizeLimits( minWidth, used, constraints.MaxSize.Width, double.NaN, double.NaN, used );
       results.PostChildrenMinMaxResults( layoutable, false, false, cutoff, neededSpace, area.KeepTogether, kept.Count == 0,
@@ -382,6 +402,9 @@ namespace Xceed.Reporting.Paper
       }
 
       results.Layoutables = kept;
+
+      // The heights set on the group itself bound the height of its row.
+      height = OverrideHeight( area, height, true );
 
       SizeLimits cumulative = new SizeLimits( used, height, double.NaN, double.NaN, available, height );
       results.PostChildrenMinMaxResults( layoutable, false, false, cutoff, neededSpace, area.KeepTogether, kept.Count == 0,

@@ -55,6 +55,23 @@ namespace Xceed.Reporting.Paper
   /// <summary>The borders of a page: its headers, footers and background layers.</summary>
   internal class PageBorderCollection : BorderCollection
   {
+    /// <summary>A header: printed at the top of every printed page, above the page's content.</summary>
+    public int AddVerticalHeader( Element header )
+    {
+      return this.AddTopBorder( header, 0, true );
+    }
+
+    /// <summary>A footer: printed at the bottom of every printed page.</summary>
+    public int AddVerticalFooter( Element footer )
+    {
+      return this.AddBottomBorder( footer, 0, true );
+    }
+
+    /// <summary>A layer printed under the whole page (headers and footers included).</summary>
+    public int AddBackgroundLayer( Layer layer )
+    {
+      return this.Add( layer );
+    }
   }
 
   /// <summary>

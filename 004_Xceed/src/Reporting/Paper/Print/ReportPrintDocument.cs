@@ -91,7 +91,7 @@ namespace Xceed.Reporting.Paper.Print
         this.RenderPage( m_renderer, m_environment );
 
         bool inconclusive = false;
-        m_hasPages = m_renderer.EndRender( m_environment, ref inconclusive );
+        m_hasPages = m_renderer.EndRender( m_environment, ref inconclusive ) && !m_environment.Canceled;
       }
       else
       {
@@ -139,6 +139,7 @@ namespace Xceed.Reporting.Paper.Print
     public string Author = string.Empty;
     public string Description = string.Empty;
     public string Keywords = string.Empty;
+    public string Generator = string.Empty;
 
     protected override void RenderPage( ReportRenderer renderer, Environment environment )
     {

@@ -51,6 +51,15 @@ namespace Xceed.Reporting.Paper.Render
 
       this.PageRootElementRendererInternal = GroupRenderer.CreateRenderer( this.PageInternal.RootElement, environment );
       this.RendererInternal = this.PageRootElementRendererInternal;
+
+      // The page's headers, footers and layers are printed around its content on every printed page.
+      if( ( this.PageInternal.Borders != null ) && ( this.PageInternal.Borders.Count > 0 ) )
+      {
+        BorderLayoutRenderer bordersRenderer = new BorderLayoutRenderer( this.PageRootElementRendererInternal, this.PageInternal.Borders );
+        this.PageBordersRendererInternal = bordersRenderer;
+        this.RendererInternal = bordersRenderer;
+      }
+
       m_pageCount = 0;
       return this.RendererInternal.SetupRender( environment );
     }

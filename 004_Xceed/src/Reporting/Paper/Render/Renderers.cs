@@ -21,6 +21,9 @@ namespace Xceed.Reporting.Paper.Render
     public ReportRenderer ReportRenderer;
     public PageRenderer PageRenderer;
 
+    /// <summary>Set to stop the report: no page is printed after the current one.</summary>
+    public bool Canceled;
+
     public RendererDictionary RendererDictionary
     {
       get
