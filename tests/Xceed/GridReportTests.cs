@@ -85,6 +85,17 @@ namespace UniLock.Tests.Xceed
         }
 
         [Fact]
+        public void The_page_header_prints_each_pages_number_above_its_rows()
+        {
+            var report = new GridReport(Grid());
+            report.ReportStyleSheet.PageHeader.LeftElement.TextFormat = "Side %Page format=00%";
+
+            List<string> pages = Pages(report, 70);
+
+            Assert.Equal(new[] { "Side 01,B,Eva,A,Ole", "Side 02,B,Anna,A,Jens" }, pages);
+        }
+
+        [Fact]
         public void Printing_a_grid_refuses_without_a_licence_key()
         {
             Assert.Throws<System.ComponentModel.LicenseException>(() => new GridReport(Grid()).CreatePrintDocument());

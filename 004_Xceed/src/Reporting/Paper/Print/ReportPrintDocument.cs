@@ -85,6 +85,11 @@ namespace Xceed.Reporting.Paper.Print
       m_environment.Graphics = e.Graphics;
       m_environment.PageBounds = (RectangleD) (RectangleF) e.MarginBounds;
 
+      // The total number of pages is known before the first page when the report asks for it:
+      // the report is laid out once without being drawn, page by page, to count them.
+      if( m_report.CalculateTotalNumberOfPages && ( m_renderer.TotalNumberOfPages < 0 ) )
+        m_renderer.TotalNumberOfPages = this.CountPages();
+
       // Nothing left that finds room on a page ends the document.
       if( m_renderer.PrepareRender( m_environment ) )
       {
@@ -99,6 +104,30 @@ namespace Xceed.Reporting.Paper.Print
       }
 
       e.HasMorePages = m_hasPages;
+    }
+
+    private int CountPages()
+    {
+      ReportRenderer counter = this.CreateReportRenderer();
+      int count = 0;
+
+      if( counter.SetupRender( m_environment ) )
+      {
+        bool inconclusive = false;
+
+        while( counter.PrepareRender( m_environment ) )
+        {
+          count++;
+
+          if( !counter.EndRender( m_environment, ref inconclusive ) )
+            break;
+        }
+      }
+
+      counter.CleanupRender( m_environment );
+      m_environment.ReportRenderer = m_renderer;
+      m_environment.PageRenderer = null;
+      return count;
     }
 
     /// <summary>Draws the page laid out on the printed page's graphics.</summary>
