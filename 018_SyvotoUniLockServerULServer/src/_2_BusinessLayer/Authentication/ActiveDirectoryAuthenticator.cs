@@ -10,6 +10,7 @@ using System.Text.RegularExpressions;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirectoryIntegration.Filtering;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Middleware.Authentication;
 using Syvoto.SharedLibrary.Crypto;
 using Syvoto.SharedLibrary.Tracing;
 

@@ -14,6 +14,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Triggers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using Unity;
+using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
 {

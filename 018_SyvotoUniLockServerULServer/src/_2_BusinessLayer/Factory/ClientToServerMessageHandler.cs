@@ -19,6 +19,7 @@ using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threads;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
 {

@@ -2,6 +2,7 @@ using System;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
 {

@@ -16,6 +16,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.WinkasIntegration;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer;
+    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Server;
 
     /// <summary>
     /// Owns the export and import parts, the web servers and one connection for each data exchange

@@ -28,6 +28,8 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Prones
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.WinkasIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Server;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Commands = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands;
 

@@ -29,6 +29,7 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Command
 	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Sessions;
 
 	using EntityFramework.Utilities;
+	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Admin;
 
     [ServiceBehavior(ConcurrencyMode = ConcurrencyMode.Reentrant, InstanceContextMode = InstanceContextMode.PerCall, UseSynchronizationContext = false)]
     public class CommandService : ICommandService

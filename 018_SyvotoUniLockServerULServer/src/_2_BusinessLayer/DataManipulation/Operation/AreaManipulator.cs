@@ -14,6 +14,7 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

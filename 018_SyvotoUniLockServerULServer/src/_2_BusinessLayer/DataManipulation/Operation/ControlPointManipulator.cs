@@ -22,6 +22,7 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.ControlPoint;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

@@ -22,6 +22,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exception
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.DataExchange;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange;
+using Syvoto.UniLock.Common.UnilockCommonResources;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

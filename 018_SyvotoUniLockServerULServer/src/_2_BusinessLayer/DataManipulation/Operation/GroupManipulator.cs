@@ -15,6 +15,7 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Group;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;

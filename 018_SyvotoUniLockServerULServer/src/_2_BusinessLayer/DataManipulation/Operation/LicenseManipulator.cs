@@ -20,6 +20,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exception
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.License;
 using static Syvoto.UniLock.Common.Types.DataContracts.SystemStatus.SystemStatusInfo;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

@@ -21,6 +21,7 @@ using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
+using Syvoto.SharedLibrary.Tracing;
 
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

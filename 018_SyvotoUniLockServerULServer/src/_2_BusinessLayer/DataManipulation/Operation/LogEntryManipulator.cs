@@ -25,6 +25,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Person;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
+using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

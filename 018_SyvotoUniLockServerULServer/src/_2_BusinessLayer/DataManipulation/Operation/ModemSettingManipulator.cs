@@ -9,6 +9,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Types = Syvoto.UniLock.Common.Types;
 using DataContracts = Syvoto.UniLock.Common.Types.DataContracts;
 using Diagnostics = Syvoto.SharedLibrary.Diagnostics;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

@@ -13,6 +13,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
    using Syvoto.UniLock.Common.Types.DataContracts.Enums;
    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+   using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
    /// <summary>
    /// Keeps the poller status row in the database and mirrors the polling flag into the local

@@ -16,6 +16,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
    using Syvoto.UniLock.Common.UnilockCommonResources;
    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+   using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
    /// <summary>
    /// Saves and loads the poller's user account and notifies subscribers after a successful save.

@@ -15,6 +15,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
    using Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup;
    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+   using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
    /// <summary>
    /// Stores a print setup header with its items, keyed by workstation name, operator and window

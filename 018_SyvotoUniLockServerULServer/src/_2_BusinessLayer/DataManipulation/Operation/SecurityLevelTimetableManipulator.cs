@@ -13,6 +13,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation.Validators;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.SecurityTimetables;
 using System.Transactions;
 using Syvoto.SharedLibrary.Tracing;

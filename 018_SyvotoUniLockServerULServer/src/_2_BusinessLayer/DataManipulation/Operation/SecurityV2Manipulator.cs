@@ -9,6 +9,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Rep
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

@@ -15,6 +15,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using DataContracts = Syvoto.UniLock.Common.Types.DataContracts;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation

@@ -21,6 +21,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache.Bas
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Diagnostics;

@@ -12,6 +12,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
     using Exceptions;
     using Factory;
+    using Syvoto.UniLock.Common.CommonClassLib.ValidityPeriods;
 
     public class ValidityPeriodManipulator
         : DataManipulatorBase,

@@ -8,6 +8,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch.SystemReso
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using Syvoto.UniLock.Common.Types.PollerClientCommunication;
     using Syvoto.SharedLibrary.Tracing;
+    using Syvoto.UniLock.Common.CommonClassLib.SystemResourcesMonitoring;
 
     /// <summary>
     /// Reports low disk space on the database drive, low database size headroom and low room for

@@ -9,6 +9,7 @@ using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Person;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Timetables;
 using Z.EntityFramework.Plus;
@@ -20,6 +21,7 @@ using UTD = Syvoto.UniLock.Common.CommonClassLib.UTDatabase;
 using UTN = Syvoto.SharedLibrary.Tracing.SyvotoTrace;
 using ULV = Syvoto.UniLock.Common.Types.DataContracts.Enums.UpdateOrInsert;
 using Syvoto.UniLock.Common.UnilockCommonResources;
+using Syvoto.UniLock.Common.CommonClassLib.ValidityPeriods;
 using Syvoto.UniLock.Common.Interfaces;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation

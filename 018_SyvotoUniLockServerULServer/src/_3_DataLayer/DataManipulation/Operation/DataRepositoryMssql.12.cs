@@ -9,6 +9,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
+using Syvoto.UniLock.Common.Types.DataContracts;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 {

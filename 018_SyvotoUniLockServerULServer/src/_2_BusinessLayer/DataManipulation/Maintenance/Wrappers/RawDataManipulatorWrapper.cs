@@ -12,6 +12,8 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using System.Collections.Generic;
 using System.Data.Common;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Maintenance.Wrappers
 {

@@ -13,6 +13,7 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
+using Syvoto.UniLock.Common.CommonClassLib.ValidityPeriods;
 using Syvoto.UniLock.Common.Interfaces;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
 using Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate;

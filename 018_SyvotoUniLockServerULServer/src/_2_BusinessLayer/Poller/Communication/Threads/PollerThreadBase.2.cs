@@ -1,8 +1,4 @@
-using FailedConnectionHandler = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Communication.FailedConnectionHandler;
-using UnLockResources = Syvoto.UniLock.Server.ULServer._1_PresentationLayer.Resources.UnLockResources;
-using EffectiveAccessRightsChanges = Syvoto.UniLock.Common.CommonClassLib.Objects.EffectiveAccessRights.EffectiveAccessRightsChanges;
 using TransactionScopeFactory = Syvoto.UniLock.Common.CommonClassLib.Db.TransactionScopes.TransactionScopeFactory;
-using InvalidStatusHandler = Syvoto.UniLock.Server.ULServer._3_DataLayer.DataIO.InvalidStatus.InvalidStatusHandler;
 
 using System;
 using System.Collections.Generic;

@@ -15,6 +15,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfConverters;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
+using Syvoto.UniLock.Common.CommonClassLib;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories
 {

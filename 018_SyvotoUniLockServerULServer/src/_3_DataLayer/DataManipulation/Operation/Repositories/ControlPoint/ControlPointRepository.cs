@@ -6,6 +6,7 @@ using Syvoto.UniLock.Common.CommonClassLib.DAS;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using Syvoto.SharedLibrary.Tracing;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.ControlPoint
 {
