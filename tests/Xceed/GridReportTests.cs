@@ -89,10 +89,12 @@ namespace UniLock.Tests.Xceed
         {
             var report = new GridReport(Grid());
             report.ReportStyleSheet.PageHeader.LeftElement.TextFormat = "Side %Page format=00%";
+            report.ReportStyleSheet.PageFooter.RightElement.TextFormat = "%Title%";
+            report.GridControl.Title = "Dører";
 
-            List<string> pages = Pages(report, 70);
+            List<string> pages = Pages(report, 90);
 
-            Assert.Equal(new[] { "Side 01,B,Eva,A,Ole", "Side 02,B,Anna,A,Jens" }, pages);
+            Assert.Equal(new[] { "Side 01,B,Eva,A,Ole,Dører", "Side 02,B,Anna,A,Jens,Dører" }, pages);
         }
 
         [Fact]

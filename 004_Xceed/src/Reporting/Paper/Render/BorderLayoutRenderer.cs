@@ -17,8 +17,15 @@ namespace Xceed.Reporting.Paper.Render
     private readonly ArrayList m_layers = new ArrayList();
     private ElementRenderer m_middle;
 
+    // A single top or bottom border is the area's header or footer: its room is kept before the
+    // element is laid out (a page's header and footer are on every page).
+    private ElementRenderer m_header;
+    private ElementRenderer m_footer;
+    private double m_headerOffset;
+    private double m_footerOffset;
+
     public BorderLayoutRenderer( ElementRenderer main, BorderCollection borders )
-      : base( new VerticalGroup() )
+      : base( new Group( new BorderLayouter() ) )
     {
       m_main = main;
       m_borders = borders;
@@ -43,11 +50,14 @@ namespace Xceed.Reporting.Paper.Render
 
     protected override void CreateChildRenderers( Environment environment )
     {
+      ArrayList top = new ArrayList();
       ArrayList left = new ArrayList();
       ArrayList right = new ArrayList();
       ArrayList bottom = new ArrayList();
       ArrayList all = new ArrayList();
       m_layers.Clear();
+      m_header = null;
+      m_footer = null;
 
       foreach( Border border in m_borders )
       {
@@ -60,9 +70,9 @@ namespace Xceed.Reporting.Paper.Render
         if( border is Layer )
           m_layers.Add( new DictionaryEntry( renderer, ( (Layer) border ).Background ) );
         else if( border is TopBorder )
-          this.ChildRenderers.Add( renderer );
+          top.Add( new DictionaryEntry( renderer, ( (SideBorder) border ).Offset ) );
         else if( border is BottomBorder )
-          bottom.Add( renderer );
+          bottom.Add( new DictionaryEntry( renderer, ( (SideBorder) border ).Offset ) );
         else if( border is LeftBorder )
           left.Add( renderer );
         else if( border is RightBorder )
@@ -70,6 +80,17 @@ namespace Xceed.Reporting.Paper.Render
       }
 
       m_main.BorderRootRenderer = new BorderRootRenderer( m_main, all );
+
+      if( top.Count == 1 )
+      {
+        m_header = (ElementRenderer) ( (DictionaryEntry) top[ 0 ] ).Key;
+        m_headerOffset = (double) ( (DictionaryEntry) top[ 0 ] ).Value;
+      }
+      else
+      {
+        foreach( DictionaryEntry entry in top )
+          this.ChildRenderers.Add( entry.Key );
+      }
 
       if( ( left.Count > 0 ) || ( right.Count > 0 ) )
       {
@@ -86,13 +107,37 @@ namespace Xceed.Reporting.Paper.Render
 
       this.ChildRenderers.Add( m_middle );
 
-      foreach( ElementRenderer renderer in bottom )
-        this.ChildRenderers.Add( renderer );
+      if( bottom.Count == 1 )
+      {
+        m_footer = (ElementRenderer) ( (DictionaryEntry) bottom[ 0 ] ).Key;
+        m_footerOffset = (double) ( (DictionaryEntry) bottom[ 0 ] ).Value;
+      }
+      else
+      {
+        foreach( DictionaryEntry entry in bottom )
+          this.ChildRenderers.Add( entry.Key );
+      }
+    }
+
+    public override Area CreateArea( Environment e )
+    {
+      GroupArea area = (GroupArea) base.CreateArea( e );
+      area.Header = m_header;
+      area.Footer = m_footer;
+      area.HeaderVerticalSpacing = (float) m_headerOffset;
+      area.FooterVerticalSpacing = (float) m_footerOffset;
+      return area;
     }
 
     public override bool PrepareRender( Environment environment )
     {
       bool visible = base.PrepareRender( environment );
+
+      if( m_header != null )
+        m_header.PrepareRender( environment );
+
+      if( m_footer != null )
+        m_footer.PrepareRender( environment );
 
       foreach( DictionaryEntry layer in m_layers )
         ( (ElementRenderer) layer.Key ).PrepareRender( environment );
@@ -104,6 +149,13 @@ namespace Xceed.Reporting.Paper.Render
     {
       this.RenderLayers( environment, null, true );
       bool rendered = base.Render( environment );
+
+      if( m_header != null )
+        rendered |= m_header.Render( environment );
+
+      if( m_footer != null )
+        rendered |= m_footer.Render( environment );
+
       this.RenderLayers( environment, null, false );
       return rendered;
     }
@@ -111,7 +163,15 @@ namespace Xceed.Reporting.Paper.Render
     public override bool Export( Exporter exporter, Environment environment )
     {
       this.RenderLayers( environment, exporter, true );
+
+      if( m_header != null )
+        m_header.Export( exporter, environment );
+
       bool exported = base.Export( exporter, environment );
+
+      if( m_footer != null )
+        m_footer.Export( exporter, environment );
+
       this.RenderLayers( environment, exporter, false );
       return exported;
     }
@@ -165,10 +225,41 @@ namespace Xceed.Reporting.Paper.Render
 
       m_layers.Clear();
 
+      if( m_header != null )
+        m_header.CleanupRender( environment );
+
+      if( m_footer != null )
+        m_footer.CleanupRender( environment );
+
       if( m_middle != m_main )
         m_main.CleanupRender( environment );
 
       base.CleanupRender( environment );
+    }
+
+    /// <summary>
+    /// Stacks the element between its top and bottom borders; when the element is given more
+    /// height than it takes (a page), the bottom borders go to the bottom of it.
+    /// </summary>
+    private class BorderLayouter : VerticalLayouter
+    {
+      public override bool AssignBounds( ILayoutable layoutable, RectangleD bounds, LayoutableCollection parentList, object context )
+      {
+        bool fit = base.AssignBounds( layoutable, bounds, parentList, context );
+
+        GroupArea area = layoutable.Area as GroupArea;
+        ILayoutable footer = ( area != null ) ? area.Footer : null;
+        if( footer == null )
+          return fit;
+
+        double height = Height( footer );
+        double y = bounds.Bottom - height;
+
+        if( footer.Results.Bounds.Y < y )
+          footer.Area.Layouter.AssignBounds( footer, new RectangleD( bounds.X, y, bounds.Width, height ), new LayoutableCollection( parentList, layoutable ), context );
+
+        return fit;
+      }
     }
 
     /// <summary>Lays renderers already made out side by side (an element between its left and right borders).</summary>

@@ -87,6 +87,10 @@ namespace Xceed.Reporting.Paper.Render
 
       SizeLimits limits = renderer.Area.Layouter.AskSizeLimits( renderer, constraints, null, environment );
       double height = Math.Min( page.Height, double.IsNaN( limits.MinSize.Height ) ? 0 : limits.MinSize.Height );
+
+      // With its headers and footers, the page's content takes the whole page (the footers at its bottom).
+      if( ( renderer == this.PageBordersRendererInternal ) && !double.IsNaN( page.Height ) )
+        height = page.Height;
       renderer.Area.Layouter.AssignBounds( renderer, new RectangleD( page.X, page.Y, page.Width, height ), null, environment );
 
       return renderer.Results.Fit;
