@@ -35,6 +35,7 @@ namespace Xceed.Grid.Reporting
     private readonly SharedState m_shared;
     private readonly int m_level;
     private DetailGrid m_detailGrid;
+    private double m_indent;
 
     private Hashtable m_bodyRow = new Hashtable();
     private Hashtable m_headerRow = new Hashtable();
@@ -96,16 +97,25 @@ namespace Xceed.Grid.Reporting
       }
     }
 
-    /// <summary>The ratio the column widths are scaled by to fill the page width (1 without AutoFit).</summary>
-    public double AutoFitRatio
+    /// <summary>The width the columns are scaled to fill with AutoFit (the page width).</summary>
+    public double AutoFitWidth
     {
       get
       {
-        return m_shared.AutoFitRatio;
+        return m_shared.AutoFitWidth;
       }
       set
       {
-        m_shared.AutoFitRatio = value;
+        m_shared.AutoFitWidth = value;
+      }
+    }
+
+    /// <summary>How far the rows of this level are indented: the side margins of the levels above.</summary>
+    public double Indent
+    {
+      get
+      {
+        return m_indent;
       }
     }
 
@@ -191,6 +201,7 @@ namespace Xceed.Grid.Reporting
     public PropertyManager Clone()
     {
       PropertyManager clone = new PropertyManager( this, m_level );
+      clone.m_indent = m_indent;
       clone.m_bodyRow = (Hashtable) m_bodyRow.Clone();
       clone.m_headerRow = (Hashtable) m_headerRow.Clone();
       clone.m_footerRow = (Hashtable) m_footerRow.Clone();
@@ -220,6 +231,9 @@ namespace Xceed.Grid.Reporting
 
       if( m_level < m_gridStyle.Groups.Count )
         next.ApplyGroupStyle( (GroupReportStyle) m_gridStyle.Groups[ m_level ] );
+
+      object sideMargin = next.m_bodyRow[ SideMarginWidth ];
+      next.m_indent = m_indent + ( ( sideMargin != null ) ? (int) sideMargin : Report.GroupReportStyleDefaults.SideMarginWidth );
 
       return next;
     }
@@ -268,7 +282,7 @@ namespace Xceed.Grid.Reporting
     private class SharedState
     {
       public bool AutoFit;
-      public double AutoFitRatio = 1;
+      public double AutoFitWidth;
       public int DataRowIndex;
     }
   }

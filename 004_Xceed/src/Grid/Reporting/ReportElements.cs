@@ -168,8 +168,8 @@ namespace Xceed.Grid.Reporting
   }
 
   /// <summary>
-  /// Scales the column widths so that the columns fill the page width: when the report's root
-  /// renderer is created, the ratio of the page width to the columns' width is kept for the rows.
+  /// Makes the columns fill the page width: when the report's root renderer is created, the page
+  /// width is kept for the rows, whose columns are scaled to it (less their indent).
   /// </summary>
   internal class AutoFitHandler
   {
@@ -184,24 +184,7 @@ namespace Xceed.Grid.Reporting
 
     public void CreatingElementRenderer( object sender, ElementRendererEventArgs eventArgs )
     {
-      double columnsWidth = 0;
-
-      foreach( Column column in m_gridControl.Columns )
-      {
-        if( column.Visible )
-          columnsWidth += RowCreatorExpression.GetColumnWidth( column );
-      }
-
-      // The rows of each group level are indented by the level's side margin.
-      double indent = 0;
-      for( int level = 0; level < m_gridControl.GroupTemplates.Count; level++ )
-      {
-        object sideMargin = m_properties.GetValue( RowLocation.Body, PropertyManager.SideMarginWidth );
-        indent += ( sideMargin != null ) ? (int) sideMargin : Report.GroupReportStyleDefaults.SideMarginWidth;
-      }
-
-      double pageWidth = eventArgs.Environment.PageBounds.Width - indent;
-      m_properties.AutoFitRatio = ( ( columnsWidth > 0 ) && ( pageWidth > 0 ) ) ? pageWidth / columnsWidth : 1;
+      m_properties.AutoFitWidth = eventArgs.Environment.PageBounds.Width;
     }
   }
 }

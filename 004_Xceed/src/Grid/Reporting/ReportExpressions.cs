@@ -63,7 +63,18 @@ namespace Xceed.Grid.Reporting
       object rowForeColor = m_properties.GetValue( row, m_rowLocation, PropertyManager.ForeColor );
       object rowAlignment = m_properties.GetValue( row, m_rowLocation, PropertyManager.HorizontalAlignment );
       object rowVerticalAlignment = m_properties.GetValue( row, m_rowLocation, PropertyManager.VerticalAlignment );
-      double ratio = m_properties.AutoFit ? m_properties.AutoFitRatio : 1;
+      // With AutoFit, the columns are scaled to fill the width left beside the row's indent.
+      double ratio = 1;
+      if( m_properties.AutoFit )
+      {
+        double columnsWidth = 0;
+        foreach( Cell cell in orderedCells )
+          columnsWidth += GetColumnWidth( cell.ParentColumn );
+
+        double width = m_properties.AutoFitWidth - m_properties.Indent;
+        if( ( columnsWidth > 0 ) && ( width > 0 ) )
+          ratio = width / columnsWidth;
+      }
 
       foreach( Cell cell in orderedCells )
       {
