@@ -6,15 +6,13 @@ using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Winforms;
 using Syvoto.UniLock.AdgangsEditor.Print.Common;
-using Syvoto.UniLock.Common.CommonClassLib.Control;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.Exceptions;
-using Syvoto.UniLock.Common.Types.Interfaces.DataHandlers;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
+using ComboBoxUtil = Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print.PersonGroups
