@@ -89,7 +89,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         {
             ControlPointOid,
             PersonOid,
-            TimetableOid
+            TimetableOid,
+            // Other spellings that callers use for the members above.
+            TidstabelOid = TimetableOid
         }
 
         /// <summary>

@@ -95,7 +95,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
         }
 
         protected UniLockDBResult ExecuteReader(out DbDataReader reader, DatabaseType databaseType, string sql,
-            string traceExInfo)
+            string traceExInfo = null)
         {
             using (var sqlCommand = new SqlCommand(sql))
             {
@@ -152,7 +152,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
         #region ExecuteScalar
 
         protected UniLockDBResult ExecuteScalar(out object result, DatabaseType databaseType, string sql,
-            string traceExInfo, int timeoutSeconds = -1)
+            string traceExInfo = null, int timeoutSeconds = -1)
         {
             var returnResult = UniLockDBResult.OK;
             result = null;

@@ -552,7 +552,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         List<long> cpOIDs;
 
                         // Load Video to Controlpoint links, and fill dictionary with empty names
-                        LoadVideoCameraControlpointLinks(videoCamera.OID, out cpOIDs);
+                        LoadVideoCameraControlpointLinks(videoCamera.OID, out cpOIDs, VideoObjectLink.CameraToControlpoints);
                         if (cpOIDs != null)
                         {
                             dbOIDDictionary cpDict = new dbOIDDictionary();
@@ -622,7 +622,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             List<long> cpOIDs;
 
                             // Load Video to Controlpoint links, and fill dictionary with empty names
-                            LoadVideoCameraControlpointLinks(videoCamera.OID, out cpOIDs);
+                            LoadVideoCameraControlpointLinks(videoCamera.OID, out cpOIDs, VideoObjectLink.CameraToControlpoints);
 
                             if (cpOIDs != null)
                             {

@@ -211,7 +211,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 }
                 else
                 {
-                    cmdText = $"UPDATE {UTDatabase.TableNameFromType(UniLockObjectType.POLLER_ACCOUNT)} SET {ValuelistFromType(UniLockObjectType.POLLER_ACCOUNT, pollerUserAccount)} WHERE OID={pollerUserAccount.AccountOid}";
+                    cmdText = $"UPDATE {UTDatabase.TableNameFromType(UniLockObjectType.POLLER_ACCOUNT)} SET {ValuelistFromType(UniLockObjectType.POLLER_ACCOUNT, pollerUserAccount, UpdateOrInsert.Update)} WHERE OID={pollerUserAccount.AccountOid}";
                 }
 
                 var debugInfo = $"SavePollerUserAccount - Function:{pollerUserAccount.ProgramFunction} OID:{pollerUserAccount.AccountOid}";

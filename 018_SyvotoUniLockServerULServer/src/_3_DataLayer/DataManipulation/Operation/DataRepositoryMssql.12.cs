@@ -342,7 +342,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             {
                                 // The end of the period is allowed to carry the maximum date,
                                 // unlike the start.
-                                dbGyldighedsperiode.ToDateTime = reader.GetSafeSQLDateTime(ordinal, allowMaxDate: true);
+                                dbGyldighedsperiode.ToDateTime = reader.GetSafeSQLDateTime(ordinal, true);
                             }
                             if (TryGetColumnOrdinal(reader, "Description", out ordinal))
                             {

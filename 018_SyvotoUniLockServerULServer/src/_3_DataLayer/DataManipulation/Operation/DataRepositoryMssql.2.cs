@@ -26,7 +26,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         /// <param name="objectOid">The OID of the saved object</param>
         /// <param name="checkUnique">Should unique-checks be performed, checks: Name and Guid</param>
         /// <returns></returns>
-        public UniLockDBResult SaveDomObject(dbBaseTypeDOM databaseObject, UniLockObjectType objectType, out long objectOid, bool checkUnique)
+        public UniLockDBResult SaveDomObject(dbBaseTypeDOM databaseObject, UniLockObjectType objectType, out long objectOid, bool checkUnique = false)
         {
             // We want to return the generated OID, so we init it to 0
             UniLockDBResult retVal = UniLockDBResult.OK;

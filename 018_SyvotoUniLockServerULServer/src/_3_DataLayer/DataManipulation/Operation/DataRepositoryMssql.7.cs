@@ -24,6 +24,10 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 {
   public partial class DataRepositoryMssql : DataRepositoryMssqlBase, IDataRepository
   {
+    // The key, person and machine tables these queries read live in the server's data database.
+    private readonly bool m_isServer = true;
+    private readonly DatabaseType m_DatabaseType = DatabaseType.DataDB;
+
     /// <summary>
     /// Check keys, if there are used in other edit profile (except for registred edit profile)
     /// </summary>

@@ -16,6 +16,9 @@ using Syvoto.UniLock.Common.Types.DataContracts.Logs;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfConverters;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using Syvoto.UniLock.Common.CommonClassLib;
+using EntityException = System.Data.Entity.Core.EntityException;
+using UpdateException = System.Data.Entity.Core.UpdateException;
+using static Syvoto.UniLock.Common.CommonClassLib.LogUtils;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories
 {

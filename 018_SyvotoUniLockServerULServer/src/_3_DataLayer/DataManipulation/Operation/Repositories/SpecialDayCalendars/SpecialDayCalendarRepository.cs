@@ -10,6 +10,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using Z.EntityFramework.Plus;
+using Data = Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.SpecialDayCalendars
 {

@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
         public UniLockDBResult Save(Timetable timetable)
         {
-            DataContracts.EF.efTimetables entityTimetable = null;
+            efTimetables entityTimetable = null;
             bool isNewObject = timetable.IsNewObject();
 
             if (isNewObject && timetable.Guid == Guid.Empty)
@@ -80,7 +80,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                     // The cast assumes the computed OID fits in an int. A value above int.MaxValue
                     // would wrap here.
-                    entityTimetable = new DataContracts.EF.efTimetables { OID = (int)nextOid };
+                    entityTimetable = new efTimetables { OID = (int)nextOid };
                     ctx.Timetables.Add(entityTimetable);
                 }
 
