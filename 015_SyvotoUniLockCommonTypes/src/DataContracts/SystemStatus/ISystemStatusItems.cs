@@ -24,6 +24,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.SystemStatus
         ServiceOk = Okay,
         ReadOk = Okay,
         Working = Okay,
+        Yes = Okay,
         Enabled = Okay,
         Error = Failed,
         ServiceStopped = Failed,

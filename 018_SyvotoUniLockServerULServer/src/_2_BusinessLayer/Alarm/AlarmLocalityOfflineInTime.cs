@@ -7,6 +7,7 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogEntryFactory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Alarm
 {

@@ -27,6 +27,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch.SystemResourcesMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Triggers;
 using PollerCommunication.Communication.LogEntryFactory;
+using TriState = Syvoto.UniLock.Common.Types.DataContracts.SystemStatus.SystemInfoItemStatus;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager
 {
@@ -572,7 +573,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager
         {
             // Any failed log of type SoftwareError puts the engine into EngineSoftwareError. Other
             // log types, or an empty list, leave the polling state unchanged.
-            var hasAnySoftwearError = logNumbers.Any(l => l.LogTypeFromLog() == LogType.SoftwareError);
+            var hasAnySoftwearError = logNumbers.Any(l => LogEntryFormatter.LogTypeFromLog(l) == LogType.SoftwareError);
 
             if (hasAnySoftwearError)
                 Engine.SetPollingState(PollingStatusEnum.EngineSoftwareError);

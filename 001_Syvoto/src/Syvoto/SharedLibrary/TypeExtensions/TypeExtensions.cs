@@ -24,6 +24,14 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         }
 
         /// <summary>
+        /// Whether all bits of the flag are set in the value (a zero flag always matches).
+        /// </summary>
+        public static bool HasValue(this Enum value, Enum flag)
+        {
+            return value.HasFlag(flag);
+        }
+
+        /// <summary>
         /// All values of the enum, in order.
         /// </summary>
         public static List<T> EnumCollection<T>() where T : struct

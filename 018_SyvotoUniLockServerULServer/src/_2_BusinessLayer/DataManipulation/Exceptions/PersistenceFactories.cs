@@ -17,7 +17,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Excep
         /// True makes the info, object-info and message-info factories defer text building until a
         /// property is first read.
         /// </summary>
-        public PersistenceFactories(bool lazy)
+        public PersistenceFactories(bool lazy = false)
         {
             this.UniLockDbResult = new UniLockDBResultFactory();
             this.PersistInfo = new PersistenceInfoFactory(lazy);

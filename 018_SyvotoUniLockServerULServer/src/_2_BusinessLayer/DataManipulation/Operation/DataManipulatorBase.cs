@@ -10,6 +10,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Polle
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog;
 using Syvoto.UniLock.Common.PollerCommunication.ClientMessaging;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogEntryFactory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {

@@ -34,7 +34,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             m_TransactionScopeFactory = new TransactionScopeFactory();
             // Created with isBlameFunctionCaller false, so the results built here do not attribute
             // the failure to the calling function.
-            m_PersistFactories = new PersistenceFactories(isBlameFunctionCaller: false);
+            m_PersistFactories = new PersistenceFactories(false);
         }
 
         public UniLockDBResult Save(DomLanguage languageSetting, dbSessionInfo sessionInfo, bool saveToLog, bool showLog)

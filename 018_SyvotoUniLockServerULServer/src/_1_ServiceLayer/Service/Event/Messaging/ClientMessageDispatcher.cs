@@ -185,6 +185,59 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event.Messaging
       }
     }
 
+    /// <summary>
+    /// The callback operation of the client contract that carries a notification type; null for a type
+    /// the client contract has no operation for, so nothing is sent.
+    /// </summary>
+    static private Action<ULPollerServerEventArgs> GetDelegateForContract(ULNotificationType notificationType, ref IULEventCallbackContract contract)
+    {
+      switch (notificationType)
+      {
+        case ULNotificationType.ActivityLog: return contract.OnActivityLog;
+        case ULNotificationType.AlarmLog: return contract.OnAlarmLog;
+        case ULNotificationType.PollingEventString: return contract.OnPollingEventString;
+        case ULNotificationType.PollingEvent: return contract.OnPollingEventString;
+        case ULNotificationType.PollerAction: return contract.OnPolling;
+        case ULNotificationType.PollingResult: return contract.OnPollingResult;
+        case ULNotificationType.ResultData: return contract.OnPollingResult;
+        case ULNotificationType.PollingTime: return contract.OnPollingTime;
+        case ULNotificationType.PollAndCheckTime: return contract.OnPollingTime;
+        case ULNotificationType.OnlineStateChanged: return contract.OnOnlineStateChanged;
+        case ULNotificationType.OnlineStatus: return contract.OnOnlineStateChanged;
+        case ULNotificationType.SystemInfoUpdated: return contract.OnSystemInfoUpdated;
+        case ULNotificationType.ObjectChanged: return contract.OnObjectChanged;
+        case ULNotificationType.AllObjectsChanged: return contract.OnAllObjectsChanged;
+        case ULNotificationType.PollingStateChanged: return contract.OnPollingState;
+        case ULNotificationType.PollingState: return contract.OnPollingState;
+        case ULNotificationType.LicenseFileDownloadStarted: return contract.OnLicenseFileDownloadStarted;
+        case ULNotificationType.LicenseFileDownloadResult: return contract.OnLicenseFileDownloadResult;
+        case ULNotificationType.LicenseFileDownloadStatus: return contract.OnLicenseFileDownloadResult;
+        case ULNotificationType.LicenseFileUpdateResult: return contract.OnLicenseFileUpdateResult;
+        case ULNotificationType.LicenseFileUpdateStatus: return contract.OnLicenseFileUpdateResult;
+        case ULNotificationType.ServiceCommand: return contract.OnServiceCommand;
+        case ULNotificationType.ServerStopped: return contract.OnServerStopped;
+        case ULNotificationType.ServerStarted: return contract.OnServerStarted;
+        case ULNotificationType.ResetAlarmLog: return contract.OnResetAlarmLog;
+        case ULNotificationType.AlarmLogReset: return contract.OnResetAlarmLog;
+        case ULNotificationType.ExportTestResult: return contract.OnExportTestResult;
+        case ULNotificationType.ExportDriverTestResult: return contract.OnExportTestResult;
+        case ULNotificationType.AsyncTaskProgressChanged: return contract.OnProgressEvent;
+        case ULNotificationType.TaskProgressChanged: return contract.OnProgressEvent;
+        case ULNotificationType.AsyncTaskCompleted: return contract.OnCompletedEvent;
+        case ULNotificationType.TaskCompleted: return contract.OnCompletedEvent;
+        case ULNotificationType.FirmwareUpdateStatus: return contract.OnFirmwareUpdateStatus;
+        case ULNotificationType.DatabaseMaintenanceProgress: return contract.OnDatabaseMaintenanceProgress;
+        case ULNotificationType.DatabaseMaintenanceFailed: return contract.OnDatabaseMaintenanceFailed;
+        case ULNotificationType.AreaViewChanged: return contract.OnAreaViewChanged;
+        case ULNotificationType.PersonInAreaChanged: return contract.OnPersonInAreaChanged;
+        case ULNotificationType.AreaMonitoringPersonInAreaChanged: return contract.OnPersonInAreaChanged;
+        case ULNotificationType.AvailableLogFilesMessage: return contract.OnAvailableLogFilesMessage;
+        case ULNotificationType.LogFileWriteMessage: return contract.OnLogFileWriteMessage;
+        case ULNotificationType.SqlServerObsolete: return contract.OnSqlServerObsolete;
+        default: return null;
+      }
+    }
+
     [DebuggerStepThrough]
     [DebuggerNonUserCode]
     static private void DoClientCall(ULPollerServerEventArgs eventArgs, Action<ULPollerServerEventArgs> clientCall)
