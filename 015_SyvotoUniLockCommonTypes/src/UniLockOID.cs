@@ -10,6 +10,30 @@ namespace Syvoto.UniLock.Common.Types
     public static class UniLockOID
     {
         /// <summary>
+        /// The object types by the names the OID descriptions use; each value is the type number
+        /// that an OID of that type holds.
+        /// </summary>
+        public enum Type : uint
+        {
+            Person = (uint)UniLockObjectType.Person,
+            Group = (uint)UniLockObjectType.PersonGruppe,
+            Settings = (uint)UniLockObjectType.IndstillingsOmgivelse,
+            Operator = (uint)UniLockObjectType.Operator,
+            OperatorGroup = (uint)UniLockObjectType.OperatorGroup,
+            TimeTable = (uint)UniLockObjectType.Tidstabel,
+            KPoint = (uint)UniLockObjectType.KPunkt,
+            TimeTableSafetyLevel = (uint)UniLockObjectType.SikkerhedsniveauTidstabel,
+            SpecialDayCalendar = (uint)UniLockObjectType.SpecialdagsKalender,
+            TimePeriod = (uint)UniLockObjectType.TidsPeriode,
+            NoWorkPeriod = (uint)UniLockObjectType.UndtagelsesPeriode,
+            Location = (uint)UniLockObjectType.Lokalitet,
+            Restrictionperiod = (uint)UniLockObjectType.GyldighedsPeriode,
+            Right = (uint)UniLockObjectType.AdgangsRettighed,
+            Department = (uint)UniLockObjectType.Afdeling,
+            DASGroup = (uint)UniLockObjectType.DASGruppe,
+        }
+
+        /// <summary>
         /// Gets the base OID.
         /// </summary>
         /// <param name="objectType">Type of the object.</param>

@@ -9,7 +9,7 @@ namespace Syvoto.General.Management.SqlServer
     /// <summary>
     /// For example, 10.50 gives "2008 R2", 11.0 gives "2012", and an unknown major gives "".
     /// </summary>
-    public static string GetVersionName(Version version)
+    public static string GetVersionName(this Version version)
     {
       return (GetNameMajor(version) + GetNameSeparator(version) + GetNameMinor(version)).Trim();
     }
@@ -17,7 +17,7 @@ namespace Syvoto.General.Management.SqlServer
     /// <summary>
     /// Same as GetVersionName but with no space, for example 10.50 gives "2008R2".
     /// </summary>
-    public static string GetServiceInstanceName(Version version)
+    public static string GetServiceInstanceName(this Version version)
     {
       return (GetNameMajor(version) + GetNameMinor(version)).Trim();
     }
@@ -126,7 +126,7 @@ namespace Syvoto.General.Management.SqlServer
     /// Database compatibility level is ten times the major version, for example 13 gives "130".
     /// There is no catch, so a null version throws here, unlike the other methods.
     /// </summary>
-    public static string GetCompatibilityLevel(Version version)
+    public static string GetCompatibilityLevel(this Version version)
     {
       switch (version.Major)
       {

@@ -5568,5 +5568,23 @@ namespace Syvoto.UniLock.Common.UnilockCommonResources {
                 return ResourceManager.GetString("LogUtils_EnsureLogNrDictionary_Områdelogninger", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to SQL Server {0} Express {1}.
+        /// </summary>
+        public static string SQL_SERVER_EXPRESS_NAME_FORMAT {
+            get {
+                return ResourceManager.GetString("SQL_SERVER_EXPRESS_NAME_FORMAT", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to SQLEXPRESS{0}.
+        /// </summary>
+        public static string DEFAULT_SQL_SERVER_INSTANCE_NAME_FORMAT {
+            get {
+                return ResourceManager.GetString("DEFAULT_SQL_SERVER_INSTANCE_NAME_FORMAT", resourceCulture);
+            }
+        }
     }
 }

@@ -170,6 +170,17 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
 		//-----------------------------------------------------------------------
 		//
 		//-----------------------------------------------------------------------
+		private void UpdateSimpleList<T>(Int64 oid, dbBaseType updateObject, CloneableSortedDictionary<Int64, T> list) where T : dbBaseType
+			{
+			// The entry is replaced by the loaded object; if that is not a T, the entry is dropped.
+			list.Remove(oid);
+			var item= updateObject as T;
+			if (item!= null)
+				list.Add(oid,item);
+			}
+		//-----------------------------------------------------------------------
+		//
+		//-----------------------------------------------------------------------
 		private void UpdateAlarmSetup(Int64 oid, dbBaseType updateObject)
 			{
 			// Entries are keyed by KPunkt_OID, so this only drops an entry whose control point OID
