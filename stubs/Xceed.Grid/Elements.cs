@@ -9,7 +9,12 @@ namespace Xceed.Grid
 {
     public abstract class GridElement
     {
+        internal DetailGrid m_ParentGrid;
+
         public object Tag { get; set; }
+
+        /// <summary>The detail grid this element is in; null in the master grid.</summary>
+        public DetailGrid ParentGrid => m_ParentGrid;
     }
 
     /// <summary>
@@ -96,7 +101,8 @@ namespace Xceed.Grid
 
         public HorizontalAlignment HorizontalAlignment
         {
-            get => m_HorizontalAlignment != HorizontalAlignment.Default ? m_HorizontalAlignment : ParentElement?.HorizontalAlignment ?? HorizontalAlignment.Left;
+            get => m_HorizontalAlignment != HorizontalAlignment.Default ? m_HorizontalAlignment : ParentElement?.HorizontalAlignment
+                ?? (GridControl != null && GridControl.HorizontalAlignment != HorizontalAlignment.Default ? GridControl.HorizontalAlignment : HorizontalAlignment.Left);
             set { m_HorizontalAlignment = value; Invalidate(); }
         }
 

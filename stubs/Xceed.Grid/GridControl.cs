@@ -153,6 +153,12 @@ namespace Xceed.Grid
 
         public Color GridLineColor { get; set; } = SystemColors.ControlLight;
 
+        /// <summary>The grid is drawn in its own colours (this stand-in has no UI theme, so it always is).</summary>
+        public bool OverrideUIStyle { get; set; }
+
+        /// <summary>Alignment of the cells that neither they nor their rows set.</summary>
+        public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Default;
+
         public Color ErrorForeColor { get; set; } = Color.Red;
 
         public Color ErrorBackColor { get; set; } = Color.Transparent;
@@ -219,6 +225,11 @@ namespace Xceed.Grid
 
         public Reporting.ReportSettings ReportSettings { get; } = new Reporting.ReportSettings();
 
+        private MainGroup m_MainGroup;
+
+        /// <summary>The grid as the group of all its rows (the report prints it group by group).</summary>
+        internal GroupBase MainGroup => m_MainGroup ?? (m_MainGroup = new MainGroup(this));
+
         /// <summary>The groups the rows are shown in, as their group templates.</summary>
         public GroupList Groups => m_GroupTemplates;
 
@@ -231,6 +242,11 @@ namespace Xceed.Grid
             get => m_CurrentRow;
             set
             {
+                if (value != null && !value.CanBeCurrent)
+                {
+                    return;
+                }
+
                 if (m_CurrentRow != value)
                 {
                     EndEditCell(true);
@@ -286,6 +302,14 @@ namespace Xceed.Grid
                 }
 
                 return null;
+            }
+            set
+            {
+                int index = Display.FindIndex(d => d.Row == value);
+                if (index >= 0)
+                {
+                    SetFirstDisplayIndex(index);
+                }
             }
         }
 
@@ -811,7 +835,7 @@ namespace Xceed.Grid
                 return;
             }
 
-            foreach (DetailGrid.Detail detail in row.Details)
+            foreach (DetailGrid detail in row.Details)
             {
                 if (detail.Collapsed || detail.Rows.Count == 0)
                 {
@@ -889,8 +913,8 @@ namespace Xceed.Grid
             List<DisplayItem> display = Display;
             int totalHeight = display.Sum(DisplayItemHeight);
             int totalWidth = LeftOffset + m_Columns.Where(c => c.Visible).Sum(c => c.Width);
-            bool vertical = (m_ScrollBars == GridScrollBars.Vertical || m_ScrollBars == GridScrollBars.Both) && totalHeight > ClientSize.Height - HeaderHeight - FooterHeight;
-            bool horizontal = (m_ScrollBars == GridScrollBars.Horizontal || m_ScrollBars == GridScrollBars.Both) && totalWidth > ClientSize.Width - (vertical ? m_VScrollBar.Width : 0);
+            bool vertical = m_ScrollBars == GridScrollBars.ForcedVertical || (m_ScrollBars == GridScrollBars.Vertical || m_ScrollBars == GridScrollBars.Both) && totalHeight > ClientSize.Height - HeaderHeight - FooterHeight;
+            bool horizontal = (m_ScrollBars == GridScrollBars.Horizontal || m_ScrollBars == GridScrollBars.Both || m_ScrollBars == GridScrollBars.ForcedVertical) && totalWidth > ClientSize.Width - (vertical ? m_VScrollBar.Width : 0);
             m_VScrollBar.Visible = vertical;
             m_HScrollBar.Visible = horizontal;
             if (vertical)
@@ -1269,7 +1293,7 @@ namespace Xceed.Grid
                         && Rectangle.Inflate(GetDetailGlyphBounds(item.Value), 2, 2).Contains(e.Location))
                     {
                         bool expand = masterRow.Details.All(d => d.Collapsed);
-                        foreach (DetailGrid.Detail detail in masterRow.Details)
+                        foreach (DetailGrid detail in masterRow.Details)
                         {
                             detail.SetCollapsed(!expand);
                         }
