@@ -25,9 +25,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         DemoLicenceExpired = 16,
-        // Other spellings that callers use for the members above.
-        Sample = Demo,
-        UpdateExpired = LicenceUpdateViolation,
         // Values that callers use and the list above lacks.
         [EnumMember]
         DemoMode = 32,

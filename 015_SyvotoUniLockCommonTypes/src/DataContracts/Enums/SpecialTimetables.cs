@@ -21,6 +21,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		NeverTimetable = 0x02,
 		[EnumMember]
 		NoneTimetable = 0x04,
+		// Other spellings that callers use for the members above.
+		Ubegrænset = AlwaysTimetable,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		Always = 8,
@@ -52,8 +54,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		TimedInputOverrideTimetable = 65536,
 		[EnumMember]
 		TimetableWorkingHours = 131072,
-		[EnumMember]
-		Ubegr = 262144,
 		[EnumMember]
 		Unlimited = 524288,
 		[EnumMember]

@@ -21,6 +21,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Timetable,
 		// Other spellings that callers use for the members above.
 		NONE = None,
+		NoControl = None,
+		afbrudt = None,
+		Off = None,
+		TimetableControl = Timetable,
+		tidsstyring = Timetable,
+		TidsStyring = Timetable,
+		Tidsfunktion = Timetable,
+		ForceEnabled = ForcedON,
+		tvaengsstyring_aktiveret = ForcedON,
+		ForceDisabled = ForcedOFF,
+		tvaengsstyring_deaktiveret = ForcedOFF,
+		TvangSlukket = ForcedOFF,
+		TvangTændt = ForcedON,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		ActiveByAlarm = 4,
@@ -29,33 +42,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ActiveByAlarmAndTimer = 6,
 		[EnumMember]
-		ForceDisabled = 7,
-		[EnumMember]
-		ForceEnabled = 8,
-		[EnumMember]
-		NoControl = 9,
-		[EnumMember]
-		Off = 10,
-		[EnumMember]
 		SkaltFastStyres = 11,
-		[EnumMember]
-		TidsStyring = 12,
-		[EnumMember]
-		Tidsfunktion = 13,
-		[EnumMember]
-		TimetableControl = 14,
-		[EnumMember]
-		TvangSlukket = 15,
-		[EnumMember]
-		TvangT = 16,
-		[EnumMember]
-		afbrudt = 17,
-		[EnumMember]
-		tidsstyring = 18,
-		[EnumMember]
-		tvaengsstyring_aktiveret = 19,
-		[EnumMember]
-		tvaengsstyring_deaktiveret = 20,
 	};
 
 }

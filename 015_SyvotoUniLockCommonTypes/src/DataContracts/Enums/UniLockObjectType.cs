@@ -441,6 +441,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		IdCardText = IDCardText,
 		Indstillingsomgivelse = IndstillingsOmgivelse,
 		InputSetup = InputOpsaetning,
+		InputOpsætning = InputOpsaetning,
 		Inputopsaetning = InputOpsaetning,
 		Kalenderperiode = KalenderPeriode,
 		Key = Noegle,
@@ -469,6 +470,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OperatorModuleRights = OperatoerModulRettighed,
 		Operators = Operator,
 		OutputSetup = OutputOpsaetning,
+		OutputOpsætning = OutputOpsaetning,
 		Outputopsaetning = OutputOpsaetning,
 		OvervaagningsTidstabel = Tidstabel,
 		PERSON = Person,
@@ -1284,8 +1286,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		InputFunction = 712,
 		[EnumMember]
-		InputOps = 713,
-		[EnumMember]
 		Inputs = 714,
 		[EnumMember]
 		Installation = 715,
@@ -1667,8 +1667,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Output = 903,
 		[EnumMember]
 		OutputFunction = 904,
-		[EnumMember]
-		OutputOps = 905,
 		[EnumMember]
 		OutputSetupTimeTablePeriod = 906,
 		[EnumMember]
