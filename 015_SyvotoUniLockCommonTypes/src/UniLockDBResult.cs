@@ -332,6 +332,16 @@ namespace Syvoto.UniLock.Common.Types
         {
             get { return new UniLockDBResult(UniLockDBResultEnums.OperatorPasswordRequired); }
         }
+
+        public static UniLockDBResult DataIsDeleted
+        {
+            get { return new UniLockDBResult(UniLockDBResultEnums.DataIsDeleted); }
+        }
+
+        public static UniLockDBResult Unexpected
+        {
+            get { return new UniLockDBResult(UniLockDBResultEnums.Unexpected); }
+        }
         #endregion
 
         /// <summary>

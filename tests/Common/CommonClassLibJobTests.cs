@@ -2,9 +2,12 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
 using Syvoto.UniLock.Common.CommonClassLib;
+using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Syvoto.UniLock.Common.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.License;
 using Syvoto.UniLock.Common.UnilockCommonResources;
@@ -36,6 +39,20 @@ namespace UniLock.Tests.Common
             Assert.Contains(UnilockResources.DATA_MANIPULATION_INFO_PERSON_PIN_CODE_UNIQNESS, pin);
             Assert.Contains(UnilockResources.DATA_MANIPULATION_INFO_NOT_ALLOWED, forbidden);
             Assert.Contains(UnilockResources.Forbidden_MissingRights, permission);
+        }
+
+        [Fact]
+        public void ImportedNormalAndBackupKeysTakeTheFirstTwoKeySlots()
+        {
+            // As the XML import stores a person's keys when the file names the backup key active.
+            var keys = new List<dbNoegle>();
+            var personKey = new PersonKey();
+
+            personKey.Create(keys, KeyNumber.Normal, "1234", "Hardcoded", "", KeyActiveNumber.Backup);
+            personKey.Create(keys, KeyNumber.Backup, "5678", "Hardcoded", "", KeyActiveNumber.Backup);
+
+            Assert.Equal(new[] { 0, 1 }, keys.Select(k => (int)k.NoegleNummer).ToArray());
+            Assert.Equal(new[] { false, true }, keys.Select(k => k.Aktiv).ToArray());
         }
 
         [Fact]

@@ -19,6 +19,17 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
 
         LocalityConnectionHayesModem,
         LocalityConnectionTimePolled,
-        LocalityConnectionCV17
+        LocalityConnectionCV17,
+        // Other spellings that callers use for the members above.
+        None = Unknown,
+        ControlUnit = Controlpoint,
+        Com = LocalityCom,
+        Usb = LocalityUsb,
+        IP = LocalityIP,
+        TimedIP = LocalityIPTimed,
+        TimedIPConnection = LocalityConnectionTimePolled,
+        Hayes = LocalityConnectionHayesModem,
+        CV17 = LocalityConnectionCV17,
+        TimedModem = LocalityModem,
     }
 }

@@ -1099,10 +1099,19 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
             Armed = 259,
             Blocked = 260,
             ClientNotConnected = 261,
-            CoupledTimeShift = 262,
             Disarmed = 263,
             OffLine = 264,
             OverDasArmed = 265,
+            // Other spellings that callers use for the members above.
+            NotArmed = Decoupled,
+            DASArmedStatus1 = Coupled,
+            CoupledTimeShift = TimeShiftCoupled,
+            // Values that callers use and the list above lacks.
+            DASArmedStatus2 = 266,
+            DASArmedStatus3 = 267,
+            DASArmedStatus4 = 268,
+            DASArmedStatusStatusNotSpec = 269,
+            DASArmedStatusUpdateNotPossible = 270,
         };
 
         /// <summary>

@@ -162,6 +162,8 @@ namespace Syvoto.UniLock.Common.Types.TimedTasks
             get { return new TimedTaskToken("WebAPICheckCertificateTask"); }
         }
 
+        public static TimedTaskToken CheckWebAPICertificateExpired => WebAPICheckCertificateToken;
+
         /// <summary>
         /// WebAPI - Check License task token.
         /// </summary>

@@ -89,7 +89,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         {
             ControlPointOid,
             PersonOid,
-            TimetableOid
+            TimetableOid,
+            // Other spellings that callers use for the members above.
+            KPunkt_OID = ControlPointOid,
+            Person_OID = PersonOid,
+            TidstabelOid = TimetableOid,
+            Tidstabel_OID = TimetableOid,
         }
 
         /// <summary>

@@ -21,7 +21,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 			PeriodEnd,
 			Name,
 			Identification,
-			TaskOid
+			TaskOid,
+			// Other spellings that callers use for the members above.
+			PeriodName = Name,
 		};
 
 		#endregion

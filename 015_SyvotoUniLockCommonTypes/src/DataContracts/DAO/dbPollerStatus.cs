@@ -20,7 +20,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             CurrentMachineName,
             StatusNumber,
             PollingActive,
-            UserPollingActive            
+            UserPollingActive,
+            // Other spellings that callers use for the members above.
+            LastRunningMachineName = LastStartedMachineName,
         }
         #endregion Enums
 

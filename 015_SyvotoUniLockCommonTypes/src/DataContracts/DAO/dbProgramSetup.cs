@@ -22,7 +22,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             OperatorOid,
             PcName,
             ScreenResolutionX,
-            ScreenResolutionY
+            ScreenResolutionY,
+            // Other spellings that callers use for the members above.
+            OID = Oid,
+            ProgramNummer = ProgramNumber,
+            Operator_OID = OperatorOid,
+            PCNavn = PcName,
         };
 
         # region field declarations

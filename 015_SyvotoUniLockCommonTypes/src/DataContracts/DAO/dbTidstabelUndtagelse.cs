@@ -28,6 +28,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 			Active,
 			PeriodOid,
 			Function,
+			// Other spellings that callers use for the members above.
+			Ejer_OID = TimeTableOid,
+			Prioritet = Priority,
+			Navn = Name,
+			Aktiv = Active,
+			Periode_OID = PeriodOid,
+			Funktion = Function,
 		}
 
 		/// <summary>

@@ -19,6 +19,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Failed,
 
         [EnumMember]
-        AccessDenied
+        AccessDenied,
+        // Other spellings that callers use for the members above.
+        NotStarted = Unknown,
+        Success = OK,
+        Failure = Failed,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        NotSent = 4,
     }
 }

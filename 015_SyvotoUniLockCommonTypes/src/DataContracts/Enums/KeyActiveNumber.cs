@@ -33,24 +33,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Number1 = Normal,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        ActiveKey1 = 5,
-        [EnumMember]
         All = 6,
-        [EnumMember]
-        Backup = 7,
-        [EnumMember]
-        Empty = 8,
-        [EnumMember]
-        Key1 = 9,
-        [EnumMember]
-        NoKey = 10,
-        [EnumMember]
-        Number2 = 12,
-        [EnumMember]
-        Number3 = 13,
-        [EnumMember]
-        Number4 = 14,
-        [EnumMember]
-        SecondKeyActive = 15,
+        // Other spellings that callers use for the members above.
+        ActiveKey1 = Normal,
+        Key1 = Normal,
+        One = Normal,
+        Backup = KeyNumberTwo,
+        SecondKeyActive = KeyNumberTwo,
+        Number2 = KeyNumberTwo,
+        Number3 = KeyNumberThree,
+        Number4 = KeyNumberFour,
+        Empty = None,
+        NoKey = None,
     }
 }

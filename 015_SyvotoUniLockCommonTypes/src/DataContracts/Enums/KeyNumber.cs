@@ -21,22 +21,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         KeyNumberFour,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        Backup = 4,
-        [EnumMember]
-        First = 5,
-        [EnumMember]
-        Normal = 6,
-        [EnumMember]
-        Number1 = 7,
-        [EnumMember]
-        Number2 = 8,
-        [EnumMember]
-        PrimaryKey = 9,
-        [EnumMember]
-        Second = 10,
-        [EnumMember]
-        SecondaryKey = 11,
+        // Other spellings that callers use for the members above.
+        Backup = KeyNumberTwo,
+        First = NormalKey,
+        Normal = NormalKey,
+        Number1 = NormalKey,
+        Number2 = KeyNumberTwo,
+        PrimaryKey = NormalKey,
+        Primary = NormalKey,
+        Second = KeyNumberTwo,
+        SecondaryKey = KeyNumberTwo,
+        Secondary = KeyNumberTwo,
     }
 }

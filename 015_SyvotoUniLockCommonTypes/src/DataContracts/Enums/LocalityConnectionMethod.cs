@@ -35,5 +35,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         IP = Ethernet,
         Local = RS232,
         LocalUSB = USB,
+        // Other spellings that callers use for the members above.
+        LocalNetwork = Ethernet,
+        EthernetIP = Ethernet,
+        Ip = Ethernet,
+        Usb = USB,
     }
 }

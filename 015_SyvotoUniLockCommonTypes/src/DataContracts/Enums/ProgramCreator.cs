@@ -58,5 +58,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         UniLock_Unknown = 18,
         [EnumMember]
         Unknown = 19,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        CalenderIntegration = 20,
+        [EnumMember]
+        Syvoto = 21,
     }
 }

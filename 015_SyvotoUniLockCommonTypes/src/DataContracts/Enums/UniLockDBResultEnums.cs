@@ -349,6 +349,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DBAllreadyDeletedAlias = 84,
 		[EnumMember]
 		MaximumValueExceeded = 85,
+		// Other spellings that callers use for the members above.
+		DataIsDeleted = OK,
+		Unexpected = Error,
 	}
 
 }

@@ -34,5 +34,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         IsExitReader = 40005,
         [EnumMember]
         LicenseAlmostFull = 40006,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        PSS_CardClosesLock = 40007,
     }
 }

@@ -31,5 +31,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Values that callers use and the list above lacks.
         [EnumMember]
         CertificateExpiryDate = 10005,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        SearchDateTime = 10006,
     }
 }

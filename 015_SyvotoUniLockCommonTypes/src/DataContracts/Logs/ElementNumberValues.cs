@@ -162,5 +162,36 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         authentication_type = 30054,
         [EnumMember]
         error_code = 30055,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        KP_OidRService = 30056,
+        [EnumMember]
+        KP_OidRRFUnitZone = 30057,
+        [EnumMember]
+        KP_OidRCloseContact = 30058,
+        [EnumMember]
+        KP_OidRReader = 30059,
+        [EnumMember]
+        KP_OidRInput = 30060,
+        [EnumMember]
+        Stat_SWVMajor = 30061,
+        [EnumMember]
+        Stat_SWVMinor = 30062,
+        [EnumMember]
+        Stat_NumberOfClients = 30063,
+        [EnumMember]
+        Stat_NumberOfEmployees = 30064,
+        [EnumMember]
+        Stat_OldestEntryDayDiff = 30065,
+        [EnumMember]
+        IMPORT_RecordNumber = 30066,
+        [EnumMember]
+        KP_NoOfAlarmController = 30067,
+        [EnumMember]
+        KP_OidRGroupList = 30068,
+        [EnumMember]
+        KP_OidRTheftParameter = 30069,
+        [EnumMember]
+        PRS_Carrier = 30070,
     }
 }

@@ -103,5 +103,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         System = 34,
         [EnumMember]
         Udi = 35,
+        // Other spellings that callers use for the members above.
+        AlarmDisarmededBy = AlarmDisarmOperator,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        Stat_StandByOid = 36,
+        [EnumMember]
+        LIC_OidRLicenseLog = 37,
     }
 }

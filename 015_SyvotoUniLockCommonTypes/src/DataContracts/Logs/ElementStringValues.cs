@@ -174,5 +174,20 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         attempt_user_name = 20059,
         [EnumMember]
         domain_name = 20060,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        IMPORT_ErrorTextHeader = 20061,
+        [EnumMember]
+        Stat_ServerComputerName = 20062,
+        [EnumMember]
+        KP_NameRInput = 20063,
+        [EnumMember]
+        MMT_DestinationFilePath = 20064,
+        [EnumMember]
+        LIC_LicenseFeatureValue = 20065,
+        [EnumMember]
+        OPR_OperatorDescription = 20066,
+        [EnumMember]
+        KP_LocationName = 20067,
     }
 }

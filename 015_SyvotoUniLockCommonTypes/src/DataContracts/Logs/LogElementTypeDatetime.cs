@@ -20,5 +20,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         {
             get { return (int) m_Value; }
         }
+
+        public static LogElementTypeDatetime WebApi_CertificateExpireDateTime => new LogElementTypeDatetime(ElementDatetimeValues.WebAPICertificateExpireDate);
     }
 }

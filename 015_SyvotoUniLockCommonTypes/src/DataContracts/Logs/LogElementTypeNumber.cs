@@ -25,5 +25,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
                 return (int)m_Value;
             }
         }
+
+        public static LogElementTypeNumber WebAPI_Port => new LogElementTypeNumber(ElementNumberValues.WebAPIPort);
     }
 }

@@ -20,5 +20,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         {
             get { return (int) m_Value; }
         }
+
+        public static LogElementTypeString WebApi_CertificateName => new LogElementTypeString(ElementStringValues.WebAPICertificateName);
+
+        public static LogElementTypeString WebApi_ServerName => new LogElementTypeString(ElementStringValues.Hostname);
     }
 }

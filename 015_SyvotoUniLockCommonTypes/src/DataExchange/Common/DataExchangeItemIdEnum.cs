@@ -165,5 +165,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         AuthenticationSynchronizationId = SynchronizationId,
         CategoryAndFunction = FieldCategoryAndFunction,
         Enabling = FieldValue,
+        // Other spellings that callers use for the members above.
+        MicrosoftExchangeBookingPreMinutes = PreMinutes,
+        MicrosoftExchangeBookingPostMinutes = PostMinutes,
     }
 }

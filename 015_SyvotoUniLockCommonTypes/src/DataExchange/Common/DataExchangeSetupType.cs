@@ -49,5 +49,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         UniLock = 16,
         [EnumMember]
         Username = 17,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        ImportResource = 18,
     }
 }

@@ -108,13 +108,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         InvalidParameters = 14,
         None = Unknown,
         [EnumMember]
-        OK = 16,
-        [EnumMember]
-        Ok = 17,
-        [EnumMember]
         Processing = 18,
-        [EnumMember]
-        Succeeded = 19,
         [EnumMember]
         SuccessWhenReady = 20,
         [EnumMember]
@@ -125,18 +119,17 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         [EnumMember]
         Valid = 24,
         [EnumMember]
-        ValidateFailed = 25,
-        [EnumMember]
-        ValidateStatusFailed = 26,
-        [EnumMember]
-        ValidateStatusInitial = 27,
-        [EnumMember]
-        ValidateStatusSuccess = 28,
-        [EnumMember]
-        ValidateStatusValidating = 29,
-        [EnumMember]
-        ValidateSucceded = 30,
-        [EnumMember]
         WriteFailure = 31,
+        // Other spellings that callers use for the members above.
+        Error = Failed,
+        OK = Success,
+        Ok = Success,
+        Succeeded = Success,
+        ValidateSucceded = Success,
+        ValidateStatusSuccess = Success,
+        ValidateFailed = Failed,
+        ValidateStatusFailed = Failed,
+        ValidateStatusValidating = Validating,
+        ValidateStatusInitial = Unknown,
     }
 }

@@ -32,6 +32,9 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.MicrosoftExchangeIntegration
         /// the server search was unsuccessful
         /// </summary>
         [EnumMember]
-        Failed
+        Failed,
+        // Other spellings that callers use for the members above.
+        OK = Success,
+        NotSet = Unknown,
     }
 }
