@@ -28,6 +28,8 @@ namespace Xceed.Grid
         None,
         Ascending,
         Descending,
+        /// <summary>Sorted ascending, and descending after the next header click (as Ascending is).</summary>
+        AscendingThenDescending = Ascending,
     }
 
     public enum HorizontalAlignment
