@@ -24,7 +24,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
         AboutBox = AboutForm,
         LogViewer = LogForm,
         PollerView = Poller,
-        ChildForm_PollerInstallationAlarms = AlarmOverview
+        ChildForm_PollerInstallationAlarms = AlarmOverview,
+        VideoViewerForm = VideoViewer
     }
 
 }

@@ -7,6 +7,18 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
     {
         ObjectList,
         SingleObject,
-        SystemObject
+        SystemObject,
+        // Other spellings that the editor uses: a list of objects, one object's form (to edit,
+        // jump to or create it), or a system window (licence, log file, poller, setup page).
+        Default = ObjectList,
+        Normal = ObjectList,
+        Grid = ObjectList,
+        Edit = SingleObject,
+        New = SingleObject,
+        GridAndEditFormW = SingleObject,
+        PerformSuppressShow = SingleObject,
+        View = SystemObject,
+        MDI = SystemObject,
+        Dialog = SystemObject,
     }
 }

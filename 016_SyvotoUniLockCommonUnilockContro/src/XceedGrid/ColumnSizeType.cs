@@ -10,5 +10,21 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         PixelsSizeable,
         Percentage,
         FillRest,
+        // Other spellings that the editor uses for the members above.
+        Fixed = PixelsFixed,
+        Auto = PixelsSizeable,
+        MinSize = PixelsSizeable,
+        FitWidth = PixelsSizeable,
+        Star = Percentage,
+        Relative = Percentage,
+        Dynamic = Percentage,
+        Fill = FillRest,
+        Filled = FillRest,
+        FillSpace = FillRest,
+        AutoFill = FillRest,
+        Stretched = FillRest,
+        Adjusted = FillRest,
+        AllCells = FillRest,
+        Char = FillRest,
     }
 }

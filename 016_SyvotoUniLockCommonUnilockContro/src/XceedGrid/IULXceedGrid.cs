@@ -17,6 +17,32 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         AutoRowSelect,
         ManualRowSelect,
         NoSearch,
+        // Other spellings that the editor uses for the members above: the search runs on the
+        // first text column (auto), on a column or field the caller names (manual), or not at all.
+        Any = AutoRowSelect,
+        StartsWith = AutoRowSelect,
+        Continuous = AutoRowSelect,
+        Contains = AutoRowSelect,
+        FullMatch = AutoRowSelect,
+        TopMatch = AutoRowSelect,
+        AllColumns = AutoRowSelect,
+        OnFirstColumn = AutoRowSelect,
+        RowSearchTypeTableOnly = AutoRowSelect,
+        GridDataNoHeaders = AutoRowSelect,
+        ColumnIndex = ManualRowSelect,
+        OnColumn = ManualRowSelect,
+        ColumnSelectable = ManualRowSelect,
+        FieldName = ManualRowSelect,
+        ByString = ManualRowSelect,
+        Combined = ManualRowSelect,
+        Starting = ManualRowSelect,
+        Regular = ManualRowSelect,
+        Specialized = ManualRowSelect,
+        None = NoSearch,
+        Disabled = NoSearch,
+        RowSearchOff = NoSearch,
+        Empty = NoSearch,
+        Decoupled = NoSearch,
     }
 
     public interface IULXceedGrid

@@ -13,7 +13,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.LocalityConn
         public enum TimedModemLocalityConnectionType
         {
             HayesModem,
-            CV17
+            CV17,
+            // The editor's designer names the Hayes modem connection so.
+            Hayes = HayesModem
         }
 
         /// <summary> 
