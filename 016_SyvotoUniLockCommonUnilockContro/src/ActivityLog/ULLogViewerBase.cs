@@ -322,7 +322,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.ActivityLog
         {
             return
                 string.Equals(columnName, m_ActivityLogViewSetup.ColumnNamePcDateTime, StringComparison.InvariantCultureIgnoreCase) ||
-                string.Equals(columnName, m_ActivityLogViewSetup.ColumnNameControlPointDateTime, StringComparison.InvariantCultureIgnoreCase) ||
+                string.Equals(columnName, m_ActivityLogViewSetup.ColumnNameControlpointDateTime, StringComparison.InvariantCultureIgnoreCase) ||
                 string.Equals(columnName, m_ActivityLogViewSetup.ColumnNameLogText, StringComparison.InvariantCultureIgnoreCase) ||
                 string.Equals(columnName, m_ActivityLogViewSetup.ColumnNameInfo, StringComparison.InvariantCultureIgnoreCase) ||
                 string.Equals(columnName, m_ActivityLogViewSetup.ColumnNameWhere, StringComparison.InvariantCultureIgnoreCase) ||

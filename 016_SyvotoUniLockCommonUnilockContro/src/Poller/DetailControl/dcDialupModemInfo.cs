@@ -36,7 +36,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
                     // the panel.
                     this.SafeInvoke(() =>
                     {
-                        PollerControlsUpdater.UpdateText(tb_ModemType, UniLockFormatUtils.GetLocationName(ipModemLocalityConnection.ConnectionMethod, System.Globalization.CultureInfo.CurrentUICulture));
+                        PollerControlsUpdater.UpdateText(tb_ModemType, UniLockFormatUtils.GetLocationName(ipModemLocalityConnection.ConnectionMethod));
 
 
                         // The same row shows either the switch ID or the COM port, so its caption
@@ -59,7 +59,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
                     // encryption rows keep their previous values unless ClearControls ran first.
                     this.SafeInvoke(() =>
                     {
-                        PollerControlsUpdater.UpdateText(tb_ModemType, UniLockFormatUtils.GetLocationName(modemLocalityConnection.ConnectionMethod, System.Globalization.CultureInfo.CurrentUICulture));
+                        PollerControlsUpdater.UpdateText(tb_ModemType, UniLockFormatUtils.GetLocationName(modemLocalityConnection.ConnectionMethod));
 
 
                         l_Port.Text = "Port";
