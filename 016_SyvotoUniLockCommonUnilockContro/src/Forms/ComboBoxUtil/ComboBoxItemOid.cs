@@ -9,5 +9,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil
     {
         public ComboBoxItemOid(long oid, string text) : base(oid, text) { }
         public ComboBoxItemOid(KeyValuePair<long, string> kvp) : base(kvp) { }
+
+        /// <summary>The record id the entry stands for.</summary>
+        public long Oid => Data;
     }
 }

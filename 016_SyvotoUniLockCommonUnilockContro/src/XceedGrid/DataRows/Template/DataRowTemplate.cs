@@ -72,6 +72,10 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Template
         public event Action<DataCell, KeyPressEventArgs> CellKeyPress;
         public event Action<CellEditorManager> CellViewEditor;
         public event Action<CellEditorManager, Type, object, bool> CellEditorValueChanged;
+        /// <summary>A cell of a row made from this template got a new value (the cell is the sender).</summary>
+        public event EventHandler CellValueChanged;
+        /// <summary>The edit of a cell of a row made from this template ended (the cell is the sender).</summary>
+        public event EventHandler EditEnded;
         //----------------------------------------------------------------------------------				
         public List<IDataCellTemplate> DataCellTemplates { get; set; }
 
@@ -162,6 +166,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Template
                     // ShowLongTextInToolTip is set.
                     customDataCell.MouseEnter += UiOnCellMouseEnter;
                     customDataCell.MouseLeave += UiOnCellMouseLeave;
+                    customDataCell.ValueChanged += UiOnCellValueChanged;
+                    customDataCell.EditLeft += UiOnCellEditEnded;
 
                     return customDataCell;
                 }
@@ -175,6 +181,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Template
 
             dataCell.MouseEnter += UiOnCellMouseEnter;
             dataCell.MouseLeave += UiOnCellMouseLeave;
+            dataCell.ValueChanged += UiOnCellValueChanged;
+            dataCell.EditLeft += UiOnCellEditEnded;
 
             return dataCell;
         }
@@ -222,6 +230,16 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Template
             DataCell dataCell = sender as DataCell;
             if (dataCell != null)
                 CellEditLeft?.Invoke(dataCell);
+        }
+
+        private void UiOnCellValueChanged(object sender, EventArgs e)
+        {
+            CellValueChanged?.Invoke(sender, e);
+        }
+
+        private void UiOnCellEditEnded(object sender, EditLeftEventArgs e)
+        {
+            EditEnded?.Invoke(sender, e);
         }
 
         private void UiOnCellMouseEnter(object sender, EventArgs e)
