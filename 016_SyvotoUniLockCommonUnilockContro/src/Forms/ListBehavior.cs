@@ -7,6 +7,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
     {
         AskToContinue = 0x01,
         Loop = 0x02,
-        IgnoreAction = 0x03
+        IgnoreAction = 0x03,
+        // The editor's log viewer names the behaviour that asks the operator so.
+        GuiAmigo = AskToContinue
     }
 }
