@@ -26,6 +26,14 @@ namespace Syvoto.SharedLibrary.Crypto
         public string CNonce { get; set; }
 
         public string Response { get; set; }
+
+        /// <summary>
+        /// The header as a client sends it: Authorization: Digest username="...", ...
+        /// </summary>
+        public override string ToString()
+        {
+            return $"Digest username=\"{Username}\", realm=\"{Realm}\", nonce=\"{Nonce}\", uri=\"{DigestUrl}\", qop={Qop}, nc={NC}, cnonce=\"{CNonce}\", response=\"{Response}\", algorithm=MD5";
+        }
     }
 
     /// <summary>
@@ -64,6 +72,57 @@ namespace Syvoto.SharedLibrary.Crypto
         public Digest(string realm)
         {
             m_Realm = realm;
+        }
+
+        private readonly INonceGenerator m_NonceGenerator;
+        private string m_ClientRealm;
+        private string m_LastNonce;
+        private int m_NonceCount;
+
+        /// <summary>
+        /// A client's digest: the client nonces come from the generator.
+        /// </summary>
+        public Digest(string realm, INonceGenerator nonceGenerator)
+            : this(realm)
+        {
+            m_NonceGenerator = nonceGenerator;
+        }
+
+        /// <summary>
+        /// The realm a client answers in (the one of the server's last challenge).
+        /// </summary>
+        public string Realm
+        {
+            get { return m_ClientRealm ?? m_Realm; }
+            set { m_ClientRealm = value; }
+        }
+
+        /// <summary>
+        /// The client's answer to the server's challenge: the nonce count goes up with each answer
+        /// to the same nonce, and each answer has a new client nonce.
+        /// </summary>
+        public ClientDigestHeader Encrypt(ServerDigestHeader serverHeader, ClientDigestValues clientValues)
+        {
+            if (serverHeader.Nonce != m_LastNonce)
+            {
+                m_LastNonce = serverHeader.Nonce;
+                m_NonceCount = 0;
+            }
+            m_NonceCount++;
+
+            var header = new ClientDigestHeader
+            {
+                Method = clientValues.Method,
+                Username = clientValues.Username,
+                Realm = serverHeader.Realm,
+                Nonce = serverHeader.Nonce,
+                DigestUrl = clientValues.Uri,
+                Qop = serverHeader.Qop,
+                NC = m_NonceCount.ToString("x8"),
+                CNonce = (m_NonceGenerator ?? new NonceGenerator()).GenerateNonce()
+            };
+            header.Response = new Digest(serverHeader.Realm).GetResponse(header, clientValues.Password);
+            return header;
         }
 
         public bool Check(ClientDigestHeader header, string password)

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Syvoto.SharedLibrary.Print;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.TimedTasks;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Diagnostics;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
 

@@ -3,25 +3,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Syvoto.SharedLibrary.Diagnostics;
-using Syvoto.SharedLibrary.Extensions;
-using Syvoto.SharedLibrary.Identification;
 using Syvoto.SharedLibrary.Sql;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-using Syvoto.UniLock.Common.CommonClassLib.ServerSettings;
-using Syvoto.UniLock.Common.CommonClassLib.TechInfo;
-using Syvoto.UniLock.Common.Interfaces.Authorization;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts;
-using Syvoto.UniLock.Common.Types.DataContracts.Authorization;
-using Syvoto.UniLock.Common.Types.DataContracts.Base;
-using Syvoto.UniLock.Common.Types.DataContracts.Device;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.InternalDataContracts;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataContext;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
-using Syvoto.UniLock.Common.Types.RightsManagement;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
 {

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaUtils;
-using Syvoto.UniLock.Common.CommonClassLib.Miscellaneous;
-using Syvoto.UniLock.Common.CommonClassLib.SecuritySystem;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 

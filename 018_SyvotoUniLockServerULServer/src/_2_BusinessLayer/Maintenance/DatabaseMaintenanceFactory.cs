@@ -6,13 +6,8 @@ using Syvoto.UniLock.Common.CommonClassLib.Db;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.General.Management.SqlServer;
-using Syvoto.UniLock.Common.Types.DataContracts.CommonClasses;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.PersonnelManager;
 using System.Data.SqlClient;
-using Syvoto.UniLock.Common.Types.DataContracts.CommonClasses.ULConfiguration;
 using Syvoto.General.Management;
-using Syvoto.UniLock.Server.ULServer._1_DataAccessLayer.DBA_Managers;
-using EFUtilities;
 using System.Data.SqlTypes;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance

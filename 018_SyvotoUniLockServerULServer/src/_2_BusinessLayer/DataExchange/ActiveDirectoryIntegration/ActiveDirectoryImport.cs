@@ -4,8 +4,6 @@ using Syvoto.UniLock.Common.CommonClassLib.PersonSearchName;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.Export;
-using Syvoto.UniLock.Common.Types.DataContracts.Interface;
 using Syvoto.UniLock.Common.Types.DataExchange.ActiveDirectoryIntegration;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;

@@ -13,13 +13,9 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.ActiveDirectoryIntegration;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer.DAL.BusinessObjects.DAO;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirectoryIntegration.Filtering.DEProperties;
-using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.DriverSetup;
-using Syvoto.UniLock.Common.CommonClassLib.Extensions;
+using static Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirectoryIntegration.Filtering.DEProperties;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
-using Syvoto.UniLock.Common.Types.DataContracts.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.ActiveDirectoryIntegration

@@ -5,7 +5,6 @@ using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.ConventusIntegration;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
-using Syvoto.UniLock.Common.Types.DataExchange.Import.File;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.TimedTaskCommands;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.TimedTaskCommands.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.TimedTask.Factory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import
 {

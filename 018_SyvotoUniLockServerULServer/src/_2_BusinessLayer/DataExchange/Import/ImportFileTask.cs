@@ -2,22 +2,22 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import
 {
     using System;
     using Factory;
-    using Common.Types;
-    using Common.Types.DataContracts.DAO;
-    using Common.Types.DataContracts.Enums;
-    using Common.Types.DataContracts.SystemStatus;
-    using Common.Types.DataExchange.Import.DriverSetup;
-    using Common.Types.LogFile;
-    using Common.Types.LogFile.Setup;
-    using Common.Types.TimedTasks;
-    using Common.CommonClassLib.DataExchange.Import;
-    using Common.CommonClassLib.Operators;
-    using Common.CommonClassLib.Security;
+    using Syvoto.UniLock.Common.Types;
+    using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+    using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+    using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
+    using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
+    using Syvoto.UniLock.Common.Types.LogFile;
+    using Syvoto.UniLock.Common.Types.LogFile.Setup;
+    using Syvoto.UniLock.Common.Types.TimedTasks;
+    using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
+    using Syvoto.UniLock.Common.CommonClassLib.Operators;
+    using Syvoto.UniLock.Common.CommonClassLib.Security;
     using SharedLibrary.Tracing;
     using TimedTasks;
     using TimedTasks.Timing;
     using System.IO;
-    using Common.UnilockCommonResources;
+    using Syvoto.UniLock.Common.UnilockCommonResources;
 
     /// <summary>
     /// Timed task that imports one configured file per run: copies it into the log folder, deletes

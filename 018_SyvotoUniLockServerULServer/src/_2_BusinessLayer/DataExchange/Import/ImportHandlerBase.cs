@@ -2,11 +2,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import
 {
     using System;
     using Factory;
-    using Common.Types;
-    using Common.Types.DataContracts.SystemStatus;
-    using Common.Types.DataExchange.Import.DriverSetup;
-    using Common.Types.LogFile;
-    using Common.CommonClassLib;
+    using Syvoto.UniLock.Common.Types;
+    using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
+    using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
+    using Syvoto.UniLock.Common.Types.LogFile;
+    using Syvoto.UniLock.Common.CommonClassLib;
 
     /// <summary>
     /// Shared state for import handlers: the driver setup, the factory and a logging handler bound
@@ -61,7 +61,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import
         {
             #region Validations
 
-            if (!ULLicense.Instance.CurrentRights.HasPermissionTo(Common.Types.DataContracts.Enums.LicenseRight.Import, false))
+            if (!ULLicense.Instance.CurrentRights.HasPermissionTo(Syvoto.UniLock.Common.Types.DataContracts.Enums.LicenseRight.Import, false))
             {
                 LogFileToken logFileToken;
                 if (Logging.StartLog(out logFileToken))

@@ -4,12 +4,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import
     using System.IO;
     using System.Threading;
     using System.Collections.Generic;
-    using Common.Types.DataContracts.DAO;
-    using Common.Types.DataExchange.Import.DriverSetup;
-    using Common.Types.LogFile;
-    using Common.Types.LogFile.Setup;
+    using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+    using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
+    using Syvoto.UniLock.Common.Types.LogFile;
+    using Syvoto.UniLock.Common.Types.LogFile.Setup;
     using Factory;
-    using Common.CommonClassLib.DataExchange.Import;
+    using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
     using SharedLibrary.Diagnostics;
     using SharedLibrary.Threading;
     using SharedLibrary.Tracing;

@@ -7,7 +7,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using ColumnSetup = Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation.ColumnSetup;
 using PrimaryKeySetup = Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation.PrimaryKeySetup;
 using RawBaseTypeObject = Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance.RawBaseTypeObject;
-using RawBaseTypeObjects = Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance.RawBaseTypeObjects;
+using RawBaseTypeObjects = Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.RawBaseTypeObjects;
 using SqlCompareCondition = Syvoto.SharedLibrary.Sql.SqlCompareCondition;
 using ISqlCondition = Syvoto.SharedLibrary.Sql.ISqlCondition;
 

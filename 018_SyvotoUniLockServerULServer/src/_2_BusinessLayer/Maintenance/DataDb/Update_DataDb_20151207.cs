@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.UniLock.Common.CommonClassLib.Db.Generic.CorpSchema;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;

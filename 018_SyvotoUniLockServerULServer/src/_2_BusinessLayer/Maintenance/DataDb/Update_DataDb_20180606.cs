@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.Defaults;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.Defaults;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 using Syvoto.SharedLibrary.Crypto;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;

@@ -1,12 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Syvoto.UniLock.Common.Defaults;
-using Syvoto.UniLock.Common.TransactionHandling.Interfaces.Facade;
-using Syvoto.UniLock.Common.TransactionHandling.Interfaces.OperationModes;
-using Syvoto.UniLock.Common.TransactionHandling.Interfaces.Transactions;
-using Syvoto.UniLock.Common.TransactionHandling.TablesAndFields.Interfaces.Execute;
-using Syvoto.UniLock.Common.TransactionHandling.TablesAndFields.Interfaces.Definition;
-using Syvoto.UniLock.Common.TransactionHandling.TablesAndFields.Interfaces.Transaction;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 

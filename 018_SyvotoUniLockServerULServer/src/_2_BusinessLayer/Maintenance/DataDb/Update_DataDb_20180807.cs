@@ -1,5 +1,4 @@
 using System;
-using Syvoto.UniLock.Common.Defaults;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb

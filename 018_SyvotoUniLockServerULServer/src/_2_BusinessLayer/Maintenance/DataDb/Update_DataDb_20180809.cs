@@ -1,11 +1,4 @@
 using System;
-using Syvoto.UniLock.Common.Defaults;
-using Syvoto.UniLock.Common.TransactionHandling.Interfaces.Facade;
-using Syvoto.UniLock.Common.TransactionHandling.Interfaces.OperationModes;
-using Syvoto.UniLock.Common.TransactionHandling.Interfaces.Transactions;
-using Syvoto.UniLock.Common.TransactionHandling.TablesAndFields.Interfaces.Execute;
-using Syvoto.UniLock.Common.TransactionHandling.TablesAndFields.Interfaces.Definition;
-using Syvoto.UniLock.Common.TransactionHandling.TablesAndFields.Interfaces.Transaction;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb

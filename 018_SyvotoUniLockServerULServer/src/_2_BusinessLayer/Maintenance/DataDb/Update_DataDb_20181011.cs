@@ -1,4 +1,3 @@
-using Syvoto.UniLock.Common.ResourceDescriptions.Maintenance;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 

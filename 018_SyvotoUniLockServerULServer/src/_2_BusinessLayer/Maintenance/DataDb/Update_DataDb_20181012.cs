@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Syvoto.UniLock.Common.ResourceDescriptions.Maintenance;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 

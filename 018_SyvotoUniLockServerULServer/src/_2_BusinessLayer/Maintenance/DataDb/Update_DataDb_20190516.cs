@@ -1,5 +1,4 @@
 using System;
-using Syvoto.UniLock.Common.CommonClassLib.Tables;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using System.Linq;
 using Syvoto.SharedLibrary.Sql;

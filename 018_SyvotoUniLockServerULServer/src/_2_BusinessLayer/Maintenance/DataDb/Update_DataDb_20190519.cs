@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-using Syvoto.UniLock.Common.Interfaces.Maintenance;
-using Syvoto.UniLock.Common.Types.Maintenance;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 

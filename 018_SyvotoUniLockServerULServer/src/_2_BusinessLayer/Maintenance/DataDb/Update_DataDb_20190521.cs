@@ -1,7 +1,5 @@
 using System;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-using Syvoto.UniLock.Common.Interfaces.Maintenance;
-using Syvoto.UniLock.Common.Types.Maintenance;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 

@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
-using Syvoto.UniLock.Common.CommonClassLib.Db.Schema;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-using Syvoto.UniLock.Common.Types.General.Entities.OperatorEntities;
-using Syvoto.UniLock.Common.Types.General.ValueObjects.OperatorObjects.Access;
-using Syvoto.UniLock.Common.Types.General.ValueObjects.OperatorObjects.LogSettings;
-using Syvoto.UniLock.Common.Types.General.ValueObjects.OperatorObjects.Setup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb

@@ -1,6 +1,5 @@
 using System;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-using Syvoto.UniLock.Compare;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.LogDb
 {

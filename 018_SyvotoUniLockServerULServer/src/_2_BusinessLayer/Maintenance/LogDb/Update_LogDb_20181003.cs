@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-using Syvoto.UniLock.Compare;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.LogDb
 {

@@ -3,8 +3,6 @@ using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
-using Syvoto.UniLock.Server.ULServer._0_ServerController;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.EntityFramework;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Common

@@ -153,7 +153,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
         /// Returns false when no generator exists for the setup, true once the sync request has
         /// been passed on.
         /// </summary>
-        public bool Sync(long setupOid, Common.Types.DataExchange.Export.ExportChannelType channelType)
+        public bool Sync(long setupOid, Syvoto.UniLock.Common.Types.DataExchange.Export.ExportChannelType channelType)
         {
             if (!m_TaskGenerators.ContainsKey(setupOid))
             {

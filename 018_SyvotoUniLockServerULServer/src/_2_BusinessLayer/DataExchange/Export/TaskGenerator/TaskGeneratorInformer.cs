@@ -11,7 +11,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
         /// </summary>
         public event ActionPerformedDelegate ActionPerformed;
 
-        protected void NotifyActionPerformed(string receiver, string actionDescription, Common.Types.DataExchange.Export.WriteReturnCodesEnum returnCode, uint oid, uint setupOid, string setupName)
+        protected void NotifyActionPerformed(string receiver, string actionDescription, Syvoto.UniLock.Common.Types.DataExchange.Export.WriteReturnCodesEnum returnCode, uint oid, uint setupOid, string setupName)
         {
             // Without subscribers the notification is skipped instead of throwing.
             ActionPerformed?.Invoke(receiver, actionDescription, returnCode, oid, setupOid, setupName);

@@ -25,7 +25,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
             : base(pollerFactory)
         {
             ExportFilters filters = new ExportFilters();
-            filters.Add(new ExportFilter<IExportDriverSetupNoxUserProfiles>(Common.Types.DataExchange.Export.Filter.ExportFilterSettings.NoxUserProfiles, setup));
+            filters.Add(new ExportFilter<IExportDriverSetupNoxUserProfiles>(Syvoto.UniLock.Common.Types.DataExchange.Export.Filter.ExportFilterSettings.NoxUserProfiles, setup));
             ExportFilter<IExportDriverSetupNoxUserProfiles> personFilter = filters.GetFilter<IExportDriverSetupNoxUserProfiles>();
             if (personFilter != null)
             {

@@ -4,6 +4,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Common;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module;
+using ExportTask = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask;
 
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.TaskGenerator

@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
   using Syvoto.UniLock.Common.Types.DataContracts.DAO;
   using Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegration;
   using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-  using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirectoryIntegration.Filtering.DEProperties;
+  using static Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirectoryIntegration.Filtering.DEProperties;
   using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirectoryIntegration.Filtering;
 
   public class ActiveDirectorySynchronizationManuelFiltering : ActiveDirectorySynchronization

@@ -1,6 +1,5 @@
 using System;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
-using Syvoto.UniLock.Common.Types.DataContracts.Reporting;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 

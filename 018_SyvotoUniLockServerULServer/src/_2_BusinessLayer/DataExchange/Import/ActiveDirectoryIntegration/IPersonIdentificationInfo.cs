@@ -1,5 +1,6 @@
 using System.DirectoryServices;
 using Syvoto.UniLock.Common.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration
 {

@@ -17,7 +17,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
     {
         private readonly IDataCacheConventus m_DataCache;
 
-        public CleanupConventus(IBusinessLayerFactory bizLayerFactory, ImportDriverSetupConventus importDriverSetup, Common.Types.DataContracts.DAO.dbSessionInfo sessionInfo, bool saveToLog, bool showLog) : base(new LogFileObjectDescriptionDataStorage(DataStorageType.SqlLog), bizLayerFactory, importDriverSetup, sessionInfo, Common.UnilockCommonResources.UnilockResources.DEFAULT_TEXT_ALWAYS, saveToLog, showLog)
+        public CleanupConventus(IBusinessLayerFactory bizLayerFactory, ImportDriverSetupConventus importDriverSetup, Syvoto.UniLock.Common.Types.DataContracts.DAO.dbSessionInfo sessionInfo, bool saveToLog, bool showLog) : base(new LogFileObjectDescriptionDataStorage(DataStorageType.SqlLog), bizLayerFactory, importDriverSetup, sessionInfo, Syvoto.UniLock.Common.UnilockCommonResources.UnilockResources.DEFAULT_TEXT_ALWAYS, saveToLog, showLog)
         {
             m_DataCache = BizLayerFactory.GetIntegrationFactory().GetConventusDataCache(importDriverSetup.Info.Id.ChannelNumber);
         }

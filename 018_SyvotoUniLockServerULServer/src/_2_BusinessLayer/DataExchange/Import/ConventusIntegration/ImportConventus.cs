@@ -13,7 +13,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
     using Syvoto.UniLock.Common.Types.LogFile;
     using Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration.Webhook;
     using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
-    using Syvoto.UniLock.Common.Types.DataExchange.Import.Json;
     using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
     using Syvoto.UniLock.Common.CommonClassLib.PersonSearchName;
     using Syvoto.UniLock.Common.Types.LiveDataTypes;

@@ -4,7 +4,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Js
     using System.Collections.Generic;
     using System.Net;
     using System.Web.Script.Serialization;
-    using Common.Types.DataExchange.Common;
+    using Syvoto.UniLock.Common.Types.DataExchange.Common;
 
     public class JsonObjectFactory
     {

@@ -3,7 +3,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ActionLogger.Interface;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ActionLogger
 {

@@ -1,13 +1,9 @@
 using Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers;
-using Syvoto.UniLock.Common.Types.DataExchange.Export.SourceDataSelector;
-using Syvoto.UniLock.Common.Types.LiveDataTypes.Export.SourceDataSelector;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.DataSelector;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverEngine;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.OutputWriter;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.TaskApprover;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.TaskConverter;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Timed;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Factory
 {

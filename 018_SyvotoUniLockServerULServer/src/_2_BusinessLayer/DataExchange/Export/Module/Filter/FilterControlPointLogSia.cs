@@ -26,7 +26,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         /// <summary>
         /// Only the listed opening and door events pass. Any log number not listed is rejected.
         /// </summary>
-        private bool IsApprovedLog( Common.Types.DataContracts.DAO.dbLogEntry logEntry )
+        private bool IsApprovedLog( Syvoto.UniLock.Common.Types.DataContracts.DAO.dbLogEntry logEntry )
         {
             switch ( logEntry.LogNumber )
             {

@@ -22,7 +22,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         }
 
 
-        private bool IsApprovedLog( Common.Types.DataContracts.DAO.dbLogEntry logEntry )
+        private bool IsApprovedLog( Syvoto.UniLock.Common.Types.DataContracts.DAO.dbLogEntry logEntry )
         {
             switch ( logEntry.LogNumber )
             {
@@ -64,7 +64,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 
 
 
-        private bool IsApprovedLog( Common.Types.DataContracts.DAO.dbLogEntry logEntry )
+        private bool IsApprovedLog( Syvoto.UniLock.Common.Types.DataContracts.DAO.dbLogEntry logEntry )
         {
             switch (logEntry.LogNumber)
             {

@@ -3,7 +3,6 @@ using System.Text;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat.Sia;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.OutputWriter.Interface;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.OutputWriter.Sia;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat;

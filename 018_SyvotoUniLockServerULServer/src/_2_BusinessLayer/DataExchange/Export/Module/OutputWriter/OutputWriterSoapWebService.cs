@@ -4,21 +4,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 	//------------------------------------------------------------------------------------
 	using Module.DriverSpecificFormat.Nortec;
 	using Receiver.WebService.SOAP;
-	using Types.DataExchange.Export;
-	using Types.DataExchange.Export.Receivers;
+	using Syvoto.UniLock.Common.Types.DataExchange.Export;
+	using Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers;
 	using ExportTask;
 	using datpro2;
-	using Function;
-	using ULServer.CustomerCultures;
 
 	using System.ServiceModel;
 	using System.ServiceModel.Channels;
 	using Syvoto.SharedLibrary.Net;
 	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Common;
-	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Receiver.WebService.Nortec.Response;
-	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Receiver.WebService.Nortec.WCF;
-	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Receiver.WebService.Nortec.WCF.Request;
-	using Drivers;
 	using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat;
 	using Syvoto.SharedLibrary.Crypto;
 

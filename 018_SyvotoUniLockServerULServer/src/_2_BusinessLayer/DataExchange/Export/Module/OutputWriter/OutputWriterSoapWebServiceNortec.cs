@@ -3,12 +3,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
     #region --- UniLock.NET NameSpace References ---
     //------------------------------------------------------------------------------------
     using Module.DriverSpecificFormat.Nortec;
-    using Types.DataExchange.Export;
-    using Types.DataExchange.Export.Receivers;
+    using Syvoto.UniLock.Common.Types.DataExchange.Export;
+    using Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers;
     using ExportTask;
     using ExportTask.Nortec;
     using datpro2;
-    using ULServer.CustomerCultures;
     using System;
     using System.Runtime.InteropServices;
     using System.ServiceModel;

@@ -2,8 +2,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 {
     #region --- UniLock.NET NameSpace References ---
     //------------------------------------------------------------------------------------
-    using Types.DataExchange.Export.Receivers;
-    using Types.DataExchange.Export;
+    using Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers;
+    using Syvoto.UniLock.Common.Types.DataExchange.Export;
     using DriverSpecificFormat;
 	//------------------------------------------------------------------------------------
 	#endregion

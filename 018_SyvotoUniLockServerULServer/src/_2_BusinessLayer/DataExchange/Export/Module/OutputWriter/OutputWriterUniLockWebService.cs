@@ -6,14 +6,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 	using DriverSpecificFormat.Syvoto;
 	using ExportTask;
 	using ExportTask.Objects;
-	using Receiver.WebService.UniLock;
-	using Types.DataExchange.Export;
-	using Types.DataExchange.Export.Receivers;
+	using Syvoto.UniLock.Common.Types.DataExchange.Export;
+	using Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers;
 	using Syvoto.UniLock.Common.Types.DataExchange.Export.Filter;
-	using Xml;
-	using Xml.OutputFormat;
-	using Xml.OutputFormat.UniLock;
-	using CustomerCultures;
 	using System;
 	using System.Collections.Generic;
 	//------------------------------------------------------------------------------------
@@ -47,7 +42,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             Dictionary<long, string> values = new Dictionary<long, string>();
 
             // OID not used
-            IDriverSpecificFormat response = new DriverSpecificFormatPersonSyvoto(new ExportTaskPerson(ExportTaskModeEnum.Delete, 0, new Types.LiveDataTypes.Person.LDPerson(), values, new List<Tuple<string, string>>()), filters);
+            IDriverSpecificFormat response = new DriverSpecificFormatPersonSyvoto(new ExportTaskPerson(ExportTaskModeEnum.Delete, 0, new Syvoto.UniLock.Common.Types.LiveDataTypes.Person.LDPerson(), values, new List<Tuple<string, string>>()), filters);
 
             WriteReturnCodesEnum res = Write(response, out _);           
 			ReturnTestResult(res);

@@ -1,6 +1,5 @@
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Logs;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.XmlData.XmlFormat;
 using Syvoto.SharedLibrary.Conversion;
 using Syvoto.SharedLibrary.Formatting;
 

@@ -4,7 +4,6 @@ using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 // ReSharper disable ReplaceAutoPropertyWithComputedProperty
 
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Objects;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.XmlData.XmlFormat;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat.Syvoto
 

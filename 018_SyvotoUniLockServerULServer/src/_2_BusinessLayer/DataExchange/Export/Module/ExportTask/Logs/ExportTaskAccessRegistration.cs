@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Syvoto.UniLock.Common.Types.Helpers;
 using Syvoto.SharedLibrary.HashCodeCalculation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Logs

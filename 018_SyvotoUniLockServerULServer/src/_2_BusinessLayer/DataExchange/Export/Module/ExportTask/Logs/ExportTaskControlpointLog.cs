@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
-using Syvoto.UniLock.Common.Types.Helpers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Objects;
 using Syvoto.SharedLibrary.HashCodeCalculation;
 

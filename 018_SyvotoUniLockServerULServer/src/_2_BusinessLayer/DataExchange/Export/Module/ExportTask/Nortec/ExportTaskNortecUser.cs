@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Syvoto.SharedLibrary.HashCodeCalculation;
-using Syvoto.UniLock.Common.Types.Helpers;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 
 

@@ -2,8 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
-using Syvoto.UniLock.Server.ULServer._1_PresentationLayer.DataExchange.Export.Relay.ExportService.TCP.ExportReceiverServiceTcp.Tcp;
-using IReceiver = Syvoto.UniLock.Common.Types.DataExchange.Export.IReceiver;
+using IReceiver = Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers.IReceiver;
 
 
 

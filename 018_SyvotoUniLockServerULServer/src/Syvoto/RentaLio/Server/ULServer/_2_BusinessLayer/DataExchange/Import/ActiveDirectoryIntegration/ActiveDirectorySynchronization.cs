@@ -8,16 +8,16 @@ using System.Security.Principal;
 using System.Text;
 using Unity;
 using Syvoto.SharedLibrary.Tracing;
-using Syvoto.RentaLio.Common.CommonClassLib;
-using Syvoto.RentaLio.Common.CommonClassLib.DataExchange.Import.ActiveDirectoryIntegration.Filtering;
-using Syvoto.RentaLio.Common.CommonClassLib.DataManipulation;
-using Syvoto.RentaLio.Common.Types;
-using Syvoto.RentaLio.Common.Types.DataContracts.DAO;
-using Syvoto.RentaLio.Common.Types.DataExchange.Common.DriverSetup;
-using Syvoto.RentaLio.Common.Types.DataExchange.Import.ActiveDirectoryIntegration;
-using Syvoto.RentaLio.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Common.CommonClassLib;
+using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirectoryIntegration.Filtering;
+using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
+using Syvoto.UniLock.Common.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+using Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegration;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 
-namespace Syvoto.RentaLio.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration
 {
     public abstract class ActiveDirectorySynchronization : IActiveDirectorySynchronization, IPersonIdentificationInfo
 	{

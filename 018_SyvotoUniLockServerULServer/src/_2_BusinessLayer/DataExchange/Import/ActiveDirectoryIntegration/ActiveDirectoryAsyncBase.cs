@@ -1,0 +1,97 @@
+using System;
+using Syvoto.SharedLibrary.Tracing;
+using Syvoto.UniLock.Common.Types.AsyncTasks;
+using Syvoto.UniLock.Common.Types.DataExchange;
+using Syvoto.UniLock.Common.Types.DataExchange.Common;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration
+{
+    /// <summary>
+    /// Base for the channel's directory checks. Each check reports as its own sub task, so a
+    /// client can follow the connection check and the filter check apart.
+    /// </summary>
+    public abstract class ActiveDirectoryAsyncBase : AsyncTaskBase
+    {
+        private readonly IBusinessLayerFactory m_BizLayerFactory;
+        private readonly DataExchangeChannelNumber m_ChannelNumber;
+
+        protected ActiveDirectoryAsyncBase(IBusinessLayerFactory bizLayerFactory, DataExchangeChannelNumber channelNumber, TimeSpan timeout = default(TimeSpan))
+        {
+            m_BizLayerFactory = bizLayerFactory;
+            m_ChannelNumber = channelNumber;
+            if (timeout != default(TimeSpan))
+            {
+                SetTimeout(timeout);
+            }
+        }
+
+        public override void Stop(AsyncTaskStatus status = AsyncTaskStatus.Aborted)
+        {
+            NotifyCompleted(status);
+        }
+
+        /// <summary>
+        /// Binds to the domain root with the channel's credentials; true when that succeeds.
+        /// </summary>
+        protected bool ValidateConnection(int subTaskNo)
+        {
+            var validateStatus = DataExchangeValidateStatus.Failed;
+            try
+            {
+                NotifyProgress(0, string.Empty, subTaskNo, new DataExchangeValidateConnectionData(DataExchangeValidateStatus.Validating));
+                var connection = GetConnection();
+                using (var root = connection.GetDomainRoot())
+                {
+                    // Reading the native object forces the bind.
+                    object nativeObject = root.NativeObject;
+                }
+                validateStatus = DataExchangeValidateStatus.Succeeded;
+            }
+            catch (UnauthorizedAccessException e)
+            {
+                validateStatus = DataExchangeValidateStatus.AccessDenied;
+                SyvotoTrace.Tracer.TraceError("ActiveDirectoryAsyncBase::ValidateConnection  Access denied: {0}", e.Message);
+            }
+            catch (Exception e)
+            {
+                SyvotoTrace.Tracer.TraceError("ActiveDirectoryAsyncBase::ValidateConnection  Exception: {0}", e.ToString());
+            }
+            finally
+            {
+                NotifyCompleted(AsyncTaskStatus.Completed, subTaskNo, new DataExchangeValidateConnectionData(validateStatus));
+            }
+            return validateStatus == DataExchangeValidateStatus.Succeeded;
+        }
+
+        /// <summary>
+        /// Runs the filter at the search path and reports how many entries it finds, or why it
+        /// failed.
+        /// </summary>
+        protected void ValidateFilter(string searchPath, string filter, int subTaskNo)
+        {
+            var validateStatus = DataExchangeValidateStatus.Failed;
+            string info = string.Empty;
+            int count = -1;
+            try
+            {
+                count = GetConnection().GetDirectoryEntryCount(searchPath, filter);
+                validateStatus = DataExchangeValidateStatus.Succeeded;
+            }
+            catch (Exception e)
+            {
+                info = e.Message;
+                SyvotoTrace.Tracer.TraceError("ActiveDirectoryAsyncBase::ValidateFilter  Exception: {0}", e.ToString());
+            }
+            finally
+            {
+                NotifyCompleted(AsyncTaskStatus.Completed, subTaskNo, new DataExchangeValidateFilterData(validateStatus, info, count));
+            }
+        }
+
+        private IActiveDirectoryWebserviceConnection GetConnection()
+        {
+            return m_BizLayerFactory.GetIntegrationFactory().GetActiveDirectoryConnection(m_ChannelNumber);
+        }
+    }
+}
