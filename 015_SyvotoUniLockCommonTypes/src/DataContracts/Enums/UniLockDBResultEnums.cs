@@ -127,12 +127,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OperatorPasswordRequired,
 		// Other spellings that callers use for the members above.
-		AccessCodeIsAlreadyUsed = ValidationErrorAccessCode,
-		AccessCodeIsInvalid = ValidationErrorAccessCode,
+		AccessCodeIsAlreadyUsed = PINCodeNotUnique,
+		AccessCodeIsInvalid = PINCodeInvalid,
 		ActionFailed = Error,
 		ActiveDirectoryOperatorUnDeletable = CanNotDeleteAdministrator,
 		BusinessLogicError = Error,
-		Causality = Error,
 		ConstraintException = Error,
 		ControlpointLidIsAlreadyUsed = LIDNotUnique,
 		DATABASE_DELETE_CONSTRAINT_CONFLICT = ObjectInUse,
@@ -143,9 +142,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DATA_MANIPULATION_ERROR_TABLE_NOT_FOUND = TableNotFound,
 		DBActionSuccessful = OK,
 		DBAlfRoutinesFileError = Error,
-		DBAllreadyDeletedAlias = NotFound,
 		DBException = Error,
-		DBExistingRessource = NotUnique,
+		DBExistingRessource = CreateExistingObject,
 		DBGUIDAlreadyInUse = GuidNotUnique,
 		DBIDNumberAlreadyInUse = LIDNotUnique,
 		DBKeyAlreadyInUse = KeyCodeNotUnique,
@@ -183,7 +181,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ExceptionThrown = Error,
 		ExceptionType = Error,
 		ExecuteNonQueryFailed = Error,
-		Existing = NotUnique,
+		Existing = CreateExistingObject,
 		FEJLCODE_ERROR = Error,
 		Failed_DataManipulation = Error,
 		Fine = OK,
@@ -193,7 +191,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		GuidDuplicate = GuidNotUnique,
 		HostAddressIsAlreadyUsed = HostAddressNotUnique,
 		IDNumberDuplicate = LIDNotUnique,
-		IncompatibleKeyType = ValidationErrorKeyData,
+		IncompatibleKeyType = TooManyKeysForControlPoint,
 		InconsistentBatabase = Error,
 		InternalError = Error,
 		InternalSQLError = Error,
@@ -214,7 +212,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		NAME_IS_NOT_UNIQUE = NotUnique,
 		NO_USER_RECORD = NotFound,
 		NameDuplicate = NotUnique,
-		NameIsAlreadyUsed = NotUnique,
+		NameIsAlreadyUsed = NameEmpty,
 		NameNull = NameEmpty,
 		NotEmpty = CannotDeleteGroupWithMembers,
 		Null = NullObject,
@@ -223,7 +221,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OPEN_PERSISTENCE_FAILED = Error,
 		ObjectAlreadyDeleted = NotFound,
 		ObjectAlreadyExists = CreateExistingObject,
-		ObjectIdIsAlreadyUsed = NotUnique,
+		ObjectIdIsAlreadyUsed = GuidNotUnique,
 		ObjectIsAdministrator = CanNotDeleteAdministrator,
 		ObjectIsStillInUse = ObjectInUse,
 		EntityInUse = ObjectInUse,
@@ -237,7 +235,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PINCodeOutOfScope = PINCodeInvalid,
 		PINDuplicate = PINCodeNotUnique,
 		Permission = Forbidden,
-		PermissionDenied = Forbidden,
 		PersonKeyCodeIsAlreadyUsed = KeyCodeNotUnique,
 		PersonNotFound = NotFound,
 		PersonWith2KeysDuplicate = PersonHasMultipleSameKeyCode,
@@ -246,10 +243,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		QueryFailed = Error,
 		RecordNotFound = NotFound,
 		DBNotFound = NotFound,
-		RightsMissing = Forbidden,
-		RootGuidDuplicate = GuidNotUnique,
+		RightsMissing = NotAllowed,
+		RootGuidDuplicate = CreateExistingObject,
 		RootInUse = ObjectInUse,
-		RootNotFound = NotFound,
 		RowNotFound = NotFound,
 		SQL_SERVER_ERROR = Error,
 		ERR_SQL_FATAL = Error,
@@ -271,7 +267,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		TooManyKeysActive = TooManyKeysInUse,
 		TooManyValidityPeriods = TooManyPersonValidityPeriods,
 		Unique = NotUnique,
-		UniqueID = NotUnique,
+		UniqueID = ValidationErrorAccessCode,
 		UniqueKeyError = NotUnique,
 		UniquePersonKeyDuplicateFound = PersonHasMultipleSameKeyCode,
 		UnknownError = Error,
@@ -343,6 +339,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UnequalIdenticalLists = 79,
 		[EnumMember]
 		UnequalSingleLists = 80,
+		[EnumMember]
+		Causality = 81,
+		[EnumMember]
+		PermissionDenied = 82,
+		[EnumMember]
+		RootNotFound = 83,
+		[EnumMember]
+		DBAllreadyDeletedAlias = 84,
+		[EnumMember]
+		MaximumValueExceeded = 85,
 	}
 
 }
