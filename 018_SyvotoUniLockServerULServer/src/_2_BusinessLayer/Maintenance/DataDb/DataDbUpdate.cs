@@ -97,8 +97,7 @@ internal abstract class DataDbUpdate : DatabaseUpdate
             IndexSetup indexSetup = new(
                 IndexSetup.GetDefaultName(tableName, columnName),
                 ULIndexKeyType.Unique,
-                new List<string> { columnName },
-                isPadded: false);
+                new List<string> { columnName });
             SchemaManipulator.AddIndexes(DatabaseType, tableName, indexSetup);
         }
     }

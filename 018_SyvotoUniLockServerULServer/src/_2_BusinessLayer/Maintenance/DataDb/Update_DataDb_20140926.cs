@@ -12,9 +12,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 			// keys by code.
 			var noKeyIndex = new IndexSetup(
 				name: IndexSetup.GetDefaultName("Noegler", "NoegleKode", false),
-				type: ULIndexKeyType.NonClustered,
-				column: "NoegleKode",
-				includeColumn: false
+				indexType: ULIndexKeyType.NonClustered,
+				indexedColumnName: "NoegleKode"
 				);
 
 			SchemaManipulator.AddIndexes(DatabaseType, "Noegler", noKeyIndex);

@@ -6,6 +6,7 @@ using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 {

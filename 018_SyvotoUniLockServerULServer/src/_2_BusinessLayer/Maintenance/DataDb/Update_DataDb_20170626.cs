@@ -36,7 +36,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                 updateAction: ULForeignKeyAction.CascadeDelete,
                 name: ForeignKeySetup.GetDefaultName(
                     "DataExchangeConventusSetups", "DataExchange"),
-                column: "DataExchange_OID", referenceTable: "DataExchange", referenceColumn: "OID");
+                columnName: "DataExchange_OID", referencedTableName: "DataExchange", referencedTableColumnName: "OID");
             SchemaManipulator.AddForeignKeys(DatabaseType, "DataExchangeConventusSetups", foreignKeySetup);
 
             columnSetups = new List<ColumnSetup>
@@ -63,7 +63,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                 updateAction: ULForeignKeyAction.CascadeDelete,
                 name: ForeignKeySetup.GetDefaultName(
                     "DataExchangeConventusPersonGroups", "DataExchange"),
-                column: "DataExchange_OID", referenceTable: "DataExchange", referenceColumn: "OID");
+                columnName: "DataExchange_OID", referencedTableName: "DataExchange", referencedTableColumnName: "OID");
             SchemaManipulator.AddForeignKeys(DatabaseType, "DataExchangeConventusPersonGroups", foreignKeySetup);
 
             // This table has no foreign key to DataExchange, so its rows outlive any exchange that

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 {

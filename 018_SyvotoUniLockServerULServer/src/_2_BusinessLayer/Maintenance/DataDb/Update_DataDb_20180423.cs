@@ -26,7 +26,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
       IndexSetup indexSetup = new IndexSetup(IndexSetup.GetDefaultName("GroupAccessRightsValidityPeriods", "Person_OID", false)
                                                       , ULIndexKeyType.NonClustered
                                                       , "Person_OID"
-                                                      , unique: false);
+                                                      , isUnique: false);
       SchemaManipulator.AddIndexes(DatabaseType, "GroupAccessRightsValidityPeriods", indexSetup);
     }
   }

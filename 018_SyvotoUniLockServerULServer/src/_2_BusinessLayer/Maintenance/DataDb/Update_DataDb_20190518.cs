@@ -39,7 +39,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
                 // PersonGroup_OID becomes nullable, which lets a membership row exist without a
                 // group.
-                SchemaManipulator.AlterColumns(DatabaseType, "PersonGroupMembership", new ColumnAlter("PersonGroup_OID", ULDataType.Int, notNullConstraint: false));
+                SchemaManipulator.AlterColumns(DatabaseType, "PersonGroupMembership", new ColumnAlter("PersonGroup_OID", ULDataType.Int, nullable: true));
 
                 SchemaManipulator.AddIndexes(DatabaseType, "PersonGroupMembership", new IndexSetup(IndexSetup.GetDefaultName("PersonGroupMembership", "PersonGroup_OID"), ULIndexKeyType.Unique, "PersonGroup_OID", new[] { "Person_OID", "Priority" }, null, false));
                 SchemaManipulator.AddIndexes(DatabaseType, "PersonGroupMembership", new IndexSetup(IndexSetup.GetDefaultName("PersonGroupMembership", "Priority"), ULIndexKeyType.Unique, "Priority", new[] { "Person_OID", "PersonGroup_OID" }, null, false));

@@ -18,16 +18,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                 {
                     var columnSetups = new List<ColumnSetup>()
                     {
-                        new ColumnSetup("Guid", ULDataType.UniqueIdentifier, predefault: "NEWID()"),
-                        new ColumnSetup("StartServer", ULDataType.Bit, predefault: "0"),
-                        new ColumnSetup("Port", ULDataType.Int, predefault: "9251"),
+                        new ColumnSetup("Guid", ULDataType.UniqueIdentifier, defaultValue: "NEWID()"),
+                        new ColumnSetup("StartServer", ULDataType.Bit, defaultValue: "0"),
+                        new ColumnSetup("Port", ULDataType.Int, defaultValue: "9251"),
                         new ColumnSetup("CertificateName", ULDataType.NVarCharMax, true),
                         new ColumnSetup("CertificateThumbprint", ULDataType.NVarCharMax, true),
-                        new ColumnSetup("LogRequest", ULDataType.Bit, predefault: "1"),
-                        new ColumnSetup("LogRollingPeriod", ULDataType.Int, predefault: "30"),
+                        new ColumnSetup("LogRequest", ULDataType.Bit, defaultValue: "1"),
+                        new ColumnSetup("LogRollingPeriod", ULDataType.Int, defaultValue: "30"),
                         new ColumnSetup("DemoRoundEndsUTC", ULDataType.DateTime, true),
-                        new ColumnSetup("DemoRoundsSpent", ULDataType.Int, predefault: "0"),
-                        new ColumnSetup("ManualShutdown", ULDataType.Bit, predefault: "0"),
+                        new ColumnSetup("DemoRoundsSpent", ULDataType.Int, defaultValue: "0"),
+                        new ColumnSetup("ManualShutdown", ULDataType.Bit, defaultValue: "0"),
                     };
                     var pkProtocolSetupElement = new PrimaryKeySetup(PrimaryKeySetup.GetDefaultName("WebAPISetup"), "Guid");
                     SchemaManipulator.CreateTable(DatabaseType, "WebAPISetup", columnSetups, pkProtocolSetupElement);

@@ -44,7 +44,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.LogDb
             var fkEntriesUL = new ForeignKeySetup(ULForeignKeyAction.Cascade, ULForeignKeyAction.NoAction, "FK_LogEntries", "LogEntryID", "LogEntries", "ID");
             var fkUniqueTextUL = new ForeignKeySetup(ULForeignKeyAction.NoAction, ULForeignKeyAction.NoAction, "FK_UniqueLogTextElements", "UniqueTextID", tabNameUniqueTextInfo, "ID");
 
-            SchemaManipulator.CreateTable(DatabaseType, tabNameUL, columnsUL, pkUL, fkEntriesUL, fkUniqueTextUL);
+            SchemaManipulator.CreateTable(DatabaseType, tabNameUL, columnsUL, pkUL, new[] { fkEntriesUL, fkUniqueTextUL });
 
             // CSValue is case and accent sensitive, so strings differing only in case stay
             // separate rows; CIValue keeps the column's default collation for case-insensitive

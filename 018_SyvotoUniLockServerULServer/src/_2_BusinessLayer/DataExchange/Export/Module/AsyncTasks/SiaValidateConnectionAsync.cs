@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
+using Syvoto.UniLock.Common.Types.DataExchange;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;

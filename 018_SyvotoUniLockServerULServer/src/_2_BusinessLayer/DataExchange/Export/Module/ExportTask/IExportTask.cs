@@ -21,6 +21,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         Unknown = 0,
         Create = 1,
         Update = 2,
-        Delete = 3
+        Delete = 3,
+        // Other spellings that callers use for the members above.
+        Add = Create,
+        Modify = Update,
+        // A lock tag order: a key made active has its lock deleted, a key made inactive gets one.
+        Activate = Delete,
+        Deactivate = Create
     }
 }

@@ -16,6 +16,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 			EventOriginator = eventOriginator;
 		}
 
+		/// <summary>
+		/// The account's number and key, with the event originator the setup chooses.
+		/// </summary>
+		public ExportAccountSetupSia(ExportDriverSetupSiaAccount account, IExportDriverSetupSia setup)
+			: this(account.AccountNumber, account.EncryptionKey, setup.EventOriginator)
+		{
+		}
+
 		public long AccountNumber
 		{
 			get;

@@ -134,8 +134,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 			else if (taskLog.LogEntry.ControlPointOid.HasValue)
 			{
 				long controlPointOid = taskLog.LogEntry.ControlPointOid.Value;
-				Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.ILocality locality;
-				Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint.LDControlPoint cpoint;
+				global::Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.ILocality locality;
+				global::Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint.LDControlPoint cpoint;
 				// If the control point cannot be resolved, gatewayOid stays 0 and the log falls
 				// back to the primary account.
 				if (m_PollerObjectsFinder.GetControlUnitAndLocality(controlPointOid, out cpoint, out locality))

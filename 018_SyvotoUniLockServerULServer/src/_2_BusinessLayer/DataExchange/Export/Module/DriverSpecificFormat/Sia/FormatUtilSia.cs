@@ -647,7 +647,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             // The result is padded to four hex digits, so id 26 is written as 001A. An id above
             // FFFF gives more digits than four, unless ConvertToHexString cuts it; that cannot be
             // seen here.
-            return ConvertUtil.ConvertToHexString(addressField, convertBase: 0, initialValue: string.Empty, uppercase: true, fixedLength: 4);
+            return ConvertUtil.ConvertToHexString(addressField, spacing: 0, separator: string.Empty, upperCase: true, minLength: 4);
         }
 
         /// <summary>

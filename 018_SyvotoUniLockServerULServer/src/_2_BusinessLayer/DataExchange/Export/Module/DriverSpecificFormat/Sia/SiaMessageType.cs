@@ -6,6 +6,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
     public enum SiaMessageType
     {
         Null,
-        Dcs
+        Dcs,
+        // Another spelling that callers use for the member above.
+        Event = Dcs
     }
 }

@@ -304,7 +304,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 			};
 		}
 
-		protected IEnumerable<IAdFilter> GetFilterRentaLioPersonsChanged()
+		protected IEnumerable<IAdFilter> GetFilterUniLockPersonsChanged()
 		{
 			return GetImportedPersonsChanged(LastImport).Select(up => CompareFilter.Equals(DEProperties.Property.ObjectGuid, ConvertGuidToOctectString(up.FieldText))); 
 		}
