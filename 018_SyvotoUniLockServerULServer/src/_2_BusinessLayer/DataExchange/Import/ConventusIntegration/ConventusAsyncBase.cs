@@ -37,7 +37,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
 
         public override void Stop(AsyncTaskStatus status = AsyncTaskStatus.Aborted)
         {
-            NotifyCompleted(status, data: null);
+            NotifyCompleted(status, result: null);
         }
 
         protected void ValidateSynchronizationId()
@@ -75,7 +75,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
             }
             finally
             {
-                NotifyCompleted(status, data: new DataExchangeValidateConnectionData(validateStatus));
+                NotifyCompleted(status, result: new DataExchangeValidateConnectionData(validateStatus));
             }
         }
 

@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
                 var responseJsonComputer = m_WebServiceHandler.GetComputer();
 
                 // Responses are read with a length limit of 2097152, which is 2 MiB.
-                m_JsonComputer = m_JsonObjectFactory.Get<ConventusJsonComputer>(responseJsonComputer, responseLength: 2097152);
+                m_JsonComputer = m_JsonObjectFactory.Get<ConventusJsonComputer>(responseJsonComputer, maxJsonLength: 2097152);
 
                 LastRefresh = DateTime.UtcNow;
                 // A forced refresh applies to one call only.

@@ -67,7 +67,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             }
             finally
             {
-                NotifyCompleted(status, data: new DataExchangeValidateConnectionData(exchangeValidateStatus), e: exception);
+                NotifyCompleted(status, result: new DataExchangeValidateConnectionData(exchangeValidateStatus), exception: exception);
             }
         }
 

@@ -142,7 +142,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                 var folder = data as DriverSpecificFormatFolder;
                 if (folder != null)
                 {
-                    foreach (var item in folder)
+                    foreach (IDriverSpecificFormat item in folder)
                     {
                         m_TxtDoc.Append(item.Name + m_SeparatorSign);
                     }
