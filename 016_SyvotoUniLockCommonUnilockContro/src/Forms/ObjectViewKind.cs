@@ -7,6 +7,18 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
     {
         ObjectList,
         SingleObject,
-        SystemObject
+        SystemObject,
+        // Other spellings that the editor's callers use for the default (the object's window).
+        New = ObjectList,
+        Default = ObjectList,
+        Normal = ObjectList,
+        View = ObjectList,
+        Edit = ObjectList,
+        MDI = ObjectList,
+        Dialog = ObjectList,
+        PerformSuppressShow = ObjectList,
+        GridAndEditFormW = ObjectList,
+        // The grid variant of a window that has one besides its edit window (the area grid).
+        Grid = 3
     }
 }
