@@ -8,17 +8,17 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
         ObjectList,
         SingleObject,
         SystemObject,
-        // Other spellings that the editor's callers use for the default (the object's window).
-        New = ObjectList,
+        // Other spellings that the editor uses: a list of objects, one object's form (to edit,
+        // jump to or create it), or a system window (licence, log file, poller, setup page).
         Default = ObjectList,
         Normal = ObjectList,
-        View = ObjectList,
-        Edit = ObjectList,
-        MDI = ObjectList,
-        Dialog = ObjectList,
-        PerformSuppressShow = ObjectList,
-        GridAndEditFormW = ObjectList,
-        // The grid variant of a window that has one besides its edit window (the area grid).
-        Grid = 3
+        Grid = ObjectList,
+        Edit = SingleObject,
+        New = SingleObject,
+        GridAndEditFormW = SingleObject,
+        PerformSuppressShow = SingleObject,
+        View = SystemObject,
+        MDI = SystemObject,
+        Dialog = SystemObject,
     }
 }

@@ -109,6 +109,8 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector
         /// Direction for moving an object within the sorted list.
         /// </summary>
         Decrease,
-        Increase
+        Increase,
+        // Moving toward the start of the list, as the sorted container names it.
+        Previous = Decrease
     }
 }

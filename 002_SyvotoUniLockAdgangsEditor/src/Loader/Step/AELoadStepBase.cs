@@ -265,7 +265,7 @@ public abstract class AELoadStepBase : IAELoadStep
 		NewProgress?.Invoke(progressResult);
 	}
 
-	protected void SignalUpdate(string updateInfo, bool newLine)
+	protected void SignalUpdate(string updateInfo, bool newLine = true)
 	{
 		Update?.Invoke(updateInfo, newLine);
 	}
