@@ -26,11 +26,11 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.components = new System.ComponentModel.Container();
             this.toolStripPanel_Top = new System.Windows.Forms.ToolStripPanel();
             this.toolStrip_Top = new System.Windows.Forms.ToolStrip();
-            this.tsbAdd = new System.Windows.Forms.ToolStripButton();
-            this.tsbAddEqual = new System.Windows.Forms.ToolStripButton();
-            this.tsbDelete = new System.Windows.Forms.ToolStripButton();
-            this.tsbAccept = new System.Windows.Forms.ToolStripButton();
-            this.tsbUndo = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_Base_Add = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_Base_AddEqual = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_Base_Delete = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_Base_Accept = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_Base_Undo = new System.Windows.Forms.ToolStripButton();
             this.tsSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.tsbFirst = new System.Windows.Forms.ToolStripButton();
             this.tsbPrevious = new System.Windows.Forms.ToolStripButton();
@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.tsbLast = new System.Windows.Forms.ToolStripButton();
             this.tsSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.tsbSearch = new System.Windows.Forms.ToolStripButton();
-            this.tsbPrint = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButton_Base_Print = new System.Windows.Forms.ToolStripButton();
             this.toolStripPanel_Buttom = new System.Windows.Forms.ToolStripPanel();
             this.statusStrip_Buttom = new System.Windows.Forms.StatusStrip();
             this.tsslStatus = new System.Windows.Forms.ToolStripStatusLabel();
@@ -47,6 +47,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.tpObjectListAll = new System.Windows.Forms.TabPage();
             this.ObjectListAll = new ULXceedGrid(this.components);
             this.tpObjectTreeAll = new System.Windows.Forms.TabPage();
+            this.tpObjectListSearch = new System.Windows.Forms.TabPage();
+            this.ObjectListSearch = new ULXceedGrid(this.components);
             this.ObjectTreeAll = new System.Windows.Forms.TreeView();
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
             this.label_Base_Name = new System.Windows.Forms.Label();
@@ -63,6 +65,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.tpObjectListAll.SuspendLayout();
             this.tpObjectTreeAll.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.ObjectListAll)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ObjectListSearch)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).BeginInit();
             this.splitContainer2.Panel1.SuspendLayout();
             this.splitContainer2.SuspendLayout();
@@ -72,20 +75,20 @@ namespace Syvoto.UniLock.AdgangsEditor
             // 
             this.toolStrip_Top.Dock = System.Windows.Forms.DockStyle.None;
             this.toolStrip_Top.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tsbAdd, this.tsbAddEqual, this.tsbDelete, this.tsbAccept, this.tsbUndo, this.tsSeparator1,
-            this.tsbFirst, this.tsbPrevious, this.tsbNext, this.tsbLast, this.tsSeparator2, this.tsbSearch, this.tsbPrint});
+            this.toolStripButton_Base_Add, this.toolStripButton_Base_AddEqual, this.toolStripButton_Base_Delete, this.toolStripButton_Base_Accept, this.toolStripButton_Base_Undo, this.tsSeparator1,
+            this.tsbFirst, this.tsbPrevious, this.tsbNext, this.tsbLast, this.tsSeparator2, this.tsbSearch, this.toolStripButton_Base_Print});
             this.toolStrip_Top.Location = new System.Drawing.Point(3, 0);
             this.toolStrip_Top.Name = "toolStrip_Top";
-            this.tsbAdd.Name = "tsbAdd";
-            this.tsbAdd.Text = "Opret";
-            this.tsbAddEqual.Name = "tsbAddEqual";
-            this.tsbAddEqual.Text = "Opret magen til";
-            this.tsbDelete.Name = "tsbDelete";
-            this.tsbDelete.Text = "Slet";
-            this.tsbAccept.Name = "tsbAccept";
-            this.tsbAccept.Text = "Gem";
-            this.tsbUndo.Name = "tsbUndo";
-            this.tsbUndo.Text = "Fortryd";
+            this.toolStripButton_Base_Add.Name = "toolStripButton_Base_Add";
+            this.toolStripButton_Base_Add.Text = "Opret";
+            this.toolStripButton_Base_AddEqual.Name = "toolStripButton_Base_AddEqual";
+            this.toolStripButton_Base_AddEqual.Text = "Opret magen til";
+            this.toolStripButton_Base_Delete.Name = "toolStripButton_Base_Delete";
+            this.toolStripButton_Base_Delete.Text = "Slet";
+            this.toolStripButton_Base_Accept.Name = "toolStripButton_Base_Accept";
+            this.toolStripButton_Base_Accept.Text = "Gem";
+            this.toolStripButton_Base_Undo.Name = "toolStripButton_Base_Undo";
+            this.toolStripButton_Base_Undo.Text = "Fortryd";
             this.tsbFirst.Name = "tsbFirst";
             this.tsbFirst.Text = "|<";
             this.tsbPrevious.Name = "tsbPrevious";
@@ -96,8 +99,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.tsbLast.Text = ">|";
             this.tsbSearch.Name = "tsbSearch";
             this.tsbSearch.Text = "Søg";
-            this.tsbPrint.Name = "tsbPrint";
-            this.tsbPrint.Text = "Udskriv";
+            this.toolStripButton_Base_Print.Name = "toolStripButton_Base_Print";
+            this.toolStripButton_Base_Print.Text = "Udskriv";
             // 
             // toolStripPanel_Top
             // 
@@ -167,6 +170,25 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.tpObjectTreeAll.TabIndex = 1;
             this.tpObjectTreeAll.Text = "Navigator";
             this.tpObjectTreeAll.UseVisualStyleBackColor = true;
+            // 
+            // ObjectListSearch
+            // 
+            this.ObjectListSearch.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ObjectListSearch.Location = new System.Drawing.Point(3, 3);
+            this.ObjectListSearch.Name = "ObjectListSearch";
+            this.ObjectListSearch.Size = new System.Drawing.Size(163, 521);
+            this.ObjectListSearch.TabIndex = 0;
+            // 
+            // tpObjectListSearch (shown when a search has results)
+            // 
+            this.tpObjectListSearch.Controls.Add(this.ObjectListSearch);
+            this.tpObjectListSearch.Location = new System.Drawing.Point(4, 22);
+            this.tpObjectListSearch.Name = "tpObjectListSearch";
+            this.tpObjectListSearch.Padding = new System.Windows.Forms.Padding(3);
+            this.tpObjectListSearch.Size = new System.Drawing.Size(169, 527);
+            this.tpObjectListSearch.TabIndex = 2;
+            this.tpObjectListSearch.Text = "Søgeresultat";
+            this.tpObjectListSearch.UseVisualStyleBackColor = true;
             // 
             // tabControl_Base1
             // 
@@ -256,6 +278,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.tpObjectListAll.ResumeLayout(false);
             this.tpObjectTreeAll.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.ObjectListAll)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ObjectListSearch)).EndInit();
             this.splitContainer2.Panel1.ResumeLayout(false);
             this.splitContainer2.Panel1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer2)).EndInit();
@@ -266,11 +289,11 @@ namespace Syvoto.UniLock.AdgangsEditor
 
         protected System.Windows.Forms.ToolStripPanel toolStripPanel_Top;
         protected System.Windows.Forms.ToolStrip toolStrip_Top;
-        protected System.Windows.Forms.ToolStripButton tsbAdd;
-        protected System.Windows.Forms.ToolStripButton tsbAddEqual;
-        protected System.Windows.Forms.ToolStripButton tsbDelete;
-        protected System.Windows.Forms.ToolStripButton tsbAccept;
-        protected System.Windows.Forms.ToolStripButton tsbUndo;
+        protected System.Windows.Forms.ToolStripButton toolStripButton_Base_Add;
+        protected System.Windows.Forms.ToolStripButton toolStripButton_Base_AddEqual;
+        protected System.Windows.Forms.ToolStripButton toolStripButton_Base_Delete;
+        protected System.Windows.Forms.ToolStripButton toolStripButton_Base_Accept;
+        protected System.Windows.Forms.ToolStripButton toolStripButton_Base_Undo;
         private System.Windows.Forms.ToolStripSeparator tsSeparator1;
         protected System.Windows.Forms.ToolStripButton tsbFirst;
         protected System.Windows.Forms.ToolStripButton tsbPrevious;
@@ -278,7 +301,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         protected System.Windows.Forms.ToolStripButton tsbLast;
         private System.Windows.Forms.ToolStripSeparator tsSeparator2;
         protected System.Windows.Forms.ToolStripButton tsbSearch;
-        protected System.Windows.Forms.ToolStripButton tsbPrint;
+        protected System.Windows.Forms.ToolStripButton toolStripButton_Base_Print;
         protected System.Windows.Forms.ToolStripPanel toolStripPanel_Buttom;
         protected System.Windows.Forms.StatusStrip statusStrip_Buttom;
         protected System.Windows.Forms.ToolStripStatusLabel tsslStatus;
@@ -288,6 +311,8 @@ namespace Syvoto.UniLock.AdgangsEditor
         protected ULXceedGrid ObjectListAll;
         protected System.Windows.Forms.TabPage tpObjectTreeAll;
         protected System.Windows.Forms.TreeView ObjectTreeAll;
+        protected System.Windows.Forms.TabPage tpObjectListSearch;
+        protected ULXceedGrid ObjectListSearch;
         protected System.Windows.Forms.SplitContainer splitContainer2;
         protected System.Windows.Forms.Label label_Base_Name;
         protected System.Windows.Forms.TextBox tbObjectName;

@@ -59,6 +59,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             InitializeComponent();
             m_FocusedNavigationCtrl = ObjectListAll;
             ObjectListAll.SelectedRowsChanged += OnSelectedRowsChanged;
+            ObjectListSearch.SelectedRowsChanged += OnSearchRowsChanged;
             m_SelectedObject.Changed += isNew => UpdateStatusText();
         }
 
@@ -131,6 +132,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 
             CustomiseBaseControls();
             ULXceedGridUtils.SetupGrid(ObjectListAll, new ULXceedGridSetupFactory().GetSingleUniLockTypeGrid(UniLockFormatUtils.ObjectNameFromType(SubObjectType), true, SortDirection.Ascending));
+            ULXceedGridUtils.SetupGrid(ObjectListSearch, new ULXceedGridSetupFactory().GetSingleUniLockTypeGrid(UniLockFormatUtils.ObjectNameFromType(SubObjectType), true, SortDirection.Ascending));
             m_FormLoaded?.Invoke(this);
         }
 
@@ -140,16 +142,16 @@ namespace Syvoto.UniLock.AdgangsEditor
         /// </summary>
         protected void SetupButtonHandlers()
         {
-            tsbAdd.Click -= OnAdd;
-            tsbAdd.Click += OnAdd;
-            tsbAddEqual.Click -= OnAddEqual;
-            tsbAddEqual.Click += OnAddEqual;
-            tsbDelete.Click -= OnDelete;
-            tsbDelete.Click += OnDelete;
-            tsbAccept.Click -= OnAcceptClick;
-            tsbAccept.Click += OnAcceptClick;
-            tsbUndo.Click -= OnUndo;
-            tsbUndo.Click += OnUndo;
+            toolStripButton_Base_Add.Click -= OnAdd;
+            toolStripButton_Base_Add.Click += OnAdd;
+            toolStripButton_Base_AddEqual.Click -= OnAddEqual;
+            toolStripButton_Base_AddEqual.Click += OnAddEqual;
+            toolStripButton_Base_Delete.Click -= OnDelete;
+            toolStripButton_Base_Delete.Click += OnDelete;
+            toolStripButton_Base_Accept.Click -= OnAcceptClick;
+            toolStripButton_Base_Accept.Click += OnAcceptClick;
+            toolStripButton_Base_Undo.Click -= OnUndo;
+            toolStripButton_Base_Undo.Click += OnUndo;
             tsbFirst.Click -= OnFirst;
             tsbFirst.Click += OnFirst;
             tsbPrevious.Click -= OnPrevious;
@@ -160,8 +162,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             tsbLast.Click += OnLast;
             tsbSearch.Click -= OnSearch;
             tsbSearch.Click += OnSearch;
-            tsbPrint.Click -= OnPrintObject;
-            tsbPrint.Click += OnPrintObject;
+            toolStripButton_Base_Print.Click -= OnPrintObject;
+            toolStripButton_Base_Print.Click += OnPrintObject;
             AdjustPersistenceButtons();
         }
 
@@ -452,10 +454,10 @@ namespace Syvoto.UniLock.AdgangsEditor
         /// <summary>The save and undo buttons are enabled only while there are unsaved changes.</summary>
         protected virtual void AdjustPersistenceButtons()
         {
-            tsbAccept.Enabled = IsDirty;
-            tsbUndo.Enabled = IsDirty;
-            tsbAddEqual.Enabled = m_ObjectPersisted && !IsDirty;
-            tsbDelete.Enabled = m_SelectedObject.State != SelectedObject.ObjectState.Dummy;
+            toolStripButton_Base_Accept.Enabled = IsDirty;
+            toolStripButton_Base_Undo.Enabled = IsDirty;
+            toolStripButton_Base_AddEqual.Enabled = m_ObjectPersisted && !IsDirty;
+            toolStripButton_Base_Delete.Enabled = m_SelectedObject.State != SelectedObject.ObjectState.Dummy;
         }
 
         private void ShowNameOfObject(string name)
@@ -564,7 +566,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         /// <summary>Asks the operator to confirm deleting the object on screen.</summary>
         protected bool ConfirmDeleteObject()
         {
-            return ShowMessageBox(string.Format("{0} '{1}'?", tsbDelete.Text, tbObjectName.Text), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+            return ShowMessageBox(string.Format("{0} '{1}'?", toolStripButton_Base_Delete.Text, tbObjectName.Text), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
         }
 
         /// <summary>
@@ -698,8 +700,8 @@ namespace Syvoto.UniLock.AdgangsEditor
         public virtual void SetOperatorRights(AccessRight accessRight)
         {
             bool canWrite = accessRight == AccessRight.ReadWrite || accessRight == AccessRight.All;
-            tsbAccept.Visible = tsbUndo.Visible = canWrite;
-            tsbAdd.Visible = tsbAddEqual.Visible = tsbDelete.Visible = accessRight == AccessRight.All;
+            toolStripButton_Base_Accept.Visible = toolStripButton_Base_Undo.Visible = canWrite;
+            toolStripButton_Base_Add.Visible = toolStripButton_Base_AddEqual.Visible = toolStripButton_Base_Delete.Visible = accessRight == AccessRight.All;
             tbObjectName.ReadOnly = !canWrite;
         }
 
@@ -897,6 +899,89 @@ namespace Syvoto.UniLock.AdgangsEditor
                     break;
                 }
             }
+        }
+
+        #endregion
+
+        #region Search
+
+        /// <summary>Steps of the search window through the objects found.</summary>
+        public enum ObjectSelection { First, Previous, Next }
+
+        /// <summary>Raised when the object shown among the search results changes.</summary>
+        public event Action UpdateSearchForm;
+
+        private readonly List<long> m_SearchResultOids = new List<long>();
+
+        public int ObjectListSearchCount
+        {
+            get { return m_SearchResultOids.Count; }
+        }
+
+        /// <summary>Position of the object on screen among the search results; -1 when it is not one of them.</summary>
+        public int ObjectListSearchCurrentIndex
+        {
+            get { return m_SearchResultOids.IndexOf(m_SelectedObject.OID); }
+        }
+
+        /// <summary>Shows the search result tab in the navigation.</summary>
+        public bool SelectObjectListSearchTab()
+        {
+            if (!tabControl_Base1.TabPages.Contains(tpObjectListSearch))
+                tabControl_Base1.TabPages.Add(tpObjectListSearch);
+            tabControl_Base1.SelectedTab = tpObjectListSearch;
+            return true;
+        }
+
+        /// <summary>Lists the objects a search found, sorted by name.</summary>
+        public void PopulateObjectListSearch(dbOIDDictionary searchResult)
+        {
+            m_SearchResultOids.Clear();
+            ObjectListSearch.RemoveAllRows();
+            if (searchResult != null)
+            {
+                foreach (var element in searchResult.Elements.OrderBy(x => x.Value))
+                {
+                    m_SearchResultOids.Add(element.Key);
+                    ObjectListSearch.AddNewRow(1, element.Value, element.Key);
+                }
+            }
+            UpdateSearchForm?.Invoke();
+        }
+
+        /// <summary>Shows how many objects the search found of all the window's objects.</summary>
+        public void AdjustObjectIndicatorStatusBar()
+        {
+            tsslStatus.Text = string.Format("{0} / {1}", ObjectListSearchCount, m_OidDictionary.Elements.Count);
+        }
+
+        /// <summary>Shows the first, previous or next object found.</summary>
+        public void SelectObjectSearch(ObjectSelection selection)
+        {
+            if (m_SearchResultOids.Count == 0)
+                return;
+
+            int index = ObjectListSearchCurrentIndex;
+            switch (selection)
+            {
+                case ObjectSelection.First: index = 0; break;
+                case ObjectSelection.Previous: index = Math.Max(index - 1, 0); break;
+                case ObjectSelection.Next: index = Math.Min(index + 1, m_SearchResultOids.Count - 1); break;
+            }
+
+            SelectObject(m_SearchResultOids[index]);
+            UpdateSearchForm?.Invoke();
+        }
+
+        private void OnSearchRowsChanged(object sender, EventArgs e)
+        {
+            DataRow row;
+            if (m_Populating || m_SelectingInNavigation || !ULXceedGridUtils.FindSelectedRow(out row, ObjectListSearch))
+                return;
+
+            var oid = ULXceedGridUtils.GetTagFromRow<long>(row, NAVIGATION_FIELD);
+            if (oid != m_SelectedObject.OID && SelectObject(oid))
+                UpdateSearchForm?.Invoke();
         }
 
         #endregion

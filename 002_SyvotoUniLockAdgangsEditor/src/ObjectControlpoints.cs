@@ -381,7 +381,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         {
             // CheckForLicenseViolation returns true when a limit would be exceeded, in which case
             // nothing is added.
-            if (!base.CheckForLicenseViolation(CallingMethod.OnAdd))
+            if (!CheckForLicenseViolation(CallingMethod.OnAdd))
             {
                 base.OnAdd(sender, e);
                 base.SetTabControlStatus(this.tabControl_KPunkter1, true);
@@ -390,7 +390,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 
         protected override void OnAddEqual(object sender, EventArgs e)
         {
-            if (!base.CheckForLicenseViolation(CallingMethod.OnAddEqual))
+            if (!CheckForLicenseViolation(CallingMethod.OnAddEqual))
             {
                 base.OnAddEqual(sender, e);
             }
@@ -407,7 +407,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             }
             // A licence violation stops the save, but the result stays OK, so callers cannot tell
             // a blocked save from a successful one by the result alone.
-            if (base.CheckForLicenseViolation(CallingMethod.OnAccept))
+            if (CheckForLicenseViolation(CallingMethod.OnAccept))
             {
                 return result;
             }
