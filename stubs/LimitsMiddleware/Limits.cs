@@ -1,9 +1,8 @@
-// Stand-in for LimitsMiddleware: OWIN middleware that refuse a request past a limit. Too many requests
-// at once get 503, a body longer than allowed 413, a url or query string longer than allowed 414.
+// Stand-in for LimitsMiddleware: OWIN middleware that refuse a request past a limit: a body longer than
+// allowed gets 413, a url or query string longer than allowed 414.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using System.Threading.Tasks;
 using AppFunc = System.Func<System.Collections.Generic.IDictionary<string, object>, System.Threading.Tasks.Task>;
 using MidFunc = System.Func<System.Func<System.Collections.Generic.IDictionary<string, object>, System.Threading.Tasks.Task>, System.Func<System.Collections.Generic.IDictionary<string, object>, System.Threading.Tasks.Task>>;
@@ -12,27 +11,6 @@ namespace LimitsMiddleware
 {
     public static class Limits
     {
-        public static MidFunc MaxConcurrentRequests(int maxConcurrentRequests)
-        {
-            int running = 0;
-            return next => async env =>
-            {
-                try
-                {
-                    if (Interlocked.Increment(ref running) > maxConcurrentRequests)
-                    {
-                        Refuse(env, 503, "Service Unavailable");
-                        return;
-                    }
-                    await next(env).ConfigureAwait(false);
-                }
-                finally
-                {
-                    Interlocked.Decrement(ref running);
-                }
-            };
-        }
-
         public static MidFunc MaxRequestContentLength(int maxContentLength)
         {
             return next => env =>
@@ -122,11 +100,6 @@ namespace LimitsMiddleware.OwinAppBuilder
 
     public static class AppBuilderExtensions
     {
-        public static IAppBuilder MaxConcurrentRequests(this IAppBuilder app, int maxConcurrentRequests)
-        {
-            return app.Use(Limits.MaxConcurrentRequests(maxConcurrentRequests));
-        }
-
         public static IAppBuilder MaxRequestContentLength(this IAppBuilder app, int maxContentLength)
         {
             return app.Use(Limits.MaxRequestContentLength(maxContentLength));

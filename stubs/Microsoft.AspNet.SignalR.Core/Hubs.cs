@@ -78,7 +78,7 @@ namespace Microsoft.AspNet.SignalR
         public bool EnableJavaScriptProxies { get; set; } = true;
     }
 
-    public interface IDependencyResolver
+    public interface IDependencyResolver : IDisposable
     {
         object GetService(Type serviceType);
 
@@ -99,6 +99,13 @@ namespace Microsoft.AspNet.SignalR
         {
             lock (m_Activators)
                 m_Activators[serviceType] = activator;
+        }
+
+        /// <summary>Forgets the registrations; a resolver set up afresh takes its place.</summary>
+        public void Dispose()
+        {
+            lock (m_Activators)
+                m_Activators.Clear();
         }
     }
 
@@ -287,15 +294,6 @@ namespace Microsoft.AspNet.SignalR.Hubs
         IHubPipeline AddModule(HubPipelineModule pipelineModule);
     }
 
-    public static class HubPipelineExtensions
-    {
-        /// <summary>Every hub connection and method call then needs an authenticated user.</summary>
-        public static void RequireAuthentication(this IHubPipeline pipeline)
-        {
-            ((HubPipeline)pipeline).GlobalAuthorizer = new AuthorizeAttribute();
-        }
-    }
-
     internal class HubPipeline : IHubPipeline
     {
         private readonly List<HubPipelineModule> m_Modules = new List<HubPipelineModule>();
@@ -334,5 +332,19 @@ namespace Microsoft.AspNet.SignalR.Hubs
     {
         T Caller { get; }
         T Others { get; }
+    }
+}
+
+namespace Microsoft.AspNet.SignalR
+{
+    using Microsoft.AspNet.SignalR.Hubs;
+
+    public static class HubPipelineExtensions
+    {
+        /// <summary>Every hub connection and method call then needs an authenticated user.</summary>
+        public static void RequireAuthentication(this IHubPipeline pipeline)
+        {
+            ((HubPipeline)pipeline).GlobalAuthorizer = new AuthorizeAttribute();
+        }
     }
 }

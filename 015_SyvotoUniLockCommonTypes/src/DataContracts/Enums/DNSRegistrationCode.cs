@@ -37,6 +37,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         NOT_REGISTERED_SERVER_NOT_RESONSIBLE = 9,
         NameRegistered = NoError,
         NOT_REGISTERED_IN_PROGRESS = RegistrationOngoing,
-        NOT_REGISTERED_TIMEOUT = Timeout
+        NOT_REGISTERED_TIMEOUT = Timeout,
+        OK = NoError,
+        Registered = NoError,
+        NoErrorDNSMatches = NoError,
+        REGINPROGRESS = RegistrationOngoing,
+        DOMAINERROR = DomainNameError,
+        REJECTED = Rejected,
+        NODOMAIN = NoDomain,
+        TIMEDOUT = Timeout,
+        UNKNOWN = Unknown
     }
 }

@@ -56,6 +56,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		tvaengsstyring_aktiveret = 19,
 		[EnumMember]
 		tvaengsstyring_deaktiveret = 20,
+		TvangTændt = TvangT,
 	};
 
 }

@@ -24,6 +24,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods {
 
         public ExceptionPeriodsContainer(int maxNumberOfElements) : base(maxNumberOfElements) {}
 
+        /// <summary>
+        /// The given periods, with no limit on their number (as the parameterless form).
+        /// </summary>
+        public ExceptionPeriodsContainer(IEnumerable<dbException> elements) : this(elements, -1) {}
+
         public ExceptionPeriodsContainer(IEnumerable<dbException> elements, int maxNumberOfElements) 
             : base(elements, maxNumberOfElements) {}
 

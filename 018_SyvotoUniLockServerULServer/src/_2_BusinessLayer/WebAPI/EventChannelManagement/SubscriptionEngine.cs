@@ -120,7 +120,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelMan
                         var objType = WebAPIUniLockObjectTypeMapper.MapToDto(o.ObjectType);
                         // Object types with no API mapping are dropped rather than sent as
                         // Unknown.
-                        if (objType != WebAPIUniLockObjectType.Unknown)
+                        if (objType != WebAPIUniLockObjectType.None)
                             EndpointCollectionEvent?.Invoke(objType);
                         break;
                     case AreaMonitoringPersonChanged apObj:

@@ -240,7 +240,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 				{
 					WebAPISetup.StartServer = false;
 					WebAPISetup.ManualShutdown = false;
-					m_WebApiConfigurationManipulator.Save(WebAPISetup, m_ServerSessionInfo, reloadWebApiSettingsOnDone: false, writeOperationLogOnDone: true, sendRequest2ClientsOnDone: true);
+					m_WebApiConfigurationManipulator.Save(WebAPISetup, m_ServerSessionInfo, restartServer: false, saveToLog: true, showLog: true);
 				}
 			}
 		}
@@ -307,8 +307,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 
 		private void OnServerToClientOnSendingMessage(IPollerEventDataContainer pollerEventDataContainer)
 		{
-			var change = pollerEventDataContainer as ObjectChanged;
-			if (change != null)
+			if (pollerEventDataContainer is ObjectChanged change)
 			{
 				if (change.ObjectType == UniLockObjectType.License)
 				{
@@ -363,7 +362,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 		private WebApiSetup LoadWebAPISetup()
 		{
 			// Item1 of the load result is ignored; only the setup object is used.
-			Tuple<bool, WebApiSetup> retv = m_WebApiConfigurationManipulator.Load(m_ServerSessionInfo);
+			var retv = m_WebApiConfigurationManipulator.Load(m_ServerSessionInfo);
 			return retv.Item2;
 		}
 
@@ -374,7 +373,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 				if (!AESession.CurrentSession.FirewallPortConfigured("Webserver", portNo))
 				{
 					SyvotoTrace.Tracer.TraceInformationWithMethodInfo($"port {portNo} rule not added to firewall. Trying to add firewall rule.");
-					Admin.Firewall.OpenFirewallPorts(portNo);
+					global::Syvoto.UniLock.Common.CommonClassLib.Admin.Firewall.OpenFirewallPorts(portNo);
 				}
 			}
 			catch (Exception ex)

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Net;
 using System.Net.Http;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Web.Cors;
 using System.Web.Http;
 using System.Web.Http.ExceptionHandling;
@@ -18,6 +19,7 @@ using Microsoft.AspNet.Identity;
 using Microsoft.AspNet.Identity.Owin;
 using Microsoft.AspNet.SignalR;
 using Microsoft.Owin;
+using Microsoft.Owin.Cors;
 using Microsoft.Owin.Hosting;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -32,6 +34,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization.WebAPI;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ValidationUtils;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Filters;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Middleware;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Middleware.Authentication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer.DependencyInjection;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SignalR;
@@ -69,6 +72,32 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 
         public WebAPIEngineStartup()
 		{
+		}
+
+		/// <summary>
+		/// The pipeline the OWIN host runs each request through: host settings, the request limits,
+		/// CORS, the per-request operator store and user manager, basic authentication, then the
+		/// SignalR hubs (under /signalr) and the Web API routes.
+		/// </summary>
+		public void Configuration(IAppBuilder app)
+		{
+			UnsubscribeWriteErrors(app);
+			BindCancellationTokenToAppDisposed(app);
+
+			app.MaxUrlLength(MaxUrlLength);
+			app.MaxQueryStringLength(MaxQueryLength);
+			app.MaxRequestContentLength(MaxRequestSize);
+			app.Use<ConnectionThrottleModule>(ConcurrentRequests);
+
+			var corsPolicy = new CorsPolicy { AllowAnyHeader = true, AllowAnyMethod = true, AllowAnyOrigin = true, SupportsCredentials = true };
+			app.UseCors(new CorsOptions { PolicyProvider = new CorsPolicyProvider { PolicyResolver = request => Task.FromResult(corsPolicy) } });
+
+			app.CreatePerOwinContext<WebAPIUserStore>(InitiateComponent);
+			app.CreatePerOwinContext<WebAPIUserManager>(InitiateComponent);
+			app.Use<BasicAuthenticationMiddleware>();
+
+			app.MapSignalR(SignalRConfig());
+			app.UseWebApi(ConfigAPI());
 		}
 
 		/// <summary>

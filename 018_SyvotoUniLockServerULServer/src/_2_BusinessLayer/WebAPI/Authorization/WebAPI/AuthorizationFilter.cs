@@ -4,9 +4,9 @@ using System.Net.Http;
 using System.Security.Claims;
 using System.Web.Http.Controllers;
 using System.Web.Http.Filters;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CusomResponses;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CusomResponses.ResponseContent;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.ResponseContent;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization.WebAPI

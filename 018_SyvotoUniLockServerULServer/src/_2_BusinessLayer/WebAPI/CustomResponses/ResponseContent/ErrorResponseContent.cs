@@ -92,6 +92,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses
         /// </summary>
         /// <param name="errorType">Type of error to set.</param>
         /// <param name="errorItems">Additional error details.</param>
+        /// <summary>
+        /// The error items go into the reply only when the request may see error details.
+        /// </summary>
+        public ErrorResponseContent(ErrorType errorType, IEnumerable<ErrorItem> errorItems, bool includeErrorDetails)
+            : this(errorType, includeErrorDetails ? errorItems : null)
+        {
+        }
+
         public ErrorResponseContent(ErrorType errorType, IEnumerable<ErrorItem> errorItems)
         {
             ErrorType = errorType;

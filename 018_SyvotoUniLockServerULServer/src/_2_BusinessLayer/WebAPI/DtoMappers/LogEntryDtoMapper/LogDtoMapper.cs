@@ -134,7 +134,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.LogE
                                 var serverType = WebAPIUniLockObjectTypeMapper.MapToDto((UniLockObjectType)logNumberElement.Value);
                                 // An object type that maps to none adds no element at all, where
                                 // the other coded cases always add a string.
-                                if (serverType == WebAPIUniLockObjectType.none)
+                                if (serverType == WebAPIUniLockObjectType.None)
                                     break;
                                 else
                                 {

@@ -1,4 +1,3 @@
-using EFUtilities;
 using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.CommunicationHandler;

@@ -20,8 +20,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.OperationGatewayDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.OperationGatewayDTOs.ConnectionInfoDtos;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.OperationGatewayDTOs.DeviceDtos;
-using UniLockWebApi.Library.Commons.Utilities;
-using ULServer_WindowsService;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.OperationGatewayDtoMapper
 {
@@ -318,7 +316,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
 
             var cv72 = new DeviceCV72Dto()
             {
-                Type = localityIP.Security is ISecurityV2 ? WebAPIOperationGatewayDeviceType.CV72New : WebAPIOperationGatewayDeviceType.CV72,
+                Type = localityIP.Security is ISecurityV2 ? WebAPIOperationGatewayDeviceType.CV72V2 : WebAPIOperationGatewayDeviceType.CV72V1,
                 Firmware = MapToFirmwareInformationDto(currentFirmware)
             };
 

@@ -545,7 +545,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Pers
             // A missing Number or Enabled falls back to the defaults of a new dbNoegle, not to the
             // person's stored key.
             dbKey.NoegleNummer = keyDto.Number ?? dbKey.NoegleNummer;
-            dbKey.NoegleType = WebAPIKeyTypeMapper.MapToDomain(keyDto.KeyType);
+            dbKey.NoegleType = WebAPIKeyTypeMapper.MapToDomain(keyDto.KeyType, dbKey.NoegleType);
             dbKey.Aktiv = keyDto.Enabled ?? dbKey.Aktiv;
             dbKey.NoegleData = this.SetValue(keyDto.Data, dbKey.NoegleData);
             dbKey.NoegleTekst = this.SetValue(keyDto.Name, dbKey.NoegleTekst);
@@ -567,7 +567,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Pers
                 Number = dbKey.NoegleNummer,
                 Data = dbKey.NoegleData,
                 Enabled = dbKey.Aktiv,
-                KeyType = WebAPIKeyTypeMapper.MapToDto(dbKey.NoegleType),
+                KeyType = WebAPIKeyTypeMapper.MapToDto((byte)dbKey.NoegleType),
                 Code = dbKey.NoegleKode,
             };
             return dto;

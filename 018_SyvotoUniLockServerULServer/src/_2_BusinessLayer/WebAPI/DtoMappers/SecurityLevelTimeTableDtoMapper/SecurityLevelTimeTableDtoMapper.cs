@@ -249,8 +249,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Secu
             }
             // Both references are always filled in the output, with a null id where unused, so
             // clients always see the same shape.
-            if (dto.SharedException == null) dto.SharedException = new ObjectReferenceDto(null, WebAPIUniLockObjectType.SharedException);
-            if (dto.SecurityLevelTimeTable == null) dto.SecurityLevelTimeTable = new ObjectReferenceDto(null, WebAPIUniLockObjectType.SecurityLevelTimeTable);
+            if (dto.SharedException == null) dto.SharedException = new ObjectReferenceDto((Guid?)null, WebAPIUniLockObjectType.SharedException);
+            if (dto.SecurityLevelTimeTable == null) dto.SecurityLevelTimeTable = new ObjectReferenceDto((Guid?)null, WebAPIUniLockObjectType.SecurityLevelTimeTable);
             return dto;
         }
         private List<SecurityTimetableLevel> MapdbSecurityShifts(SecurityLevelShiftDto[] dtoshifts, List<SecurityTimetableLevel> dbshiftlist, long oid)

@@ -1,5 +1,6 @@
 using FluentValidation;
 using System.Linq;
+using Syvoto.SharedLibrary.TypeExtensions;
 using Unity.Interception.Utilities;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.ResponseContent;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.PersonDtoMapper;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.ResponseContent;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ValidationUtils.PropertyValidators;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
 
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ValidationUtils
@@ -34,6 +35,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.V
         internal static IRuleBuilderOptions<T, IList<TElement>> EnsureUniqueElements<T, TElement, TKey>(this IRuleBuilder<T, IList<TElement>> ruleBuilder, Func<TElement, string> keyNameSelector, Func<TElement, TKey> keySelector)
         {
             return ruleBuilder.SetValidator(new UniqueElementsValidator<TElement, TKey>(keyNameSelector, keySelector)).WithErrorCode(ErrorCodes.DuplicateKeys);
+        }
+
+        /// <summary>
+        /// Object references are unique by the Guid of the object they refer to.
+        /// </summary>
+        internal static IRuleBuilderOptions<T, ObjectReferenceDto[]> EnsureUniqueElements<T>(this IRuleBuilder<T, ObjectReferenceDto[]> ruleBuilder, Func<ObjectReferenceDto, string> keyNameSelector)
+        {
+            return ruleBuilder.SetValidator(new UniqueElementsValidator<ObjectReferenceDto, Guid?>(keyNameSelector, element => element?.Guid)).WithErrorCode(ErrorCodes.DuplicateKeys);
         }
 
         /// <summary>

@@ -64,5 +64,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Middleware.Auth
         public DomOperator Operator { get; }
 
         public DomOperatorGroup OperatorGroup { get; }
+
+        /// <summary>
+        /// An operator of an administrator group may use every resource, whatever its claims.
+        /// </summary>
+        public bool HasAdminRights
+        {
+            get
+            {
+                return OperatorGroup?.GroupType == Syvoto.UniLock.Common.Types.DataContracts.Enums.OperatorGroupType.Administrator;
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using static Syvoto.UniLock.Common.Types.PollerClientCommunication.DASMessage;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
 {

@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     /// Maps the alarm-system kind. Undefined internally is shown as None on the web interface, and
     /// the reverse mapping restores it.
     /// </summary>
-    public class WebAPIDASTypeMapper
+    public static class WebAPIDASTypeMapper
     {
         /// <summary>
         /// Any domain value not listed throws, so adding a DASType requires a case here and in
@@ -26,7 +26,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
 
         }
 
-        public static Common.Types.DataContracts.Enums.DASType MapToDomain(WebAPIDASType type)
+        public static Common.Types.DataContracts.Enums.DASType MapToDomain(this WebAPIDASType type)
         {
             switch (type)
             {

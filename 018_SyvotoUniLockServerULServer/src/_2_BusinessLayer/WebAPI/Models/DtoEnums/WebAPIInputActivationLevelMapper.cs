@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     /// Maps an input's active level one to one, in both directions. Any value other than Low or
     /// High throws ArgumentOutOfRangeException.
     /// </summary>
-    public class WebAPIInputActivationLevelMapper
+    public static class WebAPIInputActivationLevelMapper
     {
         public static WebAPIInputActivationLevel MapToDto(InputActivationLevel InputActiveLevel)
         {
@@ -20,7 +20,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
             }
         }
 
-        public static InputActivationLevel MapToDomain(WebAPIInputActivationLevel InputActiveLevel)
+        public static InputActivationLevel MapToDomain(this WebAPIInputActivationLevel InputActiveLevel)
         {
             switch (InputActiveLevel)
             {

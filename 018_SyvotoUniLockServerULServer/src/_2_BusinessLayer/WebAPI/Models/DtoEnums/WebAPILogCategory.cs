@@ -14,6 +14,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
 		[EnumMember] Info,
 		[EnumMember] ControlPoint,
 		[EnumMember] System,
-		[EnumMember] Operator
+		[EnumMember] Operator,
+		[EnumMember] notException
 	}
 }

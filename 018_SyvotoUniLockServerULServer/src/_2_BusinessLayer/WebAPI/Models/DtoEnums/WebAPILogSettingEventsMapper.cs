@@ -5,7 +5,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     /// <summary>
     /// Maps log-setting events; all three methods fall back to Unknown or None instead of throwing.
     /// </summary>
-    public class WebAPILogSettingEventsMapper
+    public static class WebAPILogSettingEventsMapper
     {
         public static WebAPILogSettingEvents MapToDto(ScreenAlarmTrigger ev)
         {
@@ -32,7 +32,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
             }
         }
 
-        public static ScreenAlarmTrigger MapToDomain(WebAPILogSettingEvents ev)
+        public static ScreenAlarmTrigger MapToDomain(this WebAPILogSettingEvents ev)
         {
             switch (ev)
             {

@@ -8,6 +8,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     [DataContract(Namespace = "http://vendor.example/datacontracts/2010/02/03")]
     public enum WebAPILogType
     {
+        // Subscription ids of whole log groups, as the log hub instance sends them: alarms
+        // raised, info, control point, system and operator logs, and alarms cleared.
+        [EnumMember] AlarmRaisedLogType = -1,
+        [EnumMember] ControlPointInfoLogType = -2,
+        [EnumMember] ControlPointLogType = -3,
+        [EnumMember] SystemLogType = -4,
+        [EnumMember] OperatorLogType = -5,
+        [EnumMember] AlarmClearLogType = -6,
+
         [EnumMember] Unsupported = 0,
         [EnumMember] Undefined = 1,
 

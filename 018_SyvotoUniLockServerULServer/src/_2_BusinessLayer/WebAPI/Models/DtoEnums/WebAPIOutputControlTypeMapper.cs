@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     /// Maps output control modes. The domain names TidsStyring, TvangSlukket and TvangTændt
     /// correspond in turn to Timetable, ForcedOFF and ForcedON.
     /// </summary>
-    public class WebAPIOutputControlTypeMapper
+    public static class WebAPIOutputControlTypeMapper
     {
         public static WebAPIOutputControlType MapToDto(UdgangsStyringsType udgangsStyring)
         {
@@ -25,7 +25,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
             }
         }
 
-        public static UdgangsStyringsType MapToDomain(WebAPIOutputControlType overrideType)
+        public static UdgangsStyringsType MapToDomain(this WebAPIOutputControlType overrideType)
         {
             switch (overrideType)
             {

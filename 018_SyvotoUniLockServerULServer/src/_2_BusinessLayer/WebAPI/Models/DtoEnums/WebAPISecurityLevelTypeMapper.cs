@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     /// variant: for example, SikkerhedsNiveau_2_Advanced_Plus becomes Level_22, and
     /// SikkerhedsNiveau_4_Advanced becomes Level_41.
     /// </summary>
-    public class WebAPISecurityLevelTypeMapper
+    public static class WebAPISecurityLevelTypeMapper
     {
         /// <summary>
         /// Level 0 has no Advanced_Plus variant in this mapping, and level 4 has none either.
@@ -45,7 +45,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
         /// Lenient on purpose: null, Unkown or any unlisted value drops silently to
         /// SikkerhedsNiveau_0 rather than throwing.
         /// </summary>
-        public static SecurityLevelType MapToDomain(WebAPISecurityLevelType? levelType)
+        public static SecurityLevelType MapToDomain(this WebAPISecurityLevelType? levelType)
         {
             if (levelType.HasValue)
             {

@@ -6,13 +6,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     /// Maps calendar period types between the internal calendar contract and the web API day type,
     /// in both directions.
     /// </summary>
-    public class WebAPISpecialDayTypeMapper
+    public static class WebAPISpecialDayTypeMapper
     {
         /// <summary>
         /// Unknown period values fall back to NormalDay rather than throwing, so reading never
         /// fails on a period type added later.
         /// </summary>
-        public static WebAPISpecialDayType MapToDto(Common.Types.DataContracts.Enums.CalendarPeriodType type)
+        public static WebAPISpecialDayType MapToDto(this Common.Types.DataContracts.Enums.CalendarPeriodType type)
         {
             switch (type)
             {
@@ -58,7 +58,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
         /// Unlike the read direction, this is strict: a null or unmapped value throws
         /// ArgumentOutOfRangeException, so callers must supply a day type.
         /// </summary>
-        public static Common.Types.DataContracts.Enums.CalendarPeriodType MapToDomain(WebAPISpecialDayType? type)
+        public static Common.Types.DataContracts.Enums.CalendarPeriodType MapToDomain(this WebAPISpecialDayType? type)
         {
             if (type.HasValue)
             {

@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     /// value per weekday and special day, while the internal contract has a single function for all
     /// of them.
     /// </summary>
-    public class WebAPITimeTableExceptionFunctionMapper
+    public static class WebAPITimeTableExceptionFunctionMapper
     {
         /// <summary>
         /// Only On and Off come back as themselves; every other internal function, including
@@ -124,7 +124,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
         /// NormalDay, because the switch has no default and execution falls through to the final
         /// return.
         /// </summary>
-        public static WebAPISpecialDayType MapToSpecialDay(WebAPITimeTableExceptionFunction? function)
+        public static WebAPISpecialDayType MapToSpecialDay(this WebAPITimeTableExceptionFunction? function)
         {
             if (function.HasValue)
             {

@@ -6,7 +6,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.Res
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.ValidationUtils.ValidationAttributes
 {
     /// <summary>
-    /// Reports pattern mismatches with the InvalidFormat code and quotes both the pattern and the
+    /// Reports pattern mismatches with the FormatError code and quotes both the pattern and the
     /// received text.
     /// </summary>
     public class RegularExpressionWrap : RegularExpressionAttribute
@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.V
         public override string FormatErrorMessage(string name)
         {
             // A non-null OptionalName replaces the property name in the message.
-            return $"{(int)ErrorCodes.InvalidFormat}|" + String.Format(CultureInfo.CurrentCulture, ErrorFormatString, OptionalName ?? name, Pattern, ValueRecieved);
+            return $"{(int)ErrorCodes.FormatError}|" + String.Format(CultureInfo.CurrentCulture, ErrorFormatString, OptionalName ?? name, Pattern, ValueRecieved);
         }
 
         protected override ValidationResult IsValid(object value, ValidationContext validationContext)

@@ -18,9 +18,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.V
 
         public override string FormatErrorMessage(string name)
         {
-            // Missing values get the MissingArgument code, distinct from the length and format
+            // Missing values get the RequiredValueNull code, distinct from the length and format
             // codes.
-            return $"{(int)ErrorCodes.MissingArgument}|" + string.Format(CultureInfo.CurrentCulture, ErrorFormatString, name);
+            return $"{(int)ErrorCodes.RequiredValueNull}|" + string.Format(CultureInfo.CurrentCulture, ErrorFormatString, name);
         }
     }
 }

@@ -77,7 +77,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
 
             // On failure the record is not usable, so the method returns early before reading its
             // OID.
-            UniLockDBResult dbResult = m_Datasource.Load(out var persistentResource, out var controlPointAccessLevelSettings, id);
+            UniLockDBResult dbResult = m_Datasource.Load(out var persistentResource, out var controlPointAccessLevelSettings, id, DaoUniqueField.Guid);
 
             if (!dbResult.IsOk)
             {
@@ -112,7 +112,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
 
             // Members are loaded into personOids so the mapper edits the current membership rather
             // than starting from an empty list.
-            UniLockDBResult dbResult = m_Datasource.Load(out var persistentResource, out var currentControlPointAccessLevelSettings, id);
+            UniLockDBResult dbResult = m_Datasource.Load(out var persistentResource, out var currentControlPointAccessLevelSettings, id, DaoUniqueField.Guid);
 
 
             // The result of the member load is not checked, so a failure here leaves personOids

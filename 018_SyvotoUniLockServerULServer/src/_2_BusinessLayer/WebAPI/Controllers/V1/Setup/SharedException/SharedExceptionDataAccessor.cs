@@ -41,7 +41,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
         {
             DataAccessorResult dataAccessorResult = new DataAccessorResult();
 
-            dbSharedExceptionPeriod sharedException = new dbSharedExceptionPeriod();
+            dbSharedExceptionPeriod sharedException = new dbSharedExceptionPeriod(Models.WebAPIConstants.MAX_SHAREDEXCEPTION_PERIODS);
             // The true flag marks a create mapping, unlike the false passed by Update, so the
             // mapper may treat a new record differently.
             Mapper.MapToDomain(resourceDto, ref sharedException, true);

@@ -305,6 +305,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers
 			return this.IsDefaultOrNullValue<T>(newvalue) ? existingvalue : newvalue;
 		}
 
+		/// <summary>
+		/// For an optional DTO value over a stored one: the stored value is kept only when the DTO
+		/// value is null.
+		/// </summary>
+		public T SetValue<T>(T? newvalue, T existingvalue) where T : struct
+		{
+			return newvalue.HasValue ? newvalue.Value : existingvalue;
+		}
+
 		public ObjectReferenceDto MapToObjectReferenceDto(Guid id, WebAPIUniLockObjectType objectType)
 		{
 			return new ObjectReferenceDto(this.MapIdToObjectIdentifier(id, objectType), objectType);
