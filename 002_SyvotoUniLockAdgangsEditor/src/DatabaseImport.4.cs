@@ -7,13 +7,9 @@ using Syvoto.UniLock.AdgangsEditor.Properties;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
-using Syvoto.UniLock.Common.Types.DataContracts.LocalitySearch;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types.DataContracts;
-using static Syvoto.UniLock.Common.Interfaces.DataBase.DasInBuildingCommunication;
-using Db = Syvoto.UniLock.Common.Interfaces.DataBase.Legacy;
-using db = Syvoto.UniLock.Common.Interfaces.DataBase;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -5,11 +5,8 @@ using Xceed.Grid.DataCards;
 using Xceed.Grid.Serialization;
 using Xceed.Grid.DataTransfer;
 
-using Syvoto.UniLock.UniLockCommonResources;
 using Syvoto.UniLock.Common;
-using GeneralManagement.Collections;
 using Syvoto.General.Management;
-using Syvoto.UniLock.Common.Controls;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.Tracing;
@@ -17,7 +14,6 @@ using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using Syvoto.UniLock.Common.Types;
 
-using serviceEntities =  Syvoto.UniLock.Common.Types.ClientService.Entities ;
 
 
 namespace Syvoto.UniLock.AdgangsEditor

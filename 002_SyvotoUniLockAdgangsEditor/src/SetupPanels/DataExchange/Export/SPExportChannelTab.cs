@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.AdgangsEditor.Controls;
-using Syvoto.UniLock.AdgangsEditor.NewLayout;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.EventArguments;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Factories;
@@ -21,6 +20,7 @@ using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
+using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ExportDriverTestResult;
 using DataExchangeChannelNumber = Syvoto.UniLock.Common.Types.DataExchange.Common.DataExchangeChannelNumber;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export
