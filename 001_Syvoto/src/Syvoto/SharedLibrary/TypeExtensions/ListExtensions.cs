@@ -15,5 +15,13 @@ namespace Syvoto.SharedLibrary.TypeExtensions
             else
                 list.Add(item);
         }
+
+        /// <summary>
+        /// The position of the first item equal to the given one, or -1.
+        /// </summary>
+        public static int IndexOf<T>(this T[] array, T item)
+        {
+            return System.Array.IndexOf(array, item);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using FluentValidation;
 using FluentValidation.Results;
 using FluentValidation.Validators;
 using System;

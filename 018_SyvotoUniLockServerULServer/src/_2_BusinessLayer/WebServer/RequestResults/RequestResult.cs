@@ -82,6 +82,22 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestResul
             return this;
         }
 
+        /// <summary>
+        /// The reply's body: what AsObject gives, written as its XML data contract.
+        /// </summary>
+        public byte[] Content
+        {
+            get
+            {
+                object value = AsObject() ?? this;
+                using (var stream = new System.IO.MemoryStream())
+                {
+                    new DataContractSerializer(value.GetType()).WriteObject(stream, value);
+                    return stream.ToArray();
+                }
+            }
+        }
+
         #endregion IWebServerReply Members
 
         public override string ToString()

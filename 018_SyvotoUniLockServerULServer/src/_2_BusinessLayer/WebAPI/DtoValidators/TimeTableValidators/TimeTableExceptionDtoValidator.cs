@@ -39,7 +39,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.T
                // Guid Validation
                .Must(dto => dto != null ? dto.Guid != null : false)
                .WithErrorCode(ErrorCodes.RequiredValueNull)
-               .WithMessage((dto, referenceDto) => $"[{nameof(ITimeTableExceptionDto.Guid)}] can not be null when [{nameof(ITimeTableExceptionDto.Function)}]={nameof(WebAPITimeTableExceptionFunction.TimeTable)}.")
+               .WithMessage((dto, referenceDto) => $"[{nameof(Models.DtoModels.ObjectReferenceDto.Guid)}] can not be null when [{nameof(ITimeTableExceptionDto.Function)}]={nameof(WebAPITimeTableExceptionFunction.TimeTable)}.")
                .When(x => x.Function == WebAPITimeTableExceptionFunction.TimeTable);
 
 
