@@ -354,7 +354,9 @@ namespace Syvoto.UniLock.Common.CommonClassLib
             AreaAntiPassbackViolation,
             AreaStayTimeExpired,
             AreaLogs,
-            WebAPI
+            WebAPI,
+            // A log type that the poller log search never includes.
+            StateMachine
              
         }
      }

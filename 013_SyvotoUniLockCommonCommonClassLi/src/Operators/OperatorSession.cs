@@ -115,6 +115,14 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Operators
 			}
 		}
 
+		/// <summary>
+		/// Determines if the logged in operator is itself an administrator, whatever group is active
+		/// </summary>
+		public static bool HasAdminRights
+		{
+			get { return CurrentSession?.Operator?.OperatorType == OperatorType.Administrator; }
+		}
+
 		#endregion
 
 		#region Helpers

@@ -92,6 +92,22 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             return ret;
         }
 
+        /// <summary>
+        /// The printer that ID cards were last printed on.
+        /// </summary>
+        public void SaveIdCardPrinter(string printerName)
+        {
+            SetStringValue("IdCardPrint", "Printer", printerName);
+        }
+
+        /// <summary>
+        /// The printer that ID cards were last printed on, or null when none is stored.
+        /// </summary>
+        public string LoadIdCardPrinter()
+        {
+            return TryGetStringValue("IdCardPrint", "Printer", out var printerName) ? printerName : null;
+        }
+
         public void SetDatetimeValue(string objectName, string valueName, DateTime value)
         {
             EnsureObject(objectName);
