@@ -57,6 +57,7 @@ namespace Microsoft.Owin
         Stream Body { get; set; }
         CancellationToken CallCancelled { get; set; }
         System.Security.Principal.IPrincipal User { get; set; }
+        string RemoteIpAddress { get; set; }
     }
 
     public class OwinRequest : IOwinRequest
@@ -120,6 +121,12 @@ namespace Microsoft.Owin
         {
             get { return Get<System.Security.Principal.IPrincipal>("server.User"); }
             set { Environment["server.User"] = value; }
+        }
+
+        public string RemoteIpAddress
+        {
+            get { return Get<string>("server.RemoteIpAddress"); }
+            set { Environment["server.RemoteIpAddress"] = value; }
         }
 
         private T Get<T>(string key)

@@ -28,6 +28,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Operation;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Logging;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers;
+    using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DataAccessors;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.GlobalFilter;
     using Syvoto.SharedLibrary.Tracing;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.OperatorAreaDtoMapper;
