@@ -5,7 +5,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Objects
     using System.Xml.Serialization;
 
     using Common.Types.PollerClientCommunication;
-    using Common.Types.VersionTypes;
     using Common.Types.Web;
 
     using RequestResults;
