@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
-using Syvoto.UniLock.Compare;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.LogDb
 {
@@ -45,7 +44,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.LogDb
             var fkEntriesUL = new ForeignKeySetup(ULForeignKeyAction.Cascade, ULForeignKeyAction.NoAction, "FK_LogEntries", "LogEntryID", "LogEntries", "ID");
             var fkUniqueTextUL = new ForeignKeySetup(ULForeignKeyAction.NoAction, ULForeignKeyAction.NoAction, "FK_UniqueLogTextElements", "UniqueTextID", tabNameUniqueTextInfo, "ID");
 
-            SchemaManipulator.CreateTable(DatabaseType, tabNameUL, columnsUL, pkUL, fkEntriesUL, fkUniqueTextUL);
+            SchemaManipulator.CreateTable(DatabaseType, tabNameUL, columnsUL, pkUL, new[] { fkEntriesUL, fkUniqueTextUL });
 
             // CSValue is case and accent sensitive, so strings differing only in case stay
             // separate rows; CIValue keeps the column's default collation for case-insensitive
