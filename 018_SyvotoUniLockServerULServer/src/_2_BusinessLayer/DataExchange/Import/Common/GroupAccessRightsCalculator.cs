@@ -2,7 +2,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
 {
     using System.Collections.Generic;
 
-    public abstract class GroupAccessRightsCalculator<TId> : GroupAccessRightsCalculatorBase<TId>
+    public abstract class GroupAccessRightsCalculator<TId> : GroupAccessRightsCalculatorBase<TId>, IGroupAccessRightsCalculator<TId>
     {
         protected GroupAccessRightsCalculator(SortedList<TId, SortedList<uint, long>> primaryObjectIdAndPrioritizedPersonGroupOids) : base(primaryObjectIdAndPrioritizedPersonGroupOids)
         {
