@@ -9,6 +9,7 @@ using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.SharedLibrary.Exceptions;
+using ComboBoxUtil = Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Timer = Syvoto.UniLock.Common.Types.UniLockDataContracts.Timer;
 
 namespace Syvoto.UniLock.AdgangsEditor

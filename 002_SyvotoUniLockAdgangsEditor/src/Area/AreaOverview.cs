@@ -11,6 +11,7 @@ using Syvoto.SharedLibrary.IO;
 using Syvoto.SharedLibrary.Security;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Winforms;
+using Syvoto.UniLock.AdgangsEditor.Area.Dialogs;
 using Syvoto.UniLock.AdgangsEditor.Area.ViewModel;
 using Syvoto.UniLock.AdgangsEditor.Print.Area;
 using Syvoto.UniLock.Common.CommonClassLib;

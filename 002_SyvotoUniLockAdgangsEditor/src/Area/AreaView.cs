@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using Syvoto.UniLock.AdgangsEditor.Area.Dialogs;
 using Syvoto.UniLock.AdgangsEditor.Area.ViewModel;
 using Syvoto.UniLock.AdgangsEditor.Print.Area;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance;

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Syvoto.SharedLibrary;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.Winforms;
+using Syvoto.UniLock.AdgangsEditor.Area.Dialogs;
 using Syvoto.UniLock.AdgangsEditor.Area.ViewModel;
 using Syvoto.UniLock.AdgangsEditor.Print.Area;
 using Syvoto.UniLock.Common.CommonClassLib;
