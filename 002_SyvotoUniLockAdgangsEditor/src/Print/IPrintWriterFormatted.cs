@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
-using Syvoto.UniLock.AdgangsEditor.Print.Common;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print {
     public interface IPrintWriterFormatted : IPrintWriter {
