@@ -16,7 +16,6 @@ namespace Syvoto.UniLock.AdgangsEditor.Print
     using Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup;
     using Syvoto.UniLock.Common.UnilockCommonResources;
     using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
-    using Syvoto.UniLock.AdgangsEditor.Print.Common;
 
     public partial class ObjectPrintGroups : frmObjectBasePrint
     {

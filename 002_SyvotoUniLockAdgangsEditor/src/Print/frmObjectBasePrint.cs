@@ -9,14 +9,13 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
-using Syvoto.UniLock.AdgangsEditor.Print.Common;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print
 {
     /// <summary>
     /// Class is used to print the list of object to the printer.
     /// </summary>
-    public class frmObjectBasePrint : ObjectPrintBase
+    public class frmObjectBasePrint : FrmBasePrint
     {
         #region Private Fields
 

@@ -13,11 +13,10 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
-using Syvoto.UniLock.AdgangsEditor.Print.Common;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print
 {
-    public partial class frmObjectPrintDoors : ObjectPrintBase
+    public partial class frmObjectPrintDoors : FrmBasePrint
     {
         /// <summary>
         /// Cache of loaded persons by OID so a person with access to several doors is fetched once
