@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
+using Syvoto.UniLock.Common.Types.DataExchange;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
@@ -66,7 +67,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             }
             finally
             {
-                NotifyCompleted(status, data: new DataExchangeValidateConnectionData(exchangeValidateStatus), e: exception);
+                NotifyCompleted(status, result: new DataExchangeValidateConnectionData(exchangeValidateStatus), exception: exception);
             }
         }
 
