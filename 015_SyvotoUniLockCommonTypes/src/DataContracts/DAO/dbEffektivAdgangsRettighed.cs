@@ -91,7 +91,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             PersonOid,
             TimetableOid,
             // Other spellings that callers use for the members above.
-            TidstabelOid = TimetableOid
+            KPunkt_OID = ControlPointOid,
+            Person_OID = PersonOid,
+            TidstabelOid = TimetableOid,
+            Tidstabel_OID = TimetableOid,
         }
 
         /// <summary>

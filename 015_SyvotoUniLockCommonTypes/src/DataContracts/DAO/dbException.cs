@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 			Identification,
 			TaskOid,
 			// Other spellings that callers use for the members above.
-			PeriodName = Name
+			PeriodName = Name,
 		};
 
 		#endregion
