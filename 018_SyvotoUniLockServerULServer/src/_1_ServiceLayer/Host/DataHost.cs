@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Unity;
+using Unity.Wcf;
 
 namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Host
 {
