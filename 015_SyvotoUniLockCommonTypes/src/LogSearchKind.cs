@@ -28,10 +28,11 @@ namespace Syvoto.UniLock.Common.Types
     PersonPresence = 12,
     Poller = 13,
     PollerLogTableSearch = 14,
-    RARELY_USED_KEYS = 15,
     SearchForLogs = 16,
-    UNUSED_KEYS = 17,
     ValidEventsCount = 18,
     VisitorLog = 19,
+    // Other spellings that callers use for the members above.
+    UNUSED_KEYS = UnusedKeys,
+    RARELY_USED_KEYS = RarelyUsedKeys,
   }
 }

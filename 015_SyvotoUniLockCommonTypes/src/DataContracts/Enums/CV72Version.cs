@@ -32,10 +32,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         CV72V2 = 4,
         [EnumMember]
-        CV72_V1 = 5,
-        [EnumMember]
-        CV72_V2 = 6,
-        [EnumMember]
         Standard = 7,
+        // Other spellings that callers use for the members above.
+        CV72_V1 = CV72V1,
+        CV72_V2 = CV72V2,
     }
 }

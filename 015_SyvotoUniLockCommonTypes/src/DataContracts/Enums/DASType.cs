@@ -75,9 +75,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Udgaaende = 19,
         [EnumMember]
         Unilock_MK3 = 20,
-        [EnumMember]
-        one = 21,
-        [EnumMember]
-        two = 22,
+        // Other spellings that callers use for the members above.
+        one = One,
+        two = Two,
     }
 }

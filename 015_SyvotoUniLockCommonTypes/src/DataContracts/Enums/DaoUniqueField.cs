@@ -31,14 +31,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         None = 6,
         [EnumMember]
-        OID = 7,
-        [EnumMember]
         UL_GUID = 13,
         [EnumMember]
         UL_NAME = 14,
         [EnumMember]
-        oid = 15,
-        [EnumMember]
         unique_name = 16,
+        // Other spellings that callers use for the members above.
+        OID = Oid,
+        oid = Oid,
     }
 }

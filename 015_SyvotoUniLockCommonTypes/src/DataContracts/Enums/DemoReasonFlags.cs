@@ -51,8 +51,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         ExtraGateways = 1024,
         [EnumMember]
-        INVALID_CFG_FILE = 2048,
-        [EnumMember]
         ManyControlPoints = 4096,
         [EnumMember]
         MissingLicense = 8192,
@@ -67,10 +65,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         TOO_MANY_LOCATIONS = 262144,
         [EnumMember]
-        TOO_MANY_OPERATORS = 524288,
-        [EnumMember]
-        TOO_MANY_WORKSTATIONS = 1048576,
-        [EnumMember]
         ViolationDongleNotActivated = 2097152,
+        // Other spellings that callers use for the members above.
+        TOO_MANY_WORKSTATIONS = TooManyWorkstations,
+        INVALID_CFG_FILE = InvalidCfgFile,
+        TOO_MANY_OPERATORS = TooManyOperators,
     }
 }

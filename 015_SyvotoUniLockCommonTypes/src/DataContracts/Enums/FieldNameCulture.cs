@@ -17,9 +17,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Values that callers use and the list above lacks.
         DaDk = 3,
         EN_US = 4,
-        EnUS = 5,
         SecondaryCulture = 6,
-        da_DK = 7,
-        en_US = 8,
+        // Other spellings that callers use for the members above.
+        da_DK = DaDk,
+        EnUS = EN_US,
+        en_US = EN_US,
     }
 }

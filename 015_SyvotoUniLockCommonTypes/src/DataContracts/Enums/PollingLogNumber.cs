@@ -1344,7 +1344,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] DASArmedAtControlPointID8 = 23148,
 		[EnumMember] DASArmedAtControlPointID9 = 23149,
 		[EnumMember] DASArmedOutsideArea = 23150,
-		[EnumMember] DAS_Armed = 23151,
 		[EnumMember] DAS_Armed_expired = 23152,
 		[EnumMember] DAS_Armed_issue_1 = 23153,
 		[EnumMember] DAS_Armed_issue_2 = 23154,
@@ -1857,10 +1856,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] WebAPIError = 23659,
 		[EnumMember] WebAPIStarted = 23660,
 		[EnumMember] WebAPIStopped = 23661,
-		[EnumMember] WebAPI_CertificateExpired = 23662,
 		[EnumMember] WebAPI_CertificateWillExpire = 23663,
 		[EnumMember] WebApi_ConfigError = 23664,
-		[EnumMember] WebApi_Error = 23665,
 		[EnumMember] WebApi_KeyChangedInControlPoint = 23666,
 		[EnumMember] WebApi_Login = 23667,
 		[EnumMember] WebApi_LoginFailed = 23668,
@@ -1876,5 +1873,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember] WebserverStarted = 23678,
 		[EnumMember] WebserverStopped = 23679,
 		[EnumMember] WinkasRequestInvalid = 23680,
+		// Other spellings that callers use for the members above.
+		WebAPI_CertificateExpired = WebAPICertificateExpired,
+		DAS_Armed = DASArmed,
+		WebApi_Error = WebAPIError,
     }
 }

@@ -53,8 +53,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         WrongPIN = 17,
         [EnumMember]
-        WrongPin = 18,
-        [EnumMember]
         WrongPinMultiple = 19,
+        // Other spellings that callers use for the members above.
+        WrongPin = WrongPIN,
     }
 }

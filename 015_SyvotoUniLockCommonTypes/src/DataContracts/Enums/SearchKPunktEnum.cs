@@ -15,7 +15,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Group = 2,
         // Values that callers use and the list above lacks.
         KPunkt = 3,
-        Kpunkt = 4,
         KpunktGroup = 5,
+        // Other spellings that callers use for the members above.
+        Kpunkt = KPunkt,
     }
 }

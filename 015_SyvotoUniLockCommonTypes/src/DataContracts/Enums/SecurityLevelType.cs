@@ -114,8 +114,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Off = 109,
 		[EnumMember]
-		Open = 110,
-		[EnumMember]
 		OpenGuard = 111,
 		[EnumMember]
 		STcode1 = 112,
@@ -213,6 +211,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DisArmedOpenOnly = 160,
 		[EnumMember]
 		CancelByIDLE = 161,
+		// Other spellings that callers use for the members above.
+		Open = OPEN,
 	};
 
 

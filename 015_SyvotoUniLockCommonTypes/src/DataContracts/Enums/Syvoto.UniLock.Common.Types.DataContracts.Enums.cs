@@ -60,8 +60,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		GSMModem = 14,
 		[EnumMember]
-		GsmModem = 15,
-		[EnumMember]
 		IP2COM = 16,
 		[EnumMember]
 		IP_MASK = 17,
@@ -77,8 +75,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		LOCAL_USB = 22,
 		[EnumMember]
 		Lan = 23,
-		[EnumMember]
-		Local = 24,
 		[EnumMember]
 		LocalDevice = 25,
 		[EnumMember]
@@ -100,6 +96,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ModemHayes = 34,
 		[EnumMember]
 		DirectCOMPort = 35,
+		// Other spellings that callers use for the members above.
+		GsmModem = GSMModem,
+		Local = LOCAL,
 	}
 	#endregion
 	#region LogSearchFieldSystemType
@@ -545,25 +544,20 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		None = 13,
 		[EnumMember]
-		account_disabled = 14,
-		[EnumMember]
-		account_expired = 15,
-		[EnumMember]
-		account_locked = 16,
-		[EnumMember]
 		cert_conficate = 17,
 		[EnumMember]
 		incorrect_password = 18,
 		[EnumMember]
 		incorrect_username = 19,
 		[EnumMember]
-		invalid_logon_hours = 20,
-		[EnumMember]
-		invalid_workstation = 21,
-		[EnumMember]
 		must_change_password = 22,
-		[EnumMember]
-		password_expired = 23,
+		// Other spellings that callers use for the members above.
+		invalid_logon_hours = InvalidLogonHours,
+		invalid_workstation = InvalidWorkstation,
+		password_expired = PasswordExpired,
+		account_disabled = AccountDisabled,
+		account_expired = AccountExpired,
+		account_locked = AccountLocked,
 	}
 	#endregion
 	#region OperatorType
@@ -939,8 +933,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DeleteTimeTable = 31,
 		[EnumMember]
-		Delete_Timetable = 32,
-		[EnumMember]
 		Drift = 33,
 		[EnumMember]
 		PermissionRecalcAndWrite = 34,
@@ -986,6 +978,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		eDeleteTimeTable = 54,
 		[EnumMember]
 		eGetAllPersons = 55,
+		// Other spellings that callers use for the members above.
+		Delete_Timetable = DeleteTimeTable,
 	}
 	#endregion
 	#region PollerModuleState

@@ -1106,10 +1106,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DomControlpoint = 622,
 		[EnumMember]
-		DomOperator = 623,
-		[EnumMember]
-		DomPerson = 624,
-		[EnumMember]
 		DomPersonGroup = 625,
 		[EnumMember]
 		Domain = 626,
@@ -1192,8 +1188,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		G = 665,
 		[EnumMember]
-		GATEWAY_CONNECTOR = 666,
-		[EnumMember]
 		GROUPS_MEMBERSHIP = 667,
 		[EnumMember]
 		Gangnumre = 668,
@@ -1256,8 +1250,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		IPCom = 697,
 		[EnumMember]
-		Id = 698,
-		[EnumMember]
 		IdNumber = 699,
 		[EnumMember]
 		IdentificationMethod = 700,
@@ -1301,8 +1293,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		JobType = 720,
 		[EnumMember]
 		KPOINT = 721,
-		[EnumMember]
-		KPoint = 722,
 		[EnumMember]
 		KPunktDASRelation = 723,
 		[EnumMember]
@@ -1421,8 +1411,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		LocalityDisplayRuleSetup = 780,
 		[EnumMember]
 		LocalityStatusReader = 781,
-		[EnumMember]
-		Location = 782,
 		[EnumMember]
 		LocationItem = 783,
 		[EnumMember]
@@ -1630,8 +1618,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OperatorPersonal = 885,
 		[EnumMember]
-		OperatorRight = 886,
-		[EnumMember]
 		OperatorRights = 887,
 		[EnumMember]
 		OperatorRoles = 888,
@@ -1768,13 +1754,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonKPunkt = 955,
 		[EnumMember]
-		PersonKeyData = 956,
-		[EnumMember]
 		PersonLinks = 957,
 		[EnumMember]
 		PersonMembershipLog = 958,
-		[EnumMember]
-		PersonName = 959,
 		[EnumMember]
 		PersonPersonGroup = 960,
 		[EnumMember]
@@ -1863,8 +1845,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Priority = 1002,
 		[EnumMember]
 		PriorityList = 1003,
-		[EnumMember]
-		Priority_List = 1004,
 		[EnumMember]
 		ProcrunningTasks = 1005,
 		[EnumMember]
@@ -2226,10 +2206,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TimetableEntry = 1184,
 		[EnumMember]
-		TimetableExceptionPeriod = 1185,
-		[EnumMember]
-		TimetablePeriod = 1186,
-		[EnumMember]
 		TimetablePeriods = 1187,
 		[EnumMember]
 		TimetableSecurityLevel = 1188,
@@ -2263,8 +2239,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UL_LOCALITY = 1202,
 		[EnumMember]
 		UL_LOCALITY_CONNECTION = 1203,
-		[EnumMember]
-		UL_Locality = 1204,
 		[EnumMember]
 		UL_SECURITY_INFO_V2 = 1205,
 		[EnumMember]
@@ -2410,8 +2384,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UserAlarmTable = 1276,
 		[EnumMember]
-		UserGroup = 1277,
-		[EnumMember]
 		UserManual = 1278,
 		[EnumMember]
 		UserProfile = 1279,
@@ -2458,8 +2430,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		WebApiOperatorRightBase = 1300,
 		[EnumMember]
-		WebApiSetup = 1301,
-		[EnumMember]
 		WebControlConfiguration = 1302,
 		[EnumMember]
 		WebControlpoint = 1303,
@@ -2502,8 +2472,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbArea = 1322,
 		[EnumMember]
-		dbAreaBoundary = 1323,
-		[EnumMember]
 		dbAutoBackupDaily = 1324,
 		[EnumMember]
 		dbAutoBackupInterval = 1325,
@@ -2538,27 +2506,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbEffektivAdgangsRettighed = 1340,
 		[EnumMember]
-		dbException = 1341,
-		[EnumMember]
 		dbFeltVisningsNavn = 1342,
 		[EnumMember]
 		dbForcedSecurityLevelSetup = 1343,
 		[EnumMember]
 		dbForholdsordre = 1344,
 		[EnumMember]
-		dbGroupAccessRightValidityPeriods = 1345,
-		[EnumMember]
-		dbGyldighedsPeriode = 1346,
-		[EnumMember]
 		dbIDCard = 1347,
-		[EnumMember]
-		dbIndstillingsOmgivelse = 1348,
 		[EnumMember]
 		dbInformationPerson = 1349,
 		[EnumMember]
 		dbInputOpsaetning = 1350,
-		[EnumMember]
-		dbKPunkt = 1351,
 		[EnumMember]
 		dbKalenderPeriode = 1352,
 		[EnumMember]
@@ -2571,8 +2529,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		dbKpunktGruppe = 1356,
 		[EnumMember]
 		dbLicense = 1357,
-		[EnumMember]
-		dbListe = 1358,
 		[EnumMember]
 		dbLocalArticles = 1359,
 		[EnumMember]
@@ -2587,10 +2543,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		dbLogEntry = 1364,
 		[EnumMember]
 		dbLogOpsaetning = 1365,
-		[EnumMember]
-		dbLogSoegeParameter = 1366,
-		[EnumMember]
-		dbLogSoegning = 1367,
 		[EnumMember]
 		dbLokalitet = 1368,
 		[EnumMember]
@@ -2608,8 +2560,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbNavnefeltUdfyldning = 1375,
 		[EnumMember]
-		dbNoegle = 1376,
-		[EnumMember]
 		dbOutputOpsaetning = 1377,
 		[EnumMember]
 		dbPeriodeType = 1378,
@@ -2621,8 +2571,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		dbPersonGruppe = 1381,
 		[EnumMember]
 		dbPollerMessage = 1382,
-		[EnumMember]
-		dbPollerStatus = 1383,
 		[EnumMember]
 		dbPollerUserAccount = 1384,
 		[EnumMember]
@@ -2755,5 +2703,32 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		uId_SharedExceptionPeriod = 1448,
 		[EnumMember]
 		IdCard = 1449,
+		// Other spellings that callers use for the members above.
+		GATEWAY_CONNECTOR = GatewayConnector,
+		dbAreaBoundary = DBAreaBoundary,
+		dbGyldighedsPeriode = DBGyldighedsPeriode,
+		dbIndstillingsOmgivelse = DBIndstillingsOmgivelse,
+		dbKPunkt = DBKPunkt,
+		dbListe = DBListe,
+		dbLogSoegeParameter = DBLogSoegeParameter,
+		dbLogSoegning = DBLogSoegning,
+		dbNoegle = DBNoegle,
+		DomOperator = DOMOperator,
+		DomPerson = DOMPerson,
+		dbException = DbException,
+		dbGroupAccessRightValidityPeriods = DbGroupAccessRightValidityPeriods,
+		dbPollerStatus = DbPollerStatus,
+		Id = ID,
+		KPoint = KPOINT,
+		Location = LOCATION,
+		OperatorRight = OPERATOR_RIGHT,
+		PersonKeyData = PERSON_KEY_DATA,
+		PersonName = PERSON_NAME,
+		Priority_List = PriorityList,
+		TimetableExceptionPeriod = TimeTableExceptionPeriod,
+		TimetablePeriod = TimeTablePeriod,
+		UL_Locality = UL_LOCALITY,
+		UserGroup = USER_GROUP,
+		WebApiSetup = WebAPISetup,
 	}
 }

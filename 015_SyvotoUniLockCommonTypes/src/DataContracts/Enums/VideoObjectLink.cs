@@ -24,8 +24,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         ControlPoint = 2,
         [EnumMember]
-        Controlpoint = 3,
-        [EnumMember]
         SearchControlpointOID = 4,
         [EnumMember]
         SearchVideoCameraOID = 5,
@@ -33,5 +31,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Undefined = 6,
         [EnumMember]
         VideoCamera = 7,
+        // Other spellings that callers use for the members above.
+        Controlpoint = ControlPoint,
     }
 }

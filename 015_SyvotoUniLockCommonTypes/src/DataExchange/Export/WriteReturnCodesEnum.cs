@@ -35,14 +35,15 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         WRITE_SUCCESS = 28,
         WRITE_TIME_OUT = 29,
         WriteNotSent = 30,
-        WriteOk = 31,
         WriteOkClosed = 32,
         WriteOkNotClosed = 33,
         WriteReceiverException = 34,
-        WriteTimeout = 35,
         Yes = 36,
         eMaxFilesize = 37,
         efail = 38,
         esuccess = 39,
+        // Other spellings that callers use for the members above.
+        WriteOk = WRITE_OK,
+        WriteTimeout = WRITE_TIME_OUT,
     }
 }

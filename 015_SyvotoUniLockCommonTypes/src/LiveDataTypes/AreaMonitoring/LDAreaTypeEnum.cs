@@ -30,10 +30,10 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       [EnumMember]
       OutsideAreaMonOID = 10,
       [EnumMember]
-      PERSON_OVERVIEW = 11,
-      [EnumMember]
       PersonList = 12,
       [EnumMember]
       PostArea = 13,
+      // Other spellings that callers use for the members above.
+      PERSON_OVERVIEW = PersonOverview,
    }
 }
