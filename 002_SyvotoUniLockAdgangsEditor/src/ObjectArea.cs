@@ -24,6 +24,7 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataCells.Template;
 
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Template;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using ComboBoxUtil = Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 
 namespace Syvoto.UniLock.AdgangsEditor

@@ -16,6 +16,7 @@ using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Xceed.Grid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -26,6 +26,7 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Xceed.Grid;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Cell = Xceed.Grid.Cell;
 
 namespace Syvoto.UniLock.AdgangsEditor

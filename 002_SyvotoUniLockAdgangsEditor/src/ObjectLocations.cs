@@ -19,6 +19,7 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 
 using Xceed.Grid;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 
 namespace Syvoto.UniLock.AdgangsEditor

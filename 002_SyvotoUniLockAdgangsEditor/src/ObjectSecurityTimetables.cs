@@ -30,6 +30,7 @@ using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -27,6 +27,7 @@ using Xceed.Grid;
 using Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.Print;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {

@@ -16,6 +16,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 
 namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
 {
