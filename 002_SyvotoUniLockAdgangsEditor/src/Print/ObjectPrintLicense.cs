@@ -205,7 +205,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print {
             m_XPosSecondColum = m_LeftMargin + colWidth.Width;
             // Sample licenses print blank or zero placeholders instead of the real name, number
             // and key.
-            if ((m_CfgInfoToPrint.Status & CfgInformation.LicenseStatus.Sample) == 0) {
+            if ((m_CfgInfoToPrint.Status & LicenseFlags.Demo) == 0) {
                 m_PrintPageEvent.Graphics.DrawString("Licensnavn: ", m_FontBold, m_Brush, m_XPosFirstColum, m_LinePos);
                 m_PrintPageEvent.Graphics.DrawString(m_CfgInfoToPrint.CustomerStrings.GetString(CustomerStringType.Name), m_FontBold, m_Brush, m_XPosSecondColum, m_LinePos);
                 NewLine(m_FontBold);
@@ -241,7 +241,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print {
             DrawLineWithCenterText("Kunde");
             NewLine(m_FontBold);
 
-            if ((m_CfgInfoToPrint.Status & CfgInformation.LicenseStatus.Sample) == 0) {
+            if ((m_CfgInfoToPrint.Status & LicenseFlags.Demo) == 0) {
                 m_PrintPageEvent.Graphics.DrawString("Installationssted: ", m_FontBold, m_Brush, m_XPosFirstColum, m_LinePos);
                 m_PrintPageEvent.Graphics.DrawString(m_CfgInfoToPrint.CustomerStrings.GetString(CustomerStringType.OrderPlace), m_FontBold, m_Brush, m_XPosSecondColum, m_LinePos);
                 NewLine(m_FontBold);
@@ -284,7 +284,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print {
             DrawLineWithCenterText("Leverandør");
             NewLine(m_FontBold);
 
-            if ((m_CfgInfoToPrint.Status & CfgInformation.LicenseStatus.Sample) == 0) {
+            if ((m_CfgInfoToPrint.Status & LicenseFlags.Demo) == 0) {
                 m_PrintPageEvent.Graphics.DrawString("Navn: ", m_FontBold, m_Brush, m_XPosFirstColum, m_LinePos);
                 m_PrintPageEvent.Graphics.DrawString(m_CfgInfoToPrint.VendorStrings.GetString(VendorStringType.Name), m_FontBold, m_Brush, m_XPosSecondColum, m_LinePos);
                 NewLine(m_FontBold);
@@ -352,7 +352,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print {
             DrawLineWithCenterText("Licens");
             NewLine(m_FontBold);
 
-            if ((m_CfgInfoToPrint.Status & CfgInformation.LicenseStatus.Sample) == 0) {
+            if ((m_CfgInfoToPrint.Status & LicenseFlags.Demo) == 0) {
                 m_PrintPageEvent.Graphics.DrawString("Licens oprettet: ", m_FontBold, m_Brush, m_XPosFirstColum, m_LinePos);
                 m_PrintPageEvent.Graphics.DrawString(FormatUtils.FormatTime_YMD(m_CfgInfoToPrint.LicenseCreationDate), m_FontBold, m_Brush, m_XPosSecondColum, m_LinePos);
                 NewLine(m_FontBold);
@@ -470,7 +470,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print {
 
                             // For sample licenses, the row shows "0", but the unit is still added
                             // to totalNumberOfunits.
-                            m_PrintPageEvent.Graphics.DrawString((m_CfgInfoToPrint.Status & CfgInformation.LicenseStatus.Sample) == 0 ? unit.ToString() : "0", m_FontNormal, m_Brush, totalStringXposEnd, m_LinePos, m_StringFormatFar);
+                            m_PrintPageEvent.Graphics.DrawString((m_CfgInfoToPrint.Status & LicenseFlags.Demo) == 0 ? unit.ToString() : "0", m_FontNormal, m_Brush, totalStringXposEnd, m_LinePos, m_StringFormatFar);
                         }
                         else {
                             // A right without a number counts its ModuleUnits once, regardless of

@@ -265,7 +265,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Common
 
         protected List<ComboBoxItemOid> GetMasterDataFieldNamingItems(IEnumerable<DomPersonMasterFieldNaming> fieldNames)
         {
-            return fieldNames.Select(f => new ComboBoxItemOid(f.FieldNumber, f.FieldName)).ToList();
+            return fieldNames.Select(f => new ComboBoxItemOid((long)f.FieldNumber, f.FieldName)).ToList();
         }
 
         private static bool IsPrintToPrinter(PrintEventArgs e)

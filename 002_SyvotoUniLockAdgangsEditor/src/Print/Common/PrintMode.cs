@@ -8,6 +8,8 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Common
         None,
         Printer,
         Preview,
-        Csv
+        Csv,
+        PrintPreview = Preview,
+        Paper = Printer
     }
 }

@@ -416,7 +416,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.ControlPoints
 
             // Sæt valgte felter
             PopulateCheckedListBox(clb_Paragraphs, listFields,
-                m_PrintSetup.SelectedFieldIds.Select(s => (int)s).Enums<PrintParagraphControlPoint>());
+                EnumExtensions.Enums<PrintParagraphControlPoint>(m_PrintSetup.SelectedFieldIds.Select(s => (int)s)));
         }
 
         /// <summary>

@@ -695,7 +695,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.ControlPoints
             // timetable for that event.
             for (var i = 0; i < texts.Length; i++)
             {
-                var isBitSet = m_LogSetup.LogHaendelser.IsBitSet(i);
+                var isBitSet = BitMask.IsBitSet(m_LogSetup.LogHaendelser, i);
                 m_PrintWriter.AddField(texts[i], COLUMN_INDEX_ZERO, false);
                 m_PrintWriter.DrawCheckBox(COLUMN_INDEX_ONE, isBitSet);
 

@@ -13,6 +13,7 @@ using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Syvoto.SharedLibrary.Exceptions;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Winforms;
+using LongFormSelectedFieldId = Syvoto.UniLock.AdgangsEditor.Print.Persons.PrintItemEnumeration;
 
 namespace Syvoto.UniLock.AdgangsEditor.Print.Persons
 {

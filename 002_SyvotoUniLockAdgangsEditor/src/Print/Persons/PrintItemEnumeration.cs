@@ -14,6 +14,19 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Persons
         NormalKeyCode,
         PinCode,
         SearchName,
-        AllKeyCodes
+        AllKeyCodes,
+
+        // The same items under the names the print dialog and the long form printout use.
+        KeyCode = NormalKeyCode,
+        KeyData = KeyDataAndPinCode,
+        TimetablesPeriods = ValidityPeriods,
+        Groups = GroupAccessRights,
+        Controlpoints = DirectAccessRights,
+        EffectiveRights = EffectiveAccessRights,
+        Noegle = KeyDataAndPinCode,
+        Gyldighedsperiode = ValidityPeriods,
+        Gruppe_adgangsrettigheder = GroupAccessRights,
+        K_Punkt_adgangsrettigheder = DirectAccessRights,
+        Effektiv_K_Punkt = EffectiveAccessRights
     }
 }

@@ -10,6 +10,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using static Syvoto.UniLock.AdgangsEditor.Print.Common.PrintWriterFormatted;
+using EnumForUploadTilOnguard = Syvoto.UniLock.AdgangsEditor.Print.Persons.PrintItemEnumeration;
 using PrFileOffset = Syvoto.UniLock.AdgangsEditor.Print.Common.PrintWriterFormatted.EnumHColumns;
 
 
