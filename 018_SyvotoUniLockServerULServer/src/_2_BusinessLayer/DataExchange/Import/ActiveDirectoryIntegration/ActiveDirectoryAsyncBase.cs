@@ -1,8 +1,10 @@
 using System;
+using System.Threading;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
 using Syvoto.UniLock.Common.Types.DataExchange;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
+using Syvoto.UniLock.Common.Types.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration
@@ -15,6 +17,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
     {
         private readonly IBusinessLayerFactory m_BizLayerFactory;
         private readonly DataExchangeChannelNumber m_ChannelNumber;
+        private readonly ManualResetEvent m_WaitOnSynchronized = new ManualResetEvent(false);
+        private DataExchangeSynchronizeStatus m_SynchronizeStatus;
+        private TimedTaskToken m_ExecutingTimedTaskToken;
 
         protected ActiveDirectoryAsyncBase(IBusinessLayerFactory bizLayerFactory, DataExchangeChannelNumber channelNumber, TimeSpan timeout = default(TimeSpan))
         {
@@ -86,6 +91,67 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
             finally
             {
                 NotifyCompleted(AsyncTaskStatus.Completed, subTaskNo, new DataExchangeValidateFilterData(validateStatus, info, count));
+            }
+        }
+
+        /// <summary>
+        /// Runs the channel's directory import as its timed task and waits for it to finish or
+        /// for the timeout; the result tells how the import ended.
+        /// </summary>
+        protected void SynchronizePersons(TimeSpan importTimeout)
+        {
+            var asyncTaskStatus = AsyncTaskStatus.Faulted;
+            Exception resultException = null;
+            m_SynchronizeStatus = DataExchangeSynchronizeStatus.Invalid;
+            try
+            {
+                ExecuteTimedTask(importTimeout, TimedTaskToken.ImportActiveDirectory(m_ChannelNumber));
+                asyncTaskStatus = AsyncTaskStatus.Completed;
+            }
+            catch (Exception e)
+            {
+                resultException = e;
+                SyvotoTrace.Tracer.TraceError("ActiveDirectoryAsyncBase::SynchronizePersons  Exception: {0}", e.ToString());
+            }
+            finally
+            {
+                NotifyCompleted(asyncTaskStatus, 0, new DataExchangeSynchronizeData(m_SynchronizeStatus), string.Empty, resultException);
+            }
+        }
+
+        private void ExecuteTimedTask(TimeSpan timeout, TimedTaskToken timedTaskToken)
+        {
+            m_SynchronizeStatus = DataExchangeSynchronizeStatus.Invalid;
+            try
+            {
+                m_ExecutingTimedTaskToken = timedTaskToken;
+                // Subscribed before Invoke, so a task that finishes at once is still seen.
+                m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished += OnTimedTaskFinished;
+                if (!m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Invoke(new TimedTaskInvokeSetup(m_ExecutingTimedTaskToken)).Result)
+                {
+                    m_SynchronizeStatus = DataExchangeSynchronizeStatus.Failed;
+                    return;
+                }
+
+                NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.Synchronizing));
+                m_SynchronizeStatus = DataExchangeSynchronizeStatus.Running;
+                m_WaitOnSynchronized.Reset();
+                m_WaitOnSynchronized.WaitOne(timeout);
+            }
+            finally
+            {
+                m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished -= OnTimedTaskFinished;
+                m_ExecutingTimedTaskToken = null;
+            }
+        }
+
+        private void OnTimedTaskFinished(TimedTaskToken timedTaskToken, bool result)
+        {
+            // Only the task this one started may end the wait.
+            if (m_ExecutingTimedTaskToken != null && m_ExecutingTimedTaskToken.Id == timedTaskToken.Id)
+            {
+                m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Valid : DataExchangeSynchronizeStatus.Failed;
+                m_WaitOnSynchronized.Set();
             }
         }
 
