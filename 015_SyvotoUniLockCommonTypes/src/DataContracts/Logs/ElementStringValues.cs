@@ -189,5 +189,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         OPR_OperatorDescription = 20066,
         [EnumMember]
         KP_LocationName = 20067,
+        // Other spellings that callers use for the members above.
+        MMT_ImportFilePath = ImportPath,
+        KP_GroupName = GroupName,
+        OBS_OperatorInputName = InputName,
+        // Values that callers use and the list above lacks.
+        [EnumMember]
+        BKP_PersonFirstName = 20068,
+        [EnumMember]
+        LIC_LicenseFeature = 20069,
+        [EnumMember]
+        LIC_LicenseDescription = 20070,
     }
 }

@@ -32,7 +32,14 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirecto
             AccountExpires,
             UserAccountControl,
             UserPrincipalName,
-            DisplayName
+            DisplayName,
+            // Other spellings that callers use for the members above (the attributes' LDAP names;
+            // createTimeStamp is the LDAP name of the creation time).
+            objectGUID = ObjectGUID,
+            objectCategory = ObjectCategory,
+            whenCreated = WhenCreated,
+            whenChanged = WhenChanged,
+            createTimeStamp = WhenCreated
         }
 
         public const string OBJECT_CLASS = "objectClass";
