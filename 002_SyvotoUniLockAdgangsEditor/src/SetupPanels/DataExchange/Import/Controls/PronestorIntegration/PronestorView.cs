@@ -153,9 +153,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 // The handler is moved from the old control to the new one, so only the current
                 // control reports changes. All the injected controls below follow the same
                 // pattern.
-                cb_NetworkCredentialEnabled.RemoveEventHandler(x => x.CheckedChanged, UiOnNetworkCredentialEnabledChanged);
+                cb_NetworkCredentialEnabled.RemoveEventHandler("CheckedChanged", UiOnNetworkCredentialEnabledChanged);
                 cb_NetworkCredentialEnabled = value;
-                cb_NetworkCredentialEnabled.AddEventHandler(x => x.CheckedChanged, UiOnNetworkCredentialEnabledChanged);
+                cb_NetworkCredentialEnabled.AddEventHandler("CheckedChanged", UiOnNetworkCredentialEnabledChanged);
 
                 cb_NetworkCredentialEnabled.SetProperty(x => x.Enabled, Enabled);
             }
@@ -202,9 +202,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return tb_NetworkCredentialAlternativeDomain; }
             set
             {
-                tb_NetworkCredentialAlternativeDomain.RemoveEventHandler(x => x.TextChanged, UiOnNetworkCredentialAlternativeDomainChanged);
+                tb_NetworkCredentialAlternativeDomain.RemoveEventHandler("TextChanged", UiOnNetworkCredentialAlternativeDomainChanged);
                 tb_NetworkCredentialAlternativeDomain = value;
-                tb_NetworkCredentialAlternativeDomain.AddEventHandler(x => x.TextChanged, UiOnNetworkCredentialAlternativeDomainChanged);
+                tb_NetworkCredentialAlternativeDomain.AddEventHandler("TextChanged", UiOnNetworkCredentialAlternativeDomainChanged);
 
                 tb_NetworkCredentialAlternativeDomain.SetProperty(x => x.Enabled, Enabled);
             }
@@ -225,9 +225,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return tb_NetworkCredentialUsername; }
             set
             {
-                tb_NetworkCredentialUsername.RemoveEventHandler(x => x.TextChanged, UiOnNetworkCredentialUsernameChanged);
+                tb_NetworkCredentialUsername.RemoveEventHandler("TextChanged", UiOnNetworkCredentialUsernameChanged);
                 tb_NetworkCredentialUsername = value;
-                tb_NetworkCredentialUsername.AddEventHandler(x => x.TextChanged, UiOnNetworkCredentialUsernameChanged);
+                tb_NetworkCredentialUsername.AddEventHandler("TextChanged", UiOnNetworkCredentialUsernameChanged);
 
                 tb_NetworkCredentialUsername.SetProperty(x => x.Enabled, Enabled);
             }
@@ -248,9 +248,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return ptb_NetworkCredentialPassword; }
             set
             {
-                ptb_NetworkCredentialPassword.RemoveEventHandler(x => x.PasswordChanged, UiOnNetworkCredentialPasswordChanged);
+                ptb_NetworkCredentialPassword.RemoveEventHandler("PasswordChanged", UiOnNetworkCredentialPasswordChanged);
                 ptb_NetworkCredentialPassword = value;
-                ptb_NetworkCredentialPassword.AddEventHandler(x => x.PasswordChanged, UiOnNetworkCredentialPasswordChanged);
+                ptb_NetworkCredentialPassword.AddEventHandler("PasswordChanged", UiOnNetworkCredentialPasswordChanged);
 
                 ptb_NetworkCredentialPassword.SetProperty(x => x.Enabled, Enabled);
             }
@@ -271,9 +271,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return tb_ConnectionUsername; }
             set
             {
-                tb_ConnectionUsername.RemoveEventHandler(x => x.TextChanged, UiOnConnectionUsernameChanged);
+                tb_ConnectionUsername.RemoveEventHandler("TextChanged", UiOnConnectionUsernameChanged);
                 tb_ConnectionUsername = value;
-                tb_ConnectionUsername.AddEventHandler(x => x.TextChanged, UiOnConnectionUsernameChanged);
+                tb_ConnectionUsername.AddEventHandler("TextChanged", UiOnConnectionUsernameChanged);
 
                 tb_ConnectionUsername.SetProperty(x => x.Enabled, Enabled);
             }
@@ -294,9 +294,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return ptb_ConnectionPassword; }
             set
             {
-                ptb_ConnectionPassword.RemoveEventHandler(x => x.PasswordChanged, UiOnConnectionPasswordChanged);
+                ptb_ConnectionPassword.RemoveEventHandler("PasswordChanged", UiOnConnectionPasswordChanged);
                 ptb_ConnectionPassword = value;
-                ptb_ConnectionPassword.AddEventHandler(x => x.PasswordChanged, UiOnConnectionPasswordChanged);
+                ptb_ConnectionPassword.AddEventHandler("PasswordChanged", UiOnConnectionPasswordChanged);
 
                 ptb_ConnectionPassword.SetProperty(x => x.Enabled, Enabled);
             }
@@ -317,9 +317,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return tb_ConnectionServerUri; }
             set
             {
-                tb_ConnectionServerUri.RemoveEventHandler(x => x.TextChanged, UiOnConnectionServerUriChanged);
+                tb_ConnectionServerUri.RemoveEventHandler("TextChanged", UiOnConnectionServerUriChanged);
                 tb_ConnectionServerUri = value;
-                tb_ConnectionServerUri.AddEventHandler(x => x.TextChanged, UiOnConnectionServerUriChanged);
+                tb_ConnectionServerUri.AddEventHandler("TextChanged", UiOnConnectionServerUriChanged);
 
                 tb_ConnectionServerUri.SetProperty(x => x.Enabled, Enabled);
             }
@@ -340,9 +340,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return b_ConnectionValidate; }
             set
             {
-                b_ConnectionValidate.RemoveEventHandler(x => x.Click, UiOnConnectionValidate);
+                b_ConnectionValidate.RemoveEventHandler("Click", UiOnConnectionValidate);
                 b_ConnectionValidate = value;
-                b_ConnectionValidate.AddEventHandler(x => x.Click, UiOnConnectionValidate);
+                b_ConnectionValidate.AddEventHandler("Click", UiOnConnectionValidate);
 
                 b_ConnectionValidate.SetProperty(x => x.Enabled, Enabled);
             }
@@ -365,10 +365,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 SetValidateStatus(DataExchangeValidateStatus.None);
 
                 var validateResult = m_AsyncTaskStarter.Start(
-                    func: () => { return ULServiceClient.UniqueInstance.Data.PronestorValidateConnection(m_PopulatedDriverSetup.Info.Id.ChannelNumber); },
-                    storageKey: 0,
-                    progressHandler: HandelServerValidateProgress,
-                    completedHandler: HandelServerValidateCompleted);
+                    asyncTask: () => { return ULServiceClient.UniqueInstance.Data.PronestorValidateConnection(m_PopulatedDriverSetup.Info.Id.ChannelNumber); },
+                    subTaskNo: 0,
+                    progress: HandelServerValidateProgress,
+                    completed: HandelServerValidateCompleted);
                 // Busy means the task was started and will report back through the handlers. Any
                 // other result means it never ran, so the status is set to failed here.
                 if (validateResult == AsyncTaskStatus.Busy)
@@ -397,9 +397,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return tb_LocationIds; }
             set
             {
-                tb_LocationIds.RemoveEventHandler(x => x.TextChanged, UiOnLocationIdsChanged);
+                tb_LocationIds.RemoveEventHandler("TextChanged", UiOnLocationIdsChanged);
                 tb_LocationIds = value;
-                tb_LocationIds.AddEventHandler(x => x.TextChanged, UiOnLocationIdsChanged);
+                tb_LocationIds.AddEventHandler("TextChanged", UiOnLocationIdsChanged);
 
                 tb_LocationIds.SetProperty(x => x.Enabled, Enabled);
             }
@@ -522,9 +522,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return nud_PreMinutes; }
             set
             {
-                nud_PreMinutes.RemoveEventHandler(x => x.TextChanged, UiOnPreMinutesChanged);
+                nud_PreMinutes.RemoveEventHandler("TextChanged", UiOnPreMinutesChanged);
                 nud_PreMinutes = value;
-                nud_PreMinutes.AddEventHandler(x => x.TextChanged, UiOnPreMinutesChanged);
+                nud_PreMinutes.AddEventHandler("TextChanged", UiOnPreMinutesChanged);
 
                 nud_PreMinutes.SetProperty(x => x.Enabled, Enabled);
             }
@@ -550,9 +550,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             get { return nud_PostMinutes; }
             set
             {
-                nud_PostMinutes.RemoveEventHandler(x => x.TextChanged, UiOnPostMinutesChanged);
+                nud_PostMinutes.RemoveEventHandler("TextChanged", UiOnPostMinutesChanged);
                 nud_PostMinutes = value;
-                nud_PostMinutes.AddEventHandler(x => x.TextChanged, UiOnPostMinutesChanged);
+                nud_PostMinutes.AddEventHandler("TextChanged", UiOnPostMinutesChanged);
 
                 nud_PostMinutes.SetProperty(x => x.Enabled, Enabled);
             }
@@ -971,10 +971,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                     : m_Model.LocationIds.Split(',').Where(s => !String.IsNullOrEmpty(s)).Select(int.Parse).ToList();
 
                 var rooms = m_AsyncTaskStarter.Start(
-                    func: () => ULServiceClient.UniqueInstance.Data.PronestorGetRooms(m_PopulatedDriverSetup.Info.Id.ChannelNumber, locationIds),
-                    storageKey: 0,
-                    progressHandler: null,
-                    completedHandler: HandelRoomsAvailableUpdateCompleted);
+                    asyncTask: () => ULServiceClient.UniqueInstance.Data.PronestorGetRooms(m_PopulatedDriverSetup.Info.Id.ChannelNumber, locationIds),
+                    subTaskNo: 0,
+                    progress: null,
+                    completed: HandelRoomsAvailableUpdateCompleted);
                 if (rooms == AsyncTaskStatus.Busy)
                 {
                     // While the fetch is running, the available list is emptied. The completed
