@@ -173,7 +173,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Base
         /// </summary>
         void Bind();
 
-        void Unbind(ObjectSelectionListType objectListType);
+        void Unbind(ObjectSelectionListType objectListType = ObjectSelectionListType.ObjectsAvailable | ObjectSelectionListType.ObjectsSelected);
 
         /// <summary>
         /// When metadataChanged is true, column and schema information is refreshed, not just the

@@ -520,7 +520,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Base
       /// objectListType is treated as flags. Passing ObjectsAvailable | ObjectsSelected detaches
       /// both grids and clears both sources.
       /// </summary>
-      public void Unbind(ObjectSelectionListType objectListType)
+      public void Unbind(ObjectSelectionListType objectListType = ObjectSelectionListType.ObjectsAvailable | ObjectSelectionListType.ObjectsSelected)
          {
          // AvailableGrid event handlers & source
          if (objectListType.HasFlag(ObjectSelectionListType.ObjectsAvailable))

@@ -789,14 +789,14 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 false,
                 objectType)
             {
-                RowSearchType = Common.UnilockControls.XceedGrid.RowSearchType.None,
+                RowSearchType = Syvoto.UniLock.Common.UnilockControls.XceedGrid.RowSearchType.None,
                 RowSearchFieldName = nameof(ObjectInfo<int>.Name)
             };
             var nonEditableRowTemplate =
                 new ULXceedGridSetup(columns, setupFactory.GetDataRowTemplate(columns, handleDoubleClick, true),
                     false, objectType)
                 {
-                    RowSearchType = Common.UnilockControls.XceedGrid.RowSearchType.None,
+                    RowSearchType = Syvoto.UniLock.Common.UnilockControls.XceedGrid.RowSearchType.None,
                     RowSearchFieldName = nameof(ObjectInfo<int>.Name)
                 };
 
