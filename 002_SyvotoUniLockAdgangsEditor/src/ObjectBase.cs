@@ -40,6 +40,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         /// <summary>All objects of the window's type, OID to name, as the list shows them.</summary>
         protected dbOIDDictionary m_OidDictionary = new dbOIDDictionary();
         protected dbOIDDictionary TimeTablesOidDictionary = new dbOIDDictionary();
+        protected dbOIDDictionary SecurityLevelTimeTablesOidDictionary = new dbOIDDictionary();
         protected UsedByObjects m_UsedByObjects = new UsedByObjects();
 
         /// <summary>True while controls are filled from the object, so their change events do not mark it dirty.</summary>

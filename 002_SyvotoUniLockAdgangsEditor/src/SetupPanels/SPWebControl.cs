@@ -56,21 +56,21 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
                     rbCustomWebPortAllowWebViewer.Tag = false;
                     rbCustomWebPortAlwaysLogin.Tag = false;
 
-                    Controls.ControlUtils.Populate(this.cbDefaultWebPort, this.m_WebKontrol.DefaultWebPort);
+                    AdgangsEditor.Controls.ControlUtils.Populate(this.cbDefaultWebPort, this.m_WebKontrol.DefaultWebPort);
                     // A policy outside these three cases checks no radio button.
                     // GetDefaultWebserverPolicy then reads that as AlwaysLogin.
                     switch (this.m_WebKontrol.DefaultWebServerPolicy)
                     {
                         case WebServerPolicy.AlwaysAccessIsAllowed:
-                            Controls.ControlUtils.Populate(rbDefaultWebPortAllowAll, true);
+                            AdgangsEditor.Controls.ControlUtils.Populate(rbDefaultWebPortAllowAll, true);
                             break;
 
                         case WebServerPolicy.AllowAccessWithoutLoginWebViewer:
-                            Controls.ControlUtils.Populate(rbDefaultWebPortAllowWebViewer, true);
+                            AdgangsEditor.Controls.ControlUtils.Populate(rbDefaultWebPortAllowWebViewer, true);
                             break;
 
                         case WebServerPolicy.AlwaysLogin:
-                            Controls.ControlUtils.Populate(rbDefaultWebPortAlwaysLogin, true);
+                            AdgangsEditor.Controls.ControlUtils.Populate(rbDefaultWebPortAlwaysLogin, true);
                             break;
                     }
 
@@ -80,18 +80,18 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
                     switch (this.m_WebKontrol.CustomWebServerPolicy)
                     {
                         case WebServerPolicy.AlwaysAccessIsAllowed:
-                            Controls.ControlUtils.Populate(rbCustomWebPortAllowAll, true);
+                            AdgangsEditor.Controls.ControlUtils.Populate(rbCustomWebPortAllowAll, true);
                             break;
 
                         case WebServerPolicy.AllowAccessWithoutLoginWebViewer:
-                            Controls.ControlUtils.Populate(rbCustomWebPortAllowWebViewer, true);
+                            AdgangsEditor.Controls.ControlUtils.Populate(rbCustomWebPortAllowWebViewer, true);
                             break;
 
                         case WebServerPolicy.AlwaysLogin:
-                            Controls.ControlUtils.Populate(rbCustomWebPortAlwaysLogin, true);
+                            AdgangsEditor.Controls.ControlUtils.Populate(rbCustomWebPortAlwaysLogin, true);
                             break;
                     }
-                    Controls.ControlUtils.Populate(this.tbCustomPort, m_WebKontrol.CustomPort.ToString());
+                    AdgangsEditor.Controls.ControlUtils.Populate(this.tbCustomPort, m_WebKontrol.CustomPort.ToString());
                     IsPopulating = false;
                     DirtyCheck();
                 }
@@ -160,14 +160,14 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
                 // Starts from false and ORs in each control, so reverting every edit clears the
                 // dirty state. base.DirtyCheck runs after the final value is known.
                 IsDirty = false;
-                IsDirty |= Controls.ControlUtils.IsDirty(cbDefaultWebPort);
-                IsDirty |= Controls.ControlUtils.IsDirty(rbDefaultWebPortAllowAll);
-                IsDirty |= Controls.ControlUtils.IsDirty(rbDefaultWebPortAllowWebViewer);
-                IsDirty |= Controls.ControlUtils.IsDirty(cbCustomWebPort);
-                IsDirty |= Controls.ControlUtils.IsDirty(rbCustomWebPortAllowAll);
-                IsDirty |= Controls.ControlUtils.IsDirty(rbCustomWebPortAllowWebViewer);
-                IsDirty |= Controls.ControlUtils.IsDirty(rbCustomWebPortAlwaysLogin);
-                IsDirty |= Controls.ControlUtils.IsDirty(tbCustomPort);
+                IsDirty |= AdgangsEditor.Controls.ControlUtils.IsDirty(cbDefaultWebPort);
+                IsDirty |= AdgangsEditor.Controls.ControlUtils.IsDirty(rbDefaultWebPortAllowAll);
+                IsDirty |= AdgangsEditor.Controls.ControlUtils.IsDirty(rbDefaultWebPortAllowWebViewer);
+                IsDirty |= AdgangsEditor.Controls.ControlUtils.IsDirty(cbCustomWebPort);
+                IsDirty |= AdgangsEditor.Controls.ControlUtils.IsDirty(rbCustomWebPortAllowAll);
+                IsDirty |= AdgangsEditor.Controls.ControlUtils.IsDirty(rbCustomWebPortAllowWebViewer);
+                IsDirty |= AdgangsEditor.Controls.ControlUtils.IsDirty(rbCustomWebPortAlwaysLogin);
+                IsDirty |= AdgangsEditor.Controls.ControlUtils.IsDirty(tbCustomPort);
 
                 base.DirtyCheck();
             }

@@ -19,6 +19,15 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil
         }
 
         /// <summary>
+        /// The data of the selected item through getData; with no item (or one of another type)
+        /// selected, getData gets null, and e.g. ComboBoxItemData.GetData gives its default.
+        /// </summary>
+        public static TData SelectedValue<TItem, TData>(this ComboBox comboBox, System.Func<TItem, TData> getData)
+        {
+            return getData(comboBox.SelectedItem is TItem item ? item : default(TItem));
+        }
+
+        /// <summary>
         /// The predicate is built from the old selection before the items are cleared, so the same
         /// logical item can be selected again in the new list.
         /// </summary>
