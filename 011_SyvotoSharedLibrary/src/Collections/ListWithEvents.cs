@@ -6,7 +6,7 @@ namespace Syvoto.SharedLibrary.Collections
 {
     /// <summary>
     /// A list that raises Added for each item added and Removed for each item removed, with the
-    /// item as sender. Clear and AddRange raise them only when asked to.
+    /// item as sender. Clear, AddRange, and Add/Remove with a flag raise them only when asked to.
     /// </summary>
     public class ListWithEvents<T> : List<T>
     {
@@ -16,8 +16,16 @@ namespace Syvoto.SharedLibrary.Collections
 
         public new void Add(T item)
         {
+            Add(item, true);
+        }
+
+        public void Add(T item, bool raiseEvent)
+        {
             base.Add(item);
-            OnAdded(item);
+            if (raiseEvent)
+            {
+                OnAdded(item);
+            }
         }
 
         public new void AddRange(IEnumerable<T> collection)
@@ -43,8 +51,13 @@ namespace Syvoto.SharedLibrary.Collections
 
         public new bool Remove(T item)
         {
+            return Remove(item, true);
+        }
+
+        public bool Remove(T item, bool raiseEvent)
+        {
             bool removed = base.Remove(item);
-            if (removed)
+            if (removed && raiseEvent)
             {
                 OnRemoved(item);
             }

@@ -38,14 +38,14 @@ namespace Syvoto.UniLock.Common.PollerCommunication.ClientMessaging
 	public interface IStatusSender
 	{
 		void SendCallStatus(ILiveData liveData);
-		void SendPollingEvent(PollerEventNumber pollerEventNumber, long controlUnitOID, bool isOffline, long parentOID, long grandParentOID);
+		void SendPollingEvent(PollerEventNumber pollerEventNumber, long controlUnitOID, bool isOffline, long parentOID, long grandParentOID = 0);
 		void SendLocalityIPInfo(ILocalityLiveData liveData);
 		void SendLocalityConnectionIPInfo(ILocalityConnectionLiveData liveData);
 		void SendConnectionAndOnlineStatus(ILocalityLiveData locality, ILocalityConnectionLiveData connection);
 		void SendLocalityCallAndOnlineStatus(ILocalityLiveData locality);
 		void SendLiveDataOnlineStatus(ILiveData liveData);
 		void SendControlUnitOnlineStatus(LDControlPoint kPunkt);
-		void SendLogEventString(long objectOID, string eventString, long parentOID, long grandParentOID);
+		void SendLogEventString(long objectOID, string eventString, long parentOID, long grandParentOID = 0);
 		void SendLocalityNotPolled(ILocalityCommunicationHandler comHandler);
 	}
 

@@ -33,7 +33,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
 
                 // On failure 0 is returned. A real byte sum can also be 0, so 0 does not always
                 // mean failure.
-                if (!m_ControlUnitSetupDataHandler.CreateDriftString(controlUnitOID, out List<byte> driftBytes, forceDrift: true))
+                if (!m_ControlUnitSetupDataHandler.CreateDriftString(controlUnitOID, out List<byte> driftBytes, createForChecksum: true))
                 {
                     return checksum;
                 }

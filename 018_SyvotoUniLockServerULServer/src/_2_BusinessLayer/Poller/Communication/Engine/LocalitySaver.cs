@@ -366,9 +366,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
                 return; //there is no thread, so do not remove anything
             }
 
-            // The gateway's IP stays in the thread's known IPs, because it is re-added to a thread
-            // right after this.
-            thread.Remove(globalLocality, removeFromKnownIPs: false);
+            // No Removed event: the locality stays in the poller objects, because it is re-added to a
+            // thread right after this.
+            thread.Remove(globalLocality, fireEvent: false);
 
             // A thread left without communication handlers is stopped rather than kept idle.
             if (thread.ComHandlers.Count == 0) {

@@ -158,7 +158,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                         AddSingleLocalityMessage(msg);
 
                         // Securitylevel exceptions
-                        msg = m_PollerMessageFactory.GetSecurityLevelExceptionMessage(controlUnit.SecurityLevelTimetableOID, controlUnit.OID, locality.OID);
+                        msg = m_PollerMessageFactory.GetSecurityLevelExceptionMessage(controlUnit.SecurityLevelTimetableOID, controlUnit.OID, locality.OID, 0);
                         AddSingleLocalityMessage(msg);
                     }
                 }

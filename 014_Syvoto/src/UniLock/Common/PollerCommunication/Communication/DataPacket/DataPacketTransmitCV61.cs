@@ -7,7 +7,7 @@ using Syvoto.SharedLibrary.Time;
 
 namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 {
-    public class DataPacketTransmitCV61 : DataPacketCV61
+    public class DataPacketTransmitCV61 : DataPacketCV61, IDataPacketTransmit
     {
         #region Public Constants
         /// <summary>

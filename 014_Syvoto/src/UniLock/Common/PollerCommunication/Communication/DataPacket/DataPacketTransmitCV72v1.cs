@@ -12,7 +12,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
     /// <summary>
     /// Transmit packet for CV72v1.
     /// </summary>
-    public class DataPacketTransmitCV72v1 : DataPacketCV72v1
+    public class DataPacketTransmitCV72v1 : DataPacketCV72v1, IDataPacketTransmit
     {
         #region Constructors
         /// <summary>

@@ -70,9 +70,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
                 // connecting or raising an error.
                 if (m_LocalityLiveData.Locality is LDLocalityIP ip)
                 {
-                    // With overwrite false an address already set is kept; if no address is
-                    // obtained the connection is skipped silently.
-                    if (ip.SetIPAddressFromHostname(overwrite: false))
+                    // The host name is resolved again; if no address is obtained the connection is
+                    // skipped silently.
+                    if (ip.SetIPAddressFromHostname(false))
                     {
                         // The IP info is sent before connecting so clients see the resolved
                         // address even if the connection then fails.
