@@ -139,6 +139,24 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 ((IDataReceiveProtocol) localityConnectionProtocol).HandleReceivedData;
         }
 
+        /// <summary>
+        /// The locality protocol reports polling results and broken connections itself where the
+        /// connection protocol only passes the data through.
+        /// </summary>
+        private void HookLocalityProtocolEvents(IPollerDriverFactory factory)
+        {
+            if (!(factory?.GetLocalityProtocol() is IDataReceiveProtocol localityProtocol)) return;
+            localityProtocol.PollingResult += ServerToClientMessageHandler.SendPollingResult;
+            localityProtocol.ConnectionInterrupted += m_FailedConnectionHandler.HandleConnectionInterupted;
+        }
+
+        private void UnhookLocalityProtocolEvents(IPollerDriverFactory factory)
+        {
+            if (!(factory?.GetLocalityProtocol() is IDataReceiveProtocol localityProtocol)) return;
+            localityProtocol.PollingResult -= ServerToClientMessageHandler.SendPollingResult;
+            localityProtocol.ConnectionInterrupted -= m_FailedConnectionHandler.HandleConnectionInterupted;
+        }
+
         private void OnControlUnitOnline(ushort lid)
         {
             // The online handling runs only when the LID resolves to a control unit, polling is
