@@ -203,7 +203,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.Model
                     SelectedVideoServer.OID = oid;
 
                     // Refresh copy.
-                    if (video == UniLockDBResult.Saved)
+                    if (video == UniLockDBResult.OK)
                         SelectedVideoServerCopy = (IVideoServer)SelectedVideoServer.Clone();
                 }
             }

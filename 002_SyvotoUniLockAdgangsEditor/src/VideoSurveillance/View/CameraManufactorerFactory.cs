@@ -6,7 +6,7 @@ using Syvoto.UniLock.UniLockVideo;
 
 namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 {   
-  public static class CameraManufactorerFactory
+  internal static class CameraManufactorerFactory
   {
     public static ICameraManufactorerMVCFactory GetFactory(VideoManufacturer manufacturer, VideoServerViewContainer videoServerViews)
     {

@@ -1,10 +1,37 @@
 #region Using Directives
+using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.Model;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 #endregion
 namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 {
-    interface IVideoServerView
+    interface IVideoServerView : IVideoServerViewModelObserver
     {
+        /// <summary>
+        /// The view is a control the video server window places on its video tab.
+        /// </summary>
+        bool Visible { get; set; }
+        Control Parent { get; set; }
+        Point Location { get; set; }
+
+        /// <summary>
+        /// Raised with the view model's dirty flag when the operator's edits change it.
+        /// </summary>
+        event Action<bool> DirtyChanged;
+
+        /// <summary>
+        /// Raised when the operator double-clicks a control point, to open it in its own window.
+        /// </summary>
+        event Action<Control, UniLockObjectType> JumpToControlPoint;
+
+        /// <summary>
+        /// Detaches the view's parts from its controller.
+        /// </summary>
+        void Unsubscribe();
+
         VideoServerViewContainer ViewContainer { get; set; }
         string ServerAddress { get; set; }
         int ServerPort { get; set; }

@@ -10,7 +10,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
     internal class MVCFactoryMilestone : MVCFactoryBase, ICameraManufactorerMVCFactory
     {
         public MVCFactoryMilestone(VideoServerViewContainer viewContainer, Common.Interfaces.VideoSurveillance.IVideoSurveillanceFactory factory)
-             : base(ServerType.MILESTONE, false, Resources.milestone48, UnilockResources.VIDEO_SURVILLANCE_DESCRIPTION_MILESTONE, viewContainer, factory)
+             : base(ServerType.Milestone, false, Resources.milestone48, UnilockResources.VIDEO_SURVILLANCE_DESCRIPTION_MILESTONE, viewContainer, factory)
         {
         }
 

@@ -1,0 +1,39 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Text;
+
+namespace Syvoto.SharedLibrary.Imaging
+{
+    /// <summary>
+    /// Writes a text, centred and wrapped, on a new bitmap of a given size and background colour
+    /// (video viewers' messages, the picture shown in place of a missing picture).
+    /// </summary>
+    public static class BitmapTextWriter
+    {
+        public static Bitmap WriteTextOnNewBitmap(Size size, Color backgroundColor, Color textColor, string text)
+        {
+            var bitmap = new Bitmap(System.Math.Max(1, size.Width), System.Math.Max(1, size.Height));
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                graphics.Clear(backgroundColor);
+                DrawText(graphics, bitmap.Size, textColor, text);
+            }
+            return bitmap;
+        }
+
+        private static void DrawText(Graphics graphics, Size size, Color textColor, string text)
+        {
+            if (string.IsNullOrEmpty(text))
+                return;
+
+            graphics.SmoothingMode = SmoothingMode.AntiAlias;
+            graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
+            using (var font = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold))
+            using (var brush = new SolidBrush(textColor))
+            using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+            {
+                graphics.DrawString(text, font, brush, new RectangleF(0, 0, size.Width, size.Height), format);
+            }
+        }
+    }
+}
