@@ -13,8 +13,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Objects
     using Common.Types.LiveDataTypes.AreaMonitoring;
     using Common.Types.LiveDataTypes.ControlPoint;
     using Common.Types.PollerClientCommunication;
-    using Common.Types.Resources.Enums;
-    using Common.Types.VersionTypes;
     using Common.Types.Web;
 
     [DataContract(Name = @"LocalDas", Namespace = "")]

@@ -5,9 +5,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
     using Syvoto.UniLock.Common.CommonClassLib;
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-    using DataExchange.Export.Schedule;
     using DataExchange.Import;
-    using DataExchange.Logging;
     using LogFile;
     using Syvoto.UniLock.Common.Types.LogFile;
     using Syvoto.UniLock.Common.Types.LogFile.Contents;

@@ -3,18 +3,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
     using System;
     using System.Web;
     using RequestResults;
-    using RequestResults.Doors;
-    using RequestResults.Persons;
-    using RequestResults.System;
-    using Attributes;
-    using CommonClassLib;
-    using DataContracts.DAO;
     using Poller;
-    using SharedLibrary.Badge;
     using SharedLibrary.Conversion;
     using SharedLibrary.Logging;
     using SharedLibrary.Web;
-    using SharedLibrary.Windows.Service;
 
     /// <summary>
     /// Operations are raised as events with the controller id and acting user; Accepted is returned

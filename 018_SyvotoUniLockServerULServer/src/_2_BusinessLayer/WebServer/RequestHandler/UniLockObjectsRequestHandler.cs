@@ -5,8 +5,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
     using Poller.Communication.Engine;
     using Poller.Objects;
     using RequestResults;
-    using RequestResults.Areas;
-    using RequestResults.Doors;
     using Objects;
 
     /// <summary>
