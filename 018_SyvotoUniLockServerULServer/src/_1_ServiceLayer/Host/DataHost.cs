@@ -1,6 +1,7 @@
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 using Syvoto.UniLock.Common.Types.CommFoundation;
 using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Host.Authentication;
+using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data;
 using Syvoto.SharedLibrary.Tracing;
 using System;
 using System.Collections.Generic;
