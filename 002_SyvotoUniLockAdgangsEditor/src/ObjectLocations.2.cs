@@ -159,7 +159,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         /// values the user has typed are kept otherwise. IP has no case here but still reaches
         /// ShowEditControls.
         /// </summary>
-        private bool PopulateConnectionType(LocalityConnectionType conMetode, bool populateFromNavigationControl)
+        private bool PopulateConnectionType(LocalityConnectionType conMetode, bool populateFromNavigationControl = false)
         {
             var resurlt = true;
             try

@@ -24,6 +24,7 @@ using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.OperatorRights;
+using ExportDriverTestResult = Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ExportDriverTestResult;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {
