@@ -11,6 +11,7 @@ namespace Syvoto.UniLock.AdgangsEditor
     public static class OperatorSettingsUiExtensions
     {
         private const string SplitterDistance = "SplitterDistance";
+        private const string Checked = "Checked";
 
         public static void SaveSplitContainerState(this OperatorSettings settings, SplitContainer splitContainer)
         {
@@ -26,6 +27,23 @@ namespace Syvoto.UniLock.AdgangsEditor
             if (settings.TryGetLongValue(splitContainer.Name, SplitterDistance, out distance))
             {
                 splitContainer.SplitterDistance = (int)distance;
+            }
+        }
+
+        public static void SaveCheckBoxState(this OperatorSettings settings, CheckBox checkBox)
+        {
+            settings.SetBoolValue(checkBox.Name, Checked, checkBox.Checked);
+        }
+
+        /// <summary>
+        /// A check box with no saved state keeps its designed one.
+        /// </summary>
+        public static void LoadCheckBoxState(this OperatorSettings settings, CheckBox checkBox)
+        {
+            bool isChecked;
+            if (settings.TryGetBoolValue(checkBox.Name, Checked, out isChecked))
+            {
+                checkBox.Checked = isChecked;
             }
         }
 

@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.AdgangsEditor
     /// a test of whether the CommonResources assembly are allowed to retrieve data.
     /// We work around this issue by retrieving localized strings before the form has fully loaded.
     /// </summary>
-    public partial class Poller : OperatorRightsBase
+    public partial class Poller : OperatorRightsBase, IOperatorRights
         , ILayoutForm
         , IObjectListController
     {

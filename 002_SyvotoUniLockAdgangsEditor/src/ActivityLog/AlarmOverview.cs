@@ -41,7 +41,7 @@ namespace Syvoto.UniLock.AdgangsEditor.ActivityLog
     /// Form displaying general statistics for alarms and
     /// details about logged alarms.
     /// </summary>
-    public class AlarmOverview : OperatorRightsBase, ILayoutForm
+    public class AlarmOverview : OperatorRightsBase, ILayoutForm, IOperatorRights
     {
         #region Members
 

@@ -66,6 +66,14 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         }
 
         /// <summary>
+        /// Runs a method taking one argument the same way.
+        /// </summary>
+        public static void Call<T>(Action<T> method, Control control, T arg)
+        {
+            Call((Delegate)method, control, arg);
+        }
+
+        /// <summary>
         /// Runs the method on the control's own thread, as Call does.
         /// </summary>
         public static void SafeInvoke(this Control control, Action method)
