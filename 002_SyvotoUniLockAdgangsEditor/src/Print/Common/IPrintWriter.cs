@@ -23,13 +23,13 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Common
         /// </param>
         /// <param name="truncateLongText">Truncates long text to the max length of the column.</param>
         /// <param name="brush">Special text brush</param>
-        void AddField(string text, int column, bool bold = false, float xOffset = 0, bool truncateLongText = true, System.Drawing.Brush brush = null);
+        void AddField(string text, int column = 0, bool bold = false, float xOffset = 0, bool truncateLongText = true, System.Drawing.Brush brush = null);
 
         /// <summary>
         /// Takes both the display text and the raw value so output such as CSV can keep the
         /// unformatted time.
         /// </summary>
-        void AddDateTimeField(string formattedDateTime, DateTime? rawDateTime, int column, bool bold = false, float xOffset = 0, bool truncateLongText = true);
+        void AddDateTimeField(string formattedDateTime, DateTime? rawDateTime, int column = 0, bool bold = false, float xOffset = 0, bool truncateLongText = true);
 
         void NewLine(bool bold = false);
         

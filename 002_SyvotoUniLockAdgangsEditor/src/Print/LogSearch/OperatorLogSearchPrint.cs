@@ -95,11 +95,11 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.LogSearch
         /// </summary>
         public void SetupResultColumns()
         {
-            float column1Width = this.m_PrintWriter.InsertSpaces(25f);
-            float column2Width = this.m_PrintWriter.InsertSpaces(50f);
-            float column3Width = this.m_PrintWriter.InsertSpaces(70f);
-            float column4Width = this.m_PrintWriter.InsertSpaces(24f);
-            float column5Width = this.m_PrintWriter.InsertSpaces(24f);
+            float column1Width = this.m_PrintWriter.InsertSpaces(25);
+            float column2Width = this.m_PrintWriter.InsertSpaces(50);
+            float column3Width = this.m_PrintWriter.InsertSpaces(70);
+            float column4Width = this.m_PrintWriter.InsertSpaces(24);
+            float column5Width = this.m_PrintWriter.InsertSpaces(24);
 
             StringFormat centerStringFormat = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center };
 
