@@ -28,7 +28,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import
             m_ImportDriverSetup = importDriverSetup;
             m_LogFileWriteHandler = m_BizLayerFactory.GetLogFileWriteHandler();
             // Log files go to a subfolder derived from the driver's channel number.
-            LogFileSetup = new LogFileSetupImport(m_ImportDriverSetup.Info.Id.ChannelNumber.ToSubFolderId());
+            LogFileSetup = new LogFileSetupImport(DataExchangeChannelNumberUtils.ToSubFolderId(m_ImportDriverSetup.Info.Id.ChannelNumber));
         }
 
         public LogFileSetupBase LogFileSetup { get; private set; }

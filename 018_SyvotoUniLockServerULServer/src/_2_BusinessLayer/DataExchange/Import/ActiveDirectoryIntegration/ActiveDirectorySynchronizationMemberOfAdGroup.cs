@@ -114,7 +114,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 
             // A result of 0 means the GUID matches no imported person, so the person is identified
             // by GUID instead of by Oid.
-            long ulOid = ImportedPersons.FindKeyFromPropertyValue("FieldText", guid);
+            long ulOid = ObjectUtils.FindKeyFromPropertyValue<long, dbLitePerson, string>(ImportedPersons, "FieldText", guid);
 
             if (ulOid == 0)
             {

@@ -14,6 +14,7 @@ using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
+using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 
@@ -406,7 +407,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 
 					// Each changed group adds one OR over the objectGUIDs of its imported persons.
 					included.Add(LogicFilter.Or(ImportedPersons.Where(x => persons.Any(y => y.PersonOid == x.Value.Oid)).Select(
-						x => CompareFilter.Equals(ActiveDirectoryPropertyName.OBJECT_GUID, ConvertGuidToOctectString(x.Value.FieldText)))));
+						x => CompareFilter.Equals(DEProperties.OBJECT_GUID, ConvertGuidToOctectString(x.Value.FieldText)))));
 				}
 #pragma warning restore CC0022 // Should dispose object
 			}
