@@ -32,7 +32,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
       this.RawDataLayerWrapped.LoadBaseTypeObjects(out rdeis, (uint)UniLockObjectType.DataExportItem, this.DatabaseType, "DataExportItems");
       // Items are held in memory and the table is emptied so it can be renamed and reloaded under
       // the new keys.
-      RawDataLayerWrapped.DeleteBaseTypeObjects(this.DatabaseType, "DataExportItems");
+      RawDataLayerWrapped.DeleteBaseTypeObjects(this.DatabaseType, "DataExportItems", string.Empty);
 
 
       IRawBaseTypeObject rdi;

@@ -31,7 +31,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
             // Existing rows are loaded into memory before this delete, because the dropped
             // columns, including SharedExceptionPeriod_OID, are still needed to rebuild the rows
             // after the table is reshaped.
-            RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, "DataExchangeMicrosoftExchangeSetups");
+            RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, "DataExchangeMicrosoftExchangeSetups", string.Empty);
 
             // The key and foreign key are dropped before the rename because they carry default
             // names built from the old table name. They are re-added below under the new name.

@@ -21,7 +21,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         IRawBaseTypeObjects vinduesListeObjects;
         RawDataLayerWrapped.LoadBaseTypeObjects(out vinduesListeObjects, 51, DatabaseType, "VinduesListe");
         
-        RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, "VinduesListe");
+        RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, "VinduesListe", string.Empty);
 
         SchemaManipulator.AddColumns(DatabaseType, "VinduesListe"
           , new ColumnSetup("InstanceId", ULDataType.BigInt, false, false, "0"));
@@ -48,7 +48,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         IRawBaseTypeObjects vinduesPositionerObjects;
         RawDataLayerWrapped.LoadBaseTypeObjects(out vinduesPositionerObjects, 52, DatabaseType, "VinduesPositioner");
 
-        RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, "VinduesPositioner");
+        RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, "VinduesPositioner", string.Empty);
 
         SchemaManipulator.AddColumns(DatabaseType, "VinduesPositioner"
           , new ColumnSetup("InstanceId", ULDataType.BigInt, false, false, "0"));

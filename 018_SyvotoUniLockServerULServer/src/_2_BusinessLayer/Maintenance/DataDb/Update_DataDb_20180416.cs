@@ -20,7 +20,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
         // Rows are held in memory and the table emptied before the old column is dropped and the
         // non-null one added.
-        RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, "GeneralElement");
+        RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, "GeneralElement", string.Empty);
 
         SchemaManipulator.DropColumns(DatabaseType, "GeneralElement", "NummerValue");
         SchemaManipulator.AddColumns(

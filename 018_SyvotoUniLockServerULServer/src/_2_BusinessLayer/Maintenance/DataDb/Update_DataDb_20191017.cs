@@ -86,7 +86,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         void LoadLicenses(out IRawBaseTypeObjects rawOldLicenses)
         {
             RawDataLayerWrapped.LoadBaseTypeObjects(out rawOldLicenses, ObjectTypeLicense, DatabaseType, TableLicense);
-            RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableLicense);
+            RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableLicense, string.Empty);
         }
 
         /// <summary>

@@ -116,13 +116,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 		private void LoadSpecialDayCalendar(out IRawBaseTypeObject rawOldCalendar, out IRawBaseTypeObjects rawOldPeriodTypes, out IRawBaseTypeObjects rawOldPeriods)
 		{
 			RawDataLayerWrapped.LoadBaseTypeObjects(out var rawOldCalendars, ObjectTypeSpecialDayCalendar, DatabaseType, TableSpecialDayCalendarsDk);
-			RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableSpecialDayCalendarsDk);
+			RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableSpecialDayCalendarsDk, string.Empty);
 
 			RawDataLayerWrapped.LoadBaseTypeObjects(out rawOldPeriodTypes, ObjectTypeSpecialDayCalendarPeriodType, DatabaseType, TableSpecialDayCalendarPeriodTypesDk);
-			RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableSpecialDayCalendarPeriodTypesDk);
+			RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableSpecialDayCalendarPeriodTypesDk, string.Empty);
 
 			RawDataLayerWrapped.LoadBaseTypeObjects(out rawOldPeriods, ObjectTypeSpecialDayCalendarPeriod, DatabaseType, TableSpecialDayCalendarPeriodsDk);
-			RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableSpecialDayCalendarPeriodsDk);
+			RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableSpecialDayCalendarPeriodsDk, string.Empty);
 
 			// Only the first calendar is kept. All period types, periods, timetables and
 			// exceptions are attached to its OID.

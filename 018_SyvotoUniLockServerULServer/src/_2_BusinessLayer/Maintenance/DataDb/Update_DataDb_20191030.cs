@@ -184,10 +184,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
             // changed. The rows survive only in these objects until SaveTimetables writes them
             // back, so a failure between the delete and the save leaves the tables empty.
             RawDataLayerWrapped.LoadBaseTypeObjects(out rawOldTimetables, ObjectTypeTimetable, DatabaseType, TableTimetablesOld);
-            RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableTimetablesOld);
+            RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableTimetablesOld, string.Empty);
 
             RawDataLayerWrapped.LoadBaseTypeObjects(out rawOldTimetablePeriods, ObjectTypeTimetablePeriod, DatabaseType, TableTimetablePeriodsOld);
-            RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableTimetablePeriodsOld);
+            RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableTimetablePeriodsOld, string.Empty);
 
             rawOldTimetableExceptions = null;
             rawOldTimetableExceptionPeriods = null;

@@ -203,7 +203,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb {
                 null);
             this.RawDataLayerWrapped.DeleteBaseTypeObjects(
                 this.DatabaseType,
-                TableSecurityTimetablesOld);
+                TableSecurityTimetablesOld,
+                string.Empty);
 
             // load security timetable levels
             this.RawDataLayerWrapped.LoadBaseTypeObjects(
@@ -215,7 +216,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb {
                 null);
             this.RawDataLayerWrapped.DeleteBaseTypeObjects(
                 this.DatabaseType,
-                TableSecurityTimetableLevelsOld);
+                TableSecurityTimetableLevelsOld,
+                string.Empty);
 
             // load security timetable exceptions
             rawOldSecurityTimetableExceptions = null;
