@@ -63,7 +63,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
             // empty data.
             if (!(DataManipulation.ULObject.LoadAll(out domListPersons, UniLockObjectType.Person).IsOk
                   && DataManipulation.ULObject.LoadAll(out domListKeys, UniLockObjectType.Key).IsOk
-                  && DataManipulation.Person.LoadValidityPeriods(out validityList).IsOk)) return;
+                  && DataManipulation.Person.LoadValidityPeriods(out validityList, 0).IsOk)) return;
 
             var keyDict = GetKeyDictionary(domListKeys);
             var valDict = GetValidityDictionary(validityList);
@@ -217,7 +217,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
         private void FillMachineInfo()
         {
             dbMachineInfo machineInfo;
-            IDataResult resultMachineInfo = DataManipulation.MachineInfo.Load(out machineInfo);
+            UniLockDBResult resultMachineInfo = DataManipulation.MachineInfo.Load(out machineInfo);
             // When machine info or poller status cannot be loaded, an empty default object is used
             // so later code never sees null.
             if (!resultMachineInfo.IsOk)
@@ -226,7 +226,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
             }
 
             dbPollerStatus pollerStatus;
-            IDataResult resultPollerStatus = DataManipulation.PollerStatus.Load(out pollerStatus);
+            UniLockDBResult resultPollerStatus = DataManipulation.PollerStatus.Load(out pollerStatus);
             if (!resultPollerStatus.IsOk)
             {
                 pollerStatus = new dbPollerStatus();
@@ -249,7 +249,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
         private void FillEnvironment()
         {
             dbIndstillingsOmgivelse programEnvironment;
-            UniLockDBResultEnums result = DataManipulation.EnvironmentSetup.Load(out programEnvironment);
+            UniLockDBResultEnums result = DataManipulation.EnvironmentSetup.Load(out programEnvironment).Result;
             if (result == UniLockDBResultEnums.Ok)
             {
                 PollerObjects.ProgramEnvironment = programEnvironment;
@@ -318,7 +318,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
 
         private void LoadAllControlPoints(out Dictionary<long, dbKPunkt> controlPointsWithIO)
         {
-            IControlpointDataManipulator controlPointManipulator = m_DatabaseFactory.GetDataManipulationFactory().Controlpoint;
+            IControlpointManipulator controlPointManipulator = m_DatabaseFactory.GetDataManipulationFactory().Controlpoint;
             controlPointManipulator.LoadAll(out controlPointsWithIO);
         }
 
@@ -503,7 +503,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
         private Dictionary<long, List<dbStamdata>> LoadStamdataDictionary()
         {
             List<dbStamdata> stamDataList;
-            var stamDataResult = DataManipulation.Person.LoadMasterData(out stamDataList);
+            var stamDataResult = DataManipulation.Person.LoadMasterData(out stamDataList, 0);
             return stamDataResult.IsOk
                     ? GetStamDataDictionary(stamDataList)
                     : new Dictionary<long, List<dbStamdata>>();

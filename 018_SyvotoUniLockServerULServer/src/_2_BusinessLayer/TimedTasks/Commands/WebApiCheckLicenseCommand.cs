@@ -70,8 +70,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
                     license.ManualShutdown = false;
                     // Licence information is saved before the full configuration, then the status
                     // is updated last.
-                    m_WebApiConfigurationManipulator.SaveLicenseInformation(license.DemoRoundEnds, license.DemoRoundsSpent, m_ServerSessionInfo);
-                    m_WebApiConfigurationManipulator.Save(license, m_ServerSessionInfo);
+                    m_WebApiConfigurationManipulator.SaveLicenseInformation(license.DemoRoundEnds, license.DemoRoundsSpent, m_ServerSessionInfo, saveToLog: true, showLog: false);
+                    m_WebApiConfigurationManipulator.Save(license, m_ServerSessionInfo, true, true, true);
                     m_WebAPIServer.UpdateStatus(WebAPIStatus.not_running, WebAPIStatusReason.license_expired);
                 }
             }
