@@ -23,6 +23,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             ObjectType = UniLockObjectType.GeneralElement;
         }
 
+        public DomGeneralElement(GeneralElementType elementType) : this()
+        {
+            ElementType = elementType;
+        }
+
         [DataMember]
         public GeneralElementType ElementType
         {
