@@ -189,5 +189,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         OPR_OperatorDescription = 20066,
         [EnumMember]
         KP_LocationName = 20067,
+        [EnumMember]
+        BKP_PersonFirstName = 20068,
+        [EnumMember]
+        LIC_LicenseFeature = 20069,
+        [EnumMember]
+        LIC_LicenseDescription = 20070,
+        // Other spellings that the log conversion uses for the members above.
+        KP_GroupName = GroupName,
+        MMT_ImportFilePath = ImportPath,
+        OBS_OperatorInputName = InputName,
     }
 }

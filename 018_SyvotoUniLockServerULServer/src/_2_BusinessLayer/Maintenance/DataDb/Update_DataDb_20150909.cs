@@ -56,7 +56,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 		private void ConvertExceptions(List<string> tableExceptionFields)
 		{
 			IRawBaseTypeObjects timeTables;
-			RawDataLayerWrapped.LoadBaseTypeObjects(out timeTables, ObjectTypes.Timetable, DatabaseType, "TidstabelUndtagelser", whereCondition: null);
+			RawDataLayerWrapped.LoadBaseTypeObjects(out timeTables, ObjectTypes.Timetable, DatabaseType, "TidstabelUndtagelser", whereClause: null);
 
 			// Rows are grouped by timetable so each timetable's old rows can be deleted in one
 			// call and then written back.
@@ -103,7 +103,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 		private void ConvertSharedExceptions(List<string> tableExceptionFields)
 		{
 			IRawBaseTypeObjects exceptionPeriods;
-			RawDataLayerWrapped.LoadBaseTypeObjects(out exceptionPeriods, ObjectTypes.ExceptionPeriod, DatabaseType, "UndtagelsesPerioder", whereCondition: null);
+			RawDataLayerWrapped.LoadBaseTypeObjects(out exceptionPeriods, ObjectTypes.ExceptionPeriod, DatabaseType, "UndtagelsesPerioder", whereClause: null);
 			foreach (var exceptionPeriod in exceptionPeriods)
 			{
 				// Shared exception periods are owned by their own OID and always get OwnerPriority

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 
@@ -122,7 +123,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                 var isAdGroup = rawExternalResources.Any(ers => ers.Key == (int)ExternalResourceType.ActiveDirectory && ers.Value.Any(er => object.Equals(er[ColumnOid], rawPrimaryObject[ColumnPrimaryObjectOid])));
                 if (isAdGroup)
                 {
-                    ((IDictionary<string, object>)rawPrimaryObject)["SetupType"] = (int)SharedSetupType.ActiveDirectory;
+                    ((IDictionary<string, object>)rawPrimaryObject)["SetupType"] = (int)DataExchangeSetupType.Synchronization;
                 }
             }
             RawDataLayerWrapped.LoadBaseTypeObjects(out rawPrimaryObjectsPrioritized, (uint)DataAccessFunction.DataExchangePrimaryObjectsPrioritizedDataAccess, DatabaseType, TablePrimaryObjectsPrioritized, null, null);

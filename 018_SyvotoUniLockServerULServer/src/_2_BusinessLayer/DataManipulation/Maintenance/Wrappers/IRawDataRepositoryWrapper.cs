@@ -88,10 +88,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Maint
             out List<string> fields);
 
         /// <summary>
-        /// Deletes every row that matches whereClause. The clause is inserted as raw SQL text, so
-        /// it must be valid for the database type.
+        /// Deletes every row that matches whereClause, or every row of the table without one. The
+        /// clause is inserted as raw SQL text, so it must be valid for the database type.
         /// </summary>
-        void DeleteBaseTypeObjects(DatabaseType databaseType, string tableName, string whereClause);
+        void DeleteBaseTypeObjects(DatabaseType databaseType, string tableName, string whereClause = null);
 
         /// <summary>
         /// Deletes rows where the field named by identificationField equals identificationValue.
