@@ -15,7 +15,6 @@ using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Setup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.ConvertLogDatabase;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
@@ -59,6 +58,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
             try
             {
                 result = ExecuteMaintenance(startedByOperator);
+            }
+            catch (Exception ex)
+            {
+                // A database that cannot be reached fails the run like a failed step.
+                SyvotoTrace.Tracer.TraceErrorWithMethodInfo($"Database maintenance failed: {ex}");
+                result = false;
             }
             finally
             {
@@ -107,55 +112,60 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
             var factory = new DatabaseMaintenanceFactory(BizLayerFactory);
             int index = 0;
 
-            foreach (DatabaseType databaseType in MaintainedDatabases)
+            try
             {
-                DatabaseMaintenance maintenance = factory.Get(databaseType);
-                List<IDatabaseUpdate> pendingUpdates = maintenance.PendingUpdates.ToList();
-
-                if (!pendingUpdates.Any())
+                foreach (DatabaseType databaseType in MaintainedDatabases)
                 {
-                    logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceNoChangedRequired(++index, DateTime.Now, maintenance.Name));
-                    continue;
-                }
+                    DatabaseMaintenance maintenance = factory.Get(databaseType);
+                    List<IDatabaseUpdate> pendingUpdates = maintenance.PendingUpdates.ToList();
 
-                logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceDatabaseStart(
-                    DateTime.Now, maintenance.Name, 1, ConfigUtils.GetProgramBuildNumber(), ConfigUtils.GetProgramRevision(), maintenance.CurrentRevision));
-
-                DateTime revision = maintenance.CurrentRevision;
-                foreach (IDatabaseUpdate update in pendingUpdates)
-                {
-                    BizLayerFactory.GetServerToClientMessageHandler().SendDatabaseMiaintenanceProgress(
-                        new DatabaseMaintenanceProgress($"{maintenance.Name} {update.Revision:yyyy-MM-dd}"));
-
-                    try
+                    if (!pendingUpdates.Any())
                     {
-                        ExecuteUpdate(update);
-                        revision = update.Revision;
-                        SaveExecutedUpdate(databaseType, update.Revision);
-                        logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceOk(++index, DateTime.Now, maintenance.Name, update.Revision));
+                        logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceNoChangedRequired(++index, DateTime.Now, maintenance.Name));
+                        continue;
                     }
-                    catch (Exception ex)
+
+                    logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceDatabaseStart(
+                        DateTime.Now, maintenance.Name, 1, ConfigUtils.GetProgramBuildNumber(), ConfigUtils.GetProgramRevision(), maintenance.CurrentRevision));
+
+                    DateTime revision = maintenance.CurrentRevision;
+                    foreach (IDatabaseUpdate update in pendingUpdates)
                     {
-                        SyvotoTrace.Tracer.TraceErrorWithMethodInfo($"Update {update.GetType().Name} of {maintenance.Name} failed: {ex}");
-                        logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceError(++index, DateTime.Now, maintenance.Name, ex.GetType().Name, ex.Message));
-                        logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceDatabaseEndError(DateTime.Now, maintenance.Name, 1, ex.GetType().Name));
-                        result = false;
+                        BizLayerFactory.GetServerToClientMessageHandler().SendDatabaseMiaintenanceProgress(
+                            new DatabaseMaintenanceProgress($"{maintenance.Name} {update.Revision:yyyy-MM-dd}"));
+
+                        try
+                        {
+                            ExecuteUpdate(update);
+                            revision = update.Revision;
+                            SaveExecutedUpdate(databaseType, update.Revision);
+                            logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceOk(++index, DateTime.Now, maintenance.Name, update.Revision));
+                        }
+                        catch (Exception ex)
+                        {
+                            SyvotoTrace.Tracer.TraceErrorWithMethodInfo($"Update {update.GetType().Name} of {maintenance.Name} failed: {ex}");
+                            logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceError(++index, DateTime.Now, maintenance.Name, ex.GetType().Name, ex.Message));
+                            logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceDatabaseEndError(DateTime.Now, maintenance.Name, 1, ex.GetType().Name));
+                            result = false;
+                            break;
+                        }
+                    }
+
+                    if (!result)
+                    {
                         break;
                     }
-                }
 
-                if (!result)
-                {
-                    break;
+                    SaveMachineInfo(databaseType, revision);
+                    logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceDatabaseEnd(
+                        DateTime.Now, maintenance.Name, 1, ConfigUtils.GetProgramBuildNumber(), ConfigUtils.GetProgramRevision(), revision));
                 }
-
-                SaveMachineInfo(databaseType, revision);
-                logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceDatabaseEnd(
-                    DateTime.Now, maintenance.Name, 1, ConfigUtils.GetProgramBuildNumber(), ConfigUtils.GetProgramRevision(), revision));
             }
-
-            logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceEnd(DateTime.Now));
-            logFileHandler.Finish(logFileSetup, token);
+            finally
+            {
+                logFileHandler.Write(logFileSetup, token, LogFileItemData.MaintenanceEnd(DateTime.Now));
+                logFileHandler.Finish(logFileSetup, token);
+            }
 
             SyvotoTrace.Tracer.TraceInformation($"DatabaseMaintenanceHandler::ExecuteMaintenance  result={result}  duration={DurationMeasurement.Elapsed}");
             return result;
