@@ -131,7 +131,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers
             return Error(new DataAccessorResult((IRootDto)null, new ErrorItem(ErrorCodes.NotFound, $"No resource with id = '{id}' was found.")));
         }
 
-        private IHttpActionResult Error(IDataAccessorResult result)
+        protected IHttpActionResult Error(IDataAccessorResult result)
         {
             return new ErrorResponse(result.StatusCode, new ErrorResponseContent(ErrorType.ValidationError, result.Errors), Request);
         }

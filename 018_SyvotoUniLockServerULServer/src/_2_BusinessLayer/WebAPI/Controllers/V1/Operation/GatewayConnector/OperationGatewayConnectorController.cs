@@ -1,0 +1,36 @@
+using System.Threading;
+using System.Web.Http;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization.WebAPI;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
+
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Operation.GatewayConnector
+{
+    /// <summary>
+    /// The gateway connectors (locality connections) as the poller sees them now: connection,
+    /// polling and device state, read only.
+    /// </summary>
+    [RoutePrefix("api/v1/operation/gatewayconnector")]
+    public class OperationGatewayConnectorController : WebAPIControllerBase<OperationGatewayConnectorDto>
+    {
+        public OperationGatewayConnectorController(IDataController<OperationGatewayConnectorDto> dataAccessor) : base(dataAccessor)
+        {
+        }
+
+        [HttpGet]
+        [Route("")]
+        [ReadAuthorization(WebAPIOperatorRight.GatewayConnector)]
+        public IHttpActionResult Get(CancellationToken cancellationToken = default(CancellationToken))
+        {
+            return GetResources(cancellationToken);
+        }
+
+        [HttpGet]
+        [Route("{id}")]
+        [ReadAuthorization(WebAPIOperatorRight.GatewayConnector)]
+        public override IHttpActionResult Get(string id)
+        {
+            return GetResource(id);
+        }
+    }
+}
