@@ -27,7 +27,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers
             return NotImplemented(nameof(Update));
         }
 
-        private IDataAccessorResult NotImplemented(string operation)
+        protected IDataAccessorResult NotImplemented(string operation)
         {
             return new DataAccessorResult((IRootDto)null, new ErrorItem(ErrorCodes.NotImplemented, $"{operation} is not available for {WebAPIType}."));
         }

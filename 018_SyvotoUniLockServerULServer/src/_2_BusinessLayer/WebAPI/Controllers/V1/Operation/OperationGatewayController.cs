@@ -4,22 +4,22 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Authorization.WebAP
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
 
-namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Operation.GatewayConnector
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Operation
 {
     /// <summary>
-    /// The gateway connectors (locality connections) as the poller sees them now: connection,
-    /// polling and device state, read only.
+    /// The gateways (localities) as the poller sees them now: connection, polling and device state,
+    /// read only.
     /// </summary>
-    [RoutePrefix("api/v1/operation/gatewayconnector")]
-    public class OperationGatewayConnectorController : WebAPIControllerBase<OperationGatewayConnectorDto>
+    [RoutePrefix("api/v1/operation/gateway")]
+    public class OperationGatewayController : WebAPIControllerBase<OperationGatewayDto>
     {
-        public OperationGatewayConnectorController(IDataController<OperationGatewayConnectorDto> dataAccessor) : base(dataAccessor)
+        public OperationGatewayController(IDataController<OperationGatewayDto> dataAccessor) : base(dataAccessor)
         {
         }
 
         [HttpGet]
         [Route("")]
-        [ReadAuthorization(WebAPIOperatorRight.GatewayConnector)]
+        [ReadAuthorization(WebAPIOperatorRight.Gateway)]
         public IHttpActionResult Get(CancellationToken cancellationToken = default(CancellationToken))
         {
             return GetResources(cancellationToken);
@@ -27,7 +27,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
 
         [HttpGet]
         [Route("{id}")]
-        [ReadAuthorization(WebAPIOperatorRight.GatewayConnector)]
+        [ReadAuthorization(WebAPIOperatorRight.Gateway)]
         public override IHttpActionResult Get(string id)
         {
             return GetResource(id);
