@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
@@ -8,6 +9,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation
 {
   public interface ISharedExceptionPeriodManipulator : IManipulatorNotifications
   {
+    /// <summary>
+    /// A shared exception period was saved or deleted. Arg: its OID.
+    /// </summary>
+    event Action<long> SharedExceptionPeriodChanged;
+
     UniLockDBResult Save(dbSharedExceptionPeriod sharedException, dbSessionInfo sessionInfo, bool saveToLog = true, bool showLog = true);
     
     /// <summary>

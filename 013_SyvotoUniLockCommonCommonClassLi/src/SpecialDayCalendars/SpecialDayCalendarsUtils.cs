@@ -20,6 +20,15 @@ namespace Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars
         }
 
         /// <summary>
+        /// A new (unsaved) first special day calendar with the default period types; saving it
+        /// into an empty database gives it the OID GetFirstOid returns.
+        /// </summary>
+        public static SpecialDayCalendar GetFirstSpecialDayCalendar()
+        {
+            return new SpecialDayCalendar {ObjectName = "Specialdagskalender", PeriodTypes = GetDefaultPeriodTypes()};
+        }
+
+        /// <summary>
         /// The period types of a new special day calendar: the seven weekdays, named in Danish as
         /// the server names them, followed by special days A to F.
         /// </summary>

@@ -104,5 +104,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataManipulation.Converter
             add { throw new NotSupportedException(); }
             remove { throw new NotSupportedException(); }
         }
+
+        event Action<long> ISharedExceptionPeriodManipulator.SharedExceptionPeriodChanged
+        {
+            add { throw new NotSupportedException(); }
+            remove { throw new NotSupportedException(); }
+        }
     }
 }

@@ -49,6 +49,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         /// </summary>
         public event Action<long, Guid> Deleted;
 
+        /// <summary>
+        /// A SharedExceptionPeriod has just been saved or deleted
+        /// Arg1: OID
+        /// </summary>
+        public event Action<long> SharedExceptionPeriodChanged;
+
         private readonly ISharedExceptionCache m_SharedExceptionCache;
 
         public SharedExceptionPeriodManipulator(IBusinessLayerFactory bizLayerFactory, ISharedExceptionCache sharedExceptionCache)
@@ -135,6 +141,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     Created?.Invoke(sharedException.OID,sharedException.Guid);
                 else
                     Updated?.Invoke(sharedException.OID, sharedException.Guid);
+                SharedExceptionPeriodChanged?.Invoke(sharedException.OID);
 
                 ServerToClientMessageHandler.SendObjectChangedMessage(sharedException.OID,
                     isNew ? ObjectChangedEvent.ItemInserted : ObjectChangedEvent.ItemUpdated);
@@ -356,6 +363,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 // back.
                 m_SharedExceptionCache.RemoveByPrimaryKey(sharedExceptionOid);
                 Deleted?.Invoke(sharedExceptionOid, sharedExceptionGuid);
+                SharedExceptionPeriodChanged?.Invoke(sharedExceptionOid);
                 BizLayerFactory.GetServerToClientMessageHandler().SendObjectChangedMessage(sharedExceptionOid, ObjectChangedEvent.ItemDeleted);
                 SubscriptionEngine.SetupUpdated(sharedExceptionGuid, sharedExceptionOid, ObjectChangedEvent.ItemDeleted);
             }

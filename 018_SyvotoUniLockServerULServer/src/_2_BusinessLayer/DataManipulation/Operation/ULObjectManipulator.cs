@@ -1002,7 +1002,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         /// </summary>
         private void CreateDefaultSpecialDayCalendar(dbSessionInfo sessionInfo, bool saveToLog, bool showLog)
         {
-            DomSpecialDayCalendar specialDayCalendar = SpecialDayCalendarsUtils.GetFirstSpecialDayCalendar();
+            SpecialDayCalendar specialDayCalendar = SpecialDayCalendarsUtils.GetFirstSpecialDayCalendar();
             this.DataManipulation.SpecialDayCalendar.Save(specialDayCalendar, sessionInfo, saveToLog, showLog);
         }
 

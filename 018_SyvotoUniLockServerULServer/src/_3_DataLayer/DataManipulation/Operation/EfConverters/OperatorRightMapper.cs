@@ -9,7 +9,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 return null;
 
             var right = new DomOperatorRight {
-                                               OperatorGroupId = entityObject.OperatorGroup_OID,
+                                               OperatorGroupId = entityObject.OperatorGroup_Guid,
                                                RightObjectType = (UniLockObjectType)entityObject.ObjectType,
                                                SubRightObjectType = (UniLockObjectType)entityObject.SubObjectType,
                                                AccessRight = (AccessRight)(entityObject.AccessRight ?? 0)
@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 return null;
 
             var entityObject = new efOperatorGroupRights {
-                                                             OperatorGroup_OID = domainObject.OperatorGroupId,
+                                                             OperatorGroup_Guid = domainObject.OperatorGroupId,
                                                              ObjectType = (int)domainObject.RightObjectType,
                                                              SubObjectType = (int)domainObject.SubRightObjectType,
                                                              AccessRight = (short)domainObject.AccessRight
