@@ -560,15 +560,23 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         bool IDataService.CloseLogFile(LogFileSetupBase logFileSetup, LogFileToken logFileToken) => BusinessLayerFactory.GetLogFileWriteHandler().Finish(logFileSetup, logFileToken);
 
-        bool IDataService.LoadFromLogFile(out LogFileRoot root, LogFileSetupBase logFileSetup, LogFileToken logFileToken) => throw NotAvailable();
+        bool IDataService.LoadFromLogFile(out LogFileRoot root, LogFileSetupBase logFileSetup, LogFileToken logFileToken) => BusinessLayerFactory.GetLogFileWriteHandler().Read(out root, logFileSetup, logFileToken);
 
         bool IDataService.NameEqualsLogFileName(LogFileSetupBase logFileSetup, LogFileToken logFileToken, string sourcePath) => BusinessLayerFactory.GetLogFileWriteHandler().NameEqualsLogFileName(logFileSetup, logFileToken, sourcePath);
 
-        UniLockDBResult IDataService.GetLogFileTokens(out List<LogFileToken> logFileTokens, LogFileSetupBase logFileSetup) => throw NotAvailable();
+        UniLockDBResult IDataService.GetLogFileTokens(out List<LogFileToken> logFileTokens, LogFileSetupBase logFileSetup)
+            => BusinessLayerFactory.GetLogFileWriteHandler().GetAvailableTokens(out logFileTokens, logFileSetup) ? UniLockDBResult.OK : UniLockDBResult.Error;
 
-        FileInfo IDataService.GetServeFileInfo(string fileName) => throw NotAvailable();
+        /// <summary>The server's own file (the client names it by the firmware folder's path), or null when it is not there.</summary>
+        FileInfo IDataService.GetServeFileInfo(string fileName) => File.Exists(fileName) ? new FileInfo(fileName) : null;
 
-        FirmwareFileResult IDataService.LoadHexData(string fileName, out IDictionary<uint, byte> hexData) => throw NotAvailable();
+        FirmwareFileResult IDataService.LoadHexData(string fileName, out IDictionary<uint, byte> hexData)
+        {
+            var hexFile = new IntelHexFile(fileName);
+            var result = hexFile.ReadFile();
+            hexData = hexFile.FirmwareData;
+            return result;
+        }
 
         UniLockDBResult IDataService.LogUsbDeviceUpdated(ProgramUSBDeviceResult updateResult, int softwareNumber, DateTime newSoftwareRevision) => throw NotAvailable();
 
