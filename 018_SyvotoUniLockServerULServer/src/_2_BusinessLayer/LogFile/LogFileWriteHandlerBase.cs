@@ -67,8 +67,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogFile
             {
                 lock (m_Lock)
                 {
-                    // The token names the history folder, so two starts never share one.
-                    DateTime id = DateTime.Now;
+                    // The token names the history folder (to the second), so it is kept to whole
+                    // seconds to be read back from the folder name, and two starts never share one.
+                    DateTime now = DateTime.Now;
+                    DateTime id = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerSecond, now.Kind);
                     if (id <= m_LastTokenId)
                         id = m_LastTokenId.AddSeconds(1);
 
