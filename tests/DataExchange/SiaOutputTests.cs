@@ -27,10 +27,13 @@ namespace UniLock.Tests.DataExchange
             Assert.Equal("\n636E0029\"NULL\"0007R0L0#1234[]_14:05:09,03-03-2021\r", output);
         }
 
-        [Fact]
-        public void EncryptedMessageCarriesAes128CbcBlocksEndingInTheTimestamp()
+        // The setup offers 128, 192 and 256 bit keys; the IV is one zero block whatever the key size.
+        [Theory]
+        [InlineData(16)]
+        [InlineData(32)]
+        public void EncryptedMessageCarriesAesCbcBlocksEndingInTheTimestamp(int keyBytes)
         {
-            const string key = "000102030405060708090A0B0C0D0E0F";
+            string key = string.Concat(Enumerable.Range(0, keyBytes).Select(i => i.ToString("X2")));
             var data = DriverSpecificFormatSia.Null(new ExportAccountSetupSia(0x1234, key, SiaEventOriginator.Exclude), Timestamp);
 
             string output = new OutputCreatorSia(Encoding.ASCII).GetOutput(data, 7);
@@ -46,7 +49,7 @@ namespace UniLock.Tests.DataExchange
             {
                 aes.Mode = CipherMode.CBC;
                 aes.Padding = PaddingMode.None;
-                aes.Key = Enumerable.Range(0, 16).Select(i => (byte)i).ToArray();
+                aes.Key = Enumerable.Range(0, keyBytes).Select(i => (byte)i).ToArray();
                 aes.IV = new byte[16];
                 byte[] plain = aes.CreateDecryptor().TransformFinalBlock(cipher, 0, cipher.Length);
                 Assert.EndsWith("|]_14:05:09,03-03-2021", Encoding.ASCII.GetString(plain));

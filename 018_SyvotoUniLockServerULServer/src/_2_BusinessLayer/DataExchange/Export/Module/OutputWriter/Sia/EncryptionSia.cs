@@ -19,7 +19,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                 myAes.Padding = encryptionSetup.Padding;
 
                 var key = HexStringConverter.ToByteArray(encryptionSetup.Key);
-                var iv = GetInitializationVector(key.Length);
+                var iv = GetInitializationVector(myAes.BlockSize / 8);
 
                 using (var msEncrypt = new MemoryStream())
                 {
@@ -49,7 +49,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                 myAes.Padding = encryptionSetup.Padding;
 
                 myAes.Key = HexStringConverter.ToByteArray(encryptionSetup.Key);
-                myAes.IV = GetInitializationVector(myAes.Key.Length);
+                myAes.IV = GetInitializationVector(myAes.BlockSize / 8);
 
                 // Create a memory stream with the encrypted bytes to decrypt from.
                 using (var msDecrypt = new MemoryStream(encryptedData))
