@@ -24,6 +24,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         NotStarted = Unknown,
         Success = OK,
         Failure = Failed,
+        GeneralFailure = Failed,
+        InvalidPath = AccessDenied,
         // Values that callers use and the list above lacks.
         [EnumMember]
         NotSent = 4,
