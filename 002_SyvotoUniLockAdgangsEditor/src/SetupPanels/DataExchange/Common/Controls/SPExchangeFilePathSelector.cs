@@ -17,6 +17,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
 {
     public partial class SPExchangeFilePathSelector
         : ChildSetupPanel,
+          ISetupPanelUserControl,
           ISPExchangeViewPopulate<ExchangeDriverSetup>,
           IAsyncTaskEvents
     {

@@ -18,6 +18,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
 {
     public partial class SPExportOfDataMasterData
         : ChildSetupPanel,
+          ISetupPanelUserControl,
           ISPExchangeViewPopulate<ExchangeDriverSetup>
     {
         #region member variables
