@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
-using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
@@ -10,174 +10,229 @@ using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
 {
     /// <summary>
-    /// One master data row of an export setup: its description, the master data field chosen for
-    /// it and, when shown, whether it is exported.
+    /// One row of the exported master data: its description, the master data field chosen for it
+    /// and (when shown) whether it is exported. A change by the operator is reported through
+    /// DirtyUpdate; Populate sets the stored choice the row is compared with.
     /// </summary>
     internal class MasterDataControl : UserControl, IMasterDataControl
     {
-        private readonly bool m_ShowEnabled;
-        private readonly CheckBox cbEnabled;
-        private readonly Label laDescription;
-        private readonly ComboBox cbField;
-
-        public event EventHandler<DirtyEventArgs> DirtyUpdate;
+        private readonly Label m_Description;
+        private readonly ComboBox m_Field;
+        private readonly CheckBox m_Enabled;
+        private MasterDataFieldNumber m_StoredFieldNumber = MasterDataFieldNumber.Unknown;
+        private bool m_StoredEnabled;
+        private bool m_Populating;
 
         public MasterDataControl(Control parent, Point location, Size size, string description, bool showEnabled, int dropDownWidth)
         {
-            m_ShowEnabled = showEnabled;
-            cbEnabled = new CheckBox { AutoSize = true, Location = new Point(0, 4), Visible = showEnabled };
-            laDescription = new Label { AutoSize = false, Location = new Point(showEnabled ? 20 : 0, 6), Width = MasterDataControlDefinitions.DefaultMasterDataLeft - 4, Text = description };
-            cbField = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(laDescription.Right + 4, 2), Width = MasterDataControlDefinitions.DefaultMasterDataWidth };
-            Controls.Add(cbEnabled);
-            Controls.Add(laDescription);
-            Controls.Add(cbField);
-            cbEnabled.CheckedChanged += UiOnChanged;
-            cbField.SelectedIndexChanged += UiOnChanged;
+            m_Enabled = new CheckBox { AutoSize = true, Location = new Point(0, 4), Visible = showEnabled };
+            m_Description = new Label { AutoSize = false, Location = new Point(showEnabled ? 20 : 0, 6), Size = new Size(MasterDataControlDefinitions.DefaultMasterDataLeft - 4, 15), Text = description };
+            m_Field = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(MasterDataControlDefinitions.DefaultMasterDataLeft, 2), Width = dropDownWidth };
 
-            Size = size;
+            m_Enabled.CheckedChanged += OnChanged;
+            m_Field.SelectedIndexChanged += OnChanged;
+            Controls.AddRange(new Control[] { m_Enabled, m_Description, m_Field });
+
             Location = location;
-            DropDownWidth = dropDownWidth;
+            Size = size;
             Parent = parent;
         }
 
+        public event EventHandler<DirtyEventArgs> DirtyUpdate;
+
         public MasterDataFieldNumber FieldNumber
         {
-            get
-            {
-                var item = cbField.SelectedItem as ComboBoxItemMasterData;
-                return item != null ? item.Data : MasterDataFieldNumber.NONE;
-            }
+            get { return (m_Field.SelectedItem as ComboBoxItemMasterData)?.Data ?? MasterDataFieldNumber.Unknown; }
         }
 
-        /// <summary>
-        /// A row without the export switch is always exported.
-        /// </summary>
-        public new bool Enabled => !m_ShowEnabled || cbEnabled.Checked;
+        /// <summary>Whether the row is exported (its check box).</summary>
+        public new bool Enabled
+        {
+            get { return m_Enabled.Checked; }
+        }
 
         public string Description
         {
-            get { return laDescription.Text; }
-            set { laDescription.Text = value; }
+            get { return m_Description.Text; }
+            set { m_Description.Text = value; }
         }
 
+        /// <summary>The description's width; the field chooser follows right after it.</summary>
         public int DescriptionWidth
         {
-            get { return laDescription.Width; }
+            get { return m_Description.Width; }
             set
             {
-                laDescription.Width = value;
-                cbField.Left = laDescription.Right + 4;
+                m_Description.Width = value;
+                m_Field.Left = Math.Max(MasterDataControlDefinitions.DefaultMasterDataLeft, m_Description.Right + 4);
             }
         }
 
         public int DropDownWidth
         {
-            get { return cbField.DropDownWidth; }
-            set { cbField.DropDownWidth = Math.Max(value, cbField.Width); }
+            get { return m_Field.Width; }
+            set { m_Field.Width = value; }
         }
 
-        public bool IsDirty => cbField.IsDirty() || (m_ShowEnabled && cbEnabled.IsDirty());
+        public bool IsDirty
+        {
+            get { return FieldNumber != m_StoredFieldNumber || Enabled != m_StoredEnabled; }
+        }
 
         public void Init(IEnumerable<ComboBoxItemMasterData> masterDataItems)
         {
-            var fieldNumber = FieldNumber;
-            cbField.Init(masterDataItems);
-            cbField.Populate<ComboBoxItemMasterData>(i => i.Data == fieldNumber);
+            m_Populating = true;
+            try
+            {
+                var selected = FieldNumber;
+                m_Field.Items.Clear();
+                m_Field.Items.AddRange(masterDataItems.Cast<object>().ToArray());
+                SelectField(selected);
+            }
+            finally
+            {
+                m_Populating = false;
+            }
         }
 
         public void Populate(MasterDataFieldNumber fieldNumber, bool enable)
         {
-            cbField.Populate<ComboBoxItemMasterData>(i => i.Data == fieldNumber);
-            cbEnabled.Populate(enable);
+            m_Populating = true;
+            try
+            {
+                SelectField(fieldNumber);
+                m_Enabled.Checked = enable;
+                m_StoredFieldNumber = FieldNumber;
+                m_StoredEnabled = enable;
+            }
+            finally
+            {
+                m_Populating = false;
+            }
         }
 
         public void Clear()
         {
-            cbField.Populate(-1);
-            cbEnabled.Populate(false);
+            m_Populating = true;
+            try
+            {
+                m_Field.SelectedIndex = -1;
+                m_Enabled.Checked = false;
+                m_StoredFieldNumber = MasterDataFieldNumber.Unknown;
+                m_StoredEnabled = false;
+            }
+            finally
+            {
+                m_Populating = false;
+            }
         }
 
         public void ControlsEnabling(bool enabled)
         {
-            cbEnabled.Enabled = cbField.Enabled = enabled;
+            m_Field.Enabled = enabled;
+            m_Enabled.Enabled = enabled;
         }
 
-        private void UiOnChanged(object sender, EventArgs e)
+        private void SelectField(MasterDataFieldNumber fieldNumber)
         {
-            DirtyUpdate?.Invoke(this, new DirtyEventArgs(IsDirty));
+            m_Field.SelectedIndex = m_Field.FindItemIndex<ComboBoxItemMasterData>(i => i.Data == fieldNumber);
+        }
+
+        private void OnChanged(object sender, EventArgs e)
+        {
+            if (!m_Populating)
+                DirtyUpdate?.Invoke(this, new DirtyEventArgs(IsDirty));
         }
     }
 
     /// <summary>
-    /// A fixed row of an export setup: a field the export always writes, with its description and
-    /// the value it writes. It offers no choice, so it is never dirty.
+    /// A fixed row above the master data rows: a field every export holds, shown with its name
+    /// and the value it is exported as; the operator cannot change it.
     /// </summary>
     internal class HardCodedControl : UserControl, IMasterDataControl
     {
-        private readonly Label laDescription;
-        private readonly TextBox tbValue;
-
-        public event EventHandler<DirtyEventArgs> DirtyUpdate;
+        private readonly Label m_Description;
+        private readonly TextBox m_Value;
 
         public HardCodedControl(Control parent, Point location, Size size, string description, string value, int dropDownWidth)
         {
-            laDescription = new Label { AutoSize = false, Location = new Point(0, 6), Width = MasterDataControlDefinitions.DefaultMasterDataLeft - 4, Text = description };
-            tbValue = new TextBox { ReadOnly = true, Location = new Point(laDescription.Right + 4, 2), Width = MasterDataControlDefinitions.DefaultMasterDataWidth, Text = value };
-            Controls.Add(laDescription);
-            Controls.Add(tbValue);
+            m_Description = new Label { AutoSize = false, Location = new Point(0, 6), Size = new Size(MasterDataControlDefinitions.DefaultMasterDataLeft - 4, 15), Text = description };
+            m_Value = new TextBox { ReadOnly = true, Location = new Point(MasterDataControlDefinitions.DefaultMasterDataLeft, 2), Width = dropDownWidth, Text = value };
+            Controls.AddRange(new Control[] { m_Description, m_Value });
 
-            Size = size;
             Location = location;
-            DropDownWidth = dropDownWidth;
+            Size = size;
             Parent = parent;
         }
 
-        public MasterDataFieldNumber FieldNumber => MasterDataFieldNumber.NONE;
+        /// <summary>Never raised: the operator cannot change a fixed field.</summary>
+#pragma warning disable 67
+        public event EventHandler<DirtyEventArgs> DirtyUpdate;
+#pragma warning restore 67
 
-        public new bool Enabled => true;
+        /// <summary>A fixed field is no master data field.</summary>
+        public MasterDataFieldNumber FieldNumber
+        {
+            get { return MasterDataFieldNumber.Unknown; }
+        }
+
+        /// <summary>A fixed field is always exported.</summary>
+        public new bool Enabled
+        {
+            get { return true; }
+        }
 
         public string Description
         {
-            get { return laDescription.Text; }
-            set { laDescription.Text = value; }
+            get { return m_Description.Text; }
+            set { m_Description.Text = value; }
         }
 
         public int DescriptionWidth
         {
-            get { return laDescription.Width; }
+            get { return m_Description.Width; }
             set
             {
-                laDescription.Width = value;
-                tbValue.Left = laDescription.Right + 4;
+                m_Description.Width = value;
+                m_Value.Left = Math.Max(MasterDataControlDefinitions.DefaultMasterDataLeft, m_Description.Right + 4);
             }
         }
 
         public int DropDownWidth
         {
-            get { return tbValue.Width; }
-            set { tbValue.Width = Math.Max(value, MasterDataControlDefinitions.DefaultMasterDataWidth); }
+            get { return m_Value.Width; }
+            set { m_Value.Width = value; }
         }
 
-        public bool IsDirty => false;
-
-        void IMasterDataControl.Init(IEnumerable<ComboBoxItemMasterData> masterDataItems)
+        /// <summary>The operator cannot change a fixed field.</summary>
+        public bool IsDirty
         {
-            throw new NotSupportedException("HardCodedControl::Init  a hard coded field has no master data to choose");
+            get { return false; }
         }
 
-        void IMasterDataControl.Populate(MasterDataFieldNumber fieldNumber, bool enable)
+        /// <summary>
+        /// A fixed field offers no choice: the master data items are not shown, only the field's
+        /// own value.
+        /// </summary>
+        public void Init(IEnumerable<ComboBoxItemMasterData> masterDataItems)
         {
-            throw new NotSupportedException("HardCodedControl::Populate  a hard coded field has no master data to choose");
+            m_Value.Visible = true;
+        }
+
+        /// <summary>The stored setup only tells whether the row is shown enabled.</summary>
+        public void Populate(MasterDataFieldNumber fieldNumber, bool enable)
+        {
+            m_Value.Enabled = enable;
         }
 
         public void Clear()
         {
-            tbValue.Text = string.Empty;
+            m_Value.Text = string.Empty;
         }
 
         public void ControlsEnabling(bool enabled)
         {
-            tbValue.Enabled = enabled;
+            m_Value.Enabled = enabled;
         }
     }
 }
