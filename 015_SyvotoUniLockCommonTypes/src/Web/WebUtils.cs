@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Common.Types.Web {
         /// Returns the input unchanged unless it is null, in which case it returns "-"; an empty
         /// string stays empty.
         /// </summary>
-        public static string SetValidString(string str) {
+        public static string SetValidString(this string str) {
             var text = "-";
             if (str != null) {
                 text = str;
@@ -19,7 +19,7 @@ namespace Syvoto.UniLock.Common.Types.Web {
         /// <summary>
         /// The value's text, or "-" for null (numbers such as a door's UInt16 fields).
         /// </summary>
-        public static string SetValidString(object value) {
+        public static string SetValidString(this object value) {
             return SetValidString(value?.ToString());
         }
     }

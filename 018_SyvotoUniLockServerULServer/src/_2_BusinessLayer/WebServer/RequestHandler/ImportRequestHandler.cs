@@ -3,6 +3,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
     using System;
     using System.IO;
     using Syvoto.UniLock.Common.CommonClassLib;
+    using Operators = Syvoto.UniLock.Common.CommonClassLib.Operators;
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using Syvoto.UniLock.Common.Types.DataContracts.Enums;
     using DataExchange.Import;

@@ -9,6 +9,7 @@ using Syvoto.UniLock.Common.CommonClassLib.DAS;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.License;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
@@ -63,7 +64,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
         if ( ULLicense.Instance != null )
         {
           isDemo = ULLicense.Instance.LicenseInfo.LicenseAndFileInfo.IsDemo;
-          licenseType = ULLicense.Instance.LicenseInfo.SpecificLicenseInfo.CustomerStrings.GetString();
+          licenseType = ULLicense.Instance.LicenseInfo.SpecificLicenseInfo.CustomerStrings.GetString(CustomerStringType.LicenseName);
         }
         var pollerInfo = new PollerInfo( pollerActive, isDemo, licenseType);
 

@@ -206,7 +206,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Server {
     private void LogOpenFailed(int portNo) {
       var log = m_LogCreator.CreatePollerLog(
           PollingLogNumber.WebserverFailedToStart,
-          alarm: true);
+          alarmType: AlarmTypes.WebserverAlarm);
 
       log.WebserverPort = (uint) portNo;
       log.AlarmType = AlarmTypes.WebserverAlarm;
