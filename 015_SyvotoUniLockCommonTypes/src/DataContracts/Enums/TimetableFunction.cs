@@ -54,6 +54,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UseSpecialDayCalendar = 19,
 		[EnumMember]
 		UseSpecialDayCalendarPeriod = 20,
+		// Other spelling that callers use for a member above.
+		SwitchToOtherTimetable = UseOtherTimetable,
 	};
 
 

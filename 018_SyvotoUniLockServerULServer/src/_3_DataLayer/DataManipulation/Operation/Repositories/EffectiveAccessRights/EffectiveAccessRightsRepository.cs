@@ -765,7 +765,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         {
             public int PersonOid { get; set; }
             public int ControlPointOID { get; set; }
-            public int? TimeTableOID { get; set; }
+            public long? TimeTableOID { get; set; }
             public int? GroupOid { get; set; }
             public int? Priority { get; set; }
         }
@@ -774,7 +774,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         {
             public int PersonOid { get; set; }
             public int ControlPointOID { get; set; }
-            public int? TimeTableOID { get; set; }
+            public long? TimeTableOID { get; set; }
         }
         #endregion
     }

@@ -32,7 +32,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 context.GeneralElement.Add(elementToSave);
             }
 
-            m_GeneralElementMapper.MapToEntityObject(elementToSave, generalElement);
+            m_GeneralElementMapper.MapToEntityObject(generalElement, elementToSave);
         }
 
         /// <summary>

@@ -255,7 +255,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 foreach (var usedByObject in ctx.SecurityTimetables.Join(ctx.SecurityTimetableExceptions, s => s.OID, e => e.SecurityTimetable_OID,
                         (s, e) => new { s.OID, s.Name, e.FunctionType, e.OtherSecurityTimetable_OID })
                     .Where(o => o.OID != otherSecurityTimetableId &&
-                                o.FunctionType == (byte)SLEnums.TimeTableCalendarFunction.OtherTimeTable &&
+                                o.FunctionType == (byte)SLEnums.SecurityTimetableFunction.OtherTimetableValue &&
                                 o.OtherSecurityTimetable_OID == otherSecurityTimetableId).Distinct())
                 {
                     usedByObjects.Elements.Add(usedByObject.OID, usedByObject.Name);

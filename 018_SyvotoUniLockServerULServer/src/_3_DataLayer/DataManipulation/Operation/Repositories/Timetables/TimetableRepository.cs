@@ -12,6 +12,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
     using Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using ULServer._3_DataLayer.Factory;
     using Z.EntityFramework.Plus;
+    using TimetableExceptionFunction = Syvoto.UniLock.Common.Types.DataContracts.Enums.TimetableFunction;
     #endregion Using Namespaces...
 
     public class TimetableRepository : ITimetableRepository
