@@ -79,10 +79,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     DataLayerWrapped.SaveBaseTypeDomObject(manualBackupSetting, UniLockObjectType.BackupSetting);
                     // This save gives the setting its OID, so the daily and interval children can
                     // only be linked after it (SetAutobackupOid) and saved after that.
-                    DataLayerWrapped.SaveBaseTypeDomObject(autoBackupSetting, UniLockObjectType.AutoBackupSetting, validateOid: false);
+                    DataLayerWrapped.SaveBaseTypeDomObject(autoBackupSetting, UniLockObjectType.AutoBackupSetting, checkUnique: false);
                     SetAutobackupOid(autoBackupSetting);
-                    DataLayerWrapped.SaveBaseTypeObject(autoBackupSetting.BackupDaily, validateOid:false);
-                    DataLayerWrapped.SaveBaseTypeObject(autoBackupSetting.BackupInterval, validateOid: false);
+                    DataLayerWrapped.SaveBaseTypeObject(autoBackupSetting.BackupDaily, checkExist:false);
+                    DataLayerWrapped.SaveBaseTypeObject(autoBackupSetting.BackupInterval, checkExist: false);
 
                     // Save log entry
                     DataManipulation.OperatorActionInternal.SaveLogInternal(

@@ -123,7 +123,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 // failed save in SaveInternal, so that result is passed on unchanged.
                 result = e.Result;
                 SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo("DataManipulationException  {0}",
-                    shortStatic: false, callingMethodDepth: 2, parameters: new object[] { e }));
+                    excludeParameterValues: false, frame: 2, args: new object[] { e }));
             }
             catch (Exception e)
             {
@@ -131,7 +131,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     PersistenceAction.Save, PersistFactories.ObjectInfo.Get(localityConnectionOid),
                     FunctionFailSeverity.MajorFailure);
                 SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo("Exception  {0}",
-                    shortStatic: false, callingMethodDepth: 2, parameters: new object[] { e }));
+                    excludeParameterValues: false, frame: 2, args: new object[] { e }));
             }
 
             return result;

@@ -326,7 +326,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
             DataLayerWrapped.VerifyUniqueNameComplied(UniLockObjectType.PersonGruppe, personGroup.OID, personGroup.ObjectName, PersistenceInfo.PersistenceAction.Save);
 
-            DataLayerWrapped.SaveBaseTypeDomObjectAndValidateOid(personGroup, UniLockObjectType.PersonGruppe, personGroup.OID, addNewObjectsAsOid1: true);
+            DataLayerWrapped.SaveBaseTypeDomObjectAndValidateOid(personGroup, UniLockObjectType.PersonGruppe, personGroup.OID, checkUnique: true);
             DataLayerWrapped.SaveDepartment(personGroup.Department, personGroup.OID);
             // Runs after the base object is saved, so every right carries the group OID as it
             // stands after saving.

@@ -69,7 +69,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 {
                     // The card header is written first so that idCard.OID is set before the
                     // elements are saved against it and before the log entry refers to it.
-                    DataLayerWrapped.SaveBaseTypeDomObject(idCard, UniLockObjectType.IDCARD, isInsertFixedOid: true);
+                    DataLayerWrapped.SaveBaseTypeDomObject(idCard, UniLockObjectType.IDCARD, checkUnique: true);
                     // Runs in the same scope as the header. A failing element save throws,
                     // Complete is skipped and the header insert is rolled back with it.
                     SaveIdCardElement(idCardElements, idCard.OID);

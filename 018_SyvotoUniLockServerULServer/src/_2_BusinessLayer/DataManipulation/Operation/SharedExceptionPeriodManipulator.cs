@@ -17,6 +17,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validatio
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using DataContracts = Syvoto.UniLock.Common.Types.DataContracts;
+using Diagnostics = Syvoto.SharedLibrary.Diagnostics;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 {
@@ -118,7 +119,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
                     // The base object is saved first with doInsertOid so a new object has its OID
                     // before the exception rows are written against it as owner.
-                    DataLayerWrapped.SaveBaseTypeDomObject(sharedException, UniLockObjectType.SharedExceptionPeriod, doInsertOid: true);
+                    DataLayerWrapped.SaveBaseTypeDomObject(sharedException, UniLockObjectType.SharedExceptionPeriod, checkUnique: true);
 
                     // Periods are made valid and sorted by PeriodBegin before the child rows are
                     // replaced. The existing rows for this owner are deleted and then the sorted
