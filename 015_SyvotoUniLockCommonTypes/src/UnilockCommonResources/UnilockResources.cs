@@ -1304,6 +1304,15 @@ namespace Syvoto.UniLock.Common.UnilockCommonResources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Persons renaming.
+        /// </summary>
+        public static string PERSONS_RENAMING {
+            get {
+                return ResourceManager.GetString("PERSONS_RENAMING", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Delete persons warning: {0}, {1}.
         /// </summary>
         public static string DELETE_PERSONS_WARNING {

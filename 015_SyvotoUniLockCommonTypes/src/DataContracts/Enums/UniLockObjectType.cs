@@ -2730,5 +2730,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UL_Locality = UL_LOCALITY,
 		UserGroup = USER_GROUP,
 		WebApiSetup = WebAPISetup,
+		Undtagelsesperiode = UndtagelsesPeriode,
+		PersonDirectAccessRight = PersonDoorAccessRights,
 	}
 }

@@ -520,7 +520,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
         private void AddGuidForOidElementValue(ILogEntry logEntry, ElementOidValues elementOidValue, ElementGuidValues elementGuidValue)
         {
-            long oidValue = logEntry.GetOidValue(elementOidValue);
+            long oidValue = logEntry.GetOidValue(elementOidValue) ?? 0L;
             // An Oid of 0 means the entry holds no reference of that kind, so no Guid is set.
             if (oidValue == 0L)
             {

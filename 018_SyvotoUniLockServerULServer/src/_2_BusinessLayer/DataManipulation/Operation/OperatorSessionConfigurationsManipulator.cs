@@ -50,7 +50,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             {
                 // AccessEnterprise clients get one shared configuration from LoadAccessStaticstics
                 // rather than one per group membership.
-                if (sessionInfo.ClientType == UniLockClientType.AccessEnterprise)
+                if (sessionInfo.ClientType == SoftwareNumber.AdgangsStatistik)
                 {
                     sessionConfiguration = m_Repository.LoadAccessStaticstics();
                 }

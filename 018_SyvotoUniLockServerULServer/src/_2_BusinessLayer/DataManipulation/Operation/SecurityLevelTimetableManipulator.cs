@@ -124,8 +124,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                         return result;
                     }
 
-                    m_BizLayerFactory.GetBusinessLayerManager().
-                            DataManipulation.OperatorActionInternal.SaveLogInternal(
+                    ((IDataManipulationHandlerInternal)m_BizLayerFactory.GetBusinessLayerManager().
+                            DataManipulation).OperatorActionInternal.SaveLogInternal(
                                 new dbOperatorAction(newObject ? PollingLogNumber.LogSecurityTimetableNew : PollingLogNumber.LogSecurityTimetableUpdated,
                                                      securityTimetable.OID,
                                                      securityTimetable.ObjectName,
@@ -259,8 +259,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                         return result;
                     }
 
-                    m_BizLayerFactory.GetBusinessLayerManager().
-                        DataManipulation.OperatorActionInternal.SaveLogInternal(
+                    ((IDataManipulationHandlerInternal)m_BizLayerFactory.GetBusinessLayerManager().
+                        DataManipulation).OperatorActionInternal.SaveLogInternal(
                             new dbOperatorAction(PollingLogNumber.LogSecurityTimetableDeleted,
                             securityTimetableId,
                             securityTimetable.ObjectName),

@@ -97,7 +97,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     // The audit entry and the cached copy both need the id the database assigned,
                     // so a new task gets it here.
                     task.OID = taskId;
-                    m_BizLayerFactory.GetBusinessLayerManager().DataManipulation.OperatorActionInternal
+                    ((IDataManipulationHandlerInternal)m_BizLayerFactory.GetBusinessLayerManager().DataManipulation).OperatorActionInternal
                         .SaveLogInternal(new dbOperatorAction(isNew
                             ? Common.Types.DataContracts.Enums.PollingLogNumber.TaskConfigured
                             : Common.Types.DataContracts.Enums.PollingLogNumber.TaskModified, taskId,
@@ -165,7 +165,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                         return dbResult;
                     }
 
-                    m_BizLayerFactory.GetBusinessLayerManager().DataManipulation.OperatorActionInternal
+                    ((IDataManipulationHandlerInternal)m_BizLayerFactory.GetBusinessLayerManager().DataManipulation).OperatorActionInternal
                         .SaveLogInternal(new dbOperatorAction(Common.Types.DataContracts.Enums.PollingLogNumber.TaskDeleted, taskId, name), null, null, sessionInfo, saveToLog, showLog);
 
                     // The cache entry is removed inside the scope, before Complete runs.
