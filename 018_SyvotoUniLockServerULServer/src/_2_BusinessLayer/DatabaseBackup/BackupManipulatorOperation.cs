@@ -8,6 +8,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup
     using Common.Types.DataContracts.EventObjects.ResultData;
     using Common.Types.DataContracts.Logs;
     using Common.Types.DbTypes;
+    using static Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
     using Factory;
     using ULServer._3_DataLayer.DataManipulation.Maintenance;
 

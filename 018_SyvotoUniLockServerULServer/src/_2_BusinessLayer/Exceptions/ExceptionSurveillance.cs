@@ -2,6 +2,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Exceptions
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
 
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TableExceptions;
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
@@ -152,7 +153,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Exceptions
             ExceptionsCalculator calculator = new ExceptionsCalculator(exceptions, allSharedExceptionPeriods, specialDayCalendar, m_SpecialDayCalendarManipulator, tableOid);
 
             // Range in this place is from the old time on the latest server time to the normalized periods.
-            List<dbException> exceptionList = calculator.GetNormalizedPeriods(8, m_LastCheckDateTime);
+            List<dbException> exceptionList = calculator.GetNormalizedPeriods(8, m_LastCheckDateTime).ToList();
             foreach (dbException exception in exceptionList)
             {
                 // Both ends are inclusive, so a period ending exactly at a check time can be
