@@ -29,6 +29,16 @@ namespace Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars
         }
 
         /// <summary>
+        /// The name the period type has in a new calendar (GetDefaultPeriodTypes); a type without
+        /// one there gives its enum name.
+        /// </summary>
+        public static string GetPeriodTypeDescription(this CalendarPeriodType periodType)
+        {
+            SpecialDayCalendarPeriodType defaultPeriodType = GetDefaultPeriodTypes().Find(p => p.PeriodType == periodType);
+            return defaultPeriodType != null ? defaultPeriodType.ObjectName : periodType.ToString();
+        }
+
+        /// <summary>
         /// The period types of a new special day calendar: the seven weekdays, named in Danish as
         /// the server names them, followed by special days A to F.
         /// </summary>

@@ -16,6 +16,7 @@ using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache.Base;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses;
+using ResponseContent = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.ResponseContent;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
 {

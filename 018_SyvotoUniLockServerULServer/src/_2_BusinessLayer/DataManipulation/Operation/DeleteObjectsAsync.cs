@@ -64,7 +64,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             catch (Exception exc)
             {
                 SyvotoTrace.Tracer.TraceError("DeleteObjectsAsync::Start - Exception  {0}", exc.ToString());
-                NotifyCompleted(AsyncTaskStatus.Error, exc: exc);
+                NotifyCompleted(AsyncTaskStatus.Error, exception: exc);
             }
             finally
             {
