@@ -25,6 +25,15 @@ namespace Z.EntityFramework.Plus
         }
     }
 
+    /// <summary>The batch delete as an object: Execute deletes what the query selects, as Delete does.</summary>
+    public class BatchDelete
+    {
+        public int Execute<T>(IQueryable<T> query) where T : class
+        {
+            return query.Delete();
+        }
+    }
+
     public static class BatchUpdateExtensions
     {
         public static int Update<T>(this IQueryable<T> query, Expression<Func<T, T>> updateFactory) where T : class

@@ -99,12 +99,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
                 // This covers the security, modem, connector, gateway, department and cleanup
                 // writes plus the operator log.
+                DomainSecurityV2 securityV2;
                 using (var trx = TransactionScopeFactory.Get())
                 {
                     // Security is looked up on the gateway OID first and then on the connector
                     // OID. If neither record is valid, a fresh NetID and encryption key are
                     // generated and the record starts with OID 0.
-                    LoadSecurity(gateway, gatewayConnector, out var securityV2);
+                    LoadSecurity(gateway, gatewayConnector, out securityV2);
 
                     if (!IsSecurityValid(securityV2))
                     {

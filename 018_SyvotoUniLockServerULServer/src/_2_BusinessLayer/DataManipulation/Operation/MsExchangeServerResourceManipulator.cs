@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 					// Update is done as delete then re-insert under one transaction, so a failed
 					// insert restores the old row.
 					DataLayerWrapped.DeleteBaseTypeIdObject(msExchangeSrvResource.OID);
-					DataLayerWrapped.SaveBaseTypeObject<dbDataExchangeExternalResource>(msExchangeSrvResource);
+					DataLayerWrapped.SaveBaseTypeObject(msExchangeSrvResource);
 					ts.Complete();
 				}
 
@@ -75,7 +75,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 					msExchangeSrvResource.ResourceId = exchangeResource.ResourceId;
 					msExchangeSrvResource.ObjectName = exchangeResource.Name;
 
-					DataLayerWrapped.SaveBaseTypeDomObject<dbDataExchangeExternalResource>(msExchangeSrvResource, UniLockObjectType.MicrosoftExchangeResource);
+					DataLayerWrapped.SaveBaseTypeDomObject(msExchangeSrvResource, UniLockObjectType.MicrosoftExchangeResource);
 					ts.Complete();
 				}
 
