@@ -407,6 +407,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OBJECT_REMOVED = Deleted,
 		DELETE = Deleted,
 		Delete = Deleted,
+		ObjectChanged_AddObject = Created,
+		ObjectChanged_EditObject = Updated,
+		ObjectChanged_DeleteObject = Deleted,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		FetchAll = 4,

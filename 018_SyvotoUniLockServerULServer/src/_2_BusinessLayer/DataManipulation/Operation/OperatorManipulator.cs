@@ -677,7 +677,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             catch (LdapException ex)
             {
                 var serverErrorMessage = string.IsNullOrWhiteSpace(ex.ServerErrorMessage) ? ex.Message : ex.ServerErrorMessage;
-                var parseError = ActiveDirectoryAuthenticator.ExtractDomainName(loginName, out var domainInPath, out var userName);
+                ActiveDirectoryAuthenticator.ExtractDomainName(loginName, out var domainInPath, out var userName);
                 domainInPath = string.IsNullOrWhiteSpace(domainInPath) ? ActiveDirectoryAuthenticator.GetDefaultNetBIOSDomainName() : domainInPath;
                 var errorCode = ActiveDirectoryAuthenticator.ParseErrorDetails(ex);
                 ActiveDirectoryAuthenticator.SetErrorData(ex, domainInPath, userName, serverErrorMessage, errorCode);
