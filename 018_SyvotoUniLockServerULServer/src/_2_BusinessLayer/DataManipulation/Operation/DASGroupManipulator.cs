@@ -99,7 +99,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     // The alarm setup is saved first because the group row stores its OID;
                     // validation runs just before so that out-of-range values never reach the
                     // database.
-                    dasGroup.AlarmSetupOID = DataLayerWrapped.SaveAlarmSetup(alarmSetup);
+                    dasGroup.AlarmSetupOID = DataLayerWrapped.SaveAlarmSetup(alarmSetup, 0);
 
                     //Save das group object
                     DataLayerWrapped.SaveBaseTypeDomObjectAndValidateOid(dasGroup, UniLockObjectType.Kontrolgruppe, dasGroup.OID);
