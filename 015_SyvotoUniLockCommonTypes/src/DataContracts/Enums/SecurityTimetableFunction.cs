@@ -30,18 +30,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		ConstantSecurityLevel = 5,
-		[EnumMember]
-		ConstantValue = 6,
-		[EnumMember]
-		OtherTimetableValue = 7,
+		ConstantValue = ConstantLevel,
+		OtherTimetableValue = OtherTimeTable,
 		[EnumMember]
 		SecurityTimetable = 8,
 		[EnumMember]
 		SpecialDay = 9,
 		[EnumMember]
 		SpecialDayCalendar = 10,
-		[EnumMember]
-		SpecialDayCalendarValue = 11,
+		SpecialDayCalendarValue = UseSpecialday,
 		[EnumMember]
 		UseOther = 12,
 		[EnumMember]

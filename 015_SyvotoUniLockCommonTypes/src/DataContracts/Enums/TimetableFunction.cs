@@ -42,16 +42,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SpecialDay = 13,
 		[EnumMember]
 		Spl_Day = 14,
-		[EnumMember]
-		UseOtherTimetable = 15,
+		UseOtherTimetable = OtherTimeTable,
 		[EnumMember]
 		UsePeriodInAnotherTimetable = 16,
 		[EnumMember]
 		UsePeriodInGatewayTimetable = 17,
 		[EnumMember]
 		UsePeriodInSecurityLevelTimetable = 18,
-		[EnumMember]
-		UseSpecialDayCalendar = 19,
+		UseSpecialDayCalendar = UseSpecialday,
 		[EnumMember]
 		UseSpecialDayCalendarPeriod = 20,
 		// Other spelling that callers use for a member above.
