@@ -16,6 +16,18 @@ namespace Syvoto.SharedLibrary.Collections
             AllowNew = false;
         }
 
+        /// <summary>
+        /// Starts with the given values, each under its key.
+        /// </summary>
+        public SortedBindingList(IDictionary<TKey, TValue> items)
+            : this()
+        {
+            foreach (var item in items)
+            {
+                Add(item.Key, item.Value);
+            }
+        }
+
         public IList<TValue> Values
         {
             get { return m_Items.Values; }
