@@ -27,30 +27,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UseSpecialday = 4,
 		// Other spellings that callers use for the members above.
 		OtherTimetable = OtherTimeTable,
-		// Values that callers use and the list above lacks.
-		[EnumMember]
-		ConstantSecurityLevel = 5,
+		ConstantSecurityLevel = ConstantLevel,
 		ConstantValue = ConstantLevel,
 		OtherTimetableValue = OtherTimeTable,
-		[EnumMember]
-		SecurityTimetable = 8,
-		[EnumMember]
-		SpecialDay = 9,
-		[EnumMember]
-		SpecialDayCalendar = 10,
+		SecurityTimetable = OtherTimeTable,
+		SpecialDay = UseSpecialday,
+		SpecialDayCalendar = UseSpecialday,
 		SpecialDayCalendarValue = UseSpecialday,
-		[EnumMember]
-		UseOther = 12,
-		[EnumMember]
-		UseOtherSecurityTimetable = 13,
-		[EnumMember]
-		UsePeriodInTimetable = 14,
-		[EnumMember]
-		UseSecurityLevel = 15,
-		[EnumMember]
-		UseSpecialDayCalendar = 16,
-		[EnumMember]
-		UseSpecialDayCalendarPeriod = 17,
+		UseOther = OtherTimeTable,
+		UseOtherSecurityTimetable = OtherTimeTable,
+		UsePeriodInTimetable = OtherTimeTable,
+		UseSecurityLevel = ConstantLevel,
+		UseSpecialDayCalendar = UseSpecialday,
+		UseSpecialDayCalendarPeriod = UseSpecialday,
 	};
 
 
