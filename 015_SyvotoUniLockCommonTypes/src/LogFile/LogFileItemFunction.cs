@@ -95,29 +95,20 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         CachingExecute = Caching,
         ValidationBegin = ValidationStart,
         ValidationExecute = Validation,
+        BackupBegin = BackupStart,
+        DeleteExecuteBegin = DeletionExecuteStart,
+        DeleteExecuteEnd = DeletionExecuteEnd,
+        DeletePrepareBegin = DeletionPrepareStart,
+        DeletePrepareEnd = DeletionPrepareEnd,
+        Edit = Update,
+        FileCopy = Copy,
+        MaintenanceBegin = MaintenanceStart,
+        MaintenanceBeginManual = MaintenanceStartManual,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        BackupBegin = 8005,
         [EnumMember]
         CONFIGURATION_DOORGROUP = 8006,
         [EnumMember]
-        DeleteExecuteBegin = 8007,
-        [EnumMember]
-        DeleteExecuteEnd = 8008,
-        [EnumMember]
-        DeletePrepareBegin = 8009,
-        [EnumMember]
-        DeletePrepareEnd = 8010,
-        [EnumMember]
-        Edit = 8011,
-        [EnumMember]
-        FileCopy = 8012,
-        [EnumMember]
         ImportSource = 8013,
-        [EnumMember]
-        MaintenanceBegin = 8014,
-        [EnumMember]
-        MaintenanceBeginManual = 8015,
         [EnumMember]
         SYSTEM_DATABASE_ATTACHMENT_ERROR_IMPORT = 8016,
         [EnumMember]
