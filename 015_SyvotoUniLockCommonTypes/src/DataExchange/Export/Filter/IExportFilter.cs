@@ -8,21 +8,22 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.Filter
         ShowAll,
         UseFilter,
         HideAll,
+        // Other spellings that callers use for the members above.
+        All = ShowAll,
+        AllData = ShowAll,
+        AllSettings = UseFilter,
+        ApplyToEverything = ShowAll,
+        Disabled = ShowAll,
+        NoData = HideAll,
+        NoFilterSelected = ShowAll,
+        OnlyFilteredData = UseFilter,
+        SelectedData = UseFilter,
+        UseDscMasterdata = UseFilter,
         // Values that callers use and the list above lacks.
-        All = 3,
-        AllData = 4,
-        AllSettings = 5,
-        ApplyToEverything = 6,
         ApplyToLocks = 7,
         CaseInsensistive = 8,
-        Disabled = 9,
-        NoData = 10,
         NoFilter = 11,
-        NoFilterSelected = 12,
-        OnlyFilteredData = 13,
         OnlyUse = 14,
-        SelectedData = 15,
-        UseDscMasterdata = 16,
     }
 
     public interface IExportFilter
