@@ -35,40 +35,28 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         XMLDataStream = XmlDataStream,
         XMLFile = XmlFile,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        AccessDB = 11,
-        [EnumMember]
-        ActiveDirectoryLdap = 12,
+        AccessDB = AccessDatabase,
+        ActiveDirectoryLdap = ActiveDirectory,
         [EnumMember]
         Api = 13,
-        [EnumMember]
-        ConventusWebhook = 14,
-        [EnumMember]
-        DataExchangePronestor = 15,
+        ConventusWebhook = Conventus,
+        DataExchangePronestor = Pronestor,
         [EnumMember]
         File = 16,
-        [EnumMember]
-        FileCsv = 17,
-        [EnumMember]
-        FileXml = 18,
-        [EnumMember]
-        MsAccdDb = 19,
-        [EnumMember]
-        SapWebservice = 20,
-        [EnumMember]
-        SqlDb = 21,
+        FileCsv = CsvFile,
+        FileXml = XmlFile,
+        MsAccdDb = AccessDatabase,
+        SapWebservice = Pronestor,
+        SqlDb = SqlDatabase,
         [EnumMember]
         SqlLog = 22,
-        [EnumMember]
-        Stream = 23,
+        Stream = XmlDataStream,
         [EnumMember]
         TextStream = 24,
         Undefined = Unknown,
         [EnumMember]
         UniLockDatabase = 26,
-        [EnumMember]
-        WinkasJsonData = 27,
-        [EnumMember]
-        WinkasWebservice = 28,
+        WinkasJsonData = Winkas,
+        WinkasWebservice = Winkas,
     }
 }
