@@ -16,11 +16,10 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         PARAGRAPH = Paragraph,
         SUMMARY = Summary,
         WARNING = Warning,
-        // Values that callers use and the list above lacks.
-        OperationBeginEnd = 5,
-        OperationFailed = 6,
-        OperationSucceeded = 7,
-        OperationSummary = 8,
-        OperationWarning = 9,
+        OperationBeginEnd = Paragraph,
+        OperationFailed = Error,
+        OperationSucceeded = Normal,
+        OperationSummary = Summary,
+        OperationWarning = Warning,
     }
 }
