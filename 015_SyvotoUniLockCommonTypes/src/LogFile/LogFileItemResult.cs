@@ -150,8 +150,7 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         IMPORT_FINISHED = 50030,
         [EnumMember]
         IMPORT_STARTED = 50031,
-        [EnumMember]
-        OperationSkipped = 50032,
+        OperationSkipped = OkObjectUnchanged,
         [EnumMember]
         ReportingEntry = 50033,
         [EnumMember]
@@ -176,8 +175,7 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         SucceededFalseNegative = 50043,
         [EnumMember]
         SucceededFalsePositive = 50044,
-        [EnumMember]
-        SummaryImport = 50045,
+        SummaryImport = SummaryCaching,
         [EnumMember]
         TOO_MANY_ACCESSPERMISSIONS = 50046,
         [EnumMember]
