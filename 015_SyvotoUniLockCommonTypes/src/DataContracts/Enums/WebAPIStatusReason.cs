@@ -39,31 +39,22 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         CertificatePrivateKeyMissing = 11,
         [EnumMember]
         DemoLimitReached = 12,
-        [EnumMember]
-        DemoMode = 13,
-        [EnumMember]
-        DemoRunning = 14,
-        [EnumMember]
-        ExpiredCertificate = 15,
-        [EnumMember]
-        GeneralException = 16,
-        [EnumMember]
-        LicenseFeatureNotActive = 17,
+        DemoMode = DemoRoundActive,
+        DemoRunning = DemoRoundActive,
+        ExpiredCertificate = CertificateExpired,
+        GeneralException = UnknownError,
+        LicenseFeatureNotActive = LicenseModuleNotActivated,
         [EnumMember]
         LincenseMissing = 18,
         [EnumMember]
         ManualShutdown = 19,
         [EnumMember]
         NoCertificateAvailable = 20,
-        [EnumMember]
-        PortUnavailable = 21,
-        [EnumMember]
-        certificate_about_to_expire = 22,
-        [EnumMember]
-        certificate_is_expired = 23,
+        PortUnavailable = PortAlreadyInUse,
+        certificate_about_to_expire = CertificateExpiresSoon,
+        certificate_is_expired = CertificateExpired,
         [EnumMember]
         license_expired = 24,
-        [EnumMember]
-        online_demo_round_ended = 25,
+        online_demo_round_ended = DemoRoundEnded,
     }
 }
