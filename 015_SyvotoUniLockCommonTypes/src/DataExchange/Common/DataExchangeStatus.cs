@@ -23,44 +23,27 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         [EnumMember]
         Failed,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        Completed = 5,
-        [EnumMember]
-        Done = 6,
-        [EnumMember]
-        Error = 7,
-        [EnumMember]
-        Fail = 8,
-        [EnumMember]
-        Failure = 9,
-        [EnumMember]
-        Finished = 10,
-        [EnumMember]
-        InProgress = 11,
+        Completed = Success,
+        Done = Success,
+        Error = Failed,
+        Fail = Failed,
+        Failure = Failed,
+        Finished = Success,
+        InProgress = Started,
         [EnumMember]
         Invalid = 12,
-        [EnumMember]
-        Invoking = 13,
+        Invoking = Started,
         None = Unknown,
-        [EnumMember]
-        Running = 15,
-        [EnumMember]
-        SynchronizeStatusExecuting = 16,
-        [EnumMember]
-        SynchronizeStatusFailed = 17,
-        [EnumMember]
-        SynchronizeStatusInitial = 18,
-        [EnumMember]
-        SynchronizeStatusSuccess = 19,
-        [EnumMember]
-        SynchronizeStatusSynchronizing = 20,
-        [EnumMember]
-        Synchronized = 21,
-        [EnumMember]
-        Synchronizing = 22,
+        Running = Started,
+        SynchronizeStatusExecuting = Started,
+        SynchronizeStatusFailed = Failed,
+        SynchronizeStatusInitial = Unknown,
+        SynchronizeStatusSuccess = Success,
+        SynchronizeStatusSynchronizing = Started,
+        Synchronized = Success,
+        Synchronizing = Started,
         Undefined = Unknown,
-        [EnumMember]
-        Valid = 24,
+        Valid = Success,
     }
 
     /// <summary>
@@ -88,36 +71,25 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         [EnumMember]
         Warning,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        Checking = 6,
-        [EnumMember]
-        ConnectFailed = 7,
-        [EnumMember]
-        ConnectFailure = 8,
-        [EnumMember]
-        Connected = 9,
-        [EnumMember]
-        Connecting = 10,
-        [EnumMember]
-        ConnectionError = 11,
-        [EnumMember]
-        InProgress = 12,
-        [EnumMember]
-        Invalid = 13,
+        Checking = Validating,
+        ConnectFailed = Failed,
+        ConnectFailure = Failed,
+        Connected = Success,
+        Connecting = Validating,
+        ConnectionError = Failed,
+        InProgress = Validating,
+        Invalid = Failed,
         [EnumMember]
         InvalidParameters = 14,
         None = Unknown,
-        [EnumMember]
-        Processing = 18,
+        Processing = Validating,
         [EnumMember]
         SuccessWhenReady = 20,
         [EnumMember]
         TcpClientConnectException = 21,
         Undefined = Unknown,
-        [EnumMember]
-        UndefinedFailure = 23,
-        [EnumMember]
-        Valid = 24,
+        UndefinedFailure = Failed,
+        Valid = Success,
         [EnumMember]
         WriteFailure = 31,
         // Other spellings that callers use for the members above.
