@@ -14,20 +14,13 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       LastPersonEvent,
       [EnumMember]
       LastAreaEvent,
-      // Values that callers use and the list above lacks.
-      [EnumMember]
-      Area = 3,
-      [EnumMember]
-      Area2Area = 4,
-      [EnumMember]
-      AreaLastEvent = 5,
-      [EnumMember]
-      Person = 6,
-      [EnumMember]
-      PersonEvent_Area = 7,
-      [EnumMember]
-      PersonLastEvent = 8,
-      [EnumMember]
-      PersonLastEventForArea = 9,
+      // Other spellings that callers use for the members above.
+      Area = ActivePersonAreaRelation,
+      Area2Area = LastAreaEvent,
+      AreaLastEvent = LastAreaEvent,
+      Person = LastPersonEvent,
+      PersonEvent_Area = LastAreaEvent,
+      PersonLastEvent = LastPersonEvent,
+      PersonLastEventForArea = ActivePersonAreaRelation,
    }
 }
