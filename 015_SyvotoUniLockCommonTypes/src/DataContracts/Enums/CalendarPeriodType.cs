@@ -79,18 +79,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ExceptionOpenAll = 18,
         [EnumMember]
         ExceptionOpenFrom = 19,
-        [EnumMember]
-        FictiveDayA = 20,
-        [EnumMember]
-        FictiveDayB = 21,
-        [EnumMember]
-        FictiveDayC = 22,
-        [EnumMember]
-        FictiveDayD = 23,
-        [EnumMember]
-        FictiveDayE = 24,
-        [EnumMember]
-        FictiveDayF = 25,
+        FictiveDayA = SpecialDayA,
+        FictiveDayB = SpecialDayB,
+        FictiveDayC = SpecialDayC,
+        FictiveDayD = SpecialDayD,
+        FictiveDayE = SpecialDayE,
+        FictiveDayF = SpecialDayF,
         [EnumMember]
         FullWeek = 26,
         [EnumMember]
@@ -103,18 +97,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         OpenAll = 30,
         [EnumMember]
         OpenFrom = 31,
-        [EnumMember]
-        Special_A = 32,
-        [EnumMember]
-        Special_B = 33,
-        [EnumMember]
-        Special_C = 34,
-        [EnumMember]
-        Special_D = 35,
-        [EnumMember]
-        Special_E = 36,
-        [EnumMember]
-        Special_F = 37,
+        Special_A = SpecialDayA,
+        Special_B = SpecialDayB,
+        Special_C = SpecialDayC,
+        Special_D = SpecialDayD,
+        Special_E = SpecialDayE,
+        Special_F = SpecialDayF,
         [EnumMember]
         Specific = 38,
         [EnumMember]
