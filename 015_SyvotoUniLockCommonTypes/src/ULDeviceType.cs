@@ -38,8 +38,7 @@ namespace Syvoto.UniLock.Common.Types
     LS10_LINUX_IP = 8,
     [EnumMember]
     ULControlPointAndInterface = 9,
-    [EnumMember]
-    UNDEFINED = 10,
+    UNDEFINED = None,
     [EnumMember]
     UniLockCP16V1 = 11,
     [EnumMember]

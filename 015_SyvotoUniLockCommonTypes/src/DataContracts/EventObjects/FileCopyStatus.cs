@@ -21,8 +21,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         Completed = 4,
         [EnumMember]
         Copying = 5,
-        [EnumMember]
-        Failed = 6,
+        Failed = Error,
         [EnumMember]
         FileCopy = 7,
     }

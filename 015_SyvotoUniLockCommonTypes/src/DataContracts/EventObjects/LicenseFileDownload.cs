@@ -45,8 +45,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         IllegalFileFormat = 4,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        Canceled = 5,
+        Canceled = Cancelled,
         [EnumMember]
         Completed = 6,
         [EnumMember]
