@@ -1060,84 +1060,49 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		ACAEditor = 12,
-		[EnumMember]
-		Backup_Auto = 13,
-		[EnumMember]
-		Backup_Manual = 14,
-		[EnumMember]
-		CardHandling = 15,
+		Backup_Auto = BackupFolderAutomatic,
+		Backup_Manual = BackupFolderManual,
+		CardHandling = PictureFolder,
 		[EnumMember]
 		CopyFiles = 16,
-		[EnumMember]
-		DataOutChannel1 = 17,
-		[EnumMember]
-		DataOutChannel2 = 18,
-		[EnumMember]
-		DataOutChannel3 = 19,
-		[EnumMember]
-		DataOutChannel4 = 20,
+		DataOutChannel1 = ExportChannel1,
+		DataOutChannel2 = ExportChannel2,
+		DataOutChannel3 = ExportChannel3,
+		DataOutChannel4 = ExportChannel4,
 		[EnumMember]
 		DatabaseBackupPoller = 21,
 		[EnumMember]
 		DatabaseBackupServer = 22,
-		[EnumMember]
-		E1_InterfaceActiveTest = 23,
-		[EnumMember]
-		E2_FileInterfaceMasterdata_ActiveTest = 24,
-		[EnumMember]
-		E3_FileInterfaceMasterdata_ActiveTest = 25,
-		[EnumMember]
-		E4_FileInterfaceMasterdata_ActiveTest = 26,
-		[EnumMember]
-		Export1 = 27,
-		[EnumMember]
-		Export2 = 28,
-		[EnumMember]
-		Export3 = 29,
-		[EnumMember]
-		Export4 = 30,
-		[EnumMember]
-		ExportTask1 = 31,
-		[EnumMember]
-		ExportTask2 = 32,
-		[EnumMember]
-		ExportTask3 = 33,
-		[EnumMember]
-		ExportTask4 = 34,
-		[EnumMember]
-		IdmalAdgangsEksport = 35,
-		[EnumMember]
-		IdmalAdgangsEksport2 = 36,
-		[EnumMember]
-		IdmalAdgangsEksport3 = 37,
-		[EnumMember]
-		IdmalAdgangsEksport4 = 38,
-		[EnumMember]
-		ImportTask1 = 39,
-		[EnumMember]
-		ImportTask2 = 40,
-		[EnumMember]
-		ImportTask3 = 41,
-		[EnumMember]
-		ImportTask4 = 42,
-		[EnumMember]
-		ImportXmlChannel1 = 43,
-		[EnumMember]
-		ImportXmlChannel2 = 44,
-		[EnumMember]
-		ImportXmlChannel3 = 45,
-		[EnumMember]
-		ImportXmlChannel4 = 46,
+		E1_InterfaceActiveTest = ExportChannel1,
+		E2_FileInterfaceMasterdata_ActiveTest = ExportChannel2,
+		E3_FileInterfaceMasterdata_ActiveTest = ExportChannel3,
+		E4_FileInterfaceMasterdata_ActiveTest = ExportChannel4,
+		Export1 = ExportChannel1,
+		Export2 = ExportChannel2,
+		Export3 = ExportChannel3,
+		Export4 = ExportChannel4,
+		ExportTask1 = ExportChannel1,
+		ExportTask2 = ExportChannel2,
+		ExportTask3 = ExportChannel3,
+		ExportTask4 = ExportChannel4,
+		IdmalAdgangsEksport = ExportChannel1,
+		IdmalAdgangsEksport2 = ExportChannel2,
+		IdmalAdgangsEksport3 = ExportChannel3,
+		IdmalAdgangsEksport4 = ExportChannel4,
+		ImportTask1 = ImportChannel1,
+		ImportTask2 = ImportChannel2,
+		ImportTask3 = ImportChannel3,
+		ImportTask4 = ImportChannel4,
+		ImportXmlChannel1 = ImportChannel1,
+		ImportXmlChannel2 = ImportChannel2,
+		ImportXmlChannel3 = ImportChannel3,
+		ImportXmlChannel4 = ImportChannel4,
 		[EnumMember]
 		NoPoller = 47,
-		[EnumMember]
-		NoxExportChannel1 = 48,
-		[EnumMember]
-		NoxExportChannel2 = 49,
-		[EnumMember]
-		NoxExportChannel3 = 50,
-		[EnumMember]
-		NoxExportChannel4 = 51,
+		NoxExportChannel1 = ExportChannel1,
+		NoxExportChannel2 = ExportChannel2,
+		NoxExportChannel3 = ExportChannel3,
+		NoxExportChannel4 = ExportChannel4,
 		Undefined = None,
 		Unknown = None,
 	}
