@@ -41,35 +41,25 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Other spellings that callers use for the members above.
         LogDbCleanupExecuted = LogDBCleanupExecuted,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        AuditOfDatabaseBackupResult = 11,
-        [EnumMember]
-        DatabaseIndexMaintenance = 12,
+        AuditOfDatabaseBackupResult = LastBackupResult,
+        DatabaseIndexMaintenance = NextDatabaseIndexMaintenance,
         [EnumMember]
         DatabaseMessages = 13,
-        [EnumMember]
-        LastBackup = 14,
-        [EnumMember]
-        LastExceptionCheck = 15,
-        [EnumMember]
-        LastProcessedAreaLog = 16,
+        LastBackup = LastBackupResult,
+        LastExceptionCheck = LastExceptionPeriodCheck,
+        LastProcessedAreaLog = LastLogProcessedByAreaMonitoring,
         [EnumMember]
         LastUniLockCleanupTime = 17,
-        [EnumMember]
-        LastValidityPeriodChange = 18,
-        [EnumMember]
-        LogDbAutoCleanMonths = 19,
-        [EnumMember]
-        OperatorModuleSetup = 20,
-        [EnumMember]
-        Operator_Module = 21,
+        LastValidityPeriodChange = LastGyldighedsPeriodeChangeDone,
+        LogDbAutoCleanMonths = LogDBCleanupSetting,
+        OperatorModuleSetup = OperatorModuleEnabled,
+        Operator_Module = OperatorModuleEnabled,
         [EnumMember]
         PollerDataChange = 22,
         [EnumMember]
         PollingActivity = 23,
         [EnumMember]
         Status = 24,
-        [EnumMember]
-        Timeout = 25,
+        Timeout = LogDBCleanupSetting,
     }
 }
