@@ -22,36 +22,25 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Other spellings that callers use for the members above.
 		OtherTimetable = OtherTimeTable,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		BySpecialDay = 5,
-		[EnumMember]
-		ByTimetable = 6,
+		BySpecialDay = UseSpecialday,
+		ByTimetable = OtherTimeTable,
 		[EnumMember]
 		NA = 7,
-		[EnumMember]
-		Off = 8,
-		[EnumMember]
-		On = 9,
-		[EnumMember]
-		OnDuringPeriod = 10,
-		[EnumMember]
-		Other = 11,
-		[EnumMember]
-		SpecialCalendarDay = 12,
-		[EnumMember]
-		SpecialDay = 13,
-		[EnumMember]
-		Spl_Day = 14,
+		Off = ConstantOff,
+		On = ConstantOn,
+		OnDuringPeriod = ConstantOn,
+		Other = OtherTimeTable,
+		SpecialCalendarDay = UseSpecialday,
+		SpecialDay = UseSpecialday,
+		Spl_Day = UseSpecialday,
 		UseOtherTimetable = OtherTimeTable,
-		[EnumMember]
-		UsePeriodInAnotherTimetable = 16,
+		UsePeriodInAnotherTimetable = OtherTimeTable,
 		[EnumMember]
 		UsePeriodInGatewayTimetable = 17,
 		[EnumMember]
 		UsePeriodInSecurityLevelTimetable = 18,
 		UseSpecialDayCalendar = UseSpecialday,
-		[EnumMember]
-		UseSpecialDayCalendarPeriod = 20,
+		UseSpecialDayCalendarPeriod = UseSpecialday,
 		// Other spelling that callers use for a member above.
 		SwitchToOtherTimetable = UseOtherTimetable,
 	};
