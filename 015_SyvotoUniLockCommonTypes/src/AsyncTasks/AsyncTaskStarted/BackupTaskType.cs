@@ -13,9 +13,9 @@ namespace Syvoto.UniLock.Common.Types.AsyncTasks.AsyncTaskStarted
     LogDatabaseBackup,
     FileCopy,
     // Values that callers use and the list above lacks.
-    CopyFiles = 4,
-    LogBackup = 5,
-    SqlBackup = 6,
-    SqlServerDataBaseFiles = 7,
+    CopyFiles = FileCopy,
+    LogBackup = LogDatabaseBackup,
+    SqlBackup = DataDatabaseBackup,
+    SqlServerDataBaseFiles = DataDatabaseBackup,
   }
 }

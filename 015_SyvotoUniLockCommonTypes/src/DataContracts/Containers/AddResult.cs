@@ -10,11 +10,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Containers
         ExistingObject,
         ContainerFull,
         // Values that callers use and the list above lacks.
-        Existing = 4,
-        Exists = 5,
+        Existing = ExistingObject,
+        Exists = ExistingObject,
         Failed = 6,
-        Full = 7,
+        Full = ContainerFull,
         IntersectsMultiple = 8,
-        Null = 9,
+        Null = NullObject,
     }
 }

@@ -17,9 +17,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Values that callers use and the list above lacks.
         [EnumMember]
         Backup = 3,
-        [EnumMember]
-        Daily = 4,
-        [EnumMember]
-        Interval = 5,
+        Daily = BackupDaily,
+        Interval = BackupInterval,
     }
 }

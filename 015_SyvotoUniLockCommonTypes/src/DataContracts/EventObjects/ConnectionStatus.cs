@@ -21,10 +21,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         // Values that callers use and the list above lacks.
         [EnumMember]
         Close = 5,
-        [EnumMember]
-        Closed = 6,
-        [EnumMember]
-        Closing = 7,
+        Closed = ConnectionClosed,
+        Closing = ConnectionClosing,
         [EnumMember]
         Connected = 8,
         [EnumMember]
@@ -35,13 +33,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         Disconnection = 11,
         [EnumMember]
         Error = 12,
-        [EnumMember]
-        Failed = 13,
+        Failed = ConnectionFailed,
         [EnumMember]
         Online = 14,
-        [EnumMember]
-        Open = 15,
-        [EnumMember]
-        Opening = 16,
+        Open = ConnectionOpened,
+        Opening = ConnectionOpening,
     }
 }
