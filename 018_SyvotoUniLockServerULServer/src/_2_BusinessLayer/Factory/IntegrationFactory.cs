@@ -10,6 +10,8 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
+using Syvoto.UniLock.Common.Types.DataExchange.Export;
+using Microsoft.Exchange.WebServices.Data;
 using Syvoto.UniLock.Common.Types.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.MicrosoftExchangeIntegration;

@@ -65,7 +65,7 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event
     {
       var eventInfo = new EventInfo(notificationType);
 
-      if (eventInfo.MessageType == ULMessageType.Broadcast)
+      if (eventInfo.MessageType == EventMessageType.Broadcast)
       {
         BroadcastEnqueue(notificationType, eventArgs);
         return;
@@ -85,7 +85,7 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event
       {
         var eventInfo = new EventInfo(notificationType);
 
-        if (eventInfo.MessageType == ULMessageType.Broadcast)
+        if (eventInfo.MessageType == EventMessageType.Broadcast)
         {
           BroadcastEnqueue(notificationType, eventArgs);
           return;

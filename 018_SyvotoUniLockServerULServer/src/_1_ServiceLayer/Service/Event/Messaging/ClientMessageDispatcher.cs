@@ -189,7 +189,7 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event.Messaging
     /// The callback operation of the client contract that carries a notification type; null for a type
     /// the client contract has no operation for, so nothing is sent.
     /// </summary>
-    static private Action<ULPollerServerEventArgs> GetDelegateForContract(ULNotificationType notificationType, ref IULEventCallbackContract contract)
+    static internal Action<ULPollerServerEventArgs> GetDelegateForContract(ULNotificationType notificationType, ref IULEventCallbackContract contract)
     {
       switch (notificationType)
       {

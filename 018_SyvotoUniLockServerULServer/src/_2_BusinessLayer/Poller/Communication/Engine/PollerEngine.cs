@@ -1736,8 +1736,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
 
         private static bool IsDemoExpired()
         {
-            return ((ULLicense.Instance.LicenseInfo.SpecificLicenseInfo.Status & LicenseStatus.Demo) ==
-                    LicenseStatus.Demo);
+            return ((ULLicense.Instance.LicenseInfo.SpecificLicenseInfo.Status & LicenseFlags.Demo) ==
+                    LicenseFlags.Demo);
         }
 
         private bool IsChangeFromClient(PollingStatusEnum pollingStatus)
