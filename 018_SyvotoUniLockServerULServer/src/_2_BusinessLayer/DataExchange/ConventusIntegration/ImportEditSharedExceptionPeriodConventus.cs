@@ -4,12 +4,12 @@ using System.Linq;
 using Syvoto.SharedLibrary.Objects;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
-using Syvoto.UniLock.Common.Types.DataExchange.ConventusIntegration;
-using Syvoto.UniLock.Common.Types.DataExchange.ConventusIntegration.Webhook;
+using Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration;
+using Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration.Webhook;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Common;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Common;
 
-namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.ConventusIntegration
+namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ConventusIntegration
 {
     /// <summary>
     /// Turns booking events into exception periods for each admittance unit's shared exception

@@ -63,6 +63,45 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
             m_JsonObjectFactory = new JsonObjectFactory();
         }
 
+        /// <summary>
+        /// Reads the webhook events (all of them after exposing, on a full synchronization), then
+        /// brings the persons and the shared exception periods up to date from them.
+        /// </summary>
+        public override void Execute(IImportSetup importSetup = null)
+        {
+            m_ResponseEvents = string.Empty;
+            try
+            {
+                var importSetupConventus = GetImportSetup<ImportSetupConventus>(importSetup);
+                if (importSetupConventus.Invoked)
+                    ImportSourceStart(false, UnilockResources.IMPORT_MANUAL_SYNCHRONIZATION);
+
+                if (LoadWebHookEvents(out ConventusJsonEvents jsonEvents, importSetupConventus.FullSynchronization, importSetupConventus.ImportIndex))
+                {
+                    var events = jsonEvents.FindEvents(ConventusWebHookEventType.Accessor, ConventusWebHookEventType.Booking, ConventusWebHookEventType.SubBooking);
+                    ProcessPersons(importSetupConventus, events);
+                    ProcessSharedExceptionPeriods(importSetupConventus, events);
+                }
+            }
+            catch (System.Net.WebException ex)
+            {
+                SyvotoTrace.Tracer.TraceError("ImportConventus::Execute  WebException  {0}", ex.ToString());
+                ImportError(ex, GetErrorLogNumberFromWebResponse(ex.Response as System.Net.HttpWebResponse));
+            }
+            catch (Exception ex)
+            {
+                SyvotoTrace.Tracer.TraceError("ImportConventus::Execute  Exception  {0}", ex.ToString());
+                ImportError(ex, PollingLogNumber.ConventusImportError);
+            }
+            finally
+            {
+                if (IsImportStarted())
+                    NotifyWriteData(IMPORT_EVENTS_DATA_FILE, m_ResponseEvents);
+
+                ImportFinished();
+            }
+        }
+
         // - 4 - Big methods
 
         private static void LoadCreateAffectedPersons(ref Dictionary<string, ImportEditPerson> editPersons, IImportEditPersonConventus importEditPerson, List<ConventusJsonEventBase> jsonEvents)
