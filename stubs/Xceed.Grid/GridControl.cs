@@ -566,6 +566,12 @@ namespace Xceed.Grid
             return new ReadOnlyDataRowList(SortRows(m_DataRows, true));
         }
 
+        /// <summary>The grid's own data rows in the order they are shown (without detail grids' rows).</summary>
+        public ReadOnlyDataRowList GetSortedDataRows()
+        {
+            return GetSortedDataRows(false);
+        }
+
         private IEnumerable<DataRow> SortRows(IEnumerable<DataRow> rows, bool withGroups)
         {
             var keys = new List<KeyValuePair<string, bool>>();

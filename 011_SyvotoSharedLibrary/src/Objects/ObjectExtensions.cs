@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Syvoto.SharedLibrary.Objects
 {
@@ -13,6 +15,14 @@ namespace Syvoto.SharedLibrary.Objects
         public static void Apply<T>(this T obj, Action<T> action)
         {
             action(obj);
+        }
+
+        /// <summary>
+        /// True when the sequence is there (not null) and has at least one element.
+        /// </summary>
+        public static bool SafeAny<T>(this IEnumerable<T> source)
+        {
+            return source != null && source.Any();
         }
     }
 }

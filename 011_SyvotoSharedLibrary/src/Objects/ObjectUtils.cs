@@ -155,7 +155,7 @@ namespace Syvoto.SharedLibrary.Objects
         /// <summary>
         /// Calls the method by name and gives its result; null when there is no such method.
         /// </summary>
-        public static object InvokeMethod(object obj, string methodName, params object[] args)
+        public static object InvokeMethod(this object obj, string methodName, params object[] args)
         {
             MethodInfo info = obj?.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (info == null)

@@ -135,7 +135,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceClients
 
         #region Public Static Methods
 
-        public static ServiceClientCreateResult CreateClient(ClientIdentity clientIdentity, ServiceClientType clientType)
+        public static ServiceClientCreateResult CreateClient(ClientIdentity clientIdentity, ServiceClientType clientType = ServiceClientType.Poller)
         {
             ServiceClientCreateResult result;
 
@@ -455,7 +455,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceClients
         /// <summary>
         /// Subscribes for ping events
         /// </summary>
-        public void SubscribePingWindow(int windowNumber)
+        public void SubscribePingWindow(int windowNumber = 0)
         {
             PingThreadContainer.SubscribePingWindow(windowNumber);
         }
@@ -463,7 +463,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceClients
         /// <summary>
         /// Unsubscribes from ping events
         /// </summary>
-        public void UnsubscribePingWindow(int windowNumber)
+        public void UnsubscribePingWindow(int windowNumber = 0)
         {
             PingThreadContainer.UnsubscribePingWindow(windowNumber);
         }

@@ -31,6 +31,14 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.Service
             m_Timer.Start();
         }
 
+        /// <summary>
+        /// Stops watching the poller service; Start watches again.
+        /// </summary>
+        public void Stop()
+        {
+            m_Timer.Stop();
+        }
+
         public void Dispose()
         {
             m_Timer.Stop();

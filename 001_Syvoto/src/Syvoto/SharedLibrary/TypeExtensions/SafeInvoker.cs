@@ -68,7 +68,7 @@ namespace Syvoto.SharedLibrary.TypeExtensions
         /// <summary>
         /// Runs a method taking one argument the same way.
         /// </summary>
-        public static void Call<T>(Action<T> method, Control control, T arg)
+        public static void Call<T>(this Action<T> method, Control control, T arg)
         {
             Call((Delegate)method, control, arg);
         }
