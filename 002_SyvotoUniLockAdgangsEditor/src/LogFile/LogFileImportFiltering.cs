@@ -125,7 +125,7 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
 
                 // Entries that pass the object-type test are kept regardless of their result
                 // group.
-                resultFilter = AddExpression(objectTypeFilter, resultFilter, BindingSourceFilteringLogicOperator.OR);
+                resultFilter = AddExpression(objectTypeFilter, resultFilter, LogicOperator.Or);
 
                 return Expression.Lambda<Func<KeyValuePair<long, LogFileItemView>, bool>>(resultFilter, new[] { pe });
             }
