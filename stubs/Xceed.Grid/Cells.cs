@@ -254,6 +254,11 @@ namespace Xceed.Grid
 
                 if (IsDrawnSelected)
                 {
+                    if (grid.ContainsFocus && m_Row is DataRow dataRow && !dataRow.SelectionBackColor.IsEmpty)
+                    {
+                        return dataRow.SelectionBackColor;
+                    }
+
                     var style = grid.ContainsFocus ? grid.SelectionVisualStyle : grid.InactiveSelectionVisualStyle;
                     return style.BackColor;
                 }

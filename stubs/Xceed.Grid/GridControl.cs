@@ -170,6 +170,9 @@ namespace Xceed.Grid
         /// <summary>Draws lines joining detail rows to their master row.</summary>
         public bool ShowTreeLines { get; set; } = true;
 
+        /// <summary>The colour the tree lines to detail grids are drawn in.</summary>
+        public Color TreeLineColor { get; set; } = SystemColors.ControlDark;
+
         /// <summary>Limits the current cell's selection highlight to the cell.</summary>
         public bool ClipCurrentCellSelection { get; set; }
 
@@ -1114,8 +1117,11 @@ namespace Xceed.Grid
                 if (item.Master.Details.Any(d => d.Template.ShowTreeLines) && ShowTreeLines)
                 {
                     int x = bounds.X - SideMargin.Width / 2 + LeftOffset;
-                    graphics.DrawLine(SystemPens.ControlDark, x, bounds.Top, x, bounds.Bottom);
-                    graphics.DrawLine(SystemPens.ControlDark, x, bounds.Top + bounds.Height / 2, bounds.X + LeftOffset, bounds.Top + bounds.Height / 2);
+                    using (var pen = new Pen(TreeLineColor))
+                    {
+                        graphics.DrawLine(pen, x, bounds.Top, x, bounds.Bottom);
+                        graphics.DrawLine(pen, x, bounds.Top + bounds.Height / 2, bounds.X + LeftOffset, bounds.Top + bounds.Height / 2);
+                    }
                 }
 
                 return;

@@ -288,7 +288,29 @@ namespace Xceed.Grid
         {
             RowSelector = template.RowSelector;
             m_AutoHeightMode = template.m_AutoHeightMode;
+            AllowRowDrag = template.AllowRowDrag;
+            SelectionBackColor = template.SelectionBackColor;
         }
+
+        /// <summary>False keeps the row out of the grid's selection (the same as CanBeSelected).</summary>
+        public bool AllowRowSelect
+        {
+            get => CanBeSelected;
+            set => CanBeSelected = value;
+        }
+
+        /// <summary>False keeps a click from focusing the row's cells (the same as AllowCellNavigation).</summary>
+        public bool AllowCellFocus
+        {
+            get => AllowCellNavigation;
+            set => AllowCellNavigation = value;
+        }
+
+        /// <summary>This stand-in drags no rows, so the row is never dragged either way.</summary>
+        public bool AllowRowDrag { get; set; } = true;
+
+        /// <summary>The row's own colour when selected in the focused grid; Empty uses the grid's.</summary>
+        public Color SelectionBackColor { get; set; } = Color.Empty;
 
         public RowSelector RowSelector { get; }
 
@@ -370,7 +392,11 @@ namespace Xceed.Grid
 
         protected GroupByRow(GroupByRow template) : base(template)
         {
+            CellBackColor = template.CellBackColor;
         }
+
+        /// <summary>The back colour of the group-by items drawn in the row.</summary>
+        public Color CellBackColor { get; set; } = SystemColors.Control;
 
         protected override Row CreateInstance()
         {
@@ -399,7 +425,10 @@ namespace Xceed.Grid
             for (int i = 0; i < items.Length; i++)
             {
                 Column column = grid.Columns[grid.GroupTemplates[i].GroupBy];
-                graphics.FillRectangle(SystemBrushes.Control, items[i]);
+                using (var brush = new SolidBrush(CellBackColor))
+                {
+                    graphics.FillRectangle(brush, items[i]);
+                }
                 graphics.DrawRectangle(SystemPens.ControlDarkDark, items[i]);
                 TextRenderer.DrawText(graphics, column?.Title ?? grid.GroupTemplates[i].GroupBy, Font, items[i], SystemColors.ControlText,
                     TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter | TextFormatFlags.EndEllipsis);

@@ -40,7 +40,7 @@ namespace Syvoto.SharedLibrary.Objects
         /// <summary>
         /// The property's value, or default(TValue) when it cannot be read.
         /// </summary>
-        public static TValue GetProperty<TObject, TValue>(TObject obj, string propertyName, object[] index = null)
+        public static TValue GetProperty<TObject, TValue>(this TObject obj, string propertyName, object[] index = null)
         {
             GetProperty(out TValue value, obj, propertyName, index);
             return value;

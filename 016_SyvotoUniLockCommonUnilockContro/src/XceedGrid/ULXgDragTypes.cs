@@ -1,0 +1,11 @@
+namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
+{
+    /// <summary>
+    /// Values for ULXceedGrid.DragType besides the object types (UniLockObjectType) a grid drags.
+    /// </summary>
+    public static class ULXgDragTypes
+    {
+        /// <summary>Rows are not dragged from the grid.</summary>
+        public const int None = 0;
+    }
+}
