@@ -40,7 +40,7 @@ namespace Syvoto.SharedLibrary.Objects
         /// <summary>
         /// The property's value, or default(TValue) when it cannot be read.
         /// </summary>
-        public static TValue GetProperty<TObject, TValue>(TObject obj, string propertyName, object[] index = null)
+        public static TValue GetProperty<TObject, TValue>(this TObject obj, string propertyName, object[] index = null)
         {
             GetProperty(out TValue value, obj, propertyName, index);
             return value;
@@ -155,7 +155,7 @@ namespace Syvoto.SharedLibrary.Objects
         /// <summary>
         /// Calls the method by name and gives its result; null when there is no such method.
         /// </summary>
-        public static object InvokeMethod(object obj, string methodName, params object[] args)
+        public static object InvokeMethod(this object obj, string methodName, params object[] args)
         {
             MethodInfo info = obj?.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (info == null)
