@@ -17,8 +17,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [EnumMember]
         Update = 2,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        Delete = 3,
+        // Other spellings that callers use for the members above.
+        Delete = Remove,
     }
 }
