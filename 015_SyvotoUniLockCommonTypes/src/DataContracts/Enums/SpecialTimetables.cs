@@ -24,8 +24,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Other spellings that callers use for the members above.
 		Ubegrænset = AlwaysTimetable,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Always = 8,
+		Always = AlwaysTimetable,
 		[EnumMember]
 		ArbejdsTidstabel = 16,
 		[EnumMember]
@@ -44,8 +43,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		MO = 2048,
 		[EnumMember]
 		MaintenanceTimetable = 4096,
-		[EnumMember]
-		Never = 8192,
+		Never = NeverTimetable,
 		[EnumMember]
 		SpecialCase = 16384,
 		[EnumMember]
