@@ -142,22 +142,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		AccessLog = 4,
-		[EnumMember]
-		ControlPointLog = 5,
+		ControlPointLog = ControlPoint,
 		[EnumMember]
 		Info = 6,
 		[EnumMember]
 		Normal = 7,
-		[EnumMember]
-		OperatorLog = 8,
-		[EnumMember]
-		PCLog = 9,
+		OperatorLog = Operator,
+		PCLog = PC,
 		[EnumMember]
 		SoftwareError = 10,
-		[EnumMember]
-		System = 11,
-		[EnumMember]
-		SystemLog = 12,
+		System = PC,
+		SystemLog = PC,
 		[EnumMember]
 		TransactionLog = 13,
 	}
