@@ -571,8 +571,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		System = 2,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		ActiveDirectoryOperator = 3,
+		ActiveDirectoryOperator = ActiveDirectory,
 		[EnumMember]
 		Administrator = 4,
 		[EnumMember]
