@@ -45,17 +45,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         // Other spellings that callers use for the members above.
         Ok = OK,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        Completed = 4,
-        [EnumMember]
-        EmptyFileNewCfg = 5,
-        [EnumMember]
-        MissingFileNewCfg = 6,
-        [EnumMember]
-        NewFileEmpty = 7,
-        [EnumMember]
-        SourceFileNotFound = 8,
-        [EnumMember]
-        UnknownException = 9,
+        Completed = OK,
+        EmptyFileNewCfg = FileEmpty,
+        MissingFileNewCfg = FileNotFound,
+        NewFileEmpty = FileEmpty,
+        SourceFileNotFound = FileNotFound,
+        UnknownException = Error,
     }
 }
