@@ -46,13 +46,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         IllegalFileFormat = 4,
         // Values that callers use and the list above lacks.
         Canceled = Cancelled,
-        [EnumMember]
-        Completed = 6,
-        [EnumMember]
-        Downloading = 7,
-        [EnumMember]
-        InvalidFile = 8,
-        [EnumMember]
-        Ok = 9,
+        Completed = Done,
+        Downloading = ProgressChanged,
+        InvalidFile = IllegalFileFormat,
+        Ok = Done,
     }
 }
