@@ -27,29 +27,18 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         DateTimeField = 8,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        Boolean = 16,
-        [EnumMember]
-        DateTime = 32,
-        [EnumMember]
-        DateTimeValue = 64,
-        [EnumMember]
-        DateTimeValueValid = 128,
+        Boolean = BoolField,
+        DateTime = DateTimeField,
+        DateTimeValue = DateTimeField,
+        DateTimeValueValid = DateTimeField,
         [EnumMember]
         Description = 256,
-        [EnumMember]
-        Flag08 = 512,
-        [EnumMember]
-        Number = 1024,
-        [EnumMember]
-        NumberValue = 2048,
-        [EnumMember]
-        NumberValueValid = 4096,
-        [EnumMember]
-        Text = 8192,
-        [EnumMember]
-        TextValue = 16384,
-        [EnumMember]
-        ValueDateTime = 32768,
+        Flag08 = DateTimeField,
+        Number = NumberField,
+        NumberValue = NumberField,
+        NumberValueValid = NumberField,
+        Text = TextField,
+        TextValue = TextField,
+        ValueDateTime = DateTimeField,
     }
 }
