@@ -929,32 +929,26 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DeleteSpecialTimeTable = 30,
 		[EnumMember]
 		DeleteTimeTable = 31,
-		[EnumMember]
-		Drift = 33,
+		Drift = SendDrift,
 		[EnumMember]
 		PermissionRecalcAndWrite = 34,
-		[EnumMember]
-		QuickFirmwareUpload = 35,
+		QuickFirmwareUpload = UploadFirmwareQuickly,
 		[EnumMember]
 		RemovePersonMatrix = 36,
-		[EnumMember]
-		Reset = 37,
+		Reset = ResetControlPoint,
 		[EnumMember]
 		SecurityLevel = 38,
 		[EnumMember]
 		SendAllMatrix = 39,
 		[EnumMember]
 		SendDASCommandWithTime = 40,
-		[EnumMember]
-		SendDriftString = 41,
+		SendDriftString = SendDrift,
 		[EnumMember]
 		SendOperatorTimetable = 42,
-		[EnumMember]
-		SendPersonSpecialTimetable = 43,
+		SendPersonSpecialTimetable = SendTimetableException,
 		[EnumMember]
 		SendPersonTimetable = 44,
-		[EnumMember]
-		SendSecurityLevelSpecialTimetable = 45,
+		SendSecurityLevelSpecialTimetable = SendSecurityLevelException,
 		[EnumMember]
 		SendSpecialTimeTable = 46,
 		[EnumMember]
@@ -965,8 +959,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ToggleControlpoint = 49,
 		[EnumMember]
 		ToggleOutput = 50,
-		[EnumMember]
-		UploadFirmware = 51,
+		UploadFirmware = InstallFirmware,
 		[EnumMember]
 		eCreateKey = 52,
 		[EnumMember]
