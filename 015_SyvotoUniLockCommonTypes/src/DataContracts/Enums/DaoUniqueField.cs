@@ -23,19 +23,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         SecurityLevelTimetableOid = DatabaseOID,
         SecurityLevelSharedExceptionSetOid = DatabaseOID,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        D0_Oid = 3,
+        D0_Oid = DatabaseOID,
         [EnumMember]
         IdOrName = 4,
         NONE = None,
         [EnumMember]
         None = 6,
-        [EnumMember]
-        UL_GUID = 13,
-        [EnumMember]
-        UL_NAME = 14,
-        [EnumMember]
-        unique_name = 16,
+        UL_GUID = Guid,
+        UL_NAME = Name,
+        unique_name = Name,
         // Other spellings that callers use for the members above.
         OID = Oid,
         oid = Oid,
