@@ -16,18 +16,12 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         [EnumMember]
         Specific,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        AllItems = 3,
-        [EnumMember]
-        SelectItem = 4,
-        [EnumMember]
-        Selected = 5,
-        [EnumMember]
-        SelectedItem = 6,
-        [EnumMember]
-        ShowAll = 7,
-        [EnumMember]
-        ShowSelected = 8,
+        AllItems = All,
+        SelectItem = Specific,
+        Selected = Specific,
+        SelectedItem = Specific,
+        ShowAll = All,
+        ShowSelected = Specific,
     }
 
     [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
@@ -44,14 +38,10 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         [EnumMember]
         FilterOnControlpoint,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        PrintSetupFilterModePersonAll = 5,
-        [EnumMember]
-        PrintSetupFilterModePersonSelected = 6,
-        [EnumMember]
-        PrintSetupFilterModePersonWithDoor = 7,
-        [EnumMember]
-        PrintSetupFilterModePersonWithGroup = 8,
+        PrintSetupFilterModePersonAll = All,
+        PrintSetupFilterModePersonSelected = Specific,
+        PrintSetupFilterModePersonWithDoor = FilterOnControlpoint,
+        PrintSetupFilterModePersonWithGroup = FilterOnGroup,
     }
 
     [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
@@ -64,10 +54,8 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         [EnumMember]
         Long,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        PrintSetupFormLong = 3,
-        [EnumMember]
-        PrintSetupFormShort = 4,
+        PrintSetupFormLong = Long,
+        PrintSetupFormShort = Short,
     }
 
     /// <summary>
