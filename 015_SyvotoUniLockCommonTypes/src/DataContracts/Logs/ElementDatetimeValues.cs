@@ -29,8 +29,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         None = UnKnown,
         Unknown = UnKnown,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        CertificateExpiryDate = 10005,
+        CertificateExpiryDate = WebAPICertificateExpireDate,
         // Values that callers use and the list above lacks.
         [EnumMember]
         SearchDateTime = 10006,

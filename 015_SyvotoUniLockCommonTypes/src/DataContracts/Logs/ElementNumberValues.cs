@@ -130,8 +130,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Values that callers use and the list above lacks.
         [EnumMember]
         ArmTimeMinutesSinceMidnight = 30039,
-        [EnumMember]
-        AsteriskNumber = 30040,
+        AsteriskNumber = StarNumber,
         [EnumMember]
         ControlPointArmTime = 30041,
         [EnumMember]
@@ -142,8 +141,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         CreateAndDeleteKeys = 30044,
         [EnumMember]
         DB_Revision = 30045,
-        [EnumMember]
-        DemoReason = 30046,
+        DemoReason = LicenseDemoReason,
         [EnumMember]
         InputPort = 30047,
         [EnumMember]
@@ -158,10 +156,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         ServiceID = 30052,
         [EnumMember]
         WebServicePort = 30053,
-        [EnumMember]
-        authentication_type = 30054,
-        [EnumMember]
-        error_code = 30055,
+        authentication_type = OperatorLoginAuthenticationType,
+        error_code = OperatorLoginParsedErrorCode,
         // Values that callers use and the list above lacks.
         [EnumMember]
         KP_OidRService = 30056,

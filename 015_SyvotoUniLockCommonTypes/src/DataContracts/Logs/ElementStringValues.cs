@@ -132,8 +132,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         BackupObject = 20038,
         [EnumMember]
         BackupTime = 20039,
-        [EnumMember]
-        CertificateName = 20040,
+        CertificateName = WebAPICertificateName,
         [EnumMember]
         GatewayName = 20041,
         [EnumMember]
@@ -168,12 +167,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         SgSrcSgNnTextFullName = 20056,
         [EnumMember]
         WorkstationFullName = 20057,
-        [EnumMember]
-        additional_information = 20058,
-        [EnumMember]
-        attempt_user_name = 20059,
-        [EnumMember]
-        domain_name = 20060,
+        additional_information = OperatorLoginRawErrorInformation,
+        attempt_user_name = OperatorLoginUserName,
+        domain_name = OperatorLoginDomainName,
         // Values that callers use and the list above lacks.
         [EnumMember]
         IMPORT_ErrorTextHeader = 20061,
