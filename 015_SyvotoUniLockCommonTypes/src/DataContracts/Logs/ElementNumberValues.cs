@@ -154,8 +154,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         Parameter4 = 30051,
         [EnumMember]
         ServiceID = 30052,
-        [EnumMember]
-        WebServicePort = 30053,
+        WebServicePort = WebAPIPort,
         authentication_type = OperatorLoginAuthenticationType,
         error_code = OperatorLoginParsedErrorCode,
         // Values that callers use and the list above lacks.

@@ -65,8 +65,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above.
         Controlpoint = ControlPoint,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        AffectedObject = 17,
+        AffectedObject = ObjectOid,
         [EnumMember]
         AskingOperator = 18,
         [EnumMember]
@@ -77,18 +76,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         CpnOID = 21,
         [EnumMember]
         Department = 22,
-        [EnumMember]
-        ExchangeChannel = 23,
-        [EnumMember]
-        Gateway = 24,
+        ExchangeChannel = ExchangeChannelOID,
+        Gateway = Locality,
         [EnumMember]
         Individual = 25,
         [EnumMember]
         ObjID = 26,
         [EnumMember]
         OpSrcOID = 27,
-        [EnumMember]
-        PersonGroup = 28,
+        PersonGroup = Group,
         [EnumMember]
         RoomGroup = 29,
         [EnumMember]

@@ -159,8 +159,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         SdNameTextName = 20052,
         [EnumMember]
         SdNameTextRdrName = 20053,
-        [EnumMember]
-        ServerName = 20054,
+        ServerName = InstallationMachine,
         [EnumMember]
         SgSrcGrpNnTextName = 20055,
         [EnumMember]
