@@ -30,8 +30,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         None = UnKnown,
         Unknown = UnKnown,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        IsExitReader = 40005,
+        IsExitReader = IsOutReader,
         [EnumMember]
         LicenseAlmostFull = 40006,
         // Values that callers use and the list above lacks.

@@ -128,15 +128,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         None = UnKnown,
         Unknown = UnKnown,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        ArmTimeMinutesSinceMidnight = 30039,
+        ArmTimeMinutesSinceMidnight = ArmTime,
         AsteriskNumber = StarNumber,
         [EnumMember]
         ControlPointArmTime = 30041,
         [EnumMember]
         ControlPointArmTimeMinutesSinceMidnight = 30042,
-        [EnumMember]
-        ControlPointIdNumber = 30043,
+        ControlPointIdNumber = ControlPointLid,
         [EnumMember]
         CreateAndDeleteKeys = 30044,
         [EnumMember]
@@ -146,8 +144,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         InputPort = 30047,
         [EnumMember]
         KeyActive = 30048,
-        [EnumMember]
-        NumberOfOverflows = 30049,
+        NumberOfOverflows = NumberOfOverruns,
         [EnumMember]
         OpSrcTyTyp = 30050,
         [EnumMember]

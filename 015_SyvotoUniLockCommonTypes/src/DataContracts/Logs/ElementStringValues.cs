@@ -126,15 +126,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above.
         DASGroupName = DasGroupName,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        AffectedObjectName = 20037,
+        AffectedObjectName = ObjectName,
         [EnumMember]
         BackupObject = 20038,
         [EnumMember]
         BackupTime = 20039,
         CertificateName = WebAPICertificateName,
-        [EnumMember]
-        GatewayName = 20041,
+        GatewayName = LocalityName,
         [EnumMember]
         Hostname = 20042,
         [EnumMember]
@@ -149,8 +147,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         Parameter1 = 20047,
         [EnumMember]
         Parameter5 = 20048,
-        [EnumMember]
-        PersonGroupName = 20049,
+        PersonGroupName = GroupName,
         [EnumMember]
         RemoteAddress = 20050,
         [EnumMember]
