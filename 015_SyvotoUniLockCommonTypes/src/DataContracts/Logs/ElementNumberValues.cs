@@ -130,10 +130,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Values that callers use and the list above lacks.
         ArmTimeMinutesSinceMidnight = ArmTime,
         AsteriskNumber = StarNumber,
-        [EnumMember]
-        ControlPointArmTime = 30041,
-        [EnumMember]
-        ControlPointArmTimeMinutesSinceMidnight = 30042,
+        ControlPointArmTime = KPunktLogDASTimerTime,
+        ControlPointArmTimeMinutesSinceMidnight = KPunktLogDASTimerTime,
         ControlPointIdNumber = ControlPointLid,
         [EnumMember]
         CreateAndDeleteKeys = 30044,
