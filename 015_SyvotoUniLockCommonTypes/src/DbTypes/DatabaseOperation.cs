@@ -172,6 +172,8 @@ namespace Syvoto.UniLock.Common.Types.DbTypes
             FailedBackup = BackupFailed,
             BackupAlreadyInProgress = BackupAlreadyRunning,
             OPERATION_ON_GOING = Queued,
+            ProgressStatus = Queued,
+            UnknownError = UnknownException,
         }
 
         /// <summary>

@@ -34,6 +34,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Server;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Commands = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands;
+using ExportTimedTaskHandler = Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.ExportTimedTaskHandler;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
 {

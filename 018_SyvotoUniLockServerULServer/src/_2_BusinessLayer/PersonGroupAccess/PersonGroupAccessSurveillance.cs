@@ -9,7 +9,7 @@ using Syvoto.UniLock.Common.Types.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Timing;
-using LDKPunkt = Syvoto.UniLock.Common.Types.LiveDataTypes.LDKPunkt;
+using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.PersonGroupAccess
 {
@@ -234,7 +234,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.PersonGroupAccess
         {
             foreach(var controlPointOid in controlPointOids)
             {
-                LDKPunkt controlPoint;
+                LDControlPoint controlPoint;
                 // Control points the poller does not know are skipped without error.
                 if (m_PollerObjectsFinder.GetControlUnit(controlPointOid, out controlPoint))
                 {

@@ -76,6 +76,34 @@ namespace Syvoto.SharedLibrary.TypeExtensions
             // returned.
             return info.FullName;
         }
+        /// <summary>
+        /// The path as another machine reaches it on machineName: a UNC path stays as it is, a
+        /// bare share name becomes \\machineName\share, a path on a mapped network drive its
+        /// network path, and a local drive path its administrative share (\\machineName\C$\...)
+        /// when useAdministrativeShare is set, else its full local path.
+        /// </summary>
+        public static string ToUNCPath(this string path, string machineName, bool useAdministrativeShare)
+        {
+            if (string.IsNullOrEmpty(path) || path.IsUNCPath())
+            {
+                return path;
+            }
+
+            if (!Path.IsPathRooted(path))
+            {
+                return PATH_SEPARATOR + PATH_SEPARATOR + machineName + PATH_SEPARATOR + path;
+            }
+
+            string networkPath = path.ToUNCPath();
+            if (networkPath.IsUNCPath() || !useAdministrativeShare)
+            {
+                return networkPath;
+            }
+
+            string root = Path.GetPathRoot(networkPath);
+            return PATH_SEPARATOR + PATH_SEPARATOR + machineName + PATH_SEPARATOR + root.Replace(":", "$").EnsurePathEnding() + networkPath.Substring(root.Length);
+        }
+
             /// <summary>
         /// The path with one path separator at its end.
         /// </summary>

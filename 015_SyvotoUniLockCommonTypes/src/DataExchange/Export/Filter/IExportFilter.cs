@@ -19,6 +19,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.Filter
         OnlyFilteredData = UseFilter,
         SelectedData = UseFilter,
         UseDscMasterdata = UseFilter,
+        NoxUserProfiles = UseFilter,
         // Values that callers use and the list above lacks.
         ApplyToLocks = 7,
         CaseInsensistive = 8,

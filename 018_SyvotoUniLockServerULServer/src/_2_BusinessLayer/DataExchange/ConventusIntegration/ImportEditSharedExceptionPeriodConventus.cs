@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Syvoto.SharedLibrary.Objects;
-using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.ConventusIntegration.Webhook;
@@ -47,33 +45,24 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
 
             foreach (ConventusJsonEventBase jsonEvent in jsonEvents)
             {
-                bool isAbsolute = false;
-                DateTime? startTime = null;
-                DateTime? endTime = null;
-                string weekCodes = null;
-                string periodText = null;
-
-                if (m_JsonUtils.GetBookingData(jsonEvent as ConventusJsonBookingBase, ref isAbsolute, ref startTime, ref endTime, ref weekCodes, ref periodText))
+                // Bookings without keys go to the admittance units' shared exception periods; a
+                // booking with keys gives its period to the person holding them.
+                var jsonBooking = jsonEvent as ConventusJsonBookingBase;
+                if ((jsonBooking == null) || m_JsonUtils.GetKeys(jsonEvent).Any())
                 {
-                    // Non-absolute periods are accepted only for events without keys and with both
-                    // start and end set; absolute periods are accepted always.
-                    if ((!m_JsonUtils.GetKeys(jsonEvent).Any() && startTime.HasValue && endTime.HasValue) || isAbsolute)
-                    {
-                        // An absolute period with a missing bound runs to the database min or max
-                        // date.
-                        DateTime startAbsolute = startTime ?? DatetimeExtensions.MinValueDB;
-                        DateTime endAbsolute = endTime ?? DatetimeExtensions.MaxValueDB;
+                    continue;
+                }
 
-                        foreach (ConventusJsonUnit unit in m_DataCache.GetUnits(jsonEvent))
-                        {
-                            int unitId;
-                            // Units whose Id cannot be read as an int are skipped.
-                            if (ObjectUtils.GetProperty<ConventusJsonUnit, int>(out unitId, unit, "Id", null))
-                            {
-                                List<long> sharedExceptionOids = GetSharedExceptionOids(unitId.ToString());
-                                AddPeriod(result, sharedExceptionOids, isAbsolute, startAbsolute, endAbsolute, weekCodes, periodText);
-                            }
-                        }
+                foreach (ConventusJsonUnit unit in m_DataCache.GetUnits(jsonEvent))
+                {
+                    // Units whose Id cannot be read, and bookings without both times that are not
+                    // cancellations, are skipped.
+                    if (m_JsonUtils.GetBookingData(out var cancelled, out var periodBegin, out var periodEnd, out var periodName, out var periodId, jsonBooking, unit)
+                        && (cancelled || (periodBegin.HasValue && periodEnd.HasValue))
+                        && m_JsonUtils.GetUnitId(out var unitId, unit))
+                    {
+                        List<long> sharedExceptionOids = GetSharedExceptionOids(unitId.ToString());
+                        AddPeriod(result, sharedExceptionOids, GetPeriod(cancelled, periodName, periodBegin, periodEnd, periodId));
                     }
                 }
             }
@@ -91,7 +80,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
         /// </summary>
         private List<long> GetSharedExceptionOids(string resourceId)
         {
-            return m_ImportDriverSetup?.AdmittanceUnits.Values.FirstOrDefault(r => r.ResourceId == resourceId)?.SharedExceptionPeriods.Select(s => s.OID).ToList() ?? new List<long>();
+            return ImportDriverSetup?.AdmittanceUnits.Values.FirstOrDefault(r => r.ResourceId == resourceId)?.SharedExceptionPeriods.Select(s => s.OID).ToList() ?? new List<long>();
         }
 
         #endregion

@@ -87,7 +87,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
             // otherwise an automatic import could load an inconsistent data and persist a changed object with the manual import and thus zero out some properties that were not read from ad.
             lock (LockObject)
             {
-                var importer = new ActiveDirectoryImport(BizLayerFactory, importDriverSetup, SessionInfo);
+                var importer = new ActiveDirectoryImport(BizLayerFactory, importDriverSetup, SessionInfo, true, true);
 
                 importer.Started += (sessionInfo, info) =>
                 {

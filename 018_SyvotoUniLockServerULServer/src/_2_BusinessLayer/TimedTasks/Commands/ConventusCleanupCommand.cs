@@ -72,7 +72,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
       // Shares the lock with any other run on this command instance, so two runs never overlap.
       lock (LockObject)
       {
-        var cleanup = new CleanupConventus(BizLayerFactory, importDriverSetup, SessionInfo);
+        var cleanup = new CleanupConventus(BizLayerFactory, importDriverSetup, SessionInfo, true, true);
 
         cleanup.Started += (sessionInfo, info) =>
         {

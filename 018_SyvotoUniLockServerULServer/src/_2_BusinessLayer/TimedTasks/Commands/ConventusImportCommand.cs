@@ -80,7 +80,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
       LogFileToken logFileToken = null;
       lock (LockObject)
       {
-        var import = new ImportConventus(BizLayerFactory, importDriverSetup, SessionInfo);
+        var import = new ImportConventus(BizLayerFactory, importDriverSetup, SessionInfo, true, true);
 
         import.Started += (sessionInfo, info) =>
         {

@@ -125,6 +125,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
       return invoked;
     }
 
+    /// <summary>
+    /// Clones the driver setup under its lock, so setup changes made while a run works do not
+    /// affect it; false when the clone is not of this command's setup type or is not active.
+    /// </summary>
+    protected bool GetImportDriverSetupClone(out TImportDriverSetup importDriverSetup)
+    {
+      lock (ImportDriverSetup)
+      {
+        importDriverSetup = ImportDriverSetup.Clone() as TImportDriverSetup;
+      }
+      return (importDriverSetup != null) && (importDriverSetup.Active);
+    }
+
     protected void NotifyFinished(bool result)
     {
       Finished?.Invoke(Token, result);

@@ -57,7 +57,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
         }
         // The run start time and the configured exchange cutoff are passed along with the invoke
         // flag.
-        DoImport(importDriverSetup, new ImportSetupPronestor(isOverdue, startTime, importDriverSetup.ExchangeCutoff));
+        DoImport(importDriverSetup, new ImportSetupPronestor(isOverdue, startTime, importDriverSetup.ExchangeCutoff, false));
         result = true;
       }
       finally
@@ -82,7 +82,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
       // Only one run per command instance at a time.
       lock (LockObject)
       {
-        var import = new ImportPronestor(BizLayerFactory, importDriverSetup, SessionInfo);
+        var import = new ImportPronestor(BizLayerFactory, importDriverSetup, SessionInfo, true, true);
 
         import.Started += (sessionInfo, info) =>
         {

@@ -122,13 +122,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
                 return;
             }
             // Object types other than person and coupling link produce no task.
-            switch (logEntry.OperatorLogObjectType.Value)
+            switch ((UniLockObjectType)logEntry.OperatorLogObjectType.Value)
             {
                 case UniLockObjectType.Person:
                     SendNewTask(ExportTaskFactory.GetTaskPerson(logEntry));
                     break;
                 case UniLockObjectType.CouplingLink:
-                    SendNewTask(ExportTaskFactory.GetTaskCouplingLink(logEntry));
+                    SendNewTask(ExportTaskFactory.GetTaskControlpoint(logEntry));
                     break;
             }
         }

@@ -76,7 +76,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
 
             // Both the old and new person are checked, so moving a person into or out of a
             // filtered profile still triggers an export.
-            if (logEntry.OperatorLogObjectType.Value == OperatorLogObjectType.Person)
+            if (logEntry.OperatorLogObjectType.Value == (long)UniLockObjectType.Person)
             {
                 long personOid = logEntry.ObjectOID.Value;
                 LDPerson originalPerson = logEntry.OriginalObject as LDPerson;

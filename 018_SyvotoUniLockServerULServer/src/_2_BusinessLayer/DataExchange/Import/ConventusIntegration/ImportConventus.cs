@@ -401,17 +401,17 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
             Dictionary<long, dbPerson> deletePersons;
             try
             {
-                WriteToLog(LogFileItemData.ObjectDeletionPrepareStart<dbPerson>(DateTime.Now));
+                WriteToLog(LogFileItemData.ObjectDeletionPrepareStart(DateTime.Now, UniLockObjectType.Person));
 
                 // Candidates are limited to persons created by this integration with the operator
                 // creator derived from the cached computer.
                 base.PreparePersonDeleting(out deletePersons, ProgramCreator.ConventusIntegration, new List<long> { importEditPerson.GetOperatorCreator(m_DataCache.GetComputer()) });
 
-                WriteToLog(LogFileItemData.ObjectDeletionPrepareEnd<dbPerson>(DateTime.Now));
+                WriteToLog(LogFileItemData.ObjectDeletionPrepareEnd(DateTime.Now, UniLockObjectType.Person));
             }
             catch (System.Exception ex)
             {
-                WriteToLog(LogFileItemData.ObjectDeletionPrepareEndError<dbPerson>(DateTime.Now, ex.Message));
+                WriteToLog(LogFileItemData.ObjectDeletionPrepareEndError(DateTime.Now, UniLockObjectType.Person, ex.Message));
                 // Logged and rethrown, so no persons are processed when preparation fails.
                 throw;
             }

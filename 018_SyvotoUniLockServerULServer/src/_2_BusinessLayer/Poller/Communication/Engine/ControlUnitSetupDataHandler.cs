@@ -411,7 +411,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
                             data[63] = 0xFF;
                             var logDAO = m_BizLayerFactory.GetActivityLogFactory().GetActivityLogFactoryHandler().PCLog
                                 .CreatePollerLog(PollingLogNumber.UnknownDASGroup, null, null,
-                                    addDescription: true);
+                                    saveLog: false);
                             logDAO.AlarmType = AlarmTypes.None;
                             logDAO.SaveLog = false;
                             logDAO.ControlPointName = locality.Name;

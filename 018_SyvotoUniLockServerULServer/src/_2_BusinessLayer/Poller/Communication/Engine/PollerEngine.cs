@@ -956,7 +956,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
 
                     foreach (var timetableOid in timetableOidData)
                     {
-                        DataResult dataResult = m_DatabaseFactory.GetDataManipulationFactory().Timetable
+                        var dataResult = m_DatabaseFactory.GetDataManipulationFactory().Timetable
                             .Load(out Timetable timetable, timetableOid.Key);
 
                         if (dataResult.IsOk)
@@ -2368,7 +2368,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
 
         private void HandleMaintenanceJobs()
         {
-            List<PostMaintenancejob> jobs = m_PollerFactory.GetMaintenanceJobs().GetMaintenancejobs();
+            List<PostMaintenancejob> jobs = m_PollerFactory.GetMaintenanceJobs().GetMaintenancejobs().ToList();
 
             foreach (var job in jobs)
             {
@@ -2843,7 +2843,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
             {
                 case UniLockObjectType.TimeTable:
                     if (m_DatabaseFactory.GetDataManipulationFactory()
-                        .Timetable.Load<Timetable>(out var timetable, tableOID).IsOk)
+                        .Timetable.Load(out var timetable, tableOID).IsOk)
                     {
                         return timetable;
                     }
@@ -2852,7 +2852,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
 
                 case UniLockObjectType.SecurityLevelTimetable:
                     if (m_DatabaseFactory.GetDataManipulationFactory()
-                        .SecurityLevelTimetable.Load<SecurityTimetable>(out var securityTimetable, tableOID).IsOk)
+                        .SecurityLevelTimetable.Load(out var securityTimetable, tableOID).IsOk)
                     {
                         return securityTimetable;
                     }

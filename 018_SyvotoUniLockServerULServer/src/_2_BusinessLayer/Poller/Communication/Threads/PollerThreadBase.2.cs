@@ -452,10 +452,23 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
         /// Create a log entry using the log creator
         /// </summary>
         protected dbLogEntry CreatePollerLog(PollingLogNumber logNumber,
-            LDControlPoint controlPoint = null, LDPerson person = null, bool saveLog = true, bool sendLog = false, AlarmTypes alarmType = AlarmTypes.None)
+            LDControlPoint controlPoint = null, LDPerson person = null, bool saveLog = true, bool sendLog = false, AlarmTypes alarmType = AlarmTypes.None, bool setAccessNumberToZero = false)
         {
-            return LogCreator.CreatePollerLog(logNumber,
-                controlPoint, person, saveLog, sendLog, alarmType);
+            if (!setAccessNumberToZero)
+            {
+                return LogCreator.CreatePollerLog(logNumber,
+                    controlPoint, person, saveLog, sendLog, alarmType);
+            }
+
+            // A log for all of a unit's keys at once carries key (access) number 0; it is set
+            // before the entry is saved and sent.
+            var logEntry = LogCreator.CreatePollerLog(logNumber, controlPoint, person, false, false, alarmType);
+            logEntry.KeyNumber = 0;
+            if (saveLog || sendLog)
+            {
+                LogCreator.SaveAndSendLog(logEntry);
+            }
+            return logEntry;
         }
 
         /// <summary>
