@@ -11,6 +11,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
 
 
     using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorization;
+    using Syvoto.UniLock.Server.ULServer.Properties;
 
     public class BasePageRequestHandler : BaseRequestHandler, IBasePageRequestHandler
     {

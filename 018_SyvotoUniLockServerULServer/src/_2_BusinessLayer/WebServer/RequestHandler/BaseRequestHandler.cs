@@ -12,6 +12,7 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorization;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestResults;
+using Syvoto.UniLock.Server.ULServer.Properties;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
