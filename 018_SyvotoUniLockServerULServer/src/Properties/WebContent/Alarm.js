@@ -22,24 +22,26 @@ var Alarm = {
     },
 
     row: function (das) {
-        // The DAS's own values are its direct children; DoorInfos holds its doors' values.
-        var value = function (name) {
-            var children = Utils.children(das);
-            for (var i = 0; i < children.length; i++) if (children[i].nodeName === name) return children[i].textContent;
-            return '';
+        // The DAS's own values are its direct children (Status, Persons, DASArmed and AlarmArmed
+        // are value-text pairs); DoorInfos holds its doors' values.
+        var child = function (name) {
+            return Utils.children(das).filter(function (c) { return c.nodeName === name; })[0] || null;
         };
-        var id = encodeURIComponent(value('ID'));
-        var button = function (possible, operation, text) {
-            return value(possible) === 'true'
-                ? '<button type="button" onclick="Alarm.operate(\'' + id + '\', \'' + operation + '\')">' + text + '</button> '
+        var text = function (name) {
+            var element = child(name);
+            if (!element) return '';
+            return element.getElementsByTagName('Text').length ? Utils.xmlValue(element, 'Text') : element.textContent;
+        };
+        var id = encodeURIComponent(text('ID'));
+        var button = function (possible, operation, label) {
+            return text(possible) === 'true'
+                ? '<button type="button" onclick="Alarm.operate(\'' + id + '\', \'' + operation + '\')">' + label + '</button> '
                 : '';
         };
-        var yesNo = function (name) { return value(name) === 'true' ? 'Ja' : 'Nej'; };
-        var status = Utils.children(das).filter(function (c) { return c.nodeName === 'Status'; })[0];
-        return '<tr><td>' + Utils.ledImage(Utils.xmlValue(status, 'Color')) + '</td>' +
-            '<td>' + Utils.escapeHtml(value('Name')) + '</td><td>' + Utils.escapeHtml(value('ID')) + '</td>' +
-            '<td>' + Utils.escapeHtml(status ? (Utils.xmlValue(status, 'Description') || status.textContent) : '') + '</td>' +
-            '<td>' + Utils.escapeHtml(value('Persons')) + '</td><td>' + yesNo('DASArmed') + '</td><td>' + yesNo('AlarmArmed') + '</td>' +
+        var cell = function (value) { return '<td>' + Utils.escapeHtml(value) + '</td>'; };
+        return '<tr><td>' + Utils.ledImage(Utils.xmlValue(child('Status'), 'Color')) + '</td>' +
+            cell(text('Name')) + cell(text('ID')) + cell(text('Status')) + cell(text('Persons')) +
+            cell(text('DASArmed')) + cell(text('AlarmArmed')) +
             '<td>' + button('ArmPossible', 'Arm', 'Tilkobl') + button('DisarmPossible', 'Unarm', 'Frakobl') +
             button('ArmTimedPossible', 'TimedArm', 'Tilkobl i tid') + '</td></tr>';
     },
