@@ -349,7 +349,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
 
         private bool IsExistingSession(string sessionId)
         {
-            return sessionId != null && this.SessionHandler.GetSessionStatus(sessionId) == SessionStatusEnum.OK;
+            return sessionId != null && this.SessionHandler.GetSessionStatus(sessionId) == SessionStatusEnum.Authenticated;
         }
 
         private string GetSessionId()
