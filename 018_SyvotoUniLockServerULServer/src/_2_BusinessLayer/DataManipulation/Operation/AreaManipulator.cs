@@ -233,7 +233,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             }
             catch (Exception exc)
             {
-                result = PersistFactories.UniLockDbResult.Get(exc, UniLockDBResultEnums.Exception);
+                result = PersistFactories.UniLockDbResult.Get(exc, UniLockDBResultEnums.Exception, PersistenceAction.Load, PersistFactories.ObjectInfo.Get(UniLockObjectType.Area));
 
                 SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo("Exception  {0}", false, 2, exc.ToString()));
             }
@@ -257,7 +257,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             }
             catch (Exception exc)
             {
-                result = PersistFactories.UniLockDbResult.Get(exc, UniLockDBResultEnums.Exception);
+                result = PersistFactories.UniLockDbResult.Get(exc, UniLockDBResultEnums.Exception, PersistenceAction.Load, PersistFactories.ObjectInfo.Get(UniLockObjectType.Area));
 
                 SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo("Exception  {0}", false, 2, exc.ToString()));
             }

@@ -229,6 +229,35 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 			return true;
 		}
 
+		/// <summary>
+		/// Builds one driver setup per channel of the exchange type from the channel's stored items and mappings.
+		/// Every setup gets the whole resource lists and picks its own resources from them by its mapping.
+		/// </summary>
+		private void GetDataExchangeDrivers(out List<TDriverSetup> exchangeDriverSetups, List<dbDataExchangeExternalResource> resources, List<DomDataExchangeResource> internalResources, List<dbDataExchange> exchanges, Dictionary<long, List<dbDataExchangeItem>> items, Dictionary<long, List<dbDataExchangePrimaryObject>> primaryResources, Dictionary<long, List<dbDataExchangeSubObject>> subObjects, Dictionary<long, List<dbDataExchangePrimaryObjectPrioritized>> primaryResourcesPrioritized, Dictionary<long, List<dbDataExchangeSubObjectPrioritized>> subObjectsPrioritized, Dictionary<long, List<DomDataExchangeResourceBridge>> resourceBridge, DataExchangeType exchangeType)
+		{
+			exchangeDriverSetups = new List<TDriverSetup>();
+			IExchangeDriverSetupFactory driverSetupFactory = m_ExchangeDriverSetupFactory.Get(exchangeType);
+			foreach (dbDataExchange exchangeChannel in exchanges.Where(e => e.ExchangeType == exchangeType))
+			{
+				var setupInfo = new ExchangeDriverSetupInfo(exchangeChannel, GetChannelList(items, exchangeChannel.OID), GetChannelList(primaryResources, exchangeChannel.OID), GetChannelList(subObjects, exchangeChannel.OID),
+					GetChannelList(primaryResourcesPrioritized, exchangeChannel.OID), GetChannelList(subObjectsPrioritized, exchangeChannel.OID), GetChannelList(resourceBridge, exchangeChannel.OID), resources, internalResources);
+				var driverSetup = driverSetupFactory.Create(setupInfo) as TDriverSetup;
+				if (driverSetup != null)
+				{
+					exchangeDriverSetups.Add(driverSetup);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Null (read by the setup info as an empty list) when the channel has no stored entries.
+		/// </summary>
+		private static List<T> GetChannelList<T>(Dictionary<long, List<T>> channelLists, long channelOid)
+		{
+			List<T> channelList;
+			return channelLists != null && channelLists.TryGetValue(channelOid, out channelList) ? channelList : null;
+		}
+
 		private ExchangeSetups LoadUneditedDataExchanges(DataExchangeType exchangeType)
 		{
 			// Get current data exchange configuration from database

@@ -105,6 +105,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         protected IPersistenceFactories PersistFactories { get; private set; }
         #endregion
 
+        #region -  ObjectInfo
+        protected IPersistenceObjectInfoFactory ObjectInfo => PersistFactories.ObjectInfo;
+        #endregion
+
         #region -  TransactionScopeFactory
         protected ITransactionScopeFactory TransactionScopeFactory { get; private set; }
         #endregion

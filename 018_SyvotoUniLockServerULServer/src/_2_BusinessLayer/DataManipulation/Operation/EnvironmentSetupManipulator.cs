@@ -174,14 +174,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 {
                     // The second argument false removes the right. The matching true below re-adds
                     // it once the new key code is in place.
-                    Engine.ChangeAccessRight(right, false, runOffline: false);
+                    Engine.ChangeAccessRight(right, false, false);
                 }
 
                 Engine.UpdatePersonsKeycode(personOidWithKeys.Key, personOidWithKeys.Value);
 
                 foreach (var right in rights)
                 {
-                    Engine.ChangeAccessRight(right, true, runOffline: false);
+                    Engine.ChangeAccessRight(right, true, false);
                 }
             }
         }

@@ -747,7 +747,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         /// </summary>
         private UniLockDBResult CheckForLicenseViolation(ObjectChangedEvent eventType)
         {
-            if (!ULLicense.Instance.CurrentRights.HasPermissionTo(LicenseRight.MULTIPLE_PANELS, checkOnlyActivatedRights: false))
+            if (!ULLicense.Instance.CurrentRights.HasPermissionTo(LicenseRight.MULTIPLE_PANELS, false))
             {
                 m_GatewayRepository.GetObjectCount(out Int32 count);
 

@@ -15,6 +15,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.Logs;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
+using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog;
 using Syvoto.UniLock.Common.Types.UniqueIndex;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
@@ -461,9 +462,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             AddGuidReferences(ref logs);
             List<ILogEntry> logsToSave = logs.Where(l => l.SaveLog).ToList();
             // Only entries flagged SaveLog are written, and only while the log database is
-            // NonAttached. In any other state nothing is saved and no error is raised.
+            // attached. In any other state nothing is saved and no error is raised.
             if (logsToSave.Any() && BizLayerFactory.GetBusinessLayerManager().SystemTest.SystemStatus.Info.LogDBAttachment ==
-                LogDBAttachment.NonAttached)
+                SystemInfoItemStatus.OK)
             {
                 // see if there is any logs to save
                 var result = m_LogEntryRepository.SaveLogs(logsToSave, maxBatchSize);

@@ -283,7 +283,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
             // When the start right is granted without the Web_Suite flag, the stored demo state is
             // reset to no end time and zero rounds.
-            if (ULLicense.Instance.CurrentRights.HasPermissionTo(LicenseRight.WebAPI_configuration_Start, high: true) && !isLicensed)
+            if (ULLicense.Instance.CurrentRights.HasPermissionTo(LicenseRight.WebAPI_configuration_Start, true) && !isLicensed)
             {   
                 cloneWebApiSetup.DemoRoundEnds = null;
                 cloneWebApiSetup.DemoRoundsSpent = 0;

@@ -7,6 +7,7 @@ using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.Logs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.LogDb;
@@ -249,7 +250,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     // A match on the stored name finds entries that were logged before the control
                     // point was renamed.
                     predicate = PredicateBuilder.And(predicate,
-                        q => q.UniqueLogTextElements.Any(te => te.ItemType == (int)UniLockUniqueLogType.uniqueLog_ControlPoint_Name && te.CIValue.Like(controlPointName)));
+                        q => q.UniqueLogTextElements.Any(te => te.ItemType == (int)ElementStringValues.ControlPointName && te.CIValue.Like(controlPointName)));
 
                     // Also include logs with a controlPoint oid element matching the name
                     predicate = PredicateBuilder.Or(predicate,
@@ -304,7 +305,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 // Specific Person name (unique log uses the loaded name before renaming)
                 {
                     predicate = PredicateBuilder.And(predicate,
-                        q => q.UniqueLogTextElements.Any(te => te.ItemType == (int)UniLockUniqueLogType.uniqueLog_Person_Name && te.CIValue.Like(personName)));
+                        q => q.UniqueLogTextElements.Any(te => te.ItemType == (int)ElementStringValues.PersonName && te.CIValue.Like(personName)));
 
                     // Also include logs with a person oid element matching the name
                     predicate = PredicateBuilder.Or(predicate,
