@@ -6,8 +6,10 @@ using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers;
+using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Server.ULServer.datpro2;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Factory;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.TaskGenerator
 {
@@ -22,11 +24,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
         ///     Creates and returns an export driver tester object according to a passed export driver setup type.
         /// </summary>
         /// <returns>Export driver tester object according to a passed export driver setup type</returns>
-        public static IExportDriverTester Create(ExportDriverSetup driverSetup)
+        public static IExportDriverTester Create(ExportDriverSetup driverSetup, IPollerObjectsFinder pollerObjectsFinder, PollerUserAccount pollerAccount)
         {
             // The factory is resolved before the channel type is checked, so an unsupported setup
             // can fail inside GetFactory before the ArgumentOutOfRangeException below is reached.
-            IExportFactory factory = ExportFactory.GetFactory(driverSetup);
+            IExportFactory factory = ExportFactory.GetFactory(driverSetup, pollerObjectsFinder, pollerAccount);
 
             switch (driverSetup.ChannelType)
             {
