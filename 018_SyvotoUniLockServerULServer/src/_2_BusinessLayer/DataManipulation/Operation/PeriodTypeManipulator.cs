@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using Syvoto.SharedLibrary.Diagnostics;
+using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Exceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
@@ -37,7 +41,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 using (var ts = TransactionScopeFactory.Get())
                 {
                     // Save to the repository
-                    DataLayerWrapped.SavePeriodTypes(ref periodTypes);
+                    SavePeriodTypes(ref periodTypes);
 
                     // Complete transaction
                     ts.Complete();
@@ -70,7 +74,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             try
             {
                 // Load from the repository
-                DataLayerWrapped.LoadPeriodTypes(out periodTypes);
+                LoadPeriodTypes(out periodTypes);
             }
             catch (DataManipulationException ex)
             {
@@ -86,6 +90,66 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             return result;
         }
         #endregion Public Members
+
+        #region Period types
+
+        /// <summary>
+        /// A null list is ignored. Saving writes the returned OIDs back into the list, matched by
+        /// index.
+        /// </summary>
+        private void SavePeriodTypes(ref List<dbPeriodeType> periodTypes)
+        {
+            if (periodTypes != null)
+            {
+                // If any period type has OID 0, every stored period type is deleted first, so the
+                // list passed in replaces the table rather than being merged into it.
+                if (periodTypes.Any(periode => periode.OID == 0))
+                {
+                    DataLayerWrapped.DeleteAllBaseTypeObjects(UniLockObjectType.Periodetype);
+                }
+                long[] periodeOids = DataLayerWrapped.SaveBaseTypeDomObjects(periodTypes, UniLockObjectType.Periodetype);
+
+                // OIDs are paired with period types by position.
+                for (int i = 0; i < Math.Min(periodTypes.Count, periodeOids.GetLength(0)); i++)
+                {
+                    periodTypes[i].OID = periodeOids[i];
+                }
+            }
+        }
+
+        /// <summary>
+        /// When the table is empty, the 13 default period types are generated and saved, so the
+        /// first load on an empty table also writes to it.
+        /// </summary>
+        private void LoadPeriodTypes(out List<dbPeriodeType> periodTypes)
+        {
+            if (DataLayerWrapped.LoadBaseTypeDomObjects(out periodTypes, UniLockObjectType.Periodetype) == UniLockDBResultEnums.OK_EMPTY_RESULT)
+            {
+                // Day names come from the da-DK culture whatever the server culture is. The seven
+                // weekdays are followed by special days A to F.
+                CultureInfo danish = CultureInfo.CreateSpecificCulture("da-DK");
+                periodTypes = new List<dbPeriodeType>()
+                {
+                    new dbPeriodeType {DagsType = CalendarPeriodType.Monday, Navn = ULCulture.DayName(DayOfWeek.Monday, danish)},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.Tuesday, Navn = ULCulture.DayName(DayOfWeek.Tuesday, danish)},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.Wednesday, Navn = ULCulture.DayName(DayOfWeek.Wednesday, danish)},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.Thursday, Navn = ULCulture.DayName(DayOfWeek.Thursday, danish)},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.Friday, Navn = ULCulture.DayName(DayOfWeek.Friday, danish)},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.Saturday, Navn = ULCulture.DayName(DayOfWeek.Saturday, danish)},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.Sunday, Navn = ULCulture.DayName(DayOfWeek.Sunday, danish)},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.SpecialDayA, Navn = UnilockResources.SPECIAL_DAY_A},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.SpecialDayB, Navn = UnilockResources.SPECIAL_DAY_B},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.SpecialDayC, Navn = UnilockResources.SPECIAL_DAY_C},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.SpecialDayD, Navn = UnilockResources.SPECIAL_DAY_D},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.SpecialDayE, Navn = UnilockResources.SPECIAL_DAY_E},
+                    new dbPeriodeType {DagsType = CalendarPeriodType.SpecialDayF, Navn = UnilockResources.SPECIAL_DAY_F}
+                };
+                // Saving here goes through the delete-all path, because every new entry has OID 0.
+                SavePeriodTypes(ref periodTypes);
+            }
+        }
+
+        #endregion Period types
 
         #region Constructor
 
