@@ -53,6 +53,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
         public virtual DbSet<efNoegler> AccessKey { get; set; }
         public virtual DbSet<efGyldighedsPerioder> ValidityPeriods { get; set; }
         public virtual DbSet<efLanguages> Languages { get; set; }
+        public virtual DbSet<efOperatorModuleEnablerName> OperatorModuleEnablerName { get; set; }
         public virtual DbSet<efOperatorGroupRights> OperatorGroupRights { get; set; }
         public virtual DbSet<efGeneralElement> GeneralElement { get; set; }
         public virtual DbSet<efPersonGroups> PersonGroups { get; set; }
