@@ -13,6 +13,7 @@ using Syvoto.UniLock.Server.ULServer;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UsbDriver;
+using Syvoto.UniLock.Common.CommonClassLib.Poller.Service;
 
 namespace Syvoto.UniLock.Server
 {
@@ -55,7 +56,7 @@ SyvotoTrace.Tracer.TraceEvent(TraceEventType.Critical, 0, msg);
 private void InitializeComponent()
 {
 this.CanShutdown = true;
-this.ServiceName = "PollerService";
+this.ServiceName = PollerServiceWatch.POLLER_SERVICE_NAME;
 }
 
 
