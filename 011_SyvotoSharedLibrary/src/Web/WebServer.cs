@@ -184,6 +184,29 @@ namespace Syvoto.SharedLibrary.Web
         /// </summary>
         private sealed class ReplyWebHttpBehavior : WebHttpBehavior
         {
+            /// <summary>
+            /// Mono picks the first operation whose template matches, so the catch-all templates
+            /// ("*", "{*name}") go last; .NET picks the most specific template in any order.
+            /// </summary>
+            public override void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+            {
+                List<OperationDescription> operations = endpoint.Contract.Operations.OrderBy(o => IsCatchAll(o) ? 1 : 0).ToList();
+                endpoint.Contract.Operations.Clear();
+                foreach (OperationDescription operation in operations)
+                {
+                    endpoint.Contract.Operations.Add(operation);
+                }
+
+                base.ApplyDispatchBehavior(endpoint, endpointDispatcher);
+            }
+
+            private static bool IsCatchAll(OperationDescription operation)
+            {
+                string template = operation.Behaviors.Find<WebGetAttribute>()?.UriTemplate
+                                  ?? operation.Behaviors.Find<WebInvokeAttribute>()?.UriTemplate ?? string.Empty;
+                return template.Trim() == "*" || template.Contains("{*");
+            }
+
             protected override IDispatchMessageFormatter GetReplyDispatchFormatter(OperationDescription operationDescription, ServiceEndpoint endpoint)
             {
                 Type returnType = operationDescription.SyncMethod?.ReturnType;
@@ -282,6 +305,13 @@ namespace Syvoto.SharedLibrary.Web
 
             public object BeforeInvoke(InstanceContext instanceContext, IClientChannel channel, Message message)
             {
+                // Mono gives the endpoint's address as Via; the handlers read the request's address
+                // (path and query) from Via, as .NET gives it.
+                if (message.Headers.To != null && OperationContext.Current != null)
+                {
+                    OperationContext.Current.IncomingMessageProperties.Via = message.Headers.To;
+                }
+
                 m_Server.OnInstanceOpened(instanceContext, EventArgs.Empty);
                 return null;
             }
