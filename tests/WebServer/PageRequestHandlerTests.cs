@@ -7,7 +7,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestResults;
 using Xunit;
 
-namespace UniLock.Tests.WebServer
+namespace UniLock.Tests.WebServerPages
 {
     public class PageRequestHandlerTests
     {
