@@ -21,6 +21,21 @@ namespace Syvoto.SharedLibrary.Imaging
             return bitmap;
         }
 
+        /// <summary>
+        /// Writes the text over the bitmap's own picture. A bitmap with an indexed pixel format cannot be drawn on, so
+        /// it is replaced by a 32 bpp copy first; that is why the bitmap is passed by reference.
+        /// </summary>
+        public static void WriteTextOnExistingBitmap(ref Bitmap bitmap, Color textColor, string text)
+        {
+            if ((bitmap.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0)
+                bitmap = new Bitmap(bitmap);
+
+            using (var graphics = Graphics.FromImage(bitmap))
+            {
+                DrawText(graphics, bitmap.Size, textColor, text);
+            }
+        }
+
         private static void DrawText(Graphics graphics, Size size, Color textColor, string text)
         {
             if (string.IsNullOrEmpty(text))

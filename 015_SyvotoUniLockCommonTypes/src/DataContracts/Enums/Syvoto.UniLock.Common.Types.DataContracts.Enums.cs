@@ -29,6 +29,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Tcp = Ethernet,
 		TCP_IP = Ethernet,
 		Network = Ethernet,
+		IpDynDNS = Ethernet, // an IP connector reached by a (dynamic) host name: no port number to match
 		Usb = USB,
 		Cv17 = CV17,
 		Serial = RS232,
@@ -739,6 +740,25 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UserField08 = StamdataField09,
 		UserField09 = StamdataField10,
 		UserField10 = StamdataField11,
+		// The person lookup's names: the two name fields and the numbered master data fields, the
+		// directory object guid stored as master data, and the key code.
+		StatisticsField1 = FirstName,
+		StatisticsField2 = LastName,
+		StatisticsField01 = StamdataField01,
+		StatisticsField02 = StamdataField02,
+		StatisticsField03 = StamdataField03,
+		StatisticsField04 = StamdataField04,
+		StatisticsField05 = StamdataField05,
+		StatisticsField06 = StamdataField06,
+		StatisticsField07 = StamdataField07,
+		StatisticsField08 = StamdataField08,
+		StatisticsField09 = StamdataField09,
+		StatisticsField10 = StamdataField10,
+		StatisticsField11 = StamdataField11,
+		StatisticsField12 = StamdataField12,
+		StatisticsField13 = StamdataField13,
+		StampdataLongtext03 = ActiveDirectoryObjectGuid,
+		TrackingKeyCode = KeyCode,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		Address = 21,

@@ -2732,5 +2732,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WebApiSetup = WebAPISetup,
 		Undtagelsesperiode = UndtagelsesPeriode,
 		PersonDirectAccessRight = PersonDoorAccessRights,
+		// The access-right validity periods are stored as exception periods (ExceptionList: OwnerOid, Identification).
+		AdgangPeriode = ExceptionItems,
 	}
 }

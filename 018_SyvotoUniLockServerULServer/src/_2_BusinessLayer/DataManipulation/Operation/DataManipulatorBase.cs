@@ -106,7 +106,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         #endregion
 
         #region -  ObjectInfo
-        protected IPersistenceObjectInfoFactory ObjectInfo => PersistFactories.ObjectInfo;
+        protected Common.CommonClassLib.PersistenceInfo.IPersistenceObjectInfoFactory ObjectInfo => PersistFactories.ObjectInfo;
         #endregion
 
         #region -  TransactionScopeFactory

@@ -1308,7 +1308,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                         PersistenceInfo.PersistenceAction.InsertOrUpdate,
                         m_PersistFactories.ObjectInfo.Get(UniLockObjectType.Operator, GrammarNouns.NONE, GrammarArticle.Capital_The),
                         FunctionFailSeverity.Escalating,
-                        ProgramLicense.GetModuleName((ushort)SoftwareNumber.ULServer, (uint)SoftwareModuleName.Operator, LicenseRight.Edit_TOTAL_Restrictions),
+                        ProgramLicense.GetModuleName((ushort)SoftwareNumber.ULServer, 1 << 9, LicenseRight.Edit_TOTAL_Restrictions),
                         2);
                 }
             }

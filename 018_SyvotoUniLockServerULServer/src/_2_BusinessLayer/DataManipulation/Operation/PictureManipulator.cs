@@ -11,6 +11,7 @@ using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.License;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
 using Syvoto.UniLock.Common.Types.Imaging;
 using Syvoto.UniLock.Common.Types.LiveDataTypes;
@@ -251,7 +252,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         /// </summary>
         void ValidateLibraryAccess(string library)
         {
-            UniLockDBResult dbResultLoadPollerUserAccount = DataLayerWrapped.LoadPollerUserAccount(
+            DataLayerWrapped.LoadPollerUserAccount(
                 PollerProgramFunction.CardHandling, out dbPollerUserAccount userAccount);
 
             UniLockDBResult dbResult = PictureAccessor.ValidateLibraryAccess(library,
@@ -333,7 +334,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             if (!hasPictureRight && !ignoreLicense)
             {
                 var text = string.Format(UnilockResources.LOAD_PICTURE_DENIED_LACKS_LICENSE,
-                    ProgramLicense.GetModuleName((ushort)ProgramModule.Unilock_Administration, 1 << 9,
+                    ProgramLicense.GetModuleName((ushort)ProgramNumber.PCS125, 1 << 9,
                         LicenseRight.USERPICTURE));
 
                 Bitmap bitmap = null;

@@ -675,7 +675,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         kPunkt.AntalNoeglerReserveret = 65000;
                     }
 
-                    result = crud.Save(kPunkt, logOpsaetning, binifier, binifierro, alarmSetup, forcedSecurityLevelSetups);
+                    result = crud.Save(kPunkt, logOpsaetning, binifier, binifierro, alarmSetup, forcedSecurityLevelSetups,
+                        new dbSessionInfo(Common.CommonClassLib.Operators.SystemOperator.Instance, Common.CommonClassLib.Operators.BuiltInOperatorGroup.Instance, null, SoftwareNumber.ULServer));
                 }
             }
             catch (Exception e)

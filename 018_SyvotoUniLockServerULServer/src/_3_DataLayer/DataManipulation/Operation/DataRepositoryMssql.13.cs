@@ -561,7 +561,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                 sqlBuilder.AppendFormat("DELETE FROM {0} WHERE LokalitetID={1} AND Slags={2} AND ",
                                         UTDatabase.TableNameFromType(UniLockObjectType.LocalityNumber, false),
-                                        kpunktOID, (byte)LokalityType.Tidstabel);
+                                        kpunktOID, (byte)UniLockObjectType.Tidstabel);
 
                 for (int i = 0; i < usedList.Count; i++)
                 {

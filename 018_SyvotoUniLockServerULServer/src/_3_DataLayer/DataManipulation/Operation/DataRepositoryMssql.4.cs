@@ -171,10 +171,10 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         timeTableQuery = new StringBuilder();
 
                         timeTableQuery.Append("SELECT DISTINCT te.OtherTimetable_OID ");
-                        timeTableQuery.Append($"FROM {UTDatabase.TableNameFromType(UniLockObjectType.TimeEvent)} AS te ");
+                        timeTableQuery.Append($"FROM {UTDatabase.TableNameFromType(UniLockObjectType.TimetableException)} AS te ");
                         timeTableQuery.Append("WHERE te.Timetable_OID IN (" + string.Join(",", timetableOIDList) + ")");
                         timeTableQuery.Append("AND te.Active = 'True' ");
-                        timeTableQuery.Append($"AND te.FunctionType = {(long) TimeEventFunctionType.LinkedTimetable} ");
+                        timeTableQuery.Append($"AND te.FunctionType = {(long) TimetableFunction.OtherTimeTable} ");
                         timeTableQuery.Append($"AND te.OtherTimetable_OID >= {baseOID} ");
                         timeTableQuery.Append($"AND te.OtherTimetable_OID <= {lastOID}");
 

@@ -480,11 +480,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             var accessRightValidityPeriodTable = UniLock.Common.CommonClassLib.UTDatabase.TableNameFromType(UTEnum.UniLockObjectType.AdgangPeriode);
 
-            var condition = new SqlLogicCondition(SqlCompareCondition.Equals(personTableName, nameof(UTEnum.Person.ProgramCreator), UTEnum.ProgramCreator.Syvoto), false);
-            condition.Append(SqlLogicOperator.And, SqlCompareCondition.Equals(personTableName, nameof(UTEnum.Person.OperatorCreator), operatorCreator));
-            condition.Append(SqlLogicOperator.And, SqlCompareCondition.Equals(accessRightValidityPeriodTable, nameof(UTEnum.AccessRightValidityPeriod.Identification), exceptionIdentification));
+            var condition = new SqlLogicCondition(SqlCompareCondition.Equals(personTableName, nameof(dbPerson.ProgramCreator), UTEnum.ProgramCreator.Syvoto), false);
+            condition.Append(SqlLogicOperator.And, SqlCompareCondition.Equals(personTableName, nameof(dbPerson.OperatorCreator), operatorCreator));
+            condition.Append(SqlLogicOperator.And, SqlCompareCondition.Equals(accessRightValidityPeriodTable, nameof(dbException.Identification), exceptionIdentification));
 
-            var sqlStatement = $"SELECT DISTINCT {personTableName}.{nameof(UTEnum.Person.OID)} FROM {personTableName} INNER JOIN {accessRightValidityPeriodTable} ON {personTableName}.OID = {accessRightValidityPeriodTable}.{nameof(UTEnum.AccessRightValidityPeriod.OwnerOid)} WHERE {condition}";
+            var sqlStatement = $"SELECT DISTINCT {personTableName}.{nameof(dbPerson.OID)} FROM {personTableName} INNER JOIN {accessRightValidityPeriodTable} ON {personTableName}.OID = {accessRightValidityPeriodTable}.{nameof(dbException.OwnerOid)} WHERE {condition}";
 
             DbDataReader reader = null;
 

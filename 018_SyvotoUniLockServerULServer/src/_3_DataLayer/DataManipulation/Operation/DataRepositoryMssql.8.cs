@@ -486,7 +486,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     "{1}.TidsstyringsTidstabel_OID={2} AND " +
                     "{1}.UdgangsStyring={3}",
                     logTable, udgangsStyringTable, exceptionOID,
-                    (int)UTControlPoint.EOutputType.Scheduler);
+                    (int)UdgangsStyringsType.Timetable);
 
                 // ***************************************************************************
                 // Affecting Daily Report Setup time
@@ -531,7 +531,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     "WHERE ({1}.ArbejdstidTidstabel_OID={3} OR {1}.BagstopperTidstabel_OID={3}) " +
                     "AND ({2}.DASType={4})",
                     logTable, alarmSetupTable, kPunktDasTable, exceptionOID,
-                    (int)UTControlPoint.EDasType.DAS);
+                    (int)DASType.Local);
 
                 // ***************************************************************************
                 // Affecting DAS-Gruppe Worktime and Breaktime
@@ -549,7 +549,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     "AND " +
                     "({1}.DASType={5})",
                     logTable, kPunktDasTable, alarmGroupTable, alarmSetupTable, exceptionOID,
-                    (int)UTControlPoint.EDasType.DASGroup);
+                    (int)DASType.DASGroup);
 
                 //*******************************************************************************
                 // Affecting Security Level State time
@@ -631,7 +631,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             string deleteSql =
                 $"DELETE FROM {UTDatabase.TableNameFromType(groupTableType)} WHERE Slags={(int)UniLockObjectType.DASAlarmGroupType} AND ObjektID " +
-                $"NOT IN (SELECT DISTINCT DASGruppe_OID FROM KPunktAlarmSetup WHERE DASType={(uint)UTControlPoint.EDasType.DASGroup})";
+                $"NOT IN (SELECT DISTINCT DASGruppe_OID FROM KPunktAlarmSetup WHERE DASType={(uint)DASType.DASGroup})";
 
             return ExecuteNonQuery(out _, DatabaseType.MSSql, deleteSql, "ReleaseUnusedDasGroupLocalityNumbers");
         }

@@ -131,7 +131,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     // Only poller and door-type log numbers that carry a key card number element
                     // are counted.
                     var pulledLogs = efContext.LogEntries.AsNoTracking().Where(log => logNumbers.Contains(log.LogNumber));
-                    pulledLogs = pulledLogs.Where(l => l.LogEntryOidElements.Any(oid => oid.ItemType == (ushort)lecWKeyCard.lektKeyCardNr));
+                    pulledLogs = pulledLogs.Where(l => l.LogEntryOidElements.Any(oid => oid.ItemType == (ushort)ElementOidValues.Person));
                     if (fromDate != null)
                     {
                         pulledLogs = pulledLogs.Where(log => log.SearchDateTime >= fromDate);
@@ -144,7 +144,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         {
                             l.SearchDateTime,
                             PersonOid = l.LogEntryOidElements.FirstOrDefault(
-                                oid => oid.ItemType == (ushort)lecWKeyCard.lektKeyCardNr).Value
+                                oid => oid.ItemType == (ushort)ElementOidValues.Person).Value
                         });
                     // ToLookup runs the query. It groups usage times by the first key card number
                     // value of each entry.
@@ -312,7 +312,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             using (var efContext = m_DatabaseProvider.GetLogDbContext())
             {
-                var newUniqueLogString = m_UniqueLogStringCache.EnsureUniqueStringExistsInDatabase((ushort)lecWKeyCard.lektOperatorName, operatorName);
+                var newUniqueLogString = m_UniqueLogStringCache.EnsureUniqueStringExistsInDatabase((ushort)ElementStringValues.AlarmDisarmOperatorName, operatorName);
                 efContext.UniqueLogTextElements.Attach(newUniqueLogString);
 
                 var efAlarmEntries = FullLogEntries(efContext).Where(l => logIds.Contains(l.ID)).ToList();
@@ -324,23 +324,23 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     {
                         efAlarm.AlarmDisarmed = true;
                     }
-                    if (efAlarm.LogEntryOidElements.All(i => (lecWKeyCard)i.ItemType != lecWKeyCard.lektOperatorOid))
+                    if (efAlarm.LogEntryOidElements.All(i => i.ItemType != (ushort)ElementOidValues.AlarmDisarmOperator))
                     {
                         efAlarm.LogEntryOidElements.Add(new LogEntryOidElements
                         {
-                            ItemType = (ushort)lecWKeyCard.lektOperatorOid,
+                            ItemType = (ushort)ElementOidValues.AlarmDisarmOperator,
                             Value = operatorOid
                         });
                     }
-                    if (efAlarm.UniqueLogTextElements.All(i => (lecWKeyCard)i.ItemType != lecWKeyCard.lektOperatorName))
+                    if (efAlarm.UniqueLogTextElements.All(i => i.ItemType != (ushort)ElementStringValues.AlarmDisarmOperatorName))
                     {
                         efAlarm.UniqueLogTextElements.Add(newUniqueLogString);
                     }
-                    if (efAlarm.LogEntryDatetimeElements.All(i => (lecWKeyCard)i.ItemType != lecWKeyCard.ledtDisarmingTime))
+                    if (efAlarm.LogEntryDatetimeElements.All(i => i.ItemType != (ushort)ElementDatetimeValues.OperatorDisarmTime))
                     {
                         efAlarm.LogEntryDatetimeElements.Add(new LogEntryDatetimeElements
                         {
-                            ItemType = (ushort)lecWKeyCard.ledtDisarmingTime,
+                            ItemType = (ushort)ElementDatetimeValues.OperatorDisarmTime,
                             Value = currentTime
                         });
                     }
@@ -352,18 +352,12 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
         private HashSet<int> GetLogNumbers()
         {
-            // The union of log numbers from these poller search types; the HashSet removes
-            // overlaps between them.
+            // The union of log numbers from the poller search types of a key (or pin) opening or
+            // locking a door; the HashSet removes overlaps between them.
             var logsFilter = new[]
             {
-                PollerLogTypeSearchNames.PilsPoller,
-                PollerLogTypeSearchNames.Door,
-                PollerLogTypeSearchNames.Alarm,
-                PollerLogTypeSearchNames.Cabinet,
-                PollerLogTypeSearchNames.Bwz2,
-                PollerLogTypeSearchNames.Unilock1Poller,
-                PollerLogTypeSearchNames.PilsPollerHw,
-                PollerLogTypeSearchNames.ValuableCabinetPoller
+                PollerLogTypeSearchNames.DoorLockedByKeyOrPin,
+                PollerLogTypeSearchNames.DoorUnlockedByKeyOrPin
             };
             var logNumbers = new HashSet<int>();
 

@@ -7,6 +7,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfC
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using Z.EntityFramework.Plus;
 using DAO = Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using ConnectionMethod = Syvoto.UniLock.Common.Types.DataContracts.Enums.LocalityConnectionType;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.GatewayConnectors
 {

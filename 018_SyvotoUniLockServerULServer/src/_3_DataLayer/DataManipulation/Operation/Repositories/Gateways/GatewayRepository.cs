@@ -273,7 +273,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             {
                 continuousIpLocalitiesCount = context.Gateways.Count(
                     con => con.GatewayConnectors != null
-                           && con.GatewayConnectors.ConnectionMethod == (int)UniLockDBConstants.UniLockConstants.ConnectionMethod.IPSocketModem
+                           && con.GatewayConnectors.ConnectionMethod == (int)LocalityConnectionType.TCP_IP
                            && con.GatewayConnectors.PollingMethod == 0
                 );
             }
