@@ -157,7 +157,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 			// Saves first, then pushes the saved objects to the object updater. Swapping the two
 			// would spread changes that might never be stored.
 			var res = DataLayerWrapped.SaveLocalityConnection(connection);
-			ObjectUpdaterHandler.LocalityConnection.Update(connection, modemSetup, security);
+			ObjectUpdaterHandler.LocalityConnection.Update(ToGatewayConnector(connection), ToModemSetup(modemSetup), ToSecurityV2(security));
 
 			return res;
 		}
@@ -169,7 +169,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 		public long SaveInternal(dbLokalitetsForbindelse connection)
 		{
 			var res = DataLayerWrapped.SaveLocalityConnection(connection);
-			ObjectUpdaterHandler.LocalityConnection.Update(connection);
+			ObjectUpdaterHandler.LocalityConnection.Update(ToGatewayConnector(connection));
 
 			return res;
 		}
@@ -185,6 +185,52 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 		#endregion
 
 		#region Private helpers
+
+		/// <summary>
+		/// The poller's object updater takes the domain objects; these copy the stored values over (null stays null).
+		/// </summary>
+		static GatewayConnector ToGatewayConnector(dbLokalitetsForbindelse connection)
+		{
+			if (connection == null)
+				return null;
+
+			return new GatewayConnector
+			{
+				OID = connection.OID,
+				ConnectionMethod = connection.ConnectionMethod,
+				PortNumber = connection.PortNumber,
+				ModemSetupOid = connection.ModemOpsaetning_OID,
+				PollingActive = connection.PollingActive,
+				PollingMethod = connection.PollingMetode
+			};
+		}
+
+		static ModemSetup ToModemSetup(dbModemOpsaetning modemSetup)
+		{
+			if (modemSetup == null)
+				return null;
+
+			return new ModemSetup
+			{
+				OID = modemSetup.OID,
+				InitializationString = modemSetup.InitialiseringsStreng,
+				Editable = modemSetup.Editerbar,
+				Hostname = modemSetup.Hostname,
+				IPPort = modemSetup.IPPort
+			};
+		}
+
+		static DomainSecurityV2 ToSecurityV2(dbSecurityV2 security)
+		{
+			if (security == null)
+				return null;
+
+			var securityV2 = new DomainSecurityV2 { OID = security.OID, NetID = security.NetID, AccessCode = security.AccessCode };
+			// A cleared record has no key; the new object's empty key is kept then.
+			if (!string.IsNullOrEmpty(security.EncryptionKey))
+				securityV2.SetEncryptionFromHexString(security.EncryptionKey);
+			return securityV2;
+		}
 		
 		/// <summary>
 		/// Loads the current row and changes only PollingActive, so the save keeps every other

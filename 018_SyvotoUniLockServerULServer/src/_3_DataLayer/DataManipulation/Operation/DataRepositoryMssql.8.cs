@@ -667,5 +667,112 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             return result;
         }
+
+        #region dbLokalitetsForbindelse
+
+        /// <summary>
+        /// Loads the locality connection (gateway connector row) with the given OID; EmptyResultSet when there is none.
+        /// </summary>
+        public UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, long oid)
+        {
+            using (var sqlCommand = new System.Data.SqlClient.SqlCommand($"SELECT * FROM {UTDatabase.TableNameFromType(UniLockObjectType.GatewayController)} WHERE OID=@oid"))
+            {
+                sqlCommand.Parameters.AddWithValue("@oid", oid);
+                return LoadLokalitetsForbindelse(out connection, sqlCommand, $"LoadLokalitetsForbindelse  oid={oid}");
+            }
+        }
+
+        /// <summary>
+        /// Loads the first locality connection using the given connection method and port; EmptyResultSet when there is none.
+        /// </summary>
+        public UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, LocalityConnectionType connectionType, byte portNumber)
+        {
+            using (var sqlCommand = new System.Data.SqlClient.SqlCommand($"SELECT TOP 1 * FROM {UTDatabase.TableNameFromType(UniLockObjectType.GatewayController)} WHERE ConnectionMethod=@connectionMethod AND COMPort=@portNumber ORDER BY OID"))
+            {
+                sqlCommand.Parameters.AddWithValue("@connectionMethod", (byte)connectionType);
+                sqlCommand.Parameters.AddWithValue("@portNumber", portNumber);
+                return LoadLokalitetsForbindelse(out connection, sqlCommand, $"LoadLokalitetsForbindelse  connectionType={connectionType}  portNumber={portNumber}");
+            }
+        }
+
+        private UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, DbCommand sqlCommand, string traceExInfo)
+        {
+            connection = null;
+            DbDataReader reader = null;
+            try
+            {
+                var result = ExecuteReader(out reader, DatabaseType.DataDB, sqlCommand, traceExInfo);
+                if (!result.IsOk)
+                {
+                    return result;
+                }
+
+                if (!reader.Read())
+                {
+                    return UniLockDBResult.EmptyResultSet;
+                }
+
+                // Null columns keep the defaults of a new connection.
+                connection = new dbLokalitetsForbindelse { OID = reader.GetInt32(reader.GetOrdinal("OID")) };
+                int ordinal = reader.GetOrdinal("ConnectionMethod");
+                if (!reader.IsDBNull(ordinal)) connection.ConnectionMethod = (LocalityConnectionType)reader.GetByte(ordinal);
+                ordinal = reader.GetOrdinal("COMPort");
+                if (!reader.IsDBNull(ordinal)) connection.PortNumber = reader.GetByte(ordinal);
+                ordinal = reader.GetOrdinal("ModemSetupOID");
+                if (!reader.IsDBNull(ordinal)) connection.ModemOpsaetning_OID = reader.GetInt32(ordinal);
+                ordinal = reader.GetOrdinal("PollingActive");
+                if (!reader.IsDBNull(ordinal)) connection.PollingActive = reader.GetBoolean(ordinal);
+                ordinal = reader.GetOrdinal("PollingMethod");
+                if (!reader.IsDBNull(ordinal)) connection.PollingMetode = (PollingMethod)reader.GetInt32(ordinal);
+                return UniLockDBResult.OK;
+            }
+            finally
+            {
+                CloseReader(reader);
+            }
+        }
+
+        /// <summary>
+        /// Updates the connection's row, or inserts it with a new OID (and Guid) when its OID is 0. The saved OID is
+        /// returned; EmptyResultSet when an update finds no row.
+        /// </summary>
+        public UniLockDBResult SaveLokalitetsForbindelse(dbLokalitetsForbindelse localityConnection, out long oid)
+        {
+            oid = localityConnection.OID;
+            var tableName = UTDatabase.TableNameFromType(UniLockObjectType.GatewayController);
+            bool isNew = oid == 0;
+            if (isNew)
+            {
+                var oidResult = GetNextOid(out oid, UTDatabase.TableNameFromType(UniLockObjectType.GatewayController, true), UniLockOID.GetBaseOID(UniLockObjectType.LokalitetsForbindelse));
+                if (!oidResult.IsOk)
+                {
+                    return oidResult;
+                }
+            }
+
+            var sql = isNew
+                ? $"INSERT INTO {tableName} (OID, Guid, ConnectionMethod, COMPort, ModemSetupOID, PollingActive, PollingMethod) VALUES (@oid, NEWID(), @connectionMethod, @portNumber, @modemSetupOid, @pollingActive, @pollingMethod); SELECT @@ROWCOUNT"
+                : $"UPDATE {tableName} SET ConnectionMethod=@connectionMethod, COMPort=@portNumber, ModemSetupOID=@modemSetupOid, PollingActive=@pollingActive, PollingMethod=@pollingMethod WHERE OID=@oid; SELECT @@ROWCOUNT";
+            using (var sqlCommand = new System.Data.SqlClient.SqlCommand(sql))
+            {
+                sqlCommand.Parameters.AddWithValue("@oid", oid);
+                sqlCommand.Parameters.AddWithValue("@connectionMethod", (byte)localityConnection.ConnectionMethod);
+                sqlCommand.Parameters.AddWithValue("@portNumber", localityConnection.PortNumber);
+                sqlCommand.Parameters.AddWithValue("@modemSetupOid", localityConnection.ModemOpsaetning_OID);
+                sqlCommand.Parameters.AddWithValue("@pollingActive", localityConnection.PollingActive);
+                sqlCommand.Parameters.AddWithValue("@pollingMethod", (int)localityConnection.PollingMetode);
+
+                var result = ExecuteReader(DatabaseType.DataDB, sqlCommand, $"SaveLokalitetsForbindelse  oid={oid}",
+                    reader => reader.Read() ? reader.GetInt32(0) : 0, out int rowsAffected);
+                if (result.IsOk && rowsAffected == 0)
+                {
+                    result = UniLockDBResult.EmptyResultSet;
+                }
+
+                return result;
+            }
+        }
+
+        #endregion
     }
 }

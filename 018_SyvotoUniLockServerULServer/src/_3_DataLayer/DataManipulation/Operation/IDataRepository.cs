@@ -165,6 +165,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         UniLockDBResult SaveLokalitetsNumre(dbLokalitetsNummer lokalitetsNummer);
         UniLockDBResult LoadLokalitetsNumre(out List<dbLokalitetsNummer> kalenderPeriodeList, long localityOid);
 
+        // Locality connections (the gateway connectors' rows, read and written as dbLokalitetsForbindelse)
+        UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, long oid);
+        UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, LocalityConnectionType connectionType, byte portNumber);
+        UniLockDBResult SaveLokalitetsForbindelse(dbLokalitetsForbindelse localityConnection, out long oid);
+
         /// <summary>
         /// Releases all locality numbers for das groups that is not used by any controlpoint or operator group.
         /// </summary>

@@ -482,6 +482,27 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             DataManipulationException.ThrowConditional(!dbResult.IsOkOrEmptyResult, info, FunctionFailSeverity.Error);
         }
 
+        /// <summary>
+        /// The OID is copied onto the connection only after a successful save and is also returned.
+        /// </summary>
+        public long SaveLocalityConnection(dbLokalitetsForbindelse localityConnection)
+        {
+            long oid;
+            var result = DataLayer.SaveLokalitetsForbindelse(localityConnection, out oid);
+            var persistInfo = PersistFactories.PersistInfo.Get(result, PersistenceAction.Save, PersistFactories.ObjectInfo.Get(localityConnection), PersistFactories.MessageInfo.Get($"{nameof(SaveLocalityConnection)}  oid={{0}}", oid));
+            DataManipulationException.ThrowConditional(!result.IsOk, persistInfo);
+            localityConnection.OID = oid;
+            return oid;
+        }
+
+        public void LoadLocalityConnection(long localityConnectionOid, out dbLokalitetsForbindelse localityConnection)
+        {
+            var result = DataLayer.LoadLokalitetsForbindelse(out localityConnection, localityConnectionOid);
+            var persistInfo = PersistFactories.PersistInfo.Get(result, PersistenceAction.Load, PersistFactories.ObjectInfo.Get(localityConnectionOid),
+                PersistFactories.MessageInfo.Get($"{nameof(LoadLocalityConnection)}  {nameof(localityConnectionOid)}={{0}}", localityConnectionOid));
+            DataManipulationException.ThrowConditional(!result.IsOk, persistInfo);
+        }
+
         public void LoadAllDasGroups(out List<dbDASGroup> dasGroups)
         {
             UniLockDBResult dbResult = DataLayer.LoadAllDASGroups(out dasGroups);

@@ -232,6 +232,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         void LoadPollerUserAccount(PollerProgramFunction programFunction, out dbPollerUserAccount pollerUserAccount);
         #endregion
 
+        #region dbLokalitetsForbindelse
+        /// <summary>
+        /// Saves the connection and returns its OID, which is also set on the connection.
+        /// </summary>
+        long SaveLocalityConnection(dbLokalitetsForbindelse localityConnection);
+        void LoadLocalityConnection(long localityConnectionOid, out dbLokalitetsForbindelse localityConnection);
+        #endregion
+
         #region DasGroup
         /// <summary>
         /// Loads every DAS group.
