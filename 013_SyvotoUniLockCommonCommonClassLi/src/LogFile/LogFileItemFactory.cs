@@ -133,6 +133,32 @@ namespace Syvoto.UniLock.Common.CommonClassLib.LogFile
 				case LogFileItemFunction.UnformattedCategorizedWarning:
 				case LogFileItemFunction.UnformattedCategorizedError:
 				case LogFileItemFunction.UnformattedCategorizedInfo:
+				case LogFileItemFunction.ImportCanceled:
+				case LogFileItemFunction.ImportBegin:
+				case LogFileItemFunction.ImportExecute:
+				case LogFileItemFunction.ImportEnd:
+				case LogFileItemFunction.ImportSummary:
+				case LogFileItemFunction.CachingBegin:
+				case LogFileItemFunction.CachingExecute:
+				case LogFileItemFunction.CachingEnd:
+				case LogFileItemFunction.ValidationBegin:
+				case LogFileItemFunction.ValidationExecute:
+				case LogFileItemFunction.ValidationEnd:
+				case LogFileItemFunction.DeletePrepareBegin:
+				case LogFileItemFunction.DeletePrepareEnd:
+				case LogFileItemFunction.DeleteExecuteBegin:
+				case LogFileItemFunction.DeleteExecuteEnd:
+				case LogFileItemFunction.ObjectCreate:
+				case LogFileItemFunction.ObjectUpdate:
+				case LogFileItemFunction.ObjectDelete:
+				case LogFileItemFunction.ObjectPersist:
+				case LogFileItemFunction.FileCopy:
+				case LogFileItemFunction.MaintenanceBegin:
+				case LogFileItemFunction.MaintenanceBeginManual:
+				case LogFileItemFunction.MaintenanceExecute:
+				case LogFileItemFunction.MaintenanceEnd:
+				case LogFileItemFunction.BackupBegin:
+				case LogFileItemFunction.BackupEnd:
 					return new LogFileFieldFunction(logData.Function, LogFileFormattingUtils.GetFunctionText(logData.Function));
 			}
 			throw new System.ArgumentException("LogFileItemFactory::GetFunction - Unsupported LogFileItemFunction  {0}", logData.Function.ToString());
