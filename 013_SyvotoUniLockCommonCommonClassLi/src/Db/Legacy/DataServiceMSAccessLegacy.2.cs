@@ -229,5 +229,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
         IAsyncTaskStarted IDataService.SiaValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
         IAsyncTaskStarted IDataService.WinkasValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
         IAsyncTaskStarted IDataService.WinkasGetResources(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        UniLockDBResult IDataService.MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo) => throw NotAvailable();
+        UniLockDBResult IDataService.EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo) => throw NotAvailable();
     }
 }

@@ -230,6 +230,12 @@ namespace Syvoto.UniLock.Common.Interfaces.ServiceContracts
         UniLockDBResult SaveResultFromEdit_Area(dbSessionInfo sessionInfo, dbArea area, List<dbAreaBoundary> areaBoundaries, out long oid);
 
         [OperationContract]
+        UniLockDBResult MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo);
+
+        [OperationContract]
+        UniLockDBResult EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo);
+
+        [OperationContract]
         UniLockDBResult Load_AreaUsedBy(long oid, out dbOIDDictionary controlpoints, out dbOIDDictionary specialOpenings);
 
         [OperationContract]
