@@ -269,6 +269,11 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         UniLockDBResult IDataService.Load_AreaUsedBy(long oid, out dbOIDDictionary controlpoints, out dbOIDDictionary specialOpenings) => Resolve<IAreaManipulator>().LoadUsedBy(oid, out controlpoints, out specialOpenings);
 
+        UniLockDBResult IDataService.MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo)
+            => Resolve<IAreaMonitoringLogic>().MovePeople(personList, addToAreaList, removeFromAreaList, sessionInfo);
+
+        UniLockDBResult IDataService.EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo) => Resolve<IAreaMonitoringLogic>().EmptyAreas(areasToEmpty, sessionInfo);
+
         UniLockDBResult IDataService.Load_LDAreaOverview(long areaOid, out LDAreaSummary areaSummary) => Resolve<IAreaMonitoringLogic>().GetAreaOverview(areaOid, out areaSummary);
 
         UniLockDBResult IDataService.Load_LDAreaOverviews(out List<LDAreaSummary> areaSummaries) => Resolve<IAreaMonitoringLogic>().GetAreaOverviews(out areaSummaries);
