@@ -7,7 +7,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ActivityLog
     /// <summary>
     /// Which alarm logs a later log clears: a door left open or forced is cleared when it is closed,
     /// battery operation when power returns, an offline control point or locality when it comes
-    /// online again, a failed web server or Web API start when it starts.
+    /// online again, a detached database when it is attached again, a failed web server or Web API start when it starts.
     /// </summary>
     public static class ClearableAlarmLogs
     {
@@ -20,6 +20,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ActivityLog
             {
                 { PollingLogNumber.DoorNotClosed, PollingLogNumber.DoorClosedAfterAlarm },
                 { PollingLogNumber.DoorForcedOpen, PollingLogNumber.DoorClosedAfterAlarm },
+                { PollingLogNumber.DoorLockAlarmSetForcedDoorOpen, PollingLogNumber.DoorLockAlarmResetForcedOpenDoor },
                 { PollingLogNumber.ChangedToBatteryOperation, PollingLogNumber.ChangedToPowerOperation },
                 { PollingLogNumber.ControlPointOffline, PollingLogNumber.ControlPointOnline },
                 { PollingLogNumber.ControlPointOfflinePollingStart, PollingLogNumber.ControlPointOnline },
@@ -28,6 +29,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ActivityLog
                 { PollingLogNumber.LocalityOfflinePollerStart, PollingLogNumber.LocalityOnline },
                 { PollingLogNumber.LocalityOfflineInTime, PollingLogNumber.LocalityOnline },
                 { PollingLogNumber.LocalityOfflineAtStartupInTime, PollingLogNumber.LocalityOnline },
+                { PollingLogNumber.DatabaseDetached, PollingLogNumber.DatabaseAttached },
+                { PollingLogNumber.LogDetached, PollingLogNumber.LogAttached },
                 { PollingLogNumber.WebserverFailedToOpen, PollingLogNumber.WebserverStartedSuccessfully },
                 { PollingLogNumber.WebAPIStartupFailed, PollingLogNumber.WebAPIStartedSuccessfully },
                 { PollingLogNumber.WebAPIPortAlreadyInUse, PollingLogNumber.WebAPIStartedSuccessfully },
