@@ -5,26 +5,29 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 namespace Syvoto.UniLock.Common.CommonClassLib.ActivityLog
 {
     /// <summary>
-    /// The alarm logs that a later log clears: the door closed again, the gateway back online, mains power back, the
-    /// database attached again, the web server or Web API started. Each key is an alarm log number, its value the log
-    /// number that clears it (the map the activity log checker and comparer take).
+    /// Which alarm logs a later log clears: a door left open or forced is cleared when it is closed,
+    /// battery operation when power returns, an offline control point or locality when it comes
+    /// online again, a failed web server or Web API start when it starts.
     /// </summary>
     public static class ClearableAlarmLogs
     {
+        /// <summary>
+        /// Keyed by alarm log number; the value is the log number that clears it.
+        /// </summary>
         public static SortedList<PollingLogNumber, PollingLogNumber> GetDefault()
         {
             return new SortedList<PollingLogNumber, PollingLogNumber>
             {
                 { PollingLogNumber.DoorNotClosed, PollingLogNumber.DoorClosedAfterAlarm },
                 { PollingLogNumber.DoorForcedOpen, PollingLogNumber.DoorClosedAfterAlarm },
-                { PollingLogNumber.DoorLockAlarmSetForcedDoorOpen, PollingLogNumber.DoorLockAlarmResetForcedOpenDoor },
                 { PollingLogNumber.ChangedToBatteryOperation, PollingLogNumber.ChangedToPowerOperation },
+                { PollingLogNumber.ControlPointOffline, PollingLogNumber.ControlPointOnline },
+                { PollingLogNumber.ControlPointOfflinePollingStart, PollingLogNumber.ControlPointOnline },
+                { PollingLogNumber.ConnectionError, PollingLogNumber.LocalityOnline },
                 { PollingLogNumber.LocalityOffline, PollingLogNumber.LocalityOnline },
                 { PollingLogNumber.LocalityOfflinePollerStart, PollingLogNumber.LocalityOnline },
                 { PollingLogNumber.LocalityOfflineInTime, PollingLogNumber.LocalityOnline },
                 { PollingLogNumber.LocalityOfflineAtStartupInTime, PollingLogNumber.LocalityOnline },
-                { PollingLogNumber.DatabaseDetached, PollingLogNumber.DatabaseAttached },
-                { PollingLogNumber.LogDetached, PollingLogNumber.LogAttached },
                 { PollingLogNumber.WebserverFailedToOpen, PollingLogNumber.WebserverStartedSuccessfully },
                 { PollingLogNumber.WebAPIStartupFailed, PollingLogNumber.WebAPIStartedSuccessfully },
                 { PollingLogNumber.WebAPIPortAlreadyInUse, PollingLogNumber.WebAPIStartedSuccessfully },
@@ -34,7 +37,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ActivityLog
         /// <summary>
         /// The log numbers that clear an alarm, each once.
         /// </summary>
-        public static IEnumerable<PollingLogNumber> GetClearingLogs()
+        public static List<PollingLogNumber> GetClearingLogs()
         {
             return GetDefault().Values.Distinct().ToList();
         }
