@@ -330,7 +330,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
         /// </summary>
         public void HookEvents()
         {
-            m_Factory.GetLocalityProtocol().RelayedDataReceived += HandleReceivedData;
+            ILocalityProtocol localityProtocol = m_Factory.GetLocalityProtocol();
+            if (localityProtocol == null)
+            {
+                return;
+            }
+
+            localityProtocol.RelayedDataReceived += HandleReceivedData;
         }
 
         #endregion IControlUnitProtocol
