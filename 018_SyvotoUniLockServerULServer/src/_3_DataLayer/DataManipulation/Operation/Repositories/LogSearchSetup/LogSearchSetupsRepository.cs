@@ -59,8 +59,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     // The new OID is never below the base OID for this object type; with an empty
                     // table the result is base + 1, and with a highest stored OID of base + 7 it
                     // is base + 8.
-                    var maxOID = ctx.LogSearchSetups.Any() ? ctx.LogSearchSetups.Select(o => o.OID).Max() : UniLockOID.GetBaseOID(UniLockObjectType.LogSearchSetup);
-                    logSearch.OID = (int)Math.Max(maxOID, UniLockOID.GetBaseOID(UniLockObjectType.LogSearchSetup)) + 1;
+                    var maxOID = ctx.LogSearchSetups.Any() ? ctx.LogSearchSetups.Select(o => o.OID).Max() : UniLockOID.GetBaseOID(UniLockObjectType.LogSearch);
+                    logSearch.OID = (int)Math.Max(maxOID, UniLockOID.GetBaseOID(UniLockObjectType.LogSearch)) + 1;
                 }
 
                 // Save the new log filter settings

@@ -49,7 +49,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                         //get new OID       
                         long newOid;
-                        m_DatabaseProvider.GetDataManipulator().GetNextOid(out newOid, Common.Types.DataContracts.Enums.UniLockObjectType.GenericPartModem);
+                        m_DatabaseProvider.GetDataManipulator().GetNextOid(out newOid, Common.Types.DataContracts.Enums.UniLockObjectType.ModemSetup);
                         setting.OID = newOid;
 
                         dataContext.ModemSetups.Add(efModem);
