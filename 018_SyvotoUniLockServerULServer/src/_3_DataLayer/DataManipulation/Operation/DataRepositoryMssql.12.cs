@@ -2248,6 +2248,40 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         }
                         break;
 
+                    // A gateway connector row; null columns keep the defaults of a new connection.
+                    case UniLockObjectType.LokalitetsForbindelse:
+                        {
+                            var localityConnection = new dbLokalitetsForbindelse();
+
+                            if (TryGetColumnOrdinal(reader, "OID", out ordinal))
+                            {
+                                localityConnection.OID = reader.GetInt32(ordinal);
+                            }
+                            if (TryGetColumnOrdinal(reader, "ConnectionMethod", out ordinal) && !reader.IsDBNull(ordinal))
+                            {
+                                localityConnection.ConnectionMethod = (LocalityConnectionType)reader.GetByte(ordinal);
+                            }
+                            if (TryGetColumnOrdinal(reader, "COMPort", out ordinal) && !reader.IsDBNull(ordinal))
+                            {
+                                localityConnection.PortNumber = reader.GetByte(ordinal);
+                            }
+                            if (TryGetColumnOrdinal(reader, "ModemSetupOID", out ordinal) && !reader.IsDBNull(ordinal))
+                            {
+                                localityConnection.ModemOpsaetning_OID = reader.GetInt32(ordinal);
+                            }
+                            if (TryGetColumnOrdinal(reader, "PollingActive", out ordinal) && !reader.IsDBNull(ordinal))
+                            {
+                                localityConnection.PollingActive = reader.GetBoolean(ordinal);
+                            }
+                            if (TryGetColumnOrdinal(reader, "PollingMethod", out ordinal) && !reader.IsDBNull(ordinal))
+                            {
+                                localityConnection.PollingMetode = (PollingMethod)reader.GetInt32(ordinal);
+                            }
+
+                            databaseObject = localityConnection;
+                        }
+                        break;
+
                     //Not neccessary to transfer in database object    
                     case UniLockObjectType.ExternalResource:
                         // External resources get no record, and unlike the default branch nothing

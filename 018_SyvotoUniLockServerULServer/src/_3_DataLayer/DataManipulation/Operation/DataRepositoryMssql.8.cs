@@ -698,38 +698,14 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         private UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, DbCommand sqlCommand, string traceExInfo)
         {
             connection = null;
-            DbDataReader reader = null;
-            try
+            var result = ExecuteReaderAndCreateObjects(out List<dbBaseType> connections, DatabaseType.DataDB, UniLockObjectType.LokalitetsForbindelse, sqlCommand, traceExInfo);
+            if (!result.IsOk)
             {
-                var result = ExecuteReader(out reader, DatabaseType.DataDB, sqlCommand, traceExInfo);
-                if (!result.IsOk)
-                {
-                    return result;
-                }
-
-                if (!reader.Read())
-                {
-                    return UniLockDBResult.EmptyResultSet;
-                }
-
-                // Null columns keep the defaults of a new connection.
-                connection = new dbLokalitetsForbindelse { OID = reader.GetInt32(reader.GetOrdinal("OID")) };
-                int ordinal = reader.GetOrdinal("ConnectionMethod");
-                if (!reader.IsDBNull(ordinal)) connection.ConnectionMethod = (LocalityConnectionType)reader.GetByte(ordinal);
-                ordinal = reader.GetOrdinal("COMPort");
-                if (!reader.IsDBNull(ordinal)) connection.PortNumber = reader.GetByte(ordinal);
-                ordinal = reader.GetOrdinal("ModemSetupOID");
-                if (!reader.IsDBNull(ordinal)) connection.ModemOpsaetning_OID = reader.GetInt32(ordinal);
-                ordinal = reader.GetOrdinal("PollingActive");
-                if (!reader.IsDBNull(ordinal)) connection.PollingActive = reader.GetBoolean(ordinal);
-                ordinal = reader.GetOrdinal("PollingMethod");
-                if (!reader.IsDBNull(ordinal)) connection.PollingMetode = (PollingMethod)reader.GetInt32(ordinal);
-                return UniLockDBResult.OK;
+                return result;
             }
-            finally
-            {
-                CloseReader(reader);
-            }
+
+            connection = connections.FirstOrDefault() as dbLokalitetsForbindelse;
+            return connection == null ? UniLockDBResult.EmptyResultSet : UniLockDBResult.OK;
         }
 
         /// <summary>
