@@ -5,6 +5,7 @@ using Syvoto.SharedLibrary.Conversion;
 using Syvoto.SharedLibrary.Formatting;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.Types.DataContracts.License;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using System.Reflection;
 using System.IO;
 
@@ -120,10 +121,9 @@ namespace Syvoto.UniLock.AdgangsEditor
         private void ShowLicenseNumber()
         {
             string s1, s2;
-            // Only the NoLicense bit is tested, so other status bits set alongside it do not hide
-            // the licence number.
-            if ((ULLicense.Instance.LicenseInfo.SpecificLicenseInfo.Status & ActStatusType.NoLicense) ==
-                ActStatusType.None)
+            // Only the demo-mode bit (set when no licence is read) is tested, so other status bits
+            // set alongside it do not hide the licence number.
+            if ((ULLicense.Instance.LicenseInfo.SpecificLicenseInfo.Status & LicenseFlags.DemoMode) == 0)
             {
                 // The licence number is shown as hex text built with 2 as the second argument,
                 // which controls how the digits are formatted.
@@ -143,7 +143,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         private void BindModuleInfo(List<ProgramRight> rights)
         {
             List<ProgramRight> allRights;
-            ProgramLicense.GetPossibleProgramRights(out allRights, (byte)ProgramGroupType.Acts, (ushort)ProgramIDType.Act);
+            ProgramLicense.GetPossibleProgramRights(out allRights, (byte)SoftwareNumber.AdgangsEditor, 0x100);
 
             // Rows are cleared before columns because the rows depend on the columns. Rebuilding
             // both each time avoids duplicate columns if this method is called again.

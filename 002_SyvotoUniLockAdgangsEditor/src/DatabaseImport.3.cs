@@ -58,7 +58,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 
                 // The copy is prefixed with Source_ when its name matches the log file name, so
                 // the two files do not collide in the history folder.
-                if (ULServiceClient.UniqueInstance.Data.NameEqualsLogFileName(base.m_LogFileSetupImport, base.m_LogFileToken, sourcePath) == true)
+                if (ULServiceClient.UniqueInstance.Data.NameEqualsLogFileName(this.m_LogFileSetupImport, this.m_LogFileToken, sourcePath) == true)
                 {
                     fileCopyName = string.Format("{0}{1}", "Source_", fileCopyName);
                 }
@@ -209,7 +209,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 // The last row is taken as the current revision. An empty or missing table gives
                 // index -1, which throws, so the error count rises and the check fails.
                 int lastIndex = this.m_DataFromDatabaseRevision.Tables[0].Rows.Count - 1;
-                databaseRev = this.ConvertDateTime(this.m_DataFromDatabaseRevision.Tables[0].Rows[lastIndex], "DatabaseFormatRevDate");
+                databaseRev = ConvertDateTime(this.m_DataFromDatabaseRevision.Tables[0].Rows[lastIndex], "DatabaseFormatRevDate");
             }
             catch
             {

@@ -730,7 +730,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 }
                 else
                 {
-                    UpdateListAndWriteToLogFile(LogFileItemData.DatabaseAttachmentError(DateTime.Now));
+                    UpdateListAndWriteToLogFile(LogFileItemData.DatabaseAttachmentError(DateTime.Now, string.Empty, LogFileItemFunction.SYSTEM_DATABASE_ATTACHMENT_ERROR_IMPORT));
                 }
             }
         }

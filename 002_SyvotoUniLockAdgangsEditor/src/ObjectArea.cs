@@ -412,7 +412,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 setupFactory.ColumnFactory.GetHiddenColumn("SortId", typeof (string)),
                 setupFactory.ColumnFactory.GetHiddenColumn("Id", typeof(uint)),
                 setupFactory.ColumnFactory.GetIconColumn("Image", 0),
-                setupFactory.ColumnFactory.GetTextColumn(OBJECT_GRID_FIELD_NAME, UniLockFormatUtils.ObjectNameFromType(UniLockObjectType.OT_ControlPoint), width: 60),
+                setupFactory.ColumnFactory.GetTextColumn(OBJECT_GRID_FIELD_NAME, UniLockFormatUtils.ObjectNameFromType(UniLockObjectType.OT_ControlPoint), resizeColumnWidth: 60),
                 setupFactory.ColumnFactory.GetCheckBoxColumn("Value", "Indlæser", 50),
                 setupFactory.ColumnFactory.GetCheckBoxColumn("Value2", "Udlæser", 50)
             };

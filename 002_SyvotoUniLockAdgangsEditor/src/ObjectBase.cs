@@ -19,6 +19,8 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataCells.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
+using Syvoto.UniLock.Common.UnilockCommonResources;
+using Syvoto.UniLock.AdgangsEditor.Search;
 using Xceed.Grid;
 
 namespace Syvoto.UniLock.AdgangsEditor
@@ -270,7 +272,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             RememberFocusedNavigationCtrl();
         }
 
-        private void OnSelectedRowsChanged(object sender, EventArgs e)
+        protected void OnSelectedRowsChanged(object sender, EventArgs e)
         {
             if (m_Populating || m_SelectingInNavigation)
                 return;
@@ -443,8 +445,44 @@ namespace Syvoto.UniLock.AdgangsEditor
 
         protected void SetTabControlStatus(TabControl tabControl, bool enabled)
         {
+            if (tabControl == null)
+                return;
             foreach (TabPage page in tabControl.TabPages)
                 page.Enabled = enabled;
+        }
+
+        /// <summary>Closes the search window this object window has open, if any.</summary>
+        protected void CloseSearchWindow()
+        {
+            foreach (var search in OwnedForms.OfType<ObjectSearchBase>().ToList())
+                search.Close();
+        }
+
+        /// <summary>The name of a time table; OID 1 is the built-in "always" table, an unknown OID gives an empty name.</summary>
+        protected string FindTimetableName(long timetableOid)
+        {
+            if (timetableOid == 1)
+                return UnilockResources.DEFAULT_TEXT_ALWAYS;
+
+            return !TimeTablesOidDictionary.Elements.TryGetValue(timetableOid, out var name) ? string.Empty : name;
+        }
+
+        /// <summary>The first tab control of the edit area (null when the window has none).</summary>
+        protected TabControl GetDefaultTabControl()
+        {
+            return splitContainer2.Panel2.Controls.OfType<TabControl>().FirstOrDefault();
+        }
+
+        /// <summary>Tabs are usable for a stored object and for one being made.</summary>
+        protected bool GetTabControlDefaultEnabling()
+        {
+            return m_ObjectPersisted || m_SelectedObject.State == SelectedObject.ObjectState.New;
+        }
+
+        /// <summary>Shows the selected object's name in the name field.</summary>
+        protected void UpdateObjectName()
+        {
+            ShowNameOfObject(m_SelectedObject.Name ?? string.Empty);
         }
 
         protected virtual void ChangedObject(bool NewOID)

@@ -54,8 +54,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             // disarming and forced security level, with the revision date in yyMMdd format.
             this.ul_DasDisarming.AnnotationText = string.Format(Syvoto.UniLock.Common.UnilockCommonResources.UnilockResources.LS10_SOFTWARE_VERSION_FOR_SPECIAL_FUNCTIONALITY, Syvoto.UniLock.Common.CommonClassLib.LS10SoftwareFunctions.SoftwareRevisionImplementingDasDisarm.ToString("yyMMdd"), Syvoto.UniLock.Common.CommonClassLib.LS10SoftwareFunctions.GetDescriptions(Syvoto.UniLock.Common.CommonClassLib.LS10SoftwareFunctions.SoftwareVersionsImplementingDasDisarm));
             this.ul_ForcedSecurityLevel.AnnotationText = string.Format(Syvoto.UniLock.Common.UnilockCommonResources.UnilockResources.LS10_SOFTWARE_VERSION_FOR_SPECIAL_FUNCTIONALITY, Syvoto.UniLock.Common.CommonClassLib.LS10SoftwareFunctions.SoftwareRevisionImplementingForcedSecurityLevel.ToString("yyMMdd"), Syvoto.UniLock.Common.CommonClassLib.LS10SoftwareFunctions.GetDescriptions(Syvoto.UniLock.Common.CommonClassLib.LS10SoftwareFunctions.SoftwareVersionsImplementingForcedSecurityLevel));
-            this.Editor.NoObjectChangedPerInterval += new Action(this.OnNoObjectChangedPerInterval);
-            this.Editor.ManyObjectChangesPerInterval += new Action(this.OnManyObjectChangesPerInterval);
+            Editor.NoObjectChangedPerInterval += new Action(this.OnNoObjectChangedPerInterval);
+            Editor.ManyObjectChangesPerInterval += new Action(this.OnManyObjectChangesPerInterval);
         }
 
         /// <summary>

@@ -663,7 +663,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             // A requested jump target takes precedence over selecting the first object.
             if (JumpOID != 0)
             {
-                WindowManager.ShowObjectForm(JumpOID, objectViewKind: ObjectViewKind.PerformSuppressShow);
+                WindowManager.ShowObjectForm(JumpOID, viewKind: ObjectViewKind.PerformSuppressShow);
             }
             else
             {
@@ -677,7 +677,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             var factory = new ULXceedGridSetupFactory();
             ULXceedGridUtils.SetupGrid(
                 DASUsedByList,
-                factory.GetUniLockUsedByGrid(drawSelectionBorder: true, allowFocus: true),
+                factory.GetUniLockUsedByGrid(true, true),
                 GridControl_CellDoubleclicked);
             // Only one used-by row can be selected at a time, matching the single jump button.
             DASUsedByList.SelectionMode = System.Windows.Forms.SelectionMode.One;

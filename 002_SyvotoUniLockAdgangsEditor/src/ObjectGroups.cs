@@ -1160,12 +1160,12 @@ namespace Syvoto.UniLock.AdgangsEditor
 
             // Two separate setups are built, one per grid, from the same columns but with their
             // own row templates.
-            var setup1 = new ULXceedGridSetup(objectColumns, factory.GetDataRowTemplate(objectColumns), false, UniLockObjectType.UniLockPerson)
+            var setup1 = new ULXceedGridSetup(objectColumns, factory.GetDataRowTemplate(objectColumns, true, true), false, UniLockObjectType.UniLockPerson)
             {
                 RowSearchType = RowSearchType.Any,
                 RowSearchFieldName = OBJECT_GRID_FIELD_NAME
             };
-            var setup2 = new ULXceedGridSetup(objectColumns, factory.GetDataRowTemplate(objectColumns), false, UniLockObjectType.UniLockPerson)
+            var setup2 = new ULXceedGridSetup(objectColumns, factory.GetDataRowTemplate(objectColumns, true, true), false, UniLockObjectType.UniLockPerson)
             {
                 RowSearchType = RowSearchType.Any,
                 RowSearchFieldName = OBJECT_GRID_FIELD_NAME

@@ -137,7 +137,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             // This identifies the program to the licence service when reading rights.
             m_CfgSoftware = new CfgSoftware
             {
-                PCSNumber = PcsNumberCfg,
+                PCSNumber = (byte)PcsNumberCfg,
                 ProgramVersion = SoftwareVersionCfg,
                 Revision = ConfigUtils.GetProgramRevision()
             };
@@ -627,7 +627,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 
             // The price is shown only when the DemoMode bit is clear in Status and a creation date
             // exists. Otherwise every field shows "--" or "0".
-            var showPrice = ((int)m_CfgInfo.Status & (int)EditorStatus.DemoMode) == 0;
+            var showPrice = ((int)m_CfgInfo.Status & (int)LicenseFlags.DemoMode) == 0;
             showPrice = showPrice && m_CfgInfo.LicenseCreationDate != DateTime.MinValue;
 
             if (showPrice)

@@ -212,7 +212,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             }
             
             PositionControls();
-            PopulateIPDevice(cv72Version);
+            PopulateIPDevice(cv72Version, false);
         }
         
         protected override void OnShown(EventArgs e)

@@ -28,6 +28,7 @@ using Syvoto.UniLock.Common.CommonClassLib.SpecialDayCalendars;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.Print;
 using PersistenceInfo = Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
+using UnilockCommonResources = Syvoto.UniLock.Common.UnilockCommonResources;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {
@@ -186,7 +187,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         private void SetupGrid()
         {
             IULXceedGridSetupFactory setupFactory = new ULXceedGridSetupFactory();
-            ULXceedGridUtils.SetupGrid(UsedByList, setupFactory.GetUniLockUsedByGrid(), GridControl_CellDoubleclicked);
+            ULXceedGridUtils.SetupGrid(UsedByList, setupFactory.GetUniLockUsedByGrid(true, true), GridControl_CellDoubleclicked);
             UsedByList.SelectionMode = SelectionMode.One;
             UsedByList.RowSearchEnabled = RowSearchType.OnFirstColumn;
             UsedByList.RowSearchColumn = 2;

@@ -147,6 +147,18 @@ namespace Syvoto.UniLock.AdgangsEditor
             return index;
         }
 
+        /// <summary>The object type shown with an image of ImageListBase (the reverse of ImageIndexFromType); None when no type has that image.</summary>
+        protected UniLockObjectType TypeFromImageIndex(int imageIndex)
+        {
+            foreach (UniLockObjectType objectType in Enum.GetValues(typeof(UniLockObjectType)))
+            {
+                if (imageIndex >= 0 && ImageIndexFromType(objectType) == imageIndex)
+                    return objectType;
+            }
+
+            return UniLockObjectType.None;
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             // The handler is attached on load and detached on close, so it is only subscribed

@@ -481,7 +481,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 
         private void UpdatePollingEvent(long oid)
         {
-            PLLocality locality = UTPollerClient.State.LoadLocalityData(oid);
+            PLLocality locality = UTPollerClient.State.LoadLocalityData(oid, false);
             if (locality != null)
             {
                 PollerControlsUpdater.UpdateLabelWithOnlineColorChange(this.lbLastPolled, locality.PollingStatus.LastPolled, locality.PollingStatus.LastPolledIsOffLine);

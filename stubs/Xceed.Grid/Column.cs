@@ -48,6 +48,12 @@ namespace Xceed.Grid
             m_Grid?.OnElementInitialized();
         }
 
+        /// <summary>Names a data-bound column; its value type comes from the bound field.</summary>
+        public void Initialize(string fieldName)
+        {
+            Initialize(fieldName, DataType);
+        }
+
         public System.Drawing.StringTrimming Trimming { get; set; } = System.Drawing.StringTrimming.Character;
 
         /// <summary>Compares the column's values when sorting; null uses the values' own order.</summary>
@@ -208,6 +214,10 @@ namespace Xceed.Grid
     /// <summary>A column the grid made for a field of its data source.</summary>
     public class DataBoundColumn : Column
     {
+        public DataBoundColumn()
+        {
+        }
+
         public DataBoundColumn(string fieldName, Type dataType) : base(fieldName, dataType)
         {
         }

@@ -73,7 +73,11 @@ namespace Xceed.Grid
         public abstract GridControl GridControl { get; }
 
         /// <summary>Colours used while the mouse is over the element.</summary>
-        public StatelessVisualGridElementStyle HotVisualStyle => m_HotVisualStyle ?? (m_HotVisualStyle = new StatelessVisualGridElementStyle());
+        public StatelessVisualGridElementStyle HotVisualStyle
+        {
+            get => m_HotVisualStyle ?? (m_HotVisualStyle = new StatelessVisualGridElementStyle());
+            set => m_HotVisualStyle = value;
+        }
 
         internal bool IsHot => GridControl != null && GridControl.IsMouseOver(this);
 

@@ -91,7 +91,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Area
 
             grid.DataRowTemplate = DataRowTemplateFactory.Get(true);
 
-            grid.InitColumnSetups(GetColumnSetups());
+            grid.InitColumnSetups(GetColumnSetups(), false);
 
             grid.SelectionMode = SelectionMode.MultiExtended;
             grid.DataSource = dataSource;
@@ -102,9 +102,9 @@ namespace Syvoto.UniLock.AdgangsEditor.Area
             IULXceedGridSetupFactory gridSetupFactory = new ULXceedGridSetupFactory();
 
             return new List<ULXceedColumn> {
-                gridSetupFactory.ColumnFactory.GetTextColumn("Name", AdgangsEditorResources.PersonOverview_GetColumnSetups_Person, SortDirection.None, ColumnSizeType.FillSpace, 200, displayOrder: 0),
-                gridSetupFactory.ColumnFactory.GetTextColumn("AreaNames", AdgangsEditorResources.PersonOverview_GetColumnSetups_Område, SortDirection.None, ColumnSizeType.FillSpace, 200, displayOrder: 1),
-                gridSetupFactory.ColumnFactory.GetTextColumn("LastEventFullDescription", AdgangsEditorResources.PersonOverview_GetColumnSetups_Seneste_Hendelse, SortDirection.None, ColumnSizeType.MinSize, 200, displayOrder: 2),
+                gridSetupFactory.ColumnFactory.GetTextColumn("Name", AdgangsEditorResources.PersonOverview_GetColumnSetups_Person, SortDirection.None, ColumnSizeType.FillSpace, 200, visibleIndex: 0),
+                gridSetupFactory.ColumnFactory.GetTextColumn("AreaNames", AdgangsEditorResources.PersonOverview_GetColumnSetups_Område, SortDirection.None, ColumnSizeType.FillSpace, 200, visibleIndex: 1),
+                gridSetupFactory.ColumnFactory.GetTextColumn("LastEventFullDescription", AdgangsEditorResources.PersonOverview_GetColumnSetups_Seneste_Hendelse, SortDirection.None, ColumnSizeType.MinSize, 200, visibleIndex: 2),
             };
         }
 

@@ -642,7 +642,7 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
             this.ulxgTokensView.AllowedDropTypes = ((System.Collections.Generic.HashSet<int>)(resources.GetObject("ulxgTokensView.AllowedDropTypes")));
             this.ulxgTokensView.DataRowTemplate = this.dataRowTemplate1;
             this.ulxgTokensView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ulxgTokensView.DragType = Syvoto.UniLock.Common.UnilockControls.XceedGrid.ULXceedGrid.GridDragType.None;
+            this.ulxgTokensView.DragType = Syvoto.UniLock.Common.UnilockControls.XceedGrid.ULXgDragTypes.None;
             this.ulxgTokensView.FixedColumnSplitter.Visible = false;
             this.ulxgTokensView.FixedHeaderRows.Add(this.groupByRow1);
             this.ulxgTokensView.FixedHeaderRows.Add(this.columnManagerRow1);
@@ -717,7 +717,7 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
             this.tableLayoutPanel1.SetColumnSpan(this.ulxgContentsView, 4);
             this.ulxgContentsView.DataRowTemplate = this.dataRowTemplate2;
             this.ulxgContentsView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ulxgContentsView.DragType = Syvoto.UniLock.Common.UnilockControls.XceedGrid.ULXceedGrid.GridDragType.None;
+            this.ulxgContentsView.DragType = Syvoto.UniLock.Common.UnilockControls.XceedGrid.ULXgDragTypes.None;
             this.ulxgContentsView.FixedColumnSplitter.Visible = false;
             this.ulxgContentsView.FixedHeaderRows.Add(this.groupByRow2);
             this.ulxgContentsView.FixedHeaderRows.Add(this.columnManagerRow2);

@@ -16,7 +16,7 @@ namespace Syvoto.SharedLibrary.WinControlsExtensions
         /// <summary>
         /// Allows setting ListView Control extended styles.
         /// </summary>
-        public static void SetExtendedStyle(Control control, ListViewExtendedStyles exStyle)
+        public static void SetExtendedStyle(this Control control, ListViewExtendedStyles exStyle)
         {
             ListViewExtendedStyles styles;
             // Reading Handle creates the window handle if it does not exist yet, so calling this

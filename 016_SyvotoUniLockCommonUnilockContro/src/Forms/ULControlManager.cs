@@ -47,6 +47,16 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
             comboBox.DataSource = items;
         }
 
+        /// <summary>Binds the combo to the dictionary's objects sorted by name; SelectedValue is the OID.</summary>
+        public void DataBindCombo(ComboBox comboBox, dbOIDDictionary dictionary)
+        {
+            var items = dictionary?.Elements.OrderBy(e => e.Value).ToList() ?? new List<KeyValuePair<long, string>>();
+            comboBox.DataSource = null;
+            comboBox.DisplayMember = "Value";
+            comboBox.ValueMember = "Key";
+            comboBox.DataSource = items;
+        }
+
         /// <summary>Keeps the control enabled exactly while the check box is checked.</summary>
         public void EnableControlByCheckBox(CheckBox checkBox, Control control)
         {

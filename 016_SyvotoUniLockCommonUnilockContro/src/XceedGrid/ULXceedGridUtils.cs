@@ -146,7 +146,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         /// Returns false for a null column, otherwise whether the requested width could be applied
         /// exactly; a negative visibleIndex keeps the current position.
         /// </summary>
-        public static bool InitColumn(Column xcColumn, string title, int visibleIndex, bool readOnly, bool visible, HorizontalAlignment horizontalAlignment, int width, EventHandler widthChangedEventHandler = null)
+        public static bool InitColumn(this Column xcColumn, string title, int visibleIndex, bool readOnly, bool visible, HorizontalAlignment horizontalAlignment, int width, EventHandler widthChangedEventHandler = null)
         {
             if (xcColumn == null)
             {
@@ -245,7 +245,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         /// Subtracts the widths of all visible columns except the excluded one, never going below
         /// zero: 400 minus 19 and 150 gives 231.
         /// </summary>
-        public static int GetAvailableColumnWidth(IList<Column> xcColumns, int displayWidth, string excludeFieldName)
+        public static int GetAvailableColumnWidth(this IList<Column> xcColumns, int displayWidth, string excludeFieldName)
         {
             foreach (Column column in xcColumns)
             {

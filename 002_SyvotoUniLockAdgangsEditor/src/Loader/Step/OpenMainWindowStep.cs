@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Exceptions;
+using Syvoto.SharedLibrary.Globalization;
 using Syvoto.SharedLibrary.Winforms;
 using Syvoto.UniLock.AdgangsEditor.License;
 using Syvoto.UniLock.Common.CommonClassLib;

@@ -464,7 +464,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             IULXceedColumnFactory columnFactory = new ULXceedColumnFactory();
             var columns = new List<ULXceedColumn>
             {
-                columnFactory.GetCheckBoxColumn(columnName: "CheckBox", dataFieldName: "Opret", visibleIndex: 50),
+                columnFactory.GetCheckBoxColumn("CheckBox", "Opret", 50),
                 columnFactory.GetIconColumn("TypeIcon", -1),
                 columnFactory.GetTextColumn("TypeName", "Navn", Xceed.Grid.SortDirection.None, ColumnSizeType.Relative, 50, 50, -1),
                 columnFactory.GetTextColumn("ObjectName", "Host", Xceed.Grid.SortDirection.None, ColumnSizeType.Adjusted, 0, 50, -1)
@@ -494,7 +494,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             gridControl.ReadOnly = setup.ReadOnly;
             gridControl.AllowCellNavigation = setup.AllowCellNavigation;
             gridControl.DataRowTemplate = setup.DataRowTemplate;
-            gridControl.InitColumnSetups(setup.UniLockColumns);
+            gridControl.InitColumnSetups(setup.UniLockColumns, setup.CreateColumnsManually, setup.NotSpecifiedColumnsVisible);
 
             // Single selection only. The header rows are locked against resize, reorder and sort,
             // so cell indexes keep matching the column order used elsewhere.

@@ -89,6 +89,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
         UniLockDBResult IDataService.LoadKPunkt_GroupsUsing(long oid, out List<dbGroupControlPointAccessRight> usedByGroups) => throw NotAvailable();
         UniLockDBResult IDataService.FindPersonsAccessInfoForKPunkt(long controlpointOid, bool limitPersons, out int numberOfPersons, out List<dbPersonsAccessInfo> accessInfo) => throw NotAvailable();
         UniLockDBResult IDataService.GetPersonsWithDirectAccess(long controlpointOid, out List<dbPersonsAccessInfo> persons) => throw NotAvailable();
+        UniLockDBResult IDataService.GetPersonAndKeyAccessForControlPoint(long controlPointOid, bool limitPersons, out int numberOfPersons, out List<PersonAccess> personAccess, out int numberOfValidKeys, out int numberOfInvalidKeys) => throw NotAvailable();
         UniLockDBResult IDataService.GetAreasUsingControlPoint(long controlpointOid, out dbOIDDictionary areas) => throw NotAvailable();
         UniLockDBResult IDataService.GetControlPointIdNumberDictionary(out Dictionary<long, int> controlPointIdDictionary) => throw NotAvailable();
         UniLockDBResult IDataService.GetControlPointIdNumberFromOid(out int idNumber, long oid) => throw NotAvailable();

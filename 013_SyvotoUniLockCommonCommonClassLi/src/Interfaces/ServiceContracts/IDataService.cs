@@ -160,6 +160,9 @@ namespace Syvoto.UniLock.Common.Interfaces.ServiceContracts
         UniLockDBResult GetPersonsWithDirectAccess(long controlpointOid, out List<dbPersonsAccessInfo> persons);
 
         [OperationContract]
+        UniLockDBResult GetPersonAndKeyAccessForControlPoint(long controlPointOid, bool limitPersons, out int numberOfPersons, out List<PersonAccess> personAccess, out int numberOfValidKeys, out int numberOfInvalidKeys);
+
+        [OperationContract]
         UniLockDBResult GetAreasUsingControlPoint(long controlpointOid, out dbOIDDictionary areas);
 
         [OperationContract]

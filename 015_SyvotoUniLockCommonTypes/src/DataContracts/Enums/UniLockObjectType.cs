@@ -2703,6 +2703,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		uId_SharedExceptionPeriod = 1448,
 		[EnumMember]
 		IdCard = 1449,
+		[EnumMember]
+		Worktimetable = 1450,
+		[EnumMember]
+		PrealarmSignal = 1451,
 		// Other spellings that callers use for the members above.
 		GATEWAY_CONNECTOR = GatewayConnector,
 		dbAreaBoundary = DBAreaBoundary,
@@ -2732,5 +2736,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WebApiSetup = WebAPISetup,
 		Undtagelsesperiode = UndtagelsesPeriode,
 		PersonDirectAccessRight = PersonDoorAccessRights,
+		KeyGroup = PersonGruppe,
 	}
 }

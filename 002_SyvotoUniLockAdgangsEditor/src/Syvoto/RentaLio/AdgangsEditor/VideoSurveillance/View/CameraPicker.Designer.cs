@@ -1,4 +1,4 @@
-namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
+namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 {
     partial class CameraPicker
     {
@@ -20,11 +20,11 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CameraPicker));
             this.gbVideoServerCameras = new System.Windows.Forms.GroupBox();
-            this.ulxgCamerasInUse = new Syvoto.RentaLio.Common.RentalioControls.XceedGrid.ULXceedGrid(this.components);
+            this.ulxgCamerasInUse = new Syvoto.UniLock.Common.UnilockControls.XceedGrid.ULXceedGrid(this.components);
             this.dataRow1 = new Xceed.Grid.DataRow();
             this.groupByRow1 = new Xceed.Grid.GroupByRow();
             this.columnManagerRow1 = new Xceed.Grid.ColumnManagerRow();
-            this.ulxgAvailableCamera = new Syvoto.RentaLio.Common.RentalioControls.XceedGrid.ULXceedGrid(this.components);
+            this.ulxgAvailableCamera = new Syvoto.UniLock.Common.UnilockControls.XceedGrid.ULXceedGrid(this.components);
             this.dataRowTemplate5 = new Xceed.Grid.DataRow();
             this.groupByRow5 = new Xceed.Grid.GroupByRow();
             this.columnManagerRow5 = new Xceed.Grid.ColumnManagerRow();
@@ -103,7 +103,7 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
             this.ulxgAvailableCamera.Name = "ulxgAvailableCamera";
             this.ulxgAvailableCamera.ReadOnly = true;
             this.ulxgAvailableCamera.RowSearchColumn = 0;
-            this.ulxgAvailableCamera.RowSearchEnabled = Syvoto.RentaLio.Common.RentalioControls.XceedGrid.RowSearchType.None;
+            this.ulxgAvailableCamera.RowSearchEnabled = Syvoto.UniLock.Common.UnilockControls.XceedGrid.RowSearchType.None;
             this.ulxgAvailableCamera.RowSelectorPane.AllowRowResize = false;
             this.ulxgAvailableCamera.RowSelectorPane.Visible = false;
             this.ulxgAvailableCamera.Size = new System.Drawing.Size(250, 143);
@@ -141,7 +141,7 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
             // btDeleteCamera
             // 
             this.btDeleteCamera.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
-            this.btDeleteCamera.Image = Syvoto.RentaLio.AdgangsEditor.Properties.Resources.IMG153_Eraser_16_n_p_16x16;
+            this.btDeleteCamera.Image = Syvoto.UniLock.AdgangsEditor.Properties.Resources.IMG153_Eraser_16_n_p_16x16;
             this.btDeleteCamera.Location = new System.Drawing.Point(260, 46);
             this.btDeleteCamera.Name = "btDeleteCamera";
             this.btDeleteCamera.Size = new System.Drawing.Size(24, 24);
@@ -153,7 +153,7 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
             // 
             this.btAddCameraToList.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.btAddCameraToList.Enabled = false;
-            this.btAddCameraToList.Image = Syvoto.RentaLio.AdgangsEditor.Properties.Resources.IMG153_Blue_Arrow_Left_16_n_p_16x16;
+            this.btAddCameraToList.Image = Syvoto.UniLock.AdgangsEditor.Properties.Resources.IMG153_Blue_Arrow_Left_16_n_p_16x16;
             this.btAddCameraToList.Location = new System.Drawing.Point(402, 129);
             this.btAddCameraToList.Name = "btAddCameraToList";
             this.btAddCameraToList.Size = new System.Drawing.Size(24, 24);
@@ -172,7 +172,7 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
             // 
             // btUpdateCameraList
             // 
-            this.btUpdateCameraList.Image = Syvoto.RentaLio.AdgangsEditor.Properties.Resources.IMG153_Rotate_CW_Blue_16_n_p_16x16;
+            this.btUpdateCameraList.Image = Syvoto.UniLock.AdgangsEditor.Properties.Resources.IMG153_Rotate_CW_Blue_16_n_p_16x16;
             this.btUpdateCameraList.Location = new System.Drawing.Point(552, 47);
             this.btUpdateCameraList.Name = "btUpdateCameraList";
             this.btUpdateCameraList.Size = new System.Drawing.Size(24, 24);
@@ -219,11 +219,11 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
         protected System.Windows.Forms.Label lbAvailableCameras;
         private System.Windows.Forms.Button btUpdateCameraList;
         protected System.Windows.Forms.Label lbChoosenCameras;
-        private Syvoto.RentaLio.Common.RentalioControls.XceedGrid.ULXceedGrid ulxgAvailableCamera;
+        private Syvoto.UniLock.Common.UnilockControls.XceedGrid.ULXceedGrid ulxgAvailableCamera;
         private Xceed.Grid.DataRow dataRowTemplate5;
         private Xceed.Grid.GroupByRow groupByRow5;
         private Xceed.Grid.ColumnManagerRow columnManagerRow5;
-        private Syvoto.RentaLio.Common.RentalioControls.XceedGrid.ULXceedGrid ulxgCamerasInUse;
+        private Syvoto.UniLock.Common.UnilockControls.XceedGrid.ULXceedGrid ulxgCamerasInUse;
         private Xceed.Grid.DataRow dataRow1;
         private Xceed.Grid.GroupByRow groupByRow1;
         private Xceed.Grid.ColumnManagerRow columnManagerRow1;

@@ -11,7 +11,7 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataCells.Value;
 using Syvoto.UniLock.AdgangsEditor.VideoSurveillance.Model;
 
-namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
+namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 {
     public partial class CameraPicker : UserControl
     {
@@ -133,16 +133,16 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
                             {
                                 if (viewModel.SelectedVideoServer.AvailableCameras.Any(n => n.ManufacturID == selectedCamera.ManufacturID))
                                 {
-                                    CreateCameraInUseRow(Properties.Resources.Security_Camera_icon16, selectedCamera.OriginalName, selectedCamera.ManufacturID, selectedCamera.RentaLioName, ulxgCamerasInUse );
+                                    CreateCameraInUseRow(Properties.Resources.Security_Camera_icon16, selectedCamera.OriginalName, selectedCamera.ManufacturID, selectedCamera.UniLockName, ulxgCamerasInUse );
                                 }
                                 else
                                 {
-                                    CreateCameraInUseRow(Properties.Resources.NoCam1_16x16, selectedCamera.OriginalName, selectedCamera.ManufacturID, selectedCamera.RentaLioName, ulxgCamerasInUse);
+                                    CreateCameraInUseRow(Properties.Resources.NoCam1_16x16, selectedCamera.OriginalName, selectedCamera.ManufacturID, selectedCamera.UniLockName, ulxgCamerasInUse);
                                 }
                             }
                             else
                             {
-                                CreateCameraInUseRow(Properties.Resources.Security_Camera_icon16, selectedCamera.OriginalName, selectedCamera.ManufacturID, selectedCamera.RentaLioName, ulxgCamerasInUse);
+                                CreateCameraInUseRow(Properties.Resources.Security_Camera_icon16, selectedCamera.OriginalName, selectedCamera.ManufacturID, selectedCamera.UniLockName, ulxgCamerasInUse);
                             }
 
                         }
@@ -189,15 +189,15 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
         {
             IULXceedGridSetupFactory setupFactory = new ULXceedGridSetupFactory();
 
-            SetupGrid(ulxgCamerasInUse, setupFactory.GetSingleRentaLioTypeGrid("Milestone navn", "RentaLio navn", true, true, SortDirection.Ascending, null));
+            SetupGrid(ulxgCamerasInUse, setupFactory.GetSingleUniLockTypeGrid("Milestone navn", "RentaLio navn", true, true, SortDirection.Ascending, null));
             ulxgCamerasInUse.SelectionMode = SelectionMode.One;
             // Drag for drop, kunne man evt. lade denne være.
             ulxgCamerasInUse.AllowedDropTypes.Add(RentalioDragDropTypes.MilestoneData);
             ulxgCamerasInUse.DragType = RentalioDragDropTypes.MilestoneData;
 
 
-            SetupGrid(ulxgAvailableCamera, setupFactory.GetSingleRentaLioTypeGrid("Milestone navn", true, SortDirection.Ascending, null));
-            ulxgAvailableCamera.RowSearchEnabled = Syvoto.RentaLio.Common.RentalioControls.XceedGrid.RowSearchType.OnFocusedColumn;
+            SetupGrid(ulxgAvailableCamera, setupFactory.GetSingleUniLockTypeGrid("Milestone navn", true, SortDirection.Ascending, null));
+            ulxgAvailableCamera.RowSearchEnabled = RowSearchType.AutoRowSelect;
             // A grid shows only one selected camera at a time, as set up for the in-use grid here.
             ulxgAvailableCamera.RowSearchColumn = 1;
 
@@ -428,7 +428,7 @@ namespace Syvoto.RentaLio.AdgangsEditor.VideoSurveillance.View
             gridControl.ReadOnly = setup.ReadOnly;
             gridControl.AllowCellNavigation = setup.AllowCellNavigation;
             gridControl.DataRowTemplate = setup.DataRowTemplate as DataRow;
-            gridControl.InitColumnSetups(setup.RentaLioColumns, true, true);
+            gridControl.InitColumnSetups(setup.UniLockColumns, true, true);
 
             // Header rows are locked: grouping is hidden and resize, reorder and sort are
             // disabled, so column 1 keeps its place for the Cells[1] and Columns[1] lookups.
