@@ -1241,6 +1241,24 @@ namespace Syvoto.UniLock.Common.UnilockCommonResources {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Active.
+        /// </summary>
+        public static string ACTIVE {
+            get {
+                return ResourceManager.GetString("ACTIVE", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Not active.
+        /// </summary>
+        public static string NOT_ACTIVE {
+            get {
+                return ResourceManager.GetString("NOT_ACTIVE", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to None.
         /// </summary>
         public static string DEFAULT_TEXT_NONE {

@@ -732,12 +732,12 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             };
             // Two setups are built from the same columns and the same search on Name. Each
             // receives its own row template from the factory.
-            var rowSearchSetup = new ULXceedGridSetup(columns, grandSetupFactory.GetDataRowTemplate(columns, handleDoubleClick), false, objectType)
+            var rowSearchSetup = new ULXceedGridSetup(columns, grandSetupFactory.GetDataRowTemplate(columns, handleDoubleClick, true), false, objectType)
             {
                 RowSearchType = RowSearchType.Combined,
                 RowSearchFieldName = "Name"
             };
-            var columnSearchSetup = new ULXceedGridSetup(columns, grandSetupFactory.GetDataRowTemplate(columns, handleDoubleClick), false, objectType)
+            var columnSearchSetup = new ULXceedGridSetup(columns, grandSetupFactory.GetDataRowTemplate(columns, handleDoubleClick, true), false, objectType)
             {
                 RowSearchType = RowSearchType.Combined,
                 RowSearchFieldName = "Name"

@@ -9,8 +9,9 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
+using RentalioResources = Syvoto.UniLock.Common.UnilockCommonResources.UnilockResources;
 
-namespace Syvoto.RentaLio.AdgangsEditor.Controls.Task
+namespace Syvoto.UniLock.AdgangsEditor.Controls.Task
 {
     public class UlTaskConditionControlPointInput : UserControl
     {
