@@ -57,6 +57,20 @@ namespace Syvoto.SharedLibrary.Objects
         }
 
         /// <summary>
+        /// Reads the property the expression names when its declared type is not TValue itself:
+        /// true only when the value is a TValue (as by name).
+        /// </summary>
+        public static bool GetProperty<TObject, TValue>(this TObject obj, out TValue value, Expression<Func<TObject, object>> property)
+        {
+            return GetProperty(out value, obj, GetMemberName(property));
+        }
+
+        public static bool GetProperty<TObject, TValue>(this TObject obj, Expression<Func<TObject, object>> property, out TValue value)
+        {
+            return GetProperty(out value, obj, GetMemberName(property));
+        }
+
+        /// <summary>
         /// Sets the property. False when the object is null or has no writable property by that
         /// name.
         /// </summary>
@@ -164,6 +178,24 @@ namespace Syvoto.SharedLibrary.Objects
             }
 
             return OnOwnerThread(obj, () => info.Invoke(obj, args));
+        }
+
+        /// <summary>
+        /// Makes the call on the object, on the control's thread when the object is a control owned
+        /// by another thread. Nothing happens when the object is null.
+        /// </summary>
+        public static void InvokeMethod<TObject>(this TObject obj, Action<TObject> call)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+
+            OnOwnerThread(obj, () =>
+            {
+                call(obj);
+                return null;
+            });
         }
 
         #endregion

@@ -123,7 +123,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
                 objectInfos.Add(new ObjectInfo<long>(group.OID, osPersonGroups.View.Image, group.ObjectName));
             }
 
-            osPersonGroups.View.Init(objectInfos);
+            ((IObjectSelectorView<long>)osPersonGroups.View).Init(objectInfos);
         }
 
         public void Clear()
@@ -177,7 +177,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
                     rbSelectedPersons.Checked = exportDriverSetup.ExportSelectedPersonGroups;
                     rbAllPersons.Checked = !rbSelectedPersons.Checked;
                     // Duplicate group IDs in the stored list collapse into one entry in the set.
-                    osPersonGroups.View.Populate(new HashSet<long>(exportDriverSetup.SelectedPersonGroups));
+                    ((IObjectSelectorView<long>)osPersonGroups.View).Populate(new HashSet<long>(exportDriverSetup.SelectedPersonGroups));
                     cbAllGroupAccessRights.Checked = exportDriverSetup.ExportAllPersonGroups;
                 }
                 else
@@ -214,7 +214,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
             if (driverSetup is IExportDriverSetupPersonGroups exportDriverSetup)
             {
                 exportDriverSetup.ExportSelectedPersonGroups = rbSelectedPersons.Checked;
-                osPersonGroups.View.Persist(out List<long> personGroups);
+                ((IObjectSelectorView<long>)osPersonGroups.View).Persist(out List<long> personGroups);
                 exportDriverSetup.SelectedPersonGroups = personGroups;
                 exportDriverSetup.ExportAllPersonGroups = cbAllGroupAccessRights.Checked;
             }

@@ -35,6 +35,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     using Syvoto.UniLock.Common.UnilockCommonResources;
     using Syvoto.UniLock.Common.UnilockControls;
     using Syvoto.UniLock.Common.UnilockControls.EventArguments;
+    using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
     using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Columns;
     using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 
@@ -128,10 +129,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             {
                 // The handler is detached from the old text box before the field is replaced, so
                 // the old control stops feeding the controller.
-                tb_SynchronizationId.RemoveEventHandler(_ => _.TextChanged, UiOnSynchronizationIdChanged);
+                tb_SynchronizationId.RemoveEventHandler("TextChanged", UiOnSynchronizationIdChanged);
                 tb_SynchronizationId = value;
 
-                tb_SynchronizationId.AddEventHandler(_ => _.TextChanged, UiOnSynchronizationIdChanged);
+                tb_SynchronizationId.AddEventHandler("TextChanged", UiOnSynchronizationIdChanged);
                 // A new control takes on the view's current enabled state.
                 tb_SynchronizationId.SetProperty(_ => _.Enabled, Enabled);
             }
@@ -143,10 +144,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                b_ValidateConnection.RemoveEventHandler(_ => _.Click, UiOnValidateConnection);
+                b_ValidateConnection.RemoveEventHandler("Click", UiOnValidateConnection);
                 b_ValidateConnection = value;
 
-                b_ValidateConnection.AddEventHandler(_ => _.Click, UiOnValidateConnection);
+                b_ValidateConnection.AddEventHandler("Click", UiOnValidateConnection);
                 b_ValidateConnection.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -160,10 +161,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_UsePhoneNumberAsKey.RemoveEventHandler(_ => _.CheckedChanged, UiOnUsePhoneNumberAsKeyChanged);
+                cb_UsePhoneNumberAsKey.RemoveEventHandler("CheckedChanged", UiOnUsePhoneNumberAsKeyChanged);
                 cb_UsePhoneNumberAsKey = value;
 
-                cb_UsePhoneNumberAsKey.AddEventHandler(_ => _.CheckedChanged, UiOnUsePhoneNumberAsKeyChanged);
+                cb_UsePhoneNumberAsKey.AddEventHandler("CheckedChanged", UiOnUsePhoneNumberAsKeyChanged);
                 cb_UsePhoneNumberAsKey.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -177,7 +178,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 ers_AdmittanceUnits = value;
                 // The unit selector grid is attached to whatever resource selector the designer
                 // assigns.
-                ers_AdmittanceUnits.InvokeMethod(_ => _.InitView, m_AdmittanceUnitsView);
+                ers_AdmittanceUnits.InvokeMethod(_ => _.InitView(m_AdmittanceUnitsView));
             }
         }
 
@@ -237,10 +238,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingUnlocked.RemoveEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnUnlockedChanged);
+                cb_SharedExceptionPeriodOnBookingUnlocked.RemoveEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnUnlockedChanged);
                 cb_SharedExceptionPeriodOnBookingUnlocked = value;
 
-                cb_SharedExceptionPeriodOnBookingUnlocked.AddEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnUnlockedChanged);
+                cb_SharedExceptionPeriodOnBookingUnlocked.AddEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnUnlockedChanged);
                 cb_SharedExceptionPeriodOnBookingUnlocked.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -251,10 +252,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingPin.RemoveEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnPinChanged);
+                cb_SharedExceptionPeriodOnBookingPin.RemoveEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnPinChanged);
                 cb_SharedExceptionPeriodOnBookingPin = value;
 
-                cb_SharedExceptionPeriodOnBookingPin.AddEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnPinChanged);
+                cb_SharedExceptionPeriodOnBookingPin.AddEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnPinChanged);
                 cb_SharedExceptionPeriodOnBookingPin.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -265,10 +266,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingMember.RemoveEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnMembersChanged);
+                cb_SharedExceptionPeriodOnBookingMember.RemoveEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnMembersChanged);
                 cb_SharedExceptionPeriodOnBookingMember = value;
 
-                cb_SharedExceptionPeriodOnBookingMember.AddEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnMembersChanged);
+                cb_SharedExceptionPeriodOnBookingMember.AddEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnMembersChanged);
                 cb_SharedExceptionPeriodOnBookingMember.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -837,7 +838,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             List<ULXceedColumn> columns = new List<ULXceedColumn>
             {
                  setupFactory.ColumnFactory.GetIconColumn("Image", 0),
-                 setupFactory.ColumnFactory.GetTextColumn("Name", string.IsNullOrEmpty(textColumnTitle) ? UniLockFormatUtils.ObjectNameFromType(objectType) : textColumnTitle, hidden: false)
+                 setupFactory.ColumnFactory.GetTextColumn("Name", string.IsNullOrEmpty(textColumnTitle) ? UniLockFormatUtils.ObjectNameFromType(objectType) : textColumnTitle)
             };
 
             //--- Selected
