@@ -451,6 +451,26 @@ namespace Syvoto.UniLock.AdgangsEditor
                 page.Enabled = enabled;
         }
 
+        /// <summary>
+        /// Shows the operator's right on a tab page with the rights banner (one per page): read-only,
+        /// no access, or full access.
+        /// </summary>
+        protected void SetTextAndIcon(TabPage tabPage, AccessRight right)
+        {
+            PageRightsInfo pageRightsInfo = tabPage.Controls.OfType<PageRightsInfo>().FirstOrDefault();
+            if (pageRightsInfo == null)
+            {
+                pageRightsInfo = new PageRightsInfo();
+                tabPage.Controls.Add(pageRightsInfo);
+            }
+
+            pageRightsInfo.CurrentDisplayRight = right == AccessRight.ReadOnly ? PageRight.OpReadOnly
+                : right == AccessRight.NoAccess || right == AccessRight.Denied || right == AccessRight.Hide ? PageRight.NoAccess
+                : PageRight.OpFullAccess;
+            pageRightsInfo.Location = new System.Drawing.Point(17, 10);
+            pageRightsInfo.Visible = true;
+        }
+
         /// <summary>Closes the search window this object window has open, if any.</summary>
         protected void CloseSearchWindow()
         {
@@ -465,6 +485,12 @@ namespace Syvoto.UniLock.AdgangsEditor
                 return UnilockResources.DEFAULT_TEXT_ALWAYS;
 
             return !TimeTablesOidDictionary.Elements.TryGetValue(timetableOid, out var name) ? string.Empty : name;
+        }
+
+        /// <summary>No value (null) gives the tabs their default state for the object on screen.</summary>
+        protected void SetTabControlStatus(TabControl tabControl, bool? enabled)
+        {
+            SetTabControlStatus(tabControl, enabled ?? GetTabControlDefaultEnabling());
         }
 
         /// <summary>The first tab control of the edit area (null when the window has none).</summary>

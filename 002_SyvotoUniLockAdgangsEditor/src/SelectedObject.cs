@@ -16,7 +16,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             LastOID = 0;
             Change(source);
         }
-        public enum ObjectState { Dummy, New, Persisted, Deleted }
+        public enum ObjectState { Dummy, New, Persisted, Deleted, Unselected = Dummy }
         public ObjectState State { get; private set; }
         public long ParentOid { get; private set; }
         public long OID { get; private set; }

@@ -773,7 +773,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                     {
                         if (IsDirty)
                         {
-                            var objectChanged = new ObjectChanged("Ændringer ikke gemt",
+                            var objectChanged = new Dialogs.ObjectChanged("Ændringer ikke gemt",
                                 $"Ændringerne i {treeView_Setup1.SelectedNode.Text} er ikke gemt", Icon);
                             var dialogResult = objectChanged.ShowDialog();
 
@@ -1119,7 +1119,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             }
 
             // panel1 is the host container, not a page, so it can never be shown as one.
-            if (panelToShow == panel1)
+            if (ReferenceEquals(panelToShow, panel1))
             {
                 return;
             }

@@ -315,7 +315,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         /// </summary>
         /// <param name="sizeInBytes"></param>
         /// <returns></returns>
-        public static string FileSize(long sizeInBytes)
+        public static string FileSize(this long sizeInBytes)
         {
             // Uses two decimals, e.g. 2048 bytes gives "2.00 kB".
             return FileSize(sizeInBytes, 2);

@@ -17,6 +17,20 @@ namespace Syvoto.UniLock.Common.UnilockControls
             DoubleBuffered = true;
         }
 
+        /// <summary>
+        /// Shows the grid as a details list view: window background, no cell borders or row
+        /// resizing, rows selected whole.
+        /// </summary>
+        public void MakeListViewLike()
+        {
+            BackgroundColor = System.Drawing.SystemColors.Window;
+            CellBorderStyle = DataGridViewCellBorderStyle.None;
+            ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.Single;
+            RowHeadersVisible = false;
+            AllowUserToResizeRows = false;
+            SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+        }
+
         /// <summary>A text column with the given header text and width.</summary>
         public DataGridViewColumn CreateHeader(string text, int width)
         {

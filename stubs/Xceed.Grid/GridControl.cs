@@ -133,6 +133,9 @@ namespace Xceed.Grid
 
         public bool ReadOnly { get; set; }
 
+        /// <summary>How the grid trims text that does not fit (the designer sets it; each cell keeps its own Trimming).</summary>
+        public System.Drawing.StringTrimming Trimming { get; set; } = System.Drawing.StringTrimming.Character;
+
         public bool AllowCellNavigation { get; set; } = true;
 
         public bool SingleClickEdit { get; set; }

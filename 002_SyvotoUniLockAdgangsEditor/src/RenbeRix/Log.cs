@@ -116,7 +116,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // Direct cast, so it throws when nothing is selected or items are not
             // KeyValuePair<long, string>; the overload with isActive handles an empty selection.
             var kvp = (KeyValuePair<long, string>)cbx.SelectedItem;
-            return CreateSearchParameter(kvp.Value, kvp.Key, fieldkind);
+            return CreateSearchParameter(kvp.Value, kvp.Key, fieldkind, true, LogSearchFieldSystemType.Long);
         }
 
         protected virtual LogSearchSetupParameter CollectComboBoxValue(ComboBox cbx, LogSearchFieldKind fieldkind, bool isActive)
@@ -125,12 +125,12 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             if (cbx.SelectedItem != null)
             {
                 var kvp = (KeyValuePair<long, string>) cbx.SelectedItem;
-                retVal = CreateSearchParameter(kvp.Value, kvp.Key, fieldkind, isActive);
+                retVal = CreateSearchParameter(kvp.Value, kvp.Key, fieldkind, isActive, LogSearchFieldSystemType.Long);
             }
             else
             {
                 // Free text typed without picking an item is stored with object id 0.
-                retVal = CreateSearchParameter(cbx.Text, 0, fieldkind, isActive);
+                retVal = CreateSearchParameter(cbx.Text, 0, fieldkind, isActive, LogSearchFieldSystemType.Long);
             }
             return retVal;
         }
@@ -172,7 +172,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
 
         protected void BindComboBox(ComboBox comboBox, LogSearchFieldKind field)
         {
-            var param = GetLogParameter(m_LogInfo.SearchParamaterList, field);
+            var param = m_LogInfo.SearchParamaterList.GetLogParameter(field);
             if (param != null)
             {
                 if (param.Long1.HasValue)
@@ -196,7 +196,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
 
         protected void BindSingleDateTimePicker(DateTimePicker dateTimePicker, LogSearchFieldKind field)
         {
-            var param = GetLogParameter(m_LogInfo.SearchParamaterList, field);
+            var param = m_LogInfo.SearchParamaterList.GetLogParameter(field);
             if (param != null)
             {
                 // Without a stored date the picker keeps its current value and only its checked
@@ -212,7 +212,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
 
         protected void BindDualDateTimePickers(ULDateTimePicker2 dateTimePickerA, DateTimePicker dateTimePickerB, LogSearchFieldKind field)
         {
-            var param = GetLogParameter(m_LogInfo.SearchParamaterList, field);
+            var param = m_LogInfo.SearchParamaterList.GetLogParameter(field);
             if (param != null)
             {
                 // Must be Checked .. otherwise nothing is set!
@@ -235,7 +235,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
 
         protected void BindCheckBox(CheckBox checkBox, LogSearchFieldKind field, bool alternativeParam = false)
         {
-            var param = GetLogParameter(m_LogInfo.SearchParamaterList, field);
+            var param = m_LogInfo.SearchParamaterList.GetLogParameter(field);
             if (param != null)
             {
                 if (alternativeParam == false)

@@ -29,6 +29,7 @@ using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using Syvoto.UniLock.Common.UnilockControls.OperatorRights;
 using Syvoto.UniLock.Common.UnilockCommonResources;
+using Syvoto.UniLock.AdgangsEditor.Properties;
 using Syvoto.UniLock.UniLockVideo;
 
 namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
@@ -929,9 +930,9 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             bool search = false;
             Log logForm = m_DicSearchForms[m_LogInfo.Kind];
             WaitModalDialog waitDialog = WaitModalDialog.ShowMarqueeScreenCentered(UnilockResources.Global_UniLockNetTitle, string.Format(UnilockResources.INITIALIZING, logForm.Text));
-            // DialogResult.None from the search dialog means a search should run. Any other result
+            // Search from the search dialog means a search should run. Any other result
             // disables Refresh, because there are no settings to repeat.
-            if (logForm.ShowSearchDlg(waitDialog) == DialogResult.None)
+            if (logForm.ShowSearchDlg(waitDialog) == SearchFormDialogResult.Search)
             {
                 PopulateView(false);
                 search = true;

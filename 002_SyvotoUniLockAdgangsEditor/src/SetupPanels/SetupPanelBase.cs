@@ -242,7 +242,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 
         protected void ShowOperatorLogin()
         {
-            var editorForm = WindowManager.Workspace.FindForm<Editor>();
+            var editorForm = WindowManager.Workspace.FindForm<Editor>() as Editor;
             editorForm?.ShowOperatorLogin();
         }
 
@@ -415,6 +415,26 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             // The DB connection is shown as Warning while the loader waits for SQL Server.
             ULServiceClient.UniqueInstance.SystemStatus.Info.PollerToDBServerConnection = SystemInfoItemStatus.Warning;
             InitLoaderHandler(loaderSequenceType, loaderParams, onComplete);
+        }
+
+        /// <summary>Every control of the type inside this panel, at any depth.</summary>
+        protected IEnumerable<TControl> GetControlsOfType<TControl>() where TControl : Control
+        {
+            var pending = new Stack<Control>(Controls.Cast<Control>());
+            while (pending.Count > 0)
+            {
+                var control = pending.Pop();
+                if (control is TControl found)
+                    yield return found;
+                foreach (Control child in control.Controls)
+                    pending.Push(child);
+            }
+        }
+
+        /// <summary>The nearest control of the type from this panel up.</summary>
+        protected TControl FindParentOfType<TControl>() where TControl : Control
+        {
+            return FindParentOfType<TControl>(this);
         }
 
         protected TControl FindParentOfType<TControl>(Control control) where TControl : Control

@@ -7,5 +7,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
     {
         /// <summary>Rows are not dragged from the grid.</summary>
         public const int None = 0;
+
+        /// <summary>Cameras read from a Milestone video server (below every object type, so it is never taken for one).</summary>
+        public const int MilestoneData = -1;
     }
 }

@@ -11,6 +11,8 @@ namespace Syvoto.UniLock.AdgangsEditor.Loader.Factory
         CopyAndAttachDatabase,
         CopyAndAttachDemoDatabase,
         CopyAndAttachDemoDatabaseForConversion,
-        AwaitSqlServerConnection
+        AwaitSqlServerConnection,
+        // The attach that also brings the services to the attached database is the attach sequence.
+        AttachDatabaseAndConfigServices = DatabaseAttached
     }
 }

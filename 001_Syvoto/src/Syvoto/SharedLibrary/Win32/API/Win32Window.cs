@@ -58,7 +58,7 @@ namespace Syvoto.SharedLibrary.Win32.API
         /// <summary>
         /// Stops the control from repainting until ResumeDrawing.
         /// </summary>
-        public static void SuspendDrawing(Control control)
+        public static void SuspendDrawing(this Control control)
         {
             SetRedraw(control, false);
         }
@@ -66,7 +66,7 @@ namespace Syvoto.SharedLibrary.Win32.API
         /// <summary>
         /// Lets the control repaint again and repaints it.
         /// </summary>
-        public static void ResumeDrawing(Control control)
+        public static void ResumeDrawing(this Control control)
         {
             SetRedraw(control, true);
             control?.Refresh();

@@ -137,7 +137,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
         protected void Init(Controls.IViewDirty viewDirty)
         {
             Func<IEnumerable<UniLock.Common.UnilockControls.Forms.ComboBoxUtil.ComboBoxItemMasterData>> masterDataItems = () =>
-                this.GetMasterDataFieldDisplayNameItems(baseFields: true, customFields: false, addCustomFields: true);
+                this.GetMasterDataFieldDisplayNameItems(true, false, true);
 
             this.InitOutputFormatSelector();
 

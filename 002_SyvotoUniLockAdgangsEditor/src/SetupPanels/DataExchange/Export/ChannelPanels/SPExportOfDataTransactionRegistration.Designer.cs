@@ -87,7 +87,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
         private void Init()
         {
             Func<IEnumerable<UniLock.Common.UnilockControls.Forms.ComboBoxUtil.ComboBoxItemMasterData>> masterDataItems = () =>
-                this.GetMasterDataFieldDisplayNameItems(baseFields: true, customFields: false, addCustomFields: true);
+                this.GetMasterDataFieldDisplayNameItems(true, false, true);
 
             this.InitFilePathSelector();
 

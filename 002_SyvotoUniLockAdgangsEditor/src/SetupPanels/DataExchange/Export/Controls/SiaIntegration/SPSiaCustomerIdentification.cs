@@ -56,6 +56,12 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.
                                              ISPExchangeViewPopulate<ExchangeDriverSetup>,
                                              IAsyncTaskEvents
   {
+    /// <summary>The sub-task numbers of the server's connection test (as the other channels' tests number them).</summary>
+    private static class AsyncTasks
+    {
+      public const int ValidateConnection = 1;
+    }
+
     #region Private fields ======================================================================
 
     private readonly IAsyncTaskStarter m_AsyncTaskStarter;
@@ -433,15 +439,15 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.
                          ugsf.ColumnFactory.GetIconColumn("Image"),
                          ugsf.ColumnFactory.GetTextColumn("Name",
                                                           UniLockFormatUtils.ObjectNameFromType(UniLockObjectType.Lokalitet),
-                                                          width: 50,
-                                                          displayIndex: 1)
+                                                          resizeColumnWidth: 50,
+                                                          visibleIndex: 1)
                        };
 
       ULXceedGridSetup ulGridSetupAllowed;
       ulGridSetupAllowed = new ULXceedGridSetup(columnsAllowed,
                                                 ugsf.GetDataRowTemplate(columnsAllowed, true, true),
-                                                fixedColumnsCountReadOnly: false,
-                                                containerType: UniLockObjectType.Lokalitet)
+                                                createColumnsManually: false,
+                                                dragType: UniLockObjectType.Lokalitet)
                            {
                              RowSearchType = RowSearchType.FieldName,
                              RowSearchFieldName = "Name"
@@ -453,8 +459,8 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.
                          ugsf.ColumnFactory.GetIconColumn("Image"),
                          ugsf.ColumnFactory.GetTextColumn("Name",
                                                           UniLockFormatUtils.ObjectNameFromType(UniLockObjectType.Lokalitet),
-                                                          width: 50,
-                                                          displayIndex: 1),
+                                                          resizeColumnWidth: 50,
+                                                          visibleIndex: 1),
                          ugsf.ColumnFactory.GetTextColumn("Value",
                                                           "Kunde ID",
                                                           Xceed.Grid.SortDirection.None,
@@ -503,13 +509,13 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.Controls.
       }
 
       DataRowTemplate rowTemplateAllowed;
-      rowTemplateAllowed = DataRowTemplateFactory.Get(UniLockViewType.FMultiSelectableList, dataCellTemplates, true);
+      rowTemplateAllowed = DataRowTemplateFactory.Get(dataCellTemplates, true);
 
       ULXceedGridSetup ulGridSetupEditable;
       ulGridSetupEditable = new ULXceedGridSetup(columnsAllowed,
                                                  rowTemplateAllowed,
-                                                 fixedColumnsCountReadOnly: false,
-                                                 containerType: UniLockObjectType.Lokalitet)
+                                                 createColumnsManually: false,
+                                                 dragType: UniLockObjectType.Lokalitet)
                             {
                               ReadOnly = false,
                               AllowCellNavigation = true,

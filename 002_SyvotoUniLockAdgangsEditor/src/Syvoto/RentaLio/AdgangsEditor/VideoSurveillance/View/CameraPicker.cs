@@ -192,8 +192,8 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             SetupGrid(ulxgCamerasInUse, setupFactory.GetSingleUniLockTypeGrid("Milestone navn", "RentaLio navn", true, true, SortDirection.Ascending, null));
             ulxgCamerasInUse.SelectionMode = SelectionMode.One;
             // Drag for drop, kunne man evt. lade denne være.
-            ulxgCamerasInUse.AllowedDropTypes.Add(RentalioDragDropTypes.MilestoneData);
-            ulxgCamerasInUse.DragType = RentalioDragDropTypes.MilestoneData;
+            ulxgCamerasInUse.AllowedDropTypes.Add(ULXgDragTypes.MilestoneData);
+            ulxgCamerasInUse.DragType = ULXgDragTypes.MilestoneData;
 
 
             SetupGrid(ulxgAvailableCamera, setupFactory.GetSingleUniLockTypeGrid("Milestone navn", true, SortDirection.Ascending, null));
@@ -203,8 +203,8 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 
 
             // Drag for drop, kunne man evt. lade denne være.
-            ulxgCamerasInUse.AllowedDropTypes.Add(RentalioDragDropTypes.MilestoneData);
-            ulxgAvailableCamera.DragType = RentalioDragDropTypes.MilestoneData;
+            ulxgCamerasInUse.AllowedDropTypes.Add(ULXgDragTypes.MilestoneData);
+            ulxgAvailableCamera.DragType = ULXgDragTypes.MilestoneData;
         }
 
         public void SelectCameraInLists(IVideoServerViewInfo viewInfo)
@@ -294,10 +294,10 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             if (this.m_Populating) return;
             try
             {
-                if (sender is Common.RentalioControls.XceedGrid.ULXceedGrid)
+                if (sender is ULXceedGrid)
                 {
                     string cameraManufactorId = string.Empty;
-                    Common.RentalioControls.XceedGrid.ULXceedGrid senderGrid = sender as Common.RentalioControls.XceedGrid.ULXceedGrid;
+                    ULXceedGrid senderGrid = sender as ULXceedGrid;
                     // Check which list was updated
                     if ( senderGrid == ulxgAvailableCamera)
                     {

@@ -137,7 +137,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
         private void Init(IViewDirty viewDirty)
         {
             Func<IEnumerable<ComboBoxItemMasterData>> masterDataItems
-                = () => GetMasterDataFieldDisplayNameItems(showEmailFieldInfo: true, addAdditionalFields: false, addEmptyItem: true);
+                = () => GetMasterDataFieldDisplayNameItems(true, false, true);
 
             InitFilePathSelector();
             InitNoxOperatorProfiles();
