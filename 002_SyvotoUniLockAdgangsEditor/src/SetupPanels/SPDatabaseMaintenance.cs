@@ -35,7 +35,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             : base(host, UniLockObjectType.SetupPageDatabaseMaintenance)
         {
             InitializeComponent();
-            SetUacButtons(btMaintain);
         }
 
         /// <summary>
