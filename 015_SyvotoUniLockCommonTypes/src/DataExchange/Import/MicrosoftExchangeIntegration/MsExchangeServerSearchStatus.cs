@@ -23,6 +23,9 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.MicrosoftExchangeInteg
       /// <summary>
       /// Failed status.
       /// </summary>
-      [EnumMember] Failed = 3
+      [EnumMember] Failed = 3,
+      // Other spellings that callers use for the members above.
+      NotSet = Unknown,
+      OK = Success,
    }
 }
