@@ -6,9 +6,8 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 namespace Syvoto.UniLock.Common.Types
 {
     /// <summary>
-    /// One operator log entry as the log grid and the print show it. The columns follow the
-    /// operator log layout: PC time, event, info, operator and PC. The printout names the same
-    /// columns, in the same order, DATETIME, MESSAGE, LOGGED_IN_USER, FROM_VALUE and TO_VALUE.
+    /// One operator log entry as the log grid shows it, in the columns of the database log
+    /// layout: PC time, event, info, operator and PC.
     /// </summary>
     public class PrintableOperatorLog : IPrintableLogWithTime
     {
@@ -32,13 +31,13 @@ namespace Syvoto.UniLock.Common.Types
 
         public DateTime PCDateTime => m_Log.PcDateTime;
 
-        public DateTime? KPunktDateTime => null;
+        public DateTime? KPunktDateTime => m_Log.ControlPointDateTime;
 
         public long ID => m_Log.Oid;
 
-        public string LogText { get; private set; }
+        public string LogText { get; }
 
-        public string Info { get; private set; }
+        public string Info { get; }
 
         public int ColumnCount => Columns.Length;
 
@@ -54,19 +53,14 @@ namespace Syvoto.UniLock.Common.Types
             switch (logColumn)
             {
                 case LogColumn.PcDateTime:
-                case LogColumn.DATETIME:
                     return PCDateTime.ToLogTimeFormat();
                 case LogColumn.What:
-                case LogColumn.MESSAGE:
                     return LogText;
                 case LogColumn.Info:
-                case LogColumn.LOGGED_IN_USER:
                     return Info;
                 case LogColumn.OperatorName:
-                case LogColumn.FROM_VALUE:
                     return m_Log.OperatorName ?? string.Empty;
                 case LogColumn.ComputerName:
-                case LogColumn.TO_VALUE:
                     return m_Log.ComputerName ?? string.Empty;
                 default:
                     return string.Empty;
@@ -78,19 +72,10 @@ namespace Syvoto.UniLock.Common.Types
             return logColumn == LogColumn.Unknown ? LogValueType.Unknown : LogValueType.Text;
         }
 
-        /// <summary>
-        /// The operator column points at the operator, the rest at the log entry itself.
-        /// </summary>
+        /// <summary>The operator for the operator column, else the log entry itself.</summary>
         public long GetTagValue(LogColumn logColumn)
         {
-            switch (logColumn)
-            {
-                case LogColumn.OperatorName:
-                case LogColumn.FROM_VALUE:
-                    return m_Log.OperatorOid ?? 0;
-                default:
-                    return m_Log.Oid;
-            }
+            return logColumn == LogColumn.OperatorName ? m_Log.OperatorOid ?? 0 : m_Log.Oid;
         }
     }
 }

@@ -4,17 +4,13 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 namespace Syvoto.UniLock.Common.Types
 {
     /// <summary>
-    /// One person of the unused (invalid) keys search: the person and why the keys are unused.
-    /// The server sets KeyState 1 when none of the person's keys is active and 2 when the person's
-    /// validity periods have run out. The printout names the two columns KEY_OID and KEY_SERIAL_NO.
+    /// One person of the invalid keys search as the log grid shows it: the person and why the
+    /// keys cannot be used (KeyState 1: no active key, 2: no validity period that has not run
+    /// out, as the server's search marks them).
     /// </summary>
     public class PrintableUnusedKeysLog : IPrintableLog
     {
-        private static readonly LogColumn[] Columns =
-        {
-            LogColumn.PersonName,
-            LogColumn.KeyState
-        };
+        private static readonly LogColumn[] Columns = { LogColumn.PersonName, LogColumn.KeyState };
 
         private readonly dbLogEntry m_Log;
 
@@ -27,6 +23,7 @@ namespace Syvoto.UniLock.Common.Types
 
         public bool ShowImage => false;
 
+        /// <summary>The person the keys belong to.</summary>
         public long GetPersonOID()
         {
             return m_Log.PersonOid;
@@ -42,13 +39,24 @@ namespace Syvoto.UniLock.Common.Types
             switch (logColumn)
             {
                 case LogColumn.PersonName:
-                case LogColumn.KEY_OID:
                     return m_Log.PersonName ?? string.Empty;
                 case LogColumn.KeyState:
-                case LogColumn.KEY_SERIAL_NO:
                     return KeyStateText(m_Log.KeyState);
                 default:
                     return string.Empty;
+            }
+        }
+
+        private static string KeyStateText(long keyState)
+        {
+            switch (keyState)
+            {
+                case 1:
+                    return "Ingen aktive nøgler";
+                case 2:
+                    return "Gyldighedsperioden er udløbet";
+                default:
+                    return keyState.ToString();
             }
         }
 
@@ -60,19 +68,6 @@ namespace Syvoto.UniLock.Common.Types
         public long GetTagValue(LogColumn logColumn)
         {
             return m_Log.PersonOid;
-        }
-
-        private static string KeyStateText(long keyState)
-        {
-            switch (keyState)
-            {
-                case 1:
-                    return "Nøgler der ikke er aktive";
-                case 2:
-                    return "Gyldighedsperioder er udløbet";
-                default:
-                    return keyState.ToString();
-            }
         }
     }
 }

@@ -26,6 +26,6 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.MicrosoftExchangeInteg
       [EnumMember] Failed = 3,
       // Other spellings that callers use for the members above.
       NotSet = Unknown,
-      OK = Success
+      OK = Success,
    }
 }
