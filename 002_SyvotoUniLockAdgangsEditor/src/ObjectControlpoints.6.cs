@@ -16,7 +16,6 @@ using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using Syvoto.UniLock.AdgangsEditor.Properties;
 
 using ULCC = Syvoto.UniLock.Common.CommonClassLib;
-using static Syvoto.UniLock.Common.CommonClassLib.Extensions.LogicExtensions;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {
