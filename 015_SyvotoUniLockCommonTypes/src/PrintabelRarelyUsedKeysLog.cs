@@ -7,8 +7,8 @@ namespace Syvoto.UniLock.Common.Types
 {
     /// <summary>
     /// One person of the rarely used keys search as the log grid shows it: the person, how many
-    /// times the keys were used and when last (the server gives DateTime.MinValue for never,
-    /// shown empty).
+    /// times the keys were used in the searched period and when last (the server puts the last
+    /// use in the control point time; none or DateTime.MinValue for never, shown empty).
     /// </summary>
     public class PrintabelRarelyUsedKeysLog : IPrintableLog
     {
@@ -45,7 +45,9 @@ namespace Syvoto.UniLock.Common.Types
                 case LogColumn.NumberOfTimesKeyUsed:
                     return (m_Log.RarelyUsedKeyTimes ?? 0).ToString();
                 case LogColumn.KeyLastUsedDateTime:
-                    return m_Log.PcDateTime == DateTime.MinValue ? string.Empty : m_Log.PcDateTime.ToLogTimeFormat();
+                    return m_Log.ControlPointDateTime.HasValue && m_Log.ControlPointDateTime.Value != DateTime.MinValue
+                        ? m_Log.ControlPointDateTime.Value.ToLogTimeFormat()
+                        : string.Empty;
                 default:
                     return string.Empty;
             }

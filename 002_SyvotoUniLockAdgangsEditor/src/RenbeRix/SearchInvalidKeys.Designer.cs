@@ -42,7 +42,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             this.cbNotActive.Name = "cbNotActive";
             this.cbNotActive.Size = new System.Drawing.Size(300, 22);
             this.cbNotActive.TabIndex = 1;
-            this.cbNotActive.Text = "Nøgler der ikke er aktive";
+            this.cbNotActive.Text = "Personer uden aktive nøgler";
             // 
             // cbOutsideValidity
             // 
@@ -50,7 +50,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             this.cbOutsideValidity.Name = "cbOutsideValidity";
             this.cbOutsideValidity.Size = new System.Drawing.Size(300, 22);
             this.cbOutsideValidity.TabIndex = 2;
-            this.cbOutsideValidity.Text = "Nøgler hvis gyldighedsperioder er udløbet";
+            this.cbOutsideValidity.Text = "Personer hvis gyldighedsperioder er udløbet";
             // 
             // btnSearch
             // 

@@ -26,10 +26,12 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             this.dtDailyFrom = new System.Windows.Forms.DateTimePicker();
             this.dtDailyTo = new System.Windows.Forms.DateTimePicker();
             this.gbObjects = new System.Windows.Forms.GroupBox();
-            this.cbKPoint = new System.Windows.Forms.CheckBox();
+            this.lblKPoint = new System.Windows.Forms.Label();
             this.cbxKPoint = new System.Windows.Forms.ComboBox();
-            this.cbPerson = new System.Windows.Forms.CheckBox();
+            this.cbKPointWithout = new System.Windows.Forms.CheckBox();
+            this.lblPerson = new System.Windows.Forms.Label();
             this.cbxPerson = new System.Windows.Forms.ComboBox();
+            this.cbPersonWithout = new System.Windows.Forms.CheckBox();
             this.gbLogTypes = new System.Windows.Forms.GroupBox();
             this.clbLogTypes = new System.Windows.Forms.CheckedListBox();
             this.btnSelectAll = new System.Windows.Forms.Button();
@@ -120,55 +122,69 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // gbObjects
             // 
-            this.gbObjects.Controls.Add(this.cbKPoint);
+            this.gbObjects.Controls.Add(this.lblKPoint);
             this.gbObjects.Controls.Add(this.cbxKPoint);
-            this.gbObjects.Controls.Add(this.cbPerson);
+            this.gbObjects.Controls.Add(this.cbKPointWithout);
+            this.gbObjects.Controls.Add(this.lblPerson);
             this.gbObjects.Controls.Add(this.cbxPerson);
+            this.gbObjects.Controls.Add(this.cbPersonWithout);
             this.gbObjects.Location = new System.Drawing.Point(12, 123);
             this.gbObjects.Name = "gbObjects";
-            this.gbObjects.Size = new System.Drawing.Size(420, 80);
+            this.gbObjects.Size = new System.Drawing.Size(420, 126);
             this.gbObjects.TabIndex = 5;
             this.gbObjects.TabStop = false;
             this.gbObjects.Text = "Afgræns til";
             // 
-            // cbKPoint
+            // lblKPoint
             // 
-            this.cbKPoint.Location = new System.Drawing.Point(10, 20);
-            this.cbKPoint.Name = "cbKPoint";
-            this.cbKPoint.Size = new System.Drawing.Size(110, 22);
-            this.cbKPoint.TabIndex = 6;
-            this.cbKPoint.Text = "K-punkt";
-            this.cbKPoint.CheckedChanged += new System.EventHandler(this.UpdateEnabling);
+            this.lblKPoint.Location = new System.Drawing.Point(10, 23);
+            this.lblKPoint.Name = "lblKPoint";
+            this.lblKPoint.Size = new System.Drawing.Size(110, 20);
+            this.lblKPoint.Text = "K-punkt";
             // 
             // cbxKPoint
             // 
             this.cbxKPoint.Location = new System.Drawing.Point(126, 20);
             this.cbxKPoint.Name = "cbxKPoint";
             this.cbxKPoint.Size = new System.Drawing.Size(280, 21);
-            this.cbxKPoint.TabIndex = 7;
+            this.cbxKPoint.TabIndex = 6;
             // 
-            // cbPerson
+            // cbKPointWithout
             // 
-            this.cbPerson.Location = new System.Drawing.Point(10, 48);
-            this.cbPerson.Name = "cbPerson";
-            this.cbPerson.Size = new System.Drawing.Size(110, 22);
-            this.cbPerson.TabIndex = 8;
-            this.cbPerson.Text = "Person";
-            this.cbPerson.CheckedChanged += new System.EventHandler(this.UpdateEnabling);
+            this.cbKPointWithout.Location = new System.Drawing.Point(126, 44);
+            this.cbKPointWithout.Name = "cbKPointWithout";
+            this.cbKPointWithout.Size = new System.Drawing.Size(280, 22);
+            this.cbKPointWithout.TabIndex = 7;
+            this.cbKPointWithout.Text = "Medtag logninger uden k-punkt";
+            // 
+            // lblPerson
+            // 
+            this.lblPerson.Location = new System.Drawing.Point(10, 75);
+            this.lblPerson.Name = "lblPerson";
+            this.lblPerson.Size = new System.Drawing.Size(110, 20);
+            this.lblPerson.Text = "Person";
             // 
             // cbxPerson
             // 
-            this.cbxPerson.Location = new System.Drawing.Point(126, 48);
+            this.cbxPerson.Location = new System.Drawing.Point(126, 72);
             this.cbxPerson.Name = "cbxPerson";
             this.cbxPerson.Size = new System.Drawing.Size(280, 21);
-            this.cbxPerson.TabIndex = 9;
+            this.cbxPerson.TabIndex = 8;
+            // 
+            // cbPersonWithout
+            // 
+            this.cbPersonWithout.Location = new System.Drawing.Point(126, 96);
+            this.cbPersonWithout.Name = "cbPersonWithout";
+            this.cbPersonWithout.Size = new System.Drawing.Size(280, 22);
+            this.cbPersonWithout.TabIndex = 9;
+            this.cbPersonWithout.Text = "Medtag logninger uden person";
             // 
             // gbLogTypes
             // 
             this.gbLogTypes.Controls.Add(this.clbLogTypes);
             this.gbLogTypes.Controls.Add(this.btnSelectAll);
             this.gbLogTypes.Controls.Add(this.btnDeselectAll);
-            this.gbLogTypes.Location = new System.Drawing.Point(12, 209);
+            this.gbLogTypes.Location = new System.Drawing.Point(12, 255);
             this.gbLogTypes.Name = "gbLogTypes";
             this.gbLogTypes.Size = new System.Drawing.Size(420, 250);
             this.gbLogTypes.TabIndex = 10;
@@ -203,7 +219,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // btnSearch
             // 
-            this.btnSearch.Location = new System.Drawing.Point(276, 467);
+            this.btnSearch.Location = new System.Drawing.Point(276, 513);
             this.btnSearch.Name = "btnSearch";
             this.btnSearch.Size = new System.Drawing.Size(75, 23);
             this.btnSearch.TabIndex = 14;
@@ -213,7 +229,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(357, 467);
+            this.btnCancel.Location = new System.Drawing.Point(357, 513);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 15;
@@ -223,7 +239,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             this.AcceptButton = this.btnSearch;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(444, 502);
+            this.ClientSize = new System.Drawing.Size(444, 548);
             this.Controls.Add(this.gbPeriod);
             this.Controls.Add(this.gbObjects);
             this.Controls.Add(this.gbLogTypes);
@@ -248,10 +264,12 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
         private System.Windows.Forms.DateTimePicker dtDailyFrom;
         private System.Windows.Forms.DateTimePicker dtDailyTo;
         private System.Windows.Forms.GroupBox gbObjects;
-        private System.Windows.Forms.CheckBox cbKPoint;
+        private System.Windows.Forms.Label lblKPoint;
         private System.Windows.Forms.ComboBox cbxKPoint;
-        private System.Windows.Forms.CheckBox cbPerson;
+        private System.Windows.Forms.CheckBox cbKPointWithout;
+        private System.Windows.Forms.Label lblPerson;
         private System.Windows.Forms.ComboBox cbxPerson;
+        private System.Windows.Forms.CheckBox cbPersonWithout;
         private System.Windows.Forms.GroupBox gbLogTypes;
         private System.Windows.Forms.CheckedListBox clbLogTypes;
         private System.Windows.Forms.Button btnSelectAll;

@@ -29,8 +29,8 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
 
         protected override void FillCombos()
         {
-            FillCombo(cbxKPoint, UniLockObjectType.KPoint);
-            FillCombo(cbxPerson, UniLockObjectType.Person);
+            FillCombo(cbxKPoint, UniLockObjectType.KPoint, new KeyValuePair<long, string>((long)UniLockObjectType.ControlPoint, "<Alle k-punkter>"));
+            FillCombo(cbxPerson, UniLockObjectType.Person, new KeyValuePair<long, string>((long)UniLockObjectType.Person, "<Alle personer>"));
 
             clbLogTypes.Items.Clear();
             foreach (var logType in LogUtils.GetLogNrDescriptionList())
@@ -47,8 +47,10 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             InitSingleDateTimePicker(dtToDate, now.SetTimeToEndOfDay(), true);
             InitSingleDateTimePicker(dtDailyFrom, now.SetTimeToStartOfDay(), false);
             InitSingleDateTimePicker(dtDailyTo, now.SetTimeToEndOfDay(), false);
-            cbKPoint.Checked = cbPerson.Checked = false;
-            cbxKPoint.Text = cbxPerson.Text = string.Empty;
+            // All control points and all persons, and the logs without either, are the default.
+            cbxKPoint.SelectedIndex = cbxKPoint.Items.Count > 0 ? 0 : -1;
+            cbxPerson.SelectedIndex = cbxPerson.Items.Count > 0 ? 0 : -1;
+            cbKPointWithout.Checked = cbPersonWithout.Checked = true;
             for (int i = 0; i < clbLogTypes.Items.Count; i++)
                 clbLogTypes.SetItemChecked(i, true);
 
@@ -58,9 +60,9 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
                 BindSingleDateTimePicker(dtToDate, LogSearchFieldKind.DefaultToDate);
                 BindSingleDateTimePicker(dtDailyFrom, LogSearchFieldKind.FilterLogTimeFrom);
                 BindSingleDateTimePicker(dtDailyTo, LogSearchFieldKind.FilterLogTimeTo);
-                BindCheckBox(cbKPoint, LogSearchFieldKind.FilterControlPointAdded);
+                BindCheckBox(cbKPointWithout, LogSearchFieldKind.FilterControlPointAdded);
                 BindComboBox(cbxKPoint, LogSearchFieldKind.FilterControlPoint);
-                BindCheckBox(cbPerson, LogSearchFieldKind.FilterPersonAdded);
+                BindCheckBox(cbPersonWithout, LogSearchFieldKind.FilterPersonAdded);
                 BindComboBox(cbxPerson, LogSearchFieldKind.FilterPersonName);
 
                 var logTypes = LogUtils.GetLogParameter(m_LogInfo.SearchParamaterList, LogSearchFieldKind.FilterLogType);
@@ -70,12 +72,14 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
                         clbLogTypes.SetItemChecked(i, BitMask.IsBitSet(logTypes.Long1.Value, (int)((LogTypeItem)clbLogTypes.Items[i]).LogType));
                 }
             }
-            UpdateEnabling(null, EventArgs.Empty);
         }
 
         /// <summary>
         /// One parameter per field the server's poller log search reads; it reads all of them, so
-        /// none is left out. Long1 of the period ends is 0 when whole days are searched.
+        /// none is left out. Long1 of the period ends is 0 when whole days are searched. The
+        /// control point and person are the chosen object (the all-entry carries the object
+        /// type's number, which the server takes as all) or a typed name with * as wildcard; the
+        /// "without" boxes also take the logs that have no control point or person.
         /// </summary>
         protected override List<LogSearchSetupParameter> CollectSearchCriterias()
         {
@@ -94,19 +98,22 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
                 toParameter,
                 LogUtils.CreateSearchParameter(dtDailyFrom.Value, LogSearchFieldKind.FilterLogTimeFrom, dtDailyFrom.Checked),
                 LogUtils.CreateSearchParameter(dtDailyTo.Value, LogSearchFieldKind.FilterLogTimeTo, dtDailyTo.Checked),
-                LogUtils.CreateSearchParameter(cbKPoint.Checked, LogSearchFieldKind.FilterControlPointAdded, cbKPoint.Checked),
-                CollectComboBoxValue(cbxKPoint, LogSearchFieldKind.FilterControlPoint, cbKPoint.Checked),
-                LogUtils.CreateSearchParameter(cbPerson.Checked, LogSearchFieldKind.FilterPersonAdded, cbPerson.Checked),
-                CollectComboBoxValue(cbxPerson, LogSearchFieldKind.FilterPersonName, cbPerson.Checked),
+                LogUtils.CreateSearchParameter(cbKPointWithout.Checked, LogSearchFieldKind.FilterControlPointAdded, cbKPointWithout.Checked),
+                CollectComboBoxValue(cbxKPoint, LogSearchFieldKind.FilterControlPoint, true),
+                LogUtils.CreateSearchParameter(cbPersonWithout.Checked, LogSearchFieldKind.FilterPersonAdded, cbPersonWithout.Checked),
+                CollectComboBoxValue(cbxPerson, LogSearchFieldKind.FilterPersonName, true),
                 LogUtils.CreateSearchParameter(logTypeMask, LogSearchFieldKind.FilterLogType, true),
             };
         }
 
         #endregion
 
-        private static void FillCombo(ComboBox comboBox, UniLockObjectType objectType)
+        private static void FillCombo(ComboBox comboBox, UniLockObjectType objectType, KeyValuePair<long, string> allEntry)
         {
             comboBox.Items.Clear();
+            // The items are the OID and name pairs the log search collects; the name is shown.
+            comboBox.DisplayMember = "Value";
+            comboBox.Items.Add(allEntry);
             dbOIDDictionary objects;
             if (ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out objects, objectType).IsOk && objects != null)
             {
@@ -115,12 +122,6 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             }
             comboBox.AutoCompleteSource = AutoCompleteSource.ListItems;
             comboBox.AutoCompleteMode = AutoCompleteMode.Suggest;
-        }
-
-        private void UpdateEnabling(object sender, EventArgs e)
-        {
-            cbxKPoint.Enabled = cbKPoint.Checked;
-            cbxPerson.Enabled = cbPerson.Checked;
         }
 
         private void OnSelectAll(object sender, EventArgs e)

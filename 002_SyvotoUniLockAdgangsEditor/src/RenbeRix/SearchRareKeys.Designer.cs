@@ -17,32 +17,32 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
 
         private void InitializeComponent()
         {
-            this.gbCreated = new System.Windows.Forms.GroupBox();
+            this.gbPeriod = new System.Windows.Forms.GroupBox();
             this.lblFrom = new System.Windows.Forms.Label();
-            this.dtCreatedFrom = new System.Windows.Forms.DateTimePicker();
+            this.dtFrom = new System.Windows.Forms.DateTimePicker();
             this.lblTo = new System.Windows.Forms.Label();
-            this.dtCreatedTo = new System.Windows.Forms.DateTimePicker();
-            this.lblMonths = new System.Windows.Forms.Label();
-            this.nudMonths = new System.Windows.Forms.NumericUpDown();
-            this.lblMonthsUnit = new System.Windows.Forms.Label();
+            this.dtTo = new System.Windows.Forms.DateTimePicker();
+            this.lblKeyCount = new System.Windows.Forms.Label();
+            this.nudKeyCount = new System.Windows.Forms.NumericUpDown();
+            this.lblKeyCountUnit = new System.Windows.Forms.Label();
             this.btnSearch = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
-            this.gbCreated.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.nudMonths)).BeginInit();
+            this.gbPeriod.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nudKeyCount)).BeginInit();
             this.SuspendLayout();
             // 
-            // gbCreated
+            // gbPeriod
             // 
-            this.gbCreated.Controls.Add(this.lblFrom);
-            this.gbCreated.Controls.Add(this.dtCreatedFrom);
-            this.gbCreated.Controls.Add(this.lblTo);
-            this.gbCreated.Controls.Add(this.dtCreatedTo);
-            this.gbCreated.Location = new System.Drawing.Point(12, 12);
-            this.gbCreated.Name = "gbCreated";
-            this.gbCreated.Size = new System.Drawing.Size(330, 80);
-            this.gbCreated.TabIndex = 0;
-            this.gbCreated.TabStop = false;
-            this.gbCreated.Text = "Nøgler oprettet";
+            this.gbPeriod.Controls.Add(this.lblFrom);
+            this.gbPeriod.Controls.Add(this.dtFrom);
+            this.gbPeriod.Controls.Add(this.lblTo);
+            this.gbPeriod.Controls.Add(this.dtTo);
+            this.gbPeriod.Location = new System.Drawing.Point(12, 12);
+            this.gbPeriod.Name = "gbPeriod";
+            this.gbPeriod.Size = new System.Drawing.Size(330, 80);
+            this.gbPeriod.TabIndex = 0;
+            this.gbPeriod.TabStop = false;
+            this.gbPeriod.Text = "Periode";
             // 
             // lblFrom
             // 
@@ -51,14 +51,14 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             this.lblFrom.Size = new System.Drawing.Size(80, 20);
             this.lblFrom.Text = "Fra dato";
             // 
-            // dtCreatedFrom
+            // dtFrom
             // 
-            this.dtCreatedFrom.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.dtCreatedFrom.Location = new System.Drawing.Point(96, 20);
-            this.dtCreatedFrom.Name = "dtCreatedFrom";
-            this.dtCreatedFrom.ShowCheckBox = true;
-            this.dtCreatedFrom.Size = new System.Drawing.Size(130, 20);
-            this.dtCreatedFrom.TabIndex = 1;
+            this.dtFrom.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtFrom.Location = new System.Drawing.Point(96, 20);
+            this.dtFrom.Name = "dtFrom";
+            this.dtFrom.ShowCheckBox = true;
+            this.dtFrom.Size = new System.Drawing.Size(130, 20);
+            this.dtFrom.TabIndex = 1;
             // 
             // lblTo
             // 
@@ -67,38 +67,38 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             this.lblTo.Size = new System.Drawing.Size(80, 20);
             this.lblTo.Text = "Til dato";
             // 
-            // dtCreatedTo
+            // dtTo
             // 
-            this.dtCreatedTo.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.dtCreatedTo.Location = new System.Drawing.Point(96, 46);
-            this.dtCreatedTo.Name = "dtCreatedTo";
-            this.dtCreatedTo.ShowCheckBox = true;
-            this.dtCreatedTo.Size = new System.Drawing.Size(130, 20);
-            this.dtCreatedTo.TabIndex = 2;
+            this.dtTo.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dtTo.Location = new System.Drawing.Point(96, 46);
+            this.dtTo.Name = "dtTo";
+            this.dtTo.ShowCheckBox = true;
+            this.dtTo.Size = new System.Drawing.Size(130, 20);
+            this.dtTo.TabIndex = 2;
             // 
-            // lblMonths
+            // lblKeyCount
             // 
-            this.lblMonths.Location = new System.Drawing.Point(12, 104);
-            this.lblMonths.Name = "lblMonths";
-            this.lblMonths.Size = new System.Drawing.Size(150, 20);
-            this.lblMonths.Text = "Ikke brugt i mindst";
+            this.lblKeyCount.Location = new System.Drawing.Point(12, 104);
+            this.lblKeyCount.Name = "lblKeyCount";
+            this.lblKeyCount.Size = new System.Drawing.Size(150, 20);
+            this.lblKeyCount.Text = "Brugt højst";
             // 
-            // nudMonths
+            // nudKeyCount
             // 
-            this.nudMonths.Location = new System.Drawing.Point(168, 102);
-            this.nudMonths.Maximum = new decimal(new int[] { 240, 0, 0, 0 });
-            this.nudMonths.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
-            this.nudMonths.Name = "nudMonths";
-            this.nudMonths.Size = new System.Drawing.Size(60, 20);
-            this.nudMonths.TabIndex = 3;
-            this.nudMonths.Value = new decimal(new int[] { 6, 0, 0, 0 });
+            this.nudKeyCount.Location = new System.Drawing.Point(168, 102);
+            this.nudKeyCount.Maximum = new decimal(new int[] { 10000, 0, 0, 0 });
+            this.nudKeyCount.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
+            this.nudKeyCount.Name = "nudKeyCount";
+            this.nudKeyCount.Size = new System.Drawing.Size(60, 20);
+            this.nudKeyCount.TabIndex = 3;
+            this.nudKeyCount.Value = new decimal(new int[] { 0, 0, 0, 0 });
             // 
-            // lblMonthsUnit
+            // lblKeyCountUnit
             // 
-            this.lblMonthsUnit.Location = new System.Drawing.Point(234, 104);
-            this.lblMonthsUnit.Name = "lblMonthsUnit";
-            this.lblMonthsUnit.Size = new System.Drawing.Size(80, 20);
-            this.lblMonthsUnit.Text = "måneder";
+            this.lblKeyCountUnit.Location = new System.Drawing.Point(234, 104);
+            this.lblKeyCountUnit.Name = "lblKeyCountUnit";
+            this.lblKeyCountUnit.Size = new System.Drawing.Size(80, 20);
+            this.lblKeyCountUnit.Text = "gange";
             // 
             // btnSearch
             // 
@@ -123,29 +123,29 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             this.AcceptButton = this.btnSearch;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(354, 173);
-            this.Controls.Add(this.gbCreated);
-            this.Controls.Add(this.lblMonths);
-            this.Controls.Add(this.nudMonths);
-            this.Controls.Add(this.lblMonthsUnit);
+            this.Controls.Add(this.gbPeriod);
+            this.Controls.Add(this.lblKeyCount);
+            this.Controls.Add(this.nudKeyCount);
+            this.Controls.Add(this.lblKeyCountUnit);
             this.Controls.Add(this.btnSearch);
             this.Controls.Add(this.btnCancel);
             this.Name = "SearchRareKeys";
             this.Text = "Søg efter sjældent brugte nøgler";
-            this.gbCreated.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.nudMonths)).EndInit();
+            this.gbPeriod.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.nudKeyCount)).EndInit();
             this.ResumeLayout(false);
         }
 
         #endregion
 
-        private System.Windows.Forms.GroupBox gbCreated;
+        private System.Windows.Forms.GroupBox gbPeriod;
         private System.Windows.Forms.Label lblFrom;
-        private System.Windows.Forms.DateTimePicker dtCreatedFrom;
+        private System.Windows.Forms.DateTimePicker dtFrom;
         private System.Windows.Forms.Label lblTo;
-        private System.Windows.Forms.DateTimePicker dtCreatedTo;
-        private System.Windows.Forms.Label lblMonths;
-        private System.Windows.Forms.NumericUpDown nudMonths;
-        private System.Windows.Forms.Label lblMonthsUnit;
+        private System.Windows.Forms.DateTimePicker dtTo;
+        private System.Windows.Forms.Label lblKeyCount;
+        private System.Windows.Forms.NumericUpDown nudKeyCount;
+        private System.Windows.Forms.Label lblKeyCountUnit;
         private System.Windows.Forms.Button btnSearch;
         private System.Windows.Forms.Button btnCancel;
     }

@@ -10,13 +10,13 @@ using Syvoto.UniLock.Common.UnilockCommonResources;
 namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
 {
     /// <summary>
-    /// Search dialog for rarely used keys: keys created in a period (each end optional) that
-    /// have not been used for a number of months. The log viewer reads the creation period and
-    /// the months from the parameters written here.
+    /// Search dialog for rarely used keys: the persons whose keys were used at most a number of
+    /// times in a period (each end optional). The log viewer reads the period ends and the number
+    /// from the parameters written here and hands them to the server's search.
     /// </summary>
     public partial class SearchRareKeys : Log
     {
-        private const int DefaultMonths = 6;
+        private const int DefaultKeyCount = 0;
 
         public SearchRareKeys(ref ULLogInfo loginfo) : base(ref loginfo)
         {
@@ -26,17 +26,17 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
         protected override void BindSearchCriterias()
         {
             var now = DateTime.Now;
-            InitSingleDateTimePicker(dtCreatedFrom, now.AddYears(-1).SetTimeToStartOfDay(), false);
-            InitSingleDateTimePicker(dtCreatedTo, now.SetTimeToEndOfDay(), false);
-            nudMonths.Value = DefaultMonths;
+            InitSingleDateTimePicker(dtFrom, now.AddMonths(-3).SetTimeToStartOfDay(), true);
+            InitSingleDateTimePicker(dtTo, now.SetTimeToEndOfDay(), true);
+            nudKeyCount.Value = DefaultKeyCount;
 
             if (m_LogInfo.HasParamsForSearchWindow)
             {
-                BindSingleDateTimePicker(dtCreatedFrom, LogSearchFieldKind.CreationDateTimeFrom);
-                BindSingleDateTimePicker(dtCreatedTo, LogSearchFieldKind.CreationDateTimeTo);
-                var months = LogUtils.GetLogParameter(m_LogInfo.SearchParamaterList, LogSearchFieldKind.NoUseSinceMonths);
-                if (months?.Long1 != null)
-                    nudMonths.Value = Math.Max(nudMonths.Minimum, Math.Min(nudMonths.Maximum, months.Long1.Value));
+                BindSingleDateTimePicker(dtFrom, LogSearchFieldKind.CreationDateTimeFrom);
+                BindSingleDateTimePicker(dtTo, LogSearchFieldKind.CreationDateTimeTo);
+                var keyCount = LogUtils.GetLogParameter(m_LogInfo.SearchParamaterList, LogSearchFieldKind.NoUseSinceMonths);
+                if (keyCount?.Long1 != null)
+                    nudKeyCount.Value = Math.Max(nudKeyCount.Minimum, Math.Min(nudKeyCount.Maximum, keyCount.Long1.Value));
             }
         }
 
@@ -44,15 +44,15 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
         {
             return new List<LogSearchSetupParameter>
             {
-                LogUtils.CreateSearchParameter(dtCreatedFrom.Value.SetTimeToStartOfDay(), LogSearchFieldKind.CreationDateTimeFrom, dtCreatedFrom.Checked),
-                LogUtils.CreateSearchParameter(dtCreatedTo.Value.SetTimeToEndOfDay(), LogSearchFieldKind.CreationDateTimeTo, dtCreatedTo.Checked),
-                LogUtils.CreateSearchParameter((long)nudMonths.Value, LogSearchFieldKind.NoUseSinceMonths, true),
+                LogUtils.CreateSearchParameter(dtFrom.Value.SetTimeToStartOfDay(), LogSearchFieldKind.CreationDateTimeFrom, dtFrom.Checked),
+                LogUtils.CreateSearchParameter(dtTo.Value.SetTimeToEndOfDay(), LogSearchFieldKind.CreationDateTimeTo, dtTo.Checked),
+                LogUtils.CreateSearchParameter((long)nudKeyCount.Value, LogSearchFieldKind.NoUseSinceMonths, true),
             };
         }
 
         private void OnSearch(object sender, EventArgs e)
         {
-            if (dtCreatedFrom.Checked && dtCreatedTo.Checked && dtCreatedFrom.Value.Date > dtCreatedTo.Value.Date)
+            if (dtFrom.Checked && dtTo.Checked && dtFrom.Value.Date > dtTo.Value.Date)
             {
                 ShowMessageBox("Til tidspunkt skal være større end fra tidspunktet", UnilockResources.Global_UniLockNetTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
