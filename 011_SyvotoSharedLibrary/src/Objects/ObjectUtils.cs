@@ -166,6 +166,18 @@ namespace Syvoto.SharedLibrary.Objects
             return OnOwnerThread(obj, () => info.Invoke(obj, args));
         }
 
+        /// <summary>Makes the call on the object, on its control's thread when it is a control; false for no object.</summary>
+        public static bool InvokeMethod<TObject>(this TObject obj, Action<TObject> method)
+        {
+            if (obj == null)
+            {
+                return false;
+            }
+
+            OnOwnerThread(obj, () => { method(obj); return null; });
+            return true;
+        }
+
         #endregion
 
         #region Implementation

@@ -115,6 +115,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
         UniLockDBResult IDataService.Load_AreaUsedBy(long oid, out dbOIDDictionary controlpoints, out dbOIDDictionary specialOpenings) => throw NotAvailable();
         UniLockDBResult IDataService.Load_LDAreaOverview(long areaOid, out LDAreaSummary areaSummary) => throw NotAvailable();
         UniLockDBResult IDataService.Load_LDAreaOverviews(out List<LDAreaSummary> areaSummaries) => throw NotAvailable();
+        UniLockDBResult IDataService.MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo) => throw NotAvailable();
+        UniLockDBResult IDataService.EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo) => throw NotAvailable();
         UniLockDBResult IDataService.Load_PeopleInArea(out List<LDAreaMonitoringPerson> persons, long areaOid) => throw NotAvailable();
         UniLockDBResult IDataService.LoadForEdit_TimeTable(long oid, out Timetable timetable) => throw NotAvailable();
         UniLockDBResult IDataService.SaveResultFromEdit_TimeTable(dbSessionInfo sessionInfo, Timetable timetable, out long oid) => throw NotAvailable();

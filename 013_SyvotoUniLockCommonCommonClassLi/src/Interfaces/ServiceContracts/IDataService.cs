@@ -245,6 +245,14 @@ namespace Syvoto.UniLock.Common.Interfaces.ServiceContracts
         [OperationContract]
         UniLockDBResult Load_PeopleInArea(out List<LDAreaMonitoringPerson> persons, long areaOid = 0);
 
+        /// <summary>Moves the persons into the areas of addToAreaList and out of those of removeFromAreaList.</summary>
+        [OperationContract]
+        UniLockDBResult MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo);
+
+        /// <summary>Marks every person in the areas as having left them.</summary>
+        [OperationContract]
+        UniLockDBResult EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo);
+
         #endregion
 
         #region Timetables, calendars and exception periods

@@ -21,6 +21,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
 {
     public partial class SPSelectGroups : ChildSetupPanel, ISetupPanelUserControl, ISPExchangeViewPopulate<ExchangeDriverSetup>
     {
+        /// <summary>The person group selector's view as InitView sets it up (object selector of group OIDs).</summary>
+        private IObjectSelectorView<long> PersonGroupsView => (IObjectSelectorView<long>)osPersonGroups.View;
+
         /// <summary>
         /// Mirrors the last ControlsEnabling call. The radio handler reads it so that picking
         /// selected groups never enables the group-rights box on a disabled panel.
@@ -123,7 +126,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
                 objectInfos.Add(new ObjectInfo<long>(group.OID, osPersonGroups.View.Image, group.ObjectName));
             }
 
-            osPersonGroups.View.Init(objectInfos);
+            PersonGroupsView.Init(objectInfos);
         }
 
         public void Clear()
@@ -177,7 +180,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
                     rbSelectedPersons.Checked = exportDriverSetup.ExportSelectedPersonGroups;
                     rbAllPersons.Checked = !rbSelectedPersons.Checked;
                     // Duplicate group IDs in the stored list collapse into one entry in the set.
-                    osPersonGroups.View.Populate(new HashSet<long>(exportDriverSetup.SelectedPersonGroups));
+                    PersonGroupsView.Populate(new HashSet<long>(exportDriverSetup.SelectedPersonGroups));
                     cbAllGroupAccessRights.Checked = exportDriverSetup.ExportAllPersonGroups;
                 }
                 else
@@ -214,7 +217,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
             if (driverSetup is IExportDriverSetupPersonGroups exportDriverSetup)
             {
                 exportDriverSetup.ExportSelectedPersonGroups = rbSelectedPersons.Checked;
-                osPersonGroups.View.Persist(out List<long> personGroups);
+                PersonGroupsView.Persist(out List<long> personGroups);
                 exportDriverSetup.SelectedPersonGroups = personGroups;
                 exportDriverSetup.ExportAllPersonGroups = cbAllGroupAccessRights.Checked;
             }

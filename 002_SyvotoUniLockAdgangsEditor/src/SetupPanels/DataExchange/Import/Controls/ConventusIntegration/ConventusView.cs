@@ -35,6 +35,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
     using Syvoto.UniLock.Common.UnilockCommonResources;
     using Syvoto.UniLock.Common.UnilockControls;
     using Syvoto.UniLock.Common.UnilockControls.EventArguments;
+    using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
     using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Columns;
     using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
 
@@ -128,10 +129,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             {
                 // The handler is detached from the old text box before the field is replaced, so
                 // the old control stops feeding the controller.
-                tb_SynchronizationId.RemoveEventHandler(_ => _.TextChanged, UiOnSynchronizationIdChanged);
+                tb_SynchronizationId.RemoveEventHandler(nameof(tb_SynchronizationId.TextChanged), UiOnSynchronizationIdChanged);
                 tb_SynchronizationId = value;
 
-                tb_SynchronizationId.AddEventHandler(_ => _.TextChanged, UiOnSynchronizationIdChanged);
+                tb_SynchronizationId.AddEventHandler(nameof(tb_SynchronizationId.TextChanged), UiOnSynchronizationIdChanged);
                 // A new control takes on the view's current enabled state.
                 tb_SynchronizationId.SetProperty(_ => _.Enabled, Enabled);
             }
@@ -143,10 +144,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                b_ValidateConnection.RemoveEventHandler(_ => _.Click, UiOnValidateConnection);
+                b_ValidateConnection.RemoveEventHandler(nameof(b_ValidateConnection.Click), UiOnValidateConnection);
                 b_ValidateConnection = value;
 
-                b_ValidateConnection.AddEventHandler(_ => _.Click, UiOnValidateConnection);
+                b_ValidateConnection.AddEventHandler(nameof(b_ValidateConnection.Click), UiOnValidateConnection);
                 b_ValidateConnection.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -160,10 +161,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_UsePhoneNumberAsKey.RemoveEventHandler(_ => _.CheckedChanged, UiOnUsePhoneNumberAsKeyChanged);
+                cb_UsePhoneNumberAsKey.RemoveEventHandler(nameof(cb_UsePhoneNumberAsKey.CheckedChanged), UiOnUsePhoneNumberAsKeyChanged);
                 cb_UsePhoneNumberAsKey = value;
 
-                cb_UsePhoneNumberAsKey.AddEventHandler(_ => _.CheckedChanged, UiOnUsePhoneNumberAsKeyChanged);
+                cb_UsePhoneNumberAsKey.AddEventHandler(nameof(cb_UsePhoneNumberAsKey.CheckedChanged), UiOnUsePhoneNumberAsKeyChanged);
                 cb_UsePhoneNumberAsKey.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -177,7 +178,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 ers_AdmittanceUnits = value;
                 // The unit selector grid is attached to whatever resource selector the designer
                 // assigns.
-                ers_AdmittanceUnits.InvokeMethod(_ => _.InitView, m_AdmittanceUnitsView);
+                ers_AdmittanceUnits.InvokeMethod(nameof(ers_AdmittanceUnits.InitView), m_AdmittanceUnitsView);
             }
         }
 
@@ -237,10 +238,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingUnlocked.RemoveEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnUnlockedChanged);
+                cb_SharedExceptionPeriodOnBookingUnlocked.RemoveEventHandler(nameof(cb_SharedExceptionPeriodOnBookingUnlocked.CheckedChanged), UiOnSharedExceptionPeriodOnUnlockedChanged);
                 cb_SharedExceptionPeriodOnBookingUnlocked = value;
 
-                cb_SharedExceptionPeriodOnBookingUnlocked.AddEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnUnlockedChanged);
+                cb_SharedExceptionPeriodOnBookingUnlocked.AddEventHandler(nameof(cb_SharedExceptionPeriodOnBookingUnlocked.CheckedChanged), UiOnSharedExceptionPeriodOnUnlockedChanged);
                 cb_SharedExceptionPeriodOnBookingUnlocked.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -251,10 +252,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingPin.RemoveEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnPinChanged);
+                cb_SharedExceptionPeriodOnBookingPin.RemoveEventHandler(nameof(cb_SharedExceptionPeriodOnBookingPin.CheckedChanged), UiOnSharedExceptionPeriodOnPinChanged);
                 cb_SharedExceptionPeriodOnBookingPin = value;
 
-                cb_SharedExceptionPeriodOnBookingPin.AddEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnPinChanged);
+                cb_SharedExceptionPeriodOnBookingPin.AddEventHandler(nameof(cb_SharedExceptionPeriodOnBookingPin.CheckedChanged), UiOnSharedExceptionPeriodOnPinChanged);
                 cb_SharedExceptionPeriodOnBookingPin.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -265,10 +266,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingMember.RemoveEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnMembersChanged);
+                cb_SharedExceptionPeriodOnBookingMember.RemoveEventHandler(nameof(cb_SharedExceptionPeriodOnBookingMember.CheckedChanged), UiOnSharedExceptionPeriodOnMembersChanged);
                 cb_SharedExceptionPeriodOnBookingMember = value;
 
-                cb_SharedExceptionPeriodOnBookingMember.AddEventHandler(_ => _.CheckedChanged, UiOnSharedExceptionPeriodOnMembersChanged);
+                cb_SharedExceptionPeriodOnBookingMember.AddEventHandler(nameof(cb_SharedExceptionPeriodOnBookingMember.CheckedChanged), UiOnSharedExceptionPeriodOnMembersChanged);
                 cb_SharedExceptionPeriodOnBookingMember.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -313,7 +314,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 return;
             }
 
-            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> pgView, _ => _.View))
+            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> pgView, _ => (IObjectSelectorViewSort<long>)_.View))
             {
                 // Each person group becomes a selector entry keyed by its OID, using the view's
                 // row image.
@@ -324,7 +325,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 pgView.Init(personGroupsView);
             }
 
-            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> sepView, _ => _.View))
+            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> sepView, _ => (IObjectSelectorView<long>)_.View))
             {
                 List<ObjectInfo<long>> sharedExceptionPeriodView = sharedExceptionPeriods.Select(sep => new ObjectInfo<long>(sep.OID, sepView.Image, sep.ObjectName)).ToList();
                 m_Model.Units.InitSub(m_Model.SharedExceptionPeriodsList, sharedExceptionPeriodView, true);
@@ -522,7 +523,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
         private void UiOnPersonGroupsUpdated(object sender, EventArgs e)
         {
-            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> view, _ => _.View) &&
+            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> view, _ => (IObjectSelectorViewSort<long>)_.View) &&
                 sender == view)
             {
                 view.Persist(out Dictionary<uint, Tuple<long, string>> objectsSelected);
@@ -573,7 +574,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
         }
         private void UiOnSharedExceptionPeriodsUpdated(object sender, EventArgs e)
         {
-            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> view, _ => _.View))
+            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> view, _ => (IObjectSelectorView<long>)_.View))
             {
                 view.Persist(out List<long> objectsSelected);
                 m_Controller.UpdateCurrentUnit(DataExchangeSetupType.Import, objectsSelected);
@@ -687,7 +688,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
         {
             ObjectInfoHierarchicSort<uint, string> oiHSSelectedAdmittanceUnit = m_Model.Units.ObjectsSelected.GetCurrentObject<ObjectInfoHierarchicSort<uint, string>>();
 
-            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> pgView, _ => _.View))
+            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> pgView, _ => (IObjectSelectorViewSort<long>)_.View))
             {
                 // With no current unit, or no person groups stored for it, the selector is shown
                 // with nothing selected.
@@ -698,7 +699,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 pgView.Populate(pgIds);
             }
 
-            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> sepView, _ => _.View))
+            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> sepView, _ => (IObjectSelectorView<long>)_.View))
             {
                 HashSet<long> sepIds = oiHSSelectedAdmittanceUnit == null || !oiHSSelectedAdmittanceUnit.SubObjects.TryGet(out IObjectContainer<string, long> sepSelected, m_Model.SharedExceptionPeriodsList)
                     ? new HashSet<long>()
@@ -837,7 +838,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             List<ULXceedColumn> columns = new List<ULXceedColumn>
             {
                  setupFactory.ColumnFactory.GetIconColumn("Image", 0),
-                 setupFactory.ColumnFactory.GetTextColumn("Name", string.IsNullOrEmpty(textColumnTitle) ? UniLockFormatUtils.ObjectNameFromType(objectType) : textColumnTitle, hidden: false)
+                 setupFactory.ColumnFactory.GetTextColumn("Name", string.IsNullOrEmpty(textColumnTitle) ? UniLockFormatUtils.ObjectNameFromType(objectType) : textColumnTitle)
             };
 
             //--- Selected

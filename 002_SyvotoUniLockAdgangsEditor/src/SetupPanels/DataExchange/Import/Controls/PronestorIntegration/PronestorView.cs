@@ -490,7 +490,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             if (sharedExceptionPeriods == null)
                 return;
 
-            if (BookingSharedExceptionPeriodsSelector.GetProperty(x => x.View, out IObjectSelectorView<long> sepView))
+            if (BookingSharedExceptionPeriodsSelector.GetProperty(x => (IObjectSelectorView<long>)x.View, out IObjectSelectorView<long> sepView))
             {
                 var sepSetupList = sharedExceptionPeriods
                     .Select(sep => new ObjectInfo<long>(sep.OID, sepView.Image, sep.ObjectName)).ToList();
@@ -503,7 +503,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
         private void UiOnSharedExceptionPeriodsUpdated(object sender, EventArgs e)
         {
-            if (BookingSharedExceptionPeriodsSelector.GetProperty(x => x.View, out IObjectSelectorView<long> selector))
+            if (BookingSharedExceptionPeriodsSelector.GetProperty(x => (IObjectSelectorView<long>)x.View, out IObjectSelectorView<long> selector))
             {
                 // The selected period ids are written to the current room only, then the dirty
                 // state is recomputed.
@@ -676,7 +676,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
         private void PopulateRoomSubObjects()
         {
             var currentRoom = m_Model.Rooms.ObjectsSelected.GetCurrentObject<ObjectInfoHierarchic<string>>();
-            if (BookingSharedExceptionPeriodsSelector.GetProperty(x => x.View, out IObjectSelectorView<long> searchView))
+            if (BookingSharedExceptionPeriodsSelector.GetProperty(x => (IObjectSelectorView<long>)x.View, out IObjectSelectorView<long> searchView))
             {
                 // With no current room, or a room without an exception-period container, the
                 // selector gets an empty set. This clears any periods shown for the previous room.
