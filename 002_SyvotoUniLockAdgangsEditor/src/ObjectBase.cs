@@ -19,6 +19,8 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataCells.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.DataRows.Value;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Setup;
+using Syvoto.UniLock.Common.UnilockCommonResources;
+using Syvoto.UniLock.AdgangsEditor.Search;
 using Xceed.Grid;
 
 namespace Syvoto.UniLock.AdgangsEditor
@@ -270,7 +272,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             RememberFocusedNavigationCtrl();
         }
 
-        private void OnSelectedRowsChanged(object sender, EventArgs e)
+        protected void OnSelectedRowsChanged(object sender, EventArgs e)
         {
             if (m_Populating || m_SelectingInNavigation)
                 return;
@@ -443,8 +445,70 @@ namespace Syvoto.UniLock.AdgangsEditor
 
         protected void SetTabControlStatus(TabControl tabControl, bool enabled)
         {
+            if (tabControl == null)
+                return;
             foreach (TabPage page in tabControl.TabPages)
                 page.Enabled = enabled;
+        }
+
+        /// <summary>
+        /// Shows the operator's right on a tab page with the rights banner (one per page): read-only,
+        /// no access, or full access.
+        /// </summary>
+        protected void SetTextAndIcon(TabPage tabPage, AccessRight right)
+        {
+            PageRightsInfo pageRightsInfo = tabPage.Controls.OfType<PageRightsInfo>().FirstOrDefault();
+            if (pageRightsInfo == null)
+            {
+                pageRightsInfo = new PageRightsInfo();
+                tabPage.Controls.Add(pageRightsInfo);
+            }
+
+            pageRightsInfo.CurrentDisplayRight = right == AccessRight.ReadOnly ? PageRight.OpReadOnly
+                : right == AccessRight.NoAccess || right == AccessRight.Denied || right == AccessRight.Hide ? PageRight.NoAccess
+                : PageRight.OpFullAccess;
+            pageRightsInfo.Location = new System.Drawing.Point(17, 10);
+            pageRightsInfo.Visible = true;
+        }
+
+        /// <summary>Closes the search window this object window has open, if any.</summary>
+        protected void CloseSearchWindow()
+        {
+            foreach (var search in OwnedForms.OfType<ObjectSearchBase>().ToList())
+                search.Close();
+        }
+
+        /// <summary>The name of a time table; OID 1 is the built-in "always" table, an unknown OID gives an empty name.</summary>
+        protected string FindTimetableName(long timetableOid)
+        {
+            if (timetableOid == 1)
+                return UnilockResources.DEFAULT_TEXT_ALWAYS;
+
+            return !TimeTablesOidDictionary.Elements.TryGetValue(timetableOid, out var name) ? string.Empty : name;
+        }
+
+        /// <summary>No value (null) gives the tabs their default state for the object on screen.</summary>
+        protected void SetTabControlStatus(TabControl tabControl, bool? enabled)
+        {
+            SetTabControlStatus(tabControl, enabled ?? GetTabControlDefaultEnabling());
+        }
+
+        /// <summary>The first tab control of the edit area (null when the window has none).</summary>
+        protected TabControl GetDefaultTabControl()
+        {
+            return splitContainer2.Panel2.Controls.OfType<TabControl>().FirstOrDefault();
+        }
+
+        /// <summary>Tabs are usable for a stored object and for one being made.</summary>
+        protected bool GetTabControlDefaultEnabling()
+        {
+            return m_ObjectPersisted || m_SelectedObject.State == SelectedObject.ObjectState.New;
+        }
+
+        /// <summary>Shows the selected object's name in the name field.</summary>
+        protected void UpdateObjectName()
+        {
+            ShowNameOfObject(m_SelectedObject.Name ?? string.Empty);
         }
 
         protected virtual void ChangedObject(bool NewOID)

@@ -89,6 +89,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
         UniLockDBResult IDataService.LoadKPunkt_GroupsUsing(long oid, out List<dbGroupControlPointAccessRight> usedByGroups) => throw NotAvailable();
         UniLockDBResult IDataService.FindPersonsAccessInfoForKPunkt(long controlpointOid, bool limitPersons, out int numberOfPersons, out List<dbPersonsAccessInfo> accessInfo) => throw NotAvailable();
         UniLockDBResult IDataService.GetPersonsWithDirectAccess(long controlpointOid, out List<dbPersonsAccessInfo> persons) => throw NotAvailable();
+        UniLockDBResult IDataService.GetPersonAndKeyAccessForControlPoint(long controlPointOid, bool limitPersons, out int numberOfPersons, out List<PersonAccess> personAccess, out int numberOfValidKeys, out int numberOfInvalidKeys) => throw NotAvailable();
         UniLockDBResult IDataService.GetAreasUsingControlPoint(long controlpointOid, out dbOIDDictionary areas) => throw NotAvailable();
         UniLockDBResult IDataService.GetControlPointIdNumberDictionary(out Dictionary<long, int> controlPointIdDictionary) => throw NotAvailable();
         UniLockDBResult IDataService.GetControlPointIdNumberFromOid(out int idNumber, long oid) => throw NotAvailable();
@@ -114,6 +115,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
         UniLockDBResult IDataService.Load_AreaUsedBy(long oid, out dbOIDDictionary controlpoints, out dbOIDDictionary specialOpenings) => throw NotAvailable();
         UniLockDBResult IDataService.Load_LDAreaOverview(long areaOid, out LDAreaSummary areaSummary) => throw NotAvailable();
         UniLockDBResult IDataService.Load_LDAreaOverviews(out List<LDAreaSummary> areaSummaries) => throw NotAvailable();
+        UniLockDBResult IDataService.MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo) => throw NotAvailable();
+        UniLockDBResult IDataService.EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo) => throw NotAvailable();
         UniLockDBResult IDataService.Load_PeopleInArea(out List<LDAreaMonitoringPerson> persons, long areaOid) => throw NotAvailable();
         UniLockDBResult IDataService.LoadForEdit_TimeTable(long oid, out Timetable timetable) => throw NotAvailable();
         UniLockDBResult IDataService.SaveResultFromEdit_TimeTable(dbSessionInfo sessionInfo, Timetable timetable, out long oid) => throw NotAvailable();
@@ -229,7 +232,5 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
         IAsyncTaskStarted IDataService.SiaValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
         IAsyncTaskStarted IDataService.WinkasValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
         IAsyncTaskStarted IDataService.WinkasGetResources(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
-        UniLockDBResult IDataService.MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo) => throw NotAvailable();
-        UniLockDBResult IDataService.EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo) => throw NotAvailable();
     }
 }

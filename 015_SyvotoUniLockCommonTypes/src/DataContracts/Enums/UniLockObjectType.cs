@@ -2703,6 +2703,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		uId_SharedExceptionPeriod = 1448,
 		[EnumMember]
 		IdCard = 1449,
+		[EnumMember]
+		Worktimetable = 1450,
+		[EnumMember]
+		PrealarmSignal = 1451,
 		// Other spellings that callers use for the members above.
 		GATEWAY_CONNECTOR = GatewayConnector,
 		dbAreaBoundary = DBAreaBoundary,
@@ -2734,5 +2738,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PersonDirectAccessRight = PersonDoorAccessRights,
 		// The access-right validity periods are stored as exception periods (ExceptionList: OwnerOid, Identification).
 		AdgangPeriode = ExceptionItems,
+		KeyGroup = PersonGruppe,
 	}
 }
