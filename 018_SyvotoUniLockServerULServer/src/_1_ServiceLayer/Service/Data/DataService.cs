@@ -195,6 +195,9 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         UniLockDBResult IDataService.GetPersonsWithDirectAccess(long controlpointOid, out List<dbPersonsAccessInfo> persons) => Data.Controlpoint.GetPersonsWithDirectAccess(out persons, controlpointOid);
 
+        UniLockDBResult IDataService.GetPersonAndKeyAccessForControlPoint(long controlPointOid, bool limitPersons, out int numberOfPersons, out List<PersonAccess> personAccess, out int numberOfValidKeys, out int numberOfInvalidKeys)
+            => Data.Controlpoint.GetPersonAndKeyAccessForControlPoint(controlPointOid, limitPersons, out numberOfPersons, out personAccess, out numberOfValidKeys, out numberOfInvalidKeys);
+
         UniLockDBResult IDataService.GetAreasUsingControlPoint(long controlpointOid, out dbOIDDictionary areas) => Data.Controlpoint.GetAreasUsingControlPoint(controlpointOid, out areas);
 
         UniLockDBResult IDataService.GetControlPointIdNumberDictionary(out Dictionary<long, int> controlPointIdDictionary) => Data.Controlpoint.GetControlPointIdNumberDictionary(out controlPointIdDictionary);
