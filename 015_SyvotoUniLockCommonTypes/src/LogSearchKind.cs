@@ -18,21 +18,25 @@ namespace Syvoto.UniLock.Common.Types
     OPERATOR = Operator,
     POLLING = Polling,
     // Values that callers use and the list above lacks.
-    DBLog = 5,
     Default = 6,
     Events = 7,
-    LogTableSearch = 8,
-    LogsFromPolled = 9,
     OperatorLogs = 10,
     OutsideValidity = 11,
-    PersonPresence = 12,
-    Poller = 13,
-    PollerLogTableSearch = 14,
-    SearchForLogs = 16,
     ValidEventsCount = 18,
-    VisitorLog = 19,
     // Other spellings that callers use for the members above.
     UNUSED_KEYS = UnusedKeys,
     RARELY_USED_KEYS = RarelyUsedKeys,
+    // The log viewer sets the kinds on the right, its grid keys the column sets by the names on
+    // the left; the server's log loader picks its loader by the search config's kind.
+    Poller = Polling,
+    SearchForLogs = Polling,
+    PollerLogTableSearch = Polling,
+    DBLog = Operator,
+    LogTableSearch = Operator,
+    PersonPresence = UnusedKeys,
+    VisitorLog = RarelyUsedKeys,
+    // The poller loader asks for the date fields of the polled logs, which the poller search
+    // sends as DefaultFromDate/DefaultToDate.
+    LogsFromPolled = Default,
   }
 }

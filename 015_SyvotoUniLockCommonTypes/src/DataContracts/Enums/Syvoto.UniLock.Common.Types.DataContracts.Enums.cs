@@ -420,9 +420,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		CreateManually = 1,
 		[EnumMember]
 		SearchAndCreate = 2,
-		// Values that callers use and the list above lacks.
-		[EnumMember]
-		ManualOnvif = 3,
+		// Other spellings that callers use for the members above.
+		ManualOnvif = SearchAndCreate, // the video server window runs the Onvif search for it
 	}
 	#endregion
 	#region OperatorAuthenticationType
