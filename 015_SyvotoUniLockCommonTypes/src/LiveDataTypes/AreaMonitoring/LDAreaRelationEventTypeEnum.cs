@@ -15,28 +15,20 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       [EnumMember] StayTimeExpired = 4,
       // Values that callers use and the list above lacks.
       [EnumMember]
-      DoorEntryEvent = 5,
-      [EnumMember]
-      DoorExitEvent = 6,
-      [EnumMember]
-      Enter = 7,
-      [EnumMember]
-      Exit = 8,
-      [EnumMember]
-      ExitDasArmed = 9,
-      [EnumMember]
-      ExitStayExpired = 10,
-      [EnumMember]
-      Leave = 11,
-      [EnumMember]
       MoveArea = 12,
-      [EnumMember]
-      PersonInputAddToArea = 13,
-      [EnumMember]
-      PersonInputRemoveFromArea = 14,
-      [EnumMember]
-      Remove = 15,
-      [EnumMember]
-      StayExpired = 16,
+      // Other spellings that callers use for the members above: the server's area monitoring
+      // sets these, the Web API maps Enter/Exit/ExitDasArmed/ExitStayExpired and the editor's
+      // area overview shows the members.
+      Enter = Arrived,
+      PersonInputAddToArea = Arrived,
+      DoorEntryEvent = Arrived,
+      Leave = Left,
+      Exit = Left,
+      PersonInputRemoveFromArea = Left,
+      DoorExitEvent = Left,
+      Remove = DASArmed,
+      ExitDasArmed = DASArmed,
+      StayExpired = StayTimeExpired,
+      ExitStayExpired = StayTimeExpired,
    }
 }
