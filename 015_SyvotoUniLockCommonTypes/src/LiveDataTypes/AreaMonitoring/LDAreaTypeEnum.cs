@@ -18,22 +18,18 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       [EnumMember]
       APBNodeArea = 4,
       [EnumMember]
-      AccessArea = 5,
-      [EnumMember]
-      ApbSmallArea = 6,
-      [EnumMember]
-      AreaType = 7,
-      [EnumMember]
-      Door = 8,
-      [EnumMember]
-      NoIn_Out_Area = 9,
-      [EnumMember]
-      OutsideAreaMonOID = 10,
-      [EnumMember]
-      PersonList = 12,
-      [EnumMember]
       PostArea = 13,
       // Other spellings that callers use for the members above.
       PERSON_OVERVIEW = PersonOverview,
+      // The server's area model gives its person list, outside area and configured areas the
+      // first three; the overview, the editor's area window and prints read a configured area
+      // under the others.
+      PersonList = PersonOverview,
+      OutsideAreaMonOID = Outside,
+      NoIn_Out_Area = Area,
+      AreaType = Area,
+      AccessArea = Area,
+      ApbSmallArea = Area,
+      Door = Area,
    }
 }
