@@ -10,7 +10,9 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         CV17,
         // Values that callers use and the list above lacks.
         All = 3,
-        PicCV72 = 4,
-        Readers = 5,
+        // Other spellings that callers use for the members above: the CV72 v2 update command
+        // hands its firmware over as PicCV72, the CV72 v2 protocol fetches it as Readers.
+        PicCV72 = CV72,
+        Readers = CV72,
     }
 }
