@@ -12,10 +12,9 @@ namespace Syvoto.UniLock.Common.Types.FileAccessValidation
       [EnumMember] Unknown = 0,
       [EnumMember] Allowed,
       [EnumMember] Denied,
-      // Values that callers use and the list above lacks.
-      [EnumMember]
-      Error = 3,
-      [EnumMember]
-      Ok = 4,
+      // Other spellings that callers use for the members above: the folder access validator
+      // reports Ok or Error, the folder accessibility control reads Allowed or Denied.
+      Ok = Allowed,
+      Error = Denied,
    }
 }
