@@ -58,23 +58,25 @@ namespace Syvoto.UniLock.Common.Types
     ControlPointDateTimeString,
 
 		// Values that callers use and the list above lacks.
-		AccessTimeText = 20,
 		CredentialText = 21,
-		DATETIME = 22,
-		DisarmTimeText = 23,
-		EventText = 24,
 		FROM_VALUE = 25,
-		GateNameText = 26,
 		KEY_OID = 27,
 		KEY_SERIAL_NO = 28,
-		LOGGED_IN_USER = 29,
-		MESSAGE = 30,
 		OriginText = 31,
-		PersonEntityText = 32,
-		PolledTimeText = 33,
 		RarelyUsedAreaNameText = 34,
-		RarelyUsedNumOfTimesKeyHasBeenUsedText = 35,
-		RarelyUsedUserNameText = 36,
 		TO_VALUE = 37,
+		// Other spellings that callers use for the members above: the log search prints read the
+		// printable logs' columns under these names.
+		PolledTimeText = PcDateTime,
+		AccessTimeText = ControlPointDateTime,
+		GateNameText = Where,
+		EventText = What,
+		PersonEntityText = Who,
+		DisarmTimeText = AlarmDisarmTime,
+		DATETIME = PcDateTime,
+		MESSAGE = What,
+		LOGGED_IN_USER = OperatorName,
+		RarelyUsedUserNameText = PersonName,
+		RarelyUsedNumOfTimesKeyHasBeenUsedText = NumberOfTimesKeyUsed,
   }
 }
