@@ -287,8 +287,6 @@ namespace Syvoto.UniLock.Common.Types.ActivityLog
     [EnumMember]
     InternalError = 128,
     [EnumMember]
-    LogCategoryUndefined = 129,
-    [EnumMember]
     NewBoardFirmwareAvailable = 130,
     [EnumMember]
     NotSpecified = 131,
@@ -326,5 +324,8 @@ namespace Syvoto.UniLock.Common.Types.ActivityLog
     TamperClose = 147,
     [EnumMember]
     TamperOpen = 148,
+    // Other spellings that callers use for the members above: the alarm log grouping rejects the
+    // category that GetPollingLogCategory gives an undefined log number.
+    LogCategoryUndefined = Undefined,
   }
 }
