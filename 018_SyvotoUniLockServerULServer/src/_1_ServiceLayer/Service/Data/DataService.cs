@@ -195,6 +195,9 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         UniLockDBResult IDataService.GetPersonsWithDirectAccess(long controlpointOid, out List<dbPersonsAccessInfo> persons) => Data.Controlpoint.GetPersonsWithDirectAccess(out persons, controlpointOid);
 
+        UniLockDBResult IDataService.GetPersonAndKeyAccessForControlPoint(long controlPointOid, bool limitPersons, out int numberOfPersons, out List<PersonAccess> personAccess, out int numberOfValidKeys, out int numberOfInvalidKeys)
+            => Data.Controlpoint.GetPersonAndKeyAccessForControlPoint(controlPointOid, limitPersons, out numberOfPersons, out personAccess, out numberOfValidKeys, out numberOfInvalidKeys);
+
         UniLockDBResult IDataService.GetAreasUsingControlPoint(long controlpointOid, out dbOIDDictionary areas) => Data.Controlpoint.GetAreasUsingControlPoint(controlpointOid, out areas);
 
         UniLockDBResult IDataService.GetControlPointIdNumberDictionary(out Dictionary<long, int> controlPointIdDictionary) => Data.Controlpoint.GetControlPointIdNumberDictionary(out controlPointIdDictionary);
@@ -268,6 +271,11 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
         }
 
         UniLockDBResult IDataService.Load_AreaUsedBy(long oid, out dbOIDDictionary controlpoints, out dbOIDDictionary specialOpenings) => Resolve<IAreaManipulator>().LoadUsedBy(oid, out controlpoints, out specialOpenings);
+
+        UniLockDBResult IDataService.MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo)
+            => Resolve<IAreaMonitoringLogic>().MovePeople(personList, addToAreaList, removeFromAreaList, sessionInfo);
+
+        UniLockDBResult IDataService.EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo) => Resolve<IAreaMonitoringLogic>().EmptyAreas(areasToEmpty, sessionInfo);
 
         UniLockDBResult IDataService.Load_LDAreaOverview(long areaOid, out LDAreaSummary areaSummary) => Resolve<IAreaMonitoringLogic>().GetAreaOverview(areaOid, out areaSummary);
 

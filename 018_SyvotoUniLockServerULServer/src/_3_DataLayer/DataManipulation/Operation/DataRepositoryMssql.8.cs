@@ -486,7 +486,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     "{1}.TidsstyringsTidstabel_OID={2} AND " +
                     "{1}.UdgangsStyring={3}",
                     logTable, udgangsStyringTable, exceptionOID,
-                    (int)UTControlPoint.EOutputType.Scheduler);
+                    (int)UdgangsStyringsType.Timetable);
 
                 // ***************************************************************************
                 // Affecting Daily Report Setup time
@@ -531,7 +531,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     "WHERE ({1}.ArbejdstidTidstabel_OID={3} OR {1}.BagstopperTidstabel_OID={3}) " +
                     "AND ({2}.DASType={4})",
                     logTable, alarmSetupTable, kPunktDasTable, exceptionOID,
-                    (int)UTControlPoint.EDasType.DAS);
+                    (int)DASType.Local);
 
                 // ***************************************************************************
                 // Affecting DAS-Gruppe Worktime and Breaktime
@@ -549,7 +549,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     "AND " +
                     "({1}.DASType={5})",
                     logTable, kPunktDasTable, alarmGroupTable, alarmSetupTable, exceptionOID,
-                    (int)UTControlPoint.EDasType.DASGroup);
+                    (int)DASType.DASGroup);
 
                 //*******************************************************************************
                 // Affecting Security Level State time
@@ -631,7 +631,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             string deleteSql =
                 $"DELETE FROM {UTDatabase.TableNameFromType(groupTableType)} WHERE Slags={(int)UniLockObjectType.DASAlarmGroupType} AND ObjektID " +
-                $"NOT IN (SELECT DISTINCT DASGruppe_OID FROM KPunktAlarmSetup WHERE DASType={(uint)UTControlPoint.EDasType.DASGroup})";
+                $"NOT IN (SELECT DISTINCT DASGruppe_OID FROM KPunktAlarmSetup WHERE DASType={(uint)DASType.DASGroup})";
 
             return ExecuteNonQuery(out _, DatabaseType.MSSql, deleteSql, "ReleaseUnusedDasGroupLocalityNumbers");
         }
@@ -667,5 +667,88 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             return result;
         }
+
+        #region dbLokalitetsForbindelse
+
+        /// <summary>
+        /// Loads the locality connection (gateway connector row) with the given OID; EmptyResultSet when there is none.
+        /// </summary>
+        public UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, long oid)
+        {
+            using (var sqlCommand = new System.Data.SqlClient.SqlCommand($"SELECT * FROM {UTDatabase.TableNameFromType(UniLockObjectType.GatewayController)} WHERE OID=@oid"))
+            {
+                sqlCommand.Parameters.AddWithValue("@oid", oid);
+                return LoadLokalitetsForbindelse(out connection, sqlCommand, $"LoadLokalitetsForbindelse  oid={oid}");
+            }
+        }
+
+        /// <summary>
+        /// Loads the first locality connection using the given connection method and port; EmptyResultSet when there is none.
+        /// </summary>
+        public UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, LocalityConnectionType connectionType, byte portNumber)
+        {
+            using (var sqlCommand = new System.Data.SqlClient.SqlCommand($"SELECT TOP 1 * FROM {UTDatabase.TableNameFromType(UniLockObjectType.GatewayController)} WHERE ConnectionMethod=@connectionMethod AND COMPort=@portNumber ORDER BY OID"))
+            {
+                sqlCommand.Parameters.AddWithValue("@connectionMethod", (byte)connectionType);
+                sqlCommand.Parameters.AddWithValue("@portNumber", portNumber);
+                return LoadLokalitetsForbindelse(out connection, sqlCommand, $"LoadLokalitetsForbindelse  connectionType={connectionType}  portNumber={portNumber}");
+            }
+        }
+
+        private UniLockDBResult LoadLokalitetsForbindelse(out dbLokalitetsForbindelse connection, DbCommand sqlCommand, string traceExInfo)
+        {
+            connection = null;
+            var result = ExecuteReaderAndCreateObjects(out List<dbBaseType> connections, DatabaseType.DataDB, UniLockObjectType.LokalitetsForbindelse, sqlCommand, traceExInfo);
+            if (!result.IsOk)
+            {
+                return result;
+            }
+
+            connection = connections.FirstOrDefault() as dbLokalitetsForbindelse;
+            return connection == null ? UniLockDBResult.EmptyResultSet : UniLockDBResult.OK;
+        }
+
+        /// <summary>
+        /// Updates the connection's row, or inserts it with a new OID (and Guid) when its OID is 0. The saved OID is
+        /// returned; EmptyResultSet when an update finds no row.
+        /// </summary>
+        public UniLockDBResult SaveLokalitetsForbindelse(dbLokalitetsForbindelse localityConnection, out long oid)
+        {
+            oid = localityConnection.OID;
+            var tableName = UTDatabase.TableNameFromType(UniLockObjectType.GatewayController);
+            bool isNew = oid == 0;
+            if (isNew)
+            {
+                var oidResult = GetNextOid(out oid, UTDatabase.TableNameFromType(UniLockObjectType.GatewayController, true), UniLockOID.GetBaseOID(UniLockObjectType.LokalitetsForbindelse));
+                if (!oidResult.IsOk)
+                {
+                    return oidResult;
+                }
+            }
+
+            var sql = isNew
+                ? $"INSERT INTO {tableName} (OID, Guid, ConnectionMethod, COMPort, ModemSetupOID, PollingActive, PollingMethod) VALUES (@oid, NEWID(), @connectionMethod, @portNumber, @modemSetupOid, @pollingActive, @pollingMethod); SELECT @@ROWCOUNT"
+                : $"UPDATE {tableName} SET ConnectionMethod=@connectionMethod, COMPort=@portNumber, ModemSetupOID=@modemSetupOid, PollingActive=@pollingActive, PollingMethod=@pollingMethod WHERE OID=@oid; SELECT @@ROWCOUNT";
+            using (var sqlCommand = new System.Data.SqlClient.SqlCommand(sql))
+            {
+                sqlCommand.Parameters.AddWithValue("@oid", oid);
+                sqlCommand.Parameters.AddWithValue("@connectionMethod", (byte)localityConnection.ConnectionMethod);
+                sqlCommand.Parameters.AddWithValue("@portNumber", localityConnection.PortNumber);
+                sqlCommand.Parameters.AddWithValue("@modemSetupOid", localityConnection.ModemOpsaetning_OID);
+                sqlCommand.Parameters.AddWithValue("@pollingActive", localityConnection.PollingActive);
+                sqlCommand.Parameters.AddWithValue("@pollingMethod", (int)localityConnection.PollingMetode);
+
+                var result = ExecuteReader(DatabaseType.DataDB, sqlCommand, $"SaveLokalitetsForbindelse  oid={oid}",
+                    reader => reader.Read() ? reader.GetInt32(0) : 0, out int rowsAffected);
+                if (result.IsOk && rowsAffected == 0)
+                {
+                    result = UniLockDBResult.EmptyResultSet;
+                }
+
+                return result;
+            }
+        }
+
+        #endregion
     }
 }
