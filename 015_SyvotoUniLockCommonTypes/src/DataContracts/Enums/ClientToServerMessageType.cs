@@ -64,17 +64,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         AssignTeamLocksAndKeysToCp = 17,
         [EnumMember]
-        CTSMsgSwitch_Area_Monitoring_DAS_Armed = 18,
-        [EnumMember]
-        CTSMsgSwitch_Area_Monitoring_DAS_Disarmed = 19,
-        [EnumMember]
         CreateNewTableData = 20,
-        [EnumMember]
-        DASArm = 21,
-        [EnumMember]
-        DASArmingTimeOverride = 22,
-        [EnumMember]
-        DASDisarm = 23,
         [EnumMember]
         DeleteTable = 24,
         [EnumMember]
@@ -83,14 +73,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         DeleteUserAccessRights = 26,
         [EnumMember]
         DeleteUserSchedulesRight = 27,
-        [EnumMember]
-        DoorCommandArmAlarm = 28,
-        [EnumMember]
-        DoorCommandArmAlarmTimed = 29,
-        [EnumMember]
-        DoorCommandUnarmAlarm = 30,
-        [EnumMember]
-        DoorCommandUnlockDoor = 31,
         [EnumMember]
         EditUser = 32,
         [EnumMember]
@@ -120,35 +102,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         PollerChangePolling = 45,
         [EnumMember]
-        PollerStateChange_ActivateOutput = 46,
-        [EnumMember]
-        PollerStateChange_ArmAlarm = 47,
-        [EnumMember]
-        PollerStateChange_DeactivateOutput = 48,
-        [EnumMember]
-        PollerStateChange_InstallFirmware = 49,
-        [EnumMember]
         PollerStateChange_RequestCheckUnit = 50,
         [EnumMember]
         PollerStateChange_SetForceSecuritylevel = 51,
         [EnumMember]
-        PollerStateChange_TimedArmAlarm = 52,
-        [EnumMember]
-        PollerStateChange_UnarmAlarm = 53,
-        [EnumMember]
-        PollerStateChange_UnlockDoor = 54,
-        [EnumMember]
-        PollerStateChange_UploadFirmwareQuickly = 55,
-        [EnumMember]
         StartStopPollingAtWebServer = 56,
         [EnumMember]
         TagClosed_WCF = 57,
-        [EnumMember]
-        TriggerPortIn = 58,
-        [EnumMember]
-        TriggerPortOut = 59,
-        [EnumMember]
-        UnlockThenLock = 60,
         [EnumMember]
         UpdateAlarmWarningLevels_WCF = 61,
         [EnumMember]
@@ -156,12 +116,33 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         UpdateControlUnit = 63,
         [EnumMember]
-        UpdateDeviceFirmware = 64,
-        [EnumMember]
         UpdateGlobalSetting_WCF = 65,
         [EnumMember]
         UpdateLocalityTimedConnection = 66,
-        [EnumMember]
-        UpdateQuickFirmware = 67,
+        // Other spellings that callers use for the members above: the editor, the web server, the
+        // Web API and the area monitoring send these for the control unit and locality commands
+        // that the poller thread carries out under its PollerStateChange_ names.
+        PollerStateChange_UnlockDoor = UnlockDoor,
+        DoorCommandUnlockDoor = UnlockDoor,
+        UnlockThenLock = UnlockDoor,
+        PollerStateChange_ArmAlarm = ArmAlarm,
+        DoorCommandArmAlarm = ArmAlarm,
+        DASArm = ArmAlarm,
+        CTSMsgSwitch_Area_Monitoring_DAS_Armed = ArmAlarm,
+        PollerStateChange_UnarmAlarm = UnarmAlarm,
+        DoorCommandUnarmAlarm = UnarmAlarm,
+        DASDisarm = UnarmAlarm,
+        CTSMsgSwitch_Area_Monitoring_DAS_Disarmed = UnarmAlarm,
+        PollerStateChange_TimedArmAlarm = ArmAlarmTimed,
+        DoorCommandArmAlarmTimed = ArmAlarmTimed,
+        DASArmingTimeOverride = ArmAlarmTimed,
+        PollerStateChange_ActivateOutput = ActivateOutput,
+        TriggerPortOut = ActivateOutput,
+        PollerStateChange_DeactivateOutput = DeactivateOutput,
+        TriggerPortIn = DeactivateOutput,
+        PollerStateChange_InstallFirmware = InstallFirmware,
+        UpdateDeviceFirmware = InstallFirmware,
+        PollerStateChange_UploadFirmwareQuickly = UploadFirmwareQuickly,
+        UpdateQuickFirmware = UploadFirmwareQuickly,
     }
 }
