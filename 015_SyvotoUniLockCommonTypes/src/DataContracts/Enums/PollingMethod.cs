@@ -22,12 +22,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		AlwaysOnCycleClientDeviceReport = 3,
 		[EnumMember]
 		Call = 4,
-		[EnumMember]
-		Continous = 5,
+		Continous = Continuous,
 		[EnumMember]
 		ControlPointList = 6,
-		[EnumMember]
-		DIRECT = 7,
+		DIRECT = Continuous,
 		[EnumMember]
 		DialOut = 8,
 		[EnumMember]

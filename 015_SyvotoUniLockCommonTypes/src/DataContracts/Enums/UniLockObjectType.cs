@@ -655,8 +655,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		AlarmManagement = 396,
 		[EnumMember]
 		AlarmOverview = 397,
-		[EnumMember]
-		AlarmScreen = 398,
+		AlarmScreen = ControlPointScreenAlarm,
 		[EnumMember]
 		AlarmSetupKPunkt = 399,
 		[EnumMember]
@@ -709,8 +708,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		AreaTableLocalDAS = 423,
 		[EnumMember]
 		Arealplan = 424,
-		[EnumMember]
-		AutoBackup = 425,
+		AutoBackup = AutoBackupDaily,
 		[EnumMember]
 		AutoBackupLog = 426,
 		[EnumMember]
@@ -729,8 +727,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		BadgePersonalOperator = 433,
 		[EnumMember]
 		Bell = 434,
-		[EnumMember]
-		BelongsTo = 435,
+		BelongsTo = LokalitetsNummer,
 		[EnumMember]
 		BrugerKaldFunktion = 436,
 		[EnumMember]
@@ -763,8 +760,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		CalendarTimeTable = 450,
 		[EnumMember]
 		CardHolderLayout = 451,
-		[EnumMember]
-		CardMaster = 452,
+		CardMaster = Stamdata,
 		[EnumMember]
 		CardPersonMapping = 453,
 		[EnumMember]
@@ -801,8 +797,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Companies = 469,
 		[EnumMember]
 		Company = 470,
-		[EnumMember]
-		ConditionOrder = 471,
+		ConditionOrder = Forholdsordre,
 		[EnumMember]
 		Config = 472,
 		[EnumMember]
@@ -1019,20 +1014,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DasStore = 578,
 		[EnumMember]
 		DataEksport = 579,
-		[EnumMember]
-		DataExchangeBlock = 580,
+		DataExchangeBlock = DataExchange,
 		[EnumMember]
 		DataExchangeBlockItem = 581,
 		[EnumMember]
 		DataExchangeChannel = 582,
-		[EnumMember]
-		DataExchangeExternalResourceItem = 583,
+		DataExchangeExternalResourceItem = DataExchangeExternalResource,
 		[EnumMember]
 		DataExchangeLog = 584,
-		[EnumMember]
-		DataExchangePrimaryItems = 585,
-		[EnumMember]
-		DataExchangePrimaryItemsPrioritized = 586,
+		DataExchangePrimaryItems = DataExchangePrimaryObject,
+		DataExchangePrimaryItemsPrioritized = DataExchangePrimaryObjectsPrioritized,
 		[EnumMember]
 		DataExchangePrimaryItemsState = 587,
 		[EnumMember]
@@ -1043,16 +1034,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DataExchangeResourceLock = 590,
 		[EnumMember]
 		DataExchangeSource = 591,
-		[EnumMember]
-		DataExchangeSubItems = 592,
-		[EnumMember]
-		DataExchangeSubItemsPrioritized = 593,
+		DataExchangeSubItems = DataExchangeSubObject,
+		DataExchangeSubItemsPrioritized = DataExchangeSubObjectsPrioritized,
 		[EnumMember]
 		DataExchangeSubItemsState = 594,
 		[EnumMember]
 		DataExchangeSubObjectPrioritized = 595,
-		[EnumMember]
-		DataExchangeSummaryBlock = 596,
+		DataExchangeSummaryBlock = DataExchangeSummaries,
 		[EnumMember]
 		DataExchangeSummaryBlock2 = 597,
 		[EnumMember]
@@ -1111,8 +1099,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Domain = 626,
 		[EnumMember]
 		Door = 627,
-		[EnumMember]
-		DoorControlGroup = 628,
+		DoorControlGroup = DASGruppe,
 		[EnumMember]
 		DoorController = 629,
 		[EnumMember]
@@ -1137,8 +1124,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		EffektiveSecurityTimetables = 639,
 		[EnumMember]
 		EmbeddedHwPacketExtension = 640,
-		[EnumMember]
-		Encryption = 641,
+		Encryption = SecurityV2,
 		[EnumMember]
 		Environment = 642,
 		[EnumMember]
@@ -1197,10 +1183,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		GateRelationship = 670,
 		[EnumMember]
 		GatewayAndLocality = 671,
-		[EnumMember]
-		GatewayConnection = 672,
-		[EnumMember]
-		GatewayController = 673,
+		GatewayConnection = LokalitetsForbindelse,
+		GatewayController = LokalitetsForbindelse,
 		[EnumMember]
 		GatewayNumber = 674,
 		[EnumMember]
@@ -1209,8 +1193,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		General = 676,
 		[EnumMember]
 		GeneralSettings = 677,
-		[EnumMember]
-		GenericPartModem = 678,
+		GenericPartModem = ModemOpsaetning,
 		[EnumMember]
 		GroupAccessRightValidityPeriod = 679,
 		[EnumMember]
@@ -1253,8 +1236,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		IdNumber = 699,
 		[EnumMember]
 		IdentificationMethod = 700,
-		[EnumMember]
-		Image = 701,
+		Image = Billede,
 		[EnumMember]
 		ImageFolder = 702,
 		[EnumMember]
@@ -1387,8 +1369,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		LicenseValidity = 768,
 		[EnumMember]
 		LiftGroupEx = 769,
-		[EnumMember]
-		Linkage = 770,
+		Linkage = WebControl,
 		[EnumMember]
 		ListElement = 771,
 		[EnumMember]
@@ -1445,10 +1426,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		LogSearchElement = 798,
 		[EnumMember]
 		LogSearchItem = 799,
-		[EnumMember]
-		LogSearchParameter = 800,
-		[EnumMember]
-		LogSearchSetup = 801,
+		LogSearchParameter = LogSearchParams,
+		LogSearchSetup = LogSearch,
 		[EnumMember]
 		LogSettingFunction = 802,
 		[EnumMember]
@@ -1589,8 +1568,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OperationLog = 870,
 		[EnumMember]
 		OperatorAction = 871,
-		[EnumMember]
-		OperatorConfigIsland = 872,
+		OperatorConfigIsland = OperatorSettings,
 		[EnumMember]
 		OperatorDepartment = 873,
 		[EnumMember]
@@ -1631,12 +1609,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OperatorSessionState = 892,
 		[EnumMember]
 		OperatorSessionWindows = 893,
-		[EnumMember]
-		OperatorSetup = 894,
+		OperatorSetup = IndstillingsOmgivelse,
 		[EnumMember]
 		OperatorStyrer = 895,
-		[EnumMember]
-		OperatorTasks = 896,
+		OperatorTasks = Task,
 		[EnumMember]
 		OperatorUL = 897,
 		[EnumMember]
@@ -1719,8 +1695,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PLLocalityConnectionCOM = 937,
 		[EnumMember]
 		PLLocalityConnectionIP = 938,
-		[EnumMember]
-		POLLER_ACCOUNT = 939,
+		POLLER_ACCOUNT = PollerUserAccount,
 		[EnumMember]
 		PartitionDevice = 940,
 		[EnumMember]
@@ -1759,8 +1734,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PersonMembershipLog = 958,
 		[EnumMember]
 		PersonPersonGroup = 960,
-		[EnumMember]
-		PersonSearchSetup = 961,
+		PersonSearchSetup = PersonSearchNameSetup,
 		[EnumMember]
 		PersonService = 962,
 		[EnumMember]
@@ -1801,8 +1775,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PollerConfigItemDefLog = 980,
 		[EnumMember]
 		PollerConfigItemDefOutput = 981,
-		[EnumMember]
-		PollerContext = 982,
+		PollerContext = PollerUserAccount,
 		[EnumMember]
 		PollerControlPoint = 983,
 		[EnumMember]
@@ -1815,8 +1788,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PollerDisplayalarmset = 987,
 		[EnumMember]
 		PollerEventAck = 988,
-		[EnumMember]
-		PollerEventID = 989,
+		PollerEventID = PollerMessage,
 		[EnumMember]
 		PollerLocalSubscriber = 990,
 		[EnumMember]
@@ -1975,8 +1947,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SecurityTimetableExtended = 1068,
 		[EnumMember]
 		SecurityTimetableLevel = 1069,
-		[EnumMember]
-		SecurityTimetableLevelEx = 1070,
+		SecurityTimetableLevelEx = SecurityTimetableException,
 		[EnumMember]
 		SecurityTimetableLevelExItem = 1071,
 		[EnumMember]
@@ -2109,8 +2080,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SpecialDay = 1135,
 		[EnumMember]
 		SpecialDayCalendarSearch = 1136,
-		[EnumMember]
-		SpecialDayCalenderMaster = 1137,
+		SpecialDayCalenderMaster = SpecialdagsKalender,
 		[EnumMember]
 		SpecialDayCalenderPeriod = 1138,
 		[EnumMember]
@@ -2445,8 +2415,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WirelessGateway = 1308,
 		[EnumMember]
 		Wizard = 1309,
-		[EnumMember]
-		WorkSchedule = 1310,
+		WorkSchedule = UndtagelsesPeriode,
 		[EnumMember]
 		X509Certificate = 1311,
 		[EnumMember]
