@@ -48,12 +48,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             switch (action)
             {
                 case ReaderAction.RegisterInside:
-                case ReaderAction.EntranceControl:
-                case ReaderAction.CheckAreaStatus:
                     return Color.LimeGreen;
                 case ReaderAction.RegisterOutside:
-                case ReaderAction.ExitControl:
-                case ReaderAction.NoAction:
                     return Color.Red;
                 default:
                     return Color.Gray;

@@ -16,14 +16,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         /// <summary>Register person outside</summary>
         [EnumMember] RegisterOutside = 2,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        CheckAreaStatus = 3,
-        [EnumMember]
-        EntranceControl = 4,
-        [EnumMember]
-        ExitControl = 5,
-        [EnumMember]
-        NoAction = 6,
+        // Other spellings that callers use for the members above: the server's area monitoring
+        // adds a person on CheckAreaStatus and removes one on NoAction, the editor's readers
+        // default to EntranceControl/ExitControl.
+        EntranceControl = RegisterInside,
+        CheckAreaStatus = RegisterInside,
+        ExitControl = RegisterOutside,
+        NoAction = RegisterOutside,
     }
 }

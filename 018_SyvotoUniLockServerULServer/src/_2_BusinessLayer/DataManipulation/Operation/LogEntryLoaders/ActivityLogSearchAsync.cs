@@ -76,16 +76,18 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 				// Search Logs
 				switch (m_Config.Kind)
 				{
+					case LogSearchKind.Polling:
+					case LogSearchKind.Operator:
 					case LogSearchKind.Default:
 					case LogSearchKind.ValidEventsCount:
 						// ValidEventsCount uses the default config type; a config of the wrong
 						// type gives Error, not an exception.
 						result = SearchDefault(ref logs, m_Config as ActivityLogSearchConfigDefault);
 						break;
-					case LogSearchKind.UnusedKeys:
+					case LogSearchKind.RarelyUsedKeys:
 						result = SearchRarelyUsedKeys(ref logs, m_Config as ActivityLogSearchConfigRarelyUsedKeys);
 						break;
-					case LogSearchKind.OutsideValidity:
+					case LogSearchKind.UnusedKeys:
 						result = SearchUnusedKeys(ref logs, m_Config as ActivityLogSearchConfigUnusedKeys);
 						break;
 				}

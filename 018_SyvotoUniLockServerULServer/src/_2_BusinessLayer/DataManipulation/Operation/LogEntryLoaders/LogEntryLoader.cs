@@ -105,6 +105,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 				return;
 			}
 
+			// Operator logs
+			if (searchKind == LogSearchKind.OperatorLogs)
+			{
+				fromDateParm = LogSearchFieldKind.FromDateTime;
+				toDateParm = LogSearchFieldKind.ToDateTime;
+				return;
+			}
+
 			throw new NotSupportedException($"Search kind {searchKind} is not supported with a DateTime filter");
 		}
 
