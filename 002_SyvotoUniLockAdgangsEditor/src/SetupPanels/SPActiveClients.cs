@@ -41,7 +41,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 		/// <summary>
 		/// Initializes a new instance of the <see cref="SPActiveClients"/> class.
 		/// </summary>
-		public SPActiveClients(UIBase host) : base(host, UniLockObjectType.SetupPanel_ActiveClients)
+		public SPActiveClients(UIBase host) : base(host, UniLockObjectType.SetupPageActiveClients)
 		{
 			// Must run before SetupGrid, which works on the grid created here and overrides its
 			// designer line colours.

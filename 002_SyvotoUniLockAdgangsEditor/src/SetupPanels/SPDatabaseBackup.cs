@@ -30,7 +30,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         private IAsyncTaskToken m_Token;
 
         public SPDatabaseBackup(UIBase host)
-            : base(host, UniLockObjectType.DatabaseBackup)
+            : base(host, UniLockObjectType.SetupPageDbBackup)
         {
             InitializeComponent();
 

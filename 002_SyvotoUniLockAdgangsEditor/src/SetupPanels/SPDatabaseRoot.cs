@@ -34,7 +34,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         // Constructor/destructor
         //
         public SPDatabaseRoot(UIBase host)
-            : base(host, UniLockObjectType.Config)
+            : base(host, UniLockObjectType.SetupPageDatabaseRoot)
         {
             // Activating, Enabling, Closing and DirtyCheck are all empty, so this page never
             // subscribes to events and has nothing to release on close.

@@ -47,7 +47,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         private string m_DbFileSelectedForConversion;
 
         public SPDatabaseSetup(UIBase host)
-            : base(host, UniLockObjectType.DatabaseSetup)
+            : base(host, UniLockObjectType.SetupPageDatabase)
         {
             // Controls must exist before Enabling touches them.
             InitializeComponent();

@@ -47,7 +47,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         // Constructor/destructor
         //
         public SPHwPolling(UIBase host)
-            : base(host, UniLockObjectType.Poller)
+            : base(host, UniLockObjectType.SetupPageHwPollSetup)
         {
             InitializeComponent();
             // Enabling ignores its argument and only calls UpdatePolling, so this sets the buttons

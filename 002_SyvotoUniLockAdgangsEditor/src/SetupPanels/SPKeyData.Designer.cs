@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         */
 
         public SPKeyData (UIBase host)
-            : base (host, UniLockObjectType.EnvironmentSetupKeyData)
+            : base (host, UniLockObjectType.SetupPageKeyAndPincode)
         {
             InitializeComponent () ;
         }

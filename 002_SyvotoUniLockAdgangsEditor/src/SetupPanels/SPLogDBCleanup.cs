@@ -64,7 +64,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         protected Label L_ExecuteCleanup_Header;
        
         public SPLogDBCleanup(UIBase host)
-            : base(host, UniLockObjectType.ULSQLDatabase)
+            : base(host, UniLockObjectType.SetupPageLogDBCleanup)
         {
             InitializeComponent();
             // This is wired in code, while the checkbox's Click handler is wired in the designer.

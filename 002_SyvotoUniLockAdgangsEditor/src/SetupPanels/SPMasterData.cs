@@ -27,7 +27,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 		#region Constructors
 
 		public SPMasterData(UIBase host)
-			: base(host, UniLockObjectType.MasterData, null)
+			: base(host, UniLockObjectType.SetupPageMasterData, null)
 		{
 			InitializeComponent();
 		}

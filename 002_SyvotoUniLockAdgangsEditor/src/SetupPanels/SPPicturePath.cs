@@ -68,7 +68,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         #endregion
 
         #region CONSTRUCTOR
-        public SPPicturePath(UIBase host) : base(host, UniLockObjectType.SetupPanelPicturePath)
+        public SPPicturePath(UIBase host) : base(host, UniLockObjectType.SetupPagePictureFolder)
         {
             this.InitializeComponent();
 

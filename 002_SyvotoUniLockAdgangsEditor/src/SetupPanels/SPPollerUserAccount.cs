@@ -39,7 +39,7 @@ public class SPPollerUserAccount : SetupPanelBase
 	/// </summary>
 	/// <param name="host">The host.</param>
 	public SPPollerUserAccount(UIBase host)
-		: base(host, UniLockObjectType.PollerUserAccount)
+		: base(host, UniLockObjectType.SetupPageOperatorRights)
 	{
 		InitializeComponent();
 	}

@@ -30,7 +30,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         private AutoGenerateSearchname m_SearchNameGenerateMode;
         private dbIndstillingsOmgivelse m_EnvironmentSetup;
 
-        public SPSearchNames(UIBase host) : base(host, UniLockObjectType.SetupSearchName, null)
+        public SPSearchNames(UIBase host) : base(host, UniLockObjectType.SetupPageSearchNames, null)
         {
             InitializeComponent();
 

@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 
         #region Constructor
 
-        public SPServiceAdministration(UIBase host) : base(host, UniLockObjectType.SetupPanelServiceAdministration)
+        public SPServiceAdministration(UIBase host) : base(host, UniLockObjectType.SetupPagePollerServiceAdministration)
         {
             InitializeComponent();
 

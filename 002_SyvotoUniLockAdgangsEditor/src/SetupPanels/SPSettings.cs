@@ -10,7 +10,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
     {
          #region Constructor
 
-		public SPSettings(UIBase host) : base(host, UniLockObjectType.SetupPanelSettings)
+		public SPSettings(UIBase host) : base(host, UniLockObjectType.Setup)
         {
 			InitializeComponent();
 		}

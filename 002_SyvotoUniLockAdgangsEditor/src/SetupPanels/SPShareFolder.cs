@@ -44,7 +44,7 @@ public class SPShareFolder : SetupPanelBase
 	/// </summary>
 	/// <param name="host">The host.</param>
 	public SPShareFolder(UIBase host)
-		: base(host, UniLockObjectType.ShareFolder)
+		: base(host, UniLockObjectType.SetupPageShare)
 	{
 		InitializeComponent();
 	}

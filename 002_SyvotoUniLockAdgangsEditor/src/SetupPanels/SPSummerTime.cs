@@ -31,7 +31,7 @@ public class SPSummerTime : SetupPanelBase
 	/// </summary>
 	/// <param name="host">The host.</param>
 	public SPSummerTime(UIBase host)
-		: base(host, UniLockObjectType.SummerTimeChange)
+		: base(host, UniLockObjectType.SetupPageSummerTime)
 	{
 		InitializeComponent();
 	}

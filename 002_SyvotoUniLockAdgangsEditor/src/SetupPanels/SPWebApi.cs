@@ -54,7 +54,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         public bool ManualShutdown { get; set; }
 
         public SPWebApi(UIBase host)
-            : base(host, UniLockObjectType.WebApiSetup, null)
+            : base(host, UniLockObjectType.SetupPageWebApi, null)
         {
             InitializeComponent();
             // This is the combobox data source and is always refilled in place, never replaced.

@@ -16,7 +16,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         /// </summary>
         private dbWebControl m_WebKontrol = new dbWebControl();
 
-        public SPWebControl(UIBase host) : base(host, UniLockObjectType.WebControl, null)
+        public SPWebControl(UIBase host) : base(host, UniLockObjectType.SetupPageWebControl, null)
         {
             InitializeComponent();
             rbCustomWebPortAllowAll.Tag = false;

@@ -33,7 +33,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export
             this.InitializeComponent();
         }
 
-        public SPExportMain(UIBase host) : base(host, UniLockObjectType.Export, null)
+        public SPExportMain(UIBase host) : base(host, UniLockObjectType.SetupPageDbExport, null)
         {
             this.InitializeComponent();
             // The info tab lists every export driver type, independent of which channels are set

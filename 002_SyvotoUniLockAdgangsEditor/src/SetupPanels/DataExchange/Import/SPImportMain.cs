@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import
 
         /* Used normally */
 
-        public SPImportMain(UIBase host) : base(host, UniLockObjectType.ImportOverExport)
+        public SPImportMain(UIBase host) : base(host, UniLockObjectType.SetupPageDbImport)
         {
             // Load default info/explanations
             InitializeComponent();
