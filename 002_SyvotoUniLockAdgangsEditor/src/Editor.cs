@@ -562,14 +562,17 @@ namespace Syvoto.UniLock.AdgangsEditor
                     {
                         Thread.Sleep(1000);
                     }
-                    // EndWaitForConnection is called even after the timeout; if no client
-                    // connected it throws or blocks, and the surrounding catch absorbs it, so the
-                    // exit check below is skipped in that case.
-                    pipeServer.EndWaitForConnection(resultConnect);
+                    // The wait is ended only for a peer that connected; ending a wait nobody
+                    // answered blocks, so the exit below would never be reached.
+                    if (m_PipeConnectState)
+                    {
+                        pipeServer.EndWaitForConnection(resultConnect);
+                    }
                 }
                 if (!m_PipeConnectState)
                 {
                     Application.Exit();
+                    return;
                 }
 
             }

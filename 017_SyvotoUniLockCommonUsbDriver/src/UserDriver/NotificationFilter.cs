@@ -132,7 +132,20 @@ namespace Syvoto.UniLock.Common.UsbDriver.UserDriver
                 // finally once registration returns.
                 Marshal.StructureToPtr(deviceInterface, interfaceBuffer, true);
 
-                m_hNotification = Win32USB.RegisterDeviceNotification(m_hWnd, interfaceBuffer, 0);
+                try
+                {
+                    m_hNotification = Win32USB.RegisterDeviceNotification(m_hWnd, interfaceBuffer, 0);
+                }
+                catch (EntryPointNotFoundException)
+                {
+                    // No user32 device notifications (not Windows): as a failed registration.
+                    m_hNotification = IntPtr.Zero;
+                }
+                catch (DllNotFoundException)
+                {
+                    m_hNotification = IntPtr.Zero;
+                }
+
                 if (m_hNotification == IntPtr.Zero)
                 {
                     // A failed registration is only traced; the object stays usable but never sees

@@ -22,7 +22,26 @@ namespace Syvoto.SharedLibrary.Win32.API
         /// <summary>
         /// The WM_SHOWINSTANCE
         /// </summary>
-        public static readonly int WM_SHOWINSTANCE = RegisterWindowMessage("WM_SHOWINSTANCE");
+        public static readonly int WM_SHOWINSTANCE = RegisterMessage("WM_SHOWINSTANCE");
+
+        /// <summary>
+        /// Without user32 (not Windows) no other instance can post the message: -1 matches none.
+        /// </summary>
+        private static int RegisterMessage(string message)
+        {
+            try
+            {
+                return RegisterWindowMessage(message);
+            }
+            catch (DllNotFoundException)
+            {
+                return -1;
+            }
+            catch (EntryPointNotFoundException)
+            {
+                return -1;
+            }
+        }
 
         /// <summary>
         /// Registers the window message.
