@@ -13,7 +13,18 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.Service
 
         public PollerService()
         {
-            if (ServiceController.GetServices().Any(s => string.Equals(s.ServiceName, PollerServiceWatch.POLLER_SERVICE_NAME, StringComparison.OrdinalIgnoreCase)))
+            ServiceController[] services;
+            try
+            {
+                services = ServiceController.GetServices();
+            }
+            catch (NotImplementedException)
+            {
+                // No Windows service manager (Mono on Unix): the service is not installed here.
+                return;
+            }
+
+            if (services.Any(s => string.Equals(s.ServiceName, PollerServiceWatch.POLLER_SERVICE_NAME, StringComparison.OrdinalIgnoreCase)))
             {
                 m_Controller = new ServiceController(PollerServiceWatch.POLLER_SERVICE_NAME);
             }
