@@ -85,12 +85,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ForceCheckForNewSoftwareUpdate = 36,
         [EnumMember]
         GetNewSoftwareInfo = 37,
-        [EnumMember]
-        MASTER_Off = 38,
-        [EnumMember]
-        MASTER_On = 39,
-        [EnumMember]
-        MASTER_TimedOn = 40,
+        MASTER_Off = UnarmAlarm,
+        MASTER_On = ArmAlarm,
+        MASTER_TimedOn = ArmAlarmTimed,
         [EnumMember]
         MarkOBMPicture_WCF = 41,
         [EnumMember]

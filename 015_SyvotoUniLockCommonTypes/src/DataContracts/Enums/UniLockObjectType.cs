@@ -842,8 +842,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ControlPointSetup = 492,
 		[EnumMember]
 		ControlPointV2 = 493,
-		[EnumMember]
-		ControlUnit = 494,
+		ControlUnit = KPunkt,
 		[EnumMember]
 		ControlUnitAlarm = 495,
 		[EnumMember]

@@ -133,6 +133,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
                 case ClientToServerMessageType.AddJobLogEntry_WCF:
                 case ClientToServerMessageType.NewObmToFarPollingAtWebServer: //Manuel polling skal ske i "Far polling færd"
                 case ClientToServerMessageType.AssignTeamLocksAndKeysToCp:
+                case ClientToServerMessageType.UnlockDoor:
+                case ClientToServerMessageType.ActivateOutput:
+                case ClientToServerMessageType.DeactivateOutput:
+                case ClientToServerMessageType.ArmAlarm:
+                case ClientToServerMessageType.ArmAlarmTimed:
+                case ClientToServerMessageType.UnarmAlarm:
+                case ClientToServerMessageType.InstallFirmware:
+                case ClientToServerMessageType.UploadFirmwareQuickly:
                     return true;
                 case ClientToServerMessageType.StartStopPollingAtWebServer:
                 case ClientToServerMessageType.ExportData_WCF_Flat:
