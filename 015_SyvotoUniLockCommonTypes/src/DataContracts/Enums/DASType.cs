@@ -39,8 +39,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         DAS_NONE = None,
         Undefined = None,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        CUAlarm = 3,
+        CUAlarm = Local,
         [EnumMember]
         Controlpoint = 4,
         [EnumMember]
@@ -49,8 +48,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         DAS200 = 6,
         [EnumMember]
         DASCluster = 7,
-        [EnumMember]
-        DASUNIlock = 8,
+        DASUNIlock = Local,
         [EnumMember]
         Integrated = 9,
         [EnumMember]

@@ -938,8 +938,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ArmInputAlarm = 25,
 		[EnumMember]
 		ClearSpecialTimeTable = 26,
-		[EnumMember]
-		CloseDoor = 27,
+		CloseDoor = UnlockDoor,
 		[EnumMember]
 		CreateExternalImpuls = 28,
 		[EnumMember]
@@ -959,8 +958,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SecurityLevel = 38,
 		[EnumMember]
 		SendAllMatrix = 39,
-		[EnumMember]
-		SendDASCommandWithTime = 40,
+		SendDASCommandWithTime = ArmAlarmTimed,
 		SendDriftString = SendDrift,
 		[EnumMember]
 		SendOperatorTimetable = 42,

@@ -557,6 +557,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
 
                 case PollerMessageType.ToggleControlpoint:
                 case PollerMessageType.ToggleOutput:
+                case PollerMessageType.ActivateOutput:
+                case PollerMessageType.DeactivateOutput:
                     status = SendToggleOutputCommand(comHandler as ILocalityCommunicationHandler, message, GetSessionInfo(message));
                     break;
 
@@ -581,6 +583,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                     break;
 
                 case PollerMessageType.ArmAlarm:
+                case PollerMessageType.ArmAlarmTimed:
                     status = SendArmAlarm(comHandler as ILocalityCommunicationHandler, message, GetSessionInfo(message), PollingLogNumber.AlarmArmedEnable);
                     break;
 
