@@ -57,6 +57,20 @@ namespace Syvoto.SharedLibrary.Objects
         }
 
         /// <summary>
+        /// Reads the property the expression names when its declared type is not TValue itself:
+        /// true only when the value is a TValue (as by name).
+        /// </summary>
+        public static bool GetProperty<TObject, TValue>(this TObject obj, out TValue value, Expression<Func<TObject, object>> property)
+        {
+            return GetProperty(out value, obj, GetMemberName(property));
+        }
+
+        public static bool GetProperty<TObject, TValue>(this TObject obj, Expression<Func<TObject, object>> property, out TValue value)
+        {
+            return GetProperty(out value, obj, GetMemberName(property));
+        }
+
+        /// <summary>
         /// Sets the property. False when the object is null or has no writable property by that
         /// name.
         /// </summary>
@@ -166,16 +180,22 @@ namespace Syvoto.SharedLibrary.Objects
             return OnOwnerThread(obj, () => info.Invoke(obj, args));
         }
 
-        /// <summary>Makes the call on the object, on its control's thread when it is a control; false for no object.</summary>
-        public static bool InvokeMethod<TObject>(this TObject obj, Action<TObject> method)
+        /// <summary>
+        /// Makes the call on the object, on the control's thread when the object is a control owned
+        /// by another thread. Nothing happens when the object is null.
+        /// </summary>
+        public static void InvokeMethod<TObject>(this TObject obj, Action<TObject> call)
         {
             if (obj == null)
             {
-                return false;
+                return;
             }
 
-            OnOwnerThread(obj, () => { method(obj); return null; });
-            return true;
+            OnOwnerThread(obj, () =>
+            {
+                call(obj);
+                return null;
+            });
         }
 
         #endregion

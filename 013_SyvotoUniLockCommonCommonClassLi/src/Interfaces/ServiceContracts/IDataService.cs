@@ -233,6 +233,12 @@ namespace Syvoto.UniLock.Common.Interfaces.ServiceContracts
         UniLockDBResult SaveResultFromEdit_Area(dbSessionInfo sessionInfo, dbArea area, List<dbAreaBoundary> areaBoundaries, out long oid);
 
         [OperationContract]
+        UniLockDBResult MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo);
+
+        [OperationContract]
+        UniLockDBResult EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo);
+
+        [OperationContract]
         UniLockDBResult Load_AreaUsedBy(long oid, out dbOIDDictionary controlpoints, out dbOIDDictionary specialOpenings);
 
         [OperationContract]
@@ -244,14 +250,6 @@ namespace Syvoto.UniLock.Common.Interfaces.ServiceContracts
         /// <param name="areaOid">0 for the persons in every area.</param>
         [OperationContract]
         UniLockDBResult Load_PeopleInArea(out List<LDAreaMonitoringPerson> persons, long areaOid = 0);
-
-        /// <summary>Moves the persons into the areas of addToAreaList and out of those of removeFromAreaList.</summary>
-        [OperationContract]
-        UniLockDBResult MovePeople(List<long> personList, List<long> addToAreaList, List<long> removeFromAreaList, dbSessionInfo sessionInfo);
-
-        /// <summary>Marks every person in the areas as having left them.</summary>
-        [OperationContract]
-        UniLockDBResult EmptyAreas(List<long> areasToEmpty, dbSessionInfo sessionInfo);
 
         #endregion
 

@@ -21,9 +21,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
 {
     public partial class SPSelectGroups : ChildSetupPanel, ISetupPanelUserControl, ISPExchangeViewPopulate<ExchangeDriverSetup>
     {
-        /// <summary>The person group selector's view as InitView sets it up (object selector of group OIDs).</summary>
-        private IObjectSelectorView<long> PersonGroupsView => (IObjectSelectorView<long>)osPersonGroups.View;
-
         /// <summary>
         /// Mirrors the last ControlsEnabling call. The radio handler reads it so that picking
         /// selected groups never enables the group-rights box on a disabled panel.
@@ -126,7 +123,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
                 objectInfos.Add(new ObjectInfo<long>(group.OID, osPersonGroups.View.Image, group.ObjectName));
             }
 
-            PersonGroupsView.Init(objectInfos);
+            ((IObjectSelectorView<long>)osPersonGroups.View).Init(objectInfos);
         }
 
         public void Clear()
@@ -180,7 +177,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
                     rbSelectedPersons.Checked = exportDriverSetup.ExportSelectedPersonGroups;
                     rbAllPersons.Checked = !rbSelectedPersons.Checked;
                     // Duplicate group IDs in the stored list collapse into one entry in the set.
-                    PersonGroupsView.Populate(new HashSet<long>(exportDriverSetup.SelectedPersonGroups));
+                    ((IObjectSelectorView<long>)osPersonGroups.View).Populate(new HashSet<long>(exportDriverSetup.SelectedPersonGroups));
                     cbAllGroupAccessRights.Checked = exportDriverSetup.ExportAllPersonGroups;
                 }
                 else
@@ -217,7 +214,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
             if (driverSetup is IExportDriverSetupPersonGroups exportDriverSetup)
             {
                 exportDriverSetup.ExportSelectedPersonGroups = rbSelectedPersons.Checked;
-                PersonGroupsView.Persist(out List<long> personGroups);
+                ((IObjectSelectorView<long>)osPersonGroups.View).Persist(out List<long> personGroups);
                 exportDriverSetup.SelectedPersonGroups = personGroups;
                 exportDriverSetup.ExportAllPersonGroups = cbAllGroupAccessRights.Checked;
             }

@@ -129,10 +129,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             {
                 // The handler is detached from the old text box before the field is replaced, so
                 // the old control stops feeding the controller.
-                tb_SynchronizationId.RemoveEventHandler(nameof(tb_SynchronizationId.TextChanged), UiOnSynchronizationIdChanged);
+                tb_SynchronizationId.RemoveEventHandler("TextChanged", UiOnSynchronizationIdChanged);
                 tb_SynchronizationId = value;
 
-                tb_SynchronizationId.AddEventHandler(nameof(tb_SynchronizationId.TextChanged), UiOnSynchronizationIdChanged);
+                tb_SynchronizationId.AddEventHandler("TextChanged", UiOnSynchronizationIdChanged);
                 // A new control takes on the view's current enabled state.
                 tb_SynchronizationId.SetProperty(_ => _.Enabled, Enabled);
             }
@@ -144,10 +144,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                b_ValidateConnection.RemoveEventHandler(nameof(b_ValidateConnection.Click), UiOnValidateConnection);
+                b_ValidateConnection.RemoveEventHandler("Click", UiOnValidateConnection);
                 b_ValidateConnection = value;
 
-                b_ValidateConnection.AddEventHandler(nameof(b_ValidateConnection.Click), UiOnValidateConnection);
+                b_ValidateConnection.AddEventHandler("Click", UiOnValidateConnection);
                 b_ValidateConnection.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -161,10 +161,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_UsePhoneNumberAsKey.RemoveEventHandler(nameof(cb_UsePhoneNumberAsKey.CheckedChanged), UiOnUsePhoneNumberAsKeyChanged);
+                cb_UsePhoneNumberAsKey.RemoveEventHandler("CheckedChanged", UiOnUsePhoneNumberAsKeyChanged);
                 cb_UsePhoneNumberAsKey = value;
 
-                cb_UsePhoneNumberAsKey.AddEventHandler(nameof(cb_UsePhoneNumberAsKey.CheckedChanged), UiOnUsePhoneNumberAsKeyChanged);
+                cb_UsePhoneNumberAsKey.AddEventHandler("CheckedChanged", UiOnUsePhoneNumberAsKeyChanged);
                 cb_UsePhoneNumberAsKey.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -178,7 +178,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 ers_AdmittanceUnits = value;
                 // The unit selector grid is attached to whatever resource selector the designer
                 // assigns.
-                ers_AdmittanceUnits.InvokeMethod(nameof(ers_AdmittanceUnits.InitView), m_AdmittanceUnitsView);
+                ers_AdmittanceUnits.InvokeMethod(_ => _.InitView(m_AdmittanceUnitsView));
             }
         }
 
@@ -238,10 +238,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingUnlocked.RemoveEventHandler(nameof(cb_SharedExceptionPeriodOnBookingUnlocked.CheckedChanged), UiOnSharedExceptionPeriodOnUnlockedChanged);
+                cb_SharedExceptionPeriodOnBookingUnlocked.RemoveEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnUnlockedChanged);
                 cb_SharedExceptionPeriodOnBookingUnlocked = value;
 
-                cb_SharedExceptionPeriodOnBookingUnlocked.AddEventHandler(nameof(cb_SharedExceptionPeriodOnBookingUnlocked.CheckedChanged), UiOnSharedExceptionPeriodOnUnlockedChanged);
+                cb_SharedExceptionPeriodOnBookingUnlocked.AddEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnUnlockedChanged);
                 cb_SharedExceptionPeriodOnBookingUnlocked.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -252,10 +252,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingPin.RemoveEventHandler(nameof(cb_SharedExceptionPeriodOnBookingPin.CheckedChanged), UiOnSharedExceptionPeriodOnPinChanged);
+                cb_SharedExceptionPeriodOnBookingPin.RemoveEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnPinChanged);
                 cb_SharedExceptionPeriodOnBookingPin = value;
 
-                cb_SharedExceptionPeriodOnBookingPin.AddEventHandler(nameof(cb_SharedExceptionPeriodOnBookingPin.CheckedChanged), UiOnSharedExceptionPeriodOnPinChanged);
+                cb_SharedExceptionPeriodOnBookingPin.AddEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnPinChanged);
                 cb_SharedExceptionPeriodOnBookingPin.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -266,10 +266,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             set
             {
-                cb_SharedExceptionPeriodOnBookingMember.RemoveEventHandler(nameof(cb_SharedExceptionPeriodOnBookingMember.CheckedChanged), UiOnSharedExceptionPeriodOnMembersChanged);
+                cb_SharedExceptionPeriodOnBookingMember.RemoveEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnMembersChanged);
                 cb_SharedExceptionPeriodOnBookingMember = value;
 
-                cb_SharedExceptionPeriodOnBookingMember.AddEventHandler(nameof(cb_SharedExceptionPeriodOnBookingMember.CheckedChanged), UiOnSharedExceptionPeriodOnMembersChanged);
+                cb_SharedExceptionPeriodOnBookingMember.AddEventHandler("CheckedChanged", UiOnSharedExceptionPeriodOnMembersChanged);
                 cb_SharedExceptionPeriodOnBookingMember.SetProperty(_ => _.Enabled, Enabled);
             }
         }
@@ -314,7 +314,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 return;
             }
 
-            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> pgView, _ => (IObjectSelectorViewSort<long>)_.View))
+            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> pgView, _ => _.View))
             {
                 // Each person group becomes a selector entry keyed by its OID, using the view's
                 // row image.
@@ -325,7 +325,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 pgView.Init(personGroupsView);
             }
 
-            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> sepView, _ => (IObjectSelectorView<long>)_.View))
+            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> sepView, _ => _.View))
             {
                 List<ObjectInfo<long>> sharedExceptionPeriodView = sharedExceptionPeriods.Select(sep => new ObjectInfo<long>(sep.OID, sepView.Image, sep.ObjectName)).ToList();
                 m_Model.Units.InitSub(m_Model.SharedExceptionPeriodsList, sharedExceptionPeriodView, true);
@@ -523,7 +523,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
         private void UiOnPersonGroupsUpdated(object sender, EventArgs e)
         {
-            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> view, _ => (IObjectSelectorViewSort<long>)_.View) &&
+            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> view, _ => _.View) &&
                 sender == view)
             {
                 view.Persist(out Dictionary<uint, Tuple<long, string>> objectsSelected);
@@ -574,7 +574,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
         }
         private void UiOnSharedExceptionPeriodsUpdated(object sender, EventArgs e)
         {
-            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> view, _ => (IObjectSelectorView<long>)_.View))
+            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> view, _ => _.View))
             {
                 view.Persist(out List<long> objectsSelected);
                 m_Controller.UpdateCurrentUnit(DataExchangeSetupType.Import, objectsSelected);
@@ -688,7 +688,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
         {
             ObjectInfoHierarchicSort<uint, string> oiHSSelectedAdmittanceUnit = m_Model.Units.ObjectsSelected.GetCurrentObject<ObjectInfoHierarchicSort<uint, string>>();
 
-            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> pgView, _ => (IObjectSelectorViewSort<long>)_.View))
+            if (AdmittancePersonGroupsSelector.GetProperty(out IObjectSelectorViewSort<long> pgView, _ => _.View))
             {
                 // With no current unit, or no person groups stored for it, the selector is shown
                 // with nothing selected.
@@ -699,7 +699,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                 pgView.Populate(pgIds);
             }
 
-            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> sepView, _ => (IObjectSelectorView<long>)_.View))
+            if (AdmittanceSharedExceptionPeriodsSelector.GetProperty(out IObjectSelectorView<long> sepView, _ => _.View))
             {
                 HashSet<long> sepIds = oiHSSelectedAdmittanceUnit == null || !oiHSSelectedAdmittanceUnit.SubObjects.TryGet(out IObjectContainer<string, long> sepSelected, m_Model.SharedExceptionPeriodsList)
                     ? new HashSet<long>()
