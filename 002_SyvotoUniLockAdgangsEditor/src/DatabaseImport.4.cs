@@ -33,10 +33,10 @@ namespace Syvoto.UniLock.AdgangsEditor
             specialDayCalendar.ObjectName = dataRowSpecialDayCal[0]["Navn"].ToString();
             specialDayCalendar.Note = dataRowSpecialDayCal[0]["Note"].ToString();
 
-            // Starts at 1 to skip the enum's first value. Special-day row i-1 supplies the name
-            // for enum value i, so this loop assumes at least as many special-day rows as enum
-            // values minus one; otherwise the row indexer throws.
-            for (int indexOfSpecialDay = 1; indexOfSpecialDay < Enum.GetValues(typeof(CalendarPeriodType)).Length; indexOfSpecialDay++)
+            // Starts at 1 to skip NormalDay and runs through SpecialDayF (the calendar's day types
+            // Monday..SpecialDayF; the enum's later values and other spellings are no day types).
+            // Special-day row i-1 supplies the name for enum value i.
+            for (int indexOfSpecialDay = 1; indexOfSpecialDay <= (int)CalendarPeriodType.SpecialDayF; indexOfSpecialDay++)
             {
                 SpecialDayCalendarPeriodType tempPeriodeType = new SpecialDayCalendarPeriodType()
                 {
