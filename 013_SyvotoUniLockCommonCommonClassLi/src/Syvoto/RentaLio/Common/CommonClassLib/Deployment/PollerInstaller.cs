@@ -60,7 +60,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
             return new PollerInstaller()
             {
                 StartMode = ServiceStartMode.Automatic,
-                ServiceName = "PollerService",
+                ServiceName = Poller.Service.PollerServiceWatch.POLLER_SERVICE_NAME,
                 DisplayName = "PollerService for RentaLio",
                 Description = "Giver centraliseret adgang til RentaLio databasen og står for polling af K-punkter."
             };
