@@ -81,10 +81,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ExportData_WCF_Flat = 34,
         [EnumMember]
         ExportDriverTestSetup = 35,
-        [EnumMember]
-        ForceCheckForNewSoftwareUpdate = 36,
-        [EnumMember]
-        GetNewSoftwareInfo = 37,
+        ForceCheckForNewSoftwareUpdate = CheckForNewSoftware,
+        GetNewSoftwareInfo = CheckForNewSoftware,
         MASTER_Off = UnarmAlarm,
         MASTER_On = ArmAlarm,
         MASTER_TimedOn = ArmAlarmTimed,
@@ -96,26 +94,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         NewObmToFarPollingAtWebServer = 43,
         [EnumMember]
         None = 44,
-        [EnumMember]
-        PollerChangePolling = 45,
-        [EnumMember]
-        PollerStateChange_RequestCheckUnit = 50,
-        [EnumMember]
-        PollerStateChange_SetForceSecuritylevel = 51,
-        [EnumMember]
-        StartStopPollingAtWebServer = 56,
+        PollerChangePolling = StartStopPolling,
+        PollerStateChange_RequestCheckUnit = UpdateUnit,
+        PollerStateChange_SetForceSecuritylevel = UpdateControlPoint,
+        StartStopPollingAtWebServer = StartStopPolling,
         [EnumMember]
         TagClosed_WCF = 57,
         [EnumMember]
         UpdateAlarmWarningLevels_WCF = 61,
-        [EnumMember]
-        UpdateCU_WCF = 62,
-        [EnumMember]
-        UpdateControlUnit = 63,
+        UpdateCU_WCF = UpdateControlPoint,
+        UpdateControlUnit = UpdateControlPoint,
         [EnumMember]
         UpdateGlobalSetting_WCF = 65,
-        [EnumMember]
-        UpdateLocalityTimedConnection = 66,
+        UpdateLocalityTimedConnection = UpdateUnit,
         // Other spellings that callers use for the members above: the editor, the web server, the
         // Web API and the area monitoring send these for the control unit and locality commands
         // that the poller thread carries out under its PollerStateChange_ names.

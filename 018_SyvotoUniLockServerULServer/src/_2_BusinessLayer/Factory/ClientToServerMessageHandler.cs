@@ -141,6 +141,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
                 case ClientToServerMessageType.UnarmAlarm:
                 case ClientToServerMessageType.InstallFirmware:
                 case ClientToServerMessageType.UploadFirmwareQuickly:
+                case ClientToServerMessageType.UpdateUnit:
                     return true;
                 case ClientToServerMessageType.StartStopPollingAtWebServer:
                 case ClientToServerMessageType.ExportData_WCF_Flat:
