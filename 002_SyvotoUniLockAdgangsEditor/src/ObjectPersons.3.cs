@@ -626,6 +626,8 @@ namespace Syvoto.UniLock.AdgangsEditor
 
                 SetupSearchNameFormatterTextSources();
 
+                SetupDirtyCheckSources();
+
                 PopulateObjectNavigationCtrls();
 
                 SetTabControlStatus(tabControl_Person1, null);

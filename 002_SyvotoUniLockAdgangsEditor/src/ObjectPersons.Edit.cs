@@ -46,6 +46,25 @@ namespace Syvoto.UniLock.AdgangsEditor
             return ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out TimeTablesOidDictionary, UniLockObjectType.TimeTable);
         }
 
+        /// <summary>
+        /// The values the save collects mark the person changed when the operator edits them; the
+        /// designer wires only the search name and the key containers to the dirty check.
+        /// </summary>
+        private void SetupDirtyCheckSources()
+        {
+            foreach (TextBox textBox in MasterDataTextBoxes.Concat(new[] { tbPinCode, m_NoteTextbox }))
+            {
+                textBox.TextChanged -= OnDirtyCheck;
+                textBox.TextChanged += OnDirtyCheck;
+            }
+
+            foreach (CheckBox checkBox in new[] { cbPinCode, m_ValidityCheckPeriod })
+            {
+                checkBox.CheckedChanged -= OnDirtyCheck;
+                checkBox.CheckedChanged += OnDirtyCheck;
+            }
+        }
+
         protected override IdbBaseTypeDOM GetObjectToEdit()
         {
             return m_EditPerson;
