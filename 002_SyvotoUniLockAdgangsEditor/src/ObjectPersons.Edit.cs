@@ -97,7 +97,6 @@ namespace Syvoto.UniLock.AdgangsEditor
                 m_EditValidityPeriods = m_EditValidityPeriods ?? new List<dbGyldighedsPeriode>();
                 m_EditGroupAccessRights = m_EditGroupAccessRights ?? new List<PersonGroupMembership>();
                 m_EditDirectAccessRights = m_EditDirectAccessRights ?? new List<dbPersonDirectAccessRight>();
-                m_LoadedGroupAccessRights = m_EditGroupAccessRights.GroupBy(g => g.GroupOid).ToDictionary(g => g.Key, g => g.First());
                 m_EditCachedGroupAccessRights.Clear();
 
                 PopulateMasterData();
