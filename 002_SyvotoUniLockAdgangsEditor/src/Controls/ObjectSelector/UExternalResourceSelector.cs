@@ -50,11 +50,11 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector
             {
                 View.SelectedLabel = lSelectedResources;
                 View.SelectedGrid = ulxgSelectedResources;
+                View.AvailableGrid = ulxgAvailableResources;
                 View.RemoveButton = bRemove;
                 View.SelectedUpwardButton = bUpward;
                 View.SelectedDownwardButton = bDownward;
                 View.AvailableLabel = lAvailableResources;
-                View.AvailableGrid = ulxgAvailableResources;
                 View.AddButton = bAdd;
                 View.AvailableReloadButton = bAvailableReload;
                 View.AvailableReloadLabel = lAvailableReloadStatus;

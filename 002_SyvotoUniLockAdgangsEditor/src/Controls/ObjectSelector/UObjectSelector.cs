@@ -44,6 +44,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector {
                 View.SelectedLabel = lblSelectedObjects;
                 View.SelectedJumpButton = btnJumpToSelected;
                 View.SelectedGrid = ulxgSelectedObjects;
+                View.AvailableGrid = ulxgAvailableObjects;
                 View.RemoveButton = btnRemove;
                 View.RemoveLabel = lblRemove;
                 View.SelectedUpwardButton = btnUpward;
@@ -51,7 +52,6 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector {
 
                 View.AvailableLabel = lblAvailableObjects;
                 View.AvailableJumpButton = btnJumpToAvailable;
-                View.AvailableGrid = ulxgAvailableObjects;
                 View.AddButton = btnAdd;
                 View.AddLabel = lblAdd;
 

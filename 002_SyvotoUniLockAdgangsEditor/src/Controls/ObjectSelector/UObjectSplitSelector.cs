@@ -89,6 +89,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector
                 View.SelectedLabel = m_SelectedLabel;
                 View.SelectedJumpButton = m_SelectedJumpButton;
                 View.SelectedGrid = m_SelectedGrid;
+                View.AvailableGrid = m_AvailableGrid;
                 View.RemoveButton = m_RemoveButton;
                 View.RemoveLabel = m_RemoveLabel;
                 View.SelectedUpwardButton = m_UpwardButton;
@@ -96,7 +97,6 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector
 
                 View.AvailableLabel = m_AvailableLabel;
                 View.AvailableJumpButton = m_AvailableJumpButton;
-                View.AvailableGrid = m_AvailableGrid;
                 View.AddButton = m_AddButton;
                 View.AddLabel = m_AddLabel;
             }
