@@ -15,18 +15,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         AllowViewing = 2,
         [EnumMember]
         AllowAll = 3,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        AllUserMustBeAuthorized = 4,
-        [EnumMember]
-        AllowAccessWithoutLoginWebViewer = 5,
-        [EnumMember]
-        AlwaysAccessIsAllowed = 6,
-        [EnumMember]
-        AlwaysLogin = 7,
-        [EnumMember]
-        AnonymousAllowed = 8,
-        [EnumMember]
-        AnonymousGetsReadOnly = 9,
+        // Other spellings that callers use for the members above: the editor's setup panel
+        // and the server's web authorization name the same three policies.
+        AlwaysLogin = RequireLogin,
+        AllUserMustBeAuthorized = RequireLogin,
+        AllowAccessWithoutLoginWebViewer = AllowViewing,
+        AnonymousGetsReadOnly = AllowViewing,
+        AlwaysAccessIsAllowed = AllowAll,
+        AnonymousAllowed = AllowAll,
     }
 }

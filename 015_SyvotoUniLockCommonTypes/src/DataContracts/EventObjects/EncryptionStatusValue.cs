@@ -35,27 +35,20 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         [EnumMember]
         AccessCodeStatusUnknown = 9,
         [EnumMember]
-        Disable = 10,
-        [EnumMember]
-        Enable = 11,
-        [EnumMember]
-        Encrypted = 12,
-        [EnumMember]
-        EncryptionErrors = 13,
-        [EnumMember]
-        EncryptionOnLocality = 14,
-        [EnumMember]
         Invalid = 15,
         [EnumMember]
-        NoEncryptionOnLocality = 16,
-        [EnumMember]
-        None = 17,
-        [EnumMember]
         NotAccessible = 18,
-        [EnumMember]
-        NotApplicable = 19,
-        [EnumMember]
-        WrongKey = 20,
         invalid = Invalid,
+        // Other spellings that callers use for the members above: the poller protocols set No, Yes,
+        // Wrong and Unavailable; the status text (013) and the Web API mapper read them under these names.
+        NoEncryptionOnLocality = No,
+        None = No,
+        Disable = No,
+        EncryptionOnLocality = Yes,
+        Encrypted = Yes,
+        Enable = Yes,
+        EncryptionErrors = Wrong,
+        WrongKey = Wrong,
+        NotApplicable = Unavailable,
     }
 }

@@ -12,8 +12,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         AccessCode = 0,
         [EnumMember]
         EncryptionKey = 1,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        EncryptionByAccessCode = 2,
+        // Other spellings that callers use for the members above: the dialup modem panel passes
+        // AccessCode, the status text (013) asks for EncryptionByAccessCode.
+        EncryptionByAccessCode = AccessCode,
     }
 }

@@ -16,13 +16,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         Done = 2,
         [EnumMember]
         Error = 3,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        Completed = 4,
-        [EnumMember]
-        Copying = 5,
+        // Other spellings that callers use for the members above: the server's backup sends
+        // Copying while the files are copied and Completed at the end, the editor's backup panel
+        // reads them as FileCopy and Completed.
+        Copying = Started,
+        FileCopy = Started,
+        Completed = Done,
         Failed = Error,
-        [EnumMember]
-        FileCopy = 7,
     }
 }

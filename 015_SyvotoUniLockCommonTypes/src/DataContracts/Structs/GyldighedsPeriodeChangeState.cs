@@ -9,8 +9,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Structs
         gpStart,
         gpStop,
         gpUndefined,
-        // Values that callers use and the list above lacks.
-        Starting = 3,
-        Stopping = 4,
+        // Other spellings that callers use for the members above: the poller engine reads
+        // the changes that the validity period surveillance makes.
+        Starting = gpStart,
+        Stopping = gpStop,
     }
 }
