@@ -26,19 +26,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         StoppedWithInfo = 5,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        Error = 6,
-        [EnumMember]
-        Faulted = 7,
-        [EnumMember]
-        OnDemo = 8,
-        [EnumMember]
         Starting = 9,
         Undefined = Unknown,
         [EnumMember]
-        Warning = 11,
-        [EnumMember]
         not_running = 12,
-        [EnumMember]
-        temporally_down = 13,
+        // Other spellings that callers use for the members above: the server sets Faulted (with the
+        // failure's reason) and OnDemo or temporally_down (with a demo or certificate reason); the
+        // editor's Web API panel reads them as Error and Warning, with the same reasons.
+        Error = StoppedWithInfo,
+        Faulted = StoppedWithInfo,
+        Warning = RunningWithInfo,
+        OnDemo = RunningWithInfo,
+        temporally_down = RunningWithInfo,
     }
 }

@@ -47,8 +47,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         LincenseMissing = 18,
         [EnumMember]
-        ManualShutdown = 19,
-        [EnumMember]
         NoCertificateAvailable = 20,
         PortUnavailable = PortAlreadyInUse,
         certificate_about_to_expire = CertificateExpiresSoon,
@@ -56,5 +54,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         license_expired = 24,
         online_demo_round_ended = DemoRoundEnded,
+        // Other spellings that callers use for the members above: the editor shows ManualShutdown as
+        // stopped by the operator.
+        ManualShutdown = Operator,
     }
 }

@@ -18,25 +18,20 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         ConnectionClosing = 3,
         [EnumMember]
         ConnectionFailed = 4,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        Close = 5,
+        // Other spellings that callers use for the members above.
         Closed = ConnectionClosed,
         Closing = ConnectionClosing,
-        [EnumMember]
-        Connected = 8,
-        [EnumMember]
-        Connecting = 9,
-        [EnumMember]
-        Disconnected = 10,
-        [EnumMember]
-        Disconnection = 11,
-        [EnumMember]
-        Error = 12,
         Failed = ConnectionFailed,
-        [EnumMember]
-        Online = 14,
         Open = ConnectionOpened,
         Opening = ConnectionOpening,
+        // The poller threads set and read these too; the Web API gateway mappers turn Connected, Connecting, Disconnection and
+        // Disconnected into Open, Opening, Closing and Closed.
+        Connected = ConnectionOpened,
+        Online = ConnectionOpened,
+        Connecting = ConnectionOpening,
+        Close = ConnectionClosing,
+        Disconnection = ConnectionClosing,
+        Disconnected = ConnectionClosed,
+        Error = ConnectionFailed,
     }
 }
