@@ -21,18 +21,21 @@ namespace Syvoto.UniLock.Common.Types
     // Other spellings that callers use for the members above.
     Id = ID,
     // Values that callers use and the list above lacks.
-    ControlPoint = 11,
     KpunktID = 12,
     KpunktIDNummer = 13,
-    KpunktNavn = 14,
     KpunktTid = 15,
     LogType = 16,
-    NøglesætNavn = 17,
     PcTid = 18,
-    Person = 19,
-    PersonId = 20,
     Sikkerhedsniveau = 21,
     Time = 22,
-    NøglesætID = 23,
+    // Other spellings that callers use for the members above: the access statistics ask for the
+    // control point and person name columns and the numeric person id column under these names, the
+    // legacy log database names them KpunktNavn, NøglesætNavn and NøglesætID.
+    ControlPoint = KPunktName,
+    KpunktNavn = KPunktName,
+    Person = PersonName,
+    NøglesætNavn = PersonName,
+    PersonId = PersonOID,
+    NøglesætID = PersonOID,
   }
 }

@@ -35,23 +35,19 @@ namespace Syvoto.UniLock.Common.Types
     [EnumMember]
     CU72 = 7,
     [EnumMember]
-    LS10_LINUX_IP = 8,
-    [EnumMember]
     ULControlPointAndInterface = 9,
     UNDEFINED = None,
     [EnumMember]
     UniLockCP16V1 = 11,
     [EnumMember]
-    Unilock_CV_Device_7_Segment = 12,
-    [EnumMember]
-    Unilock_CV_Device_Dot_Matrics = 13,
-    [EnumMember]
-    Unilock_CV_Device_EmbededServer = 14,
-    [EnumMember]
-    Unilock_CV_Device_Small_7_Segment = 15,
-    [EnumMember]
-    Unilock_Server = 16,
-    [EnumMember]
     V2_IPUnit = 17,
+    // Other spellings that callers use for the members above: the Web API device type mapper maps
+    // these to and from the Web API's LS10, CV72, CV12, CV17, CV61 and LS10IP.
+    Unilock_Server = LS10,
+    Unilock_CV_Device_Dot_Matrics = CV72,
+    Unilock_CV_Device_Small_7_Segment = CV12,
+    Unilock_CV_Device_7_Segment = CV17,
+    Unilock_CV_Device_EmbededServer = CV61,
+    LS10_LINUX_IP = LS10IP,
   }
 }

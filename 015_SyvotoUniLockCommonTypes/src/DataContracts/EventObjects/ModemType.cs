@@ -20,12 +20,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         HayesModem = StandardHayes,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        CV61 = 3,
-        [EnumMember]
         LocalityCVxx = 7,
         [EnumMember]
         LocalityPhone = 8,
         [EnumMember]
         Verizon = 9,
+        // Other spellings that callers use for the members above: the server's CV61 handler sets CV61
+        // with the CV61GsmV2 software; the access code status reads it as CV61GsmV2.
+        CV61 = CV61GsmV2,
     }
 }
