@@ -78,12 +78,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         [EnumMember]
         Individual = 50021,
         [EnumMember]
-        OperatorGuid = 50022,
-        [EnumMember]
         RoomGroup = 50023,
         [EnumMember]
         SecondaryOperator = 50024,
         [EnumMember]
         Udi = 50025,
+        // Other spellings that callers use for the members above: saving a log entry stores the
+        // operator's Guid under Operator; the area monitoring reads it as OperatorGuid.
+        OperatorGuid = Operator,
     }
 }
