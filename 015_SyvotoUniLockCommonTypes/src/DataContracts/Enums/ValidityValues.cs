@@ -17,46 +17,33 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UserControlled,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
-		Abs = 3,
-		[EnumMember]
-		Aktiveret = 4,
-		[EnumMember]
-		AlwaysAllowed = 5,
-		[EnumMember]
-		At = 6,
-		[EnumMember]
-		CardValidityPeriods = 7,
-		[EnumMember]
-		Dates = 8,
-		[EnumMember]
-		False = 9,
-		[EnumMember]
-		GueldighedsInterval = 10,
-		[EnumMember]
-		Ingen = 11,
-		[EnumMember]
 		Invalid = 12,
 		[EnumMember]
 		LagType1 = 13,
 		[EnumMember]
-		MultipleValidityPeriods = 14,
-		[EnumMember]
-		NoEvaluation = 15,
-		[EnumMember]
-		None = 16,
-		[EnumMember]
-		Period_based = 17,
-		[EnumMember]
 		Person = 18,
 		[EnumMember]
-		PinCode = 19,
-		[EnumMember]
 		UnconditionallyValid = 20,
-		[EnumMember]
-		ValidityPeriodSet = 21,
-		[EnumMember]
-		always = 22,
-		[EnumMember]
-		time = 23,
+		// Other spellings that callers use for the members above: the key validity check reads Abs as
+		// always valid, False as never and At as decided by the periods; the editor's validity period
+		// check box, the imports (the old database's 2 is time), the Web API, the validity surveillance,
+		// the export and the print set or read the same two states under these names.
+		Abs = AlwaysValid,
+		AlwaysAllowed = AlwaysValid,
+		None = AlwaysValid,
+		Ingen = AlwaysValid,
+		always = AlwaysValid,
+		NoEvaluation = AlwaysValid,
+		False = NeverValid,
+		At = UserControlled,
+		ValidityPeriodSet = UserControlled,
+		CardValidityPeriods = UserControlled,
+		GueldighedsInterval = UserControlled,
+		time = UserControlled,
+		PinCode = UserControlled,
+		Aktiveret = UserControlled,
+		Dates = UserControlled,
+		MultipleValidityPeriods = UserControlled,
+		Period_based = UserControlled,
 	}
 }
