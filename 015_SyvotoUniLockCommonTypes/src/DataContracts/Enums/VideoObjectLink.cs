@@ -22,16 +22,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         CameraToControlpoints = 1,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        ControlPoint = 2,
-        [EnumMember]
-        SearchControlpointOID = 4,
-        [EnumMember]
-        SearchVideoCameraOID = 5,
-        [EnumMember]
         Undefined = 6,
-        [EnumMember]
-        VideoCamera = 7,
-        // Other spellings that callers use for the members above.
+        // Other spellings that callers use for the members above: the link loaders search by
+        // camera for ControlPoint and SearchVideoCameraOID (they return the camera's control
+        // points) and by control point for VideoCamera and SearchControlpointOID; their callers
+        // pass CameraToControlpoints with a camera's OID.
+        ControlPoint = CameraToControlpoints,
+        SearchVideoCameraOID = CameraToControlpoints,
+        VideoCamera = ControlpointToCameras,
+        SearchControlpointOID = ControlpointToCameras,
         Controlpoint = ControlPoint,
     }
 }
