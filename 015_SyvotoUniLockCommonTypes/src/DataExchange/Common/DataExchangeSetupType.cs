@@ -26,31 +26,30 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         [EnumMember]
         ActiveDirectoryGroups = 5,
         [EnumMember]
-        ActiveDirectoryOperatorGroups = 6,
-        [EnumMember]
         ConventusUnit = 7,
         [EnumMember]
-        DOOR = 8,
-        [EnumMember]
-        DataExchangeSetupImport = 9,
-        [EnumMember]
         Import = 10,
-        [EnumMember]
-        OperatorGroups = 11,
         [EnumMember]
         OutputFormat = 12,
         [EnumMember]
         Password = 13,
         [EnumMember]
-        Pronestor = 14,
-        [EnumMember]
         ServerUri = 15,
-        [EnumMember]
-        UniLock = 16,
         [EnumMember]
         Username = 17,
         // Values that callers use and the list above lacks.
         [EnumMember]
         ImportResource = 18,
+        // Other spellings that callers use for the members above: the editor's Pronestor and
+        // Winkas views pass DataExchangeSetupImport and UniLock for the rooms and resources that
+        // their controllers accept as Pronestor and DOOR and the import setups read as Booking;
+        // the Active Directory view passes OperatorGroups, its controller accepts
+        // ActiveDirectoryOperatorGroups.
+        DataExchangeSetupImport = Booking,
+        Pronestor = Booking,
+        UniLock = Booking,
+        DOOR = Booking,
+        OperatorGroups = OperatorGroup,
+        ActiveDirectoryOperatorGroups = OperatorGroup,
     }
 }
