@@ -18,12 +18,15 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         XML = Xml,
         // Values that callers use and the list above lacks.
         F22 = 5,
-        File = 6,
         FileText = 7,
         File_Experimental_Lock_XML_Format = 8,
         Json = 9,
         None = 10,
         Pdf = 11,
         SyvotoLogger = 12,
+        // Other spellings that callers use for the members above: the server's UniLock export
+        // writes the File format with its XML writer; the editor's format selector and the setup
+        // default store Xml.
+        File = Xml,
     }
 }
