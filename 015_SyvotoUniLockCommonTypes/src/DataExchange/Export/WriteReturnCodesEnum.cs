@@ -20,7 +20,6 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         ErrorFileIo = 13,
         ExportOk = OK,
         Failed = Failure,
-        Failure = 16,
         FileExists = 17,
         NO_SOCKET_CONNECTION = 18,
         No = 19,
@@ -45,5 +44,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         // Other spellings that callers use for the members above.
         WriteOk = WRITE_OK,
         WriteTimeout = WRITE_TIME_OUT,
+        // The writers return Error on a failed write; the export's success check and the
+        // receivers name it Failure (WRITE_FAILURE, efail).
+        Failure = Error,
     }
 }
