@@ -59,7 +59,6 @@ namespace Syvoto.UniLock.Common.Types
     PollerExports = AppDataExport,
     WEB_API_HIST_LOG = AppDataHistoryWebAPI,
     // Values that callers use and the list above lacks.
-    AppUpdateLocation = 22,
     EventImage = 23,
     LocalDefault = 24,
     OnvifPlayerFolder = 26,
@@ -67,5 +66,8 @@ namespace Syvoto.UniLock.Common.Types
     License = 28,
     eCustomInstallerAppData = 29,
     AppManager = 30,
+    // The editor's IP device panel names the folder where the server's update reads the firmware
+    // files (ClientFirmwareFiles) AppUpdateLocation.
+    AppUpdateLocation = AppFolderFirmware,
   }
 }
