@@ -25,21 +25,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Admin
 
     [EnumMember]
     NoneInstalled,
-    // Values that callers use and the list above lacks.
-    [EnumMember]
-    ConnectFailed = 6,
-    [EnumMember]
-    DbServerConnected = 7,
-    [EnumMember]
-    NoInstanceInstalled = 8,
-    [EnumMember]
-    NoInstanceRunning = 9,
-    [EnumMember]
-    NoSQLInstalled = 10,
-    [EnumMember]
-    ServiceStoped = 11,
-    [EnumMember]
-    SqlNotInstalled = 12,
+    // Other spellings that callers use for the members above: the admin service sets these and
+    // the status text and the user message read them under the names above.
+    ConnectFailed = ConnectionFailed,
+    DbServerConnected = Ready,
+    NoInstanceInstalled = NotConfigured,
+    NoInstanceRunning = Stopped,
+    ServiceStoped = Stopped,
+    NoSQLInstalled = NoneInstalled,
+    SqlNotInstalled = NoneInstalled,
   }
 
 }

@@ -62,10 +62,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         ConnectingToService = 9,
         [EnumMember]
-        Error_MissingSIMCard = 10,
-        [EnumMember]
-        Error_SIMCardHasPINCode = 11,
-        [EnumMember]
         GsmNotRegistered = 12,
         [EnumMember]
         GsmOn = 13,
@@ -74,8 +70,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         GsmRoaming = 15,
         [EnumMember]
-        PinCodeError = 16,
-        [EnumMember]
         RestartInProgress = 17,
+        // Other spellings that callers use for the members above: the CV17 status reader and the
+        // Web API mapper name the SIM card errors so.
+        Error_SIMCardHasPINCode = Error_PINCodeONSIMCard,
+        PinCodeError = Error_PINCodeONSIMCard,
+        Error_MissingSIMCard = Error_SIMCardNotFound,
     }
 }

@@ -22,14 +22,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Øverste højre hjørne mod nederste venstre hjørne.
         [EnumMember]
         Center = 4, // Ydre del mod center
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        BackwardDiagonal = 5,
-        [EnumMember]
-        ForwardDiagonal = 6,
-        [EnumMember]
-        Horization = 7,
-        [EnumMember]
-        Radial = 8,
+        // Other spellings that callers use for the members above: the editor stores the style ids 1-4
+        // and the renderer draws one case for each (left to right, diagonal, path gradient to centre).
+        Horization = Horizontal,
+        ForwardDiagonal = Vertical,
+        BackwardDiagonal = Diagonal,
+        Radial = Center,
     }
 }

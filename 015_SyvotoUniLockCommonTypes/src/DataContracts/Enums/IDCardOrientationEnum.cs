@@ -14,10 +14,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         
         [EnumMember]
         Portrait = 1,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        Horizontal = 2,
-        [EnumMember]
-        Vertical = 3,
+        // Other spellings that callers use for the members above: the card print and renderer read
+        // the orientation the designer sets (Landscape/Portrait) as Horizontal/Vertical.
+        Horizontal = Landscape,
+        Vertical = Portrait,
     }
 }

@@ -13,10 +13,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         /// <summary>Search for a group of kpunkts</summary>
         Group = 2,
-        // Values that callers use and the list above lacks.
-        KPunkt = 3,
-        KpunktGroup = 5,
-        // Other spellings that callers use for the members above.
+        // Other spellings that callers use for the members above: the statistics client sets these
+        // and the server's access statistics search reads them as Single and Group.
+        KPunkt = Single,
+        KpunktGroup = Group,
         Kpunkt = KPunkt,
     }
 }

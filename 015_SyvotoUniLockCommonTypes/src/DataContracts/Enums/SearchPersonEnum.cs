@@ -16,9 +16,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         /// <summary>Search one kpunkt</summary>
         KPunkt = 3,
-        // Values that callers use and the list above lacks.
-        Person = 4,
-        PersonGroup = 5,
-        PersonKPunkt = 6,
+        // Other spellings that callers use for the members above: the statistics client sets these
+        // and the server's access statistics search reads them as Single, Group and KPunkt.
+        Person = Single,
+        PersonGroup = Group,
+        PersonKPunkt = KPunkt,
     }
 }

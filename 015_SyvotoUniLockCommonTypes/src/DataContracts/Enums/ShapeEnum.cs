@@ -15,10 +15,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
 		[EnumMember]
 		Ellipse,
-		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Rectangle = 2,
-		[EnumMember]
-		Round = 3,
+		// Other spellings that callers use for the members above: the ID card renderer reads the
+		// shape the editor sets (Square/Ellipse) as Rectangle/Round.
+		Rectangle = Square,
+		Round = Ellipse,
 	}
 }

@@ -13,8 +13,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 	{
 		[EnumMember]
 		SpecialDay = 4,
-		// Values that callers use and the list above lacks.
-		[EnumMember]
-		UseSpecialDayCalendarPeriod = 5,
+		// Other spelling that callers use for the member above: the poller engine sends the period
+		// of an ExceptionFunctionSpecialDayCalendar.Period function under this name.
+		UseSpecialDayCalendarPeriod = SpecialDay,
 	};
 }

@@ -13,6 +13,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		AutoSeconds = 4,
 		Milliseconds = 5,
 		NoTime = 6,
-		Second = 7,
+		// Other spellings that callers use for the members above.
+		Second = Seconds,
 	}
 }

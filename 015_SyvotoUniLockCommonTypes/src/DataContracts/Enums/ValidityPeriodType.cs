@@ -18,24 +18,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
 		[EnumMember]
 		SharedExceptionsPeriod,
-		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Custom = 3,
-		[EnumMember]
-		Inactive = 4,
-		[EnumMember]
-		Individual = 5,
-		[EnumMember]
-		None = 6,
-		[EnumMember]
-		OtherValidityPeriods = 7,
-		[EnumMember]
-		PersonalValidityExceptionPeriods = 8,
-		[EnumMember]
-		Shared = 9,
-		[EnumMember]
-		SharedValidityExceptionPeriod = 10,
-		[EnumMember]
-		UsesSharedExceptionDay = 11,
+		// Other spellings that callers use for the members above: the editor's validity period form,
+		// the Web API person mapper and the imports set and read a membership's validity type under
+		// these names (no periods, its own periods, a shared exception period).
+		Inactive = AllwaysValid,
+		None = AllwaysValid,
+		Custom = ExceptionPeriods,
+		Individual = ExceptionPeriods,
+		OtherValidityPeriods = ExceptionPeriods,
+		PersonalValidityExceptionPeriods = ExceptionPeriods,
+		Shared = SharedExceptionsPeriod,
+		SharedValidityExceptionPeriod = SharedExceptionsPeriod,
+		UsesSharedExceptionDay = SharedExceptionsPeriod,
 	}
 }
