@@ -27,14 +27,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         UserDefined = Userdefined,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        FirstLast = 5,
-        [EnumMember]
-        ForeNameLastName = 6,
-        [EnumMember]
         Inactive = 7,
         [EnumMember]
-        LastFirst = 8,
-        [EnumMember]
         WinkasKeyValue = 9,
+        // Other spellings that callers use for the members above: the editor's search name setup and
+        // the Conventus import ask the generator factory for these orders under the names above.
+        FirstLast = FirstnameSurname,
+        ForeNameLastName = FirstnameSurname,
+        LastFirst = SurnameFirstname,
     }
 }

@@ -35,14 +35,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         System,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        AdgangsEditor = 4,
-        [EnumMember]
         Adgangseditor_TestBackup = 5,
-        [EnumMember]
-        Automatic = 6,
         [EnumMember]
         ConfigurationFile = 7,
         [EnumMember]
         DbCopy = 8,
+        // Other spellings that callers use for the members above: the editor's backup is the manual
+        // one and the server reads the timed task's Scheduled backup as Automatic.
+        AdgangsEditor = Manual,
+        Automatic = Scheduled,
     }
 }

@@ -28,12 +28,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         V2,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        CV72V1 = 3,
-        [EnumMember]
-        CV72V2 = 4,
-        [EnumMember]
         Standard = 7,
-        // Other spellings that callers use for the members above.
+        // Other spellings that callers use for the members above: the server's locality verification
+        // stores CV72V1/CV72V2, which the editor and the live data read as V1/V2.
+        CV72V1 = V1,
+        CV72V2 = V2,
         CV72_V1 = CV72V1,
         CV72_V2 = CV72V2,
     }

@@ -14,11 +14,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         [System.Runtime.Serialization.EnumMember]
         FieldShowCultureEng = 2,
-        // Values that callers use and the list above lacks.
-        DaDk = 3,
-        EN_US = 4,
-        SecondaryCulture = 6,
-        // Other spellings that callers use for the members above.
+        // Other spellings that callers use for the members above: the editor, the server and the
+        // imports compare and store the cultures that CultureUtils gives under these names.
+        DaDk = FieldShowCultureDK,
+        EN_US = FieldShowCultureEng,
+        SecondaryCulture = FieldShowCultureEng,
         da_DK = DaDk,
         EnUS = EN_US,
         en_US = EN_US,

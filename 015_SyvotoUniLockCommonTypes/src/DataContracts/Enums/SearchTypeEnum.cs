@@ -16,13 +16,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 
         /// <summary>Load all results for one person with parameters passed along chosen date</summary>
         Person = 3,
-        // Values that callers use and the list above lacks.
-        Month = 4,
-        Period = 5,
-        PersonCount = 6,
-        SearchByMonth = 7,
-        SearchByTimePeriod = 8,
-        SearchByWeekDay = 9,
-        Week = 10,
+        // Other spellings that callers use for the members above: the statistics search dialog sets
+        // Month/Week/Period on the parameters that the main window reads as SearchByMonth/WeekDay/
+        // TimePeriod; PersonCount is the person search.
+        Month = LoadMonth,
+        SearchByMonth = LoadMonth,
+        Week = LoadWeekly,
+        SearchByWeekDay = LoadWeekly,
+        Period = LoadPeriod,
+        SearchByTimePeriod = LoadPeriod,
+        PersonCount = Person,
     }
 }
