@@ -16,22 +16,18 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         LockedOnDate,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        EveryYear = 3,
-        [EnumMember]
         FakeY2KYear = 4,
         [EnumMember]
         HolidayStart = 5,
-        [EnumMember]
-        LOCKED_YEARLY = 6,
-        [EnumMember]
-        Locked = 7,
-        [EnumMember]
-        None = 0,
-        [EnumMember]
-        OneTime = 9,
-        [EnumMember]
-        Recurring = 10,
-        [EnumMember]
-        ReoccurringYearly = 11,
+        // Other spellings that callers use for the members above: the server's period loader keeps
+        // only Locked and NotLocked, the editor stores its yearly box as LockedOnDate, and the old and
+        // XML imports, the calendar calculator and the exception builder name the yearly period so.
+        Locked = LockedOnDate,
+        LOCKED_YEARLY = LockedOnDate,
+        ReoccurringYearly = LockedOnDate,
+        Recurring = LockedOnDate,
+        EveryYear = LockedOnDate,
+        None = NotLocked,
+        OneTime = NotLocked,
     }
 }
