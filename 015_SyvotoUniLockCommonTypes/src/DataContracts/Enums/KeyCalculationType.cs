@@ -20,23 +20,21 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Other spellings that callers use for the members above.
         CrossPoint = Crosspoint,
         Hex = HEX,
+        // The editor's key type box (Standard, LicensePlateT1, CrossPoint by index) and the key code
+        // conversion (Hardcoded, LicensePlate, CrossPoint) name the hex and licence plate types so.
+        Standard = HEX,
+        Hardcoded = HEX,
+        LicensePlateT1 = ASCII,
+        LicensePlate = ASCII,
         // Values that callers use and the list above lacks.
         [EnumMember]
         DESCodeFromCustomer = 3,
         [EnumMember]
         DESCodeFromSyvoto = 4,
         [EnumMember]
-        Hardcoded = 5,
-        [EnumMember]
-        LicensePlate = 6,
-        [EnumMember]
-        LicensePlateT1 = 7,
-        [EnumMember]
         None = 8,
         [EnumMember]
         SerialNumber = 9,
-        [EnumMember]
-        Standard = 10,
         [EnumMember]
         TwentyCharacterLicensePlateOnlyDigitsUsed = 11,
         [EnumMember]

@@ -27,8 +27,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ///     The poller has shutdown fully
         /// </summary>
         [EnumMember] Stopped = 3,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        Running = 4,
+        // Other spelling that callers use for a member above: the engine sets Started, which the
+        // time-limited poller thread and the client's poller controller read as Running.
+        Running = Started,
     }
 }
