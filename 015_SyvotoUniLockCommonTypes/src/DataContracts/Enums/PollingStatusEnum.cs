@@ -44,21 +44,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember] ErrorSavingLog = 6,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        ActivateUserPolling = 7,
-        [EnumMember]
         ConfirmStart = 8,
-        [EnumMember]
-        DeactivateUserPolling = 9,
         [EnumMember]
         Demo = 10,
         [EnumMember]
         Disable = 11,
         [EnumMember]
         EngineSoftwareError = 12,
-        [EnumMember]
-        FullyActivate = 13,
-        [EnumMember]
-        FullyDeactivate = 14,
         [EnumMember]
         Maintenance = 15,
         [EnumMember]
@@ -67,5 +59,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ShutDown = 17,
         [EnumMember]
         UserActivatedWait = 18,
+        // Other spellings that callers use for the members above: the editor's start/stop polling
+        // buttons send FullyActivate/FullyDeactivate, which the engine handles as the user's
+        // ActivateUserPolling/DeactivateUserPolling.
+        ActivateUserPolling = UserActivatedPolling,
+        FullyActivate = UserActivatedPolling,
+        DeactivateUserPolling = UserDeactivatedPolling,
+        FullyDeactivate = UserDeactivatedPolling,
     }
 }
