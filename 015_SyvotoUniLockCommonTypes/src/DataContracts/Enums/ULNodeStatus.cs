@@ -22,15 +22,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OffLine = Offline,
 		OnLine = Online,
 		UNKNOWN = Unknown,
+		// The status indicator draws Online/Offline (the editor's server connection) as Connected/Disconnected.
+		Connected = Online,
+		Disconnected = Offline,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		BLOCKED = 4,
 		[EnumMember]
 		Burglary = 5,
-		[EnumMember]
-		Connected = 6,
-		[EnumMember]
-		Disconnected = 7,
 		[EnumMember]
 		Error = 8,
 		[EnumMember]
