@@ -630,6 +630,9 @@ namespace Syvoto.UniLock.AdgangsEditor
 
                 PopulateObjectNavigationCtrls();
 
+                // The person window keeps the navigator tab: it lists the person groups.
+                PopulateGroupNavigationTab();
+
                 SetTabControlStatus(tabControl_Person1, null);
 
                 // A jump target opens that object directly; otherwise the first object is

@@ -284,5 +284,31 @@ namespace Syvoto.UniLock.AdgangsEditor
 
             return res;
         }
+
+        protected override void OnDelete(object sender, EventArgs eventArgs)
+        {
+            if (!CheckOperatorCanCreateOrDelete)
+                return;
+            if (!ConfirmDeleteObject())
+                return;
+            // A person that was never saved has nothing on the server, so this returns only after
+            // the operator has confirmed.
+            if (!m_ObjectPersisted)
+                return;
+
+            var res = ULServiceClient.UniqueInstance.Data.DeletePersistedULObject(SessionInfo, m_EditPerson, true);
+            if (res.IsOk)
+            {
+                PostDeleteObject(m_SelectedObject.OID);
+            }
+            else
+            {
+                if (res.FailSeverity == FunctionFailSeverity.Error)
+                {
+                    SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo($"UniLockDBRes  {res}"));
+                }
+                ShowPersistenceError(PersistenceAction.Delete, res, m_EditPerson);
+            }
+        }
     }
 }
