@@ -285,6 +285,34 @@ namespace Syvoto.UniLock.AdgangsEditor
             return res;
         }
 
+        /// <summary>
+        /// Keeps the groups, doors and time tables the person window offers in step with changes
+        /// made elsewhere; the person on screen is read again only when it has no unsaved changes.
+        /// </summary>
+        internal override void ObjectHasChanged(ObjectChangedEvent changeType, UniLockObjectType objectType, long oid, string objectName)
+        {
+            base.ObjectHasChanged(changeType, objectType, oid, objectName);
+
+            switch (objectType)
+            {
+                case UniLockObjectType.PersonGroup:
+                    LoadAllGroups();
+                    PopulateGroupNavigationTab();
+                    break;
+
+                case UniLockObjectType.ControlPoint:
+                case UniLockObjectType.TimeTable:
+                    LoadAdditionalOidDictionaries();
+                    break;
+
+                default:
+                    return;
+            }
+
+            if (m_EditPerson != null && m_ObjectPersisted && !IsDirty)
+                PopulateForEdit(m_EditPerson.OID, true, out _);
+        }
+
         protected override void OnDelete(object sender, EventArgs eventArgs)
         {
             if (!CheckOperatorCanCreateOrDelete)
