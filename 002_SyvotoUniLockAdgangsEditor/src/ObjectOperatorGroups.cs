@@ -90,6 +90,19 @@ namespace Syvoto.UniLock.AdgangsEditor
                 dgvRights.CommitEdit(DataGridViewDataErrorContexts.Commit);
         }
 
+        /// <summary>Operators made, renamed or deleted elsewhere show in the member list.</summary>
+        internal override void ObjectHasChanged(ObjectChangedEvent changeType, UniLockObjectType objectType, long oid, string objectName)
+        {
+            base.ObjectHasChanged(changeType, objectType, oid, objectName);
+            if (objectType != UniLockObjectType.Operator)
+                return;
+
+            LoadAdditionalOidDictionaries();
+            // The group on screen is shown again only when it has no unsaved changes.
+            if (m_EditGroup != null && m_ObjectPersisted && !IsDirty)
+                PopulateForEdit(m_EditGroup.OID, true, out _);
+        }
+
         #endregion
 
         #region Populate

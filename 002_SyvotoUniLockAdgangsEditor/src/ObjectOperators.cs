@@ -71,6 +71,19 @@ namespace Syvoto.UniLock.AdgangsEditor
             OnDirtyCheck(sender, e);
         }
 
+        /// <summary>Operator groups made, renamed or deleted elsewhere show in the group list.</summary>
+        internal override void ObjectHasChanged(ObjectChangedEvent changeType, UniLockObjectType objectType, long oid, string objectName)
+        {
+            base.ObjectHasChanged(changeType, objectType, oid, objectName);
+            if (objectType != UniLockObjectType.OperatorGroup)
+                return;
+
+            LoadAdditionalOidDictionaries();
+            // The operator on screen is shown again only when it has no unsaved changes.
+            if (m_EditOperator != null && m_ObjectPersisted && !IsDirty)
+                PopulateForEdit(m_EditOperator.OID, true, out _);
+        }
+
         #endregion
 
         #region Populate
