@@ -32,8 +32,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         DoorNotClosed = DoorNotclosed,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        AcDcChangeAlarmShunt = 7,
-        [EnumMember]
         LogHaendelseAAES = 8,
         [EnumMember]
         LogHaendelseALRM = 9,
@@ -45,16 +43,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         LogHaendelseEKTI = 12,
         [EnumMember]
         LogHaendelseLDINDB = 13,
-        [EnumMember]
-        MultipleWrongPIN = 14,
         None = Unknown,
-        [EnumMember]
-        RejectedPDKey = 16,
-        [EnumMember]
-        WrongPIN = 17,
-        [EnumMember]
-        WrongPinMultiple = 19,
-        // Other spellings that callers use for the members above.
-        WrongPin = WrongPIN,
+        // Other spellings that callers use for the members above: the editor's screen alarm boxes and
+        // the Web API log setting mapper store and read the triggers under these names.
+        WrongPIN = WrongPinCode,
+        WrongPin = WrongPinCode,
+        MultipleWrongPIN = WrongPinCodeMultiple,
+        WrongPinMultiple = WrongPinCodeMultiple,
+        RejectedPDKey = KeyRejected,
+        AcDcChangeAlarmShunt = ChangeAcDc,
     }
 }
