@@ -27,8 +27,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         DemoLicenceExpired = 16,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        DemoMode = 32,
-        [EnumMember]
         DialogNotShown = 64,
         [EnumMember]
         Expired = 128,
@@ -44,5 +42,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Upgradable = 4096,
         [EnumMember]
         Web_Suite = 8192,
+        // Other spelling that callers use for a member above: the licence reader sets DemoMode for a
+        // demo licence, which the server's demo checks and the licence printout read as Demo.
+        DemoMode = Demo,
     }
 }
