@@ -22,12 +22,14 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         // Values that callers use and the list above lacks.
         [EnumMember]
         ClientBackup = 3,
+        // The Conventus unit stores its three booking flags as items with these ids; the
+        // editor and the import read them back under the item ids of the same names.
         [EnumMember]
-        ConventusBookingMember = 4,
+        ConventusBookingMember = (int)DataExchangeItemIdEnum.ConventusBookingMember,
         [EnumMember]
-        ConventusBookingPin = 5,
+        ConventusBookingPin = (int)DataExchangeItemIdEnum.ConventusBookingPin,
         [EnumMember]
-        ConventusBookingUnlocked = 6,
+        ConventusBookingUnlocked = (int)DataExchangeItemIdEnum.ConventusBookingUnlocked,
         [EnumMember]
         Invalid = 7,
         [EnumMember]
