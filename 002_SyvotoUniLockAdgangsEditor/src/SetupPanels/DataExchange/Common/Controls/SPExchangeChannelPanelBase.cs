@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
@@ -126,6 +128,20 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
         private IContainer components;
         #endregion
         #region protected Methods
+
+        /// <summary>Every person group, for the channel views that couple their resources to groups.</summary>
+        protected static IEnumerable<dbPersonGruppe> GetPersonGroups()
+        {
+            ULServiceClient.UniqueInstance.Data.LoadPersistedULPersonGrupper(out List<dbPersonGruppe> personGroups);
+            return personGroups ?? new List<dbPersonGruppe>();
+        }
+
+        /// <summary>Every shared exception period, for the channel views that book into them.</summary>
+        protected static IEnumerable<dbSharedExceptionPeriod> GetSharedExceptionPeriods()
+        {
+            ULServiceClient.UniqueInstance.Data.LoadAllExceptionPeriods(out Dictionary<long, dbSharedExceptionPeriod> periods);
+            return periods?.Values ?? (IEnumerable<dbSharedExceptionPeriod>)new List<dbSharedExceptionPeriod>();
+        }
 
         protected override void DirtyCheck()
         {

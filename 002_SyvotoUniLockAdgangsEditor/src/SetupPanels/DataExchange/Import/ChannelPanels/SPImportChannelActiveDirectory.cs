@@ -83,12 +83,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange
             NotifyJumpToObject(this, new ObjectIdEventArgs(UniLockObjectType.License, 0L));
         }
 
-        private static IEnumerable<dbPersonGruppe> GetPersonGroups()
-        {
-            ULServiceClient.UniqueInstance.Data.LoadPersistedULPersonGrupper(out List<dbPersonGruppe> personGroups);
-            return personGroups ?? new List<dbPersonGruppe>();
-        }
-
         private static dbOIDDictionary GetOperatorGroups()
         {
             ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out dbOIDDictionary operatorGroups, UniLockObjectType.OperatorGroup);

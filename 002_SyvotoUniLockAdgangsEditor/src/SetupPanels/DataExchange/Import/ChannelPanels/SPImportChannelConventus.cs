@@ -73,18 +73,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange
             return handlers.Any(d => d(completedEvent).IsHandled()) ? AsyncTaskEventResult.Handled : AsyncTaskEventResult.Unhandled;
         }
 
-        private static IEnumerable<dbPersonGruppe> GetPersonGroups()
-        {
-            ULServiceClient.UniqueInstance.Data.LoadPersistedULPersonGrupper(out List<dbPersonGruppe> personGroups);
-            return personGroups ?? new List<dbPersonGruppe>();
-        }
-
-        private static IEnumerable<dbSharedExceptionPeriod> GetSharedExceptionPeriods()
-        {
-            ULServiceClient.UniqueInstance.Data.LoadAllExceptionPeriods(out Dictionary<long, dbSharedExceptionPeriod> periods);
-            return periods?.Values ?? (IEnumerable<dbSharedExceptionPeriod>)new List<dbSharedExceptionPeriod>();
-        }
-
         private void UiOnSizeChanged(object sender, EventArgs e)
         {
             NotifyUpdateSize();
