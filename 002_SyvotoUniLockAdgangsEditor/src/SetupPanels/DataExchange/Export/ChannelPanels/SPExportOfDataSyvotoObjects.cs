@@ -143,8 +143,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
             m_ChildPanels.Add(p_LoginInfo);
 
             p_SelectGroups.DirtyUpdate += UiOnChildDirtyUpdate;
-            ULServiceClient.UniqueInstance.Data.LoadPersistedULPersonGrupper(out List<dbPersonGruppe> personGroups);
-            p_SelectGroups.Init(personGroups ?? new List<dbPersonGruppe>());
+            p_SelectGroups.Init(GetPersonGroups());
             m_ChildPanels.Add(p_SelectGroups);
 
             p_SynchronizationSetup.DirtyUpdate += UiOnChildDirtyUpdate;
