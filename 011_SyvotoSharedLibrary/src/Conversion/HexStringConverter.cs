@@ -11,7 +11,7 @@ namespace Syvoto.SharedLibrary.Conversion
         private const int HEX_BASE = 0x10;
         private static readonly uint[] m_Lookup32;
 
-        public static byte[] ToByteArray(this string hexString)
+        public static byte[] ToByteArray(string hexString)
         {
             if (string.IsNullOrEmpty(hexString))
                 return null;
