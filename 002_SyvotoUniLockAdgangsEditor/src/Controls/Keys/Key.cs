@@ -15,6 +15,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.Keys
 		public Key()
 		{
 			InitializeComponent();
+			m_KeyDataFormat = tbKeyData.TextMaskFormat;
 			// The combo box has no items yet, so SetKeyObject leaves the type unset. The data
 			// TextChanged then matches no type and does not touch the still-null m_Environment.
 			SetKeyObject(new dbNoegle { NoegleNummer = 0, });
@@ -86,7 +87,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.Keys
 			var key = new dbNoegle
 			{
 				Aktiv = cbActive.Checked,
-				NoegleData = tbKeyData.Text,
+				NoegleData = KeyDataText,
 				NoegleTekst = tbKeyText.Text,
 			};
 
@@ -137,7 +138,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.Keys
 			}
 			// Key data is compared ignoring case because the '>' mask upper-cases typed input. The
 			// free text is compared exactly.
-			if (!tbKeyData.Text.Equals(m_Key.NoegleData, StringComparison.OrdinalIgnoreCase))
+			if (!KeyDataText.Equals(m_Key.NoegleData, StringComparison.OrdinalIgnoreCase))
 			{
 				return true;
 			}
@@ -218,19 +219,29 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.Keys
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
+		/// <summary>
+		/// The key data as tbKeyData.Text gives it on .NET, in the TextMaskFormat the designer set. Mono's
+		/// MaskedTextBox makes a new text provider at each Mask change, which drops that format, and its Text
+		/// then holds the blanks and literals ("12AB    ,        ,..."); there the data is read from the
+		/// provider in the designer's format.
+		/// </summary>
+		private string KeyDataText => !IsMono || tbKeyData.Mask.Length == 0
+			? tbKeyData.Text
+			: tbKeyData.MaskedTextProvider.ToString((m_KeyDataFormat & MaskFormat.IncludePrompt) != 0, (m_KeyDataFormat & MaskFormat.IncludeLiterals) != 0);
+
 		private void tbKeyData_TextChanged(object sender, EventArgs e)
 		{
 			switch (cbbKeyType.SelectedIndex)
 			{
 				case (int)KeyCalculationType.Standard:
-					tbKeyCode.Text = ULKeyCodeConversion.StandardHexToHexKeyCode(tbKeyData.Text.Replace(' ', '0'), m_Environment.BrugAlleCifreTilBeregningAfNoeglekode);
+					tbKeyCode.Text = ULKeyCodeConversion.StandardHexToHexKeyCode(KeyDataText.Replace(' ', '0'), m_Environment.BrugAlleCifreTilBeregningAfNoeglekode);
 					tbDecimal.Text = ULKeyCodeConversion.HexToDec(tbKeyCode.Text);
 					break;
 				case (int)KeyCalculationType.LicensePlateT1:
 					// Assigning Text raises TextChanged again. The nested pass finds no spaces, so
 					// the value is unchanged and no further event fires.
-					tbKeyData.Text = tbKeyData.Text.Replace(" ", "");
-					uint ulKeycode = ULKeyCodeConversion.LicensePlateT1ToHexKeyCode(tbKeyData.Text);
+					tbKeyData.Text = KeyDataText.Replace(" ", "");
+					uint ulKeycode = ULKeyCodeConversion.LicensePlateT1ToHexKeyCode(KeyDataText);
 					// Eight-digit upper-case hex, e.g. 255 becomes "000000FF".
 					tbKeyCode.Text = string.Format("{0:X08}", ulKeycode);
 					tbDecimal.Text = ulKeycode.ToString();
@@ -295,7 +306,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.Keys
 			{
 				if (cbbKeyType.SelectedIndex == (int)KeyCalculationType.LicensePlateT1)
 				{
-					tbKeyData.Text = tbKeyData.Text.Replace(" ", "");
+					tbKeyData.Text = KeyDataText.Replace(" ", "");
 				}
 				isValid = CheckForValidInput(e.KeyChar);
 			}
@@ -315,9 +326,9 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.Keys
 		{
 			m_CtrlV = e.KeyData.Equals((System.Windows.Forms.Keys.V | System.Windows.Forms.Keys.Control));
 			// Clipboard.SetText throws on an empty string, hence the emptiness check.
-			if (e.KeyData.Equals((System.Windows.Forms.Keys.C | System.Windows.Forms.Keys.Control)) && tbKeyData.Text != string.Empty)
+			if (e.KeyData.Equals((System.Windows.Forms.Keys.C | System.Windows.Forms.Keys.Control)) && KeyDataText != string.Empty)
 			{
-				Clipboard.SetText(tbKeyData.Text);
+				Clipboard.SetText(KeyDataText);
 			}
 		}
 
@@ -430,7 +441,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.Keys
 			{
 				// Put the caret at the end so a click inside the mask does not start typing
 				// mid-field.
-				tbKeyData.Select(tbKeyData.Text.Length, 0);
+				tbKeyData.Select(KeyDataText.Length, 0);
 			}
 		}
 
@@ -443,6 +454,9 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.Keys
 		const string ValidHexChars = "0123456789abcdefABCDEF";
 		const string ValidLicensePlateChars = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 
+		private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
+		private readonly MaskFormat m_KeyDataFormat;
 		private bool m_CtrlV;
 		private dbIndstillingsOmgivelse m_Environment;
 		private dbNoegle m_Key;
