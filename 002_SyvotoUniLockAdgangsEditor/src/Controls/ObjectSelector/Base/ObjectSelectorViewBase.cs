@@ -568,16 +568,17 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Base
          }
 
       /// <summary>
-      /// Recomputes every button from the live grid selection counts. Both grids and both sort
-      /// buttons must be assigned before this is called.
+      /// Recomputes every button from the live grid selection counts. The windows set Enabled and
+      /// the buttons before the grids (and InitView unsets the grids before the buttons), so a grid
+      /// not assigned yet counts no selected rows.
       /// </summary>
       public void SetButtonsEnabling()
          {
          // Available grid depended objects
-         SetSelectorEnabling(AddLabel, AddButton, AvailableGrid.GetSelectedRowsCount());
+         SetSelectorEnabling(AddLabel, AddButton, ULXceedGridUtils.GetSelectedRowsCount(AvailableGrid));
 
          // Selected grid depended objects
-         var selected = SelectedGrid.GetSelectedRowsCount();
+         var selected = ULXceedGridUtils.GetSelectedRowsCount(SelectedGrid);
 
          SetSelectorEnabling(RemoveLabel, RemoveButton, selected);
 
