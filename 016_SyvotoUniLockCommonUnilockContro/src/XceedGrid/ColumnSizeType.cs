@@ -15,7 +15,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         Auto = PixelsSizeable,
         MinSize = PixelsSizeable,
         FitWidth = PixelsSizeable,
-        Star = Percentage,
+        Star = PixelsSizeable,
         Relative = Percentage,
         Dynamic = Percentage,
         Fill = FillRest,
