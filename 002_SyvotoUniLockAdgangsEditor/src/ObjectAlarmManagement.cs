@@ -507,11 +507,16 @@ namespace Syvoto.UniLock.AdgangsEditor
         [DllImport("User32")]
         private static extern int GetGuiResources(IntPtr hProcess, int uiFlags);
         /// <summary>
-        /// Logs the GDI (flag 0) and USER (flag 1) handle counts of the process, tagged with the
+        /// On Windows, logs the GDI (flag 0) and USER (flag 1) handle counts of the process, tagged with the
         /// calling step, to follow handle use.
         /// </summary>
         private static void MeasureResources(string function = "")
         {
+            // GetGuiResources is Windows' user32 only (Mono has no entry point for it).
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                return;
+            }
             int gdi;
             int user;
             using (Process p = Process.GetCurrentProcess())
