@@ -111,24 +111,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Normal = 106,
 		[EnumMember]
 		OPEN = 108,
-		[EnumMember]
-		Off = 109,
+		Off = Level_41,
 		[EnumMember]
 		OpenGuard = 111,
-		[EnumMember]
-		STcode1 = 112,
-		[EnumMember]
-		STnormal = 113,
-		[EnumMember]
-		STshopOpen = 114,
-		[EnumMember]
-		STsleep = 115,
-		[EnumMember]
-		SimpleCode1Online = 116,
-		[EnumMember]
-		SimpleOnline = 117,
-		[EnumMember]
-		SimpleShopOpenOnline = 118,
+		STcode1 = Level_31,
+		STnormal = Level_11,
+		STshopOpen = Level_21,
+		STsleep = Level_00,
+		SimpleCode1Online = Level_30,
+		SimpleOnline = Level_10,
+		SimpleShopOpenOnline = Level_20,
 		[EnumMember]
 		Trace = 119,
 		[EnumMember]
@@ -159,18 +151,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		UL_LEVEL_EVENT_UNLOCK_CARD = 132,
 		[EnumMember]
 		Undefined = 136,
-		[EnumMember]
-		UniLESScode1 = 137,
-		[EnumMember]
-		UniLESSnormal = 138,
-		[EnumMember]
-		UniLESSshopOpen = 139,
-		[EnumMember]
-		UniLESSsleep = 140,
+		UniLESScode1 = Level_32,
+		UniLESSnormal = Level_12,
+		UniLESSshopOpen = Level_22,
+		UniLESSsleep = Level_01,
 		[EnumMember]
 		V = 141,
-		[EnumMember]
-		Video = 142,
+		Video = Level_40,
 		[EnumMember]
 		WarningAlarmPhase = 143,
 		[EnumMember]
