@@ -34,8 +34,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Error = 8,
 		[EnumMember]
 		NODE_ERROR = 9,
-		[EnumMember]
-		NodeStatus_None = 10,
+		NodeStatus_None = Unknown,
 		[EnumMember]
 		NotActivated = 11,
 		[EnumMember]
@@ -48,28 +47,21 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		NotReady = 15,
 		[EnumMember]
 		OfflineLockdown = 16,
-		[EnumMember]
-		OfflineNotOperational = 17,
+		OfflineNotOperational = Offline,
 		[EnumMember]
 		Ok = 18,
 		[EnumMember]
 		OperationalOnlineBusy = 19,
-		[EnumMember]
-		PollerInaktiv = 20,
-		[EnumMember]
-		PollingDisabled = 21,
-		[EnumMember]
-		PollingNotActive = 22,
+		PollerInaktiv = NotPolled,
+		PollingDisabled = NotPolled,
+		PollingNotActive = NotPolled,
 		[EnumMember]
 		Ready = 23,
-		[EnumMember]
-		Stopped = 24,
-		[EnumMember]
-		Unkown = 25,
+		Stopped = NotPolled,
+		Unkown = Unknown,
 		[EnumMember]
 		Unset = 26,
-		[EnumMember]
-		Waiting = 27,
+		Waiting = NotPolled,
 		[EnumMember]
 		WriteBad = 28,
 	};
