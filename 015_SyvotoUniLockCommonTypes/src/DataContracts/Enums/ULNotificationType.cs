@@ -54,8 +54,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		LicenseFileDownloadStatus = 33,
 		[EnumMember]
 		LicenseFileUpdateStatus = 34,
-		[EnumMember]
-		LogEvent = 35,
+		LogEvent = PollingEventString,
 		[EnumMember]
 		LogOff = 36,
 		[EnumMember]
@@ -64,16 +63,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OnlineStatus = 38,
 		[EnumMember]
 		PollAndCheckTime = 39,
-		[EnumMember]
-		PollingEvent = 40,
+		PollingEvent = PollerAction,
 		[EnumMember]
 		PollingState = 41,
 		[EnumMember]
 		ResultData = 42,
-		[EnumMember]
-		SoftwareUpdate = 43,
-		[EnumMember]
-		SqlServerInfoMessage = 44,
+		SoftwareUpdate = FirmwareUpdateStatus,
+		SqlServerInfoMessage = SqlServerObsolete,
 		[EnumMember]
 		TaskCompleted = 45,
 		[EnumMember]

@@ -196,7 +196,6 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event.Messaging
         case ULNotificationType.ActivityLog: return contract.OnActivityLog;
         case ULNotificationType.AlarmLog: return contract.OnAlarmLog;
         case ULNotificationType.PollingEventString: return contract.OnPollingEventString;
-        case ULNotificationType.PollingEvent: return contract.OnPollingEventString;
         case ULNotificationType.PollerAction: return contract.OnPolling;
         case ULNotificationType.PollingResult: return contract.OnPollingResult;
         case ULNotificationType.ResultData: return contract.OnPollingResult;
