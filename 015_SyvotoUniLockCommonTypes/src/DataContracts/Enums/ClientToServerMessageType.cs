@@ -75,12 +75,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         DeleteUserSchedulesRight = 27,
         [EnumMember]
         EditUser = 32,
-        [EnumMember]
-        ExportData_WCF = 33,
+        ExportData_WCF = TestExportDriver,
         [EnumMember]
         ExportData_WCF_Flat = 34,
-        [EnumMember]
-        ExportDriverTestSetup = 35,
+        ExportDriverTestSetup = TestExportDriver,
         ForceCheckForNewSoftwareUpdate = CheckForNewSoftware,
         GetNewSoftwareInfo = CheckForNewSoftware,
         MASTER_Off = UnarmAlarm,
