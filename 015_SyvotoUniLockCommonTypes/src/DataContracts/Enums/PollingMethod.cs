@@ -30,8 +30,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DialOut = 8,
 		[EnumMember]
 		Encrypt = 9,
-		[EnumMember]
-		MODEM = 10,
+		MODEM = TimeLimited,
 		[EnumMember]
 		Manual = 11,
 		[EnumMember]
@@ -44,8 +43,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SINGLE_SHOT = 15,
 		[EnumMember]
 		Standard = 16,
-		[EnumMember]
-		Timed = 17,
+		Timed = TimeLimited,
 		[EnumMember]
 		UniLockServer = 18,
     }
