@@ -837,42 +837,29 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		CANCEL_STATE = 9,
-		[EnumMember]
-		ContolPointWrongEncryptionKey = 10,
-		[EnumMember]
-		ContolPointWrongPassword = 11,
-		[EnumMember]
-		ControlPointStartPoll = 12,
-		[EnumMember]
-		ControlUnitPolledStart = 13,
+		ContolPointWrongEncryptionKey = WrongEncryption,
+		ContolPointWrongPassword = WrongAccessCode,
+		ControlPointStartPoll = PollControlUnit,
+		ControlUnitPolledStart = CheckControlUnit,
 		[EnumMember]
 		FIRMWARE_UPDATE = 14,
 		[EnumMember]
 		IDLE = 15,
-		[EnumMember]
-		INVALID_ACCESS_CODE = 16,
-		[EnumMember]
-		INVALID_ENCRYPTION_KEY = 17,
+		INVALID_ACCESS_CODE = WrongAccessCode,
+		INVALID_ENCRYPTION_KEY = WrongEncryption,
 		[EnumMember]
 		LOCAL_TIME_UPDATE = 18,
-		[EnumMember]
-		Offline = 19,
+		Offline = CheckLocality,
 		[EnumMember]
 		POLLING = 20,
 		[EnumMember]
 		PRINT_REPORT = 21,
-		[EnumMember]
-		SetTime = 22,
-		[EnumMember]
-		StatusAreaChecker = 23,
-		[EnumMember]
-		StatusAreaChecker2 = 24,
-		[EnumMember]
-		StatusAreaPoller = 25,
-		[EnumMember]
-		StatusClockSetTime = 26,
-		[EnumMember]
-		StatusNone = 27,
+		SetTime = SendingPCTime,
+		StatusAreaChecker = CheckControlUnit,
+		StatusAreaChecker2 = CheckLocality,
+		StatusAreaPoller = PollControlUnit,
+		StatusClockSetTime = SendingPCTime,
+		StatusNone = PollerWaiting,
 		[EnumMember]
 		TaskSample = 28,
 		[EnumMember]
