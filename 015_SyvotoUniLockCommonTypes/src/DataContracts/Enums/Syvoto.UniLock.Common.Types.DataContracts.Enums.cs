@@ -919,8 +919,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		Add = 23,
-		[EnumMember]
-		AddPersonMatrix = 24,
+		AddPersonMatrix = AddPerson,
 		[EnumMember]
 		ArmInputAlarm = 25,
 		[EnumMember]
@@ -938,20 +937,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PermissionRecalcAndWrite = 34,
 		QuickFirmwareUpload = UploadFirmwareQuickly,
-		[EnumMember]
-		RemovePersonMatrix = 36,
+		RemovePersonMatrix = RemovePerson,
 		Reset = ResetControlPoint,
 		[EnumMember]
 		SecurityLevel = 38,
-		[EnumMember]
-		SendAllMatrix = 39,
+		SendAllMatrix = SendAllKeys,
 		SendDASCommandWithTime = ArmAlarmTimed,
 		SendDriftString = SendDrift,
 		[EnumMember]
 		SendOperatorTimetable = 42,
 		SendPersonSpecialTimetable = SendTimetableException,
-		[EnumMember]
-		SendPersonTimetable = 44,
+		SendPersonTimetable = SendTimeTable,
 		SendSecurityLevelSpecialTimetable = SendSecurityLevelException,
 		[EnumMember]
 		SendSpecialTimeTable = 46,
@@ -970,8 +966,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		eDeleteKey = 53,
 		[EnumMember]
 		eDeleteTimeTable = 54,
-		[EnumMember]
-		eGetAllPersons = 55,
+		eGetAllPersons = SendAllKeys,
 		// Other spellings that callers use for the members above.
 		Delete_Timetable = DeleteTimeTable,
 	}
