@@ -1125,32 +1125,24 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		ConflictingState = 5,
-		[EnumMember]
-		Demoexpired = 6,
+		Demoexpired = LicenseExpired,
 		[EnumMember]
 		InvalidState = 7,
 		[EnumMember]
 		NOT_ACTIVE = 8,
-		[EnumMember]
-		OK = 9,
-		[EnumMember]
-		OffByClient = 10,
+		OK = Running,
+		OffByClient = UserStoppedPolling,
 		[EnumMember]
 		OffByShutdown = 11,
-		[EnumMember]
-		On = 12,
-		[EnumMember]
-		OnNewMachine = 13,
+		On = Running,
+		OnNewMachine = DatabaseOnNewMachine,
 		[EnumMember]
 		OtherRunning = 14,
 		[EnumMember]
 		Restart = 15,
-		[EnumMember]
-		StoppedByAdmin = 16,
-		[EnumMember]
-		StoppedDBChanged = 17,
-		[EnumMember]
-		StoppedExpiredLic = 18,
+		StoppedByAdmin = UserStoppedPolling,
+		StoppedDBChanged = DatabaseOnNewMachine,
+		StoppedExpiredLic = LicenseExpired,
 		[EnumMember]
 		StoppedWritingLogFailed = 19,
 		[EnumMember]
