@@ -44,31 +44,25 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         Controlpoint = 4,
         [EnumMember]
         DAS = 5,
-        [EnumMember]
-        DAS200 = 6,
+        DAS200 = DASGroup,
         [EnumMember]
         DASCluster = 7,
         DASUNIlock = Local,
-        [EnumMember]
-        Integrated = 9,
+        Integrated = Local,
         [EnumMember]
         Main = 10,
-        [EnumMember]
-        Major = 11,
+        Major = DASGroup,
         [EnumMember]
         New = 12,
-        [EnumMember]
-        One = 13,
-        [EnumMember]
-        Owa_Dialogue = 14,
+        One = Local,
+        Owa_Dialogue = Local,
         [EnumMember]
         Shunt_MK4 = 15,
         [EnumMember]
         Standard = 16,
         [EnumMember]
         Traditional = 17,
-        [EnumMember]
-        Two = 18,
+        Two = DASGroup,
         [EnumMember]
         Udgaaende = 19,
         [EnumMember]
