@@ -52,8 +52,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		TimedInputOverrideTimetable = 65536,
 		[EnumMember]
 		TimetableWorkingHours = 131072,
-		[EnumMember]
-		Unlimited = 524288,
+		Unlimited = AlwaysTimetable,
 		[EnumMember]
 		WorkingHoursTimetable = 1048576,
 	};
