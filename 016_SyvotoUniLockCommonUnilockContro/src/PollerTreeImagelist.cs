@@ -63,6 +63,10 @@ namespace Syvoto.UniLock.Common.UnilockControls
 
         public PollerTreeElement GetPollerTreeElement(TreeNode node)
         {
+            // The tree handler gives locality and connection nodes their image as it creates them;
+            // a node with no image of this list yet is a control point's new node.
+            if (node.ImageIndex < 0 || node.ImageIndex >= m_IndexElements.Count)
+                return PollerTreeElement.ControlPoint;
             return m_IndexElements[node.ImageIndex];
         }
 
