@@ -837,42 +837,29 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		CANCEL_STATE = 9,
-		[EnumMember]
-		ContolPointWrongEncryptionKey = 10,
-		[EnumMember]
-		ContolPointWrongPassword = 11,
-		[EnumMember]
-		ControlPointStartPoll = 12,
-		[EnumMember]
-		ControlUnitPolledStart = 13,
+		ContolPointWrongEncryptionKey = WrongEncryption,
+		ContolPointWrongPassword = WrongAccessCode,
+		ControlPointStartPoll = PollControlUnit,
+		ControlUnitPolledStart = CheckControlUnit,
 		[EnumMember]
 		FIRMWARE_UPDATE = 14,
 		[EnumMember]
 		IDLE = 15,
-		[EnumMember]
-		INVALID_ACCESS_CODE = 16,
-		[EnumMember]
-		INVALID_ENCRYPTION_KEY = 17,
+		INVALID_ACCESS_CODE = WrongAccessCode,
+		INVALID_ENCRYPTION_KEY = WrongEncryption,
 		[EnumMember]
 		LOCAL_TIME_UPDATE = 18,
-		[EnumMember]
-		Offline = 19,
+		Offline = CheckLocality,
 		[EnumMember]
 		POLLING = 20,
 		[EnumMember]
 		PRINT_REPORT = 21,
-		[EnumMember]
-		SetTime = 22,
-		[EnumMember]
-		StatusAreaChecker = 23,
-		[EnumMember]
-		StatusAreaChecker2 = 24,
-		[EnumMember]
-		StatusAreaPoller = 25,
-		[EnumMember]
-		StatusClockSetTime = 26,
-		[EnumMember]
-		StatusNone = 27,
+		SetTime = SendingPCTime,
+		StatusAreaChecker = CheckControlUnit,
+		StatusAreaChecker2 = CheckLocality,
+		StatusAreaPoller = PollControlUnit,
+		StatusClockSetTime = SendingPCTime,
+		StatusNone = PollerWaiting,
 		[EnumMember]
 		TaskSample = 28,
 		[EnumMember]
@@ -932,8 +919,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		Add = 23,
-		[EnumMember]
-		AddPersonMatrix = 24,
+		AddPersonMatrix = AddPerson,
 		[EnumMember]
 		ArmInputAlarm = 25,
 		[EnumMember]
@@ -951,20 +937,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PermissionRecalcAndWrite = 34,
 		QuickFirmwareUpload = UploadFirmwareQuickly,
-		[EnumMember]
-		RemovePersonMatrix = 36,
+		RemovePersonMatrix = RemovePerson,
 		Reset = ResetControlPoint,
 		[EnumMember]
 		SecurityLevel = 38,
-		[EnumMember]
-		SendAllMatrix = 39,
+		SendAllMatrix = SendAllKeys,
 		SendDASCommandWithTime = ArmAlarmTimed,
 		SendDriftString = SendDrift,
 		[EnumMember]
 		SendOperatorTimetable = 42,
 		SendPersonSpecialTimetable = SendTimetableException,
-		[EnumMember]
-		SendPersonTimetable = 44,
+		SendPersonTimetable = SendTimeTable,
 		SendSecurityLevelSpecialTimetable = SendSecurityLevelException,
 		[EnumMember]
 		SendSpecialTimeTable = 46,
@@ -983,8 +966,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		eDeleteKey = 53,
 		[EnumMember]
 		eDeleteTimeTable = 54,
-		[EnumMember]
-		eGetAllPersons = 55,
+		eGetAllPersons = SendAllKeys,
 		// Other spellings that callers use for the members above.
 		Delete_Timetable = DeleteTimeTable,
 	}
@@ -1143,32 +1125,24 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		ConflictingState = 5,
-		[EnumMember]
-		Demoexpired = 6,
+		Demoexpired = LicenseExpired,
 		[EnumMember]
 		InvalidState = 7,
 		[EnumMember]
 		NOT_ACTIVE = 8,
-		[EnumMember]
-		OK = 9,
-		[EnumMember]
-		OffByClient = 10,
+		OK = Running,
+		OffByClient = UserStoppedPolling,
 		[EnumMember]
 		OffByShutdown = 11,
-		[EnumMember]
-		On = 12,
-		[EnumMember]
-		OnNewMachine = 13,
+		On = Running,
+		OnNewMachine = DatabaseOnNewMachine,
 		[EnumMember]
 		OtherRunning = 14,
 		[EnumMember]
 		Restart = 15,
-		[EnumMember]
-		StoppedByAdmin = 16,
-		[EnumMember]
-		StoppedDBChanged = 17,
-		[EnumMember]
-		StoppedExpiredLic = 18,
+		StoppedByAdmin = UserStoppedPolling,
+		StoppedDBChanged = DatabaseOnNewMachine,
+		StoppedExpiredLic = LicenseExpired,
 		[EnumMember]
 		StoppedWritingLogFailed = 19,
 		[EnumMember]
