@@ -438,19 +438,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Windows,
 		[EnumMember]
 		WindowsCurrentUser,
-		// Values that callers use and the list above lacks.
-		[EnumMember]
-		AuthenticateUsingDomain = 3,
-		[EnumMember]
-		NoAuthentication = 4,
-		[EnumMember]
-		Normal = 5,
-		[EnumMember]
-		Password = 6,
-		[EnumMember]
-		SyncUsingDomain = 7,
-		[EnumMember]
-		Unspecified = 8,
+		// Other spellings that callers use for the members above: the editor's login dialog sends
+		// Basic/Windows/WindowsCurrentUser (OperatorSession.Logon's default Normal), the server's login
+		// check reads a local login as Unspecified/NoAuthentication/Password, a domain login (directory
+		// bind) as AuthenticateUsingDomain and the current Windows user (account exists) as SyncUsingDomain.
+		AuthenticateUsingDomain = Windows,
+		NoAuthentication = Basic,
+		Normal = Basic,
+		Password = Basic,
+		SyncUsingDomain = WindowsCurrentUser,
+		Unspecified = Basic,
 	}
 	#endregion
 	#region OperatorGroupType
