@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Syvoto.SharedLibrary.Crypto;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.CommonClassLib;
@@ -194,7 +195,11 @@ namespace Syvoto.UniLock.AdgangsEditor
 
             m_EditOperator.ObjectName = tbObjectName.Text;
             m_EditOperator.LoginName = tbLoginName.Text;
-            m_EditOperator.Password = tbPassword.Text;
+            // Stored encrypted with the UniLock key, as the login sends it and the server compares it; the box
+            // shows the stored value, which is kept when it is not changed. A blank password stays blank.
+            m_EditOperator.Password = tbPassword.Text == (m_EditOperator.Password ?? string.Empty) || string.IsNullOrWhiteSpace(tbPassword.Text)
+                ? tbPassword.Text
+                : ULEncryption.EncryptWithUniLockKey(tbPassword.Text, true);
             m_EditOperator.AutoLogoutEnabled = cbAutoLogout.Checked;
             m_EditOperator.AutoLogoutDelay = (int)nudAutoLogoutDelay.Value;
             m_EditOperator.Note = textBox_Notat.Text;
