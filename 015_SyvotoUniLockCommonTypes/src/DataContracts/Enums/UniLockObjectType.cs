@@ -723,8 +723,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		BackupTableType = 431,
 		[EnumMember]
 		BadgePersonal = 432,
-		[EnumMember]
-		BadgePersonalOperator = 433,
+		BadgePersonalOperator = WebAPI, // the Web API store's gate right (PartitionDevice, BadgePersonalOperator) is the editor's WebAPI right under the root
 		[EnumMember]
 		Bell = 434,
 		BelongsTo = LokalitetsNummer,
@@ -1695,8 +1694,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PLLocalityConnectionIP = 938,
 		POLLER_ACCOUNT = PollerUserAccount,
-		[EnumMember]
-		PartitionDevice = 940,
+		PartitionDevice = Application, // the root of the editor's rights tree, parent of every top-level right
 		[EnumMember]
 		PcInfo = 941,
 		[EnumMember]
@@ -2396,8 +2394,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WebAPISetup = 1298,
 		[EnumMember]
 		WebAccess = 1299,
-		[EnumMember]
-		WebApiOperatorRightBase = 1300,
+		WebApiOperatorRightBase = WebAPI, // the hubs' base right: the editor's WebAPI right
 		[EnumMember]
 		WebControlConfiguration = 1302,
 		[EnumMember]

@@ -88,7 +88,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
             if (m_Validator != null && m_Validator.UserValidated)
             {
                 var allowed = m_Validator.ActiveUserInfo?.ActiveOperatorGroup?.OperatorRights?
-                    .SingleOrDefault(right => right.RightObjectType == UniLockObjectType.Right && right.SubRightObjectType == UniLockObjectType.Server);
+                    .SingleOrDefault(right => right.RightObjectType == UniLockObjectType.Application && right.SubRightObjectType == UniLockObjectType.WebAccess);
 
                 if (allowed?.AccessRight == AccessRight.ReadWrite ||
                     (isGetOrLogin && allowed?.AccessRight == AccessRight.Read))
