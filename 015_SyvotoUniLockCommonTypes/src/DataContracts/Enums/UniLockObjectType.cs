@@ -2039,8 +2039,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SetupWindow = 1116,
 		[EnumMember]
 		ShareFolder = 1117,
-		[EnumMember]
-		SharedException = 1118,
+		SharedException = UndtagelsesPeriode, // a shared exception period's OID type (dbSharedExceptionPeriod)
 		[EnumMember]
 		SharedExceptions = 1119,
 		[EnumMember]
