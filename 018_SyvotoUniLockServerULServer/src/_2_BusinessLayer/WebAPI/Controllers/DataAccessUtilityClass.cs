@@ -22,12 +22,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers
     /// </summary>
     public class DataAccessUtilityClass : IDataAccessUtilityClass
     {
-        private readonly IDomObjectManipulator m_Objects;
+        private readonly IGeneralObjectManipulator m_Objects;
         private readonly IULObjectManipulator m_UniLockObjects;
         private readonly ISpecialDayCalendarManipulator m_SpecialDayCalendars;
         private readonly IEnvironmentSetupManipulator m_EnvironmentSetup;
 
-        public DataAccessUtilityClass(IDomObjectManipulator objects, IULObjectManipulator uniLockObjects,
+        public DataAccessUtilityClass(IGeneralObjectManipulator objects, IULObjectManipulator uniLockObjects,
             ISpecialDayCalendarManipulator specialDayCalendars, IEnvironmentSetupManipulator environmentSetup)
         {
             m_Objects = objects;
