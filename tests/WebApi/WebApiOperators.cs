@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Syvoto.SharedLibrary.Crypto;
+using Syvoto.UniLock.AdgangsEditor.Operators;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
@@ -12,14 +14,25 @@ namespace UniLock.Tests.WebApi
     internal class WebApiOperators : IOperatorManipulator
     {
         private static readonly DomOperator Admin = new DomOperator { Guid = Guid.NewGuid(), ObjectName = "Admin", LoginName = "admin", Password = ULEncryption.EncryptWithUniLockKey("secret", true) };
+        private readonly DomOperatorRight[] m_MoreRights;
 
-        private static DomOperatorGroup AdminGroup()
+        public WebApiOperators(params DomOperatorRight[] moreRights)
+        {
+            m_MoreRights = moreRights;
+        }
+
+        /// <summary>
+        /// The group as the editor's operator group window stores it: one right per row of its rights
+        /// tree, as (parent node, node), with "All" (ObjectOperatorGroups.CollectRights); here the
+        /// top-level WebAPI and Person rows, and the rights a test adds.
+        /// </summary>
+        private DomOperatorGroup AdminGroup()
         {
             var group = new DomOperatorGroup { GroupType = OperatorGroupType.Administrator };
-            group.OperatorRights.Add(new DomOperatorRight { RightObjectType = UniLockObjectType.PartitionDevice, SubRightObjectType = UniLockObjectType.BadgePersonalOperator, AccessRight = AccessRight.Write });
-            group.OperatorRights.Add(new DomOperatorRight { RightObjectType = UniLockObjectType.WebAPI, SubRightObjectType = UniLockObjectType.WebAPI, AccessRight = AccessRight.Read });
-            group.OperatorRights.Add(new DomOperatorRight { RightObjectType = UniLockObjectType.WebApiOperatorRightBase, SubRightObjectType = UniLockObjectType.WebApiOperatorRightBase, AccessRight = AccessRight.Read });
-            group.OperatorRights.Add(new DomOperatorRight { RightObjectType = UniLockObjectType.Person, SubRightObjectType = UniLockObjectType.Person, AccessRight = AccessRight.Read });
+            foreach (OperatorTreeRight row in OperatorRightsTree.CreateDefaultTree().GetAllRightsList()
+                .Where(row => row.Parent.Parent == null && (row.ObjectType == UniLockObjectType.WebApi || row.ObjectType == UniLockObjectType.Person)))
+                group.OperatorRights.Add(new DomOperatorRight { RightObjectType = row.Parent.ObjectType, SubRightObjectType = row.ObjectType, AccessRight = AccessRight.All });
+            group.OperatorRights.AddRange(m_MoreRights);
             return group;
         }
 
