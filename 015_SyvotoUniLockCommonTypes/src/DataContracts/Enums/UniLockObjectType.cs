@@ -2085,7 +2085,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SpecialDayCalenderPeriodType = 1139,
 		[EnumMember]
-		SpecialDaysCalendar = 1140,
+		SpecialDaysCalendar = SpecialdagsKalender,
 		[EnumMember]
 		SpecialDaysCalendarEntries = 1141,
 		[EnumMember]
@@ -2411,7 +2411,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		WindowsLogin = 1307,
 		[EnumMember]
-		WirelessGateway = 1308,
+		WirelessGateway = Lokalitet,
 		[EnumMember]
 		Wizard = 1309,
 		WorkSchedule = UndtagelsesPeriode,

@@ -27,7 +27,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		NotCategorized,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
-		BaseType = 4,
+		BaseType = GeneralDOM,
 		[EnumMember]
 		CA = 5,
 		[EnumMember]
@@ -59,7 +59,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SPOM = 19,
 		[EnumMember]
-		Simple = 20,
+		Simple = GeneralDOM,
 		[EnumMember]
 		SpecialType = 21,
 		[EnumMember]
@@ -67,7 +67,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Sumtable = 23,
 		[EnumMember]
-		UnilockClass = 24,
+		UnilockClass = GeneralDOM,
 		[EnumMember]
 		UnilockConfig = 25,
 		[EnumMember]

@@ -397,7 +397,47 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
             return sql;
         }
 
+        /// <summary>
+        /// Simple (OID lists and lookups), BaseType (loads) and UnilockClass (deletes) are one
+        /// category: the object types whose table (UTDatabase.TableNameFromType) holds rows of a
+        /// dbBaseTypeDOM class, so each row has an OID and a Navn. SpecializedDomType: the types whose
+        /// rows are found by other columns than their OID. The types with an Entity Framework table
+        /// (timetables, localities, operators ...) are not categorized; their repositories serve them.
+        /// </summary>
         protected UnilockObjectTypeCategory GetTypeCategory(UniLockObjectType objectType)
+        {
+            switch (objectType)
+            {
+                case UniLockObjectType.KPunkt:
+                case UniLockObjectType.LogOpsaetning:
+                case UniLockObjectType.ForholdsOrdre:
+                case UniLockObjectType.UndtagelsesPeriode:
+                case UniLockObjectType.Person:
+                case UniLockObjectType.PersonGruppe:
+                case UniLockObjectType.Afdeling:
+                case UniLockObjectType.Billede:
+                case UniLockObjectType.DASGruppe:
+                case UniLockObjectType.VideoServer:
+                case UniLockObjectType.DataExchangeExternalResource:
+                case UniLockObjectType.Area:
+                case UniLockObjectType.AutoBackupSettings:
+                    return UnilockObjectTypeCategory.GeneralDOM;
+
+                case UniLockObjectType.PersonGroupMembership:
+                case UniLockObjectType.EffektivAdgangsRettighed:
+                case UniLockObjectType.LokalitetsNummer:
+                    return UnilockObjectTypeCategory.SpecializedDomType;
+
+                default:
+                    return UnilockObjectTypeCategory.NotCategorized;
+            }
+        }
+
+        /// <summary>
+        /// The categorisation of another version (certificate, CA and configuration types this
+        /// program has no tables for); nothing calls it.
+        /// </summary>
+        protected UnilockObjectTypeCategory GetOtherVersionTypeCategory(UniLockObjectType objectType)
         {
             switch (objectType)
             {

@@ -55,8 +55,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
         /// <summary>
         /// Operator and operator-group types, both Dom and UL, go to the domain manipulator along
-        /// with Domain and General; every other type, including any added to the enum later, falls
-        /// through to the UniLock manipulator.
+        /// with Domain and General and the types whose table only a repository reads (timetables,
+        /// security timetables, localities, special day calendars, tasks); every other type,
+        /// including any added to the enum later, falls through to the UniLock manipulator.
         /// </summary>
         private IGeneralObjectManipulator GetObjectManipulator(UniLockObjectType objectType)
         {
@@ -69,6 +70,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 case UniLockObjectType.OperatorUL:
                 case UniLockObjectType.OperatorGroupUL:
                 case UniLockObjectType.General:
+                case UniLockObjectType.Timetable:
+                case UniLockObjectType.SecurityTimetable:
+                case UniLockObjectType.WirelessGateway:
+                case UniLockObjectType.SpecialDaysCalendar:
+                case UniLockObjectType.ScheduledTask:
                     return m_DomObjectManipulator;
             }
 
