@@ -1577,7 +1577,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OperatorGroupTypeItem = 876,
 		[EnumMember]
-		OperatorGroupUL = 877,
+		OperatorGroupUL = OperatorGroup,
 		[EnumMember]
 		OperatorLogging = 878,
 		[EnumMember]
@@ -1613,7 +1613,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OperatorStyrer = 895,
 		OperatorTasks = Task,
 		[EnumMember]
-		OperatorUL = 897,
+		OperatorUL = Operator,
 		[EnumMember]
 		OperatorUnitRight = 898,
 		[EnumMember]
