@@ -749,9 +749,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		CREATE_OBJECT = 445,
 		[EnumMember]
-		CV72 = 446,
+		CV72 = Lokalitet,
 		[EnumMember]
-		CV72Setup = 447,
+		CV72Setup = Lokalitet,
 		[EnumMember]
 		CalculatedEffectiveRight = 448,
 		[EnumMember]
@@ -1488,7 +1488,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Modem = 831,
 		[EnumMember]
-		ModemConfigV16 = 832,
+		ModemConfigV16 = LokalitetsForbindelse,
 		[EnumMember]
 		ModemSetting = 833,
 		[EnumMember]
@@ -2205,9 +2205,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UL_LCC = 1201,
 		[EnumMember]
-		UL_LOCALITY = 1202,
+		UL_LOCALITY = Lokalitet,
 		[EnumMember]
-		UL_LOCALITY_CONNECTION = 1203,
+		UL_LOCALITY_CONNECTION = LokalitetsForbindelse,
 		[EnumMember]
 		UL_SECURITY_INFO_V2 = 1205,
 		[EnumMember]
