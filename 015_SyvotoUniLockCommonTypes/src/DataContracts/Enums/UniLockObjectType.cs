@@ -596,7 +596,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AccessMode = 367,
 		[EnumMember]
-		AccessPoint = 368,
+		AccessPoint = KPunkt,
 		[EnumMember]
 		AccessPointLogs = 369,
 		[EnumMember]
@@ -679,7 +679,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Application = 409,
 		[EnumMember]
-		AreaController = 410,
+		AreaController = Area,
 		[EnumMember]
 		AreaControllerOverview = 411,
 		[EnumMember]
@@ -1220,7 +1220,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ID = 691,
 		[EnumMember]
-		ID2000Layout = 692,
+		ID2000Layout = IDCard,
 		[EnumMember]
 		IDCardLayoutMasterCaption = 693,
 		[EnumMember]
@@ -1392,7 +1392,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LocalityStatusReader = 781,
 		[EnumMember]
-		LocationItem = 783,
+		LocationItem = Lokalitet,
 		[EnumMember]
 		LocationItemType = 784,
 		[EnumMember]
@@ -1526,7 +1526,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OPERATOR_RIGHT = 850,
 		[EnumMember]
-		OT_Area = 851,
+		OT_Area = Area,
 		[EnumMember]
 		OT_ControlPoint = 852,
 		[EnumMember]
@@ -1552,7 +1552,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Omgivelser = 863,
 		[EnumMember]
-		Ommis = 864,
+		Ommis = DASGruppe,
 		[EnumMember]
 		OmmisHierarchy = 865,
 		[EnumMember]
@@ -1923,9 +1923,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SearchUsingKeyAndPinCode = 1057,
 		[EnumMember]
-		SecConditionStepsExceptions = 1058,
+		SecConditionStepsExceptions = UndtagelsesPeriode,
 		[EnumMember]
-		SecConditionTimetables = 1059,
+		SecConditionTimetables = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		SecLevelTimeTableState = 1060,
 		[EnumMember]
@@ -2044,7 +2044,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SharedException = 1118,
 		[EnumMember]
-		SharedExceptions = 1119,
+		SharedExceptions = UndtagelsesPeriode,
 		[EnumMember]
 		SharedTimeExceptionPeriod = 1120,
 		[EnumMember]
@@ -2070,7 +2070,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SpaendingsStyringStyringsTilstand = 1131,
 		[EnumMember]
-		SpecialCalendar = 1132,
+		SpecialCalendar = SpecialdagsKalender,
 		[EnumMember]
 		SpecialCalendarDayNames = 1133,
 		[EnumMember]
