@@ -841,7 +841,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ControlPointSetup = 492,
 		[EnumMember]
-		ControlPointV2 = 493,
+		ControlPointV2 = KPunkt,
 		ControlUnit = KPunkt,
 		[EnumMember]
 		ControlUnitAlarm = 495,
@@ -1253,7 +1253,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		IndstillingUdgang = 709,
 		[EnumMember]
-		InfTimetable = 710,
+		InfTimetable = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		Input = 711,
 		[EnumMember]
@@ -1349,11 +1349,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LastDatabaseChange = 759,
 		[EnumMember]
-		LcControlPoint = 760,
+		LcControlPoint = KPunkt,
 		[EnumMember]
-		LcLocality = 761,
+		LcLocality = Lokalitet,
 		[EnumMember]
-		LcLocalityConnection = 762,
+		LcLocalityConnection = LokalitetsForbindelse,
 		[EnumMember]
 		LicensSetup = 763,
 		[EnumMember]
@@ -1685,11 +1685,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PERSON_SUBSTITUTE = 933,
 		[EnumMember]
-		PLControlPoint = 934,
+		PLControlPoint = KPunkt,
 		[EnumMember]
-		PLLocality = 935,
+		PLLocality = Lokalitet,
 		[EnumMember]
-		PLLocalityConnection = 936,
+		PLLocalityConnection = LokalitetsForbindelse,
 		[EnumMember]
 		PLLocalityConnectionCOM = 937,
 		[EnumMember]
@@ -1776,9 +1776,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PollerConfigItemDefOutput = 981,
 		PollerContext = PollerUserAccount,
 		[EnumMember]
-		PollerControlPoint = 983,
+		PollerControlPoint = KPunkt,
 		[EnumMember]
-		PollerDASGroup = 984,
+		PollerDASGroup = DASGruppe,
 		[EnumMember]
 		PollerDataChanged = 985,
 		[EnumMember]
@@ -2195,15 +2195,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UL_CONTROL = 1196,
 		[EnumMember]
-		UL_CP = 1197,
+		UL_CP = KPunkt,
 		[EnumMember]
 		UL_Client = 1198,
 		[EnumMember]
 		UL_ControlPoint = 1199,
 		[EnumMember]
-		UL_LC = 1200,
+		UL_LC = Lokalitet,
 		[EnumMember]
-		UL_LCC = 1201,
+		UL_LCC = LokalitetsForbindelse,
 		[EnumMember]
 		UL_LOCALITY = Lokalitet,
 		[EnumMember]
