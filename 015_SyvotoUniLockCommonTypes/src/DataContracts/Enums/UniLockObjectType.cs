@@ -542,7 +542,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		persongroup = PersonGruppe,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
-		SharedExceptionPeriod = 349,
+		SharedExceptionPeriod = UndtagelsesPeriode,
 		[EnumMember]
 		WebApiConfiguration = 350,
 		[EnumMember]
@@ -1063,7 +1063,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DatabaseMaintenance = 607,
 		[EnumMember]
-		DatoTid = 608,
+		DatoTid = UndtagelsesPeriode,
 		[EnumMember]
 		DbException = 609,
 		[EnumMember]
@@ -1398,7 +1398,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LockCode = 785,
 		[EnumMember]
-		LockPoint = 786,
+		LockPoint = KPunkt,
 		[EnumMember]
 		Locktag = 787,
 		[EnumMember]
@@ -1528,7 +1528,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OT_Area = Area,
 		[EnumMember]
-		OT_ControlPoint = 852,
+		OT_ControlPoint = KPunkt,
 		[EnumMember]
 		OT_SpecialOpening = 853,
 		[EnumMember]
@@ -1540,7 +1540,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OT_Tab_UsedBy = 857,
 		[EnumMember]
-		OT_TimeTable = 858,
+		OT_TimeTable = Tidstabel,
 		[EnumMember]
 		OUTSIDE_AREA = 859,
 		[EnumMember]
@@ -1720,7 +1720,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonGroupMember = 951,
 		[EnumMember]
-		PersonHuman = 952,
+		PersonHuman = Person,
 		[EnumMember]
 		PersonInDoorGroup = 953,
 		[EnumMember]
@@ -1747,7 +1747,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Person_PersonGruppe = 967,
 		[EnumMember]
-		Person_RA = 968,
+		Person_RA = Person,
 		[EnumMember]
 		Personalesag = 969,
 		[EnumMember]
@@ -1941,7 +1941,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SecurityLevelExceptions = 1066,
 		[EnumMember]
-		SecurityLevelTimebook = 1067,
+		SecurityLevelTimebook = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		SecurityTimetableExtended = 1068,
 		[EnumMember]
@@ -2163,13 +2163,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TimePolledLocalityConnection = 1178,
 		[EnumMember]
-		TimeTableDefinition = 1179,
+		TimeTableDefinition = Tidstabel,
 		[EnumMember]
 		TimeTableExceptionPeriod = 1180,
 		[EnumMember]
 		TimeTablePeriod = 1181,
 		[EnumMember]
-		Timebook = 1182,
+		Timebook = Tidstabel,
 		[EnumMember]
 		TimetableAndDoor = 1183,
 		[EnumMember]
@@ -2199,7 +2199,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UL_Client = 1198,
 		[EnumMember]
-		UL_ControlPoint = 1199,
+		UL_ControlPoint = KPunkt,
 		[EnumMember]
 		UL_LC = Lokalitet,
 		[EnumMember]
