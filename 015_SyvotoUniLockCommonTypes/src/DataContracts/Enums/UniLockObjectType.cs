@@ -592,7 +592,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AccCustomerContract = 365,
 		[EnumMember]
-		AccessGroup = 366,
+		AccessGroup = DASGruppe,
 		[EnumMember]
 		AccessMode = 367,
 		[EnumMember]
@@ -1171,7 +1171,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Funktioner = 664,
 		[EnumMember]
-		G = 665,
+		G = BuiltInOperatorGroup,
 		[EnumMember]
 		GROUPS_MEMBERSHIP = 667,
 		[EnumMember]
@@ -1265,7 +1265,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		IntrusionAlarmHandler = 716,
 		[EnumMember]
-		Invalid = 717,
+		Invalid = None,
 		[EnumMember]
 		IpPollerUserName = 718,
 		[EnumMember]
@@ -1643,13 +1643,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Overview_Client = 912,
 		[EnumMember]
-		Overview_Connection = 913,
+		Overview_Connection = SetupPageDatabase,
 		[EnumMember]
 		Overview_Database = 914,
 		[EnumMember]
 		Overview_Datafile = 915,
 		[EnumMember]
-		Overview_Hardware = 916,
+		Overview_Hardware = SetupPagePollerServiceAdministration,
 		[EnumMember]
 		Overview_Network = 917,
 		[EnumMember]
@@ -1793,7 +1793,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PollerMessageAck = 991,
 		[EnumMember]
-		PollerOverview = 992,
+		PollerOverview = OverviewPollerCache,
 		[EnumMember]
 		PollerPollerObject = 993,
 		[EnumMember]
@@ -2076,7 +2076,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SpecialCalendarDays = 1134,
 		[EnumMember]
-		SpecialDay = 1135,
+		SpecialDay = SpecialdagsKalender,
 		[EnumMember]
 		SpecialDayCalendarSearch = 1136,
 		SpecialDayCalenderMaster = SpecialdagsKalender,
@@ -2125,7 +2125,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SystemLogError = 1159,
 		[EnumMember]
-		SystemStatus = 1160,
+		SystemStatus = OverviewSystemCache,
 		[EnumMember]
 		TREE_EDITOR = 1161,
 		[EnumMember]
@@ -2187,7 +2187,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TransferAccessGroup = 1192,
 		[EnumMember]
-		UL = 1193,
+		UL = SubProjectOperatorGroup,
 		[EnumMember]
 		ULLicense = 1194,
 		[EnumMember]
@@ -2249,7 +2249,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UdgangsOpsaetning = 1224,
 		[EnumMember]
-		Undefined = 1225,
+		Undefined = None,
 		[EnumMember]
 		Undtagelse = 1226,
 		[EnumMember]
