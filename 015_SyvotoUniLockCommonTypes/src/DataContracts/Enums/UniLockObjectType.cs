@@ -542,7 +542,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		persongroup = PersonGruppe,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
-		SharedExceptionPeriod = 349,
+		SharedExceptionPeriod = UndtagelsesPeriode,
 		[EnumMember]
 		WebApiConfiguration = 350,
 		[EnumMember]
@@ -592,11 +592,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AccCustomerContract = 365,
 		[EnumMember]
-		AccessGroup = 366,
+		AccessGroup = DASGruppe,
 		[EnumMember]
 		AccessMode = 367,
 		[EnumMember]
-		AccessPoint = 368,
+		AccessPoint = KPunkt,
 		[EnumMember]
 		AccessPointLogs = 369,
 		[EnumMember]
@@ -679,7 +679,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Application = 409,
 		[EnumMember]
-		AreaController = 410,
+		AreaController = Area,
 		[EnumMember]
 		AreaControllerOverview = 411,
 		[EnumMember]
@@ -748,9 +748,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		CREATE_OBJECT = 445,
 		[EnumMember]
-		CV72 = 446,
+		CV72 = Lokalitet,
 		[EnumMember]
-		CV72Setup = 447,
+		CV72Setup = Lokalitet,
 		[EnumMember]
 		CalculatedEffectiveRight = 448,
 		[EnumMember]
@@ -840,7 +840,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ControlPointSetup = 492,
 		[EnumMember]
-		ControlPointV2 = 493,
+		ControlPointV2 = KPunkt,
 		ControlUnit = KPunkt,
 		[EnumMember]
 		ControlUnitAlarm = 495,
@@ -1062,7 +1062,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DatabaseMaintenance = 607,
 		[EnumMember]
-		DatoTid = 608,
+		DatoTid = UndtagelsesPeriode,
 		[EnumMember]
 		DbException = 609,
 		[EnumMember]
@@ -1170,7 +1170,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Funktioner = 664,
 		[EnumMember]
-		G = 665,
+		G = BuiltInOperatorGroup,
 		[EnumMember]
 		GROUPS_MEMBERSHIP = 667,
 		[EnumMember]
@@ -1219,7 +1219,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ID = 691,
 		[EnumMember]
-		ID2000Layout = 692,
+		ID2000Layout = IDCard,
 		[EnumMember]
 		IDCardLayoutMasterCaption = 693,
 		[EnumMember]
@@ -1252,7 +1252,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		IndstillingUdgang = 709,
 		[EnumMember]
-		InfTimetable = 710,
+		InfTimetable = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		Input = 711,
 		[EnumMember]
@@ -1264,7 +1264,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		IntrusionAlarmHandler = 716,
 		[EnumMember]
-		Invalid = 717,
+		Invalid = None,
 		[EnumMember]
 		IpPollerUserName = 718,
 		[EnumMember]
@@ -1348,11 +1348,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LastDatabaseChange = 759,
 		[EnumMember]
-		LcControlPoint = 760,
+		LcControlPoint = KPunkt,
 		[EnumMember]
-		LcLocality = 761,
+		LcLocality = Lokalitet,
 		[EnumMember]
-		LcLocalityConnection = 762,
+		LcLocalityConnection = LokalitetsForbindelse,
 		[EnumMember]
 		LicensSetup = 763,
 		[EnumMember]
@@ -1391,13 +1391,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LocalityStatusReader = 781,
 		[EnumMember]
-		LocationItem = 783,
+		LocationItem = Lokalitet,
 		[EnumMember]
 		LocationItemType = 784,
 		[EnumMember]
 		LockCode = 785,
 		[EnumMember]
-		LockPoint = 786,
+		LockPoint = KPunkt,
 		[EnumMember]
 		Locktag = 787,
 		[EnumMember]
@@ -1487,7 +1487,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Modem = 831,
 		[EnumMember]
-		ModemConfigV16 = 832,
+		ModemConfigV16 = LokalitetsForbindelse,
 		[EnumMember]
 		ModemSetting = 833,
 		[EnumMember]
@@ -1525,9 +1525,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OPERATOR_RIGHT = 850,
 		[EnumMember]
-		OT_Area = 851,
+		OT_Area = Area,
 		[EnumMember]
-		OT_ControlPoint = 852,
+		OT_ControlPoint = KPunkt,
 		[EnumMember]
 		OT_SpecialOpening = 853,
 		[EnumMember]
@@ -1539,7 +1539,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OT_Tab_UsedBy = 857,
 		[EnumMember]
-		OT_TimeTable = 858,
+		OT_TimeTable = Tidstabel,
 		[EnumMember]
 		OUTSIDE_AREA = 859,
 		[EnumMember]
@@ -1551,7 +1551,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Omgivelser = 863,
 		[EnumMember]
-		Ommis = 864,
+		Ommis = DASGruppe,
 		[EnumMember]
 		OmmisHierarchy = 865,
 		[EnumMember]
@@ -1576,7 +1576,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OperatorGroupTypeItem = 876,
 		[EnumMember]
-		OperatorGroupUL = 877,
+		OperatorGroupUL = OperatorGroup,
 		[EnumMember]
 		OperatorLogging = 878,
 		[EnumMember]
@@ -1612,7 +1612,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OperatorStyrer = 895,
 		OperatorTasks = Task,
 		[EnumMember]
-		OperatorUL = 897,
+		OperatorUL = Operator,
 		[EnumMember]
 		OperatorUnitRight = 898,
 		[EnumMember]
@@ -1642,13 +1642,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Overview_Client = 912,
 		[EnumMember]
-		Overview_Connection = 913,
+		Overview_Connection = SetupPageDatabase,
 		[EnumMember]
 		Overview_Database = 914,
 		[EnumMember]
 		Overview_Datafile = 915,
 		[EnumMember]
-		Overview_Hardware = 916,
+		Overview_Hardware = SetupPagePollerServiceAdministration,
 		[EnumMember]
 		Overview_Network = 917,
 		[EnumMember]
@@ -1684,11 +1684,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PERSON_SUBSTITUTE = 933,
 		[EnumMember]
-		PLControlPoint = 934,
+		PLControlPoint = KPunkt,
 		[EnumMember]
-		PLLocality = 935,
+		PLLocality = Lokalitet,
 		[EnumMember]
-		PLLocalityConnection = 936,
+		PLLocalityConnection = LokalitetsForbindelse,
 		[EnumMember]
 		PLLocalityConnectionCOM = 937,
 		[EnumMember]
@@ -1718,7 +1718,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonGroupMember = 951,
 		[EnumMember]
-		PersonHuman = 952,
+		PersonHuman = Person,
 		[EnumMember]
 		PersonInDoorGroup = 953,
 		[EnumMember]
@@ -1745,7 +1745,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Person_PersonGruppe = 967,
 		[EnumMember]
-		Person_RA = 968,
+		Person_RA = Person,
 		[EnumMember]
 		Personalesag = 969,
 		[EnumMember]
@@ -1774,9 +1774,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PollerConfigItemDefOutput = 981,
 		PollerContext = PollerUserAccount,
 		[EnumMember]
-		PollerControlPoint = 983,
+		PollerControlPoint = KPunkt,
 		[EnumMember]
-		PollerDASGroup = 984,
+		PollerDASGroup = DASGruppe,
 		[EnumMember]
 		PollerDataChanged = 985,
 		[EnumMember]
@@ -1791,7 +1791,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PollerMessageAck = 991,
 		[EnumMember]
-		PollerOverview = 992,
+		PollerOverview = OverviewPollerCache,
 		[EnumMember]
 		PollerPollerObject = 993,
 		[EnumMember]
@@ -1921,9 +1921,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SearchUsingKeyAndPinCode = 1057,
 		[EnumMember]
-		SecConditionStepsExceptions = 1058,
+		SecConditionStepsExceptions = UndtagelsesPeriode,
 		[EnumMember]
-		SecConditionTimetables = 1059,
+		SecConditionTimetables = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		SecLevelTimeTableState = 1060,
 		[EnumMember]
@@ -1939,7 +1939,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SecurityLevelExceptions = 1066,
 		[EnumMember]
-		SecurityLevelTimebook = 1067,
+		SecurityLevelTimebook = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		SecurityTimetableExtended = 1068,
 		[EnumMember]
@@ -2041,7 +2041,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ShareFolder = 1117,
 		SharedException = UndtagelsesPeriode, // a shared exception period's OID type (dbSharedExceptionPeriod)
 		[EnumMember]
-		SharedExceptions = 1119,
+		SharedExceptions = UndtagelsesPeriode,
 		[EnumMember]
 		SharedTimeExceptionPeriod = 1120,
 		[EnumMember]
@@ -2067,13 +2067,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SpaendingsStyringStyringsTilstand = 1131,
 		[EnumMember]
-		SpecialCalendar = 1132,
+		SpecialCalendar = SpecialdagsKalender,
 		[EnumMember]
 		SpecialCalendarDayNames = 1133,
 		[EnumMember]
 		SpecialCalendarDays = 1134,
 		[EnumMember]
-		SpecialDay = 1135,
+		SpecialDay = SpecialdagsKalender,
 		[EnumMember]
 		SpecialDayCalendarSearch = 1136,
 		SpecialDayCalenderMaster = SpecialdagsKalender,
@@ -2082,7 +2082,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SpecialDayCalenderPeriodType = 1139,
 		[EnumMember]
-		SpecialDaysCalendar = 1140,
+		SpecialDaysCalendar = SpecialdagsKalender,
 		[EnumMember]
 		SpecialDaysCalendarEntries = 1141,
 		[EnumMember]
@@ -2122,7 +2122,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SystemLogError = 1159,
 		[EnumMember]
-		SystemStatus = 1160,
+		SystemStatus = OverviewSystemCache,
 		[EnumMember]
 		TREE_EDITOR = 1161,
 		[EnumMember]
@@ -2160,13 +2160,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TimePolledLocalityConnection = 1178,
 		[EnumMember]
-		TimeTableDefinition = 1179,
+		TimeTableDefinition = Tidstabel,
 		[EnumMember]
 		TimeTableExceptionPeriod = 1180,
 		[EnumMember]
 		TimeTablePeriod = 1181,
 		[EnumMember]
-		Timebook = 1182,
+		Timebook = Tidstabel,
 		[EnumMember]
 		TimetableAndDoor = 1183,
 		[EnumMember]
@@ -2184,7 +2184,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TransferAccessGroup = 1192,
 		[EnumMember]
-		UL = 1193,
+		UL = SubProjectOperatorGroup,
 		[EnumMember]
 		ULLicense = 1194,
 		[EnumMember]
@@ -2192,19 +2192,19 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UL_CONTROL = 1196,
 		[EnumMember]
-		UL_CP = 1197,
+		UL_CP = KPunkt,
 		[EnumMember]
 		UL_Client = 1198,
 		[EnumMember]
-		UL_ControlPoint = 1199,
+		UL_ControlPoint = KPunkt,
 		[EnumMember]
-		UL_LC = 1200,
+		UL_LC = Lokalitet,
 		[EnumMember]
-		UL_LCC = 1201,
+		UL_LCC = LokalitetsForbindelse,
 		[EnumMember]
-		UL_LOCALITY = 1202,
+		UL_LOCALITY = Lokalitet,
 		[EnumMember]
-		UL_LOCALITY_CONNECTION = 1203,
+		UL_LOCALITY_CONNECTION = LokalitetsForbindelse,
 		[EnumMember]
 		UL_SECURITY_INFO_V2 = 1205,
 		[EnumMember]
@@ -2246,7 +2246,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UdgangsOpsaetning = 1224,
 		[EnumMember]
-		Undefined = 1225,
+		Undefined = None,
 		[EnumMember]
 		Undtagelse = 1226,
 		[EnumMember]
@@ -2407,7 +2407,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		WindowsLogin = 1307,
 		[EnumMember]
-		WirelessGateway = 1308,
+		WirelessGateway = Lokalitet,
 		[EnumMember]
 		Wizard = 1309,
 		WorkSchedule = UndtagelsesPeriode,
