@@ -42,8 +42,8 @@ namespace UniLock.Tests.WebApi
             var engine = new SubscriptionEngine(NullProxy<IServerToClientMessageHandler>.Create(), NullProxy<IActivityLogHandler>.Create(), NullProxy<ISelfHostingServer>.Create());
             var setupHub = new SetupHubInstance(new EventChannel(engine), null, new ClientManager(new SubscriptionCalculator()));
             GlobalHost.DependencyResolver.Register(typeof(IHubActivator), () => new SetupHubActivator(setupHub));
-            // The hub's shared-exception subscription asks for the SharedTimeTable right (WebAPIOperatorRightMapper).
-            var sharedExceptions = new DomOperatorRight { RightObjectType = UniLockObjectType.Application, SubRightObjectType = UniLockObjectType.SharedTimeTable, AccessRight = AccessRight.All };
+            // The editor stores the shared-exception right as (Application, SecConditionStepsExceptions) ("Delte undtagelsesperioder").
+            var sharedExceptions = new DomOperatorRight { RightObjectType = UniLockObjectType.Application, SubRightObjectType = UniLockObjectType.SecConditionStepsExceptions, AccessRight = AccessRight.All };
 
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();

@@ -2045,7 +2045,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SharedTimeExceptionPeriod = 1120,
 		[EnumMember]
-		SharedTimeTable = 1121,
+		SharedTimeTable = UndtagelsesPeriode,
 		[EnumMember]
 		SidePoller = 1122,
 		[EnumMember]
