@@ -30,8 +30,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         ActiveDirectory = 3,
         [EnumMember]
         AdgangsEditor = 4,
-        [EnumMember]
-        ConventusIntegration = 5,
+        ConventusIntegration = Import,
         [EnumMember]
         ConvertAccess = 6,
         [EnumMember]
@@ -48,12 +47,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         PersonsEditor = 12,
         [EnumMember]
         System = 14,
-        [EnumMember]
-        ULServerImport = 15,
+        ULServerImport = Import,
         [EnumMember]
         ULXML = 16,
-        [EnumMember]
-        UniLockImport = 17,
+        UniLockImport = Import,
         [EnumMember]
         UniLock_Unknown = 18,
         [EnumMember]
