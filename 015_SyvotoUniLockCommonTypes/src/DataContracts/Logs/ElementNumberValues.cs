@@ -133,20 +133,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         ControlPointArmTime = KPunktLogDASTimerTime,
         ControlPointArmTimeMinutesSinceMidnight = KPunktLogDASTimerTime,
         ControlPointIdNumber = ControlPointLid,
-        [EnumMember]
-        CreateAndDeleteKeys = 30044,
-        [EnumMember]
-        DB_Revision = 30045,
+        CreateAndDeleteKeys = KeysChangedInControlPoint,
+        DB_Revision = ProgramBuild,
         DemoReason = LicenseDemoReason,
         [EnumMember]
         InputPort = 30047,
         [EnumMember]
         KeyActive = 30048,
         NumberOfOverflows = NumberOfOverruns,
-        [EnumMember]
-        OpSrcTyTyp = 30050,
-        [EnumMember]
-        Parameter4 = 30051,
+        OpSrcTyTyp = OperatorLogObjectType,
+        Parameter4 = WebAPIPort,
         [EnumMember]
         ServiceID = 30052,
         WebServicePort = WebAPIPort,

@@ -72,27 +72,22 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         Building = 19,
         [EnumMember]
         CodeList = 20,
-        [EnumMember]
-        CpnOID = 21,
+        CpnOID = ControlPoint,
         [EnumMember]
         Department = 22,
         ExchangeChannel = ExchangeChannelOID,
         Gateway = Locality,
         [EnumMember]
         Individual = 25,
-        [EnumMember]
-        ObjID = 26,
-        [EnumMember]
-        OpSrcOID = 27,
+        ObjID = ObjectOid,
+        OpSrcOID = Operator,
         PersonGroup = Group,
         [EnumMember]
         RoomGroup = 29,
         [EnumMember]
         SecondaryOperator = 30,
-        [EnumMember]
-        SgSrcGrpOID = 31,
-        [EnumMember]
-        SgSrcOID = 32,
+        SgSrcGrpOID = Group,
+        SgSrcOID = Person,
         [EnumMember]
         SpecialDayItem = 33,
         [EnumMember]

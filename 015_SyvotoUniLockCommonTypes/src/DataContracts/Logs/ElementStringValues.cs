@@ -127,42 +127,28 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         DASGroupName = DasGroupName,
         // Values that callers use and the list above lacks.
         AffectedObjectName = ObjectName,
-        [EnumMember]
-        BackupObject = 20038,
-        [EnumMember]
-        BackupTime = 20039,
+        BackupObject = BackupUserMessage,
+        BackupTime = DelayedBackupTimeStr,
         CertificateName = WebAPICertificateName,
         GatewayName = LocalityName,
-        [EnumMember]
-        Hostname = 20042,
-        [EnumMember]
-        Info = 20043,
+        Hostname = ClientMachineName,
+        Info = ExchangeInfo,
         [EnumMember]
         InputPort = 20044,
-        [EnumMember]
-        OperatorLogText = 20045,
+        OperatorLogText = SharedFolderName,
         [EnumMember]
         OperatorLoginDomainPath = 20046,
-        [EnumMember]
-        Parameter1 = 20047,
-        [EnumMember]
-        Parameter5 = 20048,
+        Parameter1 = WebAPICertificateName,
+        Parameter5 = InstallationMachine,
         PersonGroupName = GroupName,
-        [EnumMember]
-        RemoteAddress = 20050,
-        [EnumMember]
-        SdNameTextFullName = 20051,
-        [EnumMember]
-        SdNameTextName = 20052,
-        [EnumMember]
-        SdNameTextRdrName = 20053,
+        RemoteAddress = ClientMachineAddress,
+        SdNameTextFullName = OperatorName,
+        SdNameTextName = ObjectName,
+        SdNameTextRdrName = ControlPointName,
         ServerName = InstallationMachine,
-        [EnumMember]
-        SgSrcGrpNnTextName = 20055,
-        [EnumMember]
-        SgSrcSgNnTextFullName = 20056,
-        [EnumMember]
-        WorkstationFullName = 20057,
+        SgSrcGrpNnTextName = GroupName,
+        SgSrcSgNnTextFullName = PersonName,
+        WorkstationFullName = ClientMachineName,
         additional_information = OperatorLoginRawErrorInformation,
         attempt_user_name = OperatorLoginUserName,
         domain_name = OperatorLoginDomainName,
