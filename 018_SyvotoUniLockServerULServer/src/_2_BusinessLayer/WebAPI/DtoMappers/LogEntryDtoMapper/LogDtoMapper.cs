@@ -173,6 +173,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.LogE
                                    MapToLogStringElementDto(WebAPILogStringType.OperatorLoginParsedErrorCode, loginErrorCode.ToString());
                             AddElement(dto, loginErrorNumberElementDto);
                             break;
+                        case ElementNumberValues.ServiceID:
+                            // The service start entry's fixed service id names nothing the Web API has a type for.
+                            break;
                         default:
                             logNumberElementDto = MapToLogNumberElementDto(logNumberElement);
                             AddElement(dto, logNumberElementDto);
