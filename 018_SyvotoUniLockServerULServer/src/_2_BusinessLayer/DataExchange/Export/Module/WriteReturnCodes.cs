@@ -26,6 +26,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                     RetVal = true;
                     break;
                 case WriteReturnCodesEnum.AccessDenied:
+                case WriteReturnCodesEnum.ReceiverReachedMaxSize:
                 case WriteReturnCodesEnum.ConnectionFailedToStart:
                 case WriteReturnCodesEnum.Failure:
                     break;
