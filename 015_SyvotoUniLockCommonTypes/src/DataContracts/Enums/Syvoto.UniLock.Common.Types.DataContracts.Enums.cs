@@ -330,31 +330,20 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Company = 203,
 		[EnumMember]
 		ImportKeyNumber = 206,
-		[EnumMember]
-		PersonId = 208,
+		PersonId = Field03,
 		[EnumMember]
 		WebUrl = 209,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Adresse_1 = 210,
-		[EnumMember]
-		Adresse_2 = 211,
-		[EnumMember]
-		AltidAdgang = 212,
-		[EnumMember]
-		By = 213,
-		[EnumMember]
-		Email = 214,
-		[EnumMember]
-		Mobil = 215,
-		[EnumMember]
-		Postnummer = 216,
-		[EnumMember]
-		Stilling = 217,
-		[EnumMember]
-		Telefon = 218,
-		[EnumMember]
-		Ydernummer = 219,
+		Adresse_1 = Field05,
+		Adresse_2 = Field06,
+		AltidAdgang = Field04,
+		By = Field08,
+		Email = Field09,
+		Mobil = Field11,
+		Postnummer = Field07,
+		Stilling = Field03,
+		Telefon = Field10,
+		Ydernummer = Field12,
 	}
 	#endregion
 	#region ObjectChangedEvent
@@ -715,27 +704,27 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Name = SearchName,
 		PerPersonalnummer = StamdataField01,
 		EmployeeId = StamdataField01,
-		StamdataField1 = StamdataField01,
+		StamdataField1 = FirstName,
 		DBPERSON_GUID = Guid,
 		PersonGUID = Guid,
 		PINCode = PinCode,
 		KeycardNumber = KeyCode,
 		NormalKeyCode = KeyCode,
-		StamdataField2 = StamdataField02,
+		StamdataField2 = LastName,
 		UserField01 = StamdataField02,
-		StamdataField3 = StamdataField03,
+		StamdataField3 = StamdataField01,
 		UserField02 = StamdataField03,
-		StamdataField4 = StamdataField04,
+		StamdataField4 = StamdataField02,
 		UserField03 = StamdataField04,
-		StamdataField5 = StamdataField05,
+		StamdataField5 = StamdataField03,
 		UserField04 = StamdataField05,
-		StamdataField6 = StamdataField06,
+		StamdataField6 = StamdataField04,
 		UserField05 = StamdataField06,
-		StamdataField7 = StamdataField07,
+		StamdataField7 = StamdataField05,
 		UserField06 = StamdataField07,
-		StamdataField8 = StamdataField08,
+		StamdataField8 = StamdataField06,
 		UserField07 = StamdataField08,
-		StamdataField9 = StamdataField09,
+		StamdataField9 = StamdataField07,
 		UserField08 = StamdataField09,
 		UserField09 = StamdataField10,
 		UserField10 = StamdataField11,
@@ -793,10 +782,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Personale = 36,
 		[EnumMember]
 		Phone = 37,
-		[EnumMember]
-		StamdataField14 = 38,
-		[EnumMember]
-		StamdataField15 = 39,
+		StamdataField14 = StamdataField12,
+		StamdataField15 = StamdataField13,
 		[EnumMember]
 		State = 40,
 		[EnumMember]
