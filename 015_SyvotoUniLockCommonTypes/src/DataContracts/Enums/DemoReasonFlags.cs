@@ -48,14 +48,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         COMPULOCK_NOT_ACTIVATED = 256,
         [EnumMember]
         DemoNotActivated = 512,
-        [EnumMember]
-        ExtraGateways = 1024,
-        [EnumMember]
-        ManyControlPoints = 4096,
+        ExtraGateways = TooManyGateways,
+        ManyControlPoints = TooManyControlPoints,
         [EnumMember]
         MissingLicense = 8192,
-        [EnumMember]
-        MoreSpecialDayCalendars = 16384,
+        MoreSpecialDayCalendars = TooManySpecialDayCalendars,
         [EnumMember]
         OldHardware = 32768,
         [EnumMember]
