@@ -271,9 +271,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                     stamdataFieldIndex = 2;
                                     break;
 
-                                // The XML names are shifted against the enum. "FirstName" and
-                                // "LastName" take StamdataField1 and 2, so "StamdataFieldN" maps
-                                // to StamdataField(N+2) and master data index N+2. For example,
+                                // The XML names are shifted against the fields. "FirstName" and
+                                // "LastName" take fields 1 and 2, so "StamdataFieldN" maps to
+                                // master data index N+2 and the unique field of that index (the
+                                // server reads StamdataField01 as field 3). For example,
                                 // "StamdataField1" uses index 3 and "StamdataField13" uses index
                                 // 15.
                                 case "StamdataField1":
@@ -312,22 +313,22 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                     break;
 
                                 case "StamdataField8":
-                                    addrType = PersonUniqueField.StamdataField10;
+                                    addrType = PersonUniqueField.StamdataField08;
                                     stamdataFieldIndex = 10;
                                     break;
 
                                 case "StamdataField9":
-                                    addrType = PersonUniqueField.StamdataField11;
+                                    addrType = PersonUniqueField.StamdataField09;
                                     stamdataFieldIndex = 11;
                                     break;
 
                                 case "StamdataField10":
-                                    addrType = PersonUniqueField.StamdataField12;
+                                    addrType = PersonUniqueField.StamdataField10;
                                     stamdataFieldIndex = 12;
                                     break;
 
                                 case "StamdataField11":
-                                    addrType = PersonUniqueField.StamdataField13;
+                                    addrType = PersonUniqueField.StamdataField11;
                                     stamdataFieldIndex = 13;
                                     break;
 
