@@ -215,6 +215,45 @@ namespace Syvoto.UniLock.Common.CommonClassLib.LogFile
 					case LogFileItemResult.UniLockSafeDeleted:
 					case LogFileItemResult.UniLockSafeOpened:
 					case LogFileItemResult.UniLockSafeClosed:
+					case LogFileItemResult.OkFileImport:
+					case LogFileItemResult.OkFileCopy:
+					case LogFileItemResult.OkFileDelete:
+					case LogFileItemResult.OkObjectCreate:
+					case LogFileItemResult.OkObjectUpdate:
+					case LogFileItemResult.OkObjectDelete:
+					case LogFileItemResult.OkObjectUnchanged:
+					case LogFileItemResult.OkObjectDeletion:
+					case LogFileItemResult.OkMaintenanceBegin:
+					case LogFileItemResult.OkMaintenanceUpdate:
+					case LogFileItemResult.OkMaintenanceEnd:
+					case LogFileItemResult.MaintenanceNoChangesRequiredEnd:
+					case LogFileItemResult.WarningObjectCreate:
+					case LogFileItemResult.WarningObjectUpdate:
+					case LogFileItemResult.WarningDatabaseAttachment:
+					case LogFileItemResult.WarningFileUnsupportedEncoding:
+					case LogFileItemResult.ErrorDatabaseAttachment:
+					case LogFileItemResult.ErrorDatabaseBackup:
+					case LogFileItemResult.ErrorNoLicense:
+					case LogFileItemResult.ErrorLimitedImport:
+					case LogFileItemResult.ErrorSettingsNotFound:
+					case LogFileItemResult.ErrorFileNotStated:
+					case LogFileItemResult.ErrorFileNotFound:
+					case LogFileItemResult.ErrorFileAccess:
+					case LogFileItemResult.ErrorDatabaseRevisionIncorrect:
+					case LogFileItemResult.ErrorFileCopy:
+					case LogFileItemResult.ErrorFileDelete:
+					case LogFileItemResult.ErrorFileImport:
+					case LogFileItemResult.ErrorTableNotLoaded:
+					case LogFileItemResult.ErrorObjectDoublet:
+					case LogFileItemResult.ErrorDataValidation:
+					case LogFileItemResult.ErrorDataValidationEnd:
+					case LogFileItemResult.ErrorObjectPersistence:
+					case LogFileItemResult.ErrorObjectCreate:
+					case LogFileItemResult.ErrorObjectUpdate:
+					case LogFileItemResult.ErrorObjectDelete:
+					case LogFileItemResult.ErrorPersistenceMode:
+					case LogFileItemResult.ErrorMaintenanceUpdate:
+					case LogFileItemResult.ErrorMaintenance:
 						// Plain results carry the record's error message instead of a counter.
 						return new LogFileFieldResult(logData.Result.Type, LogFileFormattingUtils.GetResultText(logData.Result.Type, logData.Result.Args), logData.ErrorMessage);
 					case LogFileItemResult.ReportingResultSummaryOK:
@@ -223,8 +262,12 @@ namespace Syvoto.UniLock.Common.CommonClassLib.LogFile
 					case LogFileItemResult.ReportingEntry:
 						return new LogFileFieldResultReport(logData.Result.Type, LogFileFormattingUtils.GetResultText(logData.Result.Type, logData.Result.Args), logData.ErrorCount);
 					case LogFileItemResult.TaskEndedWithErrors:
+					case LogFileItemResult.SummaryCaching:
+					case LogFileItemResult.ErrorCaching:
 						return new LogFileFieldResultSummary(logData.Result.Type, LogFileFormattingUtils.GetResultText(logData.Result.Type, logData.Result.Args), logData.ErrorCount);
 					case LogFileItemResult.TaskEndedWithWarnings:
+					case LogFileItemResult.SummaryObjectPersistence:
+					case LogFileItemResult.WarningObjectPersistence:
 						return new LogFileFieldResultSummary(
 							logData.Result.Type,
 							LogFileFormattingUtils.GetResultText(logData.Result.Type, logData.Result.Args),
