@@ -26,12 +26,12 @@ namespace Syvoto.UniLock.Common.Types
         public static bool TryGet(out MasterDataFieldNumber fieldNumber, long value)
         {
             fieldNumber = MasterDataFieldNumber.None;
-            if (value < int.MinValue || value > int.MaxValue || !Enum.IsDefined(typeof(MasterDataFieldNumber), (int)value))
+            if (value < byte.MinValue || value > byte.MaxValue || !Enum.IsDefined(typeof(MasterDataFieldNumber), (byte)value))
             {
                 return false;
             }
 
-            fieldNumber = (MasterDataFieldNumber)(int)value;
+            fieldNumber = (MasterDataFieldNumber)(byte)value;
             return true;
         }
 
