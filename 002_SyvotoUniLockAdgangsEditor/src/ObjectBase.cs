@@ -55,6 +55,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 
         private bool m_IsDirty;
         private bool m_SelectingInNavigation;
+        private long m_JumpOID;
         private event Action<IOperatorRights> m_FormLoaded;
 
         public ObjectBase()
@@ -785,8 +786,20 @@ namespace Syvoto.UniLock.AdgangsEditor
         }
 
 
-        /// <summary>OID of the object the window is to show when it opens (set by the window manager).</summary>
-        public long JumpOID { get; set; }
+        /// <summary>
+        /// OID of the object the window is to show (set by the window manager on a new or an open
+        /// window); once the window lists that object, it moves to it.
+        /// </summary>
+        public long JumpOID
+        {
+            get { return m_JumpOID; }
+            set
+            {
+                m_JumpOID = value;
+                if (value != 0 && m_OidDictionary.Elements.ContainsKey(value))
+                    MoveToObject(value);
+            }
+        }
 
         /// <summary>Width of the object list, as the window designers set it.</summary>
         public int SplitPosition
