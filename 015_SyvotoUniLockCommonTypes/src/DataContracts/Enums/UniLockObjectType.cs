@@ -1090,10 +1090,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Documentation = 620,
 		[EnumMember]
 		Doer = 621,
-		[EnumMember]
-		DomControlpoint = 622,
-		[EnumMember]
-		DomPersonGroup = 625,
+		DomControlpoint = KPunkt,
+		DomPersonGroup = PersonGruppe,
 		[EnumMember]
 		Domain = 626,
 		[EnumMember]
@@ -1543,8 +1541,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OT_TimeTable = 858,
 		[EnumMember]
 		OUTSIDE_AREA = 859,
-		[EnumMember]
-		ObjectArea = 860,
+		ObjectArea = Area,
 		[EnumMember]
 		ObjectGroup = 861,
 		[EnumMember]
@@ -1557,8 +1554,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OmmisHierarchy = 865,
 		[EnumMember]
 		Onvif = 866,
-		[EnumMember]
-		OnvifCamera = 867,
+		OnvifCamera = ExternalComponentsOnvif,
 		[EnumMember]
 		OpenDoor = 868,
 		[EnumMember]
@@ -2023,8 +2019,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SetupPageSummerTime = 1107,
 		[EnumMember]
 		SetupPageWebApi = 1108,
-		[EnumMember]
-		SetupPageWebControl = 1109,
+		SetupPageWebControl = WebKontrol,
 		[EnumMember]
 		SetupPanelPicturePath = 1110,
 		[EnumMember]
@@ -2170,8 +2165,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		TimeTablePeriod = 1181,
 		[EnumMember]
 		Timebook = 1182,
-		[EnumMember]
-		TimetableAndDoor = 1183,
+		TimetableAndDoor = Tidstabel,
 		[EnumMember]
 		TimetableEntry = 1184,
 		[EnumMember]
@@ -2686,13 +2680,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		dbLogSoegning = DBLogSoegning,
 		dbNoegle = DBNoegle,
 		DomOperator = DOMOperator,
-		DomPerson = DOMPerson,
+		DomPerson = Person,
 		dbException = DbException,
 		dbGroupAccessRightValidityPeriods = DbGroupAccessRightValidityPeriods,
 		dbPollerStatus = DbPollerStatus,
 		Id = ID,
 		KPoint = KPOINT,
-		Location = LOCATION,
+		Location = Lokalitet,
 		OperatorRight = OPERATOR_RIGHT,
 		PersonKeyData = PERSON_KEY_DATA,
 		PersonName = PERSON_NAME,
