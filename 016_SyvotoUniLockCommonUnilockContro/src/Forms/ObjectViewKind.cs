@@ -8,11 +8,13 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
         ObjectList,
         SingleObject,
         SystemObject,
+        // The area list window (AreaView); Editor.GetObjectFormType opens it for Grid and the area's
+        // edit window (ObjectArea) for every other kind, so Grid has a number of its own.
+        Grid,
         // Other spellings that the editor uses: a list of objects, one object's form (to edit,
         // jump to or create it), or a system window (licence, log file, poller, setup page).
         Default = ObjectList,
         Normal = ObjectList,
-        Grid = ObjectList,
         Edit = SingleObject,
         New = SingleObject,
         GridAndEditFormW = SingleObject,
