@@ -1,18 +1,23 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 
 namespace Syvoto.UniLock.AdgangsEditor
 {
     /// <summary>
-    /// Steps through a window's group tree (first, last, next, previous) in the order its nodes
-    /// were added, by selecting the node in the tree. The tree lists groups (GroupType) of the
-    /// window's objects (ObjectType).
+    /// Steps through the objects (ObjectType, the persons) of a window's group tree (first, last,
+    /// next, previous) by selecting their nodes in the tree. The tree lists groups (GroupType);
+    /// each group node gets a node for each of its persons, tagged with the person's OID, in the
+    /// order of their names.
     /// </summary>
     public class TreeViewNavigationHelperType
     {
         private readonly TreeView m_TreeView;
         private readonly List<TreeNode> m_Nodes = new List<TreeNode>();
+        private dbOIDDictionary m_ObjectNames;
 
         public TreeViewNavigationHelperType(TreeView treeView, UniLockObjectType objectType, UniLockObjectType groupType)
         {
@@ -25,9 +30,25 @@ namespace Syvoto.UniLock.AdgangsEditor
 
         public UniLockObjectType GroupType { get; }
 
-        public void Add(TreeNode node)
+        /// <summary>Adds the persons of the group whose OID the group node carries as its Tag.</summary>
+        public void Add(TreeNode groupNode)
         {
-            m_Nodes.Add(node);
+            if (m_ObjectNames == null && !ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out m_ObjectNames, ObjectType).IsOk)
+            {
+                return;
+            }
+
+            if (!ULServiceClient.UniqueInstance.Data.LoadPersonsInGroup((long)groupNode.Tag, out List<long> members).IsOk)
+            {
+                return;
+            }
+
+            foreach (var oid in members.Where(m_ObjectNames.Elements.ContainsKey).OrderBy(oid => m_ObjectNames.Elements[oid]))
+            {
+                var node = new TreeNode { Tag = oid, Text = m_ObjectNames.Elements[oid] };
+                groupNode.Nodes.Add(node);
+                m_Nodes.Add(node);
+            }
         }
 
         public void SetNavigationToFirstElement()
