@@ -1405,12 +1405,12 @@ namespace Syvoto.UniLock.AdgangsEditor
             treeNodeSearchNames.ImageIndex = 5;
             treeNodeSearchNames.Name = "Setup_TreeNode12";
             treeNodeSearchNames.SelectedImageIndex = 5;
-            treeNodeSearchNames.Tag = "12";
+            treeNodeSearchNames.Tag = "13";
             treeNodeSearchNames.Text = "Udfyldning af søgenavn";
             treeNodeKeyData.ImageIndex = 4;
             treeNodeKeyData.Name = "Setup_TreeNode13";
             treeNodeKeyData.SelectedImageIndex = 4;
-            treeNodeKeyData.Tag = "13";
+            treeNodeKeyData.Tag = "12";
             treeNodeKeyData.Text = "Nøgledata og PIN-kode";
             treeNodePicturePath.ImageIndex = 9;
             treeNodePicturePath.Name = "PersonPicturePath";
