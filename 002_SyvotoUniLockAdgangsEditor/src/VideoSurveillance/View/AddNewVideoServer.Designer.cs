@@ -20,7 +20,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             this.gbKind = new System.Windows.Forms.GroupBox();
             this.rbOnvifManual = new System.Windows.Forms.RadioButton();
             this.rbOnvifSearch = new System.Windows.Forms.RadioButton();
-            this.rbAxis = new System.Windows.Forms.RadioButton();
+            this.rbMilestone = new System.Windows.Forms.RadioButton();
             this.btnOk = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.gbKind.SuspendLayout();
@@ -30,7 +30,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             // 
             this.gbKind.Controls.Add(this.rbOnvifManual);
             this.gbKind.Controls.Add(this.rbOnvifSearch);
-            this.gbKind.Controls.Add(this.rbAxis);
+            this.gbKind.Controls.Add(this.rbMilestone);
             this.gbKind.Location = new System.Drawing.Point(12, 12);
             this.gbKind.Name = "gbKind";
             this.gbKind.Size = new System.Drawing.Size(320, 104);
@@ -56,13 +56,13 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             this.rbOnvifSearch.TabIndex = 2;
             this.rbOnvifSearch.Text = "Onvif kameraer (søg på netværket)";
             // 
-            // rbAxis
+            // rbMilestone
             // 
-            this.rbAxis.Location = new System.Drawing.Point(12, 74);
-            this.rbAxis.Name = "rbAxis";
-            this.rbAxis.Size = new System.Drawing.Size(290, 22);
-            this.rbAxis.TabIndex = 3;
-            this.rbAxis.Text = "Axis videoserver";
+            this.rbMilestone.Location = new System.Drawing.Point(12, 74);
+            this.rbMilestone.Name = "rbMilestone";
+            this.rbMilestone.Size = new System.Drawing.Size(290, 22);
+            this.rbMilestone.TabIndex = 3;
+            this.rbMilestone.Text = "Milestone videoserver";
             // 
             // btnOk
             // 
@@ -105,7 +105,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
         private System.Windows.Forms.GroupBox gbKind;
         private System.Windows.Forms.RadioButton rbOnvifManual;
         private System.Windows.Forms.RadioButton rbOnvifSearch;
-        private System.Windows.Forms.RadioButton rbAxis;
+        private System.Windows.Forms.RadioButton rbMilestone;
         private System.Windows.Forms.Button btnOk;
         private System.Windows.Forms.Button btnCancel;
     }

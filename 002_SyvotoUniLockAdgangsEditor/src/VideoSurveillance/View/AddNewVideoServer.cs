@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 {
     /// <summary>
-    /// First step of adding a video server: the operator picks the kind of server (an Axis
+    /// First step of adding a video server: the operator picks the kind of server (a Milestone
     /// server, or Onvif cameras set up by hand or found by a search on the network). The video
     /// server window reads Manufacturer and CreatorOnvif after OK.
     /// </summary>
@@ -23,9 +23,9 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 
         private void BtnOkClick(object sender, EventArgs e)
         {
-            if (rbAxis.Checked)
+            if (rbMilestone.Checked)
             {
-                Manufacturer = VideoManufacturer.Axis;
+                Manufacturer = VideoManufacturer.Milestone;
             }
             else
             {

@@ -15,8 +15,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Milestone,
 		[EnumMember]
 		Onvif,
-		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Axis = 3,
+		// The video server window's name for the non-Onvif server it adds; its factory builds
+		// that server as Milestone.
+		Axis = Milestone,
 	}
 }
