@@ -1106,6 +1106,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.tlp_Persons.Controls.Add(this.btnPersonJump, 0, 4);
             this.btnPersonJump.AutoSize = true;
             this.btnPersonJump.Name = "btnPersonJump";
+            this.btnPersonJump.Click += new System.EventHandler(this.ButtonPersonJumpClick);
             this.tlp_Persons.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tlp_Persons.Controls.Add(this.PersonsAccessList, 0, 5);
             this.PersonsAccessList.Dock = System.Windows.Forms.DockStyle.Fill;
