@@ -572,6 +572,11 @@ namespace Syvoto.UniLock.AdgangsEditor
          }
       }
 
+      protected override void OnPrintObject(object sender, EventArgs e)
+      {
+         new ObjectPrintSaftylevelTimetables { ShowInTaskbar = false }.ShowDialog();
+      }
+
       /// <summary>
       /// Closes child forms.
       /// </summary>

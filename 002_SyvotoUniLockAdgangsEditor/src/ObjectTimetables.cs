@@ -368,6 +368,11 @@ namespace Syvoto.UniLock.AdgangsEditor
             }
         }
 
+        protected override void OnPrintObject(object sender, EventArgs e)
+        {
+            new ObjectPrintTimetables { ShowInTaskbar = false }.ShowDialog();
+        }
+
         protected override void CloseChildForms(object sender)
         {
             base.CloseChildForms(sender);
