@@ -1,13 +1,16 @@
 using System.Windows.Forms;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.UnilockControls.Forms;
 
 namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing
 {
     /// <summary>
     /// The video viewer window (ChildFormKind.VideoViewer): the camera picture with the transport
-    /// panel under it. The window that opens it hands it the camera through SetController.
+    /// panel under it. The window that opens it hands it the camera through SetController; the
+    /// tool bar opens it as an object window (UniLockObjectType.VideoViewer), and the windows that
+    /// show a camera then find it open and play in it.
     /// </summary>
-    public class VideoViewerForm : Form
+    public class VideoViewerForm : Form, IPositionedForm
     {
         private readonly VideoViewer m_Viewer;
         private readonly VideoPlaybackController m_Transport;
@@ -21,6 +24,13 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing
             Controls.Add(m_Transport);
             ClientSize = new System.Drawing.Size(660, 560);
             Text = "Video";
+        }
+
+        public int WindowNumber { get; set; } = (int)UniLockObjectType.VideoViewer;
+
+        public void ForceClose()
+        {
+            Close();
         }
 
         /// <summary>
