@@ -1089,10 +1089,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Documentation = 620,
 		[EnumMember]
 		Doer = 621,
-		[EnumMember]
-		DomControlpoint = 622,
-		[EnumMember]
-		DomPersonGroup = 625,
+		DomControlpoint = KPunkt,
+		DomPersonGroup = PersonGruppe,
 		[EnumMember]
 		Domain = 626,
 		[EnumMember]
@@ -1542,8 +1540,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OT_TimeTable = Tidstabel,
 		[EnumMember]
 		OUTSIDE_AREA = 859,
-		[EnumMember]
-		ObjectArea = 860,
+		ObjectArea = Area,
 		[EnumMember]
 		ObjectGroup = 861,
 		[EnumMember]
@@ -1556,8 +1553,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OmmisHierarchy = 865,
 		[EnumMember]
 		Onvif = 866,
-		[EnumMember]
-		OnvifCamera = 867,
+		OnvifCamera = ExternalComponentsOnvif,
 		[EnumMember]
 		OpenDoor = 868,
 		[EnumMember]
@@ -2021,8 +2017,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SetupPageSummerTime = 1107,
 		[EnumMember]
 		SetupPageWebApi = 1108,
-		[EnumMember]
-		SetupPageWebControl = 1109,
+		SetupPageWebControl = WebKontrol,
 		[EnumMember]
 		SetupPanelPicturePath = 1110,
 		[EnumMember]
@@ -2167,8 +2162,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		TimeTablePeriod = 1181,
 		[EnumMember]
 		Timebook = Tidstabel,
-		[EnumMember]
-		TimetableAndDoor = 1183,
+		TimetableAndDoor = Tidstabel,
 		[EnumMember]
 		TimetableEntry = 1184,
 		[EnumMember]
@@ -2682,13 +2676,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		dbLogSoegning = DBLogSoegning,
 		dbNoegle = DBNoegle,
 		DomOperator = DOMOperator,
-		DomPerson = DOMPerson,
+		DomPerson = Person,
 		dbException = DbException,
 		dbGroupAccessRightValidityPeriods = DbGroupAccessRightValidityPeriods,
 		dbPollerStatus = DbPollerStatus,
 		Id = ID,
 		KPoint = KPOINT,
-		Location = LOCATION,
+		Location = Lokalitet,
 		OperatorRight = OPERATOR_RIGHT,
 		PersonKeyData = PERSON_KEY_DATA,
 		PersonName = PERSON_NAME,
