@@ -930,8 +930,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SendDeleteAndAddTimeTable,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Add = 23,
+		Add = AddPerson,
 		[EnumMember]
 		AddPersonMatrix = 24,
 		[EnumMember]
@@ -941,8 +940,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		CloseDoor = UnlockDoor,
 		[EnumMember]
 		CreateExternalImpuls = 28,
-		[EnumMember]
-		Delete = 29,
+		Delete = RemovePerson,
 		[EnumMember]
 		DeleteSpecialTimeTable = 30,
 		[EnumMember]
@@ -977,10 +975,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ToggleOutput = 50,
 		UploadFirmware = InstallFirmware,
-		[EnumMember]
-		eCreateKey = 52,
-		[EnumMember]
-		eDeleteKey = 53,
+		eCreateKey = AddPerson,
+		eDeleteKey = RemovePerson,
 		[EnumMember]
 		eDeleteTimeTable = 54,
 		[EnumMember]
