@@ -36,7 +36,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import
         PRONESTOR = Pronestor,
         // Values that callers use and the list above lacks.
         Custom = 103,
-        Stream = 107,
+        Stream = WebService,
         Syvoto = 108,
         Undefined = None,
     }

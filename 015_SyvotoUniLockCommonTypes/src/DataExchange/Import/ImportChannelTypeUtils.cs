@@ -6,11 +6,12 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import
     public static class ImportChannelTypeUtils
     {
         /// <summary>
-        /// Test is never returned; None is also dropped when the list is meant for selection.
+        /// The real channels, numbered below Test; None is also dropped when the list is meant for
+        /// selection.
         /// </summary>
         public static IEnumerable<ImportChannelType> GetAll(bool selectable)
         {
-            var lst = System.Enum.GetValues(typeof(ImportChannelType)).Cast<ImportChannelType>().Distinct().ToList();
+            var lst = System.Enum.GetValues(typeof(ImportChannelType)).Cast<ImportChannelType>().Where(c => c < ImportChannelType.Test).Distinct().ToList();
             lst.Remove(ImportChannelType.Test);
             if (selectable) lst.Remove(ImportChannelType.None);
             return lst;

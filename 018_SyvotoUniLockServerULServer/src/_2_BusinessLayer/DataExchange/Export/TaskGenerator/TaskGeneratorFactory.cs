@@ -193,6 +193,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
                 case ExportChannelType.OutReaderControl_OutData:
                 case ExportChannelType.LivePersonDataRequest:
                 case ExportChannelType.BroadcastUdpDataRequest:
+                case ExportChannelType.Salto:
                 case ExportChannelType.Test:
                     return new TaskGenerator(m_PollerFactory);
                 case ExportChannelType.SafetyIntegration:
