@@ -31,9 +31,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
         }
 
         /// <summary>
-        /// True after the last bind to the domain root succeeded.
+        /// True when the channel has a domain to bind to; each call binds with the channel's
+        /// credentials and reports its own failure.
         /// </summary>
-        public bool Connected { get; private set; }
+        public bool Connected => DomainPath.Length > 0;
 
         /// <summary>
         /// The domain as an LDAP path ("example.local" becomes "LDAP://example.local").
@@ -74,19 +75,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 
         public DirectoryEntry GetDomainRoot()
         {
-            try
-            {
-                var root = CreateEntry(DomainPath);
-                // Reading the native object binds, so a wrong path or credentials fail here.
-                object nativeObject = root.NativeObject;
-                Connected = true;
-                return root;
-            }
-            catch
-            {
-                Connected = false;
-                throw;
-            }
+            var root = CreateEntry(DomainPath);
+            // Reading the native object binds, so a wrong path or credentials fail here.
+            object nativeObject = root.NativeObject;
+            return root;
         }
 
         public DirectoryEntry GetExtendedDomainRoot(string extendedPath)
