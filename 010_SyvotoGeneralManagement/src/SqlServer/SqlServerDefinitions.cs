@@ -15,7 +15,7 @@ namespace Syvoto.General.Management.SqlServer
         SqlServer2016,
         SqlServer2017,
         SqlServer2019,
-        Current
+        Current = SqlServer2014
     }
 
     /// <summary>
