@@ -38,6 +38,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Rep
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.LogSearchSetup;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.ModemSetup;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Operator;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorModule;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorGroup;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorGroupMembershipRepository;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorSessionActiveWindows;
@@ -122,6 +123,9 @@ namespace Syvoto.UniLock.Server.ULServer
             m_ContainerInstance.RegisterType<IPictureManipulator, PictureManipulator>();
             m_ContainerInstance.RegisterType<IPersonPicturePathSetupManipulator, PersonPicturePathSetupManipulator>();
             m_ContainerInstance.RegisterType<IPersonSearchNameSetupManipulator, PersonSearchNameSetupManipulator>();
+            m_ContainerInstance.RegisterType<ISearchNameSetupManipulator, SearchNameSetupManipulator>();
+            m_ContainerInstance.RegisterType<IPeriodTypeManipulator, PeriodTypeManipulator>();
+            m_ContainerInstance.RegisterType<IOperatorModuleEnablerNameManipulator, OperatorModuleEnablerNameManipulator>();
             m_ContainerInstance.RegisterType<IControlpointManipulator, ControlPointManipulator>();
             m_ContainerInstance.RegisterType<IDASGroupManipulator, DASGroupManipulator>();
             m_ContainerInstance.RegisterType<ISharedExceptionPeriodManipulator, SharedExceptionPeriodManipulator>();
@@ -166,6 +170,7 @@ namespace Syvoto.UniLock.Server.ULServer
 
 
             m_ContainerInstance.RegisterType<IOperatorSettingsRepository, OperatorSettingsRepository>();
+            m_ContainerInstance.RegisterType<IOperatorModuleEnablerNameRepository, OperatorModuleEnablerNameRepository>();
             m_ContainerInstance.RegisterType<IEffectiveAccessRightsRepository, EffectiveAccessRightsRepository>();
             m_ContainerInstance.RegisterType<ILogEntryRepository, LogEntryRepository>();
             m_ContainerInstance.RegisterType<ITasksRepository, TasksRepository>();
