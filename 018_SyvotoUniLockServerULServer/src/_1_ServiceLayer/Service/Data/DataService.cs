@@ -37,6 +37,7 @@ using Syvoto.UniLock.Common.Types.TimedTasks;
 using Syvoto.UniLock.Common.Types.TreeNodeInfo;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.AsyncTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ConventusIntegration;
@@ -47,6 +48,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Sessions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer.CertificateSetup;
 
 namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
@@ -108,7 +110,14 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         void IDataService.SendAllObjectsChanged(UniLockObjectType objectType, ObjectChangedEvent changedEvent) => BusinessLayerFactory.GetServerToClientMessageHandler().SendAllObjectsChangedMessage(objectType, changedEvent);
 
-        void IDataService.SetEventObjectNotification(UniLockObjectType objectType, long oid) => throw NotAvailable();
+        void IDataService.SetEventObjectNotification(UniLockObjectType objectType, long oid)
+        {
+            // The calling client's session filters the events queued for it by the windows it has open.
+            if (ClientSessions.Instance.GetCurrentSession(out var session))
+            {
+                session.SetMessageFilter(objectType, oid);
+            }
+        }
 
         #endregion
 
@@ -600,7 +609,7 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         UniLockDBResult IDataService.SaveDataExport(List<ExportDriverSetup> exportDriverSetups, dbSessionInfo sessionInfo) => Data.DataExport.Save(exportDriverSetups, sessionInfo);
 
-        IAsyncTaskStarted IDataService.DataExchangeSynchronization(ExchangeDriverSetup driverSetup) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.DataExchangeSynchronization(ExchangeDriverSetup driverSetup) => StartTask(new DataExchangeAsyncTaskFactory(BusinessLayerFactory).GetSynchronizationTask(driverSetup));
 
         IAsyncTaskStarted IDataService.ActiveDirectoryValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
 
