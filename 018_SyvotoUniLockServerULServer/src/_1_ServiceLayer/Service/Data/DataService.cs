@@ -611,16 +611,19 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         IAsyncTaskStarted IDataService.DataExchangeSynchronization(ExchangeDriverSetup driverSetup) => StartTask(new DataExchangeAsyncTaskFactory(BusinessLayerFactory).GetSynchronizationTask(driverSetup));
 
-        IAsyncTaskStarted IDataService.ActiveDirectoryValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.ActiveDirectoryValidateConnection(DataExchangeChannelNumber channelNumber) => StartTask(new ActiveDirectoryValidateConnectionAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
         IAsyncTaskStarted IDataService.ActiveDirectoryValidateFilter(DataExchangeChannelNumber channelNumber, string searchPath, string personFilter)
             => StartTask(new ActiveDirectoryValidateFilterAsync(BusinessLayerFactory, channelNumber, searchPath, personFilter, DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.ActiveDirectoryGetGroups(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.ActiveDirectoryGetGroups(DataExchangeChannelNumber channelNumber)
+            => StartTask(new ActiveDirectoryObjectsAsync<ExchangeExternalResourceId>(BusinessLayerFactory, channelNumber, connection => connection.LoadGroups(), DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.ActiveDirectoryGetOrganizationalUnits(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.ActiveDirectoryGetOrganizationalUnits(DataExchangeChannelNumber channelNumber)
+            => StartTask(new ActiveDirectoryObjectsAsync<string>(BusinessLayerFactory, channelNumber, connection => connection.LoadOrganizationalUnits(), DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.ActiveDirectoryGetPropertyNames(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.ActiveDirectoryGetPropertyNames(DataExchangeChannelNumber channelNumber)
+            => StartTask(new ActiveDirectoryObjectsAsync<string>(BusinessLayerFactory, channelNumber, connection => connection.LoadPropertyNames(), DataExchangeTaskTimeout));
 
         IAsyncTaskStarted IDataService.ConventusValidateSyncId(DataExchangeChannelNumber channelNumber) => StartTask(new ConventusValidateConnectionAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
@@ -91,6 +92,27 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
             finally
             {
                 NotifyCompleted(AsyncTaskStatus.Completed, subTaskNo, new DataExchangeValidateFilterData(validateStatus, info, count));
+            }
+        }
+
+        /// <summary>
+        /// Reads one of the directory's lists (groups, organizational units, property names) and
+        /// reports it; a list that cannot be read is reported with a false status.
+        /// </summary>
+        protected void LoadObjects<T>(Func<IActiveDirectoryWebserviceConnection, List<T>> load, int subTaskNo)
+        {
+            List<T> objects = null;
+            try
+            {
+                objects = load(GetConnection());
+            }
+            catch (Exception e)
+            {
+                SyvotoTrace.Tracer.TraceError("ActiveDirectoryAsyncBase::LoadObjects  Exception: {0}", e.ToString());
+            }
+            finally
+            {
+                NotifyCompleted(AsyncTaskStatus.Completed, subTaskNo, new DataExchangeObjectsData<T>(objects != null, objects));
             }
         }
 
