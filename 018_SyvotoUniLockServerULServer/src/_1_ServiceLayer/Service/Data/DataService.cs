@@ -40,6 +40,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.AsyncTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.CalendarIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ConventusIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.PronestorIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.WinkasIntegration;
@@ -629,11 +630,11 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         IAsyncTaskStarted IDataService.ConventusGetUnits(DataExchangeChannelNumber channelNumber) => StartTask(new ConventusUnitsAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.MsExchangeServerValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.MsExchangeServerValidateConnection(DataExchangeChannelNumber channelNumber) => StartTask(new MsExchangeServerValidateConnectionAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.MsExchangeServerGetResources(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.MsExchangeServerGetResources(DataExchangeChannelNumber channelNumber) => StartTask(new MsExchangeServerResourcesAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.MsExchangeServerSearch(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.MsExchangeServerSearch(DataExchangeChannelNumber channelNumber) => StartTask(new MsExchangeServerSearchAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
         IAsyncTaskStarted IDataService.PronestorValidateConnection(DataExchangeChannelNumber channelNumber) => StartTask(new PronestorValidateConnectionAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
