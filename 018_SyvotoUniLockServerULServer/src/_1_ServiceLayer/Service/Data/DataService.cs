@@ -9,6 +9,7 @@ using Unity;
 using Syvoto.UniLock.AdgangsStatistik;
 using Syvoto.UniLock.Common.CommonClassLib.DAS;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
+using Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.ActivityLog;
@@ -596,7 +597,17 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
             return result;
         }
 
-        UniLockDBResult IDataService.LogUsbDeviceUpdated(ProgramUSBDeviceResult updateResult, int softwareNumber, DateTime newSoftwareRevision) => throw NotAvailable();
+        UniLockDBResult IDataService.LogUsbDeviceUpdated(ProgramUSBDeviceResult updateResult, int softwareNumber, DateTime newSoftwareRevision)
+        {
+            // The editor's USB update logs as the poller's CV12 handler does: an upgraded or a
+            // failed device gets its entry, other results none.
+            var logEntry = BootLoaderUsb.GenerateUsbUpdateLog(updateResult, softwareNumber, newSoftwareRevision);
+            if (logEntry != null)
+            {
+                BusinessLayerFactory.GetActivityLogFactory().GetActivityLogFactoryHandler().PCLog.SaveAndSendLog(logEntry);
+            }
+            return UniLockDBResult.OK;
+        }
 
         #endregion
 
