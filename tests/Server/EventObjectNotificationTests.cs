@@ -10,13 +10,16 @@ using System.ServiceModel.Channels;
 using System.Threading;
 using System.Xml;
 using Syvoto.SharedLibrary.ServiceModel;
+using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data;
 using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event.Messaging;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Sessions;
+using UniLock.Tests.Commands;
 using Xunit;
 
 namespace UniLock.Tests.Server
@@ -47,9 +50,19 @@ namespace UniLock.Tests.Server
             }
         }
 
+        /// <summary>
+        /// The server's session registry with its log handler, set as the instance the service reaches.
+        /// </summary>
+        private class Sessions : ClientSessions
+        {
+            public Sessions() : base(SyvotoTrace.Tracer, Fake.Create<IActivityLogHandler>(null)) { }
+        }
+
         [Fact]
         public void AClientsObjectNotificationLetsThePollingEventsOfItsObjectThrough()
         {
+            var singleton = typeof(ClientSessions.ClientSessionsSingleton).GetField("Singleton", BindingFlags.Static | BindingFlags.NonPublic);
+            singleton.SetValue(null, new Sessions());
             const long cpOid = 4711;
             string guid = Guid.NewGuid().ToString();
             var client = new ClientChannel();
@@ -78,6 +91,7 @@ namespace UniLock.Tests.Server
             {
                 OperationContext.Current = null;
                 ClientSessions.Instance.RemoveSession(session);
+                singleton.SetValue(null, null);
             }
         }
     }
