@@ -901,8 +901,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SendDeleteAndAddTimeTable,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Add = 23,
+		Add = AddPerson,
 		AddPersonMatrix = AddPerson,
 		[EnumMember]
 		ArmInputAlarm = 25,
@@ -911,8 +910,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		CloseDoor = UnlockDoor,
 		[EnumMember]
 		CreateExternalImpuls = 28,
-		[EnumMember]
-		Delete = 29,
+		Delete = RemovePerson,
 		[EnumMember]
 		DeleteSpecialTimeTable = 30,
 		[EnumMember]
@@ -944,10 +942,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ToggleOutput = 50,
 		UploadFirmware = InstallFirmware,
-		[EnumMember]
-		eCreateKey = 52,
-		[EnumMember]
-		eDeleteKey = 53,
+		eCreateKey = AddPerson,
+		eDeleteKey = RemovePerson,
 		[EnumMember]
 		eDeleteTimeTable = 54,
 		eGetAllPersons = SendAllKeys,

@@ -10,6 +10,7 @@ using Syvoto.UniLock.AdgangsStatistik;
 using Syvoto.UniLock.Common.CommonClassLib.DAS;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
+using Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.ActivityLog;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
@@ -37,8 +38,10 @@ using Syvoto.UniLock.Common.Types.TimedTasks;
 using Syvoto.UniLock.Common.Types.TreeNodeInfo;
 using Syvoto.UniLock.Server.ULServer._0_ServerController;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.AsyncTasks;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.CalendarIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ConventusIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.PronestorIntegration;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.WinkasIntegration;
@@ -47,6 +50,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Sessions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServer.CertificateSetup;
 
 namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
@@ -108,7 +112,14 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         void IDataService.SendAllObjectsChanged(UniLockObjectType objectType, ObjectChangedEvent changedEvent) => BusinessLayerFactory.GetServerToClientMessageHandler().SendAllObjectsChangedMessage(objectType, changedEvent);
 
-        void IDataService.SetEventObjectNotification(UniLockObjectType objectType, long oid) => throw NotAvailable();
+        void IDataService.SetEventObjectNotification(UniLockObjectType objectType, long oid)
+        {
+            // The calling client's session filters the events queued for it by the windows it has open.
+            if (ClientSessions.Instance.GetCurrentSession(out var session))
+            {
+                session.SetMessageFilter(objectType, oid);
+            }
+        }
 
         #endregion
 
@@ -586,7 +597,17 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
             return result;
         }
 
-        UniLockDBResult IDataService.LogUsbDeviceUpdated(ProgramUSBDeviceResult updateResult, int softwareNumber, DateTime newSoftwareRevision) => throw NotAvailable();
+        UniLockDBResult IDataService.LogUsbDeviceUpdated(ProgramUSBDeviceResult updateResult, int softwareNumber, DateTime newSoftwareRevision)
+        {
+            // The editor's USB update logs as the poller's CV12 handler does: an upgraded or a
+            // failed device gets its entry, other results none.
+            var logEntry = BootLoaderUsb.GenerateUsbUpdateLog(updateResult, softwareNumber, newSoftwareRevision);
+            if (logEntry != null)
+            {
+                BusinessLayerFactory.GetActivityLogFactory().GetActivityLogFactoryHandler().PCLog.SaveAndSendLog(logEntry);
+            }
+            return UniLockDBResult.OK;
+        }
 
         #endregion
 
@@ -600,28 +621,31 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
 
         UniLockDBResult IDataService.SaveDataExport(List<ExportDriverSetup> exportDriverSetups, dbSessionInfo sessionInfo) => Data.DataExport.Save(exportDriverSetups, sessionInfo);
 
-        IAsyncTaskStarted IDataService.DataExchangeSynchronization(ExchangeDriverSetup driverSetup) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.DataExchangeSynchronization(ExchangeDriverSetup driverSetup) => StartTask(new DataExchangeAsyncTaskFactory(BusinessLayerFactory).GetSynchronizationTask(driverSetup));
 
-        IAsyncTaskStarted IDataService.ActiveDirectoryValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.ActiveDirectoryValidateConnection(DataExchangeChannelNumber channelNumber) => StartTask(new ActiveDirectoryValidateConnectionAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
         IAsyncTaskStarted IDataService.ActiveDirectoryValidateFilter(DataExchangeChannelNumber channelNumber, string searchPath, string personFilter)
             => StartTask(new ActiveDirectoryValidateFilterAsync(BusinessLayerFactory, channelNumber, searchPath, personFilter, DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.ActiveDirectoryGetGroups(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.ActiveDirectoryGetGroups(DataExchangeChannelNumber channelNumber)
+            => StartTask(new ActiveDirectoryObjectsAsync<ExchangeExternalResourceId>(BusinessLayerFactory, channelNumber, connection => connection.LoadGroups(), DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.ActiveDirectoryGetOrganizationalUnits(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.ActiveDirectoryGetOrganizationalUnits(DataExchangeChannelNumber channelNumber)
+            => StartTask(new ActiveDirectoryObjectsAsync<string>(BusinessLayerFactory, channelNumber, connection => connection.LoadOrganizationalUnits(), DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.ActiveDirectoryGetPropertyNames(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.ActiveDirectoryGetPropertyNames(DataExchangeChannelNumber channelNumber)
+            => StartTask(new ActiveDirectoryObjectsAsync<string>(BusinessLayerFactory, channelNumber, connection => connection.LoadPropertyNames(), DataExchangeTaskTimeout));
 
         IAsyncTaskStarted IDataService.ConventusValidateSyncId(DataExchangeChannelNumber channelNumber) => StartTask(new ConventusValidateConnectionAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
         IAsyncTaskStarted IDataService.ConventusGetUnits(DataExchangeChannelNumber channelNumber) => StartTask(new ConventusUnitsAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.MsExchangeServerValidateConnection(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.MsExchangeServerValidateConnection(DataExchangeChannelNumber channelNumber) => StartTask(new MsExchangeServerValidateConnectionAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.MsExchangeServerGetResources(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.MsExchangeServerGetResources(DataExchangeChannelNumber channelNumber) => StartTask(new MsExchangeServerResourcesAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
-        IAsyncTaskStarted IDataService.MsExchangeServerSearch(DataExchangeChannelNumber channelNumber) => throw NotAvailable();
+        IAsyncTaskStarted IDataService.MsExchangeServerSearch(DataExchangeChannelNumber channelNumber) => StartTask(new MsExchangeServerSearchAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
         IAsyncTaskStarted IDataService.PronestorValidateConnection(DataExchangeChannelNumber channelNumber) => StartTask(new PronestorValidateConnectionAsync(BusinessLayerFactory, channelNumber, DataExchangeTaskTimeout));
 
