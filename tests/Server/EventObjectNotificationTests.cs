@@ -42,7 +42,7 @@ namespace UniLock.Tests.Server
             public override IMessage Invoke(IMessage msg)
             {
                 var call = (IMethodCallMessage)msg;
-                if (call.MethodName == "OnPollingEventString")
+                if (call.MethodName == "OnPolling")
                     lock (Received) Received.Add((PollingEvent)((ULPollerServerEventArgs)call.Args[0]).PollerData);
                 var type = ((MethodInfo)call.MethodBase).ReturnType;
                 object value = type == typeof(CommunicationState) ? CommunicationState.Opened : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
