@@ -6,12 +6,15 @@ using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Syvoto.UniLock.AdgangsEditor;
+using Syvoto.UniLock.Common.CommonClassLib.PingThreads;
+using Syvoto.UniLock.Common.CommonClassLib.PingThreads.Container;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceHandler;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceHandler.Container;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
 using UniLock.Tests.Commands;
 
@@ -39,6 +42,12 @@ namespace UniLock.Tests.EditorWindows
             var client = (ULServiceClient)FormatterServices.GetUninitializedObject(typeof(ULServiceClient));
             Set(client, typeof(ULServiceClient), "<ClientType>k__BackingField", ServiceClientType.Wcf);
             Set(client, typeof(ULServiceClient), "m_ServiceHandlerContainer", container);
+            // A ping container that pings nothing: windows subscribe to it as they open.
+            var ping = FormatterServices.GetUninitializedObject(typeof(PingThreadContainer));
+            Set(ping, typeof(PingThreadContainerBase), "m_PingSubscribers", new HashSet<int>());
+            GC.SuppressFinalize(ping);
+            Set(client, typeof(ULServiceClientBase), "m_PingThreadContainer", ping);
+            Set(client, typeof(ULServiceClient), "m_SystemStatus", new SystemStatusOverviewAE());
             GC.SuppressFinalize(client);
             GC.SuppressFinalize(container);
             GC.SuppressFinalize(handler);
