@@ -707,7 +707,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AreaTableLocalDAS = 423,
 		[EnumMember]
-		Arealplan = 424,
+		Arealplan = Area,
 		AutoBackup = AutoBackupDaily,
 		[EnumMember]
 		AutoBackupLog = 426,
@@ -1308,7 +1308,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Kommunikation = 740,
 		[EnumMember]
-		Kontrolgruppe = 741,
+		Kontrolgruppe = DASGruppe,
 		[EnumMember]
 		Kontrolpunkt_Base = 742,
 		[EnumMember]
@@ -2087,7 +2087,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SpecialKoder = 1144,
 		[EnumMember]
-		SpecialdagListe = 1145,
+		SpecialdagListe = UndtagelsesPeriode,
 		[EnumMember]
 		Station = 1146,
 		[EnumMember]
@@ -2414,7 +2414,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		cDASAlarmSetup = 1314,
 		[EnumMember]
-		cDASGroup = 1315,
+		cDASGroup = DASGruppe,
 		[EnumMember]
 		cKontrolpunkt = 1316,
 		[EnumMember]
