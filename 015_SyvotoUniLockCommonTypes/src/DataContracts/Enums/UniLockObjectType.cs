@@ -2358,7 +2358,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		VIDEO_VIDEOCAMERACONTROLPOINTLINK = 1284,
 		[EnumMember]
-		Validity = 1285,
+		Validity = GyldighedsPeriode,
 		[EnumMember]
 		Video = 1286,
 		[EnumMember]

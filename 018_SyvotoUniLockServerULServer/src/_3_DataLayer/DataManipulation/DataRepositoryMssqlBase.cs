@@ -424,6 +424,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
                     return UnilockObjectTypeCategory.GeneralDOM;
 
                 case UniLockObjectType.PersonGroupMembership:
+                case UniLockObjectType.GyldighedsPeriode:
                 case UniLockObjectType.EffektivAdgangsRettighed:
                 case UniLockObjectType.LokalitetsNummer:
                     return UnilockObjectTypeCategory.SpecializedDomType;
