@@ -533,7 +533,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
           result = "PollerStatus";
           break;
 
-        case UniLockObjectType.Department:
+        case UniLockObjectType.AfdelingsListe:
           result = "AfdelingsListe";
           break;
 
@@ -1286,7 +1286,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         UniLockObjectType.PersonMasterFieldNaming,
         UniLockObjectType.PersonSearchSetup,
         UniLockObjectType.OperatorDepartment,
-        UniLockObjectType.Department,
+        UniLockObjectType.AfdelingsListe,
         UniLockObjectType.DataExchangeExternalResourceItem,
         UniLockObjectType.BelongsTo,
         UniLockObjectType.ModemSetup,

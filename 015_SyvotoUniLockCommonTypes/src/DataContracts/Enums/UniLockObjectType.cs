@@ -1564,7 +1564,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OperatorAction = 871,
 		OperatorConfigIsland = OperatorSettings,
 		[EnumMember]
-		OperatorDepartment = 873,
+		OperatorDepartment = Afdeling,
 		[EnumMember]
 		OperatorDom = 874,
 		[EnumMember]

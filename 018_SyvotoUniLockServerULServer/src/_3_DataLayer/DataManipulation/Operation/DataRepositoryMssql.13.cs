@@ -158,7 +158,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             string traceExInfo = $"(ObjectExist - OID/Type: {databaseObject?.OID}/{objectType}";
             result = false;
             UnilockObjectTypeCategory category = GetTypeCategory(objectType);
-            if (category != UnilockObjectTypeCategory.DomType && category != UnilockObjectTypeCategory.Sumtable)
+            if (category != UnilockObjectTypeCategory.BaseType && category != UnilockObjectTypeCategory.DomType && category != UnilockObjectTypeCategory.Sumtable)
             {
                 // this function is intended for Dom-types (Sumtable is supposed to be replaced by a DomType)
                 return UniLockDBResult.NotSupported;
@@ -171,6 +171,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             UniLockDBResult retValue = UniLockDBResult.Error;
             switch (category)
             {
+                case UnilockObjectTypeCategory.BaseType:
                 case UnilockObjectTypeCategory.DomType:
                     sql = $"SELECT COUNT(*) FROM {UTDatabase.TableNameFromType(objectType, false)} WHERE OID={databaseObject.OID}";
                     break;
