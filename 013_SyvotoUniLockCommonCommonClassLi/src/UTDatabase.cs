@@ -549,7 +549,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
           result = "Personer";
           break;
 
-        case UniLockObjectType.IDCard:
+        case UniLockObjectType.Noegle:
           result = "Noegler";
           break;
 
@@ -1328,7 +1328,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         UniLockObjectType.Gateway,
         UniLockObjectType.GatewayController,
         UniLockObjectType.ValidityPeriod,
-        UniLockObjectType.IDCard,
+        UniLockObjectType.Noegle,
         UniLockObjectType.Person,
         UniLockObjectType.SecurityTimetableLevel,
         UniLockObjectType.SecurityTimetable,

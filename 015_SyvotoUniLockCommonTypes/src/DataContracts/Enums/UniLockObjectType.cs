@@ -2660,7 +2660,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		uId_SharedExceptionPeriod = 1448,
 		[EnumMember]
-		IdCard = 1449,
+		IdCard = IDCard,
 		[EnumMember]
 		Worktimetable = 1450,
 		[EnumMember]

@@ -819,9 +819,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         {
             // Layout child rows are keyed by the design's OID in their "OID" column and are
             // removed before the design itself.
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.IDCardLayoutMasterField, "OID", idCard.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.IDCardLayoutMasterCaption, "OID", idCard.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.IDCardLayoutOwnTextField, "OID", idCard.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.IDCardGraphics, "OID", idCard.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.IDCardPicture, "OID", idCard.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.IDCardText, "OID", idCard.OID);
 
             DataLayerWrapped.DeleteBaseTypeIdObject(idCard.OID);
         }
