@@ -12,7 +12,7 @@ using Xunit;
 
 namespace UniLock.Tests.Server
 {
-    /// <summary>The generic save of a plain object, with the SQL it sends recorded.</summary>
+    /// <summary>The generic save and the area delete's checks, with the SQL they send recorded.</summary>
     public class GenericObjectSaveTests
     {
         [Fact]
@@ -28,6 +28,23 @@ namespace UniLock.Tests.Server
             Assert.Equal($"SELECT COUNT(*) FROM Afdelinger WHERE OID={oid}", sql[0]);
             Assert.StartsWith("UPDATE Afdelinger SET ", sql[1]);
             Assert.EndsWith($"WHERE OID={oid}", sql[1]);
+        }
+
+        [Fact]
+        public void AnAreasDeleteLooksForItsControlPointsAndDasGroupsInTheAlarmSetupTables()
+        {
+            var sql = new List<string>();
+            var repository = new DataRepositoryMssql(new Provider(sql));
+            long oid = UniLockOID.GetBaseOID(UniLockObjectType.Area) + 1;
+
+            Assert.True(repository.LoadControlpointsUsingArea(oid, out _).IsOkOrEmptyResult);
+            Assert.True(repository.LoadDasGroupsUsingArea(oid, out _).IsOkOrEmptyResult);
+
+            Assert.Equal(new[]
+            {
+                $"SELECT KPunkter.OID, KPunkter.Navn FROM KPunkter INNER JOIN KPunktAlarmSetup ON KPunkter.OID = KPunktAlarmSetup.KPunkt_OID INNER JOIN AlarmSetup ON KPunkter.OID = AlarmSetup.OID WHERE(KPunktAlarmSetup.DASType = 1) AND(AlarmSetup.Area_OID = {oid})",
+                $"SELECT DASGruppe.OID, DASGruppe.Navn FROM DASGruppe INNER JOIN AlarmSetup ON DASGruppe.Alarmsetup_OID = AlarmSetup.OID WHERE(AlarmSetup.Area_OID = {oid})",
+            }, sql);
         }
 
         private class Provider : IDatabaseConnectionProvider
@@ -62,7 +79,7 @@ namespace UniLock.Tests.Server
             protected override DbCommand CreateDbCommand() => new Command(m_Sql) { Connection = this };
         }
 
-        /// <summary>Records each command's text; every count finds one row.</summary>
+        /// <summary>Records each command's text; every count finds one row, every query none.</summary>
         private class Command : DbCommand
         {
             private readonly List<string> m_Sql;
@@ -80,7 +97,7 @@ namespace UniLock.Tests.Server
             public override object ExecuteScalar() { m_Sql.Add(CommandText); return 1; }
             public override void Prepare() { }
             protected override DbParameter CreateDbParameter() => throw new NotSupportedException();
-            protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => throw new NotSupportedException();
+            protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { m_Sql.Add(CommandText); return new DataTable().CreateDataReader(); }
         }
     }
 }

@@ -397,7 +397,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Camera = VideoCamera,
 		ControlPoint = KPunkt,
 		ControlPointAccessRight = KPunktAdgangsRettighed,
-		ControlPointAlarmSetup = KPunktAlarmSetup,
+		ControlPointAlarmSetup = AlarmOpsaetning,
 		ControlPointInput = ControlpointInput,
 		ControlPointOutput = ControlpointOutput,
 		ControlPoints = KPunkt,
@@ -657,7 +657,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		AlarmOverview = 397,
 		AlarmScreen = ControlPointScreenAlarm,
 		[EnumMember]
-		AlarmSetupKPunkt = 399,
+		AlarmSetupKPunkt = KPunktAlarmSetup,
 		[EnumMember]
 		AlarmSetupOverKPunktSetup = 400,
 		[EnumMember]
@@ -812,7 +812,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ControlPointAlarm = 478,
 		[EnumMember]
-		ControlPointAlarmMapping = 479,
+		ControlPointAlarmMapping = KPunktAlarmSetup,
 		[EnumMember]
 		ControlPointGroup = 480,
 		[EnumMember]
@@ -955,7 +955,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DASConfiguration = 550,
 		[EnumMember]
-		DASGroupAlarmSetup = 551,
+		DASGroupAlarmSetup = AlarmOpsaetning,
 		[EnumMember]
 		DASHierarchy = 552,
 		[EnumMember]
@@ -1274,11 +1274,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		KPunktDASRelation = 723,
 		[EnumMember]
-		KPunktDASSetup = 724,
+		KPunktDASSetup = KPunktAlarmSetup,
 		[EnumMember]
 		KPunktDasType = 725,
 		[EnumMember]
-		KPunktDefaultDASSetup = 726,
+		KPunktDefaultDASSetup = AlarmOpsaetning,
 		[EnumMember]
 		KPunktList = 727,
 		[EnumMember]
@@ -2412,7 +2412,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		cAlarmSetup = 1313,
 		[EnumMember]
-		cDASAlarmSetup = 1314,
+		cDASAlarmSetup = KPunktAlarmSetup,
 		[EnumMember]
 		cDASGroup = DASGruppe,
 		[EnumMember]

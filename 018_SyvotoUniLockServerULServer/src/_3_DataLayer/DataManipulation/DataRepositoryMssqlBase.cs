@@ -417,6 +417,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
                 case UniLockObjectType.Afdeling:
                 case UniLockObjectType.Billede:
                 case UniLockObjectType.DASGruppe:
+                case UniLockObjectType.AlarmOpsaetning:
+                case UniLockObjectType.KPunktAlarmSetup:
                 case UniLockObjectType.IDCard:
                 case UniLockObjectType.VideoServer:
                 case UniLockObjectType.DataExchangeExternalResource:

@@ -301,7 +301,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             }
 
             string tableNameKPunkt = UTDatabase.TableNameFromType(UniLockObjectType.KPunkt);
-            string tableNameDAS = UTDatabase.TableNameFromType(UniLockObjectType.DAS);
+            string tableNameDAS = UTDatabase.TableNameFromType(UniLockObjectType.KPunktAlarmSetup);
             string tableNameAlarmSetup = UTDatabase.TableNameFromType(UniLockObjectType.AlarmSetup);
 
             string _sql = "SELECT " + tableNameKPunkt + ".OID, " + tableNameKPunkt + ".Navn FROM " +
