@@ -309,7 +309,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 return UniLockDBResult.EmptyResultSet;
             }
 
-            string sqlDataExchangeControlPointGroup = GetSqlDataExchangesUsingObject(exchangeType, UniLockObjectType.ControlPointGroup, new Dictionary<string, object>
+            string sqlDataExchangeControlPointGroup = GetSqlDataExchangesUsingObject(exchangeType, UniLockObjectType.DataExchangeItem, new Dictionary<string, object>
                                                                                                                                   {
                                                                                                                                       {"ItemID", DataExchangeItemIdEnum.ControlPointGroupOID},
                                                                                                                                       {"NumberValue", oid}
@@ -323,7 +323,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             }
 
 
-            string sqlDataExchangeTransferAccessGroup = GetSqlDataExchangesUsingObject(exchangeType, UniLockObjectType.TransferAccessGroup, new Dictionary<string, object>
+            string sqlDataExchangeTransferAccessGroup = GetSqlDataExchangesUsingObject(exchangeType, UniLockObjectType.DataExchangeSubObject, new Dictionary<string, object>
                                                                                                                                             {
                                                                                                                                                 {"SubObject_OID", oid}
                                                                                                                                             });
