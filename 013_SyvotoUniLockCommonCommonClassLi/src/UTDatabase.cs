@@ -533,7 +533,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
           result = "PollerStatus";
           break;
 
-        case UniLockObjectType.Department:
+        case UniLockObjectType.AfdelingsListe:
           result = "AfdelingsListe";
           break;
 
@@ -549,7 +549,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
           result = "Personer";
           break;
 
-        case UniLockObjectType.IDCard:
+        case UniLockObjectType.Noegle:
           result = "Noegler";
           break;
 
@@ -1286,7 +1286,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         UniLockObjectType.PersonMasterFieldNaming,
         UniLockObjectType.PersonSearchSetup,
         UniLockObjectType.OperatorDepartment,
-        UniLockObjectType.Department,
+        UniLockObjectType.AfdelingsListe,
         UniLockObjectType.DataExchangeExternalResourceItem,
         UniLockObjectType.BelongsTo,
         UniLockObjectType.ModemSetup,
@@ -1328,7 +1328,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         UniLockObjectType.Gateway,
         UniLockObjectType.GatewayController,
         UniLockObjectType.ValidityPeriod,
-        UniLockObjectType.IDCard,
+        UniLockObjectType.Noegle,
         UniLockObjectType.Person,
         UniLockObjectType.SecurityTimetableLevel,
         UniLockObjectType.SecurityTimetable,

@@ -397,7 +397,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Camera = VideoCamera,
 		ControlPoint = KPunkt,
 		ControlPointAccessRight = KPunktAdgangsRettighed,
-		ControlPointAlarmSetup = KPunktAlarmSetup,
+		ControlPointAlarmSetup = AlarmOpsaetning,
 		ControlPointInput = ControlpointInput,
 		ControlPointOutput = ControlpointOutput,
 		ControlPoints = KPunkt,
@@ -657,7 +657,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		AlarmOverview = 397,
 		AlarmScreen = ControlPointScreenAlarm,
 		[EnumMember]
-		AlarmSetupKPunkt = 399,
+		AlarmSetupKPunkt = KPunktAlarmSetup,
 		[EnumMember]
 		AlarmSetupOverKPunktSetup = 400,
 		[EnumMember]
@@ -707,7 +707,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AreaTableLocalDAS = 423,
 		[EnumMember]
-		Arealplan = 424,
+		Arealplan = Area,
 		AutoBackup = AutoBackupDaily,
 		[EnumMember]
 		AutoBackupLog = 426,
@@ -812,7 +812,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ControlPointAlarm = 478,
 		[EnumMember]
-		ControlPointAlarmMapping = 479,
+		ControlPointAlarmMapping = KPunktAlarmSetup,
 		[EnumMember]
 		ControlPointGroup = 480,
 		[EnumMember]
@@ -955,7 +955,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DASConfiguration = 550,
 		[EnumMember]
-		DASGroupAlarmSetup = 551,
+		DASGroupAlarmSetup = AlarmOpsaetning,
 		[EnumMember]
 		DASHierarchy = 552,
 		[EnumMember]
@@ -1274,11 +1274,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		KPunktDASRelation = 723,
 		[EnumMember]
-		KPunktDASSetup = 724,
+		KPunktDASSetup = KPunktAlarmSetup,
 		[EnumMember]
 		KPunktDasType = 725,
 		[EnumMember]
-		KPunktDefaultDASSetup = 726,
+		KPunktDefaultDASSetup = AlarmOpsaetning,
 		[EnumMember]
 		KPunktList = 727,
 		[EnumMember]
@@ -1308,7 +1308,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Kommunikation = 740,
 		[EnumMember]
-		Kontrolgruppe = 741,
+		Kontrolgruppe = DASGruppe,
 		[EnumMember]
 		Kontrolpunkt_Base = 742,
 		[EnumMember]
@@ -1564,7 +1564,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OperatorAction = 871,
 		OperatorConfigIsland = OperatorSettings,
 		[EnumMember]
-		OperatorDepartment = 873,
+		OperatorDepartment = Afdeling,
 		[EnumMember]
 		OperatorDom = 874,
 		[EnumMember]
@@ -2087,7 +2087,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SpecialKoder = 1144,
 		[EnumMember]
-		SpecialdagListe = 1145,
+		SpecialdagListe = UndtagelsesPeriode,
 		[EnumMember]
 		Station = 1146,
 		[EnumMember]
@@ -2358,7 +2358,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		VIDEO_VIDEOCAMERACONTROLPOINTLINK = 1284,
 		[EnumMember]
-		Validity = 1285,
+		Validity = GyldighedsPeriode,
 		[EnumMember]
 		Video = 1286,
 		[EnumMember]
@@ -2412,9 +2412,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		cAlarmSetup = 1313,
 		[EnumMember]
-		cDASAlarmSetup = 1314,
+		cDASAlarmSetup = KPunktAlarmSetup,
 		[EnumMember]
-		cDASGroup = 1315,
+		cDASGroup = DASGruppe,
 		[EnumMember]
 		cKontrolpunkt = 1316,
 		[EnumMember]
@@ -2660,7 +2660,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		uId_SharedExceptionPeriod = 1448,
 		[EnumMember]
-		IdCard = 1449,
+		IdCard = IDCard,
 		[EnumMember]
 		Worktimetable = 1450,
 		[EnumMember]

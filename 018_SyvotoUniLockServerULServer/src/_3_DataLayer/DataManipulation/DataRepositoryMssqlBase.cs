@@ -417,6 +417,9 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
                 case UniLockObjectType.Afdeling:
                 case UniLockObjectType.Billede:
                 case UniLockObjectType.DASGruppe:
+                case UniLockObjectType.AlarmOpsaetning:
+                case UniLockObjectType.KPunktAlarmSetup:
+                case UniLockObjectType.IDCard:
                 case UniLockObjectType.VideoServer:
                 case UniLockObjectType.DataExchangeExternalResource:
                 case UniLockObjectType.Area:
@@ -424,6 +427,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
                     return UnilockObjectTypeCategory.GeneralDOM;
 
                 case UniLockObjectType.PersonGroupMembership:
+                case UniLockObjectType.GyldighedsPeriode:
                 case UniLockObjectType.EffektivAdgangsRettighed:
                 case UniLockObjectType.LokalitetsNummer:
                     return UnilockObjectTypeCategory.SpecializedDomType;
