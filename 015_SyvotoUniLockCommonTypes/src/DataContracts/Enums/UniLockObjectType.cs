@@ -1124,7 +1124,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Environment = 642,
 		[EnumMember]
-		EnvironmentSetup = 643,
+		EnvironmentSetup = IndstillingsOmgivelse,
 		[EnumMember]
 		EnvironmentSetupKeyData = 644,
 		[EnumMember]
