@@ -837,8 +837,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ControlPointProcedureState = 490,
 		[EnumMember]
 		ControlPointScreenAlarmsSetup = 491,
-		[EnumMember]
-		ControlPointSetup = 492,
+		ControlPointSetup = KPunktAlarmSetup,
 		[EnumMember]
 		ControlPointV2 = KPunkt,
 		ControlUnit = KPunkt,
@@ -1030,8 +1029,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		DataExchangeResourceItem = 589,
 		[EnumMember]
 		DataExchangeResourceLock = 590,
-		[EnumMember]
-		DataExchangeSource = 591,
+		DataExchangeSource = AlarmOpsaetning,
 		DataExchangeSubItems = DataExchangeSubObject,
 		DataExchangeSubItemsPrioritized = DataExchangeSubObjectsPrioritized,
 		[EnumMember]
@@ -1289,16 +1287,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		KeyBlockDataTypes = 730,
 		[EnumMember]
 		KeyBlockEntities = 731,
-		[EnumMember]
-		KeyHandlingLog = 732,
-		[EnumMember]
-		KeyLog = 733,
-		[EnumMember]
-		KeyLog_UnknownKey = 734,
-		[EnumMember]
-		KeyOwner = 735,
-		[EnumMember]
-		KeyPersonal = 736,
+		KeyHandlingLog = ExceptionItems,
+		KeyLog = InputOpsaetning,
+		KeyLog_UnknownKey = OutputOpsaetning,
+		KeyOwner = Noegle,
+		KeyPersonal = ControlPointScreenAlarm,
 		[EnumMember]
 		KeyProfile = 737,
 		[EnumMember]
@@ -1587,8 +1580,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OperatorModuleSetup = 883,
 		[EnumMember]
 		OperatorModuler = 884,
-		[EnumMember]
-		OperatorPersonal = 885,
+		OperatorPersonal = ForcedSecurityLevelSetup,
 		[EnumMember]
 		OperatorRights = 887,
 		[EnumMember]
@@ -1705,8 +1697,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PersonActivityLogView = 946,
 		[EnumMember]
 		PersonAdgang = 947,
-		[EnumMember]
-		PersonDateAndTimes = 948,
+		PersonDateAndTimes = GyldighedsPeriode,
 		[EnumMember]
 		PersonDoorAccessRights = 949,
 		[EnumMember]
@@ -1723,8 +1714,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PersonKPunkt = 955,
 		[EnumMember]
 		PersonLinks = 957,
-		[EnumMember]
-		PersonMembershipLog = 958,
+		PersonMembershipLog = EffektivAdgangsRettighed,
 		[EnumMember]
 		PersonPersonGroup = 960,
 		PersonSearchSetup = PersonSearchNameSetup,
@@ -1734,8 +1724,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PersonSteps = 963,
 		[EnumMember]
 		PersonTimeIntervals = 964,
-		[EnumMember]
-		PersonValidityPeriod = 965,
+		PersonValidityPeriod = PersonGroupMembership,
 		[EnumMember]
 		Person_List = 966,
 		[EnumMember]

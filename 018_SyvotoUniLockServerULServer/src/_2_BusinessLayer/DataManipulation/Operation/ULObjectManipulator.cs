@@ -637,11 +637,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         {
             // Child rows referencing the person are removed before the person row itself, which is
             // deleted last.
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.PersonGroupMembership, "Person_OID",     person.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.EffektivAdgangsRettighed, "Person_OID",  person.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.GyldighedsPeriode,   "Tabel_OID",        person.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.ExceptionItems,      "OwnerOid",         person.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.Noegle,              "NoegleEjer_OID",   person.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.PersonValidityPeriod, "Person_OID",      person.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.PersonMembershipLog, "Person_OID",       person.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.PersonDateAndTimes,  "Tabel_OID",        person.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.KeyHandlingLog,      "OwnerOid",         person.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.KeyOwner,            "NoegleEjer_OID",   person.OID);
             DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.Stamdata,            "Person_OID",       person.OID);
 
             DataLayerWrapped.DeleteBaseTypeIdObject(person.OID);
@@ -713,16 +713,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
         private void DeleteControlpoint(dbBaseTypeDOM controlpoint)
         {
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.EffektivAdgangsRettighed, "KPunkt_OID", controlpoint.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.Inputopsaetning,    "KPunkt_OID", controlpoint.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.Outputopsaetning,   "KPunkt_OID", controlpoint.OID); 
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.PersonMembershipLog, "KPunkt_OID", controlpoint.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.KeyLog,             "KPunkt_OID", controlpoint.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.KeyLog_UnknownKey,  "KPunkt_OID", controlpoint.OID); 
             // If the environment setup takes key codes from this control point, that setting is
             // reset to 0 so it no longer points at a deleted object.
             ChangeKeycodeControlpoint(controlpoint.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.KPunktDASSetup,     "KPunkt_OID", controlpoint.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.KPunktDefaultDASSetup, "OID", controlpoint.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.ControlPointScreenAlarm, "ControlPointOid", controlpoint.OID);
-            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.ForcedSecurityLevelSetup, "ControlpointOID", controlpoint.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.ControlPointSetup,  "KPunkt_OID", controlpoint.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.DataExchangeSource, "OID", controlpoint.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.KeyPersonal,        "ControlPointOid", controlpoint.OID);
+            DataLayerWrapped.DeleteBaseTypeObjects(UniLockObjectType.OperatorPersonal,   "ControlpointOID", controlpoint.OID);
             DataLayerWrapped.DeleteBaseTypeIdObject(controlpoint.OID);
 
             // The log setup is deleted after the control point row, using the LogOpsaetning_OID
