@@ -1131,8 +1131,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		EventHookSetup = 646,
 		[EnumMember]
 		Events = 647,
-		[EnumMember]
-		Exception = 648,
+		Exception = ExceptionItems,
 		[EnumMember]
 		ExceptionItems = 649,
 		[EnumMember]
