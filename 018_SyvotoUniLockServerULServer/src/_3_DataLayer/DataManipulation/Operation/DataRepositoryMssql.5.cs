@@ -136,13 +136,13 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                      UTDatabase.TableNameFromType(UniLockObjectType.AlarmSetup) + " ON " +
                      UTDatabase.TableNameFromType(UniLockObjectType.AlarmSetup) + ".OID=" +
                      UTDatabase.TableNameFromType(UniLockObjectType.KPunkt) + ".OID INNER JOIN " +
-                     UTDatabase.TableNameFromType(UniLockObjectType.DAS) + " ON " +
-                     UTDatabase.TableNameFromType(UniLockObjectType.DAS) + ".KPunkt_OID=" +
+                     UTDatabase.TableNameFromType(UniLockObjectType.KPunktAlarmSetup) + " ON " +
+                     UTDatabase.TableNameFromType(UniLockObjectType.KPunktAlarmSetup) + ".KPunkt_OID=" +
                      UTDatabase.TableNameFromType(UniLockObjectType.KPunkt) + ".OID " +
                      string.Format("WHERE ({0}.ArbejdstidTidstabel_OID={1} OR {2}.BagstopperTidstabel_OID={3}) ",
                         UTDatabase.TableNameFromType(UniLockObjectType.AlarmSetup), oid, UTDatabase.TableNameFromType(UniLockObjectType.AlarmSetup), oid) +
                      string.Format("AND {0}.DASType={1}",
-                        UTDatabase.TableNameFromType(UniLockObjectType.DAS), 1));
+                        UTDatabase.TableNameFromType(UniLockObjectType.KPunktAlarmSetup), 1));
 
                 uint tempOid;
                 string tempName;
@@ -345,7 +345,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         public Syvoto.UniLock.Common.Types.UniLockDBResult GeLocalDASAreaOidDictionary(out Dictionary<long, long> localDasAreaOidDictionary)
         {
             string tableNameKPunkt = UTDatabase.TableNameFromType(UniLockObjectType.KPunkt);
-            string tableNameDAS = UTDatabase.TableNameFromType(UniLockObjectType.DAS);
+            string tableNameDAS = UTDatabase.TableNameFromType(UniLockObjectType.KPunktAlarmSetup);
             string tableNameAlarmSetup = UTDatabase.TableNameFromType(UniLockObjectType.AlarmSetup);
 
             string _sql = "SELECT " + tableNameKPunkt + ".OID, " + tableNameAlarmSetup + ".Area_OID FROM " +
@@ -510,7 +510,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             // The shared exception period is matched as the data exchange's SubObject_OID, and the
             // exchange type selects between import and export.
-            string _sql = GetSqlDataExchangesUsingObject(exchangeType, UniLockObjectType.SharedExceptionPeriod, new Dictionary<string, object>() { { "SubObject_OID", sharedExceptionPeriodOid } });
+            string _sql = GetSqlDataExchangesUsingObject(exchangeType, UniLockObjectType.DataExchangeSubObject, new Dictionary<string, object>() { { "SubObject_OID", sharedExceptionPeriodOid } });
             return ReadDataExchangeUsingObject(sharedExceptionPeriodOid, exchangeType, _sql, ref usedByDataExchange);
         }
 
