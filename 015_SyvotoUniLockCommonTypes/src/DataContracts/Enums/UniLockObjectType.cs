@@ -1103,7 +1103,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Doors = 632,
 		[EnumMember]
-		Driftsperson = 633,
+		Driftsperson = DataExchangeSubObjects,
 		[EnumMember]
 		EDIT_OBJECT = 634,
 		[EnumMember]
