@@ -950,7 +950,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DASAlarm = 548,
 		[EnumMember]
-		DASAlarmGroupType = 549,
+		DASAlarmGroupType = DASGruppe,
 		[EnumMember]
 		DASConfiguration = 550,
 		[EnumMember]
