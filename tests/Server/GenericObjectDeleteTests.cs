@@ -10,7 +10,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.ConnectionProvider;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using UniLock.Tests.LogsFields;
 using Xunit;
@@ -24,8 +23,8 @@ namespace UniLock.Tests.Server
         public void PersonAndControlPointDeletesClearTheTablesTheirSavesWrite()
         {
             var sql = new List<string>();
-            // GenericObjectSaveTests' recording provider: every count finds one row, every query none.
-            var provider = (IDatabaseConnectionProvider)Activator.CreateInstance(typeof(GenericObjectSaveTests).GetNestedType("Provider", BindingFlags.NonPublic), sql);
+            // Every count finds one row, every query none.
+            var provider = new RecordingSqlProvider(sql, 1);
             var data = (IDataRepository)new EnvironmentAnswered(new DataRepositoryMssql(provider)).GetTransparentProxy();
             var biz = InterfaceFake<IBusinessLayerFactory>.Create((name, args) => name == "GetDataManipulator" ? data : null);
             var objects = new ULObjectManipulator(biz, InterfaceFake<IPersonGroupMembershipManipulator>.Create((n, a) => null),

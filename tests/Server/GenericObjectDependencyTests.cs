@@ -6,7 +6,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.ConnectionProvider;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using UniLock.Tests.LogsFields;
 using Xunit;
@@ -20,8 +19,8 @@ namespace UniLock.Tests.Server
         public void TheDasGroupLocalityNumbersTheDasGroupSaveWritesAreTheOnesTheControlPointSaveReleases()
         {
             var sql = new List<string>();
-            // GenericObjectSaveTests' recording provider: every count finds one row, every query none.
-            var provider = (IDatabaseConnectionProvider)Activator.CreateInstance(typeof(GenericObjectSaveTests).GetNestedType("Provider", BindingFlags.NonPublic), sql);
+            // Every count finds one row, every query none.
+            var provider = new RecordingSqlProvider(sql, 1);
             var data = new DataRepositoryMssql(provider);
             long locality = UniLockOID.GetBaseOID(UniLockObjectType.Lokalitet) + 1, dasGroup = UniLockOID.GetBaseOID(UniLockObjectType.DASGruppe) + 1;
             var biz = InterfaceFake<IBusinessLayerFactory>.Create((name, args) =>

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
 using System.Reflection;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation;
-using Syvoto.UniLock.Server.ULServer._3_DataLayer.ConnectionProvider;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Gateways;
@@ -27,7 +23,7 @@ namespace UniLock.Tests.Server
         public void OidListLoadAndDeleteOfPersonsGroupsAndControlPointsReachTheirTables()
         {
             var sql = new List<string>();
-            var repository = new DataRepositoryMssql(new RecordingProvider(sql));
+            var repository = new DataRepositoryMssql(new RecordingSqlProvider(sql, null));
 
             foreach (var (type, table) in new[] { (UniLockObjectType.Person, "Personer"), (UniLockObjectType.PersonGruppe, "PersonGrupper"), (UniLockObjectType.KPunkt, "KPunkter") })
             {
@@ -74,59 +70,6 @@ namespace UniLock.Tests.Server
             public IDataRepository GetDataManipulator() => throw new NotSupportedException();
             public IPictureAccessor GetPictureAccessor() => throw new NotSupportedException();
             public LogDbContext GetLogDbContext() => throw new NotSupportedException();
-        }
-
-        private class RecordingProvider : IDatabaseConnectionProvider
-        {
-            private readonly List<string> m_Sql;
-            public RecordingProvider(List<string> sql) { m_Sql = sql; }
-            public event Action ClosingConnections { add { } remove { } }
-            public bool IsStarted => true;
-            public string DataDbConnectionString => string.Empty;
-            public string LogDbConnectionString => string.Empty;
-            public void Start() { }
-            public void Stop() { }
-            public DbConnection CreateConnection(DatabaseType databseType) => new RecordingConnection(m_Sql);
-            public void CloseConnections() { }
-            public string GetSqlExceptionErrors(SqlException exception) => string.Empty;
-        }
-
-        private class RecordingConnection : DbConnection
-        {
-            private readonly List<string> m_Sql;
-            private ConnectionState m_State;
-            public RecordingConnection(List<string> sql) { m_Sql = sql; }
-            public override string ConnectionString { get; set; }
-            public override string Database => string.Empty;
-            public override string DataSource => string.Empty;
-            public override string ServerVersion => string.Empty;
-            public override ConnectionState State => m_State;
-            public override void ChangeDatabase(string databaseName) { }
-            public override void Close() { m_State = ConnectionState.Closed; }
-            public override void Open() { m_State = ConnectionState.Open; }
-            protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => throw new NotSupportedException();
-            protected override DbCommand CreateDbCommand() => new RecordingCommand(m_Sql) { Connection = this };
-        }
-
-        /// <summary>Records each command's text; every query finds no rows.</summary>
-        private class RecordingCommand : DbCommand
-        {
-            private readonly List<string> m_Sql;
-            public RecordingCommand(List<string> sql) { m_Sql = sql; }
-            public override string CommandText { get; set; }
-            public override int CommandTimeout { get; set; }
-            public override CommandType CommandType { get; set; }
-            public override bool DesignTimeVisible { get; set; }
-            public override UpdateRowSource UpdatedRowSource { get; set; }
-            protected override DbConnection DbConnection { get; set; }
-            protected override DbParameterCollection DbParameterCollection => null;
-            protected override DbTransaction DbTransaction { get; set; }
-            public override void Cancel() { }
-            public override int ExecuteNonQuery() { m_Sql.Add(CommandText); return 1; }
-            public override object ExecuteScalar() { m_Sql.Add(CommandText); return null; }
-            public override void Prepare() { }
-            protected override DbParameter CreateDbParameter() => throw new NotSupportedException();
-            protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { m_Sql.Add(CommandText); return new DataTable().CreateDataReader(); }
         }
     }
 }
