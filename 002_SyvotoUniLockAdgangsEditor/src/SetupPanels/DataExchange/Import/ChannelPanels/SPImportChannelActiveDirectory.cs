@@ -1,17 +1,11 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
-using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.ActiveDirectoryIntegration;
-using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
 using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 
@@ -22,11 +16,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange
     /// how their fields map (the Active Directory panel and its view), and a synchronization on
     /// demand.
     /// </summary>
-    public class SPImportChannelActiveDirectory : SPExchangeChannelPanelBase, ISPImportChannel, IAsyncTaskEvents
+    public class SPImportChannelActiveDirectory : SPImportChannelSynchronizedBase
     {
-        private TableLayoutPanel tableLayoutPanel1;
+        private const string SynchronizeDescription = "Personer og grupper hentes fra Active Directory ved hver synkronisering. Gem ændringerne før der synkroniseres.";
         private SPActiveDirectory spActiveDirectory1;
-        private SPSynchronize spSynchronize;
 
         private SPImportChannelActiveDirectory()
         {
@@ -38,41 +31,17 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange
         {
             InitializeComponent();
 
-            // The view holds the edit state: it reports its changes and jumps through this panel.
             var view = spActiveDirectory1.View;
-            view.ViewDirty = viewDirty;
             if (view is ActiveDirectoryView activeDirectoryView)
             {
                 activeDirectoryView.DirtyUpdate += UiOnDirtyUpdate;
             }
-            view.JumpToObject += NotifyJumpToObject;
             view.JumpToLicense += UiOnJumpToLicense;
-            view.Init(GetPersonGroups());
-            view.Init(GetOperatorGroups());
-            spActiveDirectory1.DirtyUpdate += UiOnDirtyUpdate;
-            m_ChildPanels.Add(spActiveDirectory1);
-
-            spSynchronize.ViewDirty = viewDirty;
-            spSynchronize.DirtyUpdate += UiOnDirtyUpdate;
-            m_ChildPanels.Add(spSynchronize);
-        }
-
-        public ImportChannelType ChannelType => (m_DriverSetup as ImportDriverSetup)?.ChannelType ?? ImportChannelType.None;
-
-        /// <summary>
-        /// The view gets the event first (its own look-ups in Active Directory), then the
-        /// synchronize panel.
-        /// </summary>
-        public IAsyncTaskEventResult OnProgressEvent(ULPollerServerEventArgs progressEvent)
-        {
-            var handlers = new AsyncTaskEventDelegates { spActiveDirectory1.View.OnProgressEvent, spSynchronize.OnProgressEvent };
-            return handlers.Any(d => d(progressEvent).IsHandled()) ? AsyncTaskEventResult.Handled : AsyncTaskEventResult.Unhandled;
-        }
-
-        public IAsyncTaskEventResult OnCompletedEvent(ULPollerServerEventArgs completedEvent)
-        {
-            var handlers = new AsyncTaskEventDelegates { spActiveDirectory1.View.OnCompletedEvent, spSynchronize.OnCompletedEvent };
-            return handlers.Any(d => d(completedEvent).IsHandled()) ? AsyncTaskEventResult.Handled : AsyncTaskEventResult.Unhandled;
+            AddChildPanels(spActiveDirectory1, view, viewDirty, () =>
+            {
+                view.Init(GetPersonGroups());
+                view.Init(GetOperatorGroups());
+            });
         }
 
         /// <summary>
@@ -89,59 +58,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange
             return operatorGroups;
         }
 
-        private void UiOnSizeChanged(object sender, EventArgs e)
-        {
-            NotifyUpdateSize();
-        }
-
         private void InitializeComponent()
         {
-            this.tableLayoutPanel1 = new TableLayoutPanel();
             this.spActiveDirectory1 = new SPActiveDirectory();
-            this.spSynchronize = new SPSynchronize();
-            this.tableLayoutPanel1.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // tableLayoutPanel1
-            // 
-            this.tableLayoutPanel1.AutoSize = true;
-            this.tableLayoutPanel1.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.tableLayoutPanel1.ColumnCount = 1;
-            this.tableLayoutPanel1.Controls.Add(this.spActiveDirectory1, 0, 0);
-            this.tableLayoutPanel1.Controls.Add(this.spSynchronize, 0, 1);
-            this.tableLayoutPanel1.Dock = DockStyle.Fill;
-            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            this.tableLayoutPanel1.RowCount = 2;
-            // 
-            // spActiveDirectory1
-            // 
-            this.spActiveDirectory1.AutoSize = true;
-            this.spActiveDirectory1.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.spActiveDirectory1.Dock = DockStyle.Fill;
-            this.spActiveDirectory1.Margin = new Padding(0, 0, 0, 14);
-            this.spActiveDirectory1.Name = "spActiveDirectory1";
-            // 
-            // spSynchronize
-            // 
-            this.spSynchronize.AutoSize = true;
-            this.spSynchronize.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.spSynchronize.Dock = DockStyle.Fill;
-            this.spSynchronize.Name = "spSynchronize";
-            this.spSynchronize.Headline = "Synkronisering";
-            this.spSynchronize.Description = "Personer og grupper hentes fra Active Directory ved hver synkronisering. Gem ændringerne før der synkroniseres.";
-            // 
-            // SPImportChannelActiveDirectory
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add(this.tableLayoutPanel1);
-            this.Name = "SPImportChannelActiveDirectory";
-            this.Size = new System.Drawing.Size(530, 600);
-            this.SizeChanged += new EventHandler(this.UiOnSizeChanged);
-            this.tableLayoutPanel1.ResumeLayout(false);
-            this.tableLayoutPanel1.PerformLayout();
-            this.ResumeLayout(false);
-            this.PerformLayout();
+            InitializeComponent(this.spActiveDirectory1, nameof(spActiveDirectory1), SynchronizeDescription);
         }
     }
 }

@@ -1,19 +1,9 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using Syvoto.UniLock.AdgangsEditor.Controls;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls;
-using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Interfaces;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.PronestorIntegration;
-using Syvoto.UniLock.Common.CommonClassLib.AsyncTasks;
-using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
-using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
-using Syvoto.UniLock.Common.Types.DataExchange.Import;
 using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
-using Syvoto.UniLock.Common.UnilockControls.EventArguments;
 
 namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange
 {
@@ -22,11 +12,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange
     /// read and, per room, the shared exception periods it controls (the Pronestor panel and its
     /// view), and a synchronization on demand.
     /// </summary>
-    public class SPImportChannelPronestor : SPExchangeChannelPanelBase, ISPImportChannel, IAsyncTaskEvents
+    public class SPImportChannelPronestor : SPImportChannelSynchronizedBase
     {
-        private TableLayoutPanel tableLayoutPanel1;
+        private const string SynchronizeDescription = "Bookinger hentes fra Pronestor ved hver synkronisering. Gem ændringerne før der synkroniseres.";
         private SPPronestor spPronestor1;
-        private SPSynchronize spSynchronize;
 
         private SPImportChannelPronestor()
         {
@@ -38,94 +27,18 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange
         {
             InitializeComponent();
 
-            // The view holds the edit state: it reports its changes and jumps through this panel.
             var view = spPronestor1.View;
-            view.ViewDirty = viewDirty;
             if (view is PronestorView concreteView)
             {
                 concreteView.DirtyUpdate += UiOnDirtyUpdate;
             }
-            view.JumpToObject += NotifyJumpToObject;
-            view.Init(GetSharedExceptionPeriods());
-            spPronestor1.DirtyUpdate += UiOnDirtyUpdate;
-            m_ChildPanels.Add(spPronestor1);
-
-            spSynchronize.ViewDirty = viewDirty;
-            spSynchronize.DirtyUpdate += UiOnDirtyUpdate;
-            m_ChildPanels.Add(spSynchronize);
-        }
-
-        public ImportChannelType ChannelType => (m_DriverSetup as ImportDriverSetup)?.ChannelType ?? ImportChannelType.None;
-
-        /// <summary>
-        /// The view gets the event first (its own look-ups), then the
-        /// synchronize panel.
-        /// </summary>
-        public IAsyncTaskEventResult OnProgressEvent(ULPollerServerEventArgs progressEvent)
-        {
-            var handlers = new AsyncTaskEventDelegates { spPronestor1.View.OnProgressEvent, spSynchronize.OnProgressEvent };
-            return handlers.Any(d => d(progressEvent).IsHandled()) ? AsyncTaskEventResult.Handled : AsyncTaskEventResult.Unhandled;
-        }
-
-        public IAsyncTaskEventResult OnCompletedEvent(ULPollerServerEventArgs completedEvent)
-        {
-            var handlers = new AsyncTaskEventDelegates { spPronestor1.View.OnCompletedEvent, spSynchronize.OnCompletedEvent };
-            return handlers.Any(d => d(completedEvent).IsHandled()) ? AsyncTaskEventResult.Handled : AsyncTaskEventResult.Unhandled;
-        }
-
-        private void UiOnSizeChanged(object sender, EventArgs e)
-        {
-            NotifyUpdateSize();
+            AddChildPanels(spPronestor1, view, viewDirty, () => view.Init(GetSharedExceptionPeriods()));
         }
 
         private void InitializeComponent()
         {
-            this.tableLayoutPanel1 = new TableLayoutPanel();
             this.spPronestor1 = new SPPronestor();
-            this.spSynchronize = new SPSynchronize();
-            this.tableLayoutPanel1.SuspendLayout();
-            this.SuspendLayout();
-            // 
-            // tableLayoutPanel1
-            // 
-            this.tableLayoutPanel1.AutoSize = true;
-            this.tableLayoutPanel1.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.tableLayoutPanel1.ColumnCount = 1;
-            this.tableLayoutPanel1.Controls.Add(this.spPronestor1, 0, 0);
-            this.tableLayoutPanel1.Controls.Add(this.spSynchronize, 0, 1);
-            this.tableLayoutPanel1.Dock = DockStyle.Fill;
-            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            this.tableLayoutPanel1.RowCount = 2;
-            // 
-            // spPronestor1
-            // 
-            this.spPronestor1.AutoSize = true;
-            this.spPronestor1.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.spPronestor1.Dock = DockStyle.Fill;
-            this.spPronestor1.Margin = new Padding(0, 0, 0, 14);
-            this.spPronestor1.Name = "spPronestor1";
-            // 
-            // spSynchronize
-            // 
-            this.spSynchronize.AutoSize = true;
-            this.spSynchronize.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.spSynchronize.Dock = DockStyle.Fill;
-            this.spSynchronize.Name = "spSynchronize";
-            this.spSynchronize.Headline = "Synkronisering";
-            this.spSynchronize.Description = "Bookinger hentes fra Pronestor ved hver synkronisering. Gem ændringerne før der synkroniseres.";
-            // 
-            // SPImportChannelPronestor
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = AutoScaleMode.Font;
-            this.Controls.Add(this.tableLayoutPanel1);
-            this.Name = "SPImportChannelPronestor";
-            this.Size = new System.Drawing.Size(530, 600);
-            this.SizeChanged += new EventHandler(this.UiOnSizeChanged);
-            this.tableLayoutPanel1.ResumeLayout(false);
-            this.tableLayoutPanel1.PerformLayout();
-            this.ResumeLayout(false);
-            this.PerformLayout();
+            InitializeComponent(this.spPronestor1, nameof(spPronestor1), SynchronizeDescription);
         }
     }
 }
