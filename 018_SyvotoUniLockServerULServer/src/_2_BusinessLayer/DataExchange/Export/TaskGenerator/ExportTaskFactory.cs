@@ -218,8 +218,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
         }
 
         /// <summary>
-        /// Only the three person log numbers map to a distinct mode; every other log number counts
-        /// as Create, so log tasks are always built in Create mode.
+        /// Only the three person log numbers (the operator's object create, update and delete) map to
+        /// a distinct mode; every other log number counts as Create, so control point and system
+        /// log tasks are always built in Create mode.
         /// </summary>
         private ExportTaskModeEnum GetMode(PollingLogNumber logNumber)
         {
