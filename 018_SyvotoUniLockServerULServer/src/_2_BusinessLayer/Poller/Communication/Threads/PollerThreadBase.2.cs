@@ -584,7 +584,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
 
                 case PollerMessageType.ArmAlarm:
                 case PollerMessageType.ArmAlarmTimed:
-                    status = SendArmAlarm(comHandler as ILocalityCommunicationHandler, message, GetSessionInfo(message), PollingLogNumber.AlarmArmedEnable);
+                    status = SendArmAlarm(comHandler as ILocalityCommunicationHandler, message, GetSessionInfo(message),
+                        message.Type == PollerMessageType.ArmAlarmTimed ? PollingLogNumber.OperatorActionArmAlarmTimed : PollingLogNumber.AlarmArmedEnable);
                     break;
 
                 case PollerMessageType.ArmInputAlarm:

@@ -467,7 +467,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 }
 
                 dbLogEntry log = LogCreator.CreatePollerLog(
-                    message.Type == PollerMessageType.CreateExternalImpuls ? PollingLogNumber.ExternalImpulsIssued : PollingLogNumber.ExternalPermissionIssued,
+                    message.Type == PollerMessageType.CreateExternalImpuls ? PollingLogNumber.ExternalImpulsIssued
+                    : message.Type == PollerMessageType.DeactivateOutput ? PollingLogNumber.OperatorActionDeactivateOutput : PollingLogNumber.ExternalPermissionIssued,
                     null, null, true, false);
                 log.ControlPointOid = message.ControlPointOID;
                 log.ControlPointName = message.ObjectName;
