@@ -486,7 +486,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
             {
                 dbLogEntry le = new dbLogEntry();
 
-                // Offline is logged under the ControlUnitOnline number. Burglary is logged as a
+                // Offline is logged as ControlPointOffline (ControlUnitOnline). Burglary is logged as a
                 // status entry when polling has just started from offline, and otherwise as an
                 // intrusion; both burglary cases carry a BurglaryAlert alarm type.
                 if (kpunktInvalid)
