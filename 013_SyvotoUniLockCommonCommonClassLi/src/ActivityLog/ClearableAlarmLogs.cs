@@ -20,7 +20,6 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ActivityLog
             {
                 { PollingLogNumber.DoorNotClosed, PollingLogNumber.DoorClosedAfterAlarm },
                 { PollingLogNumber.DoorForcedOpen, PollingLogNumber.DoorClosedAfterAlarm },
-                { PollingLogNumber.DoorLockAlarmSetForcedDoorOpen, PollingLogNumber.DoorLockAlarmResetForcedOpenDoor },
                 { PollingLogNumber.ChangedToBatteryOperation, PollingLogNumber.ChangedToPowerOperation },
                 { PollingLogNumber.ControlPointOffline, PollingLogNumber.ControlPointOnline },
                 { PollingLogNumber.ControlPointOfflinePollingStart, PollingLogNumber.ControlPointOnline },
