@@ -450,24 +450,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		System,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Administrator = 2,
-		[EnumMember]
-		Administrators = 3,
-		[EnumMember]
-		BuiltInOperatorGroup = 4,
-		[EnumMember]
-		Installation = 5,
+		Administrator = System,
+		Administrators = System,
+		BuiltInOperatorGroup = BuiltIn,
+		Installation = BuiltIn,
 		[EnumMember]
 		Invalid = 6,
-		[EnumMember]
-		ManipulateGroup = 7,
-		[EnumMember]
-		Regular = 8,
-		[EnumMember]
-		Undefined = 9,
-		[EnumMember]
-		User = 10,
+		ManipulateGroup = System,
+		Regular = UniLock,
+		Undefined = BuiltIn,
+		User = UniLock,
 	}
 	#endregion
 	#region OperatorLogChangeType
@@ -558,24 +550,18 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		System = 2,
 		// Values that callers use and the list above lacks.
 		ActiveDirectoryOperator = ActiveDirectory,
-		[EnumMember]
-		Administrator = 4,
+		Administrator = System,
 		[EnumMember]
 		BasicOperator = 5,
-		[EnumMember]
-		BuiltInAdmin = 6,
-		[EnumMember]
-		BuiltInOperator = 7,
-		[EnumMember]
-		Operator = 8,
-		[EnumMember]
-		SuperOperator = 9,
+		BuiltInAdmin = System,
+		BuiltInOperator = BuiltIn,
+		Operator = ActiveDirectory,
+		SuperOperator = System,
 		[EnumMember]
 		SysAdmin = 10,
 		[EnumMember]
 		UNDEFINED = 11,
-		[EnumMember]
-		UniLockAutomaticUser = 12,
+		UniLockAutomaticUser = BuiltIn,
 	}
 	#endregion
 	#region OutReaderFunction
