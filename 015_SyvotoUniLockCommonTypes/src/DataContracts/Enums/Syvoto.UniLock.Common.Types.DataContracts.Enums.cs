@@ -144,8 +144,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AccessLog = 4,
 		ControlPointLog = ControlPoint,
-		[EnumMember]
-		Info = 6,
+		Info = Unknown,
 		[EnumMember]
 		Normal = 7,
 		OperatorLog = Operator,
@@ -154,8 +153,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SoftwareError = 10,
 		System = PC,
 		SystemLog = PC,
-		[EnumMember]
-		TransactionLog = 13,
+		TransactionLog = ControlPoint,
 	}
 	#endregion
 	#region LogValueType
@@ -515,18 +513,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ExceededMembershipLimitPerUser,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		LdapServerDown = 12,
-		[EnumMember]
-		None = 13,
-		[EnumMember]
-		cert_conficate = 17,
-		[EnumMember]
-		incorrect_password = 18,
-		[EnumMember]
-		incorrect_username = 19,
-		[EnumMember]
-		must_change_password = 22,
+		LdapServerDown = ServerNoResponse,
+		None = Unknown,
+		cert_conficate = ExceededMembershipLimitPerUser,
+		incorrect_password = InvalidCredentials,
+		incorrect_username = ObjectNotFound,
+		must_change_password = PasswordMustChange,
 		// Other spellings that callers use for the members above.
 		invalid_logon_hours = InvalidLogonHours,
 		invalid_workstation = InvalidWorkstation,

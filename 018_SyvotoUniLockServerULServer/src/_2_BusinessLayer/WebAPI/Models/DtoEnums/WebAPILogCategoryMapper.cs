@@ -9,8 +9,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
     public class WebAPILogCategoryMapper
     {
         /// <summary>
-        /// Unlike the element mappers there is no Unknown case here, so an unset or defaulted
-        /// LogType outside the four cases throws instead of mapping.
+        /// Info is the log type of the numbers LogTypeFromLog does not list (Unknown); a LogType
+        /// outside the four cases throws instead of mapping.
         /// </summary>
         public static WebAPILogCategory MapToDto(LogType logType)
         {
