@@ -38,29 +38,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         /// <summary>Bottom right corner</summary>
         [EnumMember] BottomRight,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        Bottom = 10,
-        [EnumMember]
-        Center = 11,
-        [EnumMember]
-        Left = 12,
-        [EnumMember]
-        LeftBottom = 13,
-        [EnumMember]
-        LeftTop = 14,
-        [EnumMember]
-        MiddleCenter = 15,
-        [EnumMember]
-        MiddleLeft = 16,
-        [EnumMember]
-        MiddleRight = 17,
-        [EnumMember]
-        Right = 18,
-        [EnumMember]
-        RightBottom = 19,
-        [EnumMember]
-        RightTop = 20,
-        [EnumMember]
-        Top = 21,
+        Bottom = BottomCenter,
+        Center = Move,
+        Left = CenterLeft,
+        LeftBottom = BottomLeft,
+        LeftTop = TopLeft,
+        MiddleCenter = Move,
+        MiddleLeft = CenterLeft,
+        MiddleRight = CenterRight,
+        Right = CenterRight,
+        RightBottom = BottomRight,
+        RightTop = TopRight,
+        Top = TopCenter,
     }
 }
