@@ -567,18 +567,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		NoUnlock			= 2,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		FunktionIkkeTilStede = 3,
-		[EnumMember]
-		LukOgReetableFunktion = 4,
-		[EnumMember]
-		Normal = 5,
-		[EnumMember]
-		NotBuying = 6,
-		[EnumMember]
-		ReetableFunktion = 7,
-		[EnumMember]
-		WillNotUnlock = 8,
+		FunktionIkkeTilStede = NoUnlock,
+		LukOgReetableFunktion = BuyTimeAndUnlock,
+		Normal = BuyTimeAndUnlock,
+		NotBuying = NoBuyTime,
+		ReetableFunktion = NoBuyTime,
+		WillNotUnlock = NoUnlock,
 	}
 	#endregion
 	#region PLThreadServiceState

@@ -78,6 +78,6 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         FileName = 8,
         OneObjectPrPage = 9,
         // Values that callers use and the list above lacks.
-        AdditionalFieldId = 10,
+        AdditionalFieldId = FieldDictionary,
     }
 }
