@@ -996,8 +996,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Other spellings that callers use for the members above.
 		NONE = None,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		ACAEditor = 12,
+		ACAEditor = PictureFolder,
 		Backup_Auto = BackupFolderAutomatic,
 		Backup_Manual = BackupFolderManual,
 		CardHandling = PictureFolder,

@@ -19,10 +19,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         Hayes = StandardHayes,
         HayesModem = StandardHayes,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        LocalityCVxx = 7,
-        [EnumMember]
-        LocalityPhone = 8,
+        LocalityCVxx = CV61GsmV2,
+        LocalityPhone = CV61GsmV2,
         [EnumMember]
         Verizon = 9,
         // Other spellings that callers use for the members above: the server's CV61 handler sets CV61

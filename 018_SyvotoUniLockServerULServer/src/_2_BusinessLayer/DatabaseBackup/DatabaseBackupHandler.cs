@@ -95,10 +95,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup
                 m_BackupManipulator.LoadSetup(ref maxBackupFiles, ref backupSubFolders, m_BackupKind);
 
                 PollerUserAccount pollerAccount;
-                var programFunction = PollerProgramFunction.DatabaseBackupServer;
+                // The network credentials are the account the editor stores for the backup folder:
+                // the manual folder's for a manual backup, the automatic folder's for the others
+                // (as LoadSetup picks their settings); backups driven by the configuration file use
+                // the poller's program function.
+                var programFunction = BackupSource.Manual == m_BackupKind
+                    ? PollerProgramFunction.BackupFolderManual
+                    : PollerProgramFunction.BackupFolderAutomatic;
 
-                // Backups driven by the configuration file use the poller's program function for
-                // the network credentials, and all other backup sources use the server's.
                 if (BackupSource.ConfigurationFile == m_BackupKind)
                 {
                     programFunction = PollerProgramFunction.DatabaseBackupPoller;
