@@ -134,7 +134,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 Visible = true,
                 Left = 17,
                 Top = 0,
-                CurrentDisplayRight = right == AccessRight.Unknown || right == AccessRight.None ? PageRight.None : PageRight.ReadOnly
+                CurrentDisplayRight = right == AccessRight.Unknown || right == AccessRight.None ? PageRight.NoView : PageRight.ChangesDisallowed
             };
             Controls.Add(pri);
         }

@@ -153,7 +153,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 Visible = true,
                 Left = 10,
                 Top = 0,
-                CurrentDisplayRight = accessRight == AccessRight.Hidden || accessRight == AccessRight.None ? PageRight.Hidden : PageRight.VisibleAccessible
+                CurrentDisplayRight = accessRight == AccessRight.Hidden || accessRight == AccessRight.None ? PageRight.NoView : PageRight.VisibleAccessible
             };
             splitContainer1.Panel1.Controls.Add(pageRights);
         }

@@ -889,7 +889,7 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
                 Top = 0,
                 CurrentDisplayRight = accessRight == AccessRight.NoAccess || accessRight == AccessRight.ShowPageOnly
                     ? PageRight.NoAccess
-                    : PageRight.ReadOnly
+                    : PageRight.ChangesDisallowed
             };
 
             if (accessRight == AccessRight.ReadOnlyAccess)

@@ -154,7 +154,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             {
                 Visible = true,
                 Left = 17,
-                CurrentDisplayRight = accessRight == AccessRight.NoAccess || accessRight == AccessRight.None ? PageRight.ReadOnly : PageRight.ReadWrite
+                CurrentDisplayRight = accessRight == AccessRight.NoAccess || accessRight == AccessRight.None ? PageRight.ChangesDisallowed : PageRight.ReadWrite
             };
             
             splitContainer1.Panel2.Controls.Add(rightInfo);

@@ -237,8 +237,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
                 // is allowed.
                 foreach (var exceptionPeriod in groupAccessRightsValidityPeriod.ExceptionContainer.Elements.ToList())
                 {
-                    // Only periods overridden by another period are removed. Other inactive states
-                    // stay.
+                    // Only expired periods are removed. Pending and invalid ones stay.
                     if (PeriodStatusCalculator.Get(exceptionPeriod, systemTime) == PeriodStatus.NotActiveTakenByOtherPeriod)
                         groupAccessRightsValidityPeriod.ExceptionContainer.Elements.Remove(exceptionPeriod);
                 }
