@@ -20,6 +20,10 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Validation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Manager;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.OperatorDtoMapper;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Operator;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorGroup;
@@ -117,6 +121,16 @@ namespace UniLock.Tests.JoinsC
 
             Assert.Equal(UniLockDBResultEnums.ActiveDirectoryOperatorUnDeletable, result.Result);
             Assert.DoesNotContain("Delete", m_Calls);
+        }
+
+        /// <summary>An operator the Web API creates without naming its type reads back as a password (UniLock) operator.</summary>
+        [Fact]
+        public void AWebApiOperatorWithoutATypeReadsBack()
+        {
+            var mapper = new OperatorDtoMapper(InterfaceFake<IDataAccessUtilityClass>.Create((n, a) => null));
+            var created = mapper.MapToDomain(new OperatorDto { Name = "Web", Username = "web", Password = "Hemmelig1" }, new DomOperator(), true);
+
+            Assert.Equal(WebAPIOperatorType.UniLock, mapper.MapToDto(created, new DomLanguage()).OperatorType);
         }
 
         /// <summary>A group the editor's window makes (ObjectOperatorGroups) keeps its rights in the table.</summary>

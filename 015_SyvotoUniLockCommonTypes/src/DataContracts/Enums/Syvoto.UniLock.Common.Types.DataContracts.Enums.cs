@@ -551,8 +551,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SuperOperator = System,
 		[EnumMember]
 		SysAdmin = 10,
-		[EnumMember]
-		UNDEFINED = 11,
+		UNDEFINED = UniLock,
 		UniLockAutomaticUser = BuiltIn,
 	}
 	#endregion
