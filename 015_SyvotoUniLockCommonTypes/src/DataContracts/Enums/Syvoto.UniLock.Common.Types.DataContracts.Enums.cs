@@ -144,8 +144,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AccessLog = 4,
 		ControlPointLog = ControlPoint,
-		[EnumMember]
-		Info = 6,
+		Info = Unknown,
 		[EnumMember]
 		Normal = 7,
 		OperatorLog = Operator,
@@ -154,8 +153,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SoftwareError = 10,
 		System = PC,
 		SystemLog = PC,
-		[EnumMember]
-		TransactionLog = 13,
+		TransactionLog = ControlPoint,
 	}
 	#endregion
 	#region LogValueType
@@ -450,24 +448,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		System,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Administrator = 2,
-		[EnumMember]
-		Administrators = 3,
-		[EnumMember]
-		BuiltInOperatorGroup = 4,
-		[EnumMember]
-		Installation = 5,
+		Administrator = System,
+		Administrators = System,
+		BuiltInOperatorGroup = BuiltIn,
+		Installation = BuiltIn,
 		[EnumMember]
 		Invalid = 6,
-		[EnumMember]
-		ManipulateGroup = 7,
-		[EnumMember]
-		Regular = 8,
-		[EnumMember]
-		Undefined = 9,
-		[EnumMember]
-		User = 10,
+		ManipulateGroup = System,
+		Regular = UniLock,
+		Undefined = BuiltIn,
+		User = UniLock,
 	}
 	#endregion
 	#region OperatorLogChangeType
@@ -523,18 +513,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ExceededMembershipLimitPerUser,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		LdapServerDown = 12,
-		[EnumMember]
-		None = 13,
-		[EnumMember]
-		cert_conficate = 17,
-		[EnumMember]
-		incorrect_password = 18,
-		[EnumMember]
-		incorrect_username = 19,
-		[EnumMember]
-		must_change_password = 22,
+		LdapServerDown = ServerNoResponse,
+		None = Unknown,
+		cert_conficate = ExceededMembershipLimitPerUser,
+		incorrect_password = InvalidCredentials,
+		incorrect_username = ObjectNotFound,
+		must_change_password = PasswordMustChange,
 		// Other spellings that callers use for the members above.
 		invalid_logon_hours = InvalidLogonHours,
 		invalid_workstation = InvalidWorkstation,
@@ -558,24 +542,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		System = 2,
 		// Values that callers use and the list above lacks.
 		ActiveDirectoryOperator = ActiveDirectory,
-		[EnumMember]
-		Administrator = 4,
+		Administrator = System,
 		[EnumMember]
 		BasicOperator = 5,
-		[EnumMember]
-		BuiltInAdmin = 6,
-		[EnumMember]
-		BuiltInOperator = 7,
-		[EnumMember]
-		Operator = 8,
-		[EnumMember]
-		SuperOperator = 9,
+		BuiltInAdmin = System,
+		BuiltInOperator = BuiltIn,
+		Operator = ActiveDirectory,
+		SuperOperator = System,
 		[EnumMember]
 		SysAdmin = 10,
-		[EnumMember]
-		UNDEFINED = 11,
-		[EnumMember]
-		UniLockAutomaticUser = 12,
+		UNDEFINED = UniLock,
+		UniLockAutomaticUser = BuiltIn,
 	}
 	#endregion
 	#region OutReaderFunction
@@ -589,18 +566,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		NoUnlock			= 2,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		FunktionIkkeTilStede = 3,
-		[EnumMember]
-		LukOgReetableFunktion = 4,
-		[EnumMember]
-		Normal = 5,
-		[EnumMember]
-		NotBuying = 6,
-		[EnumMember]
-		ReetableFunktion = 7,
-		[EnumMember]
-		WillNotUnlock = 8,
+		FunktionIkkeTilStede = NoUnlock,
+		LukOgReetableFunktion = BuyTimeAndUnlock,
+		Normal = BuyTimeAndUnlock,
+		NotBuying = NoBuyTime,
+		ReetableFunktion = NoBuyTime,
+		WillNotUnlock = NoUnlock,
 	}
 	#endregion
 	#region PLThreadServiceState
@@ -631,24 +602,24 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Pending,
 		Active,
 		// Values that callers use and the list above lacks.
-		AllPeriodsAreInactive = 5,
+		AllPeriodsAreInactive = Expired,
 		ExpiredPeriod = Expired,
 		Future = Pending,
-		HasAnyPeriods = 8,
+		HasAnyPeriods = Active,
 		Infinite = 9,
 		IsFuture = Pending,
 		IsInvalid = Invalid,
 		IsPast = Expired,
 		IsPresent = Active,
 		NextPeriod = Pending,
-		NoPeriodsInSelectedView = 15,
+		NoPeriodsInSelectedView = Pending,
 		NoPeriodsOrInaccessibleArea = 16,
 		None = Unknown,
-		NotActiveTakenByOtherPeriod = 18,
+		NotActiveTakenByOtherPeriod = Expired,
 		NotSet = Unknown,
 		OngoingPeriod = Active,
 		Past = Expired,
-		PuresPeriod = 22,
+		PuresPeriod = Invalid,
 	}
 	#endregion
 	#region PersonAccessRightType
@@ -1024,8 +995,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Other spellings that callers use for the members above.
 		NONE = None,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		ACAEditor = 12,
+		ACAEditor = PictureFolder,
 		Backup_Auto = BackupFolderAutomatic,
 		Backup_Manual = BackupFolderManual,
 		CardHandling = PictureFolder,
