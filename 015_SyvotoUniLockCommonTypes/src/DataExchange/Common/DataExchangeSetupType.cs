@@ -24,10 +24,6 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         OperatorGroup,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        ActiveDirectoryGroups = 5,
-        [EnumMember]
-        ConventusUnit = 7,
-        [EnumMember]
         Import = 10,
         [EnumMember]
         OutputFormat = 12,
@@ -37,19 +33,21 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         ServerUri = 15,
         [EnumMember]
         Username = 17,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        ImportResource = 18,
         // Other spellings that callers use for the members above: the editor's Pronestor and
         // Winkas views pass DataExchangeSetupImport and UniLock for the rooms and resources that
         // their controllers accept as Pronestor and DOOR and the import setups read as Booking;
         // the Active Directory view passes OperatorGroups, its controller accepts
-        // ActiveDirectoryOperatorGroups.
+        // ActiveDirectoryOperatorGroups. The Conventus and Active Directory views pass Import for a
+        // unit's and an AD group's choices, their controllers accept ConventusUnit and
+        // ActiveDirectoryGroups; the Exchange view passes ImportResource, its controller Import.
         DataExchangeSetupImport = Booking,
         Pronestor = Booking,
         UniLock = Booking,
         DOOR = Booking,
         OperatorGroups = OperatorGroup,
         ActiveDirectoryOperatorGroups = OperatorGroup,
+        ConventusUnit = Import,
+        ActiveDirectoryGroups = Import,
+        ImportResource = Import,
     }
 }
