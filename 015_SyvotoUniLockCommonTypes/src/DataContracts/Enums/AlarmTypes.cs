@@ -25,7 +25,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         None = NotAlarm,
         // Values that callers use and the list above lacks.
         Alarm = 5,
-        AlarmTypeNone = 6,
+        AlarmTypeNone = NotAlarm,
         AlarmTypeWarning = 7,
         AreaMonitoring = 8,
         BurglaryAlert = 9,
@@ -34,7 +34,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         NONE = None,
         New = 13,
         NoPlayBackOvertime = 14,
-        Normal = 16,
+        Normal = NotAlarm,
         ServeLight = 17,
         Severe = 18,
         SystemIntervention = 19,
