@@ -17,16 +17,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Values that callers use and the list above lacks.
         [EnumMember]
         FakeY2KYear = 4,
-        [EnumMember]
-        HolidayStart = 5,
         // Other spellings that callers use for the members above: the server's period loader keeps
         // only Locked and NotLocked, the editor stores its yearly box as LockedOnDate, and the old and
-        // XML imports, the calendar calculator and the exception builder name the yearly period so.
+        // XML imports, the calendar calculator and the exception builder name the yearly period so;
+        // the control units' special-day table sends it every year as HolidayStart.
         Locked = LockedOnDate,
         LOCKED_YEARLY = LockedOnDate,
         ReoccurringYearly = LockedOnDate,
         Recurring = LockedOnDate,
         EveryYear = LockedOnDate,
+        HolidayStart = LockedOnDate,
         None = NotLocked,
         OneTime = NotLocked,
     }
