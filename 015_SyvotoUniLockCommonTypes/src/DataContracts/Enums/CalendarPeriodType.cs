@@ -85,8 +85,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         FictiveDayD = SpecialDayD,
         FictiveDayE = SpecialDayE,
         FictiveDayF = SpecialDayF,
-        [EnumMember]
-        FullWeek = 26,
+        FullWeek = Sunday,
         [EnumMember]
         LocationCode = 27,
         [EnumMember]
