@@ -14,7 +14,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.License
         // Values that callers use and the list above lacks.
         City = 5,
         Comment = 6,
-        Customer = 7,
+        Customer = CustomerName,
         CustomerNr = 8,
         DisplayName = 9,
         IndividualName = 10,
