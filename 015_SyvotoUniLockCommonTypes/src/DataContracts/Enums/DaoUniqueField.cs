@@ -24,8 +24,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         SecurityLevelSharedExceptionSetOid = DatabaseOID,
         // Values that callers use and the list above lacks.
         D0_Oid = DatabaseOID,
-        [EnumMember]
-        IdOrName = 4,
+        IdOrName = Name,
         NONE = None,
         [EnumMember]
         None = 6,
