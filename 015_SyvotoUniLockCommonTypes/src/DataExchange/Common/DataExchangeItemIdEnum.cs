@@ -118,7 +118,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         Item = FieldValue,
         // Values that callers use and the list above lacks.
         PersonLinkGroup = 83,
-        ControlPointGroupOID = 84,
+        ControlPointGroupOID = SelectedPersonGroups,
         // Values that callers use and the list above lacks.
         NoxUserProfileId = 85,
         // Other spellings that callers use for the members above.
