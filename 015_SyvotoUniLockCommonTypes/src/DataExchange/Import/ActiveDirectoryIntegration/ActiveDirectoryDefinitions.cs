@@ -29,7 +29,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegra
         ClearMarkedAccessRightsFromUniLock = 4,
         [EnumMember]
         DoNotDeletePersons = 5,
-        [EnumMember]
-        RemoveMasterdatafields = 6,
+        // Other spellings that callers use for the members above: the server's AD import keeps a
+        // leaver (keys reset, PIN off) in the mode the editor's "deactivate" choice saves.
+        RemoveMasterdatafields = Deactivate,
     }
 }
