@@ -79,19 +79,16 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         ConnectionError = Failed,
         InProgress = Validating,
         Invalid = Failed,
-        [EnumMember]
-        InvalidParameters = 14,
+        InvalidParameters = Failed,
         None = Unknown,
         Processing = Validating,
         [EnumMember]
         SuccessWhenReady = 20,
-        [EnumMember]
-        TcpClientConnectException = 21,
+        TcpClientConnectException = Failed,
         Undefined = Unknown,
         UndefinedFailure = Failed,
         Valid = Success,
-        [EnumMember]
-        WriteFailure = 31,
+        WriteFailure = Failed,
         // Other spellings that callers use for the members above.
         Error = Failed,
         OK = Success,
