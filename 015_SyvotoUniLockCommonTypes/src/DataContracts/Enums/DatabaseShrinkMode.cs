@@ -27,12 +27,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         Light = 8,
         [EnumMember]
-        LogOnly = 16,
-        [EnumMember]
         MasterAndTransactionLogFiles = 32,
         [EnumMember]
         MasterFiles = 64,
         [EnumMember]
         TransactionLogFiles = 128,
+        // Other spellings that callers use for the members above: the nightly log cleanup asks for
+        // LogOnly, the shrink acts on TransactionLogFiles.
+        LogOnly = TransactionLogFiles,
     }
 }
