@@ -30,8 +30,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         Unknown = UnKnown,
         // Values that callers use and the list above lacks.
         CertificateExpiryDate = WebAPICertificateExpireDate,
-        // Values that callers use and the list above lacks.
-        [EnumMember]
-        SearchDateTime = 10006,
+        // The log save reads the control point's event time, which the migration
+        // Update_LogDb_20180906 also takes as the search time, as SearchDateTime.
+        SearchDateTime = ControlPoint,
     }
 }
