@@ -66,8 +66,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         Controlpoint = ControlPoint,
         // Values that callers use and the list above lacks.
         [EnumMember]
-        AntiEntry = 50016,
-        [EnumMember]
         AskingOperator = 50017,
         [EnumMember]
         Building = 50018,
@@ -86,5 +84,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Logs
         // Other spellings that callers use for the members above: saving a log entry stores the
         // operator's Guid under Operator; the area monitoring reads it as OperatorGuid.
         OperatorGuid = Operator,
+        // An operator action's log keeps the Guid of the object acted on as AntiEntry; the log
+        // entry and the Web API read that object as AffectedObject.
+        AntiEntry = AffectedObject,
     }
 }
