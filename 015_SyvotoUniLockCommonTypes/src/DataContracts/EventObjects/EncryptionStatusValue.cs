@@ -34,8 +34,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
         AccessCodeOn = 8,
         [EnumMember]
         AccessCodeStatusUnknown = 9,
-        [EnumMember]
-        Invalid = 15,
+        Invalid = Wrong,
         [EnumMember]
         NotAccessible = 18,
         invalid = Invalid,
