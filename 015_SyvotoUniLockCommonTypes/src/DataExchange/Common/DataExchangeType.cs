@@ -19,9 +19,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         Import,
         // Other spellings that callers use for the members above.
         NONE = Unknown,
+        // The shared exception period's and the operator group's "used by" and delete checks ask
+        // for the channels holding them as sub-objects, which only import channels store.
+        ClientBackup = Import,
+        NormalDataExchange = Import,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        ClientBackup = 3,
         // The Conventus unit stores its three booking flags as items with these ids; the
         // editor and the import read them back under the item ids of the same names.
         [EnumMember]
@@ -32,7 +34,5 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         ConventusBookingUnlocked = (int)DataExchangeItemIdEnum.ConventusBookingUnlocked,
         [EnumMember]
         Invalid = 7,
-        [EnumMember]
-        NormalDataExchange = 8,
     }
 }
