@@ -15,7 +15,7 @@ namespace UniLock.Tests.JoinsC
     {
         /// <summary>
         /// The log OperatorManipulator.LogFailedLoginAttempt writes for a refused Active Directory login (a wrong
-        /// password, "data 52e"), under a log number LogTypeFromLog does not list, as GET /logs maps it.
+        /// password, "data 52e"), as GET /logs maps it.
         /// </summary>
         [Fact]
         public void AFailedActiveDirectoryLoginLogMapsToALogDto()
@@ -30,7 +30,7 @@ namespace UniLock.Tests.JoinsC
 
             var dto = new LogDtoMapper(null).MapToDto(log, false);
 
-            Assert.Equal(WebAPILogCategory.Info, dto.Category);
+            Assert.Equal(WebAPILogCategory.Operator, dto.Category);
             Assert.Contains(dto.Strings, s => s.Type == WebAPILogStringType.OperatorLoginParsedErrorCode && s.Value == "InvalidCredentials");
         }
     }
