@@ -45,7 +45,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         SupremaMultiBio = 115,
         SwanWebApi = 116,
         SyvotoEmployeesValues = UniLockLog,
-        SyvotoLog = 118,
+        SyvotoLog = None,
         SyvotoLogsValues = UniLockLog,
         SyvotoObjectValues = UniLockObject,
         SyvotoObjects = UniLockObject,

@@ -37,7 +37,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import
         // Values that callers use and the list above lacks.
         Custom = 103,
         Stream = WebService,
-        Syvoto = 108,
+        Syvoto = None,
         Undefined = None,
     }
 }
