@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         Json = 9,
         None = 10,
         Pdf = 11,
-        SyvotoLogger = 12,
+        SyvotoLogger = WebService,
         // Other spellings that callers use for the members above: the server's UniLock export
         // writes the File format with its XML writer; the editor's format selector and the setup
         // default store Xml.

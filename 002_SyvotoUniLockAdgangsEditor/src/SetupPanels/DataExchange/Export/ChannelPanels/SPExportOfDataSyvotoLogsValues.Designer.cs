@@ -127,7 +127,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
 
         private void ShowPanelsForFormat(ExportOutputFormats outputFormat)
         {
-            this.p_FilePathSelector.Visible = outputFormat == ExportOutputFormats.Csv || 
+            this.p_FilePathSelector.Visible = outputFormat == ExportOutputFormats.XML || 
                                               outputFormat == ExportOutputFormats.Pdf ||
                                               outputFormat == ExportOutputFormats.F22;
             
@@ -200,7 +200,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
             this.p_OutputFormatSelector.DirtyUpdate += this.UiOnDirtyUpdate;
             this.p_OutputFormatSelector.NewOutputFormatSelected += this.OnNewOutputFormatSelected;
 
-            this.p_OutputFormatSelector.ValidFormats = new List<ExportOutputFormats> { ExportOutputFormats.Csv, ExportOutputFormats.SyvotoLogger };
+            this.p_OutputFormatSelector.ValidFormats = new List<ExportOutputFormats> { ExportOutputFormats.XML, ExportOutputFormats.SyvotoLogger };
             this.m_ChildPanels.Add(this.p_OutputFormatSelector);
         }
 

@@ -128,7 +128,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
 
         private void Init(IViewDirty viewDirty)
         {
-            p_OutputFormatSelector.ValidFormats = new List<ExportOutputFormats> { ExportOutputFormats.Csv, ExportOutputFormats.SyvotoLogger };
+            p_OutputFormatSelector.ValidFormats = new List<ExportOutputFormats> { ExportOutputFormats.XML, ExportOutputFormats.SyvotoLogger };
             p_OutputFormatSelector.DirtyUpdate += UiOnChildDirtyUpdate;
             p_OutputFormatSelector.NewOutputFormatSelected += OnNewOutputFormatSelected;
             m_ChildPanels.Add(p_OutputFormatSelector);
@@ -181,7 +181,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
         /// </summary>
         private void ShowPanelsForFormat(ExportOutputFormats outputFormat)
         {
-            p_FilePathSelector.Visible = outputFormat == ExportOutputFormats.Csv;
+            p_FilePathSelector.Visible = outputFormat == ExportOutputFormats.XML;
             p_LoginInfo.Visible = outputFormat == ExportOutputFormats.SyvotoLogger;
         }
 
