@@ -10,6 +10,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Values that callers use and the list above lacks.
         Add = 2,
         Clear = 3,
-        SingleKey = 4,
+        SingleKey = Add,
     }
 }
