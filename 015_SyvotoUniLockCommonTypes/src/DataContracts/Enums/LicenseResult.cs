@@ -95,8 +95,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         LicenseNumberNotFound = 25,
         [EnumMember]
         LicenseNumberOrKeyMismatch = 26,
-        [EnumMember]
-        NoError = 27,
+        NoError = Ok,
         [EnumMember]
         NoVendorStringsToSave = 28,
         [EnumMember]
@@ -105,7 +104,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         SWRevisionToHigh = 30,
         [EnumMember]
         Unspecified = 31,
-        [EnumMember]
-        Valid = 32,
+        Valid = Ok,
     }
 }
