@@ -78,21 +78,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Lan = 23,
 		[EnumMember]
 		LocalDevice = 25,
-		[EnumMember]
-		LocalDialByLocalityID = 26,
-		[EnumMember]
-		ModemDialByLocalityID = 27,
+		LocalDialByLocalityID = USB,
+		ModemDialByLocalityID = CV17,
 		ModemIP = CV17, // the modem-over-IP (CV17) locality, as TimedLocalityConnectionMethod.EthernetModemCV17
-		[EnumMember]
-		Modem_CV17 = 29,
+		Modem_CV17 = CV17,
 		[EnumMember]
 		OldModem = 30,
 		[EnumMember]
 		PlainTextFile = 31,
-		[EnumMember]
-		RS485 = 32,
-		[EnumMember]
-		RS485_CV12 = 33,
+		RS485 = Local,
+		RS485_CV12 = USB,
 		[EnumMember]
 		ModemHayes = 34,
 		[EnumMember]

@@ -42,7 +42,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
 
         private bool IsHayesModem()
         {
-            return m_LiveData.ConnectionSetup.ConnectionType == LocalityConnectionType.ModemHayes;
+            return m_LiveData.ConnectionSetup.ConnectionType == LocalityConnectionType.HayesModem;
         }
     }
 }
