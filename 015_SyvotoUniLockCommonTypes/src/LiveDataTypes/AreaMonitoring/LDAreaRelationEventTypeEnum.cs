@@ -14,8 +14,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       [EnumMember] DASArmed = 3,
       [EnumMember] StayTimeExpired = 4,
       // Values that callers use and the list above lacks.
-      [EnumMember]
-      MoveArea = 12,
+      MoveArea = Left,
       // Other spellings that callers use for the members above: the server's area monitoring
       // sets these, the Web API maps Enter/Exit/ExitDasArmed/ExitStayExpired and the editor's
       // area overview shows the members.

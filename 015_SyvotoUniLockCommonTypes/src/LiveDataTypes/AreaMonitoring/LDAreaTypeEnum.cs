@@ -15,10 +15,8 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring
       AREA = Area,
       OUTSIDE = Outside,
       // Values that callers use and the list above lacks.
-      [EnumMember]
-      APBNodeArea = 4,
-      [EnumMember]
-      PostArea = 13,
+      APBNodeArea = Area,
+      PostArea = Area,
       // Other spellings that callers use for the members above.
       PERSON_OVERVIEW = PersonOverview,
       // The server's area model gives its person list, outside area and configured areas the

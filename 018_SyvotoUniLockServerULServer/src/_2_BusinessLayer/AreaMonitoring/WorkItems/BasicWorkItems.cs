@@ -359,8 +359,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.WorkIte
                         return;
                     }
 
-                    // An AreaStatePersonMove entry removes the person from the logged area. The
-                    // event type is MoveArea instead of Leave so the two can be told apart.
+                    // An AreaStatePersonMove entry removes the person from the logged area, as a
+                    // leave (MoveArea = Left).
                     if (dbLogEntry.LogNumber == PollingLogNumber.AreaStatePersonMove && person.AreaRelations.ContainsKey(ldAreaRelationEvent.AreaOID))
                     {
                         // person was moved to the unknown area (default area)
