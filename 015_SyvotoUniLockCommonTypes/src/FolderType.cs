@@ -59,11 +59,11 @@ namespace Syvoto.UniLock.Common.Types
     PollerExports = AppDataExport,
     WEB_API_HIST_LOG = AppDataHistoryWebAPI,
     // Values that callers use and the list above lacks.
-    EventImage = 23,
+    EventImage = AppDataData,
     LocalDefault = 24,
     OnvifPlayerFolder = 26,
     No = 27,
-    License = 28,
+    License = AppDataRoot,
     eCustomInstallerAppData = 29,
     AppManager = 30,
     // The editor's IP device panel names the folder where the server's update reads the firmware
