@@ -21,7 +21,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.Filter
         UseDscMasterdata = UseFilter,
         NoxUserProfiles = UseFilter,
         // Values that callers use and the list above lacks.
-        ApplyToLocks = 7,
+        ApplyToLocks = UseFilter,
         CaseInsensistive = 8,
         NoFilter = 11,
         OnlyUse = 14,
