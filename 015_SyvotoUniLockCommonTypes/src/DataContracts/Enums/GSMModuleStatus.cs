@@ -57,20 +57,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         Error_NoResponseFromModule = 7,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        ConnectedToService = 8,
+        ConnectedToService = Connected_Gateway,
         [EnumMember]
         ConnectingToService = 9,
-        [EnumMember]
-        GsmNotRegistered = 12,
-        [EnumMember]
-        GsmOn = 13,
-        [EnumMember]
-        GsmRegistered = 14,
-        [EnumMember]
-        GsmRoaming = 15,
-        [EnumMember]
-        RestartInProgress = 17,
+        GsmNotRegistered = Connecting_GSMNet,
+        GsmOn = Initializing,
+        GsmRegistered = Connected_GSMNet,
+        GsmRoaming = Connected_GSMNet,
+        RestartInProgress = Initializing,
         // Other spellings that callers use for the members above: the CV17 status reader and the
         // Web API mapper name the SIM card errors so.
         Error_SIMCardHasPINCode = Error_PINCodeONSIMCard,
