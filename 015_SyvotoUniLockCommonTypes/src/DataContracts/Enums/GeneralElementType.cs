@@ -48,8 +48,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         LastBackup = LastBackupResult,
         LastExceptionCheck = LastExceptionPeriodCheck,
         LastProcessedAreaLog = LastLogProcessedByAreaMonitoring,
-        [EnumMember]
-        LastUniLockCleanupTime = 17,
+        LastUniLockCleanupTime = LogDBCleanupExecuted,
         LastValidityPeriodChange = LastGyldighedsPeriodeChangeDone,
         LogDbAutoCleanMonths = LogDBCleanupSetting,
         OperatorModuleSetup = OperatorModuleEnabled,
