@@ -10,6 +10,6 @@ namespace Syvoto.UniLock.Common.Types.HistoryFolder
       Maintenance = 2,
       WebAPI = 3,
       // Values that callers use and the list above lacks.
-      ChannelFolderName = 4,
+      ChannelFolderName = Import,
    }
 }
