@@ -37,7 +37,6 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         SerialNumber = 9,
         [EnumMember]
         TwentyCharacterLicensePlateOnlyDigitsUsed = 11,
-        [EnumMember]
-        UniKey = 12,
+        UniKey = HEX,
     }
 }
