@@ -27,7 +27,7 @@ namespace Syvoto.UniLock.Common.Types
     LogType = 16,
     PcTid = 18,
     Sikkerhedsniveau = 21,
-    Time = 22,
+    Time = KpunktTid,
     // Other spellings that callers use for the members above: the access statistics ask for the
     // control point and person name columns and the numeric person id column under these names, the
     // legacy log database names them KpunktNavn, NøglesætNavn and NøglesætID.
