@@ -109,10 +109,8 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         CONFIGURATION_DOORGROUP = 8006,
         [EnumMember]
         ImportSource = 8013,
-        [EnumMember]
-        SYSTEM_DATABASE_ATTACHMENT_ERROR_IMPORT = 8016,
-        [EnumMember]
-        Service = 8017,
+        SYSTEM_DATABASE_ATTACHMENT_ERROR_IMPORT = Import,
+        Service = Import,
         [EnumMember]
         SubTaskBegin = 8018,
         [EnumMember]
