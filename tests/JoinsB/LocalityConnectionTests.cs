@@ -16,8 +16,8 @@ namespace UniLock.Tests.JoinsB
     public class LocalityConnectionTests
     {
         /// <summary>
-        /// In the editor's locality window, choosing a connection (Local, the CV12 local device, the CV17 modem)
-        /// enables the box that holds the setting that connection needs.
+        /// In the editor's locality window, choosing a connection after IP (Local, the CV12 local device, the CV17
+        /// modem) enables the box that holds the setting that connection needs.
         /// </summary>
         [Theory]
         [InlineData("rb_ConnectionTypeLocal", "nud_LocalDeviceCV10Portnumber")]
@@ -30,6 +30,7 @@ namespace UniLock.Tests.JoinsB
             {
                 Func<string, Control> control = name => (Control)typeof(ObjectLocations).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
 
+                ((RadioButton)control("rb_ConnectionTypeIP")).Checked = true;
                 ((RadioButton)control(choice)).Checked = true;
 
                 Assert.True(control(setting).Enabled);
