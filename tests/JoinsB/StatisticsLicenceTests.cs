@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.AdgangsStatistik;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
@@ -57,8 +58,19 @@ namespace UniLock.Tests.JoinsB
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(30000));
+            // The window's constructor starts the program's trace; the test puts the trace back as it found it.
+            var trace = typeof(SyvotoTrace).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+            var traceState = trace.Select(f => f.GetValue(null)).ToArray();
+            try
+            {
+                thread.Start();
+                Assert.True(thread.Join(30000));
+            }
+            finally
+            {
+                for (int i = 0; i < trace.Length; i++)
+                    trace[i].SetValue(null, traceState[i]);
+            }
 
             Assert.Equal(refused, forcedClose);
             Assert.Equal(refused ? "Licens-fejl" : null, shown);
