@@ -259,7 +259,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         {
             get
             {
-                // The event image folder is the default. A non-empty "DataPath" registry setting
+                // The data folder is the default. A non-empty "DataPath" registry setting
                 // replaces it, but it is read only while the DB server is ready.
                 string storagePath = UnilockFolders.GetFolder(FolderType.EventImage);
                 if (ULServiceClient.UniqueInstance.SystemStatus.IsDBServerReady())

@@ -22,8 +22,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             m_Filters = new ExportFilters();
             // Header data applies to every object and has no setup part, hence the null.
             m_Filters.Add(new ExportFilter<IExportDriverSetupHeaderData>(ExportFilterSettings.ApplyToEverything, null));
-            // Person-group and access-right filters apply only to locks; the setup may lack either
-            // interface, giving a null setting.
+            // Person-group and access-right filters use the setup's selection; the setup may lack
+            // either interface, giving a null setting.
             m_Filters.Add(new ExportFilter<IExportDriverSetupPersonGroups>(ExportFilterSettings.ApplyToLocks, setup as IExportDriverSetupPersonGroups));
             m_Filters.Add(new ExportFilter<IExportDriverSetupAccessRights>(ExportFilterSettings.ApplyToLocks, setup as IExportDriverSetupAccessRights));
         }
