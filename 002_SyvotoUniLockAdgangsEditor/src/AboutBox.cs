@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Syvoto.SharedLibrary.Conversion;
@@ -58,7 +59,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 // Each customer string type gets its own line, in enum order, so the label shows
                 // one line per type. The builder starts with an empty line so the text begins one
                 // line below the label's top.
-                foreach (CustomerStringType csType in Enum.GetValues(typeof(CustomerStringType)))
+                foreach (CustomerStringType csType in Enum.GetValues(typeof(CustomerStringType)).Cast<CustomerStringType>().Distinct())
                 {
                     VendorString.Append(ULLicense.Instance.LicenseInfo.SpecificLicenseInfo.CustomerStrings.GetString(csType));
                     VendorString.AppendLine();
@@ -67,7 +68,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 
                 VendorString = new System.Text.StringBuilder();
                 VendorString.AppendLine();
-                foreach (VendorStringType vsType in Enum.GetValues(typeof(VendorStringType)))
+                foreach (VendorStringType vsType in Enum.GetValues(typeof(VendorStringType)).Cast<VendorStringType>().Distinct())
                 {
                     VendorString.Append(ULLicense.Instance.LicenseInfo.SpecificLicenseInfo.VendorStrings.GetString(vsType));
                     VendorString.AppendLine();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
@@ -58,10 +59,10 @@ namespace Syvoto.UniLock.AdgangsStatistik
             {
                 Add("Opdateringsaftale udløber: ", CfgInfo.LastUpgradeDate.ToShortDateString());
                 if (CfgInfo.CustomerStrings != null)
-                    foreach (CustomerStringType type in Enum.GetValues(typeof(CustomerStringType)))
+                    foreach (CustomerStringType type in Enum.GetValues(typeof(CustomerStringType)).Cast<CustomerStringType>().Distinct())
                         Add(type == 0 ? "Installationssted: " : "", CfgInfo.CustomerStrings.GetString(type));
                 if (CfgInfo.VendorStrings != null)
-                    foreach (VendorStringType type in Enum.GetValues(typeof(VendorStringType)))
+                    foreach (VendorStringType type in Enum.GetValues(typeof(VendorStringType)).Cast<VendorStringType>().Distinct())
                         Add(type == 0 ? "Leverandør: " : "", CfgInfo.VendorStrings.GetString(type));
             }
 

@@ -47,8 +47,9 @@ namespace UniLock.Tests.JoinsB
             var bridges = InterfaceFake<IDataExchangeResourceBridgeRepository>.Create((n, a) => { a[0] = new Dictionary<long, List<DomDataExchangeResourceBridge>>(); return UniLockDBResult.OK; });
             Assert.True(new DataExportChannelManipulator(biz, internalResources, bridges).Load(out List<ExportDriverSetup> exports).IsOk);
             Assert.True(new DataImportChannelManipulator(biz, internalResources, bridges).Load(out List<ImportDriverSetup> imports).IsOk);
-            Assert.NotEmpty(exports);
-            Assert.NotEmpty(imports);
+            // One unused channel for each of the four channel numbers (ChannelA-D).
+            Assert.Equal(new[] { 1, 2, 3, 4 }, exports.Select(e => (int)e.Info.Id.ChannelNumber).OrderBy(c => c));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, imports.Select(i => (int)i.Info.Id.ChannelNumber).OrderBy(c => c));
 
             var pages = ShowPages(exports, imports);
 

@@ -13,7 +13,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         /// </summary>
         public static IEnumerable<DataExchangeChannelNumber> GetKnown()
         {
-            var values = ((DataExchangeChannelNumber[])Enum.GetValues(typeof(DataExchangeChannelNumber))).ToList();
+            var values = ((DataExchangeChannelNumber[])Enum.GetValues(typeof(DataExchangeChannelNumber))).Distinct().ToList();
             values.Remove(DataExchangeChannelNumber.Unknown);
             return values;
         }
