@@ -35,8 +35,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Spl_Day = UseSpecialday,
 		UseOtherTimetable = OtherTimeTable,
 		UsePeriodInAnotherTimetable = OtherTimeTable,
-		[EnumMember]
-		UsePeriodInGatewayTimetable = 17,
+		UsePeriodInGatewayTimetable = ConstantOn,
 		[EnumMember]
 		UsePeriodInSecurityLevelTimetable = 18,
 		UseSpecialDayCalendar = UseSpecialday,
