@@ -37,8 +37,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		// Values that callers use and the list above lacks.
 		[EnumMember]
 		ActiveByAlarm = 4,
-		[EnumMember]
-		ActiveByAlarmAndTE = 5,
+		ActiveByAlarmAndTE = Timetable,
 		[EnumMember]
 		ActiveByAlarmAndTimer = 6,
 		[EnumMember]
