@@ -25,7 +25,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		InstallingFirmware = 6,
 		// Values that callers use and the list above lacks; the device status bytes 1-3 (see KLVBase) keep their numbers.
 		[EnumMember]
-		CodeImageIsValid = 7,
+		CodeImageIsValid = ImageValid,
 		[EnumMember]
 		Completed = 8,
 		[EnumMember]
@@ -33,7 +33,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		GenericError = 10,
 		[EnumMember]
-		InstallationInitiated_FC30 = 11,
+		InstallationInitiated_FC30 = InstallingFirmware,
 		[EnumMember]
 		OK = 12,
 		[EnumMember]
@@ -45,14 +45,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SwUpdateNone = NoUpdate,
 		[EnumMember]
-		TransferComplete = 17,
+		TransferComplete = TransferDone,
 		[EnumMember]
-		UpdatingImage = 18,
+		UpdatingImage = InstallingFirmware,
 		[EnumMember]
-		UploadInProgress = 19,
+		UploadInProgress = UpdateStarted,
 		[EnumMember]
-		Valid = 20,
+		Valid = ImageValid,
 		[EnumMember]
-		ValidatingUpdate = 21,
+		ValidatingUpdate = TransferDone,
 	}
 }
