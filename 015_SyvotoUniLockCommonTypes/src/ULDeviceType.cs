@@ -32,15 +32,12 @@ namespace Syvoto.UniLock.Common.Types
     [EnumMember]
     LS10IP,
     // Values that callers use and the list above lacks.
-    [EnumMember]
-    CU72 = 7,
-    [EnumMember]
-    ULControlPointAndInterface = 9,
+    CU72 = CV72,
+    ULControlPointAndInterface = LS10,
     UNDEFINED = None,
     [EnumMember]
     UniLockCP16V1 = 11,
-    [EnumMember]
-    V2_IPUnit = 17,
+    V2_IPUnit = CV17,
     // Other spellings that callers use for the members above: the Web API device type mapper maps
     // these to and from the Web API's LS10, CV72, CV12, CV17, CV61 and LS10IP.
     Unilock_Server = LS10,
