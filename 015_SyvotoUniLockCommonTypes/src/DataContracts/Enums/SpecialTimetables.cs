@@ -25,12 +25,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Ubegrænset = AlwaysTimetable,
 		// Values that callers use and the list above lacks.
 		Always = AlwaysTimetable,
-		[EnumMember]
-		ArbejdsTidstabel = 16,
-		[EnumMember]
-		BackstopTimetable = 32,
-		[EnumMember]
-		BagstopperTidstabel = 64,
+		ArbejdsTidstabel = AlwaysTimetable,
+		BackstopTimetable = NeverTimetable,
+		BagstopperTidstabel = NeverTimetable,
 		[EnumMember]
 		DASAlwaysActiveTimetable = 128,
 		[EnumMember]
@@ -41,19 +38,16 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		Invalid = 1024,
 		[EnumMember]
 		MO = 2048,
-		[EnumMember]
-		MaintenanceTimetable = 4096,
+		MaintenanceTimetable = AlwaysTimetable,
 		Never = NeverTimetable,
 		[EnumMember]
 		SpecialCase = 16384,
 		[EnumMember]
 		TimeControlled = 32768,
-		[EnumMember]
-		TimedInputOverrideTimetable = 65536,
+		TimedInputOverrideTimetable = NoneTimetable,
 		[EnumMember]
 		TimetableWorkingHours = 131072,
 		Unlimited = AlwaysTimetable,
-		[EnumMember]
-		WorkingHoursTimetable = 1048576,
+		WorkingHoursTimetable = AlwaysTimetable,
 	};
 }
