@@ -13,9 +13,7 @@ namespace Syvoto.UniLock.Common.Types.LogFile
         [EnumMember]
         OperatorDeletion = 2,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        DeleteLocktag = 3,
-        [EnumMember]
-        DeleteLooker = 4,
+        DeleteLocktag = PersonDeletion,
+        DeleteLooker = OperatorDeletion,
     }
 }

@@ -1389,7 +1389,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LockPoint = KPunkt,
 		[EnumMember]
-		Locktag = 787,
+		Locktag = Person,
 		[EnumMember]
 		LogClearCommand = 788,
 		[EnumMember]
@@ -1429,7 +1429,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Lokationer = 807,
 		[EnumMember]
-		Looker = 808,
+		Looker = Operator,
 		[EnumMember]
 		Lredger = 809,
 		[EnumMember]
