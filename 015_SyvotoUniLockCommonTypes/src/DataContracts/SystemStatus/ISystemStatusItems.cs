@@ -36,8 +36,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.SystemStatus
         // Values that callers use and the list above lacks.
         [EnumMember]
         Warning = 3,
-        [EnumMember]
-        DetachedAndExist = 4,
+        DetachedAndExist = Okay,
     }
 
     /// <summary>
