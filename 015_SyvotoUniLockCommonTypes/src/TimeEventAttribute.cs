@@ -13,11 +13,11 @@ namespace Syvoto.UniLock.Common.Types
     Selected = 0x02,
     Greyed = 0x04,
     // Values that callers use and the list above lacks.
-    Drag = 8,
+    Drag = Dragged,
     Dragged = 16,
     Exception = 32,
     Hovered = 64,
-    MouseOver = 128,
+    MouseOver = Hovered,
     New = 256,
     Other = 512,
     AutomaticStartDay = 1024,
