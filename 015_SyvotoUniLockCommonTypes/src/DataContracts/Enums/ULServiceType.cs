@@ -35,11 +35,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WS = Data,
 		ServiceWebServerName = WS,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Editor = 8740,
-		[EnumMember]
-		ULDatabase = 8746,
-		[EnumMember]
-		ULServiceEventChannel = 8747,
+		Editor = Event,
+		ULDatabase = Event,
+		ULServiceEventChannel = Event,
 	}
 }
