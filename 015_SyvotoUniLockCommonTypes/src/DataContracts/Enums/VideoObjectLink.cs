@@ -21,8 +21,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         CameraToControlpoints = 1,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        Undefined = 6,
+        Undefined = ControlpointToCameras,
         // Other spellings that callers use for the members above: the link loaders search by
         // camera for ControlPoint and SearchVideoCameraOID (they return the camera's control
         // points) and by control point for VideoCamera and SearchControlpointOID; their callers
