@@ -11,9 +11,9 @@ namespace Syvoto.UniLock.Common.Types
     CfgFilename,
     SyvotoUri,
     // Values that callers use and the list above lacks.
-    LicFileNew = 5,
-    LicFileServer = 6,
-    LicenseDownloadFile = 7,
-    LicenseFile = 8,
+    LicFileNew = CfgSourceMediaFilename,
+    LicFileServer = CfgFilename,
+    LicenseDownloadFile = CfgSourceWebFilename,
+    LicenseFile = CfgFilename,
   }
 }
