@@ -16,14 +16,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UserControlled,
 		// Values that callers use and the list above lacks.
-		[EnumMember]
-		Invalid = 12,
+		Invalid = AlwaysValid,
 		[EnumMember]
 		LagType1 = 13,
 		[EnumMember]
 		Person = 18,
-		[EnumMember]
-		UnconditionallyValid = 20,
+		UnconditionallyValid = UserControlled,
 		// Other spellings that callers use for the members above: the key validity check reads Abs as
 		// always valid, False as never and At as decided by the periods; the editor's validity period
 		// check box, the imports (the old database's 2 is time), the Web API, the validity surveillance,
