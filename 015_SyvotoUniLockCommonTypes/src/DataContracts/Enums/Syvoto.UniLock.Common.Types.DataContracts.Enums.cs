@@ -935,8 +935,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		SendSpecialTimeTable = 46,
 		[EnumMember]
 		SendSpecialTimeTableUIDs = 47,
-		[EnumMember]
-		SendUnkownPersonTimetable = 48,
+		SendUnkownPersonTimetable = SendEmptyTimetable,
 		[EnumMember]
 		ToggleControlpoint = 49,
 		[EnumMember]
@@ -948,7 +947,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		eDeleteTimeTable = 54,
 		eGetAllPersons = SendAllKeys,
 		// Other spellings that callers use for the members above.
-		Delete_Timetable = DeleteTimeTable,
+		Delete_Timetable = SendEmptyTimetable,
 	}
 	#endregion
 	#region PollerModuleState
