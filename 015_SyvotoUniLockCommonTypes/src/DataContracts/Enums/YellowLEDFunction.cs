@@ -13,9 +13,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         ShowAlways = 1,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        DEACTIVATED = 2,
-        [EnumMember]
-        ON = 3,
+        DEACTIVATED = ShowAlways,
+        ON = Show8Seconds,
     }
 }
