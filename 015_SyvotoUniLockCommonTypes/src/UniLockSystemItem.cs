@@ -84,8 +84,7 @@ namespace Syvoto.UniLock.Common.Types
     HardwarePolling = 23,
     [EnumMember]
     InvalidItem = 24,
-    [EnumMember]
-    Localities = 25,
+    Localities = HardwarePolling,
     [EnumMember]
     LogLogMaster = 26,
     [EnumMember]
