@@ -10,12 +10,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.License
         ZipAndCity = 2,
         Phone = 3,
         // Values that callers use and the list above lacks.
-        City = 4,
-        ServiceCompany = 5,
-        Vendor1 = 6,
-        Vendor2 = 7,
-        Vendor3 = 8,
-        Vendor4 = 9,
-        Zip = 10,
+        City = ZipAndCity,
+        ServiceCompany = Name,
+        Vendor1 = Name,
+        Vendor2 = Address,
+        Vendor3 = ZipAndCity,
+        Vendor4 = Phone,
+        Zip = ZipAndCity,
     }
 }
