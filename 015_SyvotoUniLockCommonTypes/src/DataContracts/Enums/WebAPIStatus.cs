@@ -28,8 +28,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         Starting = 9,
         Undefined = Unknown,
-        [EnumMember]
-        not_running = 12,
+        not_running = Stopped,
         // Other spellings that callers use for the members above: the server sets Faulted (with the
         // failure's reason) and OnDemo or temporally_down (with a demo or certificate reason); the
         // editor's Web API panel reads them as Error and Warning, with the same reasons.

@@ -31,28 +31,22 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         [EnumMember]
         UnknownError = 8,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        AlreadyStarted = 9,
-        [EnumMember]
-        CertificateNotFound = 10,
-        [EnumMember]
-        CertificatePrivateKeyMissing = 11,
-        [EnumMember]
-        DemoLimitReached = 12,
+        AlreadyStarted = PortAlreadyInUse,
+        CertificateNotFound = CertificateMissing,
+        CertificatePrivateKeyMissing = CertificateMissing,
+        DemoLimitReached = DemoRoundEnded,
         DemoMode = DemoRoundActive,
         DemoRunning = DemoRoundActive,
         ExpiredCertificate = CertificateExpired,
         GeneralException = UnknownError,
         LicenseFeatureNotActive = LicenseModuleNotActivated,
-        [EnumMember]
-        LincenseMissing = 18,
+        LincenseMissing = LicenseModuleNotActivated,
         [EnumMember]
         NoCertificateAvailable = 20,
         PortUnavailable = PortAlreadyInUse,
         certificate_about_to_expire = CertificateExpiresSoon,
         certificate_is_expired = CertificateExpired,
-        [EnumMember]
-        license_expired = 24,
+        license_expired = DemoRoundEnded,
         online_demo_round_ended = DemoRoundEnded,
         // Other spellings that callers use for the members above: the editor shows ManualShutdown as
         // stopped by the operator.
