@@ -31,18 +31,12 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Other spellings that callers use for the members above.
         DoorNotClosed = DoorNotclosed,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        LogHaendelseAAES = 8,
-        [EnumMember]
-        LogHaendelseALRM = 9,
-        [EnumMember]
-        LogHaendelseBSBA = 10,
-        [EnumMember]
-        LogHaendelseDINF = 11,
-        [EnumMember]
-        LogHaendelseEKTI = 12,
-        [EnumMember]
-        LogHaendelseLDINDB = 13,
+        LogHaendelseAAES = DoorForcedOpen,
+        LogHaendelseALRM = KeyRejected,
+        LogHaendelseBSBA = DoorNotclosed,
+        LogHaendelseDINF = WrongPinCodeMultiple,
+        LogHaendelseEKTI = ChangeAcDc,
+        LogHaendelseLDINDB = WrongPinCode,
         None = Unknown,
         // Other spellings that callers use for the members above: the editor's screen alarm boxes and
         // the Web API log setting mapper store and read the triggers under these names.
