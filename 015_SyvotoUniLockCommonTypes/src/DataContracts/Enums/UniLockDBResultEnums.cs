@@ -177,7 +177,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ExceptionException = Error,
 		ExceptionGeneric = Error,
 		ExceptionOccured = Error,
-		ExceptionPeriodFaulty = TimetableExceptionPeriodNumberInvalid,
+		ExceptionPeriodFaulty = UnequalSingleLists,
 		ExceptionThrown = Error,
 		ExceptionType = Error,
 		ExecuteNonQueryFailed = Error,
@@ -258,14 +258,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		StatusKeycodeCommonIndexSharedByPersonAlrExists = KeyCodeNotUnique,
 		StatusPersonPINCodeInvalid = PINCodeInvalid,
 		StatusPersonPinCodeAlrExists = PINCodeNotUnique,
-		TimePeriodExcess = TooManyTimetablePeriods,
+		TimePeriodExcess = InvalidListSize,
 		Timeout = ServiceUnavailable,
-		TimetableExceptionExcess = TooManyTimetableExceptions,
+		TimetableExceptionExcess = InvalidListSize,
 		TooManyDasGroups = TooManyDASGroups,
 		TooManyEffectiveChanges = TooManyGroupMembershipChanges,
-		TooManyExceptionsInGroupException = TooManyTimetableExceptions,
+		TooManyExceptionsInGroupException = TooManySubObjects,
 		TooManyKeysActive = TooManyKeysInUse,
-		TooManyValidityPeriods = TooManyPersonValidityPeriods,
+		TooManyValidityPeriods = InvalidListSize,
 		Unique = NotUnique,
 		UniqueID = ValidationErrorAccessCode,
 		UniqueKeyError = NotUnique,
@@ -278,17 +278,17 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ValidityInterval = PeriodLimitInvalid,
 		WarningTooManykeysForControlpoint = TooManyKeysForControlPoint,
 		WrongExceptionFunction = TimetableExceptionFunctionInvalid,
-		WrongExceptionPeriodNumber = TimetableExceptionPeriodNumberInvalid,
+		WrongExceptionPeriodNumber = UnequalIdenticalLists,
 		WrongExceptionPriority = TimetableExceptionPriorityIllegal,
-		WrongPeriodLimit = PeriodLimitInvalid,
+		WrongPeriodLimit = UnequalSingleLists,
 		WrongSharedFlag = TimetableExceptionMissingSharedException,
-		invalid_period_endsEarlierThanItStarts = PeriodLimitInvalid,
-		invalid_period_nrOfTimePeriodValue = TooManyTimetablePeriods,
+		invalid_period_endsEarlierThanItStarts = UnequalSingleLists,
+		invalid_period_nrOfTimePeriodValue = UnequalIdenticalLists,
 		outOK = OK,
 		ultimetable_invalid_noFunctionInException = TimetableExceptionFunctionInvalid,
 		ultimetable_invalid_noSharedExceptionInReal = TimetableExceptionMissingSharedException,
-		ultimetable_invalid_nrOfExceptionValue = TooManyTimetableExceptions,
-		ultimetable_invalid_nrOfSecurityLevelsValue = TooManySecurityTimetableLevels,
+		ultimetable_invalid_nrOfExceptionValue = InvalidListSize,
+		ultimetable_invalid_nrOfSecurityLevelsValue = InvalidListSize,
 		utGeneralLimitoutOfRangeValue = PeriodLimitInvalid,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
@@ -297,26 +297,22 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		CannotEliminateGroupWithKeys = 58,
 		[EnumMember]
 		DBCannotEliminateMultipleKeys = 59,
-		[EnumMember]
-		InvalidListCoherence = 60,
+		InvalidListCoherence = TimetableExceptionFunctionInvalid,
 		[EnumMember]
 		InvalidListCount = 61,
 		[EnumMember]
 		InvalidListLength = 62,
 		[EnumMember]
 		InvalidListSize = 63,
-		[EnumMember]
-		InvalidListValues = 64,
+		InvalidListValues = TimetableExceptionMissingSharedException,
 		[EnumMember]
 		LICENSE_NO_ESSENTIAL_RIGHT = 65,
-		[EnumMember]
-		LicenseConstraintViolation = 66,
+		LicenseConstraintViolation = TooManyObjectsWithoutLicense,
 		[EnumMember]
 		LicenseMaxInstallAgents = 67,
 		[EnumMember]
 		LicenseMaxNumberOfArticlePerModuleExceeded = 68,
-		[EnumMember]
-		NoMoreAvailable = 69,
+		NoMoreAvailable = TooManyWebServiceImportChannels,
 		[EnumMember]
 		NoMorePendingActions = 70,
 		[EnumMember]
@@ -327,8 +323,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ObjectIsCurrentOperator = 73,
 		[EnumMember]
 		PcNotAllowedMultiControlpoints = 74,
-		[EnumMember]
-		StructuralLicenseConstraintViolation = 75,
+		StructuralLicenseConstraintViolation = TooManyObjectsWithLicense,
 		[EnumMember]
 		TooManyCredentials = 76,
 		[EnumMember]
