@@ -37,7 +37,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export
         WriteOkClosed = 32,
         WriteOkNotClosed = 33,
         WriteReceiverException = 34,
-        Yes = 36,
+        Yes = OK,
         eMaxFilesize = ReceiverReachedMaxSize,
         efail = Failure,
         esuccess = OK,
