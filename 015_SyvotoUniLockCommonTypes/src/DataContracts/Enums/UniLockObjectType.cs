@@ -2111,7 +2111,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TXTCom = 1162,
 		[EnumMember]
-		Table = 1163,
+		Table = Tidstabel,
 		[EnumMember]
 		Terminal = 1164,
 		[EnumMember]
