@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
@@ -42,6 +43,17 @@ namespace UniLock.Tests.JoinsD
             Assert.Equal((long)SpecialTimetables.NeverTimetable, alarmSetup.BagstopperTidstabel_OID);
             Assert.Equal((long)SpecialTimetables.AlwaysTimetable, alarmSetup.ArbejdsTidstabel_OID);
             Assert.Equal((long)SpecialTimetables.NoneTimetable, outputs[0].TidsstyringsTidstabel_OID);
+        }
+
+        [Fact]
+        public void AYellowLedSettingConvertedFromTheOldDatabaseIsReadBack()
+        {
+            // The old database's "shown permanently" as the conversion writes it into the XML
+            // (DatabaseImportMethods) and the XML import stores it (XmlImport_13052013).
+            Assert.True("DEACTIVATED".TryGetParsedEnumValue(out YellowLEDFunction converted));
+            var alarmSetup = new dbAlarmSetup { GulLysdiodeStatus = (byte)converted, UdlaeserFunktion = (byte)OutReaderFunction.LukOgReetableFunktion };
+
+            Assert.Equal(WebAPIYellowLEDFunction.ShowAlways, ((DASConfigurationDto)Mapper().MapToDASConfigDto(alarmSetup)).ReaderDASIndicator);
         }
     }
 }
