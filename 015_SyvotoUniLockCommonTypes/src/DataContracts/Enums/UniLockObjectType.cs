@@ -1389,7 +1389,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LockPoint = KPunkt,
 		[EnumMember]
-		Locktag = 787,
+		Locktag = Person,
 		[EnumMember]
 		LogClearCommand = 788,
 		[EnumMember]
@@ -1429,7 +1429,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Lokationer = 807,
 		[EnumMember]
-		Looker = 808,
+		Looker = Operator,
 		[EnumMember]
 		Lredger = 809,
 		[EnumMember]
@@ -2111,7 +2111,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TXTCom = 1162,
 		[EnumMember]
-		Table = 1163,
+		Table = Tidstabel,
 		[EnumMember]
 		Terminal = 1164,
 		[EnumMember]
