@@ -68,6 +68,9 @@ namespace UniLock.Tests.JoinsB
             }
             finally
             {
+                // Under Mono a refusal's Application.Exit also posts a quit message to the thread that opened the
+                // first window (the test runner's): taken off here, so the next test's dialog does not end at once.
+                Application.DoEvents();
                 for (int i = 0; i < trace.Length; i++)
                     trace[i].SetValue(null, traceState[i]);
             }
