@@ -89,9 +89,8 @@ namespace UniLock.Tests.LogJoinsE2
             factory.CreateExportTaskGenerator(subscriber);
             var person = new LDPerson { OID = PersonOid, Name = "Anna" };
 
-            // The person delete (ULObjectManipulator.cs:577) logs the deleted person as the original
-            // object; its DB_Delete joins this member in set E part 2.
-            Save(new dbOperatorAction(PollingLogNumber.OperatorActionObjectDelete, PersonOid, "Anna", Guid.NewGuid()), person, null,
+            // The person delete (ULObjectManipulator.cs:577) logs the deleted person as the original object.
+            Save(new dbOperatorAction(PollingLogNumber.DB_Delete, PersonOid, "Anna", Guid.NewGuid()), person, null,
                  log => factory.OnActivityLogAdded(new LDLogEntryId(null, log)));
 
             var task = Assert.IsType<ExportTaskPerson>(Assert.Single(subscriber.Tasks));
