@@ -34,6 +34,7 @@ namespace UniLock.Tests.LogJoinsE1
         [InlineData("area save", "Objekt ændret", "'Lobby'", "", LogType.OperatorLog, WebAPILogType.Operator_ObjectUpdated)]
         [InlineData("timetable send", "Sender til k-punkt", "Alle tidstabeller", "Hoveddør", LogType.SystemLog, WebAPILogType.System_Sending_AllTimeTables)]
         [InlineData("locality offline", "Lokalitet gået off-line", "", "Hovedkontor", LogType.SystemLog, WebAPILogType.System_GatewayOffline)]
+        [InlineData("locality back online", "Lokalitet gået on-line", "", "Hovedkontor", LogType.SystemLog, WebAPILogType.System_GatewayOnline)]
         [InlineData("import failure", "Import fejlede", "", "", LogType.SystemLog, WebAPILogType.System_ImportFailed_DataExchangeImportError)]
         [InlineData("export write failure", "Eksport fejlede", "persons.csv", "Løn", LogType.SystemLog, WebAPILogType.System_ExportError_DataExchange)]
         public void WrittenEntryGetsItsTextTypeAndWebApiType(string writer, string text, string info, string where, LogType type, WebAPILogType webApiType)
@@ -96,6 +97,11 @@ namespace UniLock.Tests.LogJoinsE1
                             InterfaceFake<IThreadState>.Create((n, a) => n == "get_Running" ? (object)true : null))
                         .HandleConnectionInterupted(locality);
                     return logs.Last();
+                case "locality back online":
+                    // PollerThreadBase.LogLocalityOnline
+                    var online = new ActivityLogPCFactory(null, logHandler).CreatePollerLog(PollingLogNumber.PolledOnlineLocality, null, null, true, false);
+                    online.AddGateway(InterfaceFake<ILocality>.Create((name, args) => name == "get_Name" ? "Hovedkontor" : name == "get_OID" ? (object)5L : null));
+                    return online;
                 case "import failure":
                     // ImportPronestor.Execute fails (no web service connection) -> PronestorImportCommand's Error handler; the AD
                     // import's (PolJobActiveDirectoryImportError, the same number) can't run under Mono (no ActiveDirectory types)
