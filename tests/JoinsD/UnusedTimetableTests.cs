@@ -17,6 +17,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threa
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.EffectiveAccessRights;
 using UniLock.Tests.Commands;
+using UniLock.Tests.ServerPoller;
 using Xunit;
 
 namespace UniLock.Tests.JoinsD
@@ -26,13 +27,6 @@ namespace UniLock.Tests.JoinsD
         private static readonly long LocalityOid = UniLockOID.GetBaseOID(UniLockObjectType.Locality) + 2;
         private static readonly long CpOid = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 9;
         private static readonly long TableOid = UniLockOID.GetBaseOID(UniLockObjectType.Timetable) + 5;
-
-        private class TestThread : PollerThreadContinuous
-        {
-            public TestThread(IBusinessLayerFactory factory) : base(1, factory, Fake.Create<IEffectiveAccessRightsRepository>(null)) { }
-
-            public CommunicationStatus Poll(long localityOid, LDControlPoint controlPoint) => CheckAndSendMessages(localityOid, controlPoint, true);
-        }
 
         /// <summary>The timetable-sync tasks' shared step for the tables a control point no longer uses.</summary>
         private class UnusedTables : QICheckUsedTimeTablesBase
@@ -67,18 +61,7 @@ namespace UniLock.Tests.JoinsD
                     ["GetControlUnit"] = b => { b[1] = controlPoint; return (long)b[0] == CpOid; }
                 })
             });
-            var logs = Fake.Create<IActivityLogFactory>(new Dictionary<string, Func<object[], object>>
-            {
-                ["GetActivityLogFactoryHandler"] = a => Fake.Create<IActivityLogFactoryHandler>(new Dictionary<string, Func<object[], object>>
-                {
-                    ["get_PCLog"] = b => Fake.Create<IActivityLogPCFactory>(new Dictionary<string, Func<object[], object>> { ["CreatePollerLog"] = c => new dbLogEntry((PollingLogNumber)c[0]) })
-                })
-            });
-            var thread = new TestThread(Fake.Create<IBusinessLayerFactory>(new Dictionary<string, Func<object[], object>>
-            {
-                ["GetPollerFactory"] = a => pollerFactory,
-                ["GetActivityLogFactory"] = a => logs
-            }));
+            var thread = new TestPollerThread(pollerFactory);
             thread.ComHandlers.Add(Fake.Create<ILocalityCommunicationHandler>(new Dictionary<string, Func<object[], object>>
             {
                 ["get_OID"] = a => LocalityOid,

@@ -26,13 +26,6 @@ namespace UniLock.Tests.ServerPoller
         private static readonly long LocalityOid = UniLockOID.GetBaseOID(UniLockObjectType.Locality) + 2;
         private static readonly long CpOid = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 9;
 
-        private class TestThread : PollerThreadContinuous
-        {
-            public TestThread(IBusinessLayerFactory factory) : base(1, factory, Fake.Create<IEffectiveAccessRightsRepository>(null)) { }
-
-            public CommunicationStatus Poll(long localityOid, LDControlPoint controlPoint) => CheckAndSendMessages(localityOid, controlPoint, true);
-        }
-
         [Fact]
         public void APersonsNewAndRemovedKeysReachTheControlUnitThroughThePollerThread()
         {
@@ -50,18 +43,7 @@ namespace UniLock.Tests.ServerPoller
                     ["GetControlUnitAndLiveData"] = b => { b[1] = controlPoint; return (long)b[0] == CpOid; }
                 })
             });
-            var logs = Fake.Create<IActivityLogFactory>(new Dictionary<string, Func<object[], object>>
-            {
-                ["GetActivityLogFactoryHandler"] = a => Fake.Create<IActivityLogFactoryHandler>(new Dictionary<string, Func<object[], object>>
-                {
-                    ["get_PCLog"] = b => Fake.Create<IActivityLogPCFactory>(new Dictionary<string, Func<object[], object>> { ["CreatePollerLog"] = c => new dbLogEntry((PollingLogNumber)c[0]) })
-                })
-            });
-            var thread = new TestThread(Fake.Create<IBusinessLayerFactory>(new Dictionary<string, Func<object[], object>>
-            {
-                ["GetPollerFactory"] = a => pollerFactory,
-                ["GetActivityLogFactory"] = a => logs
-            }));
+            var thread = new TestPollerThread(pollerFactory);
             // The key record the engine builds for each added key: four key bytes and the time table number.
             engine = Fake.Create<IPollerEngine>(new Dictionary<string, Func<object[], object>>
             {
@@ -78,7 +60,7 @@ namespace UniLock.Tests.ServerPoller
                 ["GetControlUnitComHandler"] = a => Fake.Create<IControlUnitCommunicationHandler>(new Dictionary<string, Func<object[], object>>
                 {
                     ["SendRemovePerson"] = b => { sent.Add($"remove {b[0]} {b[1]}"); return CommunicationStatus.OxOK; },
-                    ["SendSeveralKeys"] = b => { sent.Add($"keys {b[0]} {BitConverter.ToUInt32(((List<byte>)b[1]).ToArray(), ((List<byte>)b[1]).Count - 5)}"); return CommunicationStatus.OxOK; }
+                    ["SendSeveralKeys"] = b => { sent.Add($"keys {b[0]} {((List<byte>)b[1])[0]} {BitConverter.ToUInt32(((List<byte>)b[1]).ToArray(), ((List<byte>)b[1]).Count - 5)}"); return CommunicationStatus.OxOK; }
                 })
             }));
             // As PollerEngine queues a granted and a revoked access right's keys.
@@ -87,7 +69,8 @@ namespace UniLock.Tests.ServerPoller
 
             thread.Poll(LocalityOid, controlPoint);
 
-            Assert.Equal(new[] { $"remove 4 {0x0BADCAFE}", $"keys 4 {0x1234ABCD}" }, sent);
+            // The new keys' packet is headed by the Add header (17 without PIN).
+            Assert.Equal(new[] { $"remove 4 {0x0BADCAFE}", $"keys 4 17 {0x1234ABCD}" }, sent);
             Assert.Equal(0, messages.NumberOfMessages);
         }
     }
