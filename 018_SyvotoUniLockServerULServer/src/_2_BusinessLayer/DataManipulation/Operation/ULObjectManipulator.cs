@@ -462,7 +462,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     Engine.StartWithNewDatabase();
   
                 this.DataManipulation.OperatorActionInternal.SaveLogInternal(
-                    new dbOperatorAction(PollingLogNumber.DB_Empty, UniLockObjectType.Unknown), 
+                    new dbOperatorAction(PollingLogNumber.DB_Empty, UniLockObjectType.ToemDatabasen), 
                     sessionInfo, true, true);
 
                 // The person master field naming and the Admin operator with its group are always
