@@ -2093,7 +2093,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SummerTimeChange = 1153,
 		[EnumMember]
-		SupplerendeLog = 1154,
+		SupplerendeLog = InputOpsaetning,
 		[EnumMember]
 		SwipCards = 1155,
 		[EnumMember]
@@ -2117,7 +2117,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TidsRegel = 1165,
 		[EnumMember]
-		Tidsstyring = 1166,
+		Tidsstyring = OutputOpsaetning,
 		[EnumMember]
 		TidsstyringElement = 1167,
 		[EnumMember]
@@ -2210,7 +2210,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UTGeneralIPs = 1215,
 		[EnumMember]
-		UTInterval = 1216,
+		UTInterval = Tidstabel,
 		[EnumMember]
 		UTKTrin = 1217,
 		[EnumMember]
@@ -2564,7 +2564,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbWebControl = 1406,
 		[EnumMember]
-		dlgArea = 1407,
+		dlgArea = Area,
 		[EnumMember]
 		dummy1 = 1408,
 		[EnumMember]
