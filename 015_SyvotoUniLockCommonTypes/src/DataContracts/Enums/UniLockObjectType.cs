@@ -1062,7 +1062,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DatoTid = UndtagelsesPeriode,
 		[EnumMember]
-		DbException = 609,
+		DbException = ExceptionItems,
 		[EnumMember]
 		DbGroupAccessRightValidityPeriods = 610,
 		[EnumMember]
@@ -1925,7 +1925,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SecurityLevelTimebook = SikkerhedsniveauTidstabel,
 		[EnumMember]
-		SecurityTimetableExtended = 1068,
+		SecurityTimetableExtended = SecurityTimetableException,
 		[EnumMember]
 		SecurityTimetableLevel = 1069,
 		SecurityTimetableLevelEx = SecurityTimetableException,
@@ -2334,7 +2334,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UserManual = 1278,
 		[EnumMember]
-		UserProfile = 1279,
+		UserProfile = PersonGroupMembership,
 		[EnumMember]
 		UserType = 1280,
 		[EnumMember]
@@ -2536,7 +2536,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbSharedException = 1392,
 		[EnumMember]
-		dbSharedExceptionPeriod = 1393,
+		dbSharedExceptionPeriod = UndtagelsesPeriode,
 		[EnumMember]
 		dbSikkerhedsniveauSkift = 1394,
 		[EnumMember]
