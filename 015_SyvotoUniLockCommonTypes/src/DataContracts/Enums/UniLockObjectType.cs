@@ -1911,7 +1911,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SecLevelTimeTableState = 1060,
 		[EnumMember]
-		SecLevelTimetable = 1061,
+		SecLevelTimetable = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		Security = 1062,
 		[EnumMember]
@@ -2158,7 +2158,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TimetableSecurityLevel = 1188,
 		[EnumMember]
-		TimetableSlv = 1189,
+		TimetableSlv = Tidstabel,
 		[EnumMember]
 		TransactionLog = 1190,
 		[EnumMember]
