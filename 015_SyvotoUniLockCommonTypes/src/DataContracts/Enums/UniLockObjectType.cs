@@ -810,7 +810,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ControlDayPeriod = 477,
 		[EnumMember]
-		ControlPointAlarm = 478,
+		ControlPointAlarm = KPunktAlarmSetup,
 		[EnumMember]
 		ControlPointAlarmMapping = KPunktAlarmSetup,
 		[EnumMember]
@@ -1753,9 +1753,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PollerComputer = 979,
 		[EnumMember]
-		PollerConfigItemDefLog = 980,
+		PollerConfigItemDefLog = InputOpsaetning,
 		[EnumMember]
-		PollerConfigItemDefOutput = 981,
+		PollerConfigItemDefOutput = OutputOpsaetning,
 		PollerContext = PollerUserAccount,
 		[EnumMember]
 		PollerControlPoint = KPunkt,

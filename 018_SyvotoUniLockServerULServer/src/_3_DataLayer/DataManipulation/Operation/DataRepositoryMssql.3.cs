@@ -394,7 +394,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                                 query.Append("FROM " + UTDatabase.TableNameFromType(UniLockObjectType.DBTimetable, false) +
                                              " AS tt ");
                                 query.Append("INNER JOIN " +
-                                             UTDatabase.TableNameFromType(UniLockObjectType.Dialog, false) + " AS al ");
+                                             UTDatabase.TableNameFromType(UniLockObjectType.AlarmSetup, false) + " AS al ");
                                 query.Append(@"ON al.ArbejdstidTidstabel_OID = tt.OID ");
                                 query.Append(@"OR al.BagstopperTidstabel_OID = tt.OID ");
 
@@ -412,11 +412,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                                 query.Append($@"ON cpa.KPunkt_OID = {controlPointOid} ");
 
                                 query.Append("INNER JOIN " +
-                                             UTDatabase.TableNameFromType(UniLockObjectType.AlarmGroup, false) + " AS dg ");
+                                             UTDatabase.TableNameFromType(UniLockObjectType.DASGruppe, false) + " AS dg ");
                                 query.Append(@"ON dg.OID = cpa.DASGruppe_OID ");
 
                                 query.Append("INNER JOIN " +
-                                             UTDatabase.TableNameFromType(UniLockObjectType.Dialog, false) + " AS al ");
+                                             UTDatabase.TableNameFromType(UniLockObjectType.AlarmSetup, false) + " AS al ");
                                 query.Append(@"ON al.OID = dg.Alarmsetup_OID ");
                                 query.Append(@"AND (al.ArbejdstidTidstabel_OID = tt.OID ");
                                 query.Append(@"OR al.BagstopperTidstabel_OID = tt.OID) ");
