@@ -1015,7 +1015,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DataExchangeBlockItem = 581,
 		[EnumMember]
-		DataExchangeChannel = 582,
+		DataExchangeChannel = DataExchange,
 		DataExchangeExternalResourceItem = DataExchangeExternalResource,
 		[EnumMember]
 		DataExchangeLog = 584,
@@ -1024,7 +1024,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DataExchangePrimaryItemsState = 587,
 		[EnumMember]
-		DataExchangePrimaryObjectPrioritized = 588,
+		DataExchangePrimaryObjectPrioritized = DataExchangePrimaryObjectsPrioritized,
 		[EnumMember]
 		DataExchangeResourceItem = 589,
 		[EnumMember]
@@ -1035,7 +1035,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DataExchangeSubItemsState = 594,
 		[EnumMember]
-		DataExchangeSubObjectPrioritized = 595,
+		DataExchangeSubObjectPrioritized = DataExchangeSubObjectsPrioritized,
 		DataExchangeSummaryBlock = DataExchangeSummaries,
 		[EnumMember]
 		DataExchangeSummaryBlock2 = 597,
