@@ -1052,7 +1052,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DatabaseBackup = 603,
 		[EnumMember]
-		DatabaseBackupSetting = 604,
+		DatabaseBackupSetting = BackupSettings,
 		[EnumMember]
 		DatabaseConfiguration = 605,
 		[EnumMember]

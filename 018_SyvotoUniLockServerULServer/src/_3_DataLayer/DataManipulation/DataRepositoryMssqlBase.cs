@@ -424,6 +424,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
                 case UniLockObjectType.DataExchangeExternalResource:
                 case UniLockObjectType.Area:
                 case UniLockObjectType.AutoBackupSettings:
+                case UniLockObjectType.BackupSettings:
                 case UniLockObjectType.IndstillingsOmgivelse:
                     return UnilockObjectTypeCategory.GeneralDOM;
 
