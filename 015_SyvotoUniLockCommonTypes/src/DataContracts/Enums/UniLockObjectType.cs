@@ -854,7 +854,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		CouplingExternalOutputAction = 500,
 		[EnumMember]
-		CouplingLink = 501,
+		CouplingLink = KPunkt,
 		[EnumMember]
 		CpuAndPollerLink = 502,
 		[EnumMember]
