@@ -10,13 +10,14 @@ namespace UniLock.Tests.Server
 {
     /// <summary>
     /// The server's data-layer connections with no SQL Server behind them: each command's text is recorded,
-    /// every query finds no rows and every scalar (a count) gives the value set here.
+    /// every query finds no rows (or the rows that rows answers for its text) and every scalar (a count) gives the value set here.
     /// </summary>
     internal class RecordingSqlProvider : IDatabaseConnectionProvider
     {
         private readonly List<string> m_Sql;
         private readonly object m_Scalar;
-        public RecordingSqlProvider(List<string> sql, object scalar) { m_Sql = sql; m_Scalar = scalar; }
+        private readonly Func<string, DataTable> m_Rows;
+        public RecordingSqlProvider(List<string> sql, object scalar, Func<string, DataTable> rows = null) { m_Sql = sql; m_Scalar = scalar; m_Rows = rows; }
         public event Action ClosingConnections { add { } remove { } }
         public bool IsStarted => true;
         public string DataDbConnectionString => string.Empty;
@@ -61,7 +62,7 @@ namespace UniLock.Tests.Server
             public override object ExecuteScalar() { m_Provider.m_Sql.Add(CommandText); return m_Provider.m_Scalar; }
             public override void Prepare() { }
             protected override DbParameter CreateDbParameter() => throw new NotSupportedException();
-            protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { m_Provider.m_Sql.Add(CommandText); return new DataTable().CreateDataReader(); }
+            protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { m_Provider.m_Sql.Add(CommandText); return (m_Provider.m_Rows?.Invoke(CommandText) ?? new DataTable()).CreateDataReader(); }
         }
     }
 }
