@@ -810,7 +810,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ControlDayPeriod = 477,
 		[EnumMember]
-		ControlPointAlarm = 478,
+		ControlPointAlarm = KPunktAlarmSetup,
 		[EnumMember]
 		ControlPointAlarmMapping = KPunktAlarmSetup,
 		[EnumMember]
@@ -854,7 +854,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		CouplingExternalOutputAction = 500,
 		[EnumMember]
-		CouplingLink = 501,
+		CouplingLink = KPunkt,
 		[EnumMember]
 		CpuAndPollerLink = 502,
 		[EnumMember]
@@ -1015,7 +1015,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DataExchangeBlockItem = 581,
 		[EnumMember]
-		DataExchangeChannel = 582,
+		DataExchangeChannel = DataExchange,
 		DataExchangeExternalResourceItem = DataExchangeExternalResource,
 		[EnumMember]
 		DataExchangeLog = 584,
@@ -1024,7 +1024,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DataExchangePrimaryItemsState = 587,
 		[EnumMember]
-		DataExchangePrimaryObjectPrioritized = 588,
+		DataExchangePrimaryObjectPrioritized = DataExchangePrimaryObjectsPrioritized,
 		[EnumMember]
 		DataExchangeResourceItem = 589,
 		[EnumMember]
@@ -1035,7 +1035,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DataExchangeSubItemsState = 594,
 		[EnumMember]
-		DataExchangeSubObjectPrioritized = 595,
+		DataExchangeSubObjectPrioritized = DataExchangeSubObjectsPrioritized,
 		DataExchangeSummaryBlock = DataExchangeSummaries,
 		[EnumMember]
 		DataExchangeSummaryBlock2 = 597,
@@ -1052,7 +1052,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DatabaseBackup = 603,
 		[EnumMember]
-		DatabaseBackupSetting = 604,
+		DatabaseBackupSetting = BackupSettings,
 		[EnumMember]
 		DatabaseConfiguration = 605,
 		[EnumMember]
@@ -1062,7 +1062,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DatoTid = UndtagelsesPeriode,
 		[EnumMember]
-		DbException = 609,
+		DbException = ExceptionItems,
 		[EnumMember]
 		DbGroupAccessRightValidityPeriods = 610,
 		[EnumMember]
@@ -1753,9 +1753,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PollerComputer = 979,
 		[EnumMember]
-		PollerConfigItemDefLog = 980,
+		PollerConfigItemDefLog = InputOpsaetning,
 		[EnumMember]
-		PollerConfigItemDefOutput = 981,
+		PollerConfigItemDefOutput = OutputOpsaetning,
 		PollerContext = PollerUserAccount,
 		[EnumMember]
 		PollerControlPoint = KPunkt,
@@ -1911,7 +1911,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SecLevelTimeTableState = 1060,
 		[EnumMember]
-		SecLevelTimetable = 1061,
+		SecLevelTimetable = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		Security = 1062,
 		[EnumMember]
@@ -1925,7 +1925,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SecurityLevelTimebook = SikkerhedsniveauTidstabel,
 		[EnumMember]
-		SecurityTimetableExtended = 1068,
+		SecurityTimetableExtended = SecurityTimetableException,
 		[EnumMember]
 		SecurityTimetableLevel = 1069,
 		SecurityTimetableLevelEx = SecurityTimetableException,
@@ -2093,7 +2093,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SummerTimeChange = 1153,
 		[EnumMember]
-		SupplerendeLog = 1154,
+		SupplerendeLog = InputOpsaetning,
 		[EnumMember]
 		SwipCards = 1155,
 		[EnumMember]
@@ -2117,7 +2117,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TidsRegel = 1165,
 		[EnumMember]
-		Tidsstyring = 1166,
+		Tidsstyring = OutputOpsaetning,
 		[EnumMember]
 		TidsstyringElement = 1167,
 		[EnumMember]
@@ -2158,7 +2158,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TimetableSecurityLevel = 1188,
 		[EnumMember]
-		TimetableSlv = 1189,
+		TimetableSlv = Tidstabel,
 		[EnumMember]
 		TransactionLog = 1190,
 		[EnumMember]
@@ -2210,7 +2210,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UTGeneralIPs = 1215,
 		[EnumMember]
-		UTInterval = 1216,
+		UTInterval = Tidstabel,
 		[EnumMember]
 		UTKTrin = 1217,
 		[EnumMember]
@@ -2334,7 +2334,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UserManual = 1278,
 		[EnumMember]
-		UserProfile = 1279,
+		UserProfile = PersonGroupMembership,
 		[EnumMember]
 		UserType = 1280,
 		[EnumMember]
@@ -2536,7 +2536,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbSharedException = 1392,
 		[EnumMember]
-		dbSharedExceptionPeriod = 1393,
+		dbSharedExceptionPeriod = UndtagelsesPeriode,
 		[EnumMember]
 		dbSikkerhedsniveauSkift = 1394,
 		[EnumMember]
@@ -2564,7 +2564,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbWebControl = 1406,
 		[EnumMember]
-		dlgArea = 1407,
+		dlgArea = Area,
 		[EnumMember]
 		dummy1 = 1408,
 		[EnumMember]
