@@ -1900,6 +1900,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                                     case UniLockObjectType.Overview_Network:
                                     case UniLockObjectType.Overview_Service:
                                     case UniLockObjectType.WebControl:
+                                    case UniLockObjectType.PollerUserAccount:
                                     case UniLockObjectType.VideoServerSettings:
                                         {
                                             Setup setup = Workspace.FindForm<Setup>() as Setup;

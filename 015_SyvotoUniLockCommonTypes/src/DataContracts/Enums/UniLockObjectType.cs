@@ -2194,7 +2194,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		USED_NODE = 1207,
 		[EnumMember]
-		USER_ACCOUNT = 1208,
+		USER_ACCOUNT = PollerUserAccount,
 		[EnumMember]
 		USER_GROUP = 1209,
 		[EnumMember]
