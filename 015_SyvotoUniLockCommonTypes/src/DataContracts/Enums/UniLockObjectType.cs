@@ -1354,7 +1354,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LicenseRefactorType = 767,
 		[EnumMember]
-		LicenseValidity = 768,
+		LicenseValidity = License,
 		[EnumMember]
 		LiftGroupEx = 769,
 		Linkage = WebControl,
@@ -2377,7 +2377,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WebAccess = 1299,
 		WebApiOperatorRightBase = WebAPI, // the hubs' base right: the editor's WebAPI right
 		[EnumMember]
-		WebControlConfiguration = 1302,
+		WebControlConfiguration = WebControl,
 		[EnumMember]
 		WebControlpoint = 1303,
 		[EnumMember]
