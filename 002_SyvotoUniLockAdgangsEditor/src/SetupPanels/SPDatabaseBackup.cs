@@ -217,7 +217,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         {
             // External backup changes are reloaded only when there are no unsaved edits, so the
             // user's changes are not overwritten.
-            if (objectType == UniLockObjectType.Backup && !IsDirty)
+            if (objectType == UniLockObjectType.BackupSettings && !IsDirty)
                 Populate();
         }
 

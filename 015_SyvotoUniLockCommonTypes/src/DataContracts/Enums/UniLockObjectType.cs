@@ -1625,7 +1625,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OverviewSystemCache = 910,
 		[EnumMember]
-		Overview_Backup = 911,
+		Overview_Backup = BackupSettings,
 		[EnumMember]
 		Overview_Client = 912,
 		[EnumMember]
