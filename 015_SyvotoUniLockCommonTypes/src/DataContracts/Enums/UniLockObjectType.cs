@@ -1519,7 +1519,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OT_ControlPoint = KPunkt,
 		[EnumMember]
-		OT_SpecialOpening = 853,
+		OT_SpecialOpening = DASGruppe,
 		[EnumMember]
 		OT_Tab_Area_AntiPassback = 854,
 		[EnumMember]
