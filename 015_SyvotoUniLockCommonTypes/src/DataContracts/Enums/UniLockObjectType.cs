@@ -1255,7 +1255,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Inputs = 714,
 		[EnumMember]
-		Installation = 715,
+		Installation = KPunkt,
 		[EnumMember]
 		IntrusionAlarmHandler = 716,
 		[EnumMember]
@@ -1771,7 +1771,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PollerEventAck = 988,
 		PollerEventID = PollerMessage,
 		[EnumMember]
-		PollerLocalSubscriber = 990,
+		PollerLocalSubscriber = KPunkt,
 		[EnumMember]
 		PollerMessageAck = 991,
 		[EnumMember]
