@@ -1375,7 +1375,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LocalityConnectionIP = 778,
 		[EnumMember]
-		LocalityConnectionIPTimed = 779,
+		LocalityConnectionIPTimed = LokalitetsForbindelse,
 		[EnumMember]
 		LocalityDisplayRuleSetup = 780,
 		[EnumMember]
