@@ -2261,7 +2261,6 @@ namespace Syvoto.UniLock.AdgangsEditor
                 case UniLockObjectType.Overview_Database:
                 case UniLockObjectType.Overview_Datafile:
                 case UniLockObjectType.VideoViewerSettings:
-                case UniLockObjectType.Setup:
 
                     windowType = typeof(Setup);
                     break;

@@ -1954,7 +1954,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SettingsProgramSettings = 1082,
 		[EnumMember]
-		Setup = 1083,
+		Setup = GeneralSettings,
 		[EnumMember]
 		SetupLogoAndHeader = 1084,
 		[EnumMember]
