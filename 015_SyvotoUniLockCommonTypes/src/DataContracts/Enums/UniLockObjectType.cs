@@ -638,7 +638,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Aktivitetsniveau = 388,
 		[EnumMember]
-		Alarm = 389,
+		Alarm = AlarmOverview,
 		[EnumMember]
 		AlarmAcknowledge = 390,
 		[EnumMember]
@@ -1080,7 +1080,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Dialog = 617,
 		[EnumMember]
-		DisableAlarm = 618,
+		DisableAlarm = SkaermAlarmOversigtLaes,
 		[EnumMember]
 		DistributedAlarm = 619,
 		[EnumMember]
@@ -2040,7 +2040,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Skabelon = 1126,
 		[EnumMember]
-		SkaermAlarmOversigt = 1127,
+		SkaermAlarmOversigt = AlarmOverview,
 		[EnumMember]
 		SkaermAlarmOversigtLaes = 1128,
 		[EnumMember]
@@ -2330,7 +2330,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UserActivityLog = 1275,
 		[EnumMember]
-		UserAlarmTable = 1276,
+		UserAlarmTable = AlarmOverview,
 		[EnumMember]
 		UserManual = 1278,
 		[EnumMember]
