@@ -544,7 +544,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SharedExceptionPeriod = UndtagelsesPeriode,
 		[EnumMember]
-		WebApiConfiguration = 350,
+		WebApiConfiguration = WebAPI,
 		[EnumMember]
 		ApplicationRoot = 351,
 		// Other spellings that callers use for the members above.

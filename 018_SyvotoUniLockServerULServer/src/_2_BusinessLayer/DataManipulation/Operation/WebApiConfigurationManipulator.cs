@@ -58,7 +58,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             {
                 // The rights check runs inside the try block, so missing rights come back as a
                 // result rather than as an exception.
-                this.m_ValidationHelper.VerifySufficientRights(sessionInfo, UniLockObjectType.Server, UniLockObjectType.WebApiConfiguration, AccessRight.Delete);
+                this.m_ValidationHelper.VerifySufficientRights(sessionInfo, UniLockObjectType.Servers, UniLockObjectType.WebApiConfiguration, AccessRight.Delete);
 
                 using (var transaction = m_TransactionScopeFactory.Get()) {
                     this.m_WebAPISetupRepository.Delete(id);
@@ -106,7 +106,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             var persistenceResult = UniLockDBResult.OK;
             try
             {
-                this.m_ValidationHelper.VerifySufficientRights(sessionInfo, UniLockObjectType.Server, UniLockObjectType.WebApiConfiguration, AccessRight.Read);
+                this.m_ValidationHelper.VerifySufficientRights(sessionInfo, UniLockObjectType.Servers, UniLockObjectType.WebApiConfiguration, AccessRight.Read);
                 using (var transaction = m_TransactionScopeFactory.Get())
                 {
                     webApiSetup = m_WebAPISetupRepository.Load();
@@ -151,7 +151,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             {
                 // Saving requires the Delete access right, the same right that Delete and
                 // SaveLicenseInformation check.
-                this.m_ValidationHelper.VerifySufficientRights(sessionInfo, UniLockObjectType.Server, UniLockObjectType.WebApiConfiguration, AccessRight.Delete);
+                this.m_ValidationHelper.VerifySufficientRights(sessionInfo, UniLockObjectType.Servers, UniLockObjectType.WebApiConfiguration, AccessRight.Delete);
 
                 using (var transaction = m_TransactionScopeFactory.Get())
                 {
@@ -303,7 +303,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             var persistenceResult = UniLockDBResult.OK;
             try
             {
-                this.m_ValidationHelper.VerifySufficientRights(sessionInfo, UniLockObjectType.Server, UniLockObjectType.WebApiConfiguration, AccessRight.Delete);
+                this.m_ValidationHelper.VerifySufficientRights(sessionInfo, UniLockObjectType.Servers, UniLockObjectType.WebApiConfiguration, AccessRight.Delete);
 
                 WebApiSetup webApiSetup;
                 using (var transaction = m_TransactionScopeFactory.Get())
