@@ -1661,7 +1661,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PERSON_MASTER_DATA = 928,
 		[EnumMember]
-		PERSON_NAME = 929,
+		PERSON_NAME = Person,
 		[EnumMember]
 		PERSON_NOT_KEY = 930,
 		[EnumMember]
