@@ -544,7 +544,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SharedExceptionPeriod = UndtagelsesPeriode,
 		[EnumMember]
-		WebApiConfiguration = 350,
+		WebApiConfiguration = WebAPI,
 		[EnumMember]
 		ApplicationRoot = 351,
 		// Other spellings that callers use for the members above.
@@ -638,7 +638,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Aktivitetsniveau = 388,
 		[EnumMember]
-		Alarm = 389,
+		Alarm = AlarmOverview,
 		[EnumMember]
 		AlarmAcknowledge = 390,
 		[EnumMember]
@@ -1080,7 +1080,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Dialog = 617,
 		[EnumMember]
-		DisableAlarm = 618,
+		DisableAlarm = SkaermAlarmOversigtLaes,
 		[EnumMember]
 		DistributedAlarm = 619,
 		[EnumMember]
@@ -1255,7 +1255,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Inputs = 714,
 		[EnumMember]
-		Installation = 715,
+		Installation = KPunkt,
 		[EnumMember]
 		IntrusionAlarmHandler = 716,
 		[EnumMember]
@@ -1354,7 +1354,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LicenseRefactorType = 767,
 		[EnumMember]
-		LicenseValidity = 768,
+		LicenseValidity = License,
 		[EnumMember]
 		LiftGroupEx = 769,
 		Linkage = WebControl,
@@ -1375,7 +1375,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LocalityConnectionIP = 778,
 		[EnumMember]
-		LocalityConnectionIPTimed = 779,
+		LocalityConnectionIPTimed = LokalitetsForbindelse,
 		[EnumMember]
 		LocalityDisplayRuleSetup = 780,
 		[EnumMember]
@@ -1519,7 +1519,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OT_ControlPoint = KPunkt,
 		[EnumMember]
-		OT_SpecialOpening = 853,
+		OT_SpecialOpening = DASGruppe,
 		[EnumMember]
 		OT_Tab_Area_AntiPassback = 854,
 		[EnumMember]
@@ -1625,7 +1625,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OverviewSystemCache = 910,
 		[EnumMember]
-		Overview_Backup = 911,
+		Overview_Backup = BackupSettings,
 		[EnumMember]
 		Overview_Client = 912,
 		[EnumMember]
@@ -1661,7 +1661,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PERSON_MASTER_DATA = 928,
 		[EnumMember]
-		PERSON_NAME = 929,
+		PERSON_NAME = Person,
 		[EnumMember]
 		PERSON_NOT_KEY = 930,
 		[EnumMember]
@@ -1771,7 +1771,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PollerEventAck = 988,
 		PollerEventID = PollerMessage,
 		[EnumMember]
-		PollerLocalSubscriber = 990,
+		PollerLocalSubscriber = KPunkt,
 		[EnumMember]
 		PollerMessageAck = 991,
 		[EnumMember]
@@ -1954,7 +1954,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		SettingsProgramSettings = 1082,
 		[EnumMember]
-		Setup = 1083,
+		Setup = GeneralSettings,
 		[EnumMember]
 		SetupLogoAndHeader = 1084,
 		[EnumMember]
@@ -2040,7 +2040,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Skabelon = 1126,
 		[EnumMember]
-		SkaermAlarmOversigt = 1127,
+		SkaermAlarmOversigt = AlarmOverview,
 		[EnumMember]
 		SkaermAlarmOversigtLaes = 1128,
 		[EnumMember]
@@ -2194,7 +2194,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		USED_NODE = 1207,
 		[EnumMember]
-		USER_ACCOUNT = 1208,
+		USER_ACCOUNT = PollerUserAccount,
 		[EnumMember]
 		USER_GROUP = 1209,
 		[EnumMember]
@@ -2330,7 +2330,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UserActivityLog = 1275,
 		[EnumMember]
-		UserAlarmTable = 1276,
+		UserAlarmTable = AlarmOverview,
 		[EnumMember]
 		UserManual = 1278,
 		[EnumMember]
@@ -2377,7 +2377,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		WebAccess = 1299,
 		WebApiOperatorRightBase = WebAPI, // the hubs' base right: the editor's WebAPI right
 		[EnumMember]
-		WebControlConfiguration = 1302,
+		WebControlConfiguration = WebControl,
 		[EnumMember]
 		WebControlpoint = 1303,
 		[EnumMember]
