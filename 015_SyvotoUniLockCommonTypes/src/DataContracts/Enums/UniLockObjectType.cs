@@ -2632,15 +2632,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		eTimeTable = 1440,
 		[EnumMember]
-		kObjId_AlarmLandeDefGroup = 1441,
+		kObjId_AlarmLandeDefGroup = DASGruppe,
 		[EnumMember]
-		kObjId_AutomaticCouplingArea = 1442,
+		kObjId_AutomaticCouplingArea = Area,
 		[EnumMember]
 		kObjId_LandeFunctionGroup = 1443,
 		[EnumMember]
-		kObjId_Location = 1444,
+		kObjId_Location = Lokalitet,
 		[EnumMember]
-		kObjId_SecurityLevel = 1445,
+		kObjId_SecurityLevel = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		ptPerson = 1446,
 		[EnumMember]
