@@ -1531,7 +1531,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OT_TimeTable = Tidstabel,
 		[EnumMember]
-		OUTSIDE_AREA = 859,
+		OUTSIDE_AREA = Area,
 		ObjectArea = Area,
 		[EnumMember]
 		ObjectGroup = 861,
