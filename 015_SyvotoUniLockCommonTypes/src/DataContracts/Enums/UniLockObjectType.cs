@@ -1693,7 +1693,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonAccessRights = 945,
 		[EnumMember]
-		PersonActivityLogView = 946,
+		PersonActivityLogView = AreaPersonOverview,
 		[EnumMember]
 		PersonAdgang = 947,
 		PersonDateAndTimes = GyldighedsPeriode,
