@@ -1639,7 +1639,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Overview_Network = 917,
 		[EnumMember]
-		Overview_Poller = 918,
+		Overview_Poller = SetupPageHwPollSetup,
 		[EnumMember]
 		Overview_Server = 919,
 		[EnumMember]
