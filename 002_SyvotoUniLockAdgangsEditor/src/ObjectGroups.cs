@@ -1188,7 +1188,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         {
             try
             {
-                // The used-by grid shows time table and alarm entries of the loaded list.
+                // The used-by grid shows the export and import exchanges of the loaded list.
                 ULServiceClient.UniqueInstance.Data.LoadPersonGroupUsedBy(m_EditGroup.OID, out m_UsedByObjects);
                 var selection = GridSelectionMemory.SaveSelection(UsedByList);
                 UsedByList.RemoveAllRows();

@@ -2236,7 +2236,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UniLockAdviserGroup = 1228,
 		[EnumMember]
-		UniLockAlarm = 1229,
+		UniLockAlarm = CrossReferenceImport,
 		[EnumMember]
 		UniLockChipCardSite = 1230,
 		[EnumMember]
@@ -2256,7 +2256,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UniLockSystem = 1238,
 		[EnumMember]
-		UniLockTimeTableUsedBy = 1239,
+		UniLockTimeTableUsedBy = CrossReferenceExport,
 		[EnumMember]
 		UniLockVaultCard = 1240,
 		[EnumMember]
