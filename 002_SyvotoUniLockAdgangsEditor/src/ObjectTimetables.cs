@@ -419,10 +419,11 @@ namespace Syvoto.UniLock.AdgangsEditor
                         update = IsEditObjectAvailableAndUnchanged;
                     }
                     break;
-                case UniLockObjectType.Readers:
-                case UniLockObjectType.MainBoards:
-                case UniLockObjectType.SwipCards:
-                case UniLockObjectType.KeyRings:
+                case UniLockObjectType.Person:
+                case UniLockObjectType.PersonGroup:
+                case UniLockObjectType.ControlPoint:
+                case UniLockObjectType.DasGroup:
+                case UniLockObjectType.Area:
                     // The used-by list is refreshed directly unless a burst refresh is already
                     // pending, in which case the quiet-interval handler does it.
                     if (IsEditObjectAvailableAndUnchanged && !m_UsedByDirty)
@@ -790,12 +791,12 @@ namespace Syvoto.UniLock.AdgangsEditor
                 GridSelectionMemory gridSelectionMemory = GridSelectionMemory.SaveSelection(UsedByList);
                 UsedByList.RemoveAllRows();
 
-                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.Readers);
-                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.KeyRings);
-                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.SwipCards);
-                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.MainBoards);
+                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.Person);
+                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.PersonGroup);
+                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.ControlPoint);
+                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.DasGroup);
                 PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.Timetables);
-                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.UthandlingItm);
+                PopulateUsedByFromList(m_UsedByObjects, UsedByList, UniLockObjectType.Area);
 
                 gridSelectionMemory.RestoreSelection();
                 UpdateJumpButtonIconAndState(UsedByList, button_Tidstabeller_BrugesAf01);
