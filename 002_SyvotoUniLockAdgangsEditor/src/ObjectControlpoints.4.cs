@@ -197,7 +197,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 int count = timetableRelatedObjects.Count();
                 switch (objectType)
                 {
-                    case UniLockObjectType.Gruppe:
+                    case UniLockObjectType.Person:
                         // The count decides the noun: 1 gives "objekt", and any other count,
                         // including 0, gives "objekter".
                         titleText = string.Format("Personer - {0} {1}", count, count == 1 ? "objekt" : "objekter");
@@ -239,7 +239,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                     twTimetablesUsedInControlpoint.Nodes[nodeIndex].Nodes.Add(new TreeNode(titleText, ImageIndexFromType(objectType), ImageIndexFromType(objectType)));
                 // Child nodes are only added for persons, person groups and timetable exceptions.
                 // Every other category appears as a single summary node.
-                if (objectType == UniLockObjectType.Gruppe || objectType == UniLockObjectType.GruppeSamling ||
+                if (objectType == UniLockObjectType.Person || objectType == UniLockObjectType.GruppeSamling ||
                     objectType == UniLockObjectType.TidstabelAEx)
                 {
                     foreach (dbTimetableRelatedObjects child in timetableRelatedObjects)
@@ -311,7 +311,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                         // Nodes.Clear call before the loop makes the two counts start together at
                         // zero.
                         AddToTimeTablesRelatedList(nodeIdx, ref itemIndex,
-                            item.Value.Where(n => (n.ObjectType == UniLockObjectType.Gruppe)).ToList());
+                            item.Value.Where(n => (n.ObjectType == UniLockObjectType.Person)).ToList());
                         AddToTimeTablesRelatedList(nodeIdx, ref itemIndex,
                             item.Value.Where(n => (n.ObjectType == UniLockObjectType.GruppeSamling)).ToList());
                         AddToTimeTablesRelatedList(nodeIdx, ref itemIndex,

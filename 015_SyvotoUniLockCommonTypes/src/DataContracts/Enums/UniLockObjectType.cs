@@ -1008,7 +1008,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DailyReportSetup = 577,
 		[EnumMember]
-		DasStore = 578,
+		DasStore = AlarmGroup,
 		[EnumMember]
 		DataEksport = 579,
 		DataExchangeBlock = DataExchange,
@@ -1204,7 +1204,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		GruppePrioritetsListe = 686,
 		[EnumMember]
-		GruppeSamling = 687,
+		GruppeSamling = PersonGruppe,
 		[EnumMember]
 		HOLIDAY = 688,
 		[EnumMember]
@@ -1237,9 +1237,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ImportOverExport = 704,
 		[EnumMember]
-		IndgangAb = 705,
+		IndgangAb = DBTimetableRelatedConfigItemDefOutput,
 		[EnumMember]
-		IndgangEj = 706,
+		IndgangEj = DBTimetableRelatedConfigItemDefLog,
 		[EnumMember]
 		IndgangsOpsaetning = 707,
 		[EnumMember]
@@ -1425,7 +1425,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Logging = 805,
 		[EnumMember]
-		LogoText = 806,
+		LogoText = LogOpsaetning,
 		[EnumMember]
 		Lokationer = 807,
 		[EnumMember]
@@ -1619,7 +1619,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Outputs = 907,
 		[EnumMember]
-		Overvagning = 908,
+		Overvagning = DBTimetableRelatedMonitoring,
 		[EnumMember]
 		OverviewPollerCache = 909,
 		[EnumMember]
@@ -2125,7 +2125,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TidsstyringsKPunkt = 1169,
 		[EnumMember]
-		TidstabelAEx = 1170,
+		TidstabelAEx = Tidstabel,
 		[EnumMember]
 		TidstabelEntry = 1171,
 		[EnumMember]
