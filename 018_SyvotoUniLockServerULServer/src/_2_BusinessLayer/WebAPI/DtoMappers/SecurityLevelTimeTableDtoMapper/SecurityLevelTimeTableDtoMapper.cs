@@ -275,7 +275,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Secu
             // If Object GUID is given
             if (dto.SharedException?.Guid != null)
             {
-                ObjectIdentifiers otherObject = MapIdToObjectIdentifier(dto.SharedException.Guid.Value, UniLockObjectType.Period);
+                ObjectIdentifiers otherObject = MapIdToObjectIdentifier(dto.SharedException.Guid.Value, UniLockObjectType.SharedException);
                 // The shared period is linked only when the Guid resolves and sharing is
                 // requested. If the DTO says nothing about sharing, the stored flag decides.
                 if (otherObject != null && (dto.UseSharedException ?? exception.IsShared))

@@ -294,7 +294,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Time
             // reference.
             ObjectIdentifiers sharedExceptionOid = dto.SharedException?.Guid is null
                 ? null
-                : MapIdToObjectIdentifier(dto.SharedException.Guid.Value, UniLockObjectType.OtherException);
+                : MapIdToObjectIdentifier(dto.SharedException.Guid.Value, UniLockObjectType.SharedException);
 
             // A shared reference is used only when a Guid resolved and either the DTO asks for
             // sharing or, when it does not say, the record is already shared.
