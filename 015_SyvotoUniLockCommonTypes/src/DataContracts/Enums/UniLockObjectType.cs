@@ -1008,7 +1008,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DailyReportSetup = 577,
 		[EnumMember]
-		DasStore = 578,
+		DasStore = AlarmGroup,
 		[EnumMember]
 		DataEksport = 579,
 		DataExchangeBlock = DataExchange,
@@ -1204,7 +1204,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		GruppePrioritetsListe = 686,
 		[EnumMember]
-		GruppeSamling = 687,
+		GruppeSamling = PersonGruppe,
 		[EnumMember]
 		HOLIDAY = 688,
 		[EnumMember]
@@ -1237,9 +1237,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ImportOverExport = 704,
 		[EnumMember]
-		IndgangAb = 705,
+		IndgangAb = DBTimetableRelatedConfigItemDefOutput,
 		[EnumMember]
-		IndgangEj = 706,
+		IndgangEj = DBTimetableRelatedConfigItemDefLog,
 		[EnumMember]
 		IndgangsOpsaetning = 707,
 		[EnumMember]
@@ -1425,7 +1425,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Logging = 805,
 		[EnumMember]
-		LogoText = 806,
+		LogoText = LogOpsaetning,
 		[EnumMember]
 		Lokationer = 807,
 		[EnumMember]
@@ -1531,7 +1531,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		OT_TimeTable = Tidstabel,
 		[EnumMember]
-		OUTSIDE_AREA = 859,
+		OUTSIDE_AREA = Area,
 		ObjectArea = Area,
 		[EnumMember]
 		ObjectGroup = 861,
@@ -1619,7 +1619,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Outputs = 907,
 		[EnumMember]
-		Overvagning = 908,
+		Overvagning = DBTimetableRelatedMonitoring,
 		[EnumMember]
 		OverviewPollerCache = 909,
 		[EnumMember]
@@ -1639,7 +1639,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Overview_Network = 917,
 		[EnumMember]
-		Overview_Poller = 918,
+		Overview_Poller = SetupPageHwPollSetup,
 		[EnumMember]
 		Overview_Server = 919,
 		[EnumMember]
@@ -1693,7 +1693,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonAccessRights = 945,
 		[EnumMember]
-		PersonActivityLogView = 946,
+		PersonActivityLogView = AreaPersonOverview,
 		[EnumMember]
 		PersonAdgang = 947,
 		PersonDateAndTimes = GyldighedsPeriode,
@@ -2125,7 +2125,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TidsstyringsKPunkt = 1169,
 		[EnumMember]
-		TidstabelAEx = 1170,
+		TidstabelAEx = Tidstabel,
 		[EnumMember]
 		TidstabelEntry = 1171,
 		[EnumMember]
@@ -2236,7 +2236,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UniLockAdviserGroup = 1228,
 		[EnumMember]
-		UniLockAlarm = 1229,
+		UniLockAlarm = CrossReferenceImport,
 		[EnumMember]
 		UniLockChipCardSite = 1230,
 		[EnumMember]
@@ -2256,7 +2256,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UniLockSystem = 1238,
 		[EnumMember]
-		UniLockTimeTableUsedBy = 1239,
+		UniLockTimeTableUsedBy = CrossReferenceExport,
 		[EnumMember]
 		UniLockVaultCard = 1240,
 		[EnumMember]
@@ -2632,15 +2632,15 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		eTimeTable = 1440,
 		[EnumMember]
-		kObjId_AlarmLandeDefGroup = 1441,
+		kObjId_AlarmLandeDefGroup = DASGruppe,
 		[EnumMember]
-		kObjId_AutomaticCouplingArea = 1442,
+		kObjId_AutomaticCouplingArea = Area,
 		[EnumMember]
 		kObjId_LandeFunctionGroup = 1443,
 		[EnumMember]
-		kObjId_Location = 1444,
+		kObjId_Location = Lokalitet,
 		[EnumMember]
-		kObjId_SecurityLevel = 1445,
+		kObjId_SecurityLevel = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		ptPerson = 1446,
 		[EnumMember]
