@@ -1700,7 +1700,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonDoorAccessRights = 949,
 		[EnumMember]
-		PersonField = 950,
+		PersonField = Stamdata,
 		[EnumMember]
 		PersonGroupMember = 951,
 		[EnumMember]
@@ -1715,7 +1715,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PersonLinks = 957,
 		PersonMembershipLog = EffektivAdgangsRettighed,
 		[EnumMember]
-		PersonPersonGroup = 960,
+		PersonPersonGroup = PersonGroupMembership,
 		PersonSearchSetup = PersonSearchNameSetup,
 		[EnumMember]
 		PersonService = 962,
@@ -2176,7 +2176,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UL_CP = KPunkt,
 		[EnumMember]
-		UL_Client = 1198,
+		UL_Client = VideoServer,
 		[EnumMember]
 		UL_ControlPoint = KPunkt,
 		[EnumMember]
