@@ -730,7 +730,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		BrugerKaldFunktion = 436,
 		[EnumMember]
-		BrugerProfil = 437,
+		BrugerProfil = Noegle,
 		[EnumMember]
 		Building = 438,
 		[EnumMember]
@@ -982,7 +982,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DBLogSoegning = 564,
 		[EnumMember]
-		DBNoegle = 565,
+		DBNoegle = Noegle,
 		[EnumMember]
 		DBOmraade = 566,
 		[EnumMember]
