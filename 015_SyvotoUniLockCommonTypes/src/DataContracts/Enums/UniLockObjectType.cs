@@ -998,7 +998,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DENUMIO_OUTPUT = 572,
 		[EnumMember]
-		DMA = 573,
+		DMA = DASGruppe,
 		[EnumMember]
 		DOMGroup = 574,
 		[EnumMember]
@@ -1495,7 +1495,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		NameNotUnique = 840,
 		[EnumMember]
-		NavRoot = 841,
+		NavRoot = Area,
 		[EnumMember]
 		Netvaerk = 842,
 		[EnumMember]
@@ -1534,7 +1534,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OUTSIDE_AREA = 859,
 		ObjectArea = Area,
 		[EnumMember]
-		ObjectGroup = 861,
+		ObjectGroup = PersonGruppe,
 		[EnumMember]
 		ObjectInfoType = 862,
 		[EnumMember]
@@ -2244,13 +2244,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UniLockFunctionDefinition = 1232,
 		[EnumMember]
-		UniLockObjectTypeControlpoint = 1233,
+		UniLockObjectTypeControlpoint = KPunkt,
 		[EnumMember]
-		UniLockObjectTypeGroup = 1234,
+		UniLockObjectTypeGroup = PersonGruppe,
 		[EnumMember]
-		UniLockObjectTypePerson = 1235,
+		UniLockObjectTypePerson = Person,
 		[EnumMember]
-		UniLockObjectTypeTimeTable = 1236,
+		UniLockObjectTypeTimeTable = Tidstabel,
 		[EnumMember]
 		UniLockPersonGroupUsedBy = 1237,
 		[EnumMember]
