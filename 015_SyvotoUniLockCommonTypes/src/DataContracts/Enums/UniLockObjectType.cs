@@ -1785,7 +1785,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Pool = 996,
 		[EnumMember]
-		PrealarmNummer = 997,
+		PrealarmNummer = LokalitetsNummer,
 		[EnumMember]
 		Preference = 998,
 		[EnumMember]
@@ -2496,7 +2496,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbLokalitetsNummer = 1370,
 		[EnumMember]
-		dbLokalitetsNumre = 1371,
+		dbLokalitetsNumre = LokalitetsNummer,
 		[EnumMember]
 		dbMachineInfo = 1372,
 		[EnumMember]
@@ -2610,7 +2610,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dummy9 = 1429,
 		[EnumMember]
-		eDASGroup = 1430,
+		eDASGroup = DASGruppe,
 		[EnumMember]
 		eDataExchange = 1431,
 		[EnumMember]
