@@ -836,7 +836,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ControlPointProcedureState = 490,
 		[EnumMember]
-		ControlPointScreenAlarmsSetup = 491,
+		ControlPointScreenAlarmsSetup = ControlPointScreenAlarm,
 		ControlPointSetup = KPunktAlarmSetup,
 		[EnumMember]
 		ControlPointV2 = KPunkt,
@@ -952,7 +952,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DASAlarmGroupType = DASGruppe,
 		[EnumMember]
-		DASConfiguration = 550,
+		DASConfiguration = KPunktAlarmSetup,
 		[EnumMember]
 		DASGroupAlarmSetup = AlarmOpsaetning,
 		[EnumMember]
@@ -966,7 +966,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DBAdgangsProfil = 556,
 		[EnumMember]
-		DBAlarm = 557,
+		DBAlarm = AlarmSetup,
 		[EnumMember]
 		DBAreaBoundary = 558,
 		[EnumMember]
