@@ -1066,7 +1066,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DbGroupAccessRightValidityPeriods = 610,
 		[EnumMember]
-		DbPollerStatus = 611,
+		DbPollerStatus = PollerStatus,
 		[EnumMember]
 		DefaultEntryRights = 612,
 		[EnumMember]
