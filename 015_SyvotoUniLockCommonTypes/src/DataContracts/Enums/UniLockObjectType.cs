@@ -730,7 +730,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		BrugerKaldFunktion = 436,
 		[EnumMember]
-		BrugerProfil = 437,
+		BrugerProfil = Noegle,
 		[EnumMember]
 		Building = 438,
 		[EnumMember]
@@ -836,7 +836,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ControlPointProcedureState = 490,
 		[EnumMember]
-		ControlPointScreenAlarmsSetup = 491,
+		ControlPointScreenAlarmsSetup = ControlPointScreenAlarm,
 		ControlPointSetup = KPunktAlarmSetup,
 		[EnumMember]
 		ControlPointV2 = KPunkt,
@@ -952,7 +952,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DASAlarmGroupType = DASGruppe,
 		[EnumMember]
-		DASConfiguration = 550,
+		DASConfiguration = KPunktAlarmSetup,
 		[EnumMember]
 		DASGroupAlarmSetup = AlarmOpsaetning,
 		[EnumMember]
@@ -966,7 +966,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DBAdgangsProfil = 556,
 		[EnumMember]
-		DBAlarm = 557,
+		DBAlarm = AlarmSetup,
 		[EnumMember]
 		DBAreaBoundary = 558,
 		[EnumMember]
@@ -982,7 +982,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DBLogSoegning = 564,
 		[EnumMember]
-		DBNoegle = 565,
+		DBNoegle = Noegle,
 		[EnumMember]
 		DBOmraade = 566,
 		[EnumMember]
@@ -998,7 +998,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DENUMIO_OUTPUT = 572,
 		[EnumMember]
-		DMA = 573,
+		DMA = DASGruppe,
 		[EnumMember]
 		DOMGroup = 574,
 		[EnumMember]
@@ -1066,7 +1066,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DbGroupAccessRightValidityPeriods = 610,
 		[EnumMember]
-		DbPollerStatus = 611,
+		DbPollerStatus = PollerStatus,
 		[EnumMember]
 		DefaultEntryRights = 612,
 		[EnumMember]
@@ -1495,7 +1495,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		NameNotUnique = 840,
 		[EnumMember]
-		NavRoot = 841,
+		NavRoot = Area,
 		[EnumMember]
 		Netvaerk = 842,
 		[EnumMember]
@@ -1534,7 +1534,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		OUTSIDE_AREA = Area,
 		ObjectArea = Area,
 		[EnumMember]
-		ObjectGroup = 861,
+		ObjectGroup = PersonGruppe,
 		[EnumMember]
 		ObjectInfoType = 862,
 		[EnumMember]
@@ -1700,7 +1700,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonDoorAccessRights = 949,
 		[EnumMember]
-		PersonField = 950,
+		PersonField = Stamdata,
 		[EnumMember]
 		PersonGroupMember = 951,
 		[EnumMember]
@@ -1715,7 +1715,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		PersonLinks = 957,
 		PersonMembershipLog = EffektivAdgangsRettighed,
 		[EnumMember]
-		PersonPersonGroup = 960,
+		PersonPersonGroup = PersonGroupMembership,
 		PersonSearchSetup = PersonSearchNameSetup,
 		[EnumMember]
 		PersonService = 962,
@@ -1785,7 +1785,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Pool = 996,
 		[EnumMember]
-		PrealarmNummer = 997,
+		PrealarmNummer = LokalitetsNummer,
 		[EnumMember]
 		Preference = 998,
 		[EnumMember]
@@ -2176,7 +2176,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UL_CP = KPunkt,
 		[EnumMember]
-		UL_Client = 1198,
+		UL_Client = VideoServer,
 		[EnumMember]
 		UL_ControlPoint = KPunkt,
 		[EnumMember]
@@ -2244,13 +2244,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UniLockFunctionDefinition = 1232,
 		[EnumMember]
-		UniLockObjectTypeControlpoint = 1233,
+		UniLockObjectTypeControlpoint = KPunkt,
 		[EnumMember]
-		UniLockObjectTypeGroup = 1234,
+		UniLockObjectTypeGroup = PersonGruppe,
 		[EnumMember]
-		UniLockObjectTypePerson = 1235,
+		UniLockObjectTypePerson = Person,
 		[EnumMember]
-		UniLockObjectTypeTimeTable = 1236,
+		UniLockObjectTypeTimeTable = Tidstabel,
 		[EnumMember]
 		UniLockPersonGroupUsedBy = 1237,
 		[EnumMember]
@@ -2496,7 +2496,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dbLokalitetsNummer = 1370,
 		[EnumMember]
-		dbLokalitetsNumre = 1371,
+		dbLokalitetsNumre = LokalitetsNummer,
 		[EnumMember]
 		dbMachineInfo = 1372,
 		[EnumMember]
@@ -2610,7 +2610,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		dummy9 = 1429,
 		[EnumMember]
-		eDASGroup = 1430,
+		eDASGroup = DASGruppe,
 		[EnumMember]
 		eDataExchange = 1431,
 		[EnumMember]
