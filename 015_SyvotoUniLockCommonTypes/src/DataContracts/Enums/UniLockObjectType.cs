@@ -2342,9 +2342,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		VAULT_ROOT_ALARM_SERVER_OPERATOR_CONFIRMATION = 1282,
 		[EnumMember]
-		VIDEO_VIDEOCAMERA = 1283,
+		VIDEO_VIDEOCAMERA = VideoCamera,
 		[EnumMember]
-		VIDEO_VIDEOCAMERACONTROLPOINTLINK = 1284,
+		VIDEO_VIDEOCAMERACONTROLPOINTLINK = VideoCameraControlpointLink,
 		[EnumMember]
 		Validity = GyldighedsPeriode,
 		[EnumMember]
