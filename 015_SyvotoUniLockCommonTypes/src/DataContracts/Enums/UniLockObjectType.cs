@@ -644,7 +644,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AlarmComment = 391,
 		[EnumMember]
-		AlarmEvent = 392,
+		AlarmEvent = DASGruppe,
 		[EnumMember]
 		AlarmGroup = 393,
 		[EnumMember]
