@@ -1503,7 +1503,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Nodes = 844,
 		[EnumMember]
-		NoegleEjerGyldighed = 845,
+		NoegleEjerGyldighed = GyldighedsPeriode,
 		[EnumMember]
 		NoegleTildeling = 846,
 		[EnumMember]
