@@ -648,7 +648,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		AlarmGroup = 393,
 		[EnumMember]
-		AlarmGroups = 394,
+		AlarmGroups = DASGruppe,
 		[EnumMember]
 		AlarmGruppe = 395,
 		[EnumMember]
@@ -842,7 +842,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		ControlPointV2 = KPunkt,
 		ControlUnit = KPunkt,
 		[EnumMember]
-		ControlUnitAlarm = 495,
+		ControlUnitAlarm = KPunkt,
 		[EnumMember]
 		ControlsTimetable = 496,
 		[EnumMember]
