@@ -65,11 +65,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                         DataLayerWrapped.DeleteAllBaseTypeObjects(UniLockObjectType.AutoBackupSetting);
                     }
 
-                    // Table name and table type rows are removed on every save, even though this
-                    // method never writes them again.
-                    DataLayerWrapped.DeleteAllBaseTypeObjects(UniLockObjectType.BackupTableName);
-                    DataLayerWrapped.DeleteAllBaseTypeObjects(UniLockObjectType.BackupTableType);
-
                     // Must run before UpdateNextBackupTime, which reads the NextTryTime this step
                     // sets.
                     CalculateNextBackupTime(autoBackupSetting, oldAutoBackupSettings);
