@@ -1405,7 +1405,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		LogKPunkt_Timetable = 794,
 		[EnumMember]
-		LogMessage = 795,
+		LogMessage = LogSearch,
 		[EnumMember]
 		LogOpsaetningControlPointRelation = 796,
 		[EnumMember]
