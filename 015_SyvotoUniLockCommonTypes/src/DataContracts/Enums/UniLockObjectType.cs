@@ -742,7 +742,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		CCTVCameraLinkings = 442,
 		[EnumMember]
-		CEI = 443,
+		CEI = SharedExceptions,
 		[EnumMember]
 		COM = 444,
 		[EnumMember]
@@ -1267,7 +1267,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		JobType = 720,
 		[EnumMember]
-		KPOINT = 721,
+		KPOINT = KPunkt,
 		[EnumMember]
 		KPunktDASRelation = 723,
 		[EnumMember]
@@ -1915,7 +1915,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Security = 1062,
 		[EnumMember]
-		SecurityLevel = 1063,
+		SecurityLevel = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		SecurityLevelChangeList = 1064,
 		[EnumMember]
