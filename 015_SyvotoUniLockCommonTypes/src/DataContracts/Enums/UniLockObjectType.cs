@@ -553,7 +553,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		NavnefeltUdfyldning = UdfyldningAfSoegenavn,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
-		KPunktGruppe = 352,
+		KPunktGruppe = PersonGruppe,
 		[EnumMember]
 		CVR_14_2_IPLokalitetsForbindelse = 353,
 		[EnumMember]
@@ -1296,7 +1296,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		KeyRings = 738,
 		[EnumMember]
-		Key_Set = 739,
+		Key_Set = Person,
 		[EnumMember]
 		Kommunikation = 740,
 		[EnumMember]
