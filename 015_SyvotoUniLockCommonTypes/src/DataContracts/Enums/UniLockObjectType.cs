@@ -1175,7 +1175,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		GateRelationship = 670,
 		[EnumMember]
-		GatewayAndLocality = 671,
+		GatewayAndLocality = Lokalitet,
 		GatewayConnection = LokalitetsForbindelse,
 		GatewayController = LokalitetsForbindelse,
 		[EnumMember]
