@@ -746,7 +746,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		COM = 444,
 		[EnumMember]
-		CREATE_OBJECT = 445,
+		CREATE_OBJECT = EditItemsMenu,
 		[EnumMember]
 		CV72 = Lokalitet,
 		[EnumMember]
@@ -992,7 +992,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DBTimetableRelatedMonitoring = 569,
 		[EnumMember]
-		DELETE_OBJECT = 570,
+		DELETE_OBJECT = EditItemsMenu,
 		[EnumMember]
 		DENUMIO_INPUT = 571,
 		[EnumMember]
@@ -1659,7 +1659,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PERSON_KEY_OPERATION = 927,
 		[EnumMember]
-		PERSON_MASTER_DATA = 928,
+		PERSON_MASTER_DATA = PersonInfo,
 		[EnumMember]
 		PERSON_NAME = Person,
 		[EnumMember]
