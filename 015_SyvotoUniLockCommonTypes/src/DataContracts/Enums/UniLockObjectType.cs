@@ -553,7 +553,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		NavnefeltUdfyldning = UdfyldningAfSoegenavn,
 		// Values that callers use and the list above lacks.
 		[EnumMember]
-		KPunktGruppe = 352,
+		KPunktGruppe = PersonGruppe,
 		[EnumMember]
 		CVR_14_2_IPLokalitetsForbindelse = 353,
 		[EnumMember]
@@ -742,11 +742,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		CCTVCameraLinkings = 442,
 		[EnumMember]
-		CEI = 443,
+		CEI = SharedExceptions,
 		[EnumMember]
 		COM = 444,
 		[EnumMember]
-		CREATE_OBJECT = 445,
+		CREATE_OBJECT = EditItemsMenu,
 		[EnumMember]
 		CV72 = Lokalitet,
 		[EnumMember]
@@ -992,7 +992,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DBTimetableRelatedMonitoring = 569,
 		[EnumMember]
-		DELETE_OBJECT = 570,
+		DELETE_OBJECT = EditItemsMenu,
 		[EnumMember]
 		DENUMIO_INPUT = 571,
 		[EnumMember]
@@ -1175,7 +1175,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		GateRelationship = 670,
 		[EnumMember]
-		GatewayAndLocality = 671,
+		GatewayAndLocality = Lokalitet,
 		GatewayConnection = LokalitetsForbindelse,
 		GatewayController = LokalitetsForbindelse,
 		[EnumMember]
@@ -1267,7 +1267,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		JobType = 720,
 		[EnumMember]
-		KPOINT = 721,
+		KPOINT = KPunkt,
 		[EnumMember]
 		KPunktDASRelation = 723,
 		[EnumMember]
@@ -1296,7 +1296,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		KeyRings = 738,
 		[EnumMember]
-		Key_Set = 739,
+		Key_Set = Person,
 		[EnumMember]
 		Kommunikation = 740,
 		[EnumMember]
@@ -1659,7 +1659,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PERSON_KEY_OPERATION = 927,
 		[EnumMember]
-		PERSON_MASTER_DATA = 928,
+		PERSON_MASTER_DATA = PersonInfo,
 		[EnumMember]
 		PERSON_NAME = Person,
 		[EnumMember]
@@ -1915,7 +1915,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Security = 1062,
 		[EnumMember]
-		SecurityLevel = 1063,
+		SecurityLevel = SikkerhedsniveauTidstabel,
 		[EnumMember]
 		SecurityLevelChangeList = 1064,
 		[EnumMember]
