@@ -621,7 +621,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
     {
         if (editPersons.Any())
         {
-            m_DataManipulationHandler.GeneralObject.GetOidDictionary(out dbOIDDictionary oiddict, UniLockObjectType.AccessRight);
+            m_DataManipulationHandler.GeneralObject.GetOidDictionary(out dbOIDDictionary oiddict, UniLockObjectType.ObjectGroup);
             foreach (var person in editPersons.Values)
             {
                 importEditPerson.UpdatePersonAccessData(person, oiddict);
@@ -690,7 +690,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 
     private void LoadDeletedPersons(ref Dictionary<string, ImportEditPerson> editPersons, IImportEditPersonActiveDirectoryAccessor importEditPerson, Dictionary<long, dbLitePerson> deletedPersons)
     {
-        m_DataManipulationHandler.GeneralObject.GetOidDictionary(out dbOIDDictionary oiddict, UniLockObjectType.AccessRight);
+        m_DataManipulationHandler.GeneralObject.GetOidDictionary(out dbOIDDictionary oiddict, UniLockObjectType.ObjectGroup);
         // Iterates over a copy, because entries are removed from deletedPersons inside the loop.
         foreach (var deletedPerson in deletedPersons.ToArray())
         {

@@ -223,8 +223,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Wi
             if (editPersons.Any())
             {
                 dbOIDDictionary oidDictionary;
-                // Access group ids are loaded once for all persons rather than per person.
-                m_DataManipulationHandler.GeneralObject.GetOidDictionary(out oidDictionary, UniLockObjectType.AccessGroup);
+                // Person group ids are loaded once for all persons rather than per person.
+                m_DataManipulationHandler.GeneralObject.GetOidDictionary(out oidDictionary, UniLockObjectType.ObjectGroup);
                 foreach (var editPerson in editPersons)
                 {
                     importEditPerson.UpdatePersonAccessData(editPerson, oidDictionary);
