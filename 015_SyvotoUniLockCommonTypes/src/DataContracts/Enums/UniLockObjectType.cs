@@ -396,7 +396,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		CalendarPeriod = KalenderPeriode,
 		Camera = VideoCamera,
 		ControlPoint = KPunkt,
-		ControlPointAccessRight = KPunktAdgangsRettighed,
+		ControlPointAccessRight = EffektivAdgangsRettighed,
 		ControlPointAlarmSetup = AlarmOpsaetning,
 		ControlPointInput = ControlpointInput,
 		ControlPointOutput = ControlpointOutput,
