@@ -1143,7 +1143,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ExportDriverSetup = 653,
 		[EnumMember]
-		ExternalControlMachine = 654,
+		ExternalControlMachine = Lokalitet,
 		[EnumMember]
 		ExternalResource = 655,
 		[EnumMember]
