@@ -309,7 +309,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         }
 
         /// <summary>
-        /// Only Simple types and License are accepted. Any other type is traced and returns OK with
+        /// Only Simple types, License and GatewayConnector are accepted. Any other type is traced and returns OK with
         /// an empty list, so callers cannot tell a refused type from an empty table.
         /// </summary>
         public UniLockDBResult GetIdentifierList(
@@ -318,7 +318,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             identifierList = new List<ObjectIdentifiers>();
 
             if (GetTypeCategory(objectType) != UnilockObjectTypeCategory.Simple &&
-                            objectType != UniLockObjectType.License) {
+                            objectType != UniLockObjectType.License && objectType != UniLockObjectType.GatewayConnector) {
                 SyvotoTrace.Tracer.TraceError(
                     "DataLayerManager::GetIdentifierList  {0}  ObjectType: {1}",
                     ULServerStringResources.DataLayerManagerType_Trace9, objectType);
@@ -328,15 +328,15 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             string sql =
                 $"SELECT Guid,OID,Navn FROM {UTDatabase.TableNameFromType(objectType)}";
 
-            if (objectType == UniLockObjectType.License) {
-                // License rows have no Navn column, so only Guid and Oid are selected and Name
-                // stays null for them.
+            if (objectType == UniLockObjectType.License || objectType == UniLockObjectType.GatewayConnector) {
+                // License and gateway connector rows have no Navn column, so only Guid and Oid are
+                // selected and Name stays null for them.
                 sql = $"Select Guid,Oid FROM {UTDatabase.TableNameFromType(objectType)}";
             }
 
-            // Poller and License are ordered by OID and all other types by name. The list keeps
-            // the order of the rows as read.
-            if (objectType == UniLockObjectType.Poller || objectType == UniLockObjectType.License) {
+            // Poller, License and GatewayConnector are ordered by OID and all other types by name.
+            // The list keeps the order of the rows as read.
+            if (objectType == UniLockObjectType.Poller || objectType == UniLockObjectType.License || objectType == UniLockObjectType.GatewayConnector) {
                 sql = $"{sql} ORDER BY OID";
             } else {
                 sql = $"{sql} ORDER BY Navn";
