@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using Syvoto.UniLock.Common.CommonClassLib.PersonSearchName;
+using Syvoto.UniLock.Common.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataExchange.Common;
+using Syvoto.UniLock.Common.Types.DataExchange.Import.ActiveDirectoryIntegration;
+using Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup;
+using Syvoto.UniLock.Common.Types.DataExchange.Import.WinkasIntegration;
+using Syvoto.UniLock.Common.Types.DataExchange.Import.WinkasIntegration.Api;
+using Syvoto.UniLock.Common.Types.LiveDataTypes;
+using Syvoto.UniLock.Common.Types.LiveDataTypes.Person;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.ActiveDirectoryIntegration;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Common;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.WinkasIntegration;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
+using UniLock.Tests.LogsFields;
+using UniLock.Tests.Server;
+using Xunit;
+
+namespace UniLock.Tests.JoinsG3
+{
+    public class ImportPersonGroupTests
+    {
+        private static readonly long Group = UniLockOID.GetBaseOID(UniLockObjectType.PersonGruppe) + 3;
+
+        /// <summary>The server with one person group, "Hal", in its person-group table; the imports read their group lists through the data layer.</summary>
+        private static IBusinessLayerFactory Server()
+        {
+            var groups = new DataTable();
+            groups.Columns.Add("OID", typeof(int));
+            groups.Columns.Add("Navn", typeof(string));
+            groups.Rows.Add((int)Group, "Hal");
+            var data = new DataRepositoryMssql(new RecordingSqlProvider(new List<string>(), null, text => text.StartsWith("SELECT OID,Navn FROM PersonGrupper ") ? groups : null));
+            return InterfaceFake<IBusinessLayerFactory>.Create((name, args) =>
+            {
+                if (name != "GetOidDictionary")
+                    return null;
+                var result = data.GetOIDDictionary(out var oids, (UniLockObjectType)args[1]);
+                args[0] = oids;
+                return result;
+            });
+        }
+
+        /// <summary>
+        /// A booking of a resource the channel maps to a person group, read by the import's person editor, goes through the
+        /// import's access step (UpdateAffectedPersons); the import saves only persons ShouldUpdateCreatePerson accepts.
+        /// (Execute's persons step itself stops earlier: its search-name generator, WinkasKeyValue, is null.)
+        /// </summary>
+        [Fact]
+        public void AWinkasBookingOwnerGetsTheBookedResourcesPersonGroup()
+        {
+            var resource = new ImportWinkasResource(1, "7", "Hal", new SortedList<uint, ImportSubObjectPrioritized> { [0] = new ImportSubObjectPrioritized(Group) }, new List<ImportSubObject>());
+            var setup = new ImportDriverSetupWinkas(DataExchangeChannelNumber.ChannelA, true, "u", "p", "1", new SortedList<uint, ImportWinkasResource> { [0] = resource });
+            var person = new ImportEditPersonWinkasBooking(setup, PersonSearchNameGeneratorFactory.GetGenerator(AutoGenerateSearchname.FirstnameSurname, new List<DomPersonMasterFieldSetup>()),
+                (out dbPerson p, out LDPersonMasterData m, out List<dbNoegle> k, out List<dbPersonDirectAccessRight> d, out List<PersonGroupMembership> g, out List<dbGyldighedsPeriode> v, PersonUniqueField f, object value) =>
+                {
+                    // The booking owner is not in the database yet.
+                    p = null; m = new LDPersonMasterData(); k = new List<dbNoegle>(); d = new List<dbPersonDirectAccessRight>(); g = new List<PersonGroupMembership>(); v = new List<dbGyldighedsPeriode>();
+                    return new UniLockDBResult(UniLockDBResultEnums.PersonNotFound, string.Empty, string.Empty);
+                });
+            var editPersons = new Dictionary<string, ImportEditPerson>();
+            person.LoadCreate("7", new WinkasJsonCalendarbooking { Subject = "Badminton" }, new WinkasJsonBookingOwner { OwnerId = 17, FirstName = "Bo", LastName = "Hansen", Key = "1234" }, ref editPersons);
+            var persons = editPersons.Values.ToList();
+
+            typeof(ImportWinkas).GetMethod("UpdateAffectedPersons", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new ImportWinkas(Server(), setup, null, false, false), new object[] { person, persons });
+
+            // The persons the import goes on to save (ProcessPersons' filter) and their groups.
+            Assert.Equal(new[] { Group }, Assert.Single(persons.Where(person.ShouldUpdateCreatePerson)).GroupAccessRights.Select(r => r.GroupOid));
+        }
+
+        /// <summary>
+        /// A person the directory import brought in earlier, member of the person group its directory group maps to, goes through
+        /// the import's step for the persons found in the directory (UpdateAffectedPersons) or for leavers it keeps (LoadDeletedPersons).
+        /// </summary>
+        [Theory]
+        [InlineData("UpdateAffectedPersons")]
+        [InlineData("LoadDeletedPersons")]
+        public void ADirectoryPersonKeepsItsPersonGroup(string step)
+        {
+            var adGroup = new ImportActiveDirectoryGroupAccessRights(1, "cn=staff", "Staff", new SortedList<uint, ImportSubObjectPrioritized> { [0] = new ImportSubObjectPrioritized(Group) });
+            var setup = new ImportDriverSetupActiveDirectory(DataExchangeChannelNumber.ChannelA, true, "dc.example", "svc", string.Empty,
+                ActiveDirectorySynchronizationMode.ManuelFiltering, false, string.Empty, MasterDataFieldNumber.Field01, string.Empty,
+                new List<ImportActiveDirectoryGroup>(), string.Empty, string.Empty, ActiveDirectoryPersonDeletionMode.RemoveMasterdatafields,
+                true, new SortedList<uint, ImportActiveDirectoryGroupAccessRights> { [0] = adGroup }, false,
+                new SortedList<uint, ImportActiveDirectoryGroupOperatorGroups>(), new Dictionary<ActiveDirectorySourceFieldId, string>());
+            var import = new ActiveDirectoryImport(Server(), setup, null, false, false);
+            var person = new ImportEditPersonActiveDirectoryAccessor(setup, null, (out dbPerson p, out LDPersonMasterData m, out List<dbNoegle> k, out List<dbPersonDirectAccessRight> d,
+                out List<PersonGroupMembership> g, out List<dbGyldighedsPeriode> v, PersonUniqueField f, object value) =>
+            {
+                p = new dbPerson { OID = 42, ObjectName = "Bo" }; m = new LDPersonMasterData(); k = new List<dbNoegle>(); d = new List<dbPersonDirectAccessRight>();
+                g = new List<PersonGroupMembership> { new PersonGroupMembership { GroupOid = Group, GroupName = "Hal" } }; v = new List<dbGyldighedsPeriode>();
+                return UniLockDBResult.OK;
+            }, 5, new Dictionary<string, string>(), null);
+            var editPersons = new Dictionary<string, ImportEditPerson>();
+            var importedPersons = new Dictionary<long, dbLitePerson> { [42] = new dbLitePerson { Oid = 42, Name = "Bo", FieldText = "guid-42" } };
+
+            var method = typeof(ActiveDirectoryImport).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic);
+            if (step == "UpdateAffectedPersons")
+            {
+                editPersons["guid-42"] = ((IImportEditPersonBase)person).LoadCreate(5, PersonUniqueField.Oid, 42L, false, true, true);
+                method.Invoke(import, new object[] { person, editPersons, importedPersons });
+            }
+            else
+                method.Invoke(import, new object[] { editPersons, person, importedPersons });
+
+            // The groups the import saves the person with.
+            Assert.Equal(new[] { Group }, editPersons.Values.Single().GroupAccessRights.Select(r => r.GroupOid));
+        }
+    }
+}
