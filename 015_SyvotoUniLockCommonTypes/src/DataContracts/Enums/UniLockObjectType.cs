@@ -396,7 +396,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		CalendarPeriod = KalenderPeriode,
 		Camera = VideoCamera,
 		ControlPoint = KPunkt,
-		ControlPointAccessRight = KPunktAdgangsRettighed,
+		ControlPointAccessRight = EffektivAdgangsRettighed,
 		ControlPointAlarmSetup = AlarmOpsaetning,
 		ControlPointInput = ControlpointInput,
 		ControlPointOutput = ControlpointOutput,
@@ -1143,7 +1143,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ExportDriverSetup = 653,
 		[EnumMember]
-		ExternalControlMachine = 654,
+		ExternalControlMachine = Lokalitet,
 		[EnumMember]
 		ExternalResource = 655,
 		[EnumMember]
