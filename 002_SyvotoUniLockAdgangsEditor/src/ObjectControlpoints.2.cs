@@ -103,9 +103,9 @@ namespace Syvoto.UniLock.AdgangsEditor {
 
                     break;
 
-                case UniLockObjectType.Area:
+                case UniLockObjectType.Lokalitet:
                     ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out m_LokaliteterOIDDictionary,
-                        UniLockObjectType.Area);
+                        UniLockObjectType.Lokalitet);
                     PopulateComboBoxesLocalities();
                     break;
 
@@ -145,9 +145,9 @@ namespace Syvoto.UniLock.AdgangsEditor {
                     isOwnObject = IsEditObjectAvailableAndUnchanged && oid == m_EditKPunkt.OID;
                     break;
 
-                case UniLockObjectType.AreaMaster:
+                case UniLockObjectType.Area:
                     ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out m_AreaOidDictionary,
-                        UniLockObjectType.AreaMaster);
+                        UniLockObjectType.Area);
                     PopulateComboBoxArea();
                     break;
 
@@ -238,7 +238,7 @@ namespace Syvoto.UniLock.AdgangsEditor {
             if (!result.IsOk) return result;
             result =
                 ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out m_LokaliteterOIDDictionary,
-                    UniLockObjectType.Area);
+                    UniLockObjectType.Lokalitet);
             if (!result.IsOk) return result;
             result =
                 ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out m_DASGroupDictionary,
@@ -253,7 +253,7 @@ namespace Syvoto.UniLock.AdgangsEditor {
             if (!result.IsOk) return result;
             result =
                 ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out m_AreaOidDictionary,
-                    UniLockObjectType.AreaMaster);
+                    UniLockObjectType.Area);
             if (!result.IsOk) return result;
 
             return UniLockDBResult.OK;
