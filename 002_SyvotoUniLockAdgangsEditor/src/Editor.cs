@@ -1901,6 +1901,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                                     case UniLockObjectType.Overview_Service:
                                     case UniLockObjectType.WebControl:
                                     case UniLockObjectType.PollerUserAccount:
+                                    case UniLockObjectType.WebAPI:
                                     case UniLockObjectType.VideoServerSettings:
                                         {
                                             Setup setup = Workspace.FindForm<Setup>() as Setup;
