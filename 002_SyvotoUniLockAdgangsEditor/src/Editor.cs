@@ -1902,6 +1902,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                                     case UniLockObjectType.WebControl:
                                     case UniLockObjectType.PollerUserAccount:
                                     case UniLockObjectType.WebAPI:
+                                    case UniLockObjectType.ULSQLDatabase:
                                     case UniLockObjectType.VideoServerSettings:
                                         {
                                             Setup setup = Workspace.FindForm<Setup>() as Setup;

@@ -2328,7 +2328,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		User = 1274,
 		[EnumMember]
-		UserActivityLog = 1275,
+		UserActivityLog = ULSQLDatabase,
 		[EnumMember]
 		UserAlarmTable = AlarmOverview,
 		[EnumMember]
