@@ -1695,7 +1695,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonActivityLogView = AreaPersonOverview,
 		[EnumMember]
-		PersonAdgang = 947,
+		PersonAdgang = Person,
 		PersonDateAndTimes = GyldighedsPeriode,
 		[EnumMember]
 		PersonDoorAccessRights = 949,
@@ -1710,7 +1710,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonInfo = 954,
 		[EnumMember]
-		PersonKPunkt = 955,
+		PersonKPunkt = KPunkt,
 		[EnumMember]
 		PersonLinks = 957,
 		PersonMembershipLog = EffektivAdgangsRettighed,
