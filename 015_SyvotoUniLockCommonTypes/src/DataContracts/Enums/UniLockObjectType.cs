@@ -1509,7 +1509,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Nogle = 847,
 		[EnumMember]
-		Notes = 848,
+		Notes = Note,
 		[EnumMember]
 		OPERATOR_NAME = 849,
 		[EnumMember]
