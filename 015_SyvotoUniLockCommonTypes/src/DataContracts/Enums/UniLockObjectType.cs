@@ -620,7 +620,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ActiveSever = 379,
 		[EnumMember]
-		Add_Member_to_List = 380,
+		Add_Member_to_List = Person,
 		[EnumMember]
 		Adgang = 381,
 		[EnumMember]
@@ -667,7 +667,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Alarmer = 403,
 		[EnumMember]
-		Alarmomraade = 404,
+		Alarmomraade = DASGruppe,
 		[EnumMember]
 		Alarms = 405,
 		[EnumMember]
@@ -2230,7 +2230,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Undefined = None,
 		[EnumMember]
-		Undtagelse = 1226,
+		Undtagelse = UndtagelsesPeriode,
 		[EnumMember]
 		UniCardForm = 1227,
 		[EnumMember]
