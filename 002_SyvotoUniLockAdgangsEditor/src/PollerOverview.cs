@@ -46,8 +46,8 @@ namespace Syvoto.UniLock.AdgangsEditor
         {
             InitializeComponent();
 
-            ObjectType = UniLockObjectType.PollerPollerObject;
-            SubObjectType = UniLockObjectType.PollerOverview;
+            ObjectType = UniLockObjectType.Application;
+            SubObjectType = UniLockObjectType.ConnectOverview;
 
             // The access panel gets its display right, the install-PC flag and the operator's
             // current right before the form is shown.
@@ -900,7 +900,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 // are returned.
                 if (OperatorModule.IsEnabled && !OperatorSession.IsAdminSession)
                 {
-                    return OperatorSession.CurrentSession.Permissions.GetForObject(UniLockObjectType.PollerPollerObject, UniLockObjectType.PollerOverview);
+                    return OperatorSession.CurrentSession.Permissions.GetForObject(UniLockObjectType.Application, UniLockObjectType.ConnectOverview);
                 }
             }
             catch (Exception exception)
