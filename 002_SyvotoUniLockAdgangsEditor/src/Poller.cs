@@ -52,8 +52,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             base()
         {
             InitializeComponent();
-            ObjectType = UniLockObjectType.ServerInstallation;
-            SubObjectType = UniLockObjectType.PollerApplication;
+            ObjectType = UniLockObjectType.Application;
+            SubObjectType = UniLockObjectType.Poller;
             var palette = new ActLog.ActivityLogColorPalette();
             this.lvActivityLogs.SetColorPalette(palette);
             // The original group caption is kept in Tag because SetLogCount rewrites Text with
