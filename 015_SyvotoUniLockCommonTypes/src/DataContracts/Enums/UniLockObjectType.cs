@@ -620,7 +620,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		ActiveSever = 379,
 		[EnumMember]
-		Add_Member_to_List = 380,
+		Add_Member_to_List = Person,
 		[EnumMember]
 		Adgang = 381,
 		[EnumMember]
@@ -667,7 +667,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Alarmer = 403,
 		[EnumMember]
-		Alarmomraade = 404,
+		Alarmomraade = DASGruppe,
 		[EnumMember]
 		Alarms = 405,
 		[EnumMember]
@@ -1509,7 +1509,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Nogle = 847,
 		[EnumMember]
-		Notes = 848,
+		Notes = Note,
 		[EnumMember]
 		OPERATOR_NAME = 849,
 		[EnumMember]
@@ -1695,7 +1695,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonActivityLogView = AreaPersonOverview,
 		[EnumMember]
-		PersonAdgang = 947,
+		PersonAdgang = Person,
 		PersonDateAndTimes = GyldighedsPeriode,
 		[EnumMember]
 		PersonDoorAccessRights = 949,
@@ -1710,7 +1710,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		PersonInfo = 954,
 		[EnumMember]
-		PersonKPunkt = 955,
+		PersonKPunkt = KPunkt,
 		[EnumMember]
 		PersonLinks = 957,
 		PersonMembershipLog = EffektivAdgangsRettighed,
@@ -2230,7 +2230,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Undefined = None,
 		[EnumMember]
-		Undtagelse = 1226,
+		Undtagelse = UndtagelsesPeriode,
 		[EnumMember]
 		UniCardForm = 1227,
 		[EnumMember]
