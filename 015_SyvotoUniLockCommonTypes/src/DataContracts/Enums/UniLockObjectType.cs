@@ -732,7 +732,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		BrugerProfil = Noegle,
 		[EnumMember]
-		Building = 438,
+		Building = KPunkt,
 		[EnumMember]
 		BuiltInOperatorGroup = 439,
 		[EnumMember]
@@ -1097,7 +1097,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		DoorController = 629,
 		[EnumMember]
-		DoorGroup = 630,
+		DoorGroup = PersonGruppe,
 		[EnumMember]
 		DoorModels = 631,
 		[EnumMember]
@@ -1689,7 +1689,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		Perioder = 943,
 		[EnumMember]
-		Permission = 944,
+		Permission = Lokalitet,
 		[EnumMember]
 		PersonAccessRights = 945,
 		[EnumMember]
@@ -2147,7 +2147,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		TimeTableExceptionPeriod = 1180,
 		[EnumMember]
-		TimeTablePeriod = 1181,
+		TimeTablePeriod = TidstabelKPunkt,
 		[EnumMember]
 		Timebook = Tidstabel,
 		TimetableAndDoor = Tidstabel,
