@@ -2168,7 +2168,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		UL = SubProjectOperatorGroup,
 		[EnumMember]
-		ULLicense = 1194,
+		ULLicense = License,
 		[EnumMember]
 		ULSQLDatabase = 1195,
 		[EnumMember]
