@@ -73,11 +73,6 @@ namespace UniLock.Tests.JoinsF2a
             var container = typeof(ULServiceClient).GetField("m_ServiceHandlerContainer", Private).GetValue(ULServiceClient.UniqueInstance);
             ((Dictionary<ULServiceType, IServiceHandler>)typeof(ServiceHandlerContainerBase).GetField("m_ServiceHandlers", Private).GetValue(container))[ULServiceType.Command] = command;
 
-            // The editor's handler of the message, on the editor as far as the handler reads it: its status label and workspace.
-            var editor = FormatterServices.GetUninitializedObject(typeof(Syvoto.UniLock.AdgangsEditor.Editor));
-            GC.SuppressFinalize(editor);
-            typeof(Syvoto.UniLock.AdgangsEditor.Editor).GetField("lbStatus").SetValue(editor, new ToolStripStatusLabel());
-            typeof(UIBase).GetField("<Workspace>k__BackingField", Private).SetValue(editor, ULWorkspace<UniLockObjectType>.GetActiveWorkspace());
             using (var setup = new Setup())
             using (var department = new ObjectDepartment())
             {
@@ -87,7 +82,7 @@ namespace UniLock.Tests.JoinsF2a
                 var accountBox = setup.Controls.Find("tbUserAccountForPoller", true).Single();
                 account = "DOMAENE\\ny";
 
-                typeof(Syvoto.UniLock.AdgangsEditor.Editor).GetMethod("OnAllObjectsChanged", Private).Invoke(editor, new object[] { sent });
+                EditorHandles(sent);
 
                 Assert.Equal("DOMAENE\\ny", accountBox.Text);
                 Assert.False(department.IsDisposed);
@@ -142,7 +137,7 @@ namespace UniLock.Tests.JoinsF2a
         }
 
         /// <summary>What the server's message handler fires to the clients while the action runs.</summary>
-        private static ULPollerServerEventArgs Send(Action<ServerToClientMessageHandler> action)
+        internal static ULPollerServerEventArgs Send(Action<ServerToClientMessageHandler> action)
         {
             ULPollerServerEventArgs args = null;
             var serviceLayer = Fake.Create<IServiceLayerFactory>(new Dictionary<string, Func<object[], object>>
@@ -155,6 +150,16 @@ namespace UniLock.Tests.JoinsF2a
             action(new ServerToClientMessageHandler(serviceLayer));
             Assert.NotNull(args);
             return args;
+        }
+
+        /// <summary>The editor's handler of an all-objects message, on the editor as far as the handler reads it: its status label and workspace.</summary>
+        internal static void EditorHandles(ULPollerServerEventArgs sent)
+        {
+            var editor = FormatterServices.GetUninitializedObject(typeof(Syvoto.UniLock.AdgangsEditor.Editor));
+            GC.SuppressFinalize(editor);
+            typeof(Syvoto.UniLock.AdgangsEditor.Editor).GetField("lbStatus").SetValue(editor, new ToolStripStatusLabel());
+            typeof(UIBase).GetField("<Workspace>k__BackingField", Private).SetValue(editor, ULWorkspace<UniLockObjectType>.GetActiveWorkspace());
+            typeof(Syvoto.UniLock.AdgangsEditor.Editor).GetMethod("OnAllObjectsChanged", Private).Invoke(editor, new object[] { sent });
         }
     }
 }

@@ -10,6 +10,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
 using UniLock.Tests.EditorWindows;
+using UniLock.Tests.JoinsF2a;
 using Xunit;
 
 namespace UniLock.Tests.JoinsG2
@@ -61,7 +62,7 @@ namespace UniLock.Tests.JoinsG2
                 foreach (var saved in new[] { locality + 1, area + 1 })
                 {
                     stored[UniLockOID.GetTypeFromOID(saved)][saved] = "Ny " + saved;
-                    var change = (ObjectChanged)ServerMessages.Sent(messages => messages.SendObjectChangedMessage(saved, ObjectChangedEvent.Added)).PollerData;
+                    var change = (ObjectChanged)ObjectChangedMessagesTests.Send(messages => messages.SendObjectChangedMessage(saved, ObjectChangedEvent.Added)).PollerData;
                     typeof(ObjectControlpoints).GetMethod("ObjectHasChanged", flags).Invoke(window, new object[] { change.ObjectState, change.ObjectType, change.OID, "Ny " + saved });
                 }
 
