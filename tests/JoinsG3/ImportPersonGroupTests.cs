@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -29,8 +30,11 @@ namespace UniLock.Tests.JoinsG3
     {
         private static readonly long Group = UniLockOID.GetBaseOID(UniLockObjectType.PersonGruppe) + 3;
 
-        /// <summary>The server with one person group, "Hal", in its person-group table; the imports read their group lists through the data layer.</summary>
-        private static IBusinessLayerFactory Server()
+        /// <summary>
+        /// The server with one person group, "Hal", in its person-group table; the imports read their group lists through the data layer.
+        /// Other calls go to answer first.
+        /// </summary>
+        private static IBusinessLayerFactory Server(Func<string, object[], object> answer = null)
         {
             var groups = new DataTable();
             groups.Columns.Add("OID", typeof(int));
@@ -40,24 +44,68 @@ namespace UniLock.Tests.JoinsG3
             return InterfaceFake<IBusinessLayerFactory>.Create((name, args) =>
             {
                 if (name != "GetOidDictionary")
-                    return null;
+                    return answer?.Invoke(name, args);
                 var result = data.GetOIDDictionary(out var oids, (UniLockObjectType)args[1]);
                 args[0] = oids;
                 return result;
             });
         }
 
+        /// <summary>A Winkas channel with resource "7" mapped to the person group.</summary>
+        private static ImportDriverSetupWinkas WinkasChannel()
+        {
+            var resource = new ImportWinkasResource(1, "7", "Hal", new SortedList<uint, ImportSubObjectPrioritized> { [0] = new ImportSubObjectPrioritized(Group) }, new List<ImportSubObject>());
+            return new ImportDriverSetupWinkas(DataExchangeChannelNumber.ChannelA, true, "u", "p", "1", new SortedList<uint, ImportWinkasResource> { [0] = resource });
+        }
+
+        /// <summary>The server's search-name setup (empty) and persons (none), the Winkas service's answer to the events request, and the person saves, recorded by name.</summary>
+        private static object Winkas(string name, object[] args, string events, List<string> saved)
+        {
+            switch (name)
+            {
+                case "Load" when args.Length == 1:
+                    args[0] = new List<DomPersonMasterFieldSetup>();
+                    return UniLockDBResult.OK;
+                case "Load" when args.Length == 8:
+                    // The booking owners are not in the database yet.
+                    args[1] = new LDPersonMasterData(); args[2] = new List<dbNoegle>(); args[3] = new List<dbPersonDirectAccessRight>(); args[4] = new List<PersonGroupMembership>(); args[5] = new List<dbGyldighedsPeriode>();
+                    return new UniLockDBResult(UniLockDBResultEnums.PersonNotFound, string.Empty, string.Empty);
+                case "GetEvents":
+                    return events;
+                case "Save" when args[0] is LDPerson person:
+                    saved.Add(person.Name);
+                    return UniLockDBResult.OK;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A Winkas run whose response books resource "7" for two owners (new to the database) saves both, named by the
+        /// search name the import's own generator builds (ImportWinkas.Execute -> ProcessPersons).
+        /// </summary>
+        [Fact]
+        public void AWinkasRunSavesEveryBookingOwnerUnderTheirName()
+        {
+            const string events = "{\"Resources\":[{\"Id\":7,\"ResourceCalendarbookings\":[{\"ResourceCalendarbooking\":{\"Subject\":\"Badminton\"},\"BookingOwners\":[" +
+                "{\"OwnerId\":17,\"FirstName\":\"Bo\",\"LastName\":\"Hansen\",\"Key\":\"1234\"},{\"OwnerId\":18,\"FirstName\":\"Ida\",\"LastName\":\"Berg\",\"Key\":\"5678\"}]}]}]}";
+            var saved = new List<string>();
+
+            new ImportWinkas(Server((name, args) => Winkas(name, args, events, saved)), WinkasChannel(), null, false, false).Execute();
+
+            Assert.Equal(new[] { "Bo Hansen", "Ida Berg" }, saved);
+        }
+
         /// <summary>
         /// A booking of a resource the channel maps to a person group, read by the import's person editor, goes through the
         /// import's access step (UpdateAffectedPersons); the import saves only persons ShouldUpdateCreatePerson accepts.
-        /// (Execute's persons step itself stops earlier: its search-name generator, WinkasKeyValue, is null.)
         /// </summary>
         [Fact]
         public void AWinkasBookingOwnerGetsTheBookedResourcesPersonGroup()
         {
-            var resource = new ImportWinkasResource(1, "7", "Hal", new SortedList<uint, ImportSubObjectPrioritized> { [0] = new ImportSubObjectPrioritized(Group) }, new List<ImportSubObject>());
-            var setup = new ImportDriverSetupWinkas(DataExchangeChannelNumber.ChannelA, true, "u", "p", "1", new SortedList<uint, ImportWinkasResource> { [0] = resource });
-            var person = new ImportEditPersonWinkasBooking(setup, PersonSearchNameGeneratorFactory.GetGenerator(AutoGenerateSearchname.FirstnameSurname, new List<DomPersonMasterFieldSetup>()),
+            var setup = WinkasChannel();
+            var import = new ImportWinkas(Server((name, args) => Winkas(name, args, null, null)), setup, null, false, false);
+            var generator = (IPersonSearchNameGenerator)typeof(ImportWinkas).GetMethod("GetPersonSearchNameGenerator", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(import, null);
+            var person = new ImportEditPersonWinkasBooking(setup, generator,
                 (out dbPerson p, out LDPersonMasterData m, out List<dbNoegle> k, out List<dbPersonDirectAccessRight> d, out List<PersonGroupMembership> g, out List<dbGyldighedsPeriode> v, PersonUniqueField f, object value) =>
                 {
                     // The booking owner is not in the database yet.
@@ -68,7 +116,7 @@ namespace UniLock.Tests.JoinsG3
             person.LoadCreate("7", new WinkasJsonCalendarbooking { Subject = "Badminton" }, new WinkasJsonBookingOwner { OwnerId = 17, FirstName = "Bo", LastName = "Hansen", Key = "1234" }, ref editPersons);
             var persons = editPersons.Values.ToList();
 
-            typeof(ImportWinkas).GetMethod("UpdateAffectedPersons", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new ImportWinkas(Server(), setup, null, false, false), new object[] { person, persons });
+            typeof(ImportWinkas).GetMethod("UpdateAffectedPersons", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(import, new object[] { person, persons });
 
             // The persons the import goes on to save (ProcessPersons' filter) and their groups.
             Assert.Equal(new[] { Group }, Assert.Single(persons.Where(person.ShouldUpdateCreatePerson)).GroupAccessRights.Select(r => r.GroupOid));

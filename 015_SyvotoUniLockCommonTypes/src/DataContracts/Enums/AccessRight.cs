@@ -68,12 +68,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         AdministratorAccess = All,
         Admin = All,
         Do = All,
+        Dynamic = All,
         Unknown = Null,
         NotSet = Null,
         AC_UNDEFINED = Null,
         // Values that callers use and the list above lacks.
-        [EnumMember]
-        Dynamic = 6,
         [EnumMember]
         cs = 7,
         [EnumMember]

@@ -28,12 +28,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
         // Values that callers use and the list above lacks.
         [EnumMember]
         Inactive = 7,
-        [EnumMember]
-        WinkasKeyValue = 9,
         // Other spellings that callers use for the members above: the editor's search name setup and
         // the Conventus import ask the generator factory for these orders under the names above.
         FirstLast = FirstnameSurname,
         ForeNameLastName = FirstnameSurname,
+        WinkasKeyValue = FirstnameSurname,
         LastFirst = SurnameFirstname,
     }
 }
