@@ -104,19 +104,15 @@ namespace UniLock.Tests.JoinsG3
         {
             var setup = WinkasChannel();
             var import = new ImportWinkas(Server((name, args) => Winkas(name, args, null, null)), setup, null, false, false);
-            var generator = (IPersonSearchNameGenerator)typeof(ImportWinkas).GetMethod("GetPersonSearchNameGenerator", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(import, null);
-            var person = new ImportEditPersonWinkasBooking(setup, generator,
-                (out dbPerson p, out LDPersonMasterData m, out List<dbNoegle> k, out List<dbPersonDirectAccessRight> d, out List<PersonGroupMembership> g, out List<dbGyldighedsPeriode> v, PersonUniqueField f, object value) =>
-                {
-                    // The booking owner is not in the database yet.
-                    p = null; m = new LDPersonMasterData(); k = new List<dbNoegle>(); d = new List<dbPersonDirectAccessRight>(); g = new List<PersonGroupMembership>(); v = new List<dbGyldighedsPeriode>();
-                    return new UniLockDBResult(UniLockDBResultEnums.PersonNotFound, string.Empty, string.Empty);
-                });
+            // The import's own search-name generator and person load (the booking owner is not in the database yet).
+            MethodInfo Own(string name) => typeof(ImportWinkas).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+            var person = new ImportEditPersonWinkasBooking(setup, (IPersonSearchNameGenerator)Own("GetPersonSearchNameGenerator").Invoke(import, null),
+                (LoadPersonDelegate)Own("GetLoadPersonDelegate").Invoke(import, null));
             var editPersons = new Dictionary<string, ImportEditPerson>();
             person.LoadCreate("7", new WinkasJsonCalendarbooking { Subject = "Badminton" }, new WinkasJsonBookingOwner { OwnerId = 17, FirstName = "Bo", LastName = "Hansen", Key = "1234" }, ref editPersons);
             var persons = editPersons.Values.ToList();
 
-            typeof(ImportWinkas).GetMethod("UpdateAffectedPersons", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(import, new object[] { person, persons });
+            Own("UpdateAffectedPersons").Invoke(import, new object[] { person, persons });
 
             // The persons the import goes on to save (ProcessPersons' filter) and their groups.
             Assert.Equal(new[] { Group }, Assert.Single(persons.Where(person.ShouldUpdateCreatePerson)).GroupAccessRights.Select(r => r.GroupOid));
