@@ -30,6 +30,22 @@ namespace UniLock.Tests.JoinsH1
                 [UniLockObjectType.KPunkt] = new Dictionary<long, string> { [door] = "Hoveddør" },
                 [UniLockObjectType.Tidstabel] = new Dictionary<long, string> { [timetable] = "Dagtid" }
             };
+            using (var main = new Form { IsMdiContainer = true })
+            {
+                var window = OpenSavedPerson(main, person, names,
+                    new List<dbPersonDirectAccessRight> { new dbPersonDirectAccessRight { PersonOid = person, ControlPointOid = door, TimeTableOid = timetable } });
+
+                var doors = (ULXceedGrid)typeof(ObjectPersons).GetField("ValgteKPunktTabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                Assert.Equal(1, doors.DataRows.Count);
+            }
+        }
+
+        /// <summary>
+        /// Opens the saved person (with its direct door rights) in the person window over the shown MDI main form, through the
+        /// editor's window manager, against a data server that knows the given names (the person's among them) and an editor without a licence file.
+        /// </summary>
+        internal static ObjectPersons OpenSavedPerson(Form main, long person, Dictionary<UniLockObjectType, Dictionary<long, string>> names, List<dbPersonDirectAccessRight> doors)
+        {
             EditorHarness.UseData(EditorHarness.Data(new Dictionary<string, Func<object[], object>>
             {
                 ["GetPersistedULOIDDictionary"] = a =>
@@ -39,8 +55,8 @@ namespace UniLock.Tests.JoinsH1
                 },
                 ["LoadForEdit_Personer"] = a =>
                 {
-                    a[1] = new dbPerson { OID = person, ObjectName = "Hansen, Jens" };
-                    a[2] = new List<dbPersonDirectAccessRight> { new dbPersonDirectAccessRight { PersonOid = person, ControlPointOid = door, TimeTableOid = timetable } };
+                    a[1] = new dbPerson { OID = person, ObjectName = names[UniLockObjectType.Person][person] };
+                    a[2] = doors;
                     return UniLockDBResult.OK;
                 },
                 // The editor without a licence file: demo, no rights.
@@ -48,15 +64,10 @@ namespace UniLock.Tests.JoinsH1
             }));
             ULLicenseAdgangsEditor.CreateClient();
             ULLicense.Instance.GetRightsFromCfgFile(SoftwareNumber.AdgangsEditor, 0x100);
-            using (var main = new Form { IsMdiContainer = true })
-            {
-                main.Show();
-                var window = Assert.IsType<ObjectPersons>(EditorHarness.WindowManager(main).ShowObjectForm(person));
-                Application.DoEvents();
-
-                var doors = (ULXceedGrid)typeof(ObjectPersons).GetField("ValgteKPunktTabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-                Assert.Equal(1, doors.DataRows.Count);
-            }
+            main.Show();
+            var window = Assert.IsType<ObjectPersons>(EditorHarness.WindowManager(main).ShowObjectForm(person));
+            Application.DoEvents();
+            return window;
         }
     }
 }
