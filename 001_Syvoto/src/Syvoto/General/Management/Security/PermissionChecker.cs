@@ -369,7 +369,7 @@ namespace Syvoto.General.Management.Security
             {
                 // The loop reads host evidence items and keeps the first one that is a Zone. Any
                 // exception falls back to NoZone.
-                System.Collections.IEnumerator Enumerator = Assembly.GetExecutingAssembly().Evidence.GetAssemblyEnumerator();
+                System.Collections.IEnumerator Enumerator = Assembly.GetExecutingAssembly().Evidence.GetHostEnumerator();
 
                 while (Enumerator.MoveNext())
                 {
