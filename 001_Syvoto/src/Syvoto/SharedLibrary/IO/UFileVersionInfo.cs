@@ -160,12 +160,11 @@ namespace Syvoto.SharedLibrary.IO
         /// <summary>
         /// Overrides the default hash code
         /// </summary>
-        /// <returns>returns the default GetHashCode</returns>
+        /// <returns>returns a hash code built from the Name and MD5Hash</returns>
         public override int GetHashCode()
         {
-            // This returns a reference-based hash code, so equal instances can hash differently
-            // and hash-based lookups by Equals will miss.
-            return base.GetHashCode();
+            // This combines the same fields that Equals compares, so equal instances hash alike.
+            return unchecked(((Name == null ? 0 : Name.GetHashCode()) * 397) ^ (MD5Hash == null ? 0 : MD5Hash.GetHashCode()));
         } //GetHashCode()
 
         /// <summary>
