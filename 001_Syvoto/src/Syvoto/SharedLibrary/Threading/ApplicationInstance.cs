@@ -64,9 +64,8 @@ namespace Syvoto.SharedLibrary.Threading
             // process already created a mutex with this name.
             m_instanceMutex = new Mutex(false, CreateMutexName(ApplicationName), out bRet);
 
-            // MutexExists fires on every call, whether or not the mutex already existed, so
-            // subscribers must check the return value.
-            if (MutexExists != null)
+            // MutexExists fires only when the mutex already existed.
+            if (!bRet && MutexExists != null)
             {
                 MutexExists.Invoke();
             }
