@@ -1141,6 +1141,8 @@ namespace Syvoto.UniLock.AdgangsEditor.ActivityLog
             xg_StatisticsView.FixedHeaderRows.Clear();
             // A new column manager row is made on each init, because FixedHeaderRows was cleared
             // just before.
+            if (m_StatisticsViewCmr != null)
+                xg_StatisticsView.ColumnAdded -= m_StatisticsViewCmr.OnColumnAdded;
             m_StatisticsViewCmr = new ULColumnManagerRow(21, true, false);
             xg_StatisticsView.ColumnAdded += m_StatisticsViewCmr.OnColumnAdded;
             xg_StatisticsView.FixedHeaderRows.Add(m_StatisticsViewCmr);
