@@ -724,6 +724,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Area
             {
                 UpdateGridView(areaMonitoringPersonChange);
                 UpdateListView(areaMonitoringPersonChange);
+                UpdatePersonActivityViews();
 
                 UpdatePersonCountLabel();
             }), this);
