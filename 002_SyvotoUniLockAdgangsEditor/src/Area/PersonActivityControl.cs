@@ -18,6 +18,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Area {
         private Label nameLabel;
 
         private LDAreaRelationEvent m_AreaRelationEvent;
+        private LDAreaRelationEvent m_PendingAreaRelationEvent;
 
         public PersonActivityControl() {
             InitializeComponent();
@@ -73,11 +74,14 @@ namespace Syvoto.UniLock.AdgangsEditor.Area {
                     clearTimer.Start();
                     // The server call runs off the UI thread, and the code after the await resumes
                     // on it.
+                    m_PendingAreaRelationEvent = areaRelation;
                     var img = await System.Threading.Tasks.Task.Run(() => {
                         return LoadImage(areaRelation.PersonOID);
                     });
                     lock (pictureBox1) {
-                        pictureBox1.Image = img;
+                        if (m_PendingAreaRelationEvent == areaRelation) {
+                            pictureBox1.Image = img;
+                        }
                     }
                 }
             }
