@@ -164,9 +164,9 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Editable
                 {
                     if (objInfo is Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Containers.ObjectInfoDualVal<TId, TValue, TValue2> objInfoVal)
                     {
-                        // Equals is called on the populated values, so a null Item1 or Item2 in
-                        // the populated dictionary throws here.
-                        isDirty = isDirty || (m_PopulatedIds.Any(kvp => ((kvp.Key.Equals(objInfo.Id)) && (kvp.Value.Item1.Equals(objInfoVal.Value)) && (kvp.Value.Item2.Equals(objInfoVal.Value2)))) == false);
+                        // The values are compared with the default equality comparers, so a null
+                        // Item1 or Item2 in the populated dictionary compares without throwing.
+                        isDirty = isDirty || (m_PopulatedIds.Any(kvp => ((kvp.Key.Equals(objInfo.Id)) && (EqualityComparer<TValue>.Default.Equals(kvp.Value.Item1, objInfoVal.Value)) && (EqualityComparer<TValue2>.Default.Equals(kvp.Value.Item2, objInfoVal.Value2)))) == false);
                     }
                 }
                 this.IsDirty = isDirty;
