@@ -327,6 +327,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.m_TextWriter.WriteStartDocument();
             this.m_TextWriter.WriteStartElement("UniLockData");
 
+            bool exportFailed = false;
             try
             {
                 #region Eksporter data fra hukommelsen til XML
@@ -364,9 +365,11 @@ namespace Syvoto.UniLock.AdgangsEditor
             }
             catch (Exception ex)
             {
-                // An exception is only traced and not counted, and the finally block still closes
-                // the root element. The file therefore stays well-formed, but it may be
+                // An exception is traced, counted and makes the method fail, and the finally block
+                // still closes the root element. The file therefore stays well-formed, but it may be
                 // incomplete.
+                this.m_Fejl++;
+                exportFailed = true;
                 Trace.TraceInformation("Exception of type in Close():{0}", ex.GetType());
                 if (ex.InnerException != null)
                     Trace.TraceInformation("Exception in :{0}", ex.InnerException.Message);
@@ -386,9 +389,9 @@ namespace Syvoto.UniLock.AdgangsEditor
             // Write sum and end of import
             this.UpdateListAndWriteToLogFile(LogFileItemData.ImportEnd(DateTime.Now, importSourceDescription));
 
-            // The result reflects cancellation only. Data errors show in the summary log, not in
-            // the return value.
-            return this.Running;
+            // The result reflects cancellation and an aborted export. Data errors show in the
+            // summary log, not in the return value.
+            return this.Running && !exportFailed;
                         
         }
 
