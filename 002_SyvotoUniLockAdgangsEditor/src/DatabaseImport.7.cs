@@ -66,6 +66,9 @@ namespace Syvoto.UniLock.AdgangsEditor
 			InsertAttribute(String.Empty, "Mode", "Value", "Create");
 			InsertAttribute(String.Empty, "IdentificationField", "Value", "Name");
 
+			bool nestedOpen = false;
+			Exception exportError = null;
+
 			try
 			{
                 bool validityActivated;
@@ -76,6 +79,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 				{
 					//UserData
 					m_TextWriter.WriteStartElement("UserData");
+					nestedOpen = true;
 
 					for (int i = 0; i < personStamdata.Count(); i++)
 					{
@@ -83,6 +87,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 					}
 
 					m_TextWriter.WriteEndElement();
+					nestedOpen = false;
 				}
 
 				//Keys
@@ -106,6 +111,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 					// Opens the Keys element, which is closed after the PIN code. The PIN code is
 					// therefore written only when the person has at least one key.
 					InsertAttribute("Keys", "ActiveKey", "Value", activeKeyNumber.ToString());
+					nestedOpen = true;
 
 					if (normAKey != null)
 					{
@@ -120,6 +126,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 					InsertAttributesAndValues(string.Empty, "PINCode", new[] { "Value", person.PINKode.ToString() });
 
 					m_TextWriter.WriteEndElement();
+					nestedOpen = false;
 				}
 
 				//Gyldighedstyring og perioder
@@ -130,6 +137,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 					// Opens PeriodsOfValidity with the Enabled attribute. It is closed after the
 					// periods loop.
 					InsertAttributesAndValues("PeriodsOfValidity", String.Empty, new[] { "Enabled", validityActivated.ToString() });
+					nestedOpen = true;
 
 					foreach (dbGyldighedsPeriode period in personValidityPeriods)
 					{
@@ -137,12 +145,14 @@ namespace Syvoto.UniLock.AdgangsEditor
 					}
 
 					m_TextWriter.WriteEndElement();
+					nestedOpen = false;
 				}
 
 				//Personens direkte, og gruppeadgange
 				if (personGroupAccessRights.Any())
 				{
 					m_TextWriter.WriteStartElement("GroupAccessRights");
+					nestedOpen = true;
 
 					foreach (dbPersonGruppe group in personGroupAccessRights)
 					{
@@ -150,12 +160,14 @@ namespace Syvoto.UniLock.AdgangsEditor
 					}
 
 					m_TextWriter.WriteEndElement();
+					nestedOpen = false;
 				}
 
 				if (personDirectAccessRights.Any())
 				{
 
 					m_TextWriter.WriteStartElement("DoorAccessRights");
+					nestedOpen = true;
 
 					foreach (dbPersonDirectAccessRight access in personDirectAccessRights)
 					{
@@ -172,6 +184,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 					}
 
 					m_TextWriter.WriteEndElement();
+					nestedOpen = false;
 				}
 
 				// A null note writes no Note element, but an empty string still writes one.
@@ -186,19 +199,38 @@ namespace Syvoto.UniLock.AdgangsEditor
 			}
 			catch (Exception e)
 			{
-				// Exceptions are only traced. The method still closes the element and returns
-				// ObjectCreateOk.
+				// Exceptions are traced. Any open section element is closed here and the person
+				// is logged as an error after the Person element is closed.
 				Trace.TraceInformation("Exception of type in StorePersonInXML():{0}", e.GetType());
 
 				if (e.InnerException != null)
 				{
 					Trace.TraceInformation("Exception in :{0}", e.InnerException.Message);
 				}
+
+				if (nestedOpen)
+				{
+					m_TextWriter.WriteEndElement();
+				}
+
+				exportError = e;
 			}
 
 			// Closes the Person element opened by the first InsertAttribute call. It sits outside
 			// the try so the element is closed on both the normal and the exception path.
 			m_TextWriter.WriteEndElement();
+
+			if (exportError != null)
+			{
+				m_Fejl++;
+
+				return LogFileItemData.ObjectCreateError(m_IdCounterXml,
+														DateTime.Now,
+														UniLockObjectType.Person,
+														person.ObjectName,
+														m_ImportTargetDescription,
+														exportError.Message);
+			}
 
 			return LogFileItemData.ObjectCreateOk(m_IdCounterXml,
 				DateTime.Now,
