@@ -478,7 +478,8 @@ namespace Syvoto.UniLock.AdgangsEditor
                     // Sets the done signal even if the user answers Yes and the join fails or
                     // throws, so a caller blocked in WaitForImportDone is released when the window
                     // closes.
-                    ImportSignalSet();
+                    if (!eventArgs.Cancel)
+                        ImportSignalSet();
                 }
             }
         }
