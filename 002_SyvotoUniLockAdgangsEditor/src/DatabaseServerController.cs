@@ -247,6 +247,11 @@ namespace Syvoto.UniLock.AdgangsEditor
             catch (Exception ex)
             {
                 SyvotoTrace.Tracer.TraceError("DatabaseServerController::StartStopServer  Exception  {0}", ex.ToString());
+                if (null != m_WaitDialog)
+                {
+                    m_WaitDialog.Close();
+                    m_WaitDialog = null;
+                }
             }
         }
 
@@ -272,7 +277,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             {
                 SyvotoTrace.Tracer.TraceError("DatabaseServerController::OnListItemChanged  Exception  {0}", ex.ToString());
             }
-            this.btnStartSelectedServer.Enabled = enableStartButton;
+            this.btnStartSelectedServer.Enabled = enableStartButton && AESession.CurrentSession.IsInstallPc;
         }
 
         void OnInstallSqlServer( object sender, EventArgs e )
