@@ -181,10 +181,13 @@ namespace Syvoto.UniLock.AdgangsEditor.Dialogs
 		{
 			// Only Neutral and Inprogress alternate; once Ok or GrantDenied is set, ticks leave it
 			// unchanged.
-			if (siValidateUser.Status == IOPortStatus.Neutral)
-				siValidateUser.Status = IOPortStatus.Inprogress;
-			else if (siValidateUser.Status == IOPortStatus.Inprogress)
-				siValidateUser.Status = IOPortStatus.Neutral;
+			SafeInvoker.Call(new Action(() =>
+				{
+					if (siValidateUser.Status == IOPortStatus.Neutral)
+						siValidateUser.Status = IOPortStatus.Inprogress;
+					else if (siValidateUser.Status == IOPortStatus.Inprogress)
+						siValidateUser.Status = IOPortStatus.Neutral;
+				}), this);
 		}
 
 		void StopTimer()
