@@ -62,8 +62,7 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
 
             //Fetch fieldnames CUSTOM
             Common.Types.DataContracts.DAO.DomPersonMasterFieldNamingCollection masterfields;
-            // On a failed load only a warning is shown and execution continues, so masterfields
-            // may be unusable below.
+            // On a failed load a warning is shown and the token table is left empty.
             if (ULServiceClient.UniqueInstance.Data.LoadPersonMasterFieldNaming(out masterfields, Common.CommonClassLib.CultureUtils.GetCurrentFieldNameCulture()) != UniLockDBResult.OK)
             {
                 Syvoto.SharedLibrary.Winforms.UMessageBox.Show(AdgangsEditorResources.ObjectBase_FetchErrorCaption
@@ -71,6 +70,7 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
                     , MessageBoxButtons.OK
                     , MessageBoxIcon.Warning
                     );
+                return;
             }
             //Fornavn
             string fornavn;
