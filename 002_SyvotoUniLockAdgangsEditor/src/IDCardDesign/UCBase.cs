@@ -85,8 +85,8 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
             int widthSum = m_MaxWidth - (int)nudWidth.Value;
             int heightSum = m_MaxHeigth - (int)nudHeight.Value;
 
-            nudXPos.Value = Math.Min(widthSum, (int)nudXPos.Value);
-            nudYPos.Value = Math.Min(heightSum, (int)nudYPos.Value);
+            nudXPos.Value = Math.Max(nudXPos.Minimum, Math.Min(widthSum, (int)nudXPos.Value));
+            nudYPos.Value = Math.Max(nudYPos.Minimum, Math.Min(heightSum, (int)nudYPos.Value));
 
             UcCardObjectChanged(Sender, E);
         }
@@ -103,8 +103,8 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
             int widthSum = m_MaxWidth - (int)nudXPos.Value;
             int heightSum = m_MaxHeigth - (int)nudYPos.Value;
 
-            nudWidth.Value = Math.Min(widthSum, nudWidth.Value);
-            nudHeight.Value = Math.Min(heightSum, nudHeight.Value);
+            nudWidth.Value = Math.Max(nudWidth.Minimum, Math.Min(widthSum, nudWidth.Value));
+            nudHeight.Value = Math.Max(nudHeight.Minimum, Math.Min(heightSum, nudHeight.Value));
 
             UcCardObjectChanged(Sender, E);
         }
