@@ -295,10 +295,10 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
                         tbTransparency.Tag = tbTransparency.Value;
                     }
 
-                    // Reset after the Tag snapshot so ManageGradienControls restores from the
-                    // loaded GradientColor2 (kept in the Tag when IncludeTag is set) rather than a
-                    // colour picked for a previous element.
-                    m_TempColor = Color.Black;
+                    // Set after the Tag snapshot so ManageGradienControls restores from the
+                    // loaded GradientColor2 (kept in the Tag when IncludeTag is set, otherwise in
+                    // m_TempColor) rather than a colour picked for a previous element.
+                    m_TempColor = IncludeTag ? Color.Black : GraphicsObject.GradientColor2;
                     ManageGradienControls();
                 }
 
