@@ -205,8 +205,8 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
         #region Methods
 
         /// <summary>
-        /// Regular clears both boxes. Otherwise only the bits that are present are set, so a box
-        /// that was already checked stays checked.
+        /// Regular clears both boxes. Otherwise each box is checked exactly when its bit is
+        /// present.
         /// </summary>
         private void SetTextStyle(FontStyle FontStyle, Boolean IncludeTag)
         {
@@ -214,14 +214,8 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
             {
                 cbItalics.Checked = cbBold.Checked = false;
             }
-            if ((FontStyle & FontStyle.Italic) == FontStyle.Italic)
-            {
-                cbItalics.Checked = true;
-            }
-            if ((FontStyle & FontStyle.Bold) == FontStyle.Bold)
-            {
-                cbBold.Checked = true;
-            }
+            cbItalics.Checked = (FontStyle & FontStyle.Italic) == FontStyle.Italic;
+            cbBold.Checked = (FontStyle & FontStyle.Bold) == FontStyle.Bold;
             if (IncludeTag)
             {
                 cbItalics.Tag = cbItalics.Checked;
