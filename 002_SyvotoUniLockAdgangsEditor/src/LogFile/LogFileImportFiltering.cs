@@ -157,9 +157,9 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
             Expression includedSimpleItems = GetIncludedSimpleObjectTypeItems(objectTypeExpr);
             Expression includedExtendedItems = GetIncludedExtendedObjectTypeItems(itemExpr, objectTypeExpr);
 
-            // Expression.Or on booleans does not short-circuit, so both sides are evaluated for
-            // every item.
-            return Expression.Or(includedSimpleItems, includedExtendedItems);
+            // Expression.OrElse short-circuits, so the extended side is evaluated only for items
+            // that are not plain field objects.
+            return Expression.OrElse(includedSimpleItems, includedExtendedItems);
         }
 
         private static Expression GetIncludedSimpleObjectTypeItems(MemberExpression objectTypeExpr)
@@ -173,8 +173,8 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
 
         private static Expression GetIncludedExtendedObjectTypeItems(MethodCallExpression itemExpr, MemberExpression objectTypeExpr)
         {
-            // Casts ObjectType to the extended type; a plain field object here fails the cast at
-            // run time, because the Or above evaluates this side as well.
+            // Casts ObjectType to the extended type; plain field objects never reach this side,
+            // because the OrElse above short-circuits for them.
             UnaryExpression noConfigItemExpr = Expression.Convert(Expression.Property(Expression.Property(Expression.Convert(objectTypeExpr, typeof(LogFileFieldObjectExtended)), typeof(LogFileFieldObjectExtended).GetProperty("ObjectCatagory")), typeof(ValueTextPair).GetProperty("Value")), typeof(LogFileObjectCatagory));
             ConstantExpression noConfigTypeExpr = Expression.Constant(LogFileObjectCatagory.OBJECT, typeof(LogFileObjectCatagory));
             BinaryExpression noConfigExpr = Expression.NotEqual(noConfigItemExpr, noConfigTypeExpr);
