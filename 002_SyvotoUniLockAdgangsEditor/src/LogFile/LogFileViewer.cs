@@ -409,7 +409,7 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
                     Title = UnilockResources.LOG_FILE_ITEM_VIEW_FUNCTION
                 },
 
-                new ULXceedColumn(m_ContentsViewSetup.ColumnNameObjectName, typeof(bool), 
+                new ULXceedColumn(m_ContentsViewSetup.ColumnNameObjectName, typeof(string), 
                     new ColumnWidth{ SizeType = ColumnSizeType.FitWidth, ResizeColumnWidth = m_ContentsViewSetup.ColumnWidthObjectName})
                 {
                     Title = UnilockResources.NAME
