@@ -223,6 +223,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             base.ObjectHasChanged(changeType, objectType, oid, objectName);
             if (objectType == UniLockObjectType.Controlpoint || objectType == UniLockObjectType.DAS)
             {
+                if (!LoadAllKPunkts()) return;
                 // Drawing is suspended so clearing and re-adding every child control shows as a
                 // single repaint. The same holds for the other SuspendDrawing/ResumeDrawing pairs.
                 Win32Window.SuspendDrawing(this);
@@ -298,7 +299,16 @@ namespace Syvoto.UniLock.AdgangsEditor
             // Controls.Clear removes the old one.
             m_CtrlPos = m_ObjectTypeSelector.Bottom + DistanceBetweenControls;
             m_ObjectTypeSelector = null;
+            var removedControls = Controls.Cast<Control>().ToList();
             Controls.Clear();
+            foreach (var control in removedControls)
+            {
+                // Zone controls are kept in the dictionaries and reused; control points inside
+                // group boxes are detached first so only the box is disposed.
+                if (control is AlarmDAS) continue;
+                if (control is GroupBox) control.Controls.Clear();
+                control.Dispose();
+            }
         }
         private void Populate(UniLockObjectType objectType, bool doEventsOnUpdate = true)
         {
@@ -345,6 +355,11 @@ namespace Syvoto.UniLock.AdgangsEditor
             // the old state is gone.
             var oldLocalVisibleControlpoints = GetControlpointsVisibleAlarmDas(m_LocalDAS);
             var oldGroupVisibleControlpoints = GetControlpointsVisibleAlarmDas(m_GroupDAS);
+            foreach (var oldDas in m_LocalDAS.Values.Concat(m_GroupDAS.Values).ToList())
+            {
+                oldDas.UnHookEventHandlers();
+                oldDas.Dispose();
+            }
             m_LocalDAS.Clear();
             m_GroupDAS.Clear();
             foreach (var keyValuePair in GetGroupDasTypeList())
