@@ -183,8 +183,11 @@ namespace Syvoto.UniLock.AdgangsEditor
                 }
                 Cursor = Cursors.Arrow;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Cursor = Cursors.Arrow;
+                SyvotoTrace.Tracer.TraceError("{0}::{1}  Exception  {2}", GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, ex.ToString());
+                ShowMessageBox(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         private void UiOnControlPointSelectionUpdated(object sender, EventArgs e)
