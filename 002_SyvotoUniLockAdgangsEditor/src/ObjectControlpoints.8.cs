@@ -282,8 +282,8 @@ namespace Syvoto.UniLock.AdgangsEditor
         /// </summary>
         private void PinCodeInUseClick(object sender, EventArgs e)
         {
-            // HandlePinInUse must run before CalculateMaxLogs. It parses the key count without
-            // checking for empty text, and it does nothing while a RAM module is installed.
+            // HandlePinInUse must run before CalculateMaxLogs. It skips the warning when the key
+            // count is not a number, and it does nothing while a RAM module is installed.
             HandlePinInUse();
             CalculateMaxLogs();
         }
@@ -332,9 +332,10 @@ namespace Syvoto.UniLock.AdgangsEditor
             tbMaxNumberOfKeys.ReadOnly = false;
             if (cbPinCodeInUse.Checked)
             {
-                // Convert.ToInt32 throws on an empty field here. Turning PIN codes on with more
+                // An empty or non-numeric field shows no warning here. Turning PIN codes on with more
                 // than 2500 keys only shows the warning; the value itself is kept.
-                if (Convert.ToInt32(tbMaxNumberOfKeys.Text) > 2500)
+                int keys;
+                if (int.TryParse(tbMaxNumberOfKeys.Text, out keys) && keys > 2500)
                     lbMaxNumberOfKeys.Visible = true;
             }
             else
@@ -439,7 +440,9 @@ namespace Syvoto.UniLock.AdgangsEditor
 
             lbMaxNumberOfKeys.Visible = false;
 
-            int maxNofKeys = Convert.ToInt32(tbMaxNumberOfKeys.Text);
+            int maxNofKeys;
+            if (!int.TryParse(tbMaxNumberOfKeys.Text, out maxNofKeys))
+                return;
 
             // The warning label is shown while the value is over the standard capacity but still
             // within the upper limit. The label is hidden first on each key-up, so it never stays
@@ -496,9 +499,10 @@ namespace Syvoto.UniLock.AdgangsEditor
             this.label_KPunkter_DAS74.Enabled = this.upDownOutputPort.Enabled =
                 this.label_KPunkter_DAS75.Enabled = this.updownDelayedCouplingSeconds.Enabled =
                     cbAlarmOutputPort.Checked;
-            // The work timetable combo box must hold a ComboBoxItemOid with a selected item. A
-            // null selection or another item type throws here.
-            if ((Timer.Infotype) ((ComboBoxUtil.ComboBoxItemOid) cbxWorktimetable.SelectedItem).Data != Timer.Infotype.Periode)
+            // The work timetable combo box must hold a ComboBoxItemOid. A null selection skips
+            // this step, and another item type throws here.
+            if (cbxWorktimetable.SelectedItem != null &&
+                (Timer.Infotype) ((ComboBoxUtil.ComboBoxItemOid) cbxWorktimetable.SelectedItem).Data != Timer.Infotype.Periode)
             {
                 // The decouple-at-work-start option is only enabled for timetables that are not of
                 // the Periode kind. This matches ComboBoxKPunkterDAS31SelectedIndexChanged.
