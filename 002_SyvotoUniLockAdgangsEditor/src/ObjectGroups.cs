@@ -156,15 +156,15 @@ namespace Syvoto.UniLock.AdgangsEditor
 
             if (copyStateFromCurrentSet)
             {
-				// Clearing the OID makes the copy save as a new group; the door rights and persons
-				// below are re-keyed to it so nothing is written against the source group.
-				m_EditGroup.OID = 0;
-
                 // Persons are loaded before the copy loses its identity, because the load only
                 // asks the server while the OID is non-zero.
                 LoadAndPopulatePersons();
                 if (m_PersonsInDatabase != null)
                     m_PersonsCurrentlySelected = new List<long>(m_PersonsInDatabase);
+
+				// Clearing the OID makes the copy save as a new group; the door rights and persons
+				// below are re-keyed to it so nothing is written against the source group.
+				m_EditGroup.OID = 0;
 
 	            // Door rights keep their door and time table but drop the old group OID, so they
 	            // attach to whatever OID the save returns.
@@ -327,6 +327,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                         m_AllDoorsOidAndName.Elements[oid] = objectName;
                     }
                     // Forced so the open access rights tab rebuilds even if it was shown before.
+                    m_AccessRightsShown = false;
                     UpdateAccessRightsTab(forced: true);
                     break;
 
@@ -671,6 +672,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             // not send an empty member list.
             if(!m_PersonsDataLoaded)
                 res = LoadAndPopulatePersons();
+            if (!res)
+                return false;
 
             // Cleared before Persist, so when Persist returns false the group is saved with no
             // members.
