@@ -111,7 +111,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                     tb_IPDeviceCV72Ipport.Text = m_EditLocality.IPPort.ToString();
                 }
                 tb_IPDeviceCV72v1Encryptionkey.Text = m_EditLocality.IPEncryptionKey;
-                tb_IPDeviceCV72v2Accesscode.Text = m_Security.AccessCode;
+                tb_IPDeviceCV72v2Accesscode.Text = m_Security != null ? m_Security.AccessCode : string.Empty;
                 cb_IPPolling247.Checked = m_EditLocality.PollingAllDay;
                 dtp_IPPollingTimeLimitedTo.Enabled = !cb_IPPolling247.Checked;
 
@@ -146,7 +146,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             }
             tb_ModemDeviceCV17Iphostname.Text = modemSettings.Hostname;
 
-            tb_ModemDeviceCV17Accesscode.Text = encryptionAccessCode.AccessCode;
+            tb_ModemDeviceCV17Accesscode.Text = encryptionAccessCode != null ? encryptionAccessCode.AccessCode : string.Empty;
 
             //remember
             m_EditModemSettingsOID = modemSettings.OID;
