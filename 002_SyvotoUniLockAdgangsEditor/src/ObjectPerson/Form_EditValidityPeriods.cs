@@ -113,12 +113,15 @@ namespace Syvoto.UniLock.AdgangsEditor.ObjectPerson
                             {
                                 cb_UseSharedExceptionPeriod.Checked = true;
                                 SetControlsEnabling();
-                                // If the id is not in the list, the first item is selected. The id
-                                // must also be a key of the set passed to Init, or the lookup
-                                // below throws.
+                                // If the id is not in the list, the first item is selected. The view
+                                // shows the container of the item that ends up selected.
                                 SetSelectedItemFromOid(cb_SharedExceptionPeriod, m_EditData.SharedExceptionPeriodId.Value, 0);
 
-                                ((ExceptionPeriodsView)ul_TimePeriods.View).PeriodsContainer = m_SharedExceptionPeriods[m_EditData.SharedExceptionPeriodId.Value].ExceptionContainer;
+                                var selectedShared = cb_SharedExceptionPeriod.SelectedItem as ComboBoxItemOid;
+                                if (selectedShared != null)
+                                {
+                                    ((ExceptionPeriodsView)ul_TimePeriods.View).PeriodsContainer = m_SharedExceptionPeriods[selectedShared.Data].ExceptionContainer;
+                                }
                             }
 
                             break;
@@ -141,9 +144,10 @@ namespace Syvoto.UniLock.AdgangsEditor.ObjectPerson
         {
             if (m_Cancel)
             {
-                // Only the container and the shared id are put back from the clone, because the
+                // The container, the shared id and the type are put back from the clone, because the
                 // edits were made directly on the caller's object.
                 m_EditData.ExceptionContainer = m_PopulatedData.ExceptionContainer;
+                m_EditData.ValidityPeriodType = m_PopulatedData.ValidityPeriodType;
                 m_EditData.SharedExceptionPeriodId = m_PopulatedData.SharedExceptionPeriodId;
             }
             else
