@@ -183,7 +183,7 @@ namespace Syvoto.UniLock.AdgangsEditor.ObjectPerson
 
         protected override void UiOnCellDoubleClicked(Xceed.Grid.DataCell xcCell)
         {
-            long id = xcCell.ParentRow.GetValueFromRow<uint>(GetIdFieldName());
+            long id = xcCell.ParentRow.GetValueFromRow<long>(GetIdFieldName());
 
             // Double-clicking a period column opens the period editor; a double-click on any other
             // column jumps to the object itself.
@@ -204,7 +204,7 @@ namespace Syvoto.UniLock.AdgangsEditor.ObjectPerson
         /// </summary>
         private void UiOnCellClick(Xceed.Grid.DataCell xcCell)
         {
-            var id = xcCell.ParentRow.GetValueFromRow<uint>(GetIdFieldName());
+            var id = xcCell.ParentRow.GetValueFromRow<long>(GetIdFieldName());
             NotifyEditObject(m_Setup.ObjectType, id);
         }
 
