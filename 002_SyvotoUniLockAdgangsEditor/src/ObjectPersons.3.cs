@@ -161,11 +161,11 @@ namespace Syvoto.UniLock.AdgangsEditor
                 // The received data is first normalised to a hex key code, then turned into a
                 // decimal string that is parsed as a number. A malformed string throws here and is
                 // reported by the catch below.
-                string standardHex = ULKeyCodeConversion.StandardHexToHexKeyCode(keyData, EnvironmentSetup.BrugAlleCifreTilBeregningAfNoeglekode);
-                string decKeycode = ULKeyCodeConversion.HexToDec(standardHex);
-
                 try
                 {
+                    string standardHex = ULKeyCodeConversion.StandardHexToHexKeyCode(keyData, EnvironmentSetup.BrugAlleCifreTilBeregningAfNoeglekode);
+                    string decKeycode = ULKeyCodeConversion.HexToDec(standardHex);
+
                     // The value is parsed as Int64 and then cast to uint without a checked
                     // context, so anything above uint range keeps only its low 32 bits.
                     uint keycode = (uint)Convert.ToInt64(decKeycode);
@@ -657,8 +657,11 @@ namespace Syvoto.UniLock.AdgangsEditor
                 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.Cursor = Cursors.Arrow;
+                SyvotoTrace.Tracer.TraceWarning("ObjectPersons::OnWindowShown  Exception  {0}", ex.ToString());
+                ShowMessageBox(ex.Message, UnilockResources.Global_UniLockNetTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
