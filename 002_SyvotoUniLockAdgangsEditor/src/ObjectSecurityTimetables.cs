@@ -547,6 +547,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          else
          {
             ShowMessageBox(AdgangsEditorResources.ObjectSecurityTimetables_TidstabelMaxTreeMessage, UnilockResources.Global_UniLockNetTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            dbRes = UniLockDBResult.Error;
          }
          return dbRes;
       }
@@ -777,7 +778,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             return dbRes;
          }
 
-         if (!(dbRes = ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out m_SikkerhedsniveauTidstabellerOIDDictionary, UniLockObjectType.SikkerhedsniveauTidstabel)).IsOk)
+         if (!(dbRes = ULServiceClient.UniqueInstance.Data.GetPersistedULOIDDictionary(out m_SikkerhedsniveauTidstabellerOIDDictionary, UniLockObjectType.SikkerhedsniveauTidstabel)).IsOkOrEmptyResult)
          {
             return dbRes;
          }
