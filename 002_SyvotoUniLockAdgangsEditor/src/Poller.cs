@@ -170,6 +170,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             // Handlers on the shared UTPollerClient.State must be removed, or it keeps this closed
             // form alive and keeps calling into disposed controls.
             UnBind();
+            m_PollerUpdateTime.Stop();
+            m_PollerUpdateTime.Dispose();
             // Pending UI messages from handlers that were already queued are processed before the
             // layout is saved and the form goes away.
             System.Windows.Forms.Application.DoEvents();
