@@ -448,6 +448,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             UnbindDetailWindowFromPollerObjectData(uc_TimedIPLocalityConnection);
             UnbindDetailWindowFromPollerObjectData(uc_TimedIPLocality);
             UnbindDetailWindowFromPollerObjectData(uc_LocalityConnectionHayesModem);
+            UnbindDetailWindowFromPollerObjectData(uc_LocalityConnectionCV17);
             UnbindDetailWindowFromPollerObjectData(uc_TimedModemLocality);
             // Only these controls have UnsubscribeEvents called. They are released here, after
             // their data bindings.
