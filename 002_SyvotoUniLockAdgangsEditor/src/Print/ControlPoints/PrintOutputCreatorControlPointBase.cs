@@ -76,9 +76,11 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.ControlPoints
             if (securityTimetableOid == 0)
                 return "0 (Default sikkerhedsniveau)";
 
-            // Unlike GetTimetableName, an unknown non-zero OID is not caught here and the indexer
-            // throws.
-            return m_SecurityTimetables.Elements[securityTimetableOid];
+            // Like GetTimetableName, an unknown non-zero OID prints the not-found text.
+            if (m_SecurityTimetables.Elements.TryGetValue(securityTimetableOid, out var securityTimetable))
+                return securityTimetable;
+
+            return UnilockResources.DEFAULT_TEXT_NOT_FOUND;
         }
     }
 }
