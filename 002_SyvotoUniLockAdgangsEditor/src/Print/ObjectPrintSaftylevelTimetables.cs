@@ -157,6 +157,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print
             SecurityTimetable tidstabel;
             ULServiceClient.UniqueInstance.Data.LoadForEdit_SecurityLevelTimeTable(oid, out tidstabel);
 
+            if (tidstabel != null)
             foreach (SecurityTimetableLevel niveau in tidstabel.SecurityLevels)
             {
                 m_PrintWriter.AddField(ConvertExceptionNameToDanish(niveau.Day.ToString()), 0);
