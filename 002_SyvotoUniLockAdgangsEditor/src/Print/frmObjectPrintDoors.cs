@@ -615,7 +615,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print
             m_PrintWriter.AddField("Default sikkerhedsniveau", 0);
             // Hex digits with a dot after the first one. For example 0x21 becomes "21" and then
             // "2.1", matching the level names used in the log texts such as "2.0 - 2.2".
-            m_PrintWriter.AddField(": " + m_Door.DefaultSikkerhedsNiveau.ToString("X").Insert(1, "."), 1);
+            m_PrintWriter.AddField(": " + m_Door.DefaultSikkerhedsNiveau.ToString("X2").Insert(1, "."), 1);
             m_PrintWriter.NewLine();
 
             m_PrintWriter.AddField("Karmkontakt monteret", 0);
