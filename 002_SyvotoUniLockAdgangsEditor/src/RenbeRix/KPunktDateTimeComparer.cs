@@ -21,7 +21,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             var item2 = log2 as IPrintableLogWithTime;
             try
             {
-                if (item1 == null) result = -1;
+                if (item1 == null) result = item2 == null ? 0 : -1;
                 else if (item2 == null) result = 1;
                 else
                 {
