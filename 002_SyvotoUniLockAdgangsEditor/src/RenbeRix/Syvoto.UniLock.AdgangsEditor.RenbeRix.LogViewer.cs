@@ -202,9 +202,9 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
                         }
                     }
 
-                    // Date and time cells get no value here. A camera cell holds only the icon,
-                    // and a plain date cell is left empty by this method.
-                    if (type != LogValueType.DateAndTime)
+                    // A camera cell holds only the icon; every other cell gets its column value
+                    // and tag.
+                    if (!(newrow.Cells[i] is CustomDataGridViewImageCell))
                     {
                         newrow.Cells[i].Value = printableLog.GetColumn(printableLog.LogColumnFromIndex(i));
                         newrow.Cells[i].Tag = printableLog.GetTagValue(printableLog.LogColumnFromIndex(i));
@@ -806,8 +806,8 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
         /// <summary>
         /// Only selected rows whose Tag holds a PersonHuman OID become deletion candidates. Every
         /// other selected row is deselected, so the selection the operator sees matches exactly
-        /// what will be deleted. The sorted list is keyed by OID, so the same OID in two rows would
-        /// throw on Add.
+        /// what will be deleted. The sorted list is keyed by OID, so only the first row for an OID
+        /// is added.
         /// </summary>
         private void CollectSelectedObjects()
         {
@@ -820,7 +820,10 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
                     long oid = (long) row.Tag;
                     if (UniLockOID.GetTypeFromOID(oid) == UniLockObjectType.PersonHuman)
                     {
-                        m_SelectedObjects.Add(oid, row);
+                        if (!m_SelectedObjects.ContainsKey(oid))
+                        {
+                            m_SelectedObjects.Add(oid, row);
+                        }
                         deselect = false;
                     }
                 }
@@ -854,6 +857,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
                     }
                 }
 
+                m_PrintableLogs.RemoveAt(item.Value.Index);
                 logGrid.Rows.Remove(item.Value);
             }
             logGrid.ResumeLayout();
@@ -1434,7 +1438,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
                 m_SelectedObjects.Clear();
                 m_DeletedObjects.Clear();
 
-                if (completed.Status == AsyncTaskStatus.Failed || completed.Status == AsyncTaskStatus.CompletedSuccessfully)
+                if (completed.Status == AsyncTaskStatus.Failed)
                 {
                     ShowMessageBox(string.Format(UnilockResources.DELETE_OBJECTS_FAILED, m_ObjectDescription), UnilockResources.Global_UniLockNetTitle, MessageBoxButtons.OK, MessageBoxIcon.Hand, null);
                 }
