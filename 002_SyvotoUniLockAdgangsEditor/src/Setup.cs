@@ -469,7 +469,10 @@ namespace Syvoto.UniLock.AdgangsEditor
 
         private void UiOnFormClosing(object sender, FormClosingEventArgs e)
         {
-            UnsubscribeToEvents();
+            if (!e.Cancel)
+            {
+                UnsubscribeToEvents();
+            }
         }
 
 
