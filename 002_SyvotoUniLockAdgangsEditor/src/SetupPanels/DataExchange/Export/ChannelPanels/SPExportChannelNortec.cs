@@ -91,8 +91,8 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
             IsPopulating = true;
             try
             {
-                // Any other setup type, including null, falls through to Init, which re-subscribes
-                // the child panel events and adds the children to m_ChildPanels again.
+                // Any other setup type, including null, falls through to Init only when no child
+                // panels have been registered yet.
                 if (driverSetup is ExportDriverSetupNortec)
                 {
                     try
@@ -111,7 +111,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Export.ChannelPa
                         SyvotoTrace.Tracer.TraceError("SPExportChannelNortec::Populate  Exception  {0}", ex.ToString());
                     }
                 }
-                else //If no compatible data is set, we init
+                else if (m_ChildPanels.Count == 0) //If no compatible data is set, we init
                     Init(null);
             }
             finally
