@@ -244,6 +244,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import
             {
                 m_TypeValuePanel.UpdateSize -= UiOnUpdateSize;
                 m_TypeValuePanel.Parent = null;
+                m_TypeValuePanel = null;
             }
         }
         private void ControlsEnabling(bool enabled)
