@@ -284,7 +284,8 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 
         private void UiOnAutomaticUseDefaultChanged(object sender, EventArgs e)
         {
-            m_AutoBackupSettings.UseCustomPath = !fsv_AutomaticBackupFolder.UseDefault;
+            if (m_AutoBackupSettings != null)
+                m_AutoBackupSettings.UseCustomPath = !fsv_AutomaticBackupFolder.UseDefault;
 
             Enabling();
             DirtyCheck();
@@ -295,6 +296,8 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             // Same rule as the manual folder: only a custom path is copied into CustomPath.
             if (!fsv_AutomaticBackupFolder.UseDefault)
             {
+                if (m_AutoBackupSettings == null)
+                    m_AutoBackupSettings = new dbAutoBackupSetting();
                 m_AutoBackupSettings.CustomPath = fsv_AutomaticBackupFolder.Folder;
             }
 
