@@ -151,6 +151,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 			// remote change never overwrites local typing.
 			if (objectType == UniLockObjectType.PersonMasterFieldNaming && !IsDirty)
 			{
+				m_FieldNames.Clear();
 				Populate();
 			}
 		}
