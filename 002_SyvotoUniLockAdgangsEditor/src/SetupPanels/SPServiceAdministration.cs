@@ -113,6 +113,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             try
             {
                 Activating(false);
+                ULServiceClient.UniqueInstance.SystemStatusUpdated -= OnSystemInfoUpdated;
             }
             catch (Exception exc)
             {
@@ -145,11 +146,14 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
                 }
                 else
                 {
-                    // Returns null when the operator declines. The wait dialog is closed in
-                    // finally, only after the status refresh.
+                    // Returns null when the operator declines or the stop fails. The wait dialog is
+                    // closed in finally, only after the status refresh.
                     waitmodal = StopPollerService(uacPM);
                     //Stop acceptable
-                    ULServiceClient.UniqueInstance.SystemStatus.Info.PollerServiceState = PollerModuleState.Offline;
+                    if (waitmodal != null)
+                    {
+                        ULServiceClient.UniqueInstance.SystemStatus.Info.PollerServiceState = PollerModuleState.Offline;
+                    }
                 }
                 // The finally block still runs after this return, so every path refreshes the
                 // buttons, closes any wait dialog and restores the cursor.
@@ -242,7 +246,8 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         /// <summary>
         /// Asks for confirmation and returns null if declined, without logging or stopping.
         /// Otherwise it logs the request, shows a wait dialog the caller must close, closes child
-        /// forms and runs the elevated stop. The Run result is not checked here.
+        /// forms and runs the elevated stop. If the run does not succeed, the wait dialog is closed
+        /// here and null is returned.
         /// </summary>
         private WaitModalDialog StopPollerService(UACPollerManagement uacPollerManager)
         {
@@ -266,7 +271,11 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             // Start = false makes the elevated run a stop.
             uacPollerManager.Start = false;
             var adminProcess = new ULElevatedProcessInstaller(uacPollerManager);
-            adminProcess.Run();
+            if (adminProcess.Run() != DatabaseOperation.Result.Success)
+            {
+                waitmodal?.Close();
+                return null;
+            }
             return waitmodal;
         }
 
@@ -348,13 +357,10 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
                 //Adds correct amount of dots
                 txtStatus += AddDots();
 
-                // Attaching only on a state change keeps repeated updates in the same state from
-                // adding the handler again.
-                if (m_LastModuleState != moduleState)
-                {
-                    m_LastModuleState = moduleState;
-                    ULServiceClient.UniqueInstance.SystemStatusUpdated += OnSystemInfoUpdated;
-                }
+                // Detaching before attaching keeps repeated updates from adding the handler again.
+                m_LastModuleState = moduleState;
+                ULServiceClient.UniqueInstance.SystemStatusUpdated -= OnSystemInfoUpdated;
+                ULServiceClient.UniqueInstance.SystemStatusUpdated += OnSystemInfoUpdated;
             }
             else
             {
