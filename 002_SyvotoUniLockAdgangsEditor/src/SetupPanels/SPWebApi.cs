@@ -586,13 +586,16 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
         /// <summary>
         /// The order matters. DirtyCheck must run first so IsDirty reflects the new ServerStart, or
         /// Persist writes nothing. Persist saves every pending edit on the panel, not only the
-        /// server state, and Populate then reloads the saved config as the new baseline.
+        /// server state, and after a successful save Populate reloads the saved config as the new baseline.
         /// </summary>
         private void ServerStateToggled()
         {
             DirtyCheck();
-            Persist();
-            Populate();
+            UniLockDBResult result = Persist();
+            if (result == UniLockDBResult.None || result.IsOkOrEmptyResult)
+                Populate();
+            else
+                SetServerControlButtonEnabled();
         }
 
         private void UiOnCheckboxCheckedChanged(object sender, EventArgs e)
@@ -611,7 +614,11 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             Cursor previousCursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
             ULServiceClient.UniqueInstance.Data.GenerateSelfSignedCertificate();
+            var previousThumbprint = (cbChosenCertificateThumbprint.SelectedItem as CertificateInformation)?.Thumbprint;
             PopulateCertificateCombobox();
+            var previousCertificate = previousThumbprint == null ? null : Certificates.FirstOrDefault(x => string.Equals(x.Thumbprint, previousThumbprint, StringComparison.OrdinalIgnoreCase));
+            if (previousCertificate != null)
+                cbChosenCertificateThumbprint.SelectedIndex = Certificates.IndexOf(previousCertificate);
             SetDefaultActiveCertificate();
             SetCertificateInformation();
             Cursor.Current = previousCursor;
