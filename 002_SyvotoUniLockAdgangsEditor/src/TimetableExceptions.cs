@@ -174,6 +174,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 if (newUndtagelse.PeriodOid != 0)
                 {
                     dbSharedExceptionPeriod undtagelse = GetSharedException(newUndtagelse.PeriodOid);
+                    if (undtagelse == null) continue;
                     newUndtagelse.SetFirstPeriod(undtagelse.PeriodeStart, undtagelse.PeriodeSlut);
                     newUndtagelse.ExceptionContainer = undtagelse.ExceptionContainer.CloneDeep();
                 }
@@ -415,6 +416,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             if (!m_ExceptionPeriods.TryGetValue(databaseOID, out dbSharedExceptionPeriod undtagelse))
             {
                ULServiceClient.UniqueInstance.Data.LoadDeltUndtagelsesPeriode(databaseOID, out undtagelse);
+                if (undtagelse == null) return null;
                 m_ExceptionPeriods.Add(undtagelse.OID, undtagelse);
             }
             return undtagelse;
