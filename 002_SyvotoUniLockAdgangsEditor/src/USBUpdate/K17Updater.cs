@@ -70,6 +70,7 @@ namespace Syvoto.UniLock.AdgangsEditor.USBUpdate
             // Declared outside the try so the finally block can unhook the event even when a later
             // step throws.
             BootLoaderUsb m_BootLoader = null;
+            IPollerDriver openedConnection = null;
             var t = Task.Factory.StartNew(() =>
             {
                 try
@@ -134,6 +135,7 @@ namespace Syvoto.UniLock.AdgangsEditor.USBUpdate
                     cdf.LocalityConnection = lc;
                     cdf.LocalityVerificationHandler = new LocalityVerificationHandlerDummy();
                     ((IPollerDriver)cdf.LocalityConnection).Open();
+                    openedConnection = cdf.LocalityConnection;
 
                     var ldLDLocality = new LDLocalityContinuous(lld);
                     var lch = new LocalityCommunicationHandlerCV12(cdf, ldLDLocality);
@@ -186,6 +188,7 @@ namespace Syvoto.UniLock.AdgangsEditor.USBUpdate
                     {
                         m_BootLoader.UsbDeviceUpdated -= loader_DeviceUpdatedSuccessfully;
                     }
+                    openedConnection?.Close();
                 }
                 
             });
