@@ -81,9 +81,9 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing
             get { return m_MinimumPlaybackScale; }
             set
             {
-                // Values of zero or less, values above the maximum, and the current value are
-                // ignored.
-                if ((0 < value) && (value <= m_MaximumPlaybackScale) && (m_MinimumPlaybackScale != value))
+                // Values of zero or less, values above 1x or above the maximum, and the current
+                // value are ignored.
+                if ((0 < value) && (value <= Math.Min(1, m_MaximumPlaybackScale)) && (m_MinimumPlaybackScale != value))
                 {
                     // The speed is rounded down to the form 1/n. For example, 0.3 gives 1/0.3 =
                     // 3.33, so n = 3 and the stored minimum becomes 0.333.
