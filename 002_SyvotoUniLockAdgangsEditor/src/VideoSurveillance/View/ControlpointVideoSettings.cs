@@ -370,7 +370,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
         /// </summary>
         void RemoveFromSelectedKPunkts()
         {
-            if (MoveFromChoosenControlpoint != null)
+            if (MoveFromChoosenControlpoint != null && ulxgChoosenControlPoints.SelectedRows.Count > 0)
             {
                 var oid = (long)((DataRow)ulxgChoosenControlPoints.SelectedRows[0]).Cells[1].Tag;
                 if (oid > 0)
@@ -413,13 +413,13 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
         }
 
         /// <summary>
-        /// The grid is passed to the handler only when the clicked cell's Tag is a UInt32.
+        /// The grid is passed to the handler only when the clicked cell's Tag is a long.
         /// </summary>
         private void ChoosenControlPointsCellDoubleclicked(DataCell gridCell)
         {
             if (JumpToControlpoint != null)
             {
-                if (gridCell.Tag is UInt32)
+                if (gridCell.Tag is long)
                     JumpToControlpoint.Invoke(ulxgChoosenControlPoints, UniLockObjectType.Controlpoint);
             }
 
@@ -429,7 +429,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
         {
             if (JumpToControlpoint != null)
             {
-                if (gridCell.Tag is UInt32)
+                if (gridCell.Tag is long)
                     JumpToControlpoint.Invoke(ulxgAvailableControlPoints, UniLockObjectType.Controlpoint);
             }
         }
