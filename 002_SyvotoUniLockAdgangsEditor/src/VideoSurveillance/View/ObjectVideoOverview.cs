@@ -146,7 +146,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             m_Population = false;
 
             int i = 0;
-            int count = videoServerOIDs.Elements.Count;
+            int count = Math.Min(videoServerOIDs.Elements.Count, 5);
 
             for (int j = 0; j < 5; j++)
             {
