@@ -689,7 +689,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
                         m_ViewModel.CloneVideoServerAndUpdate(videoServer);
 
                         m_VideoServerController.OnNewVideoServerSelected(oid);
-                        m_ViewModel.EnableAllControls(true);
+                        m_ViewModel.EnableAllControls(m_AddDeleteRight != AccessRight.ReadOnly && m_AddDeleteRight != AccessRight.NoAccess);
                         if (m_ViewModel.SelectedVideoServer.Connected)
                         {
                             Application.DoEvents();
