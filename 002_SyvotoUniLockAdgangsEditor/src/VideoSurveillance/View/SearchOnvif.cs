@@ -273,13 +273,13 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             {
                 var URL0 = item.URL0.GetIP(false);
                 var URL1 = item.URL1.GetIP(false);
-                // The four comparisons use | rather than ||, so every operand is evaluated. A
-                // camera counts as already found when either of its first two listen URIs resolves
-                // to the same IP as either stored URL.
+                // The four comparisons use | rather than ||. A camera counts as already found when
+                // either of its first two listen URIs resolves to the same IP as either stored URL;
+                // the second URI counts only when the camera announces one.
                 if (string.Compare(e.EndpointDiscoveryMetadata.ListenUris[0].AbsoluteUri.GetIP(false), URL0) == 0 |
                     string.Compare(e.EndpointDiscoveryMetadata.ListenUris[0].AbsoluteUri.GetIP(false), URL1) == 0 |
-                    string.Compare((e.EndpointDiscoveryMetadata.ListenUris.Count > 1 ? e.EndpointDiscoveryMetadata.ListenUris[1].AbsoluteUri : string.Empty).GetIP(false), URL0) == 0 |
-                    string.Compare((e.EndpointDiscoveryMetadata.ListenUris.Count > 1 ? e.EndpointDiscoveryMetadata.ListenUris[1].AbsoluteUri : string.Empty).GetIP(false), URL1) == 0)
+                    (e.EndpointDiscoveryMetadata.ListenUris.Count > 1 && string.Compare(e.EndpointDiscoveryMetadata.ListenUris[1].AbsoluteUri.GetIP(false), URL0) == 0) |
+                    (e.EndpointDiscoveryMetadata.ListenUris.Count > 1 && string.Compare(e.EndpointDiscoveryMetadata.ListenUris[1].AbsoluteUri.GetIP(false), URL1) == 0))
                 {
                     alreadyFound = true;
                     break;
