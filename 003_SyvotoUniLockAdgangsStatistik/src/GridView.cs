@@ -142,11 +142,10 @@ namespace Syvoto.UniLock.AdgangsStatistik
                             var s = $"{cal.GetYear(date)} {monthRemap[month - 1]}";
                             uint sum = 0;
 
-                            // Each block spans as many days as the start date's month has, counted
-                            // from that date.
-                            for (int i = 0; i < cal.GetDaysInMonth(date.Year, month); i++)
+                            // Each block runs from the date to the end of that date's month.
+                            for (int i = cal.GetDayOfMonth(date) - 1; i < cal.GetDaysInMonth(date.Year, month); i++)
                             {
-                                for (int j = 0; j < 24; j++)
+                                for (int j = date.Hour; j < 24; j++)
                                 {
                                     // Lookups use the date after ResetMinutesAndSeconds, so each
                                     // key is matched once per hour stepped.
