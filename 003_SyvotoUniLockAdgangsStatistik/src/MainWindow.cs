@@ -732,7 +732,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
                 }
                 else if (i < 25)
                 {
-                    col.Title = i.ToString();
+                    col.Title = string.Format("{0}", i - 1);
                     col.Width = columnWidthSmall;
                     col.ReportStyle.Width = 33;
                 }
