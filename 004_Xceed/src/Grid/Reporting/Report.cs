@@ -1451,11 +1451,13 @@ namespace Xceed.Grid.Reporting {
 
         GridReportEnvironment gridReportEnvironment = ( GridReportEnvironment )_environment;
 
-        // Once set, the flag stays for the rest of the report run and is reset only by
-        // CreateReport, so later pages also render without borders.
+        // A page with no room for a row beside its header and footer drops them: the renderer
+        // stays switched for the rest of this run. The flag is cleared once used, so another run
+        // of the report, such as the page count before printing, starts with its borders.
         if( gridReportEnvironment.GridReport.m_pageHeaderFooterRenderCanceled ) {
           RendererInternal = this.PageRootElementRendererInternal;
           this.PageBordersRendererInternal = null;
+          gridReportEnvironment.GridReport.m_pageHeaderFooterRenderCanceled = false;
         }
 
         return result;
