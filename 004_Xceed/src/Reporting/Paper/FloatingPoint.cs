@@ -50,17 +50,18 @@ namespace Xceed.Reporting.Paper
     public static bool AlmostEqualUlpsFinal( long A, long B, int maxUlps )
     {
       // Make ints lexicographically ordered as a twos-complement int
-      long intA = BitConverter.DoubleToInt64Bits( A );
-      if( intA < 0 ) intA = 0x80000000 - intA;
+      long intA = A;
+      if( intA < 0 ) intA = long.MinValue - intA;
 
       // Make ints lexicographically ordered as a twos-complement int
-      long intB = BitConverter.DoubleToInt64Bits( B );
-      if( intB < 0 ) intB = 0x80000000 - intB;
+      long intB = B;
+      if( intB < 0 ) intB = long.MinValue - intB;
 
       // Now we can just test for closeness
-      long intDiff = Math.Abs( intA - intB );
+      // The distance is taken unsigned: opposite values such as 2 and -2 lie 2^63 apart, past long.
+      ulong intDiff = ( intA >= intB ) ? (ulong) ( intA - intB ) : (ulong) ( intB - intA );
 
-      return ( intDiff <= maxUlps );
+      return ( intDiff <= (ulong) maxUlps );
     }
   }
 }
