@@ -25,6 +25,7 @@ namespace Xceed.Reporting.Paper
          // Loads the file eagerly, so a missing or unreadable file throws here rather than at
          // render time. The path is kept as the Filename.
          System.Drawing.Image image = System.Drawing.Image.FromFile( filename );
+         m_ownedImage = image;
          Initialize( image, ImageSizing.Fixed, ImageSizing.Fixed, filename );
       }
 
@@ -36,6 +37,7 @@ namespace Xceed.Reporting.Paper
          // Loads the file eagerly, then applies the one sizing value to both the width and the
          // height axis.
          System.Drawing.Image image = System.Drawing.Image.FromFile( filename );
+         m_ownedImage = image;
          Initialize( image, sizing, sizing, filename );
       }
 
@@ -63,6 +65,7 @@ namespace Xceed.Reporting.Paper
          // Reads the picture from a resource found through the given type's assembly. The resource
          // name is not kept, so Filename stays empty.
          System.Drawing.Bitmap image = new Bitmap( type, resource );
+         m_ownedImage = image;
          Initialize( image, ImageSizing.Fixed, ImageSizing.Fixed, null );
       }
 
@@ -72,6 +75,7 @@ namespace Xceed.Reporting.Paper
          // Same as the resource constructor above, but the one sizing value is applied to both
          // axes.
          System.Drawing.Bitmap image = new Bitmap( type, resource );
+         m_ownedImage = image;
          Initialize( image, sizing, sizing, null );
       }
 
@@ -93,6 +97,7 @@ namespace Xceed.Reporting.Paper
          // Each instance gets its own attributes object, so changing one element's attributes does
          // not affect another element.
          AttributesInternal = new ImageAttributes();
+         m_ownedAttributes = AttributesInternal;
          // Clamp draws the picture once, without tiling. It matches the DefaultValue declared on
          // WrapMode.
          WrapMode = System.Drawing.Drawing2D.WrapMode.Clamp;
@@ -137,6 +142,21 @@ namespace Xceed.Reporting.Paper
       // ------------------------------------------------------------------
       protected override void Dispose( bool disposeManagedResources )
       {
+         if( disposeManagedResources )
+         {
+            if( m_ownedImage != null )
+            {
+               m_ownedImage.Dispose();
+               m_ownedImage = null;
+            }
+
+            if( m_ownedAttributes != null )
+            {
+               m_ownedAttributes.Dispose();
+               m_ownedAttributes = null;
+            }
+         }
+
          base.Dispose( disposeManagedResources );
       }
 
@@ -873,6 +893,9 @@ namespace Xceed.Reporting.Paper
       protected ExpressionSchedule FilenameExpressionScheduleInternal;
 
       protected const int FirstUnusedFlagBit = 33;
+
+      private System.Drawing.Image m_ownedImage;
+      private ImageAttributes m_ownedAttributes;
 
       #endregion Internal Data
    }
