@@ -121,12 +121,13 @@ namespace Xceed.Reporting.Paper
 			this.FontInternal = font;
 			// The brush is built from the colour here and rebuilt by the Color setter; setting
 			// Brush directly does not change Color.
-			this.BrushInternal = new SolidBrush( FontColorInternal );
+			this.BrushInternal = this.ownedBrush = new SolidBrush( FontColorInternal );
 
 			this.HorizontalAlignment = StringAlignment.Near;
 			this.VerticalAlignment = StringAlignment.Near;
 			this.Trimming = StringTrimming.EllipsisWord;
 			this.WordWrap = true;
+			this.ClipPartialLine = true;
 
 			this.TextExpressionInternal = textExpression;
 
@@ -558,11 +559,11 @@ namespace Xceed.Reporting.Paper
 			set
 			{
 				this.FontColorInternal = value;
-				// The label owns its brush, so the old one is disposed before it is replaced. A
-				// brush passed in through Brush is disposed here too when the colour changes
-				// later.
-				this.BrushInternal.Dispose();
-				this.BrushInternal = new SolidBrush( this.FontColorInternal );
+				// The label owns only the brush it built, so that one is disposed before it is
+				// replaced. A brush passed in through Brush is left to its owner.
+				if( this.ownedBrush != null )
+					this.ownedBrush.Dispose();
+				this.BrushInternal = this.ownedBrush = new SolidBrush( this.FontColorInternal );
 			}
 		}
 		#endregion //Color
@@ -604,6 +605,7 @@ namespace Xceed.Reporting.Paper
 
 		#region Brush
 		protected System.Drawing.Brush BrushInternal;
+		private System.Drawing.Brush ownedBrush;
 
 		[Browsable( false )]
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
