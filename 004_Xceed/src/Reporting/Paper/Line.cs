@@ -96,7 +96,7 @@ namespace Xceed.Reporting.Paper
 		#region PenExpressionSchedule
 		protected ExpressionSchedule PenExpressionScheduleInternal;
 
-		[DefaultValue(ExpressionSchedule.OnSetup)]
+		[DefaultValue(ExpressionSchedule.EveryPage)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public ExpressionSchedule PenExpressionSchedule
 		{
