@@ -89,13 +89,14 @@ namespace Xceed.Reporting.Paper.Render
 				multiline = false;
 
 			// The key holds every property that appears in the generated rule: font name, size,
-			// horizontal alignment, multiline flag and colour. Bold, italic, underline and
-			// strikeout are left out because they are written as inline tags, so they never split
-			// a class.
+			// horizontal alignment and text direction, multiline flag and colour. Bold, italic,
+			// underline and strikeout are left out because they are written as inline tags, so they
+			// never split a class.
 			StringBuilder cssStyleIdBuilder = new StringBuilder();
 			cssStyleIdBuilder.Append( this.Font.Name );
 			cssStyleIdBuilder.Append( this.Font.Size );
 			cssStyleIdBuilder.Append( this.HorizontalAlignment );
+			cssStyleIdBuilder.Append( this.TextDirectionRightToLeft );
 			cssStyleIdBuilder.Append( multiline );
 			cssStyleIdBuilder.Append( solidBrush.Color );
 			int cssStyleId = cssStyleIdBuilder.ToString().GetHashCode();
