@@ -1,7 +1,9 @@
 using System;
 using System.Data;
 using System.Data.Sql;
+using System.Linq;
 using Microsoft.Win32;
+using Syvoto.SharedLibrary.Win32.Reg32;
 
 namespace UniLock.Deps.Dependency
 {
@@ -22,18 +24,10 @@ namespace UniLock.Deps.Dependency
 
         private Boolean IsInstalled()
         {
-            Boolean isInstalled = false;
-            SqlDataSourceEnumerator sources = SqlDataSourceEnumerator.Instance;
+            // Both registry views are read, so a 32-bit process also sees the x64 CLR Types.
+            InstalledApplications apps = new InstalledApplications();
 
-            if (sources != null)
-            {
-                DataTable table = sources.GetDataSources();
-
-                if (table != null && table.Rows != null)
-                    isInstalled = (table.Rows.Count > 0);
-            }
-
-            return isInstalled;
+            return apps.Registrations.Any(n => n.DisplayName.Contains(CLR_TYPES));
         }
     }
 }
