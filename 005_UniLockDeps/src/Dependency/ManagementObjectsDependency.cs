@@ -26,7 +26,7 @@ namespace UniLock.Deps.Dependency
 
             InstalledApplications apps = new InstalledApplications();
 
-            var app = apps.Registrations.SingleOrDefault(n => n.DisplayName.ToLower().Contains(MANAGEMENT_OBJECTS.ToLower()));
+            var app = apps.Registrations.FirstOrDefault(n => n.DisplayName != null && n.DisplayName.ToLower().Contains(MANAGEMENT_OBJECTS.ToLower()) && n.DisplayName.ToLower().Contains(OBJECT_VERSION.ToLower()));
 
             if (app != null && app.DisplayName.ToLower().Contains(OBJECT_VERSION.ToLower()))
                 isInstalled = true;
