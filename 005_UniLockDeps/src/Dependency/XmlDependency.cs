@@ -58,11 +58,14 @@ namespace UniLock.Deps.Dependency
         private UInt16 ConvertVersionNumber(String VersionString)
         {           
             UInt16 number = 0;
+            Double value = 0;
+            UInt16 versScale = 1;
             Boolean conversionSuccess = true;
 
             try
             {
-                number = Convert.ToUInt16(Convert.ToDouble(VersionString));
+                value = Convert.ToDouble(VersionString, System.Globalization.CultureInfo.InvariantCulture);
+                number = Convert.ToUInt16(value);
             }
             catch
             {
@@ -73,18 +76,18 @@ namespace UniLock.Deps.Dependency
             {
                 case 2:
                     {
-                        m_versPower = 10;
+                        versScale = 1;
                         break;
                     }
                 case 3:
                     {
-                        m_versPower = 100;
+                        versScale = 10;
                         break;
                     }
             }
 
             if (conversionSuccess)
-                number /= m_versPower;
+                number = Convert.ToUInt16(value * versScale);
 
             return number;
         }
