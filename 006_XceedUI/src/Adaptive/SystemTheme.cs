@@ -2194,9 +2194,9 @@ namespace Xceed.UI.Adaptive
 						return s1.ToString();
 				
 					byte [] bytes = new byte[size];
-					// p1.ToInt32() truncates the pointer, so this copy only addresses the resource
-					// correctly in a 32-bit process.
-					CopyMemory(bytes, p1.ToInt32(), size);
+					// The copy uses the full pointer width, so the resource is addressed
+					// correctly in both 32-bit and 64-bit processes.
+					Marshal.Copy(p1, bytes, 0, size);
 
 					StringBuilder builder = null;
 
