@@ -1759,11 +1759,12 @@ namespace Xceed.UI.Adaptive
         // vertical 20x100 image.
         using( Bitmap bitmap = new Bitmap( rectangle.Height, rectangle.Width ) )
         {
-          // This Graphics is created from the bitmap inside the using block. Only the bitmap is
-          // disposed when the block ends.
-          Graphics backGroundBitmap = Graphics.FromImage( bitmap );
-
-          m_visualStyleRenderer.DrawBackground( backGroundBitmap, new Rectangle( new Point( 0, 0 ), bitmap.Size ) );
+          // This Graphics is created from the bitmap inside the using block. Both the Graphics and
+          // the bitmap are disposed when the blocks end.
+          using( Graphics backGroundBitmap = Graphics.FromImage( bitmap ) )
+          {
+            m_visualStyleRenderer.DrawBackground( backGroundBitmap, new Rectangle( new Point( 0, 0 ), bitmap.Size ) );
+          }
 
           // RotateFlip changes the bitmap in place. It has to run after DrawBackground and before
           // DrawImage, because the header element only comes in a horizontal layout.
@@ -1844,13 +1845,17 @@ namespace Xceed.UI.Adaptive
         m_visualStyleRenderer.SetParameters( element );
       }
 
-      // The pane bitmap uses the target's own width and height before the same in-place rotation
-      // used for row headers, and it takes its resolution from the target graphics.
-      using( Bitmap bitmap = new Bitmap( rectangle.Width, rectangle.Height, graphics ) )
-      {
-        Graphics backGroundBitmap = Graphics.FromImage( bitmap );
+      if( ( rectangle.Height <= 0 ) || ( rectangle.Width <= 0 ) )
+        return;
 
-        m_visualStyleRenderer.DrawBackground( backGroundBitmap, new Rectangle( new Point( 0, 0 ), bitmap.Size ) );
+      // The pane bitmap uses the target's width and height swapped before the same in-place rotation
+      // used for row headers, and it takes its resolution from the target graphics.
+      using( Bitmap bitmap = new Bitmap( rectangle.Height, rectangle.Width, graphics ) )
+      {
+        using( Graphics backGroundBitmap = Graphics.FromImage( bitmap ) )
+        {
+          m_visualStyleRenderer.DrawBackground( backGroundBitmap, new Rectangle( new Point( 0, 0 ), bitmap.Size ) );
+        }
 
         bitmap.RotateFlip( RotateFlipType.Rotate90FlipX );
         graphics.DrawImage( bitmap, rectangle );
