@@ -7,8 +7,8 @@ namespace Xceed.UI
     #region Constructors
 
     /// <summary>
-    /// Disabled=1, Hot=2, Down=4, First=8, Last=16, Alone=32. Note that Hot comes before Down here,
-    /// unlike ButtonUIState.
+    /// Disabled=1, Hot=2, Down=4, First=8, Last=16, Alone=32, Edit=64, Current=128, Insert=256.
+    /// Note that Hot comes before Down here, unlike ButtonUIState.
     /// </summary>
     static RowHeaderUIState()
     {
@@ -18,6 +18,9 @@ namespace Xceed.UI
       First = BitVector32.CreateMask( Down );
       Last = BitVector32.CreateMask( First );
       Alone = BitVector32.CreateMask( Last );
+      Edit = BitVector32.CreateMask( Alone );
+      Current = BitVector32.CreateMask( Edit );
+      Insert = BitVector32.CreateMask( Current );
     }
 
     public RowHeaderUIState( int uiStateFlags )
