@@ -12,8 +12,8 @@ namespace Xceed.UI.Skins
 	{
 		private Bitmap m_glyph;
 		/// <summary>
-		/// This field is separate from the base class margins and is never assigned, so the
-		/// single-argument SwapEdge always passes Margins.Empty.
+		/// This field holds the margins given at construction and is passed by the
+		/// single-argument SwapEdge.
 		/// </summary>
 		private Margins m_sizingMargins = Margins.Empty;
 
@@ -21,6 +21,7 @@ namespace Xceed.UI.Skins
 			: base( skinBitmap, skinMargins, verifyBitmap )
 		{
 			m_glyph = glyphBitmap;
+			m_sizingMargins = skinMargins;
 		}
 
 		internal TileImageGlyphSkin( Bitmap skinBitmap, Bitmap glyphBitmap, bool verifyBitmap )
@@ -33,6 +34,7 @@ namespace Xceed.UI.Skins
 			: base( skinBitmap, skinMargins, true )
 		{
 			m_glyph = glyphBitmap;
+			m_sizingMargins = skinMargins;
 		}
 
 		internal TileImageGlyphSkin( Bitmap skinBitmap, Bitmap glyphBitmap )
@@ -166,7 +168,7 @@ namespace Xceed.UI.Skins
 			int yModification = expansionRect.Height - sizingRect.Height;
 
 			Rectangle newExpansionRect = new Rectangle( expansionRect.X + xModification, expansionRect.Y + yModification, sizingRect.Width, sizingRect.Height );
-			Rectangle newSizingRect    = new Rectangle( sizingRect.X + xModification, sizingRect.Y + yModification, expansionRect.Width, expansionRect.Height );
+			Rectangle newSizingRect    = new Rectangle( sizingRect.X, sizingRect.Y, expansionRect.Width, expansionRect.Height );
 
 			graphicsSwaped.DrawImage( this.SkinBitmap, new Rectangle( new Point( 0, 0 ), this.SkinBitmap.Size ) );
 
