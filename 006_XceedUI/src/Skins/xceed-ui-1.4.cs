@@ -249,13 +249,13 @@ namespace Xceed.UI.Skins
       }
       
       Graphics graph = Graphics.FromImage( newBitmap );
-      // Difference between the two strip sizes. It shifts each strip so the short strip ends flush
+      // Difference between the two strip sizes. It shifts the short strip so it ends flush
       // with the far edge. Example, Vertical with height 20, Top 3, Bottom 5: tempHeight = 2, and
       // the top strip is redrawn at y = 17, so it ends on row 20.
       int tempWidth = exchangeLong.Width - exchangeShort.Width;
       int tempHeight= exchangeLong.Height - exchangeShort.Height;
       Rectangle newTopLeft   = new Rectangle( exchangeLong.X + tempWidth, exchangeLong.Y + tempHeight, exchangeShort.Width, exchangeShort.Height );
-      Rectangle newBottomRight = new Rectangle( exchangeShort.X + tempWidth, exchangeShort.Y + tempHeight, exchangeLong.Width, exchangeLong.Height );
+      Rectangle newBottomRight = new Rectangle( exchangeShort.X, exchangeShort.Y, exchangeLong.Width, exchangeLong.Height );
 
       // The whole original is copied first, so every pixel outside the two strips carries over
       // unchanged.
