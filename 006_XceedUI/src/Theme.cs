@@ -944,7 +944,7 @@ namespace Xceed.UI
 			// Scales the offset across the travel space with integer division. For example, a span
 			// of 100, an offset of 90 and a travel of 180 give 9000 / 180 = 50.
 			if(thumbRange != 0)
-				position = ((maximum - minimum) * thumbPosition) / thumbRange;
+				position = minimum + ((maximum - minimum) * thumbPosition) / thumbRange;
 			else
 				position = minimum;
 		}
@@ -1222,7 +1222,7 @@ namespace Xceed.UI
             else
             {
                 if(thumbRange != 0)
-                    position = ((maximum - minimum) * thumbPosition) / thumbRange;
+                    position = minimum + ((maximum - minimum) * thumbPosition) / thumbRange;
                 else
                     position = minimum;
             }
@@ -1246,10 +1246,10 @@ namespace Xceed.UI
             if(position > maximum)
                 position = maximum;
 
-            // Mirroring uses maximum - position. For example, with 0..100, position 30 is drawn
+            // Mirroring uses maximum + minimum - position. For example, with 0..100, position 30 is drawn
             // where 70 would be. The shaft checks below use the mirrored value.
             if(rightToLeft)
-                position = maximum - position;
+                position = maximum + minimum - position;
 			
             leftButtonRectangle  = Rectangle.Empty;
             leftShaftRectangle   = Rectangle.Empty;
