@@ -826,11 +826,9 @@ namespace Xceed.UI.WindowsXP
         base( resourceSet )
       {
         // The idle skin is built by the base constructor before this runs, so the flip is applied
-        // to an already built image. In System.Drawing, Rotate180FlipX is the same as a vertical
-        // flip (RotateNoneFlipY), so the header image is turned upside down rather than mirrored
-        // left to right.
+        // to an already built image. RotateNoneFlipX mirrors the header image left to right.
         this.Skin.RotateFlip(
-          System.Drawing.RotateFlipType.Rotate180FlipX );
+          System.Drawing.RotateFlipType.RotateNoneFlipX );
       }
     }
 
