@@ -48,7 +48,7 @@ namespace Xceed.Utils.Drawing
     {
       DrawSolidBorder(
          graphics,
-         new Rectangle( topLeft.X, topLeft.Y, topLeft.X - bottomRight.X, topLeft.Y - bottomRight.Y ),
+         new Rectangle( topLeft.X, topLeft.Y, bottomRight.X - topLeft.X, bottomRight.Y - topLeft.Y ),
          Color.FromArgb( ( int )( leftTopColor.A * opacity ), graphics.GetNearestColor( leftTopColor ) ),
          Color.FromArgb( ( int )( rightBottomColor.A * opacity ), graphics.GetNearestColor( rightBottomColor ) ) );
     }
@@ -259,12 +259,12 @@ namespace Xceed.Utils.Drawing
     {
       DrawThreeDimensionalBorder(
         graphics,
-        new Rectangle( topLeft.X, topLeft.Y, topLeft.X - bottomRight.X, topLeft.Y - bottomRight.Y ),
+        new Rectangle( topLeft.X, topLeft.Y, bottomRight.X - topLeft.X, bottomRight.Y - topLeft.Y ),
         Color.FromArgb( ( int )( leftTopColor.A * opacity ), graphics.GetNearestColor( leftTopColor ) ),
         Color.FromArgb( ( int )( rightBottomColor.A * opacity ), graphics.GetNearestColor( rightBottomColor ) ),
         Color.FromArgb( ( int )( insideLeftTopColor.A * opacity ), graphics.GetNearestColor( insideLeftTopColor ) ),
         Color.FromArgb( ( int )( insideRightBottomColor.A * opacity ), graphics.GetNearestColor( insideRightBottomColor ) ),
-        opacity );
+        1 );
     }
 
     public static void DrawThreeDimensionalBorder(
@@ -394,7 +394,7 @@ namespace Xceed.Utils.Drawing
 
     public static void DrawSolidColor( Graphics graphics, Point topLeft, Point bottomRight, Color color, double opacity )
     {
-      Rectangle rectangle = new Rectangle( topLeft.X, topLeft.Y, topLeft.X - bottomRight.X, topLeft.Y - bottomRight.Y );
+      Rectangle rectangle = new Rectangle( topLeft.X, topLeft.Y, bottomRight.X - topLeft.X, bottomRight.Y - topLeft.Y );
 
       if( ( rectangle.Width > 0 ) && ( rectangle.Height > 0 ) && ( color != Color.Empty ) && ( color != Color.Transparent ) )
       {
@@ -591,10 +591,9 @@ namespace Xceed.Utils.Drawing
           double offset = offsets[ i ];
           Color color2 = colors[ i ];
           int verticalOffset1 = y;
-          // The end of each band is computed as Bottom * offset, not Y + Height * offset. The two
-          // give the same result only when the rectangle starts at Y = 0. For example, Bottom 100
-          // with offset 0.5 gives 50.
-          int verticalOffset2 = ( int )( rectangle.Bottom * offset );
+          // The end of each band is computed as Y + Height * offset, like the start of the first
+          // band. For example, Y 0 and Height 100 with offset 0.5 gives 50.
+          int verticalOffset2 = ( int )( rectangle.Y + ( rectangle.Height * offset ) );
           Rectangle newRectangle = Rectangle.FromLTRB( rectangle.Left, verticalOffset1, rectangle.Right, verticalOffset2 );
           DrawGradient( graphics, newRectangle, color1, color2, gradientStyle, 1 );
           oldOffset = offset;
@@ -619,7 +618,7 @@ namespace Xceed.Utils.Drawing
           double verticalOffset = offsets[ i ];
           Color color2 = colors[ i ];
           int horizontalOffset2 = x;
-          int horizontalOffset3 = ( int )( rectangle.Right * verticalOffset );
+          int horizontalOffset3 = ( int )( rectangle.X + ( rectangle.Width * verticalOffset ) );
           Rectangle rect = Rectangle.FromLTRB( horizontalOffset2, rectangle.Top, horizontalOffset3, rectangle.Bottom );
           DrawGradient( graphics, rect, color1, color2, gradientStyle, 1 );
           oldOffset1 = verticalOffset;
@@ -934,12 +933,12 @@ namespace Xceed.Utils.Drawing
       if( image == null )
         return;
 
-      DrawStretchImage( graphics, new Rectangle( 0, 0, image.Width, image.Height ), destBounds, image, enabled, 1, false );
+      DrawStretchImage( graphics, new Rectangle( 0, 0, image.Width, image.Height ), destBounds, image, enabled, opacity, false );
     }
 
     public static void DrawStretchImage( Graphics graphics, Rectangle sourceBounds, Rectangle destBounds, Image image, bool enabled, double opacity )
     {
-      DrawStretchImage( graphics, sourceBounds, destBounds, image, enabled, 1, false );
+      DrawStretchImage( graphics, sourceBounds, destBounds, image, enabled, opacity, false );
     }
 
     /// <summary>
