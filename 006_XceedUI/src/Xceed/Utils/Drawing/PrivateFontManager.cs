@@ -88,9 +88,11 @@ namespace Xceed.Utils.Drawing
             _fontCollection.AddMemoryFont( ptrFont, fontStreamLength );
           }
         }
-        finally
+        catch
         {
+          // On success the memory stays allocated as long as the collection refers to the font.
           Marshal.FreeHGlobal( ptrFont );
+          throw;
         }
       }
     }
