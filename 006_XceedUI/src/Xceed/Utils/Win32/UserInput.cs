@@ -43,19 +43,25 @@ namespace Xceed.Utils.Win32
     }
 
     /// <summary>
-    /// The mouse, keyboard and hardware members all start at offset 4 and overlap. The type field
-    /// decides which one user32 reads.
+    /// The mouse, keyboard and hardware members overlap in the union after the type field. The
+    /// union is aligned like the native one: at offset 4 in a 32-bit process and at offset 8 in a
+    /// 64-bit one. The type field decides which one user32 reads.
     /// </summary>
-    [StructLayout( LayoutKind.Explicit )]
+    [StructLayout( LayoutKind.Sequential )]
     internal struct INPUT
     {
-      [FieldOffset( 0 )]
       public int type;
-      [FieldOffset( 4 )]
+      public INPUTUNION u;
+    }
+
+    [StructLayout( LayoutKind.Explicit )]
+    internal struct INPUTUNION
+    {
+      [FieldOffset( 0 )]
       public MOUSEINPUT mi;
-      [FieldOffset( 4 )]
+      [FieldOffset( 0 )]
       public KEYBDINPUT ki;
-      [FieldOffset( 4 )]
+      [FieldOffset( 0 )]
       public HARDWAREINPUT hi;
     }
 
