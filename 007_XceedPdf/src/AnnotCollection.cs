@@ -106,7 +106,7 @@ namespace Xceed.Pdf
 		{
 			if ( _growCapacity == 0 )
 			{
-				_capacity += _capacity;
+				_capacity += ( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
