@@ -1174,17 +1174,23 @@ namespace Xceed.Pdf
             }
 
             //try output (throws an exception if stream not seekable)
+            bool seekable = false;
             try
             {
                 // Length throws on a stream that cannot seek, and that sends control to the catch,
-                // which buffers in memory. An exception thrown by Generate itself also lands
-                // there, and it then runs a second time on a document that may already be cleared.
+                // which buffers in memory. An exception thrown by Generate itself is passed on to
+                // the caller.
                 long length = stream.Length;
+                seekable = true;
                 OutputStream2 os = new OutputStream2(stream);
                 Generate((IOutputStream)os);
             }
             catch //not seekable, buffer it
             {
+                if(seekable)
+                {
+                    throw;
+                }
                 System.IO.MemoryStream tmp = new System.IO.MemoryStream();
                 OutputStream2 os2 = new OutputStream2(tmp);
                 Generate((IOutputStream)os2);
