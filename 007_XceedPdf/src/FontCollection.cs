@@ -68,7 +68,7 @@ namespace Xceed.Pdf
          Grow()
       {
          if (_growCapacity == 0)
-            _capacity += _capacity;
+            _capacity += (_capacity > 0) ? _capacity : 1;
          else
             _capacity += _growCapacity;
          Font[] newBuffer = new Font[_capacity];
