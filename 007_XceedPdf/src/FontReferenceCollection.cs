@@ -65,11 +65,11 @@ namespace Xceed.Pdf
 
 		private void	Grow()
 		{
-			// A GrowCapacity of zero doubles the capacity, e.g. 10 becomes 20 and then 40. Any
-			// other value is added as a fixed step.
+			// A GrowCapacity of zero doubles the capacity, e.g. 10 becomes 20 and then 40, and a
+			// capacity of zero becomes 1. Any other value is added as a fixed step.
 			if( _growCapacity == 0 )
 			{
-				_capacity	+=	_capacity;
+				_capacity	+=	( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
