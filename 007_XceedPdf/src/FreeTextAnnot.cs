@@ -119,13 +119,13 @@ namespace Xceed.Pdf
 
 			tmp = (float)_textColor.R/255f;
 			// Builds the default appearance string: the fill colour, then the font and size. Black
-			// text at size 10 gives "[0 0 0] rg /Helv 10 Tf".
-			string str =  "[" + tmp;
+			// text at size 10 gives "0 0 0 rg /Helv 10 Tf".
+			string str =  tmp.ToString( System.Globalization.CultureInfo.InvariantCulture );
 			tmp = (float)_textColor.G/255f;
-			str += " " + tmp;
+			str += " " + tmp.ToString( System.Globalization.CultureInfo.InvariantCulture );
 			tmp = (float)_textColor.B/255f;
-			str += " " + tmp;
-			str += "] rg /Helv " + _textSize + " Tf";
+			str += " " + tmp.ToString( System.Globalization.CultureInfo.InvariantCulture );
+			str += " rg /Helv " + _textSize.ToString( System.Globalization.CultureInfo.InvariantCulture ) + " Tf";
 
 			entries.Add(new Name("DA"), new Xceed.Pdf.Atoms.String( str ));
 			
