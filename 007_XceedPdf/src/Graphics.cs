@@ -672,7 +672,7 @@ namespace Xceed.Pdf
                         // With AutoUnderline, the font's own Underline style decides whether an
                         // underline runs after the change. It overrides whether one was running
                         // before. AutoStrikeout does the same for Strikeout.
-                        if (_autoUnderline)
+                        if (_autoUnderline && _font != null)
                         {
                             if ((_font.Style & FontStyle.Underline) == FontStyle.Underline)
                             {
@@ -759,7 +759,7 @@ namespace Xceed.Pdf
                             _textOperator.Font(_font, _font.InternalStyle);
                         }
 
-                        if (_autoUnderline)
+                        if (_autoUnderline && _font != null)
                         {
                             if ((_font.Style & FontStyle.Underline) == FontStyle.Underline)
                             {
@@ -1033,8 +1033,8 @@ namespace Xceed.Pdf
             if (length > count)
                 length = count;
 
-            // With word spacing set, a space is counted as the word spacing alone, not as its
-            // glyph width.
+            // With word spacing set, a space is counted as its glyph width plus the word
+            // spacing.
             if (_wordSpacing == 0)
             {
                 for (; i < length; i++)
@@ -1049,7 +1049,7 @@ namespace Xceed.Pdf
                     ch = text[i];
 
                     if (ch == ' ')
-                        width += _wordSpacing;
+                        width += CharWidth(ch) + _wordSpacing;
                     else
                         width += CharWidth(ch);
 
