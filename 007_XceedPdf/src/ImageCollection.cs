@@ -19,7 +19,7 @@ namespace Xceed.Pdf
     }
 
     /// <summary>
-    /// A capacity of zero never grows while GrowCapacity is zero, since doubling zero stays zero.
+    /// A capacity of zero grows to one on the first growth while GrowCapacity is zero.
     /// </summary>
     public ImageCollection( int capacity )
     {
@@ -55,9 +55,9 @@ namespace Xceed.Pdf
     {
       if( _growCapacity == 0 )
       {
-        // A GrowCapacity of zero doubles the capacity, e.g. 10 becomes 20; otherwise it grows by
-        // that fixed amount.
-        _capacity += _capacity;
+        // A GrowCapacity of zero doubles the capacity, e.g. 10 becomes 20 (zero becomes one);
+        // otherwise it grows by that fixed amount.
+        _capacity += Math.Max( _capacity, 1 );
       }
       else
       {
