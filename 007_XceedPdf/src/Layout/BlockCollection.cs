@@ -61,13 +61,13 @@ namespace Xceed.Pdf.Layout
     
     /// <summary>
     /// With GrowCapacity 0 the capacity doubles (10 -&gt; 20 -&gt; 40); otherwise it rises by
-    /// GrowCapacity. A capacity of 0 with GrowCapacity 0 stays 0.
+    /// GrowCapacity. A capacity of 0 with GrowCapacity 0 becomes 1.
     /// </summary>
     private void Grow()
     {
       if(_growCapacity == 0)
       {
-        _capacity += _capacity;
+        _capacity += (_capacity > 0) ? _capacity : 1;
       }
       else
       {
