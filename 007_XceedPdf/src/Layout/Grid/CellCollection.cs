@@ -57,13 +57,13 @@ namespace Xceed.Pdf.Layout.Grid
     
     /// <summary>
     /// With GrowCapacity 0 the capacity doubles (10 -&gt; 20); otherwise it rises by GrowCapacity.
-    /// A capacity of 0 with GrowCapacity 0 stays 0.
+    /// A capacity of 0 with GrowCapacity 0 becomes 1.
     /// </summary>
     private void Grow()
     {
       if(_growCapacity == 0)
       {
-        _capacity += _capacity;
+        _capacity += (_capacity > 0) ? _capacity : 1;
       }
       else
       {
