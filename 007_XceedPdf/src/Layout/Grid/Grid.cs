@@ -269,7 +269,7 @@ namespace Xceed.Pdf.Layout.Grid
           for(int cellIndex = 0; cellIndex < cellCount; cellIndex++)
           {
             Cell cell = activeCells[cellIndex];
-            float cellRawHeight = cell.Top + cell.Spacings.Top + cell.Height + cell.Spacings.Bottom;
+            float cellRawHeight = cell.Top + cell.Height + cell.Spacings.Bottom;
 
             if(maxRawHeight < cellRawHeight)
             {
@@ -284,7 +284,7 @@ namespace Xceed.Pdf.Layout.Grid
           Cell cell = activeCells[cellIndex];
           // Cells ending here are stretched to the row's bottom and realigned with their final
           // height.
-          cell.Height = maxRawHeight - cell.Top - cell.Spacings.Top - cell.Spacings.Bottom;
+          cell.Height = maxRawHeight - cell.Top - cell.Spacings.Bottom;
           cell.Align();
         }
 
