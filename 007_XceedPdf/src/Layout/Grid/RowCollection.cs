@@ -255,7 +255,7 @@ namespace Xceed.Pdf.Layout.Grid
 				Grow();
 			}
 
-			ShiftRight(index, last);
+			ShiftRight(index, last - i);
 
 			for (; i < last; i++)
 			{
