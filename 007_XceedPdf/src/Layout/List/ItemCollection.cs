@@ -75,7 +75,7 @@ namespace Xceed.Pdf.Layout.List
 		{
 			if (_growCapacity == 0)
 			{
-				_capacity += _capacity;
+				_capacity += Math.Max(_capacity, 1);
 			}
 			else
 			{
@@ -253,7 +253,7 @@ namespace Xceed.Pdf.Layout.List
 				Grow();
 			}
 
-			ShiftRight(index, last);
+			ShiftRight(index, last - i);
 
 			for (; i < last; i++)
 			{
