@@ -766,7 +766,7 @@ namespace Xceed.Pdf.Layout.Text
                         h += line.Height;
 
                         // The line does not fit in the height that is set to the Text. So, remove it and stop adding content
-                        if ( _heightIsFixed && ( h > _height ) )
+                        if ( _heightIsFixed && ( h > _height - _borders.Top.Width / 2 - _borders.Bottom.Width / 2 - _paddings.Top - _paddings.Bottom ) )
                         {
                             // With ClipPartialLines the line that overflows is dropped, along with
                             // the interval before it. Otherwise it is kept and later cut by the
@@ -1041,7 +1041,7 @@ namespace Xceed.Pdf.Layout.Text
 			float ewWidth = 0;
 			if ( _trimming == StringTrimming.EllipsisCharacter || _trimming == StringTrimming.EllipsisWord )
 			{
-				ew = GetEllipsisWord( graphics, _lastStyle );
+				ew = GetEllipsisWord( graphics, _lastStyle ?? _style ?? DefaultStyle );
 				// The ellipsis width is reserved before trimming, so the loop shortens the line
 				// until the text and "..." together fit.
 				ewWidth = ew.Width;
