@@ -59,7 +59,7 @@ namespace Xceed.Pdf
 		}
 		/// <summary>
 		/// Open descendants counted as visible; a closed or childless child counts as one, an open
-		/// child adds its own count. The sign is negated when this node is closed, e.g. three
+		/// child counts as one plus its own count. The sign is negated when this node is closed, e.g. three
 		/// closed children under a closed node give -3.
 		/// </summary>
 		public int Count
@@ -74,7 +74,7 @@ namespace Xceed.Pdf
 					{
 						count++;
 					} else {
-						count += item.Count;
+						count += 1 + item.Count;
 					}
 				}
 				if (! _opened)
