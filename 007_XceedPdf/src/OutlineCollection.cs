@@ -80,7 +80,7 @@ namespace Xceed.Pdf
 			// by the step.
 			if (_growCapacity == 0)
 			{
-				_capacity += _capacity;
+				_capacity += Math.Max(_capacity, 1);
 			} else {
 				_capacity += _growCapacity;
 			}
