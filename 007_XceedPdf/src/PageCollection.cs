@@ -76,10 +76,10 @@ namespace Xceed.Pdf
 
 		private void Grow()
 		{
-			// A grow step of 0 doubles the capacity; otherwise capacity rises by the step.
+			// A grow step of 0 doubles the capacity (adding at least one slot); otherwise capacity rises by the step.
 			if (_growCapacity == 0)
 			{
-				_capacity += _capacity;
+				_capacity += Math.Max(_capacity, 1);
 			} else {
 				_capacity += _growCapacity;
 			}
