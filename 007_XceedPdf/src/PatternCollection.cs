@@ -61,7 +61,7 @@ namespace Xceed.Pdf
 			// A grow step of 0 doubles the capacity; otherwise capacity rises by the step.
 			if (_growCapacity == 0)
 			{
-				_capacity += _capacity;
+				_capacity += Math.Max(_capacity, 1);
 			} else {
 				_capacity += _growCapacity;
 			}
