@@ -93,10 +93,10 @@ namespace Xceed.Pdf
 		private void Grow()
 		{
 			// With GrowCapacity 0 the capacity doubles, 10 to 20; otherwise it grows by that step.
-			// A capacity of 0 with GrowCapacity 0 stays 0, so Add would then fail.
+			// A capacity of 0 with GrowCapacity 0 grows to 1 before doubling.
 			if( _growCapacity == 0 )
 			{
-				_capacity += _capacity;
+				_capacity += ( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
