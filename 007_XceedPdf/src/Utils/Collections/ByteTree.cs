@@ -302,6 +302,7 @@ public class ByteTree {
         int contentCount = content.Size;
         for (int contentIndex = 0; contentIndex < contentCount; contentIndex++) {
           oldNodes.Add(content[contentIndex]);
+          content[contentIndex].Parent = node;
         }
         nodeIndex++;
       }
