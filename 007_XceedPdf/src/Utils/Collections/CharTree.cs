@@ -329,6 +329,7 @@ namespace Xceed.Pdf.Utils.Collections
             Node node = (Node) nc_parents[j];
             NodeCollection node_content = node.Content;
             int nc_count = node_content.Size;
+            nc_content.Owner = node;
             for (int k = 0; k < nc_count; k++)
             {
               nc_content.Add(node_content[k]);
