@@ -34,7 +34,8 @@ namespace Xceed.Pdf.Utils.Collections
 			NodeCollection nodes = new NodeCollection();
 			NodeCollection tempNodes = new NodeCollection();
 
-			tempNodes.Add(_root);
+			if (_root != null)
+				tempNodes.Add(_root);
 			for (int i = 0; i < level; i++)
 			{
 				int j = 0;
