@@ -751,7 +751,10 @@ namespace Xceed.Pdf.Utils.Collections
           Node node = collection2[j];
           NodeCollection content = node.Content;
           for( int k = 0, csize = content.Size; k < csize; k++ )
+          {
             collection.Add( content[k] );
+            content[k].Parent = node;
+          }
 
           j++;
         }
