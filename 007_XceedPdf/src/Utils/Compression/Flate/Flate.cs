@@ -195,7 +195,7 @@ namespace Xceed.Pdf.Utils.Compression.Flate
 
 			_inputBuffer = buffer;
 			_inputPosition = offset;
-			_inputSize = size;
+			_inputSize = offset + size;
 
 			// The zlib header bytes 0x78 0x01 are written high byte first, and 0x7801 is a
 			// multiple of 31 as the header check requires.
