@@ -104,9 +104,9 @@ namespace Xceed.Pdf.Utils
 			// new capacity
 			if(_growCapacity == 0)
 			{
-				// Doubles when GrowCapacity is 0; a collection built with capacity 0 would stay at
-				// 0.
-				_capacity += _capacity;
+				// Doubles when GrowCapacity is 0; a collection built with capacity 0 grows to
+				// 1.
+				_capacity += Math.Max(_capacity, 1);
 			}
 			else
 			{
