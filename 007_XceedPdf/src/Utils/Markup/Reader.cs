@@ -447,10 +447,16 @@ namespace Xceed.Pdf.Utils.Markup
 			if (ch == -1)
 				return null;
 
-			// Any '-' starts a comment; only one dash is consumed before the body is scanned.
+			// Any '-' starts a comment; a second dash, when present, is consumed too before the body is scanned.
 			if (ch == '-')
 			{
-				UnreadChar();
+				int next = ReadChar();
+				if (next == -1)
+					return null;
+
+				if (next != '-')
+					UnreadChar();
+
 				return ReadComment();
 			}
 
