@@ -182,7 +182,7 @@ namespace Xceed.Pdf.Utils.Markup
 			while (_size + count - i > _capacity)
 				Grow();
 
-			ShiftRight(index, count);
+			ShiftRight(index, count - i);
 			while (i < count)
 			{
 				_buffer[index] = buffer[i];
