@@ -336,13 +336,19 @@ namespace Xceed.Pdf.Utils.Misc
 		int index1 = len - precision;
 
 			// integer and decimal:
-            if(index1 > 0)
+            if(index1 > (isNegative ? 1 : 0))
 			{
 				return new string(characters, i, index1) + "." + new string(characters, MaxLen - precision, precision);
 			}
 			else
 			{
 				// decimal:
+				if (isNegative)
+				{
+					i++;
+					len--;
+				}
+
 				while(len < precision)
 				{
 					characters[--i] = '0';
@@ -354,6 +360,12 @@ namespace Xceed.Pdf.Utils.Misc
 				characters[--i] = '0';
 				
 				len += 2;
+
+				if (isNegative)
+				{
+					characters[--i] = '-';
+					len++;
+				}
             }
 
 			return new string(characters, MaxLen - len, len);
