@@ -74,7 +74,7 @@ namespace Xceed.Pdf.Utils.Misc
       // the right quadrant.
       double m = Math.Atan(Math.Abs(dy / dx));
 
-      if (dy > 0 && dx < 0) m = Math.PI - m;
+      if (dy >= 0 && dx < 0) m = Math.PI - m;
       if (dy < 0 && dx < 0) m = Math.PI + m;
       if (dy < 0 && dx > 0) m = 2 * Math.PI - m;
 
