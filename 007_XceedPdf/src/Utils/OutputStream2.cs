@@ -272,12 +272,12 @@ namespace Xceed.Pdf.Utils
 
     public void WriteUnchecked(byte[] buffer)
     {
-      this.Write(buffer, 0, buffer.Length);
+      this.WriteUnchecked(buffer, 0, buffer.Length);
     }
 
     public void WriteUnchecked(byte[] buffer, int size)
     {
-      this.Write(buffer, 0, size);
+      this.WriteUnchecked(buffer, 0, size);
     }
 
     /// <summary>
