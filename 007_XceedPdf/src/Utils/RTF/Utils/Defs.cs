@@ -86,8 +86,8 @@ namespace Xceed.Pdf.Utils.RTF.Utils
 			public const string QL = "ql";							// Justified Text: Left
 			public const string QR = "qr";							// Justified Text: Right
 			public const string QD = "qd";							// Justified Text: Distributed
-			public const string FI = "li";							// First Line Indent
-			public const string LI = "fi";							// Left Indent
+			public const string FI = "fi";							// First Line Indent
+			public const string LI = "li";							// Left Indent
 			public const string RI = "ri";							// Right Indent
 			public const string ROW = "row";						// Row (End Of Table Row)
 			public const string CELL = "cell";						// Cell (End Of Table Cell)
@@ -323,9 +323,9 @@ namespace Xceed.Pdf.Utils.RTF.Utils
 
 		public class FontCharset
 		{
-			public const int Greek = 162;
-			public const int Turkish = 163;
-			public const int Hebrew = 178;
+			public const int Greek = 161;
+			public const int Turkish = 162;
+			public const int Hebrew = 177;
 			public const int Arabic = 179;
 			public const int Baltic = 186;
 			public const int Russian = 204;
