@@ -23,7 +23,14 @@ namespace Xceed.Pdf.Utils.RTF.Utils
 		public int CodePage 
 		{
 			get { return _codePage; }
-			set { _codePage = value; }
+			set
+			{
+				if( _codePage != value )
+				{
+					_hash = new CharHash( 50 );
+				}
+				_codePage = value;
+			}
 		}
 
 		public char Encode( char ch )
