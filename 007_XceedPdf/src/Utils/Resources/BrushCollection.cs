@@ -65,7 +65,7 @@ namespace Xceed.Pdf.Utils.Resources
     {
       // A GrowCapacity of 0 means doubling; otherwise the capacity grows by that fixed step.
       if (_growCapacity == 0)
-        _capacity += _capacity;
+        _capacity += Math.Max(_capacity, 1);
       else
         _capacity += _growCapacity;
 
