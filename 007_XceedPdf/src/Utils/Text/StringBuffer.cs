@@ -45,7 +45,7 @@ namespace Xceed.Pdf.Utils.Text {
     // private methods
     private void Grow() {
       if (_growCapacity == 0) {
-        _capacity += _capacity;
+        _capacity += Math.Max(_capacity, 1);
       } else {
         _capacity += _growCapacity;
       }
@@ -104,8 +104,9 @@ namespace Xceed.Pdf.Utils.Text {
     /// The whole array is copied, not only the used part, so leftovers past Size come along.
     /// </summary>
     public StringBuffer Clone() {
-      StringBuffer value = new StringBuffer(_size);
+      StringBuffer value = new StringBuffer(_capacity);
       value.Add(_buffer);
+      value._size = _size;
       return value;
     }
 
@@ -418,7 +419,7 @@ namespace Xceed.Pdf.Utils.Text {
         bool psEos = false;
         bool the_same = false;
         int counter = 0;
-        while (done == false && psEos == false && the_same == false) {
+        while (done == false && psEos == false && the_same == false && ssEos == false) {
           char sc = _buffer[si + counter];
           char pc = buffer[pi];
           if (sc != pc) {
@@ -485,7 +486,7 @@ namespace Xceed.Pdf.Utils.Text {
         bool psEos = false;
         bool the_same = false;
         int counter = 0;
-        while (done == false && psEos == false && the_same == false) {
+        while (done == false && psEos == false && the_same == false && ssEos == false) {
           char sc = _buffer[si + counter];
           char pc = (char)buffer[pi];
           if (sc != pc) {
@@ -526,7 +527,7 @@ namespace Xceed.Pdf.Utils.Text {
         bool psEos = false;
         bool the_same = false;
         int counter = 0;
-        while (done == false && psEos == false && the_same == false) {
+        while (done == false && psEos == false && the_same == false && ssEos == false) {
           char sc = _buffer[si + counter];
           char pc = buffer[pi];
           if (sc != pc) {
@@ -628,7 +629,8 @@ namespace Xceed.Pdf.Utils.Text {
           done = false;
         }
       }
-      ti++;
+      if (done == false)
+        ti++;
       if (ti < _size)
         Remove(ti, _size - ti);
     }
@@ -1013,7 +1015,7 @@ namespace Xceed.Pdf.Utils.Text {
         psEos = (si == pe);
       }
 
-      if (psEos == true) {
+      if (psEos == true && the_same == false) {
         return true;
       }
       return false;
@@ -1044,7 +1046,7 @@ namespace Xceed.Pdf.Utils.Text {
         psEos = (si == pe);
       }
 
-      if (psEos == true) {
+      if (psEos == true && the_same == false) {
         return true;
       }
       return false;
@@ -1069,7 +1071,7 @@ namespace Xceed.Pdf.Utils.Text {
         psEos = (si == pe);
       }
 
-      if (psEos == true) {
+      if (psEos == true && the_same == false) {
         return true;
       }
       return false;
