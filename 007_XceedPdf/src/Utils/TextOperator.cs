@@ -320,6 +320,9 @@ namespace Xceed.Pdf.Utils {
         if (_font.Symbolic == true) {
           _stream.Write("\\" + Misc.Converter.ToOctal(charCode));
         } else {
+          if (charCode == '\\' || charCode == '(' || charCode == ')') {
+            _stream.Write("\\");
+          }
           _stream.Write((Char)charCode);
         }
       }
