@@ -58,7 +58,8 @@ namespace Xceed.Pdf.Utils.TrueType {
         stream.Position = start + (int)subTable;
         switch (platformId) {
           case 1:
-            if (_mac == null) {
+            if (_mac == null && stream.ReadUnsignedShort() == 0) {
+              stream.Position = start + (int)subTable;
               _mac = new CMapFormat0();
               _mac.Load(stream);
             }
