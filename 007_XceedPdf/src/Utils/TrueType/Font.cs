@@ -330,10 +330,11 @@ namespace Xceed.Pdf.Utils.TrueType
 								}
 							}
 
-							if( glyph >= numberOfHMetrics )
-								glyph = numberOfHMetrics - 1;
+							int metric = glyph;
+							if( metric >= numberOfHMetrics )
+								metric = numberOfHMetrics - 1;
 
-							if( glyph >= 0 )
+							if( metric >= 0 )
 							{
 								char ch = ( char )unicode;
 
@@ -347,7 +348,7 @@ namespace Xceed.Pdf.Utils.TrueType
 									}
 								}
 
-								_glyphWidths.Add( ch, ValueToPoints( _tableHMtx.Metrics[ glyph ].AdvanceWidth, false ) );
+								_glyphWidths.Add( ch, ValueToPoints( _tableHMtx.Metrics[ metric ].AdvanceWidth, false ) );
 								_glyphIds.Add( ch, glyph );
 							}
 						}
@@ -364,14 +365,15 @@ namespace Xceed.Pdf.Utils.TrueType
 
 						int glyph = _tableCMap.Mac.GlyphIdArray[ unicode ];
 
-						if( glyph >= numberOfHMetrics )
-							glyph = numberOfHMetrics - 1;
+						int metric = glyph;
+						if( metric >= numberOfHMetrics )
+							metric = numberOfHMetrics - 1;
 
-						if( glyph >= 0 )
+						if( metric >= 0 )
 						{
 							if( !_glyphWidths.Contains( ch ) )
 							{
-								_glyphWidths.Add( ch, ValueToPoints( _tableHMtx.Metrics[ glyph ].AdvanceWidth, false ) );
+								_glyphWidths.Add( ch, ValueToPoints( _tableHMtx.Metrics[ metric ].AdvanceWidth, false ) );
 							}
 
 							if( !_glyphIds.Contains( ch ) )
