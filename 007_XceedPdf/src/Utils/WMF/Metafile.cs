@@ -409,7 +409,7 @@ namespace Xceed.Pdf.Utils.WMF
 						}
 						if (restoreCount == 0)
 						{
-							return;
+							break;
 						}
 						for (int i = 0; i < restoreCount; i++)
 						{
@@ -789,7 +789,7 @@ namespace Xceed.Pdf.Utils.WMF
 			switch (_state.Font.Charset)
 			{
 				case 162:
-					nCodePage = 1253;
+					nCodePage = 1254;
 					break;
 				case 163:
 					nCodePage = 1254;
@@ -807,7 +807,7 @@ namespace Xceed.Pdf.Utils.WMF
 					nCodePage = 1251;
 					break;
 				case 238:
-					nCodePage = 1252;
+					nCodePage = 1250;
 					break;
 				case 254:
 					nCodePage = 437;
@@ -1353,7 +1353,7 @@ namespace Xceed.Pdf.Utils.WMF
 				return - 90F;
 			}
 			double anglerad = Math.Atan(Math.Abs(dy / dx));
-			if ((dy > 0) && (dx < 0))
+			if ((dy >= 0) && (dx < 0))
 			{
 				anglerad = Math.PI - anglerad;
 			}
