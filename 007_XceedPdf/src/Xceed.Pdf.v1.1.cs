@@ -560,9 +560,9 @@ namespace Xceed.Pdf.Utils {
                     }
 
                     // Each row is padded to whole bytes. With width 10, the last byte holds 2
-                    // pixel bits shifted left once, so the row does not start mid-byte.
+                    // pixel bits moved up to the highest bits, so the row does not start mid-byte.
                     if (count > 0) {
-                        readData.WriteByte(btmp);
+                        readData.WriteByte((byte)(btmp << (7 - count)));
                         btmp = 0;
                         count = 0;
                     }
