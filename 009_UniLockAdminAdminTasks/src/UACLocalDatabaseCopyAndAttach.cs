@@ -77,15 +77,15 @@ namespace UniLockAdmin.AdminTasks
 					// log is deleted so a mismatched log is not attached with the new data file.
 					if (File.Exists(dataMdfTempFullPath))
 					{
-						UTDatabase.Instance.CopyDatabaseFile(dataMdfTempFullPath, logLdfTempFullPath);
+						dbInstallInfo.Result = UTDatabase.Instance.CopyDatabaseFile(dataMdfTempFullPath, logLdfTempFullPath);
 					}
 					else if (!UTDatabase.Instance.DeleteFile(logLdfTempFullPath))
 					{
 						SyvotoTrace.Tracer.TraceError("UACLocalDatabaseCopyAndAttach::DoTask  database={0} - could not delete", logLdfTempFullPath);
 					}
 
-					// The log-copy result above is not assigned, so this check only sees the
-					// detach outcome.
+					// The log-copy result above is assigned, so a failed log copy stops the data
+					// copy and attach.
 					if (dbInstallInfo.IsOk)
 					{
 						dbInstallInfo.Result = UTDatabase.Instance.CopyDatabaseFile(dataMdfStagedFullPath, dataMdfTargetFullPath);
