@@ -16,8 +16,7 @@ namespace UniLockAdmin.AdminTasks
 
             bool startService = bool.Parse((string)taskArguments[0]);
             bool result = false;
-            // The post-decrement loop runs twelve times, and keeps running after a success, so the
-            // result is that of the last attempt.
+            // The post-decrement loop runs up to twelve times and stops at the first success.
             short tryCount = 11;
 
             do
@@ -36,7 +35,7 @@ namespace UniLockAdmin.AdminTasks
                     Thread.Sleep(Consts.SERVICESTATE_WAITSTATE_DEFAULT);
                 }
 
-            } while (tryCount-- > 0);
+            } while (!result && tryCount-- > 0);
 
             SyvotoTrace.Tracer.TraceInformation("UACPollerManagement::DoTask  Result={0}", result);
 
