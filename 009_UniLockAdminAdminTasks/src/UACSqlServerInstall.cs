@@ -217,6 +217,7 @@ namespace UniLockAdmin.AdminTasks
             catch (Exception ex)
             {
                 SyvotoTrace.Tracer.TraceError("UACSqlServerInstall::OnDownloadComplete  Exception  {0}  downloadedFile={1}", ex.ToString(), downloadedFile);
+                SafeInvoker.Call(new Action(() => m_InstallProgress.Close()), m_InstallProgress, null);
             }
         }
 
@@ -293,6 +294,7 @@ namespace UniLockAdmin.AdminTasks
             catch (Exception ex)
             {
                 SyvotoTrace.Tracer.TraceError("UACSqlServerInstall::OnSqlServerIntallComplete  Exception  {0}", ex.ToString());
+                SafeInvoker.Call(new Action(() => m_InstallProgress.Close()), m_InstallProgress, null);
             }
         }
 
