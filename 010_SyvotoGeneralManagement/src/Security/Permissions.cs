@@ -214,7 +214,7 @@ namespace Syvoto.General.Management.Security
 
 			try
 			{
-				var zoneEnum = Assembly.GetExecutingAssembly().Evidence.GetAssemblyEnumerator();
+				var zoneEnum = Assembly.GetExecutingAssembly().Evidence.GetHostEnumerator();
 				while (zoneEnum.MoveNext())
 				{
 					var realZone = zoneEnum.Current as Zone;
