@@ -60,8 +60,8 @@ namespace Syvoto.General.Management.Services.SCM
                     {
                         // ChangeStartMode returns 0 for success; other codes are failures reported
                         // by Win32_Service.
-                        if (Convert.ToUInt16(
-                                InvokeOnService(METHOD_WIN32_SERVICE__ChangeStartMode, value.GetName())) == 0)
+                        object oResult = InvokeOnService(METHOD_WIN32_SERVICE__ChangeStartMode, value.GetName());
+                        if (oResult != null && Convert.ToUInt16(oResult) == 0)
                         {
                             m_startMode = value;
                         }
@@ -173,7 +173,7 @@ namespace Syvoto.General.Management.Services.SCM
             objectInfo = values.GetValueObject("StartMode");
             SystemServiceStartMode startMode;
             if (!objectInfo.Error && EnumExtensions.TryGetParsedEnumValue<SystemServiceStartMode>(objectInfo.Value.ToString(), out startMode))
-                this.StartMode = startMode;
+                this.m_startMode = startMode;
 
             objectInfo = values.GetValueObject("State");
             if (!objectInfo.Error)
