@@ -72,8 +72,8 @@ namespace Syvoto.General.Management.SqlServer
       {
         using (var objCmd = new SqlCommand(SqlNonQuery, objConn))
         {
-          // -1 is returned on any failure, which cannot be told apart from the -1 SQL Server
-          // reports when NOCOUNT is on.
+          // Failures propagate to the caller; -1 is only returned when SQL Server reports it,
+          // for example when NOCOUNT is on.
           int i = -1;
           try
           {
@@ -82,6 +82,7 @@ namespace Syvoto.General.Management.SqlServer
           }
           catch (Exception)
           {
+            throw;
           }
 
           return i;
