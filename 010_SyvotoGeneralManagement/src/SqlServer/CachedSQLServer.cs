@@ -52,17 +52,25 @@ namespace Syvoto.General.Management.SqlServer
       */
       m_Semaphore.WaitOne();
       
-      if (m_CachedServer == null)
+      try
       {
-        OpenCachedInstance(dataInstance);
-        return;
-      }
+        if (m_CachedServer == null)
+        {
+          OpenCachedInstance(dataInstance);
+          return;
+        }
 
-      //If we are trying to change instance.. The first we do is to close the cached serverobject
-      if (dataInstance.ToLower().Equals(m_CachedInstance) == false)
+        //If we are trying to change instance.. The first we do is to close the cached serverobject
+        if (dataInstance.ToLower().Equals(m_CachedInstance) == false)
+        {
+          Clear();
+          OpenCachedInstance(dataInstance);
+        }
+      }
+      catch
       {
-        Clear();
-        OpenCachedInstance(dataInstance);
+        m_Semaphore.Release();
+        throw;
       }
     }
 
