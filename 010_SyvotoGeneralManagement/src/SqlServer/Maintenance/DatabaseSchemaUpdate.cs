@@ -29,11 +29,11 @@ namespace Syvoto.General.Management.SqlServer.Maintenance
         public static StringBuilder AddColumn(string Table, string Name, SqlDbType DbType)
         {
             var sb = new StringBuilder();
-            // The format call has no placeholders, so the empty argument array is not used.
-            sb.AppendFormat("if not exists ( select * from INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME", new object[] {  });
+            // The format call fills in the table and column names.
+            sb.AppendFormat("if not exists ( select * from INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = '{0}' AND COLUMN_NAME = '{1}' ) ", new object[] { Table, Name });
             sb.AppendLine("begin");
-            sb.AppendLine("alter table AccessLevels");
-            sb.AppendLine("add Name nvarchar(50)");
+            sb.AppendLine("alter table " + Table);
+            sb.AppendLine("add " + Name + " " + DbType.ToString().ToLower());
             sb.AppendLine("end");
             return sb;
         }
