@@ -165,7 +165,7 @@ namespace Syvoto.General.Management.SqlServer
 				m_SmoDatabase.Refresh();
 				if (online && Status != DatabaseStatus.Normal)
 					m_SmoDatabase.SetOnline();
-				else if (!online && Status == (DatabaseStatus.Normal | DatabaseStatus.RecoveryPending | DatabaseStatus.Suspect))
+				else if (!online && (Status & (DatabaseStatus.Normal | DatabaseStatus.RecoveryPending | DatabaseStatus.Suspect)) != 0)
 					m_SmoDatabase.SetOffline();
 
 				// Alter runs even when no state change was requested.
