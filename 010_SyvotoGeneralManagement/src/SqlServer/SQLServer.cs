@@ -752,9 +752,9 @@ namespace Syvoto.General.Management.SqlServer
             }
             finally {
 
-                // DatabaseExists returns false on its own errors, so a failed lookup counts as a
-                // successful detach.
-                result = !DatabaseExists(databaseName);
+                // A failed lookup is treated as the database still being listed, so it does not
+                // count as a successful detach.
+                result = !DatabaseExists(databaseName, true);
 
                 if (!result) {
 
@@ -802,7 +802,7 @@ namespace Syvoto.General.Management.SqlServer
 
                         // Success means the name is no longer listed; a drop that threw but still
                         // removed the database counts as success and is not rethrown.
-                        isSuccess = !DatabaseExists(databaseName);
+                        isSuccess = !DatabaseExists(databaseName, true);
                     }
                 }
             }
@@ -937,6 +937,12 @@ namespace Syvoto.General.Management.SqlServer
         // *****************************************************************************
         public bool DatabaseExists(string databaseName) {
 
+            return DatabaseExists(databaseName, false);
+        }
+
+        // *****************************************************************************
+        private bool DatabaseExists(string databaseName, bool existsOnError) {
+
             Database database = null;
 
             bool result = false;
@@ -945,13 +951,14 @@ namespace Syvoto.General.Management.SqlServer
                 try {
 
                     m_SmoServer.Databases.Refresh();
-                    // Errors are only traced, not reported, and leave the result false.
+                    // Errors are only traced, not reported, and leave the result at existsOnError.
                     database = m_SmoServer.Databases[databaseName];
                 }
                 catch (Exception exc) {
 
                     SyvotoTrace.Tracer.TraceError("SQLServer::DatabaseExists  Exception  {0}  database={1}",
                             exc.ToString(), databaseName);
+                    result = existsOnError;
                 }
                 finally {
 
