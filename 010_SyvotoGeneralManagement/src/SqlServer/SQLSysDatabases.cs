@@ -51,8 +51,8 @@ namespace Syvoto.General.Management.SqlServer
         // *************************************************************
         public bool IsSysDb(Microsoft.SqlServer.Management.Smo.DataFile database)
         {
-            // Tests the data file's logical name, not its physical path.
-            return SysDatabases.SingleOrDefault(n => n == database.Name.ToLower()) != null;
+            // Tests the name of the database that owns the data file, not the file's own name.
+            return SysDatabases.SingleOrDefault(n => n == database.Parent.Parent.Name.ToLower()) != null;
         }
 
         // *************************************************************
