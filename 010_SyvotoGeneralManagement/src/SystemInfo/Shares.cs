@@ -89,7 +89,7 @@ namespace Syvoto.General.Management.SystemInfo
       if (IsShare(ShareName))
         throw new InvalidShareException(string.Format("The share {0} is allready in use", ShareName), ShareExceptionType.ShareNameUsed);
       
-      // Result is never set to true, so the method returns false even when the insert succeeds.
+      // Result is what the insert reports; it is false when the insert fails.
       // Exceptions from the insert are traced and swallowed.
       bool Result = false;
 
@@ -105,7 +105,7 @@ namespace Syvoto.General.Management.SystemInfo
 
         WMIInsert InsertValues = new WMIInsert();
 
-        InsertValues.Insert(si);
+        Result = InsertValues.Insert(si);
       }
       catch (Exception Ex)
       {
