@@ -178,15 +178,13 @@ namespace Syvoto.General.Management.WindowsSettings
                         DirectoryEntry NewGroup = localMachine.Children.Add(groupIdentity, "group");
                         NewGroup.CommitChanges();
 
-                        // Success is set only inside this branch, so a new group with a blank
-                        // description comes back as Failed even though it was created; a null
-                        // description throws here.
+                        // A null description throws here.
                         if (groupDescription.Trim() != "")
                         {	// Add description to group.
                             NewGroup.Invoke("Put", new object[] { "Description", groupDescription });
                             NewGroup.CommitChanges();
-                            status = UserAcountOperation.Success;
                         }
+                        status = UserAcountOperation.Success;
 
                         NewGroup.Close();
                         NewGroup.Dispose();
@@ -505,15 +503,10 @@ namespace Syvoto.General.Management.WindowsSettings
                     {
                         DirectoryEntry lmUserEntry = localMachine.Children.Find(userIdentity, "user");
 
-                        // 0x200 is the normal-account flag that every written value keeps.
-                        int UserFlags = 0x200;
-                        int newUserFlags = UserFlags;
-                        // The value is rebuilt from scratch, so enabling or disabling also always
-                        // sets don't-expire-password (0x10000) and can't-change-password (0x40),
-                        // dropping any other earlier flags.
-                        newUserFlags = UserFlags | 0x10000 | 0x40;
+                        // The current flags are kept and only the disabled flag (2) is changed.
+                        int UserFlags = (int)lmUserEntry.Properties["userFlags"].Value;
+                        int newUserFlags = UserFlags & ~2;
 
-                        // ADS_UF_DONT_EXPIRE_PASSWD | ADS_UF_PASSWD_CANT_CHANGE;
                         if (!accountActive)
                             newUserFlags |= 2;
 
@@ -643,11 +636,10 @@ namespace Syvoto.General.Management.WindowsSettings
                 try
                 {
 
-                    // Every other change is made only when changeUserPassword is true; without it
-                    // nothing happens and the result stays Failed.
-                    if( changeUserPassword) 
+                    // The password is changed only when changeUserPassword is true; the other
+                    // changes follow when that step succeeds or is skipped.
                     {
-                        status = SetUserPassword(userIdentity, newUserPassword);
+                        status = changeUserPassword ? SetUserPassword(userIdentity, newUserPassword) : UserAcountOperation.Success;
                         if ((status & UserAcountOperation.Success) != 0)
                         {
                             // Fix group and user.
