@@ -134,7 +134,15 @@ namespace Syvoto.SharedLibrary.Configuration
             entry.ConnectionString = ConnectionStr;
             entry.Name = Key.ToUpper();
             var config = AppConfigFactory.TargetConfiguration;
-            config.ConnectionStrings.ConnectionStrings.Add(entry);
+            var existing = config.ConnectionStrings.ConnectionStrings[entry.Name];
+            if (existing != null)
+            {
+                existing.ConnectionString = ConnectionStr;
+            }
+            else
+            {
+                config.ConnectionStrings.ConnectionStrings.Add(entry);
+            }
             config.Save();
         }
 
