@@ -138,7 +138,7 @@ namespace Syvoto.SharedLibrary.Conversion
             {
                 byte[] inputBytes = new byte[8];
                 for (int i = (byteToConvert.Length - 1); i >= 0; i--)
-                    inputBytes[i] = byteToConvert[i];
+                    inputBytes[bigEndian ? i + 8 - byteToConvert.Length : i] = byteToConvert[i];
                 if (bigEndian)
                 {
                     Array.Reverse(inputBytes);
