@@ -72,7 +72,7 @@ namespace Syvoto.SharedLibrary.Data.Sql
 
                 sbExpression.AppendFormat(" {0} ", Name);
                 // For string operators the parameter name is placed into the operator format.
-                // LikeContains with @0 gives " like %@0% ".
+                // LikeContains with @0 gives " like '%' + @0 + '%' ".
                 var formattedParameter = this.CreateSqlParameter(sqlParameters, Value.ToString());
                 var operatorString = Operator.FormatSqlLikeString(formattedParameter);
                 sbExpression.Append(operatorString);
@@ -132,7 +132,7 @@ namespace Syvoto.SharedLibrary.Data.Sql
                 }
                 else
                 {
-                    if (!String.IsNullOrEmpty(value.ToString()))
+                    if (value.ToString() != null)
                     {
                         paramName = "@" + sqlParameters.Count.ToString();
                         sqlParameters.Add(new SqlParameter(paramName, value.ToString()));
