@@ -74,11 +74,12 @@ namespace Syvoto.SharedLibrary.Data.Sql
         public DateTime ToValue { get; set; }
 
         /// <summary>
-        /// A From later than To marks a window that crosses midnight, such as 22:00 to 06:00.
+        /// A From time of day later than the To time of day marks a window that crosses midnight,
+        /// such as 22:00 to 06:00.
         /// </summary>
         public Boolean OverlapDay
         {
-            get { return this.FromValue > this.ToValue; }
+            get { return this.FromValue.TimeOfDay > this.ToValue.TimeOfDay; }
         }
 
         #endregion
