@@ -106,10 +106,10 @@ namespace Syvoto.SharedLibrary.Data.Sql
                         m_sqlOperators.Add(SqlOperator.GreaterThanOrEqual, " >= ");
                         m_sqlOperators.Add(SqlOperator.LessThan, " < ");
                         m_sqlOperators.Add(SqlOperator.LessThanOrEqual, " <= ");
-                        m_sqlOperators.Add(SqlOperator.LikeContains, " like %{0}% ");
+                        m_sqlOperators.Add(SqlOperator.LikeContains, " like '%' + {0} + '%' ");
                         m_sqlOperators.Add(SqlOperator.LikeCustom, " like {0} ");
-                        m_sqlOperators.Add(SqlOperator.LikeEndsWith, " like %{0} ");
-                        m_sqlOperators.Add(SqlOperator.LikeStartsWith, " like {0}%");
+                        m_sqlOperators.Add(SqlOperator.LikeEndsWith, " like '%' + {0} ");
+                        m_sqlOperators.Add(SqlOperator.LikeStartsWith, " like {0} + '%'");
                         m_sqlOperators.Add(SqlOperator.RawStringComparision, " = {0}");
                         m_sqlOperators.Add(SqlOperator.True, " = ");
                         m_sqlOperators.Add(SqlOperator.False, " = ");
