@@ -172,6 +172,7 @@ namespace Syvoto.SharedLibrary.Diagnostics
 
         public void TraceInterval(string intervalName = "")
         {
+            var previousMark = m_MidTime;
             Trace.TraceInformation(this.GetIntervalString(intervalName));
 
             if (m_Recorder == null)
@@ -180,7 +181,7 @@ namespace Syvoto.SharedLibrary.Diagnostics
             // An unnamed lap is named by its 1-based position in the recorder, so the third record
             // becomes "3".
             var intervalName2Use = String.IsNullOrEmpty(intervalName) ? (m_Recorder.Count + 1).ToString() : intervalName;
-            m_Recorder.Add(new IntervalRecord(intervalName2Use, this.ElapsedInterval));
+            m_Recorder.Add(new IntervalRecord(intervalName2Use, m_MidTime.Value - previousMark.GetValueOrDefault()));
         }
 
         /// <summary>
@@ -218,7 +219,7 @@ namespace Syvoto.SharedLibrary.Diagnostics
 
             try
             {
-                using (var writer = File.Exists (filename) ? new StreamWriter (File.OpenWrite (filename))  : File.CreateText (filename)  )
+                using (var writer = File.Exists (filename) ? new StreamWriter (File.Create (filename))  : File.CreateText (filename)  )
                 {
                     foreach (var record in this.m_Recorder)
                     {
