@@ -38,7 +38,7 @@ namespace Syvoto.SharedLibrary.ServiceModel
 
         public static void IncreaseOperationTimeout(ClientBase<TChannel> Channel, TimeSpan Timeout)
         {
-            IContextChannel contextChannel = Channel as IContextChannel;
+            IContextChannel contextChannel = Channel != null ? Channel.InnerChannel : null;
 
             if (contextChannel != null)
             {
