@@ -131,7 +131,11 @@ namespace Syvoto.SharedLibrary.ServiceModel
         {
             ServiceClientDuplex<TServiceContract> client = new ServiceClientDuplex<TServiceContract>(callbackInstance, this.BindingConfiguration, this.Address);
 
-            Credentials.AddUsernameAndPasswordToChannelCredentials(client.ChannelFactory.Credentials, credential);
+            ChannelFactory factory = client.ChannelFactory;
+
+            Credentials.AddUsernameAndPasswordToChannelCredentials(factory.Credentials, credential);
+
+            ServiceClientUtils<TServiceContract>.IncreaseObjectGraphSize(ref factory, maxObjectsInGraph);
 
             ServiceClientUtils<TServiceContract>.IncreaseOperationTimeout(client, System.TimeSpan.FromMinutes(5));
 
