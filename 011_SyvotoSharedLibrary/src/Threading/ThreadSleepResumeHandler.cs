@@ -43,6 +43,10 @@ namespace Syvoto.SharedLibrary.Threading
         public void Sleep()
         {
             this.m_ContinueEvent.Reset();
+            if (!this.Running)
+            {
+                return;
+            }
             m_ContinueEvent.WaitOne();
         }
 
