@@ -28,7 +28,7 @@ namespace Syvoto.SharedLibrary.Win32.WMI
             
             try
             {
-                WmiObj = new ManagementClass(ObjectToInsert.ObjectName);
+                WmiObj = new ManagementClass(ObjectToInsert.ObjectScope, ObjectToInsert.ObjectName, null);
 
                 Params = WmiObj.GetMethodParameters(WMIPutConst.CREATE_OPERATION);
                 foreach (WMIQueryValue value in ObjectToInsert.CreateValueList())
