@@ -59,6 +59,7 @@ namespace UniLock.Tests.JoinsH1
                     a[2] = doors;
                     return UniLockDBResult.OK;
                 },
+                ["LoadPersistedULPersonGrupper"] = a => { a[0] = new List<dbPersonGruppe>(); return UniLockDBResult.OK; },
                 // The editor without a licence file: demo, no rights.
                 ["GetLicenseRights"] = a => { a[0] = new dbLicense { IsDemo = true }; a[2] = new List<ProgramRight>(); a[3] = new CfgInformation(); a[4] = new CfgFileInfo(); return LicenseResult.Ok; }
             }));
