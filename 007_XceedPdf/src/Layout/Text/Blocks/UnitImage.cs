@@ -96,13 +96,13 @@ namespace Xceed.Pdf.Layout.Text.Blocks
 
 		/// <summary>
 		/// With GrowCapacity zero the capacity doubles, e.g. 5 becomes 10, then 20. A starting
-		/// capacity of zero would never grow this way, and Add would then fail.
+		/// capacity of zero grows to one first.
 		/// </summary>
 		private void Grow()
 		{
 			if( _growCapacity == 0 )
 			{
-				_capacity += _capacity;
+				_capacity += ( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
