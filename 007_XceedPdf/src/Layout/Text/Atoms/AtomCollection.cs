@@ -84,14 +84,14 @@ namespace Xceed.Pdf.Layout.Text.Atoms
 
 		/// <summary>
 		/// With GrowCapacity 0 the capacity doubles (50, 100, 200); otherwise it grows by that
-		/// fixed step. A capacity of 0 with step 0 never grows.
+		/// fixed step. A capacity of 0 with step 0 grows to 1 first.
 		/// </summary>
 		private void Grow()
 		{
 			if( _growCapacity == 0 )
 			{
 
-				_capacity += _capacity;
+				_capacity += ( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
