@@ -55,7 +55,7 @@ namespace Xceed.Pdf.Utils
     {
       // A GrowCapacity of 0 means doubling; otherwise the capacity grows by that fixed step.
       if (_growCapacity == 0)
-        _capacity += _capacity;
+        _capacity += (_capacity > 0) ? _capacity : 1;
       else
         _capacity += _growCapacity;
 
