@@ -68,10 +68,9 @@ namespace Xceed.Pdf
 
         private void Grow()
         {
-            // With a grow step of 0, the capacity doubles. A capacity of 0 therefore never grows,
-            // and Add would fail.
+            // With a grow step of 0, the capacity doubles, and a capacity of 0 grows to 1 first.
             if( _growCapacity == 0 )
-                _capacity += _capacity;
+                _capacity += ( _capacity > 0 ) ? _capacity : 1;
             else
                 _capacity += _growCapacity;
 
