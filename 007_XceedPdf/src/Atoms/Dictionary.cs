@@ -286,7 +286,7 @@ namespace Xceed.Pdf.Atoms
 			{
 				if ( _growCapacity == 0 )
 				{
-					_capacity += _capacity;
+					_capacity += ( _capacity > 0 ) ? _capacity : 1;
 				}
 				else
 				{
