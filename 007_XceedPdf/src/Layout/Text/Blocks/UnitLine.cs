@@ -100,14 +100,14 @@ namespace Xceed.Pdf.Layout.Text.Blocks
 		}
 
 		/// <summary>
-		/// With GrowCapacity zero the capacity doubles; a starting capacity of zero never grows
-		/// this way.
+		/// With GrowCapacity zero the capacity doubles; a starting capacity of zero grows
+		/// to one first.
 		/// </summary>
 		private void Grow()
 		{
 			if( _growCapacity == 0 )
 			{
-				_capacity += _capacity;
+				_capacity += ( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
