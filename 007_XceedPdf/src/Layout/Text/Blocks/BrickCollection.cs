@@ -85,14 +85,14 @@ namespace Xceed.Pdf.Layout.Text.Blocks
 
 		/// <summary>
 		/// With GrowCapacity 0 the capacity doubles (10, 20, 40); otherwise it grows by that fixed
-		/// step. A capacity of 0 with step 0 never grows.
+		/// step. A capacity of 0 with step 0 grows to 1 first.
 		/// </summary>
 		private void Grow()
 		{
 			if( _growCapacity == 0 )
 			{
 
-				_capacity += _capacity;
+				_capacity += ( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
