@@ -55,7 +55,7 @@ namespace Xceed.Pdf.Layout.Grid
     {
       if(_growCapacity == 0)
       {
-        _capacity += _capacity;
+        _capacity += (_capacity > 0) ? _capacity : 1;
       }
       else
       {
