@@ -86,7 +86,7 @@ namespace Xceed.Pdf.Atoms
 		{
 			if ( _growCapacity == 0 )
 			{
-				_capacity += _capacity;
+				_capacity += ( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
