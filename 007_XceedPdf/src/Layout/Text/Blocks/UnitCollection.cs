@@ -51,7 +51,7 @@ namespace Xceed.Pdf.Layout.Text.Blocks
 		{
 			if( _growCapacity == 0 )
 			{
-				_capacity += _capacity;
+				_capacity += ( _capacity > 0 ) ? _capacity : 1;
 			}
 			else
 			{
