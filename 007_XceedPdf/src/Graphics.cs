@@ -684,7 +684,7 @@ namespace Xceed.Pdf
                             }
                         }
 
-                        if (_autoStrikeout)
+                        if (_autoStrikeout && _font != null)
                         {
                             if ((_font.Style & FontStyle.Strikeout) == FontStyle.Strikeout)
                             {
@@ -771,7 +771,7 @@ namespace Xceed.Pdf
                             }
                         }
 
-                        if (_autoStrikeout)
+                        if (_autoStrikeout && _font != null)
                         {
                             if ((_font.Style & FontStyle.Strikeout) == FontStyle.Strikeout)
                             {
@@ -1080,7 +1080,7 @@ namespace Xceed.Pdf
                     ch = text[i];
 
                     if (ch == ' ')
-                        width += _wordSpacing;
+                        width += CharWidth(ch) + _wordSpacing;
                     else
                         width += CharWidth(ch);
 
