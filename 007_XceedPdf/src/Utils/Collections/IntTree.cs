@@ -48,7 +48,10 @@ namespace Xceed.Pdf.Utils.Collections
 					NodeCollection content = node.Content;
 
 					for (int k = 0, l = content.Size; k < l; k++)
+					{
 						nodes.Add(content[k]);
+						content[k].Parent = node;
+					}
 
 					j++;
 				}
