@@ -284,7 +284,9 @@ public class ByteTree {
 
     // Add sets the root's Parent to the temporary collection's null owner, which clears any
     // existing Parent of the root.
-    newNodes.Add(this._root);
+    if (this._root != null) {
+      newNodes.Add(this._root);
+    }
 
     for (int currentLevel = 0; currentLevel < level; currentLevel++) {
       int nodeIndex = 0;
