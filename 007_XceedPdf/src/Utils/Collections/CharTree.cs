@@ -315,7 +315,8 @@ namespace Xceed.Pdf.Utils.Collections
     {
       NodeCollection nc_content = new NodeCollection();
       NodeCollection nc_parents = new NodeCollection();
-      nc_parents.Add(_root);
+      if (_root != null)
+        nc_parents.Add(_root);
 
       for (int i = 0; i < level; i++)
       {
