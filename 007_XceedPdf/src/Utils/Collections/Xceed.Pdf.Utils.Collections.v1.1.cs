@@ -739,7 +739,8 @@ namespace Xceed.Pdf.Utils.Collections
       NodeCollection collection = new NodeCollection();
       NodeCollection collection2 = new NodeCollection();
 
-      collection2.Add( _root );
+      if( _root != null )
+        collection2.Add( _root );
       for( int i = 0; i < level; i++ )
       {
         int j = 0;
