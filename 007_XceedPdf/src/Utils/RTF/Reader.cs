@@ -81,9 +81,10 @@ namespace Xceed.Pdf.Utils.RTF
     {
       _encodings=new Hash();
 
-      _encodings.Add( 162, new Encoding( 1253 ) );
-      _encodings.Add( 163, new Encoding( 1254 ) );
-      _encodings.Add( 178, new Encoding( 862 ) );
+      _encodings.Add( 161, new Encoding( 1253 ) );
+      _encodings.Add( 162, new Encoding( 1254 ) );
+      _encodings.Add( 177, new Encoding( 862 ) );
+      _encodings.Add( 178, new Encoding( 710 ) );
       _encodings.Add( 179, new Encoding( 710 ) );
       _encodings.Add( 186, new Encoding( 1257 ) );
       _encodings.Add( 204, new Encoding( 1251 ) );
@@ -1223,12 +1224,12 @@ namespace Xceed.Pdf.Utils.RTF
           break;
 
         case LI:
-          _state.ParagraphProperties.FirstIndent=( (ValueKeyword)keyword ).Value;
+          _state.ParagraphProperties.LeftIndent=( (ValueKeyword)keyword ).Value;
           _state.ParagraphProperties.Changed=true;
           break;
 
         case FI:
-          _state.ParagraphProperties.LeftIndent=( (ValueKeyword)keyword ).Value;
+          _state.ParagraphProperties.FirstIndent=( (ValueKeyword)keyword ).Value;
           _state.ParagraphProperties.Changed=true;
           break;
 
