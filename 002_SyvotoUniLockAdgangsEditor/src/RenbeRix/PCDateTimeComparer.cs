@@ -11,8 +11,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
         }
 
         /// <summary>
-        /// Items that are not IPrintableLogWithTime sort first; when both are, -1 is still
-        /// returned, so this order is not symmetric.
+        /// Items that are not IPrintableLogWithTime sort first; two such items compare equal.
         /// </summary>
         public int Compare(IPrintableLog log1, IPrintableLog log2)
         {
@@ -21,7 +20,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             var item2 = log2 as IPrintableLogWithTime;
             try
             {
-                if (item1 == null) result = -1;
+                if (item1 == null) result = item2 == null ? 0 : -1;
                 else if (item2 == null) result = 1;
                 else result = ((IPrintableLogWithTime)item1).PCDateTime.CompareTo(((IPrintableLogWithTime)item2).PCDateTime);
             }
