@@ -628,9 +628,9 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.ControlPoints
             m_PrintWriter.NewLine();
 
             m_PrintWriter.AddField("Default sikkerhedsniveau", FIELD_INDEX_ZERO, false);
-            // The level is printed as hexadecimal with a dot after the first digit, so 0x12 prints
-            // as 1.2. A single-digit value such as 5 prints as "5.".
-            m_PrintWriter.AddField(": " + m_ControlPoint.DefaultSikkerhedsNiveau.ToString("X").Insert(1, "."), FIELD_INDEX_ONE, false);
+            // The level is printed as two hexadecimal digits with a dot after the first, so 0x12
+            // prints as 1.2 and 0x01 as 0.1.
+            m_PrintWriter.AddField(": " + m_ControlPoint.DefaultSikkerhedsNiveau.ToString("X2").Insert(1, "."), FIELD_INDEX_ONE, false);
             m_PrintWriter.NewLine();
 
             m_PrintWriter.AddField("Karmkontakt monteret", FIELD_INDEX_ZERO, false);
