@@ -86,10 +86,9 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.ControlPoints
                 // A missing security timetable OID falls back to 0 and so prints as the default
                 // level.
                 m_PrintWriter.AddField(GetSecurityTimetableName(m_ControlPoint.SikkerhedsNiveauTidstabel_OID ?? default), PileType.Column5);
-                // The hex level gets a dot after its first digit, e.g. 0x12 becomes "1.2"; a
-                // single hex digit gets a trailing dot ("5" becomes "5."), and an empty string
-                // would throw.
-                m_PrintWriter.AddField(m_ControlPoint.DefaultSikkerhedsNiveau.ToString("X").Insert(1, "."), PileType.Column6);
+                // The level as two hex digits with a dot after the first, e.g. 0x12 becomes "1.2"
+                // and 0x01 becomes "0.1".
+                m_PrintWriter.AddField(m_ControlPoint.DefaultSikkerhedsNiveau.ToString("X2").Insert(1, "."), PileType.Column6);
                 m_PrintWriter.AddField(m_ControlPoint.OvervaagningAktiv.ToString(), PileType.Column7);
                 m_PrintWriter.AddField(GetTimetableName(m_ControlPoint.OvervaagningsTidstabel_OID), PileType.Column8);
                 m_PrintWriter.AddField(m_ControlPoint.OvervaagningsOpmaerksomhedssignalForsinkelse.ToString(), PileType.Column9);
