@@ -1222,15 +1222,15 @@ namespace Syvoto.UniLock.AdgangsEditor.Print
         }
 
         /// <summary>
-        /// An OID of 0 has no timetable and prints as the default security level. Any other OID
-        /// must exist in the dictionary, or the indexer throws.
+        /// An OID of 0 has no timetable and prints as the default security level. An unknown OID
+        /// prints the "not found" text.
         /// </summary>
         private string GetSaftyLevelTimeTableNameFromOID(long oid)
         {
             if (oid == 0)
                 return "0 (Default sikkerhedsniveau)";
 
-            return m_SecurityLevelTimeTables.Elements[oid];
+            return m_SecurityLevelTimeTables.Elements.TryGetValue(oid, out var name) ? name : UnilockResources.DEFAULT_TEXT_NOT_FOUND;
         }
 
         /// <summary>
