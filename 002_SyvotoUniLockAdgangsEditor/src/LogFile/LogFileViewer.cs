@@ -415,7 +415,7 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
                     Title = UnilockResources.NAME
                 },
 
-                new ULXceedColumn(m_ContentsViewSetup.ColumnNameResult, typeof(bool), 
+                new ULXceedColumn(m_ContentsViewSetup.ColumnNameResult, typeof(string), 
                     new ColumnWidth{ SizeType = ColumnSizeType.FitWidth, ResizeColumnWidth = m_ContentsViewSetup.ColumnWidthResult})
                 {
                     Title = UnilockResources.LOG_FILE_ITEM_VIEW_RESULT
