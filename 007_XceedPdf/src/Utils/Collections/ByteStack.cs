@@ -38,7 +38,7 @@ public class ByteStack {
     // A GrowCapacity of 0 means doubling; for example, capacity 10 grows to 20, while GrowCapacity
     // 4 would give 14.
     if (this._growCapacity == 0) {
-      this._capacity += this._capacity;
+      this._capacity += Math.Max(this._capacity, 1);
     }
     else {
       this._capacity += this._growCapacity;
