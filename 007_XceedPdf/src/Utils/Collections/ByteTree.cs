@@ -48,7 +48,7 @@ public class ByteTree {
       Node[] buffer;
 
       if (this._growCapacity == 0) {
-        this._capacity += this._capacity;
+        this._capacity += Math.Max(this._capacity, 1);
       }
       else {
         this._capacity += this._growCapacity;
