@@ -36,10 +36,9 @@ public class CharArray {
   private void Grow() {
     char[] buffer;
 
-    // A GrowCapacity of 0 doubles the capacity; a capacity of 0 would never grow and the loops
-    // that call Grow would not end.
+    // A GrowCapacity of 0 doubles the capacity; a capacity of 0 grows to 1.
     if (this._growCapacity == 0) {
-      this._capacity += this._capacity;
+      this._capacity += Math.Max(this._capacity, 1);
     }
     else {
       this._capacity += this._growCapacity;
