@@ -72,12 +72,12 @@ namespace Xceed.Pdf.Utils.Collections
 
     /// <summary>
     /// GrowCapacity 0 doubles the capacity, e.g. 10 becomes 20; otherwise it adds GrowCapacity each
-    /// time. A capacity of 0 with doubling never grows, so Push then throws.
+    /// time. A capacity of 0 with doubling grows to 1.
     /// </summary>
     void Grow()
     {
       if (_growCapacity == 0)
-        _capacity = _capacity + _capacity;
+        _capacity = _capacity + Math.Max(_capacity, 1);
       else
         _capacity = _capacity + _growCapacity;
 
