@@ -70,7 +70,7 @@ namespace Xceed.Pdf.Utils.Collections
     void Grow()
     {
       if (_growCapacity == 0)
-        _capacity = _capacity + _capacity;
+        _capacity = _capacity + Math.Max(_capacity, 1);
       else
         _capacity = _capacity + _growCapacity;
 
