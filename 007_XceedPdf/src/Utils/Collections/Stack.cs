@@ -39,12 +39,12 @@ namespace Xceed.Pdf.Utils.Collections
 		}
 
 		/// <summary>
-		/// A starting capacity of 0 stays 0 when doubled, so Push would then write past the end.
+		/// A starting capacity of 0 grows to 1 when doubled.
 		/// </summary>
 		private void Grow()
 		{
 			if (_growCapacity == 0)
-				_capacity = _capacity + _capacity;
+				_capacity = _capacity + Math.Max(_capacity, 1);
 			else
 				_capacity = _capacity + _growCapacity;
 
