@@ -422,7 +422,7 @@ namespace Xceed.Pdf.Utils.Collections
     private void Grow()
     {
       if( _growCapacity == 0 )
-        _capacity += _capacity;
+        _capacity += Math.Max( _capacity, 1 );
       else
         _capacity += _growCapacity;
 
@@ -600,7 +600,7 @@ namespace Xceed.Pdf.Utils.Collections
       private void Grow()
       {
         if( _growCapacity == 0 )
-          _capacity += _capacity;
+          _capacity += Math.Max( _capacity, 1 );
         else
           _capacity += _growCapacity;
 
@@ -1100,7 +1100,7 @@ namespace Xceed.Pdf.Utils.Collections
     private void Grow()
     {
       if( _growCapacity == 0 )
-        _capacity += _capacity;
+        _capacity += Math.Max( _capacity, 1 );
       else
         _capacity += _growCapacity;
 
