@@ -304,7 +304,6 @@ namespace Xceed.Pdf.Utils.Compression.CCITT
 		public OutputStream() : this(1024) {}
 		public OutputStream(int capacity)
 		{
-			// capacity must be positive, because Grow doubles it and zero stays zero.
 			_capacity = capacity;
 			_buffer = new byte[capacity];
 			_size = 0;
@@ -340,7 +339,7 @@ namespace Xceed.Pdf.Utils.Compression.CCITT
 
 		private void Grow()
 		{
-			_capacity += _capacity;
+			_capacity += Math.Max(_capacity, 1);
 			byte[] buffer = new byte[_capacity];
 			for (int bufferIndex = 0; bufferIndex < _size; bufferIndex++)
 			{
