@@ -352,7 +352,7 @@ namespace Xceed.Pdf.Utils.Compression.Flate
 
 		private void Grow()
 		{
-			_capacity += _capacity;
+			_capacity += Math.Max(_capacity, 1);
 			byte[] buffer = new byte[_capacity];
 			for (int bufferIndex = 0; bufferIndex < _size; bufferIndex++)
 			{
