@@ -111,9 +111,8 @@ namespace Xceed.Pdf.Utils.IO
 			// new capacity
 			if(_growCapacity == 0)
 			{
-				// Doubling from zero stays zero, so a storage created with capacity 0 and no
-				// GrowCapacity would never grow.
-				_capacity += _capacity;
+				// Doubles; a storage created with capacity 0 grows to 1.
+				_capacity += Math.Max(_capacity, 1);
 			}
 			else
 			{
