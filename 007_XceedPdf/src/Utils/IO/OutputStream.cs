@@ -82,9 +82,8 @@ namespace Xceed.Pdf.Utils.IO
 			// new capacity
 			if(_growCapacity == 0)
 			{
-				// Zero GrowCapacity doubles the buffer; a capacity of 0 would stay at 0 when
-				// doubled.
-				_capacity += _capacity;
+				// Zero GrowCapacity doubles the buffer; a capacity of 0 grows to 1.
+				_capacity += Math.Max(_capacity, 1);
 			}
 			else
 			{
