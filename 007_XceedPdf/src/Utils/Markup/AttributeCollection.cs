@@ -51,7 +51,7 @@ namespace Xceed.Pdf.Utils.Markup
 		private void Grow()
 		{
 			if (_growCapacity == 0)
-				_capacity = _capacity + _capacity;
+				_capacity = _capacity + Math.Max(_capacity, 1);
 			else
 				_capacity = _capacity + _growCapacity;
 
