@@ -46,7 +46,7 @@ namespace Xceed.Pdf.Utils.Markup
 		private void Grow()
 		{
 			if (_growCapacity == 0)
-				_capacity = _capacity + _capacity;
+				_capacity = _capacity + System.Math.Max(_capacity, 1);
 			else
 				_capacity = _capacity + _growCapacity;
 
