@@ -65,8 +65,8 @@ namespace Xceed.Pdf.Utils
     // Methods
     private void Grow()
     {
-      // Doubles the capacity, so a starting capacity of zero would never grow.
-      _capacity += _capacity;
+      // Doubles the capacity; a starting capacity of zero grows to 1.
+      _capacity += Math.Max(_capacity, 1);
       byte[] buffer = new byte[_capacity];
       for (int i = 0; i < _size; i++)
         buffer[i] = _buffer[i];
