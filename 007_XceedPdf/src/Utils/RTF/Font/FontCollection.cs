@@ -64,7 +64,7 @@ namespace Xceed.Pdf.Utils.RTF.Font
 		private void Grow( ) {
 			if (
 				_growCapacity == 0 )
-				_capacity = _capacity + _capacity;
+				_capacity = _capacity + Math.Max( _capacity, 1 );
 			else
 				_capacity = _capacity + _growCapacity;
 
