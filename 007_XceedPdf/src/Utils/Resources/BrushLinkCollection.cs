@@ -52,7 +52,7 @@ namespace Xceed.Pdf.Utils.Resources
 		{
 			// With a capacity of 10, doubling gives 20, while a GrowCapacity of 4 gives 14.
 			if (this._growCapacity == 0)
-				this._capacity += this._capacity;
+				this._capacity += Math.Max(this._capacity, 1);
 			else
 				this._capacity += this._growCapacity;
 
@@ -115,8 +115,7 @@ namespace Xceed.Pdf.Utils.Resources
 		//-----
 		public int Add(BrushLink value)
 		{
-			// One growth always frees at least one slot unless the capacity and GrowCapacity are
-			// both zero.
+			// One growth always frees at least one slot, even from a capacity of 0.
 			if (this._size >= this._capacity)
 				this.Grow();
 
