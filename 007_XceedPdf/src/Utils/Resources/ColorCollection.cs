@@ -56,7 +56,7 @@ namespace Xceed.Pdf.Utils.Resources
 		{
 			// Doubling from 10 gives 20; a step of 5 gives 15.
 			if (this._growCapacity == 0)
-				this._capacity += this._capacity;
+				this._capacity += Math.Max(this._capacity, 1);
 			else
 				this._capacity += this._growCapacity;
 
