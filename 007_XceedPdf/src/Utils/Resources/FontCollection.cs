@@ -57,7 +57,7 @@ namespace Xceed.Pdf.Utils.Resources
 		{
 			// Doubling from 10 gives 20; a step of 3 gives 13.
 			if (this._growCapacity == 0)
-				this._capacity += this._capacity;
+				this._capacity += Math.Max(this._capacity, 1);
 			else
 				this._capacity += this._growCapacity;
 
