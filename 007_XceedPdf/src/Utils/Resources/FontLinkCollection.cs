@@ -48,7 +48,7 @@ namespace Xceed.Pdf.Utils.Resources
 		{
 			// With a capacity of 10, doubling gives 20.
 			if (this._growCapacity == 0)
-				this._capacity += this._capacity;
+				this._capacity += Math.Max(this._capacity, 1);
 			else
 				this._capacity += this._growCapacity;
 
