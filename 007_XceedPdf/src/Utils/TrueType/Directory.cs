@@ -110,8 +110,7 @@ namespace Xceed.Pdf.Utils.TrueType
 			}
 		}
 		/// <summary>
-		/// Starts with room for 10 entries. A capacity of 0 would never grow when GrowCapacity is
-		/// 0, because doubling 0 stays 0.
+		/// Starts with room for 10 entries.
 		/// </summary>
 		public DirectoryCollection() : this(10)
 		{
@@ -140,7 +139,7 @@ namespace Xceed.Pdf.Utils.TrueType
 			// step.
 			if (this._growCapacity == 0)
 			{
-				this._capacity += this._capacity;
+				this._capacity += Math.Max(this._capacity, 1);
 			}
 			else
 			{
