@@ -640,7 +640,7 @@ namespace Xceed.Pdf.Utils.Collections {
 
         private void Grow() {
             if (_growCapacity == 0) {
-                _capacity += _capacity;
+                _capacity += System.Math.Max(_capacity, 1);
             } else {
                 _capacity += _growCapacity;
             }
@@ -875,7 +875,7 @@ namespace Xceed.Pdf.Utils.Collections {
 
         private void Grow() {
             if (_growCapacity == 0) {
-                _capacity += _capacity;
+                _capacity += System.Math.Max(_capacity, 1);
             } else {
                 _capacity += _growCapacity;
             }
