@@ -242,11 +242,11 @@ namespace Xceed.UI.Skins
 			int xModification = expansionRect.Width - sizingRect.Width;
 			int yModification = expansionRect.Height - sizingRect.Height;
 
-			// Each strip is moved by the difference in sizes so the two swapped strips fill the
-			// same span, e.g. Left 3 and Right 2 on a 10-wide bitmap: the left strip is drawn at x
-			// 7 and the right strip at x -1.
+			// Only the strip moved to the far edge is shifted by the difference in sizes, e.g. Left 3
+			// and Right 2 on a 10-wide bitmap: the left strip is drawn at x 7 and the right strip
+			// at x 0.
 			Rectangle newExpansionRect = new Rectangle( expansionRect.X + xModification, expansionRect.Y + yModification, sizingRect.Width, sizingRect.Height );
-			Rectangle newSizingRect    = new Rectangle( sizingRect.X + xModification, sizingRect.Y + yModification, expansionRect.Width, expansionRect.Height );
+			Rectangle newSizingRect    = new Rectangle( sizingRect.X, sizingRect.Y, expansionRect.Width, expansionRect.Height );
 
 			// The full original is copied first, so pixels outside the two strips stay unchanged.
 			graphicsSwaped.DrawImage( this.SkinBitmap, new Rectangle( new Point( 0, 0 ), this.SkinBitmap.Size ) );
