@@ -8,31 +8,55 @@ namespace UniLock.Tests.Mends49.XceedUI
 {
     public class SkinSwapTests
     {
-        // A 10x2 glyph skin with a red left margin of 3 and a blue right margin of 2, swapped left for right
-        // through the one-argument SwapEdge, which uses the skin's own margins.
-        [Fact]
-        public void Swapping_a_glyph_skins_edges_moves_each_strip_to_the_other_side()
+        private static Bitmap Skin()
         {
             var bitmap = new Bitmap(10, 2);
             for (int x = 0; x < 10; x++)
                 for (int y = 0; y < 2; y++)
                     bitmap.SetPixel(x, y, x < 3 ? Color.Red : x >= 8 ? Color.Blue : Color.White);
-            Assembly ui = typeof(Margins).Assembly;
-            Type skinType = ui.GetType("Xceed.UI.Skins.TileImageGlyphSkin");
-            object skin = Activator.CreateInstance(skinType, BindingFlags.NonPublic | BindingFlags.Instance, null,
-                new object[] { bitmap, new Bitmap(1, 1), new Margins(3, 2, 0, 0), false }, null);
-            Type edgeType = ui.GetType("Xceed.UI.SwapEdgeType");
+            return bitmap;
+        }
 
-            skinType.GetMethod("SwapEdge", new[] { edgeType }).Invoke(skin, new[] { Enum.Parse(edgeType, "Horizontal") });
+        // Swaps left for right and gives the skin's first row as R(ed), B(lue) or W(hite) pixels.
+        private static string Swapped(string skinTypeName, object[] arguments, bool ownMargins)
+        {
+            Assembly ui = typeof(Margins).Assembly;
+            Type skinType = ui.GetType(skinTypeName);
+            Type edgeType = ui.GetType("Xceed.UI.SwapEdgeType");
+            object skin = Activator.CreateInstance(skinType, BindingFlags.NonPublic | BindingFlags.Instance, null, arguments, null);
+            object horizontal = Enum.Parse(edgeType, "Horizontal");
+
+            if (ownMargins)
+                skinType.GetMethod("SwapEdge", new[] { edgeType }).Invoke(skin, new[] { horizontal });
+            else
+                skinType.GetMethod("SwapEdge", new[] { edgeType, typeof(Margins) }).Invoke(skin, new[] { horizontal, new Margins(3, 2, 0, 0) });
 
             var swapped = (Bitmap)skinType.GetProperty("SkinBitmap").GetValue(skin);
             string row = "";
             for (int x = 0; x < 10; x++)
             {
-                Color c = swapped.GetPixel(x, 0);
-                row += c.ToArgb() == Color.Red.ToArgb() ? "R" : c.ToArgb() == Color.Blue.ToArgb() ? "B" : "W";
+                int c = swapped.GetPixel(x, 0).ToArgb();
+                row += c == Color.Red.ToArgb() ? "R" : c == Color.Blue.ToArgb() ? "B" : "W";
             }
-            // The blue strip now starts the skin and the red one ends it.
+            return row;
+        }
+
+        // A 10x2 skin with a red left margin of 3 and a blue right margin of 2: after the swap the blue strip
+        // starts the skin and the red one ends it.
+        [Fact]
+        public void Swapping_a_glyph_skins_edges_by_its_own_margins_moves_each_strip_to_the_other_side()
+        {
+            string row = Swapped("Xceed.UI.Skins.TileImageGlyphSkin", new object[] { Skin(), new Bitmap(1, 1), new Margins(3, 2, 0, 0), false }, true);
+
+            Assert.StartsWith("BB", row);
+            Assert.EndsWith("RRR", row);
+        }
+
+        [Fact]
+        public void Swapping_a_tile_skins_unequal_edges_moves_each_strip_to_the_other_side()
+        {
+            string row = Swapped("Xceed.UI.Skins.TileImageSkin", new object[] { Skin(), new Margins(3, 2, 0, 0), false }, false);
+
             Assert.StartsWith("BB", row);
             Assert.EndsWith("RRR", row);
         }
