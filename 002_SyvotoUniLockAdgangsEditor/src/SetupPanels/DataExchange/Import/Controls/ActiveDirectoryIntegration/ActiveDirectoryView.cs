@@ -2940,19 +2940,16 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             // current directory names onto the already-selected groups with the same resource id.
             m_Model.Synchronization.MembersOfAdGroups.Init(oiAdGroups, true);
             UpdateSynchronizeGroupNames(oiAdGroups);
-            m_SynchronizationMembersOfAdGroupsView.Bind();
             m_SynchronizationMembersOfAdGroupsView.SetButtonsEnabling();
 
             m_AccessorAdGroupsView.Unbind(ObjectSelectionListType.ObjectsAvailable);
             m_Model.AccessRights.AdGroups.Init(oiAdGroups, true);
             UpdateAccessorGroupNames(oiAdGroups);
-            m_AccessorAdGroupsView.Bind();
             m_AccessorAdGroupsView.SetButtonsEnabling();
 
             m_OperatorGroupAdGroupsView.Unbind(ObjectSelectionListType.ObjectsAvailable);
             m_Model.OperatorGroups.AdGroups.Init(oiAdGroups, true);
             UpdateOperatorGroupGroupNames(oiAdGroups);
-            m_OperatorGroupAdGroupsView.Bind();
             m_OperatorGroupAdGroupsView.SetButtonsEnabling();
         }
 

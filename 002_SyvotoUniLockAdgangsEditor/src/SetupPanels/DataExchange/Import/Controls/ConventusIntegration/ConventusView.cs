@@ -973,7 +973,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             m_AdmittanceUnitsView.Unbind(ObjectSelectionListType.ObjectsAvailable);
             m_Model.Units.Init(oiUnits, true);
             m_AdmittanceUnitsView.SetButtonsEnabling();
-            m_AdmittanceUnitsView.Bind();
         }
         #endregion
     }

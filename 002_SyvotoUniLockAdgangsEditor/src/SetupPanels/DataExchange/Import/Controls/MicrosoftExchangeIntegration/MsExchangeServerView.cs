@@ -1080,8 +1080,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             this.m_Model.Resources.Init(resources, true);
 
-            this.m_BookingResourcesView.Bind();
-
             this.m_BookingResourcesView.SetButtonsEnabling();
         }
         #endregion

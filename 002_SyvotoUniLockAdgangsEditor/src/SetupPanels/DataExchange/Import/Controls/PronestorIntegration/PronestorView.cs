@@ -914,7 +914,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
             // updated item by item during Init.
             m_BookingRoomsView.Unbind(ObjectSelectionListType.ObjectsAvailable);
             m_Model.Rooms.Init(roomSetupList);
-            m_BookingRoomsView.Bind();
 
             m_BookingRoomsView.SetButtonsEnabling();
         }

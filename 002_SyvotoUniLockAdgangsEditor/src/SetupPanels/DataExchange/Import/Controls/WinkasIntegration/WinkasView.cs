@@ -852,7 +852,6 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
 
             m_BookingResourcesView.Unbind(ObjectSelectionListType.ObjectsAvailable);
             m_Model.Resources.Init(objectList, true);
-            m_BookingResourcesView.Bind();
             m_BookingResourcesView.SetButtonsEnabling();
         }
 
