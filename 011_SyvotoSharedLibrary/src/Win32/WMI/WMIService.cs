@@ -283,7 +283,8 @@ namespace Syvoto.SharedLibrary.Win32.WMI
         /// </summary>
         private static bool NotFoundException(Exception ex)
         {
-            return (ex.Message.ToLower().Trim() == "not found" || (ex.GetHashCode() == 0x0273e403));
+            return (ex.Message.ToLower().Trim() == "not found" || (ex.GetHashCode() == 0x0273e403)
+                || (ex is ManagementException && ((ManagementException)ex).ErrorCode == ManagementStatus.NotFound));
         }
 
         /// <summary>
