@@ -156,7 +156,8 @@ namespace Syvoto.SharedLibrary.Tracing
             {
                 // Strips the arity suffix from generic names, so Dictionary`2 becomes
                 // Dictionary<String, Int32>.
-                return t.Name.Substring(0, t.Name.LastIndexOf("`", StringComparison.InvariantCulture)) + "<" + string.Join(", ", t.GetGenericArguments()
+                int tick = t.Name.LastIndexOf("`", StringComparison.InvariantCulture);
+                return (tick < 0 ? t.Name : t.Name.Substring(0, tick)) + "<" + string.Join(", ", t.GetGenericArguments()
                     .Select(GetNiceName)) + ">";
             }
 
@@ -232,7 +233,7 @@ namespace Syvoto.SharedLibrary.Tracing
         public void TraceVerboseWithMethodInfo(string message)
         {
             if (SourceLevel != SourceLevels.All && SourceLevel < SourceLevels.Verbose) return;
-            TraceVerbose(GetMethodInfo() + " - " + message);
+            TraceVerbose("{0}", GetMethodInfo() + " - " + message);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -252,7 +253,7 @@ namespace Syvoto.SharedLibrary.Tracing
         public void TraceInformationWithMethodInfo(string message)
         {
             if (SourceLevel != SourceLevels.All && SourceLevel < SourceLevels.Information) return;
-            TraceInformation(GetMethodInfo() + " - " + message);
+            TraceInformation("{0}", GetMethodInfo() + " - " + message);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -269,7 +270,7 @@ namespace Syvoto.SharedLibrary.Tracing
         public void TraceWarningWithMethodInfo(string message)
         {
             if (SourceLevel != SourceLevels.All && SourceLevel < SourceLevels.Warning) return;
-            TraceWarning(GetMethodInfo() + " - " + message);
+            TraceWarning("{0}", GetMethodInfo() + " - " + message);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         public virtual void TraceError(string format, params object[] args)
@@ -285,7 +286,7 @@ namespace Syvoto.SharedLibrary.Tracing
         public void TraceErrorWithMethodInfo(string message)
         {
             if (SourceLevel != SourceLevels.All && SourceLevel < SourceLevels.Error) return;
-            TraceError(GetMethodInfo() + " - " + message);
+            TraceError("{0}", GetMethodInfo() + " - " + message);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -302,7 +303,7 @@ namespace Syvoto.SharedLibrary.Tracing
         public void TraceCriticalWithMethodInfo(string message)
         {
             if (SourceLevel != SourceLevels.All && SourceLevel < SourceLevels.Critical) return;
-            TraceCritical(GetMethodInfo() + " - " + message);
+            TraceCritical("{0}", GetMethodInfo() + " - " + message);
         }
         protected bool InitBase(TraceSwitch traceSwitchInfo, SourceLevels sourceLevel  = SourceLevels.All)
         {
