@@ -59,7 +59,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Admin
         {
             UACDatabaseAttachmentManagement thisInfo = new UACDatabaseAttachmentManagement("DatabaseDetach");
             thisInfo.SetArgument(UACDatabaseAttachmentManagement.ARGUMENT_SERVER_INSTANCE_NAME, serverInstanceName);
-            thisInfo.SetArgument(UACDatabaseAttachmentManagement.ARGUMENT_ACCOUNT_NAME, currentAccountName);
+            thisInfo.SetArgument(UACDatabaseAttachmentManagement.ARGUMENT_CURRENT_ACCOUNT_NAME, currentAccountName);
             thisInfo.SetArguments(UACDatabaseAttachmentManagement.ARGUMENT_ACCOUNT_NAME, accountNames);
             return thisInfo;
         }
