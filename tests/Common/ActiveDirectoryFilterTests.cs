@@ -29,7 +29,7 @@ namespace UniLock.Tests.Common
                 LogicFilter.Or(),
                 CompareFilter.DoesNotHaveFlag("userAccountControl", "1.2.840.113556.1.4.803:=2"));
 
-            Assert.Equal("(!userAccountControl:1.2.840.113556.1.4.803:=2)", filter.ToString());
+            Assert.Equal("(!(userAccountControl:1.2.840.113556.1.4.803:=2))", filter.ToString());
             Assert.Equal("(!(cn=a))", LogicFilter.Not(CompareFilter.Equals("cn", "a")).ToString());
         }
     }

@@ -83,7 +83,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirecto
 
         /// <summary>
         /// The negation is carried in the name string, so PropertyName itself starts with "!" and
-        /// the output reads "(!name:value)".
+        /// the output reads "(!(name:value))".
         /// </summary>
         public static CompareFilter DoesNotHaveFlag(string propertyName, object propertyValue)
         {
@@ -115,6 +115,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirecto
         /// </summary>
         public override string ToString()
         {
+            if (CompareOperator == Operator.HasFlag && PropertyName != null && PropertyName.StartsWith("!", StringComparison.Ordinal))
+                return String.Format("(!{0})", String.Format(FORMAT, PropertyName.Substring(1), GetCompareOperator(CompareOperator), PropertyValue));
             return String.Format(FORMAT, PropertyName, GetCompareOperator(CompareOperator), PropertyValue);
         }
     }
