@@ -498,7 +498,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                 }
                 // Runs only after all rows, so a person named in any row is rescued from the list,
                 // whatever the row order.
-                if (doPersonDeleting)
+                if (doPersonDeleting && this.Running)
                     this.ProcessPersonDeleting(personDeleteList);
             }
             catch (Exception ex)
