@@ -195,10 +195,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                             if (exceptionPeriods.Any())
                             {
                                 var exceptions = new List<dbException>();
+                                string periodsError = null;
                                 foreach (var ep in exceptionPeriods)
                                 {
-                                    // An entry whose dates fail to convert is dropped without a
-                                    // log line. Convert.ToDateTime parses with the current
+                                    // An entry whose dates fail to convert marks the whole item
+                                    // as failed. Convert.ToDateTime parses with the current
                                     // culture.
                                     try
                                     {
@@ -207,11 +208,18 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                         var dbException = new dbException(from, to, ep.Name);
                                         exceptions.Add(dbException);
                                     }
-                                    catch { }
+                                    catch (Exception e) { periodsError = periodsError ?? e.Message; }
+                                }
+
+                                if (periodsError != null)
+                                {
+                                    m_Errors++;
+                                    WriteToLog(LogFileItemData.ObjectPersistenceError(m_StoredObjectsCounter, DateTime.Now, UniLockObjectType.SharedExceptionPeriod, fileItem.Name, m_ImportTargetDescription, periodsError));
+                                    TraceDurationLog("ImportSharedExceptionPeriod", m_StoredObjectsCounter, itemWatch);
+                                    continue;
                                 }
                                 
-                                // This replaces the whole stored container, even when every entry
-                                // was dropped and the list is empty.
+                                // This replaces the whole stored container.
                                 dao.ExceptionContainer = exceptionPeriodFactory.Get(exceptions, dao.OID);
                             }
                             else
