@@ -166,8 +166,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                     }
 
                     // Any parse failure on this path, here or in the Convert calls below, throws
-                    // into the outer catch. That ends the whole import, leaving every later entry
-                    // unprocessed and counting a single error.
+                    // into the catch for this entry. That entry is counted as an error and the
+                    // import goes on with the next one.
+                    try
+                    {
                     var tableNumber = string.IsNullOrEmpty(node.TableNumber) ? 0 : Convert.ToInt32(node.TableNumber);
 
                     // Stored periods are replaced only when the file lists at least one. With none
@@ -299,7 +301,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                 foreach (var exceptionPeriodion in exceptions.ExceptionPeriods)
                                 {
                                     // These values have no empty check, so text that cannot be
-                                    // parsed throws into the outer catch.
+                                    // parsed throws into the catch for this entry.
                                     var frm = Convert.ToDateTime(exceptionPeriodion.From);
                                     var to = Convert.ToDateTime(exceptionPeriodion.To);
                                     var exExceptionPeriod = new dbException(frm, to, exceptionPeriodion.Name)
@@ -322,6 +324,13 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                     var warnings = missingObjects.Any() ? CreateWarningTextMissingObjects(missingObjects) : string.Empty;
 
                     SaveToDbTimetable(timetable, tableNumber, warnings);
+                    }
+                    catch (Exception ex)
+                    {
+                        m_Errors++;
+                        WriteToLog(LogFileItemData.ObjectPersistenceError(m_StoredObjectsCounter, DateTime.Now, UniLockObjectType.Timetable, node.Name, m_ImportTargetDescription, ex.Message));
+                        SyvotoTrace.Tracer.TraceError(Syvoto.SharedLibrary.Diagnostics.DebugInfo.GetMethodInfo("Exception  {0}", false, 2, ex.ToString()));
+                    }
                 }
             }
             catch (Exception e)
