@@ -274,9 +274,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
             const UniLockObjectType currentType = UniLockObjectType.Locality;
             var stopwatch = TraceDurationStart();
 
-            // Created once and reused for every location, so connector and modem fields set for an
-            // earlier location stay unless this one overwrites them. For example, PollingMethod is
-            // not set on the Direct path.
+            // Recreated for every location inside the loop, so connector and modem fields set for
+            // an earlier location do not carry over.
             var dGatewayConnector = new GatewayConnector();
             var dLocModem = new ModemSetup();
 
@@ -347,9 +346,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                     var stopwatchLoop = TraceDurationStart();
 
                     var dGateway = new Gateway();
+                    dGatewayConnector = new GatewayConnector();
+                    dLocModem = new ModemSetup();
 
-                    // Locations not in Create mode are still saved, with a blank Gateway and the
-                    // shared connector as it stands.
+                    // Locations not in Create mode are still saved, with a blank Gateway and a
+                    // blank connector.
                     if (GetPersistMode(data.Mode) == PersistMode.Create)
                     {
                         dGateway.ObjectName = string.IsNullOrEmpty(data.Name)
@@ -363,7 +364,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                         dGateway.PollingActive = !string.IsNullOrEmpty(data.Polled) && Convert.ToBoolean(data.Polled);
 
                         // Only Direct, Modem and IP set connection details. Any other method
-                        // leaves the port and polling settings as they were.
+                        // leaves the port and polling settings at their defaults.
                         dGatewayConnector.ConnectionMethod = LokalitetForbindelsesMetodeImport.FromImport(data.LocationType);
 
                         if (dGatewayConnector.ConnectionMethod == LocalityConnectionType.Direct)
