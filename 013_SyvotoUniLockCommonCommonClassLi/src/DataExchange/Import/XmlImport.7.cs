@@ -212,13 +212,13 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import {
                                 id.ExistingDoors.TryGetParsedEnumValue(out existingDataAction);
                             }
 
-                            // With Delete, the default when ExistingDoors is empty, the stored
-                            // rights are the starting set and imported rights are merged in by
-                            // door; any other value starts from an empty set, so only the rights
-                            // in the file remain. Duplicate door OIDs among the stored rights
+                            // With Delete, the default when ExistingDoors is empty, the set starts
+                            // empty, so only the rights in the file remain; any other value starts
+                            // from the stored rights and imported rights are merged in by door.
+                            // Duplicate door OIDs among the stored rights
                             // would make ToDictionary throw, which ends the whole import through
                             // the catch below.
-                            Dictionary<long, dbGroupControlPointAccessRight> accessRights = existingDataAction == ExistingDataAction.Delete
+                            Dictionary<long, dbGroupControlPointAccessRight> accessRights = existingDataAction != ExistingDataAction.Delete
                                                                                                 ? existingGroupAccessRights.ToDictionary(
                                                                                                     ar =>
                                                                                                     ar.ControlPointOid,
