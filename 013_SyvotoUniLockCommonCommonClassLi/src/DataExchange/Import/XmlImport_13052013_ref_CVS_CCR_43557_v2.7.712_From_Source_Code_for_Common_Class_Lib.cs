@@ -566,14 +566,15 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                             dbAlarm.PrealarmManuelTilkobling = Convert.ToBoolean(lItem.PreAlarmManualArmingEnabled);
                         }
 
-                        // Screen alarms are rebuilt on every import, and any loaded ones are
-                        // replaced at the assignment below. A door whose file entry sets no
-                        // ScreenAlarm ends up with an empty container.
+                        // Screen alarms are rebuilt from the file. Loaded ones are replaced at the
+                        // assignment below only for a new door or when at least one log entry in
+                        // the file has a ScreenAlarm value.
                         ScreenAlarmContainer lScreenAlarms = new ScreenAlarmContainer(16);
-                        // The stored log-event mask is not used as the starting value. The result
-                        // is always the factory default with the bits of disabled log entries
-                        // cleared, and no bit is ever set here.
-                        int lDefaultLogHaendelser = m_DataContractsFactory.GetDefaultLogHaendelser();
+                        bool lScreenAlarmsGiven = false;
+                        // A new door, also one that UpdateCreate creates because none was found,
+                        // starts from the factory default mask, an existing door from its stored
+                        // mask. Bits of log entries with an explicit LogEnabled are set or cleared.
+                        int lDefaultLogHaendelser = KP.IsNewObject() ? m_DataContractsFactory.GetDefaultLogHaendelser() : LogHaendelser.LogHaendelser;
 
                         if (lItem.LogSettings != null)
                         {
@@ -609,6 +610,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                 if (!string.IsNullOrEmpty(lLogXmlData.LogEnabled))
                                 {
                                     LogEnabled = Convert.ToBoolean(lLogXmlData.LogEnabled);
+                                    if (LogEnabled)
+                                    {
+                                        lDefaultLogHaendelser |= 1 << LogId;
+                                    }
                                 }
 
                                 if (!LogEnabled)
@@ -620,6 +625,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 
                                 if (!string.IsNullOrEmpty(lLogXmlData.ScreenAlarm))
                                 {
+                                    lScreenAlarmsGiven = true;
                                     if (Convert.ToBoolean(lLogXmlData.ScreenAlarm))
                                     {
                                         ScreenAlarmTrigger lTrigger = ScreenAlarmTrigger.None;
@@ -672,9 +678,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                             }
                         }
 
-                        KP.ScreenAlarms = lScreenAlarms;
-                        // On update this replaces the stored log-event mask with the default-based
-                        // mask built above.
+                        if (KP.IsNewObject() || lScreenAlarmsGiven)
+                        {
+                            KP.ScreenAlarms = lScreenAlarms;
+                        }
+                        // On update this stores the mask built above from the stored mask.
                         LogHaendelser.LogHaendelser = lDefaultLogHaendelser;
 
 
