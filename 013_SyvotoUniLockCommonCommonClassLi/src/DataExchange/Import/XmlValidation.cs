@@ -77,6 +77,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                 // end-with-error entry follows the start entry.
                 if (stream != null)
                 {
+                    Success = true;
                     var schema = XmlSchema.Read(stream, OnValidationErrors);
 
                     document.Schemas.Add(schema);
@@ -84,13 +85,12 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                     // giving an early warning if the file can be read - however - just see it as perhaps missing
                     // and not an exception. The import can still continue, based on other factors.
                     document.Validate(OnValidationErrors);
-                    Success = true;
                 }
             }
             catch (Exception exception)
             {
-                // Any exception leaves Success false, because it is set true only as the last step
-                // in the try.
+                // Any exception leaves Success false.
+                Success = false;
                 NotifyWriteToLogFile(LogFileItemData.DataValidationError(DateTime.Now, m_ImportSourceDescription, exception.Message));
             }
             if (Success)
