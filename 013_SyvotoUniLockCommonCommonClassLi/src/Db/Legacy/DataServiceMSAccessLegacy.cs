@@ -109,6 +109,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
             }
             catch (Exception)
             {
+                DisconnectLog();
                 return false;
             }
             return true;
@@ -1037,10 +1038,12 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
                  catch (OleDbException ex)
                 {
                     Trace.TraceInformation(ex.Message);
+                    return UniLockDBResult.Error;
                 }
                  catch (Exception ex)
                  {
                      Trace.TraceInformation(ex.Message);
+                     return UniLockDBResult.Error;
                  }
             }
             return UniLockDBResult.OK;
