@@ -95,7 +95,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation
 
         public bool ExistingColumn(DatabaseType dbType, string tableName, string columnName)
         {
-            return DoTableAction(dbType, tableName, false, smoTable => smoTable.Columns.Contains(columnName));
+            return DoTableAction(dbType, tableName, false, smoTable => smoTable != null && smoTable.Columns.Contains(columnName));
         }
 
         public void AddColumns(DatabaseType dbType, string tableName, params ColumnSetup[] columnSetups)
