@@ -381,7 +381,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation
                         smoColumn.Nullable = columnAlter.Nullable.Value;
 
                     if(columnAlter.DefaultValue!=null)
+                        {
+                        smoColumn.DefaultConstraint?.Drop();
                         smoColumn.AddDefaultConstraint().Text = columnAlter.DefaultValue;
+                        }
 
                     // Each column is altered on its own. The optional table Alter that follows
                     // covers any other pending changes.
