@@ -100,12 +100,14 @@ namespace Syvoto.UniLock.Common.CommonClassLib
                         StopTimer();
                         SendMessage(false);
                         m_DoContinue = false;
+                        return;
                     }
                 }
                 catch{
                     StopTimer();
                     SendMessage(false);
                     m_DoContinue = false;
+                    return;
                 }                
 
                 // A missing directory leaves ok false, which is reported as Error.
@@ -139,6 +141,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib
                     {
                         ok = false;
                     }
+                    catch (IOException)
+                    {
+                        ok = false;
+                    }
                 }
             }
             catch (Exception exc)
@@ -162,7 +168,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
             // Progress ticks stop before the result is reported.
             StopTimer();
 
-            // The flag is false here after share failure or Stop, and this is reported as Failed
+            // The flag is false here after Stop, and this is reported as Failed
             // with Error.
             if (m_DoContinue)
                 SendMessage(ok);
