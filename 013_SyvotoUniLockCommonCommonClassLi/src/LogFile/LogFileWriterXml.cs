@@ -39,7 +39,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.LogFile
         
         protected override bool FinishFile()
         {
-            return (!XmlFileHandler.CopyXmlFile<LogFileRoot>(LogFile, GetPermanentFile()) || DeleteFile(false));
+            return (XmlFileHandler.CopyXmlFile<LogFileRoot>(LogFile, GetPermanentFile()) && DeleteFile(false));
         }
 
         /// <summary>
