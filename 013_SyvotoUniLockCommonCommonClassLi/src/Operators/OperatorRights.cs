@@ -150,6 +150,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Operators
                 else if (objectType == UniLockObjectType.DevEventLocalMessages || objectType == UniLockObjectType.MachineLog ||
                     objectType == UniLockObjectType.CsAdCertificate || objectType == UniLockObjectType.CsAdAlertConfig ||
                     objectType == UniLockObjectType.CrmAcknowledgements ||
+                    objectType == UniLockObjectType.UnilockFeatureServiceLogs || objectType == UniLockObjectType.UnilockFeatureDocumentXchangeServer ||
                     objectType == UniLockObjectType.UniLockFeatureFeatureInstallation || objectType == UniLockObjectType.CsAdPwdPolicies)
                 {
                     // These objects sit directly under ApplicationRoot and are parent of no entry
