@@ -30,13 +30,15 @@ namespace Syvoto.UniLock.Common.CommonClassLib.PingThreads
             if(!m_Running.Running)
             {
                 m_Running.Run();
+                if(m_Task.Status != TaskStatus.Created)
+                    m_Task = new Task(MainLoop, TaskCreationOptions.LongRunning);
                 m_Task.Start();
             }
         }
 
         /// <summary>
-        /// Only calls AbortSleep on the run handler; the task object is kept for a later
-        /// StartThread.
+        /// Only calls AbortSleep on the run handler; a later StartThread creates a new task
+        /// if the current one has already been started.
         /// </summary>
         public void StopThread()
         {
