@@ -274,8 +274,9 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
             {
                 if (ULServiceClient.UniqueInstance.Data == null)
                 {
-                    // Leaves m_PollerStatus as it was, which may be null, and skips the
-                    // placeholder step.
+                    // Leaves a held status as it was; if none is held, the placeholder is set.
+                    if (m_PollerStatus == null)
+                        m_PollerStatus = new dbPollerStatus();
                     return;
                 }
                 dbPollerStatus serverStatus;
