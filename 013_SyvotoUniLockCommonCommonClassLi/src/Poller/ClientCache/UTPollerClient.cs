@@ -211,6 +211,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
                     return;
                 }
 
+                UnsubscribeEventsPollerOverview();
+                UnsubscribeEventsPollerLog();
                 SubscribeEventsPollerOverview();
                 SubscribeEventsPollerLog();
                 // The subscriptions are in place before the buffers are fetched. These loads do
@@ -453,7 +455,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
             {
                 PollingEvent eventData = data.Value;
                 
-                if (PollerStatusChanged != null)
+                if (PollingEvent != null)
                 {
                     PLPollingEvent pollingEvent = null;
                     // The name is resolved before construction. If the PLPollingEvent constructor
