@@ -802,9 +802,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceClients
 
                     // Ping threads are stopped before the channels they were created with are
                     // disposed.
-                    this.PingThreadContainer.Stop();
+                    this.PingThreadContainer?.Stop();
                     // Dispose all services.
-                    m_ServiceHandlerContainer.Dispose(SystemStopReason.StopReasonNone);
+                    m_ServiceHandlerContainer?.Dispose(SystemStopReason.StopReasonNone);
+                    m_LegacydataAccess?.Disconnect();
 
                     State = ServiceClientState.Disposed;
 
