@@ -230,7 +230,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Deployment
             {
                 foreach (SqlInstallComponent item in EnumExtensions.EnumCollection<SqlInstallComponent>())
                 {
-                    if ((InstallComponents & item) == item)
+                    if ((value & item) == item)
                     {
                         sb.AppendFormat("{0},", item.GetName());
                     }
