@@ -1052,6 +1052,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
       catch (Exception ex)
       {
         SyvotoTrace.Tracer.TraceError("UTDatabase::RestoreSQLServerFile  Exception  {0}", ex);
+        result = DatabaseOperation.Result.FailedRestoreFromBackupFolder;
       }
 
       // Only a fully successful database restore moves on to copying the rest of the backup folder
