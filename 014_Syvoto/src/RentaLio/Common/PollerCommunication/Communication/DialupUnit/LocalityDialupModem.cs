@@ -76,6 +76,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DialupUnit
             catch (System.Exception e)
             {
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo($"Exception  {e}  ");
+                ConnectionStatus = ConnectStatus.Closed;
             }
         }
 
