@@ -81,6 +81,15 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
             // response.
             Command = source.Command;
             ExpectedResponse = source.ExpectedResponse;
+            // A wrapped packet's bytes are part of source.Data, so they are copied only when
+            // there is no wrapped packet to carry them.
+            Packet = source.Packet;
+            if (Packet == null)
+            {
+                Data.AddRange(source.Data);
+            }
+            RetryDelay = source.RetryDelay;
+            RetriesBeforeOffline = source.RetriesBeforeOffline;
         }
 
         /// <summary>
