@@ -5,6 +5,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
     {
         public DataPacketTransmitCVxx (DataPacketTransmitCVxx source) : base(source)
         {
+            m_ReceiverUnitID = source.m_ReceiverUnitID;
             
         }
 
