@@ -35,6 +35,9 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         {
             // Init resets ExpectedResponse to Ack, so the copied value is assigned after it.
             Init();
+            Data.AddRange(source.Data);
+            RetryDelay = source.RetryDelay;
+            RetriesBeforeOffline = source.RetriesBeforeOffline;
             Command = source.Command;
             StringNumber = source.StringNumber;
             ExpectedResponse = source.ExpectedResponse;
