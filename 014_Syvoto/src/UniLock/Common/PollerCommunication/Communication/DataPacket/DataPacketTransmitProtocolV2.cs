@@ -169,6 +169,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 		private DataPacketTransmitProtocolV2(DataPacketTransmitProtocolV2 source)
 			: this(source.EncryptionFactory)
 		{
+			m_UnencryptedData = source.m_UnencryptedData;
 			CopyProperties(source);
 		}
         #endregion
@@ -1013,16 +1014,21 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 			{
 			    ChangeKeyGenerator = source.ChangeKeyGenerator;
                 m_CurrentTime = source.m_CurrentTime;
-				m_Checksum = source.m_Checksum.ToList();
 				Init(DateTime.Now);
 				Command = source.Command;
 				ExpectedResponse = source.ExpectedResponse;
 				TimeCode = source.TimeCode;
 				NetID = source.NetID;
+				m_Checksum = source.m_Checksum.ToList();
 				if (source.ChangeKeyBytes != null)
 				    ChangeKeyBytes = source.ChangeKeyBytes.ToList();
 				ErrorCode = source.ErrorCode;
-				TransmitData.Data = source.Data;
+				TransmitData.Data = source.Data?.ToList();
+				ReceiverUnitID = source.ReceiverUnitID;
+				Packet = source.Packet;
+				RetryDelay = source.RetryDelay;
+				RetriesBeforeOffline = source.RetriesBeforeOffline;
+				TransmitData.RequiresDelayOnNoResponse = source.RequiresDelayOnNoResponse;
 			}
 	        #endregion
 
