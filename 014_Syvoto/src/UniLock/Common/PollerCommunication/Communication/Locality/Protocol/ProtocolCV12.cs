@@ -258,7 +258,10 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Proto
             {
                 string errorMsg = string.Format("ReceivedCV12String exception: {0}", exception);
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo(errorMsg);
-                HandleDataCountersResponse(dataPacketCV12);
+                if (dataPacketCV12.Command == CV12Command.DataCountersResponse)
+                {
+                    HandleDataCountersResponse(dataPacketCV12);
+                }
                 SignalDataFinished(dataPacketCV12);
             }
         }
