@@ -232,7 +232,8 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnec
         {
             if (dataPacket == null)
             {
-                GoToIdle(CommunicationStatus.Error);
+                GoToIdle_exe(CommunicationStatus.Error);
+                return;
             }
 
             m_CommunicationContext.State = new LocalityCommunicationStateTransmitting(m_CommunicationContext, dataPacket);
