@@ -171,9 +171,8 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnec
 
         private bool IsTransmittedPacketToLocalityConnectionFirmware()
         {
-            // Uses the locality firmware packet lookup, so it is true exactly when
-            // IsTransmittedPacketToLocalityFirmware is true.
-            return (GetLocalityFirmwarePacket() != null);
+            // Uses the locality connection firmware protocol for the packet lookup.
+            return (GetPacketForProtocol(m_CommunicationContext.Factory.GetLocalityConnectionFirmwareProtocol()) != null);
         }
 
         /// <summary>
