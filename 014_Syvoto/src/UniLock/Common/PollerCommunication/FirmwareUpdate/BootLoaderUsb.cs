@@ -230,9 +230,9 @@ namespace Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate
           {
             if (!skipDataMemoryRegion && (m_MemoryRegions[currentRegion].RegionType == EepromMemoryRegion) || skipDataMemoryRegion && (m_MemoryRegions[currentRegion].RegionType != EepromMemoryRegion))
             {
-              isDeviceProgrammed = ProgramRegion(currentRegion);
-              // Each programmed region is closed with ProgramComplete; a later region's result
-              // overwrites an earlier failure.
+              isDeviceProgrammed = isDeviceProgrammed && ProgramRegion(currentRegion);
+              // Each programmed region is closed with ProgramComplete; once a region fails, no
+              // later region is programmed.
               if (isDeviceProgrammed)
               {
                 transmitPacket = new DataPacketTransmitCV12BootLoader();
