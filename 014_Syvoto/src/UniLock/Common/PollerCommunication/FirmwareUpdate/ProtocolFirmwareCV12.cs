@@ -41,7 +41,13 @@ namespace Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate
 			base.HandleReceivedData(receivedData, dataLength, timeStamp);
 			// A null parse result raises no packet event, but the finished event still fires so
 			// listeners learn this buffer was handled.
-			var packet = DataPacketReceiverCV12BootLoader.FromByteArray(receivedData);
+			var validData = receivedData;
+			if (dataLength < receivedData.Length)
+			{
+				validData = new byte[dataLength];
+				System.Array.Copy(receivedData, validData, dataLength);
+			}
+			var packet = DataPacketReceiverCV12BootLoader.FromByteArray(validData);
 			if (packet != null)
 			{
 				FirePacketReceivedEvent(packet);
