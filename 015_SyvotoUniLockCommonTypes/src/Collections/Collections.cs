@@ -44,7 +44,7 @@ namespace Syvoto.UniLock.Common.Types.Collections
         /// </summary>
         public Dictionary<TKey, HashSet<TElement>> Elements
         {
-            get { return new Dictionary<TKey, HashSet<TElement>>(m_Elements); }
+            get { lock (m_Elements) { return new Dictionary<TKey, HashSet<TElement>>(m_Elements); } }
         }
 
         /// <summary>
@@ -143,16 +143,18 @@ namespace Syvoto.UniLock.Common.Types.Collections
 
         public SortedDictionary<TKey, HashSet<TElement>> Elements
         {
-            get { return new SortedDictionary<TKey, HashSet<TElement>>(m_Elements); }
+            get { lock (m_Elements) { return new SortedDictionary<TKey, HashSet<TElement>>(m_Elements); } }
         }
 
         /// <summary>
-        /// Replaces the dictionary rather than clearing it, so a thread locked on the old instance
-        /// does not hold the new one's lock.
+        /// Clears the dictionary under the same lock that the add and remove methods use.
         /// </summary>
         public void ClearAll()
         {
-            Initialize();
+            lock (m_Elements)
+            {
+                m_Elements.Clear();
+            }
         }
 
         /// <summary>
