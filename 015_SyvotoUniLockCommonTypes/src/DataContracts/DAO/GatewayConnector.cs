@@ -15,12 +15,14 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         }
 
         /// <summary>
-        /// Copy constructor for Clone; it skips Init, so any field Fill does not copy keeps its
-        /// type default rather than the Init value.
+        /// Copy constructor for Clone; it skips Init and copies the fields Fill leaves out as well.
         /// </summary>
         private GatewayConnector(GatewayConnector source)
         {
             Fill(source);
+            PollingActive = source.PollingActive;
+            PollingMethod = source.PollingMethod;
+            Guid = source.Guid;
         }
 
         [DataMember]
