@@ -32,10 +32,11 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         
         /// <summary>
         /// Copy constructor used by CloneDeep. The period container is deep-copied, but Function is
-        /// shared by reference, and ObjectType is not set here.
+        /// shared by reference.
         /// </summary>
         private TimetableException(TimetableException other)
         {
+            ObjectType = UniLockObjectType.TidstabelUndtagelse;
             TimeTableOid = other.TimeTableOid;
             Priority = other.Priority;
             m_Name = new DomString { MaxLength = 50, Value = other.Name };
