@@ -298,9 +298,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             }
             else if (AutoBackupType == BackupType.BackupDaily)
             {
-                // The check uses NextTryTime, not tempDT. If a stored time is already in the
-                // future, it is kept.
-                bool found = NextTryTime > now;
+                // If a stored time is already in the future, it is kept. A freshly computed time
+                // that falls on a selected weekday is kept as well.
+                bool found = NextTryTime > now
+                             || (NextTryTime.Year <= 1900 && BackupDaily.Weekdays.HasFlag(BackupdayFromWeekday(tempDT.DayOfWeek)));
                 while (!found)
                 {
                     tempDT = tempDT.AddDays(1);
