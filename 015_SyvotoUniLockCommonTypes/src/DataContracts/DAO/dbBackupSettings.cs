@@ -74,9 +74,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
                 throw new ArgumentException("Please supply a valid path string", "BackupPath");
 
             // The DriveInfo constructor can throw for a path it cannot resolve to a drive.
-            DriveInfo driveInfo = new DriveInfo(BackupPath);
+            bool isUncPath = BackupPath.StartsWith(@"\\");
+            DriveInfo driveInfo = isUncPath ? null : new DriveInfo(BackupPath);
             bool isOk = true;
-            if (driveInfo.DriveType == DriveType.Network)
+            if (isUncPath || driveInfo.DriveType == DriveType.Network)
             {
                 WindowsOS wos = new WindowsOS();
                 if ((wos.Generation == WindowsOS.WindowsGeneration.WindowsVista) || 
