@@ -28,8 +28,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             if (other == null)
                 return;
 
-            m_CreatedTime = other.CreatedTime;
-            m_UpdatedTime = other.UpdatedTime;
+            CreatedTime = other.CreatedTime;
+            UpdatedTime = other.UpdatedTime;
         }
 
         private DateTime m_CreatedTime;
