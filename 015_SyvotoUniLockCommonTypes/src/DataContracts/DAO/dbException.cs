@@ -91,6 +91,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 			PeriodName = orig.PeriodName;
 			Identification = orig.Identification;
 			OwnerFunction = orig.OwnerFunction;
+			TaskOid = orig.TaskOid;
 		}
 
 		#endregion
@@ -218,7 +219,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 					   OwnerOid = OwnerOid,
 					   OwnerFunction = OwnerFunction,
 					   OwnerPriority = OwnerPriority,
-                       Identification = Identification
+                       Identification = Identification,
+                       TaskOid = TaskOid
 				   };
 		}
 
