@@ -91,6 +91,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         {
             VisningsNavn = other.VisningsNavn;
             Culture = other.Culture;
+            CultureCategory = other.CultureCategory;
             FeltNr = other.FeltNr;
         }
 
