@@ -167,6 +167,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             LS10Version = other.LS10Version;
             LS10PalVersion = other.LS10PalVersion;
             ForcedSecurityLevelEnabled = other.ForcedSecurityLevelEnabled;
+            LocalityOID = other.LocalityOID;
             Note = other.Note;
             // ObjectType is taken from other, not fixed to UniLockObjectType.KPunkt as Init does.
             ObjectType = other.ObjectType;
