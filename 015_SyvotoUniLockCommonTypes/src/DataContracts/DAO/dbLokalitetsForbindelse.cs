@@ -77,6 +77,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             PortNumber = source.PortNumber;
             ModemOpsaetning_OID = source.ModemOpsaetning_OID;
             ObjectType = source.ObjectType;
+            PollingActive = source.PollingActive;
+            PollingMetode = source.PollingMetode;
         }
 
         public dbLokalitetsForbindelse Clone()
