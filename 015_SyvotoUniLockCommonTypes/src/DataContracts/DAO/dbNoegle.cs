@@ -55,6 +55,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             {
                 NoegleEjer_OID = other.NoegleEjer_OID;
                 NoegleTekst = other.NoegleTekst;
+                NoegleType = other.NoegleType;
                 NoegleData = other.NoegleData;
                 NoegleKode = other.NoegleKode;
                 Aktiv = other.Aktiv;
