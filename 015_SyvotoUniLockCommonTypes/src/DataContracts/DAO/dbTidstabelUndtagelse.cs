@@ -66,10 +66,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
 		/// <summary>
 		/// The column values are copied through the setters, so the clone's column map is filled
-		/// the same way. TypeName and ObjectType are not copied.
+		/// the same way. TypeName and ObjectType are set as in the other constructor.
 		/// </summary>
 		private dbTidstabelUndtagelse(dbTidstabelUndtagelse other)
 		{
+			TypeName = "Undtagelse";
+			this.ObjectType = UniLockObjectType.TidstabelUndtagelse;
+
 			this.TidstabelOID = other.TidstabelOID;
 			this.Prioritet = other.Prioritet;
 			this.Navn = other.Navn;
