@@ -121,7 +121,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
 
         public override int GetHashCode()
         {
-            var code = new HashCode(base.GetHashCode());
+            var code = new HashCode(0);
             code.Add(SoftwareNumber, SoftwareType, MajorVersion, MinorVersion, Revision);
             return code.Value;
         }
