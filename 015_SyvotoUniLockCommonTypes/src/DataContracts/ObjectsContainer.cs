@@ -219,6 +219,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts
         protected override void Init()
         {
             Init_exe();
+            MaxNumberOfObjects = 4;
         }
 
         private void Init_exe()
