@@ -37,7 +37,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 
         public static string Uri
         {
-            get { return "http://www.datpro2.dk/datpro2api.asmx"; }
+            get { return "https://www.datpro2.dk/datpro2api.asmx"; }
         }
 
         public static int MasterDataCount
