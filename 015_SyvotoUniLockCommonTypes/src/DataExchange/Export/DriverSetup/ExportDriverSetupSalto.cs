@@ -22,7 +22,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
     {
         /// <summary>
         /// Rebuilds a setup from stored items; a missing file location falls back to the default
-        /// folder and the Salto default filename.
+        /// folder and the Salto default filename, and missing person-group flags fall back to the
+        /// ExportDriverSetupPersonGroups defaults.
         /// </summary>
         public static ExchangeDriverSetup Create(ExchangeDriverSetupInfo setupInfo)
         {
@@ -37,6 +38,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
             var userIdField = new MasterDataField(setupInfo.GetMasterDataFieldNumber(4, MasterDataFieldNumber.None, true), true);
             var driverSetup = new ExportDriverSetupSalto(setupInfo.DataExchange.ChannelNumber, setupInfo.DataExchange.ChannelActive, useDefaultFolder, customFolder, filename,
                 personGroups, userIdField, userIdActive, fields);
+            driverSetup.ExportSelectedPersonGroups = setupInfo.GetItemBool((uint)PropertySpecificInt.SecurityGroupSelected, true);
+            driverSetup.ExportAllPersonGroups = setupInfo.GetItemBool((uint)PropertySpecificInt.SecurityGroupAll, false);
             return driverSetup;
         }
 
@@ -191,12 +194,20 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 
         
         [DataMember()]
-        public bool ExportSelectedPersonGroups { get; set; }
+        public bool ExportSelectedPersonGroups
+        {
+            get { return m_PersonGroups.ExportSelectedPersonGroups; }
+            set { m_PersonGroups.ExportSelectedPersonGroups = value; }
+        }
 
         /// <summary>
-        /// This property has no DataMember, so it is not serialized and is lost after a round trip.
+        /// This property has no DataMember of its own; its value is kept in m_PersonGroups.
         /// </summary>
-        public bool ExportAllPersonGroups { get; set; }
+        public bool ExportAllPersonGroups
+        {
+            get { return m_PersonGroups.ExportAllPersonGroups; }
+            set { m_PersonGroups.ExportAllPersonGroups = value; }
+        }
 
         
         [DataMember()]
