@@ -40,8 +40,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
             bool retVal = false;
             profileId = 0;
 
-            // The loop does not stop at a match, so each later match overwrites profileId. With
-            // oids [5, 9] both present, the profile of 9 is returned. An empty sequence or no
+            // The loop stops at the first match, so earlier oids take precedence. With
+            // oids [5, 9] both present, the profile of 5 is returned. An empty sequence or no
             // match returns false with profileId 0.
             foreach (var personGroupOid in prioritisedPersonGroupOids)
             {
@@ -49,6 +49,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
                 {
                     profileId = ProfileIds[personGroupOid];
                     retVal = true;
+                    break;
                 }
             }
 
