@@ -203,6 +203,28 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
             return memberOfAdGroups;
         }
 
+        // Default source fields: one empty entry for every field that ConvertItems writes
+        private static Dictionary<ActiveDirectorySourceFieldId, string> CreateDefaultSourceFields()
+        {
+            var fields = new Dictionary<ActiveDirectorySourceFieldId, string>();
+            foreach (var id in new[]
+            {
+                ActiveDirectorySourceFieldId.Field1, ActiveDirectorySourceFieldId.Field2, ActiveDirectorySourceFieldId.Field3,
+                ActiveDirectorySourceFieldId.Field4, ActiveDirectorySourceFieldId.Field5, ActiveDirectorySourceFieldId.Field6,
+                ActiveDirectorySourceFieldId.Field7, ActiveDirectorySourceFieldId.Field8, ActiveDirectorySourceFieldId.Field9,
+                ActiveDirectorySourceFieldId.Field10, ActiveDirectorySourceFieldId.Field11, ActiveDirectorySourceFieldId.Field12,
+                ActiveDirectorySourceFieldId.Field13, ActiveDirectorySourceFieldId.FieldPicturePath,
+                ActiveDirectorySourceFieldId.FieldNormalKeyData, ActiveDirectorySourceFieldId.FieldSecondKeyData,
+                ActiveDirectorySourceFieldId.FieldThirdKeyData, ActiveDirectorySourceFieldId.FieldFourthKeyData,
+                ActiveDirectorySourceFieldId.FieldPinCode, ActiveDirectorySourceFieldId.FieldValidityExpires
+            })
+            {
+                fields[id] = string.Empty;
+            }
+
+            return fields;
+        }
+
         /// <summary>
         /// Channel type is always ActiveDirectory. All other state is assigned in Init_Exe.
         /// </summary>
@@ -226,7 +248,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
 
         /// <summary>
         /// Defaults: mode FromDomainRoot, deletion mode Delete, target field Field01, empty strings
-        /// and empty collections.
+        /// and empty collections, except that the source-field dictionary holds an empty string per field.
         /// </summary>
         public ImportDriverSetupActiveDirectory()
             : this(DataExchangeChannelNumber.Unknown, false,
@@ -235,7 +257,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
                 false, string.Empty, MasterDataFieldNumber.Field01,
                 string.Empty, new List<ImportActiveDirectoryGroup>(), string.Empty, string.Empty,
                 ActiveDirectoryPersonDeletionMode.Delete, false, new SortedList<uint, ImportActiveDirectoryGroupAccessRights>(), false,
-                new SortedList<uint, ImportActiveDirectoryGroupOperatorGroups>(), new Dictionary<ActiveDirectorySourceFieldId, string>())
+                new SortedList<uint, ImportActiveDirectoryGroupOperatorGroups>(), CreateDefaultSourceFields())
         {
         }
 
@@ -391,7 +413,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
 
         /// <summary>
         /// The channel number comes from Info.Id, not from a stored field. The group collections
-        /// and the source-field dictionary are passed as the same references this instance holds.
+        /// and the source-field dictionary are passed as shallow copies of those this instance holds.
         /// </summary>
         public override IExchangeDriverSetup Clone()
         {
@@ -400,9 +422,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
                 Connection.ServerUri, Connection.Username, Connection.Password,
                 // Synchronization
                 SynchronizationMode, SynchronizationFromDomainRootSpecificPath, SynchronizationFromDomainRootSearchPath, SynchronizationByDataFieldTarget,
-                SynchronizationByDataFieldSource, SynchronizationMemberOfAdGroups, SynchronizationManuelFilteringSearchPath,
+                SynchronizationByDataFieldSource, new List<ImportActiveDirectoryGroup>(SynchronizationMemberOfAdGroups), SynchronizationManuelFilteringSearchPath,
                 SynchronizationManuelFilteringPersonFilter, PersonDeletionMode, ImportGroupAccessRights,
-                AccessRightsAdGroups, ImportOperatorGroups, OperatorGroupsAdGroups, ActiveDirectorySourceFields);
+                new SortedList<uint, ImportActiveDirectoryGroupAccessRights>(AccessRightsAdGroups), ImportOperatorGroups,
+                new SortedList<uint, ImportActiveDirectoryGroupOperatorGroups>(OperatorGroupsAdGroups),
+                new Dictionary<ActiveDirectorySourceFieldId, string>(ActiveDirectorySourceFields));
         }
 
         public IExchangeLoginInfo GetConnectionInfo()
@@ -433,7 +457,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
                 ActiveDirectorySynchronizationMode.FromDomainRoot, false, string.Empty, MasterDataFieldNumber.Field01,
                 string.Empty, new List<ImportActiveDirectoryGroup>(), string.Empty, string.Empty,
                 ActiveDirectoryPersonDeletionMode.Delete, false, new SortedList<uint, ImportActiveDirectoryGroupAccessRights>(), false,
-                new SortedList<uint, ImportActiveDirectoryGroupOperatorGroups>(), new Dictionary<ActiveDirectorySourceFieldId, string>());
+                new SortedList<uint, ImportActiveDirectoryGroupOperatorGroups>(), CreateDefaultSourceFields());
         }
 
         private void Init_Exe(string serverUri, string username, string password, ActiveDirectorySynchronizationMode synchronizationMode,
