@@ -125,6 +125,9 @@ namespace Syvoto.UniLock.Common.Types.FilesAndFolders
                         checksumCalculated = ~checksumCalculated + 1;
                         if ((checksumCalculated & 0xff) != checksum)
                         {
+                            temp = "ERROR: checksum mismatch in row";
+                            result.ResultNumber = HexFileResultNumber.ChecksumError;
+                            result.ResultString = temp;
                             error = true;
                         }
                         if (error)
