@@ -42,6 +42,7 @@ namespace Syvoto.UniLock.Common.Types.Imaging
             get
             {
                 if (Valid == false) return null;
+                m_MemoryStream.Position = 0;
                 return new Bitmap(m_MemoryStream);
             }
 
