@@ -80,7 +80,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return OriginalAlarmLog.Value.Oid.GetHashCode();
         }
         #endregion
 
