@@ -56,7 +56,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return UniqueId.GetHashCode();
         }
         #endregion
 
