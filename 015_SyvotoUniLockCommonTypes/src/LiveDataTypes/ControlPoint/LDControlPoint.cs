@@ -284,6 +284,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint
         protected LDControlPoint(LDControlPoint other)
         {
             Guid = other.Guid;
+            OID = other.OID;
             Name = other.Name;
             LID = other.LID;
             SoftwareNumber = other.SoftwareNumber;
@@ -519,7 +520,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint
             // stored data uses the wrong checksum form.
             return !IsSoftwareNis101Version12OrNewer
                    && (checksumTimetablesLS10 != ChecksumTimetablesTotal)
-                   && (checksumTimetablesLS10 == ChecksumTimetables + ChecksumSpecialdays);
+                   && (checksumTimetablesLS10 == ChecksumTimetablesWithoutException);
         }
 
         public bool GetSecurityLevelExceptionsSupportIssue(ushort checksumSecurityLevelLS10 = 0)
