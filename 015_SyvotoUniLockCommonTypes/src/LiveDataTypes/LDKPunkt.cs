@@ -168,6 +168,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes {
         /// </summary>
         protected LDKPunkt(LDKPunkt other) {
             Guid = other.Guid;
+            OID = other.OID;
             Name = other.Name;
             LID = other.LID;
 
