@@ -55,9 +55,8 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes
 
         public bool Equals(LDNortecPerson other)
         {
-            // Compares hash codes, so distinct numbers with colliding hashes count as equal, and a
-            // null argument throws.
-            return (this.GetHashCode() == other.GetHashCode());
+            // Compares user numbers; a null argument is never equal.
+            return (other != null && string.Equals(this.UserNumber, other.UserNumber));
         }
 
         public override string ToString()
