@@ -20,6 +20,8 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes
         /// Not serialized; after deserialization the getter lazily creates a default controller.
         /// </summary>
         private ITimeController m_TimeController;
+        [NonSerialized]
+        private bool m_Deserializing;
 
         #region Constructors
 
@@ -80,7 +82,10 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes
                 {
                     LastOnlineStatusExplicit = m_OnlineStatusExplicit;
                     m_OnlineStatusExplicit = value;
-                    LastExplicitStatusChange = TimeController.GetCurrentUtcTime();
+                    if (!m_Deserializing)
+                    {
+                        LastExplicitStatusChange = TimeController.GetCurrentUtcTime();
+                    }
                 }
             }
         }
@@ -153,6 +158,18 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes
         private bool ValueIsExplicit(ULNodeStatus value)
         {
             return value == ULNodeStatus.Online || value == ULNodeStatus.Offline;
+        }
+
+        [OnDeserializing]
+        private void OnDeserializingMethod(StreamingContext context)
+        {
+            m_Deserializing = true;
+        }
+
+        [OnDeserialized]
+        private void OnDeserializedMethod(StreamingContext context)
+        {
+            m_Deserializing = false;
         }
 
         #endregion
