@@ -131,6 +131,12 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes
 				this.PinCodeActive = orig.PinCodeActive;
 				this.PINCodeLong = orig.PINCodeLong;
 				this.KeyValid = orig.KeyValid;
+				this.Guid = orig.Guid;
+				this.Note = orig.Note;
+				this.ProgramCreator = orig.ProgramCreator;
+				this.OperatorCreator = orig.OperatorCreator;
+				this.IdCardOid = orig.IdCardOid;
+				this.ValidityPeriods = (orig.ValidityPeriods != null) ? new List<dbGyldighedsPeriode>(orig.ValidityPeriods) : null;
 
 				if (orig.GroupAccessRightsValidityPeriods != null)
 				{
@@ -434,7 +440,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes
 				// Reuses the stored period for this group when there is one, so its exceptions are
 				// kept; only groups in PersonGroups produce output, and periods for other groups
 				// are dropped.
-				var newGroupPeriod = GroupAccessRightsValidityPeriods.FirstOrDefault (v => v.PersonGroup_OID == personGroup.Key);
+				var newGroupPeriod = GroupAccessRightsValidityPeriods?.FirstOrDefault (v => v.PersonGroup_OID == personGroup.Key);
 
 				if (newGroupPeriod == null)
 				{
