@@ -90,6 +90,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
         public override void CopyFrom(Gateway source, GatewayConnector connection, ModemSetup modemSetup, DomainSecurityV2 securityV2)
         {
             base.CopyFrom(source, connection, modemSetup, securityV2);
+            PortNumber = connection.PortNumber;
             CopyProperties(source);
         }
 
