@@ -34,8 +34,9 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 
         public LDSecuritySetupV2(DomainSecurityV2 securityV2)
         {
-            // m_SetupData starts null here, so Fill either builds a new object or, for a null
-            // argument, leaves it null.
+            // m_SetupData starts as an empty object here, so Fill either fills it or, for a null
+            // argument, leaves it cleared.
+            m_SetupData = new SecurityV2Data();
             Fill(securityV2);
         }
 
@@ -157,8 +158,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 
         public void Clear()
         {
-            // Guards the case where the DomainSecurityV2 constructor received null and no data
-            // object was created.
+            // Guards the case where no data object has been set.
             if (m_SetupData != null)
             {
                 m_SetupData.Clear();
