@@ -132,8 +132,9 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData
                         candidate += pause;
                     }
 
-                    // Past the end of the window, the next poll moves to tomorrow's start.
-                    if (candidate.TimeOfDay > end.TimeOfDay)
+                    // Past the end of the window, or stepped past midnight to before the start,
+                    // the next poll moves to tomorrow's start.
+                    if (candidate.TimeOfDay > end.TimeOfDay || candidate.TimeOfDay < start.TimeOfDay)
                     {
                         // A window ending exactly at midnight skips the move to tomorrow.
                         if (end.TimeOfDay.TotalSeconds != 0) // unsolevd bugg start+pause = 0 = new day
@@ -159,6 +160,8 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData
                     {
                         candidate = new DateTime(now.Year, now.Month, now.Day,
                             start.Hour, start.Minute, 0);
+                        if (candidate < now)
+                            candidate = candidate.AddDays(1);
                     }
                 }
 
