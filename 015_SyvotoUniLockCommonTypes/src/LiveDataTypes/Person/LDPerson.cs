@@ -114,6 +114,16 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Person
 			if (orig != null)
 			{
 				GyldighedsStyring = orig.GyldighedsStyring;
+				Guid = orig.Guid;
+				Note = orig.Note;
+				ProgramCreator = orig.ProgramCreator;
+				OperatorCreator = orig.OperatorCreator;
+				IdCardOid = orig.IdCardOid;
+
+				if (orig.ValidityPeriods != null)
+				{
+					ValidityPeriods = new List<dbGyldighedsPeriode>(orig.ValidityPeriods);
+				}
 
 				// The key copy is re-sorted by the KeyList setter, so the clone does not share the
 				// original's list.
@@ -387,7 +397,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Person
 		public object Clone()
 		{
 			// The Guid, Note, ValidityPeriods, ProgramCreator, OperatorCreator and IdCardOid are
-			// not copied by the copy constructor, apart from what the base copies.
+			// copied by the copy constructor; ValidityPeriods is a shallow copy of the list.
 			var clone = new LDPerson(this);
 			return clone;
 		}
