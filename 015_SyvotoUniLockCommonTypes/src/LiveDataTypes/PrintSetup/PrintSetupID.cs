@@ -68,14 +68,23 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         /// <summary>
         /// No member is 0, so a default-initialised value matches none of these ids.
         /// </summary>
+        [EnumMember]
         FilterMode = 1,
+        [EnumMember]
         FormMode = 2,
+        [EnumMember]
         FieldList = 3,
+        [EnumMember]
         FieldDictionary = 4,
+        [EnumMember]
         SpecificGroup = 5,
+        [EnumMember]
         SpecificControlpoint = 6,
+        [EnumMember]
         AdditionalFieldsEnabling = 7,
+        [EnumMember]
         FileName = 8,
+        [EnumMember]
         OneObjectPrPage = 9,
         // Values that callers use and the list above lacks.
         AdditionalFieldId = FieldDictionary,
