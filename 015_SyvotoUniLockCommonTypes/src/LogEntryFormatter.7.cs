@@ -231,7 +231,7 @@ namespace Syvoto.UniLock.Common.Types
 					ret = "I tid med nøgle + PIN-kode";
 					break;
 				case PollingLogNumber.DoorUnlockedKeyOrPIN:
-					ret = "I tid med nøgle eller PIN-kode";
+					ret = "Nøgle eller PIN-kode";
 					break;
 				case PollingLogNumber.DoorUnlockedSecuritylevel:
 					ret = "Skift af sikkerhedsniveau";
