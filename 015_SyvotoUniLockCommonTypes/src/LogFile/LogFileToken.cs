@@ -171,19 +171,19 @@ namespace Syvoto.UniLock.Common.Types.LogFile
                     // Replace removes every occurrence of the date text and all dashes. The
                     // leading "_" is added so the hour pattern, anchored at the start, expects an
                     // underscore before two digits.
-                    logFileId = "_" + logFileId.Replace(dateMatch.Value, string.Empty).Replace("-", string.Empty);
+                    logFileId = "_" + logFileId.Replace(dateMatch.Value, string.Empty).Replace("-", string.Empty).TrimStart('_');
                     Match hourMatch = Regex.Match(logFileId, @"^(_([0-1]\d|2[0-3]))");
                     if (hourMatch.Success)
                     {
-                        logFileId = "_" + logFileId.Replace(hourMatch.Value, string.Empty);
+                        logFileId = "_" + logFileId.Remove(hourMatch.Index, hourMatch.Length);
                         // Unanchored, so this takes the first "_" plus two digits 00-59 anywhere
                         // in the remaining text.
                         Match minMatch = Regex.Match(logFileId, @"(_[0-5]\d)");
                         if (minMatch.Success)
                         {
-                            // The matched minute text is removed everywhere and "_" is prefixed
+                            // The matched minute text is removed once and "_" is prefixed
                             // again before the second search picks the seconds.
-                            logFileId = "_" + logFileId.Replace(minMatch.Value, string.Empty);
+                            logFileId = "_" + logFileId.Remove(minMatch.Index, minMatch.Length);
                             Match secMatch = Regex.Match(logFileId, @"(_[0-5]\d)");
                             if (secMatch.Success)
                             {
