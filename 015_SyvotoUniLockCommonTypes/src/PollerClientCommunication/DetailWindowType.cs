@@ -8,18 +8,18 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
     [DataContract(Namespace = DataContractDefinitions.NAMESPACE)]
     public enum DetailWindowType
     {
-        Unknown = 0,
-        Controlpoint,
+        [EnumMember] Unknown = 0,
+        [EnumMember] Controlpoint,
 
-        LocalityIP,
-        LocalityIPTimed,
-        LocalityModem,
-        LocalityCom,
-        LocalityUsb,
+        [EnumMember] LocalityIP,
+        [EnumMember] LocalityIPTimed,
+        [EnumMember] LocalityModem,
+        [EnumMember] LocalityCom,
+        [EnumMember] LocalityUsb,
 
-        LocalityConnectionHayesModem,
-        LocalityConnectionTimePolled,
-        LocalityConnectionCV17,
+        [EnumMember] LocalityConnectionHayesModem,
+        [EnumMember] LocalityConnectionTimePolled,
+        [EnumMember] LocalityConnectionCV17,
         // Other spellings that callers use for the members above.
         None = Unknown,
         ControlUnit = Controlpoint,
