@@ -201,6 +201,17 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
       Software = source.Software;
       ProcessorID = source.ProcessorID;
       LastUpdate = source.LastUpdate;
+
+      Hostname = source.Hostname;
+      Domain = source.Domain;
+      RegisteredAddress = source.RegisteredAddress;
+      RegisteredDnsName = source.RegisteredDnsName;
+      DNSRegistrationStatus = source.DNSRegistrationStatus;
+      DynamicIP = source.DynamicIP;
+      StaticIP = source.StaticIP;
+      DynamicDNS = source.DynamicDNS;
+      StaticDNS = source.StaticDNS;
+      DnsAddress = source.DnsAddress;
     }
 
     /// <summary>
