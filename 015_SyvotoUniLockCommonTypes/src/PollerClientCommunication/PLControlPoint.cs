@@ -1203,9 +1203,14 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
             }
             else
             {
-                // DASMessages has no entry for a status missing from the table, so such a value
-                // throws KeyNotFoundException here; templates without {0} ignore the argument.
-                sb.AppendFormat( DASMessages[numberStringReference], FormatArgument() );
+                // A status missing from DASMessages is shown with the NotAvailable text;
+                // templates without {0} ignore the argument.
+                string template;
+                if( !DASMessages.TryGetValue( numberStringReference, out template ) )
+                {
+                    template = DASMessages[(Int32)DASStatusCodes.NotAvailable];
+                }
+                sb.AppendFormat( template, FormatArgument() );
             }
             return sb.ToString();
         }
