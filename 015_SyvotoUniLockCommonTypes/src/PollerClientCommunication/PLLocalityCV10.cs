@@ -75,7 +75,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
     /// </summary>
     public override void Fill(ILocalityLiveData source)
     {
-      Fill(source.Locality as LDBaseType, source.PollingType);
+      base.Fill(source);
 
       if (source.Locality.ConnectionSetup is LDLocalityConnectionSetupRS232)
         Fill_exe(source);
