@@ -86,14 +86,11 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         CurrentFirmware = ipUnitResult.CurrentFirmware;
 
         IPDeviceInfo.CopyFrom(ipUnitResult);
-        // The status comes from the previously received firmware state, because
-        // LastReceivedFirmwareFromDevice is replaced only after this line.
+        // The firmware state from this polling result is stored first, so the shown status is
+        // the current one.
+        LastReceivedFirmwareFromDevice = ipUnitResult.FirmwareFromDevice ?? new FirmwareUpdateState();
         IPDeviceInfo.FirmwareUpdateStatus = LastReceivedFirmwareFromDevice.StatusNumber;
         IPDeviceInfo.SetFirmwareUpdateState(LastSentFirmwareToDevice);
-
-        // This is stored after it is used above, so the shown status lags one polling result
-        // behind.
-        LastReceivedFirmwareFromDevice = ipUnitResult.FirmwareFromDevice;
 
         DataCounters.CopyFrom(ipUnitResult.DataCounters);
         PingTimes.Update(ipUnitResult.PingTimeMS);
