@@ -277,9 +277,9 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         /// </summary>
         private void LiveRemoteModemType()
         {
-            // Callers reach this only after a call status update or after modem result data; the
-            // Online branches below dereference CallConnectionInfo.
-            Debug.Assert(CallConnectionInfo != null);
+            // Callers reach this after a call status update or after modem result data; modem
+            // result data can come before any call status, so the Online branches below treat a
+            // missing CallConnectionInfo as no call status.
 
             ModemType remoteModemType = m_CV61DataReceived ? ModemType.CV61GsmV2 : ModemType.Unknown;
             // An offline or unpolled site always reports Unknown, whatever data was received
@@ -296,12 +296,12 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
                 // a new call is still starting up.
                 if ((RemoteModemType != ModemType.CV61GsmV2))
                 {
-                    if ((OnlineStatus == ULNodeStatus.Online) || (CallConnectionInfo.CallStatus == ConnectionStatus.ConnectionOpened))
+                    if ((OnlineStatus == ULNodeStatus.Online) || (CallConnectionInfo?.CallStatus == ConnectionStatus.ConnectionOpened))
                         RemoteModemType = remoteModemType;
                 }
                 else
                 {
-                    if ((OnlineStatus == ULNodeStatus.Online) && (CallConnectionInfo.CallStatus != ConnectionStatus.ConnectionOpening))
+                    if ((OnlineStatus == ULNodeStatus.Online) && (CallConnectionInfo?.CallStatus != ConnectionStatus.ConnectionOpening))
                         RemoteModemType = remoteModemType;
                 }
             }
