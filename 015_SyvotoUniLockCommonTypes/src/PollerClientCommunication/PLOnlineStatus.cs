@@ -212,9 +212,10 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
       #region ICloneable impl
       public object Clone()
       {
-        // The copy constructor carries only Value and LastExplicitStatusChange, so the clone gets
-        // TextColor black and Polled false from Clear.
-        return new PLOnlineStatus(this);
+        // CopyFrom carries Value, TextColor, Polled and LastExplicitStatusChange to the clone.
+        PLOnlineStatus clone = new PLOnlineStatus();
+        clone.CopyFrom(this);
+        return clone;
       }
       #endregion
 
