@@ -106,6 +106,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
 				this.m_PollingTime = source.m_PollingTime;
 				this.m_CheckTime   = source.m_CheckTime;
 				this.LocalityOID   = source.LocalityOID;
+				this.LocalityConnectionOID = source.LocalityConnectionOID;
 			}
 			else
 			{
