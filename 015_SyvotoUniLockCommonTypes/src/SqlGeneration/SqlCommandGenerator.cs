@@ -264,7 +264,7 @@ namespace Syvoto.UniLock.Common.Types.SqlGeneration
             }
             else
             {
-                str.AppendFormat("{0}", databaseField);
+                str.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0}", databaseField);
             }
 
             if (last)
