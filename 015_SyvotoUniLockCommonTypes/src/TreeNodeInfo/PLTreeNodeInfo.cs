@@ -337,8 +337,8 @@ namespace Syvoto.UniLock.Common.Types.TreeNodeInfo
     {
         public static PLTreeNodeInfo GetLocalityInfo(PLLocality newPollerObject)
         {
-            // Each cast picks a matching constructor overload at compile time. The result is
-            // always a plain PLTreeNodeInfoLocality, never the modem subclass.
+            // Each cast picks a matching constructor overload at compile time. Modem localities
+            // yield the modem subclass; the others yield a plain PLTreeNodeInfoLocality.
             if (newPollerObject is PLLocalityCV72)
             {
                 return new PLTreeNodeInfoLocality(newPollerObject as PLLocalityCV72);
@@ -353,7 +353,7 @@ namespace Syvoto.UniLock.Common.Types.TreeNodeInfo
 
             if (newPollerObject is PLLocalityHayesModem)
             {
-                return new PLTreeNodeInfoLocality(newPollerObject as PLLocalityHayesModem);
+                return new PLTreeNodeInfoLocalityHayesModem(newPollerObject as PLLocalityHayesModem);
             }
 
             // Any other locality also takes the general overload and its connection-type checks.
