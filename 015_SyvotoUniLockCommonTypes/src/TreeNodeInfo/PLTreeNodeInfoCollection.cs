@@ -123,8 +123,8 @@ namespace Syvoto.UniLock.Common.Types.TreeNodeInfo
         {
             get
             {
-                // Built once on first read and then kept. Later Add, Remove or Clear calls do not
-                // change it.
+                // Built once on first read and then kept. Later Add or Remove calls do not
+                // change it; Clear resets it.
                 if (m_ContinuousPolledLocalities == null)
                 {
                     // Taken from Localities, so the online status filter does not apply here.
@@ -271,6 +271,12 @@ namespace Syvoto.UniLock.Common.Types.TreeNodeInfo
             m_NodeDic.Clear();
             // The filteret dictionary is cleared
             m_FilteredNodeDic = null;
+            // Cached groupings are rebuilt on next read
+            m_LocalityConnections = null;
+            m_ContinuousPolledLocalities = null;
+            m_TimePolledIPLocalities = null;
+            m_ModemLocalities = null;
+            m_IpModemLocalityConnections = null;
         }
 
 
