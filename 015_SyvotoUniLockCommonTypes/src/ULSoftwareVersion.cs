@@ -158,6 +158,7 @@ namespace Syvoto.UniLock.Common.Types
             else
             {
                 DeviceType = source.DeviceType;
+                Type = source.Type;
                 Number = source.Number;
                 Version = source.Version;
                 RevisionDate = source.RevisionDate;
