@@ -613,7 +613,7 @@ namespace Syvoto.UniLock.Common.Types
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Result.GetHashCode();
         }
 
         #endregion
