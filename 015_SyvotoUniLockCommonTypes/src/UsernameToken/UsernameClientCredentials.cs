@@ -23,6 +23,11 @@ namespace Syvoto.UniLock.Common.Types.UsernameToken
             _usernameInfo = usernameInfo;
         }
 
+        private UsernameClientCredentials(UsernameClientCredentials other): base(other)
+        {
+            _usernameInfo = other._usernameInfo;
+        }
+
         public UsernameInfo UsernameInfo { get { return _usernameInfo;  } }
 
 
@@ -32,7 +37,7 @@ namespace Syvoto.UniLock.Common.Types.UsernameToken
         /// </summary>
         protected override ClientCredentials CloneCore()
         {
-            return new UsernameClientCredentials(_usernameInfo);
+            return new UsernameClientCredentials(this);
         }
 
         public override SecurityTokenManager CreateSecurityTokenManager()
