@@ -30,7 +30,12 @@ namespace Syvoto.UniLock.Common.Types.UsernameToken
         /// </summary>
         protected override ServiceCredentials CloneCore()
         {
-            return new UsernameServiceCredentials(_validator);
+            return new UsernameServiceCredentials(this);
+        }
+
+        private UsernameServiceCredentials(UsernameServiceCredentials other) : base(other)
+        {
+            _validator = other._validator;
         }
 
         public override SecurityTokenManager CreateSecurityTokenManager()
