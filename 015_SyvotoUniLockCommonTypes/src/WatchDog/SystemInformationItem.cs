@@ -129,9 +129,9 @@ namespace Syvoto.UniLock.Common.Types.WatchDog
         /// <returns>True if found otherwise false</returns>
         public Boolean HasTruncKey(String truncKey)
         {
-            // Unlike the other members, this does not upper-case the argument. After Update("cpu",
-            // ...), HasTruncKey("cpu") is false and HasTruncKey("CPU") is true.
-            return m_InformationItems.ContainsKey(truncKey);
+            // Like the other members, this upper-cases the argument, so any casing of the key
+            // finds the entry.
+            return m_InformationItems.ContainsKey(truncKey.ToUpper());
         }
 
 
