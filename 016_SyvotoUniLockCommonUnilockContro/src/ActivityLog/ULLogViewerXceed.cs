@@ -252,8 +252,11 @@ namespace Syvoto.UniLock.Common.UnilockControls.ActivityLog
                     {
                         m_WaitOnScrolled.WaitOne(100);
 
-                        if (ValidateDataSource())
-                            SetHighlighting(highlight || SelectLastLogEnabled);
+                        SafeInvoker.Call(new Action(() =>
+                        {
+                            if (ValidateDataSource())
+                                SetHighlighting(highlight || SelectLastLogEnabled);
+                        }), this, null);
                     }
                     catch (Exception ex)
                     {
