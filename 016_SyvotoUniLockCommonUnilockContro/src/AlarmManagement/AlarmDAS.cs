@@ -306,10 +306,12 @@ namespace Syvoto.UniLock.Common.UnilockControls.AlarmManagement
         }
 
         /// <summary>
-        /// This detaches the data source handlers and each child's handlers.
+        /// This detaches the data source handlers, the area handler and each child's handlers.
         /// </summary>
         public void UnHookEventHandlers()
         {
+            ULServiceClient.UniqueInstance.EventDispatcher.AreaViewChanged -= EventDispatcher_AreaViewChanged;
+
             foreach (PLControlPoint dataSource in m_DataSourceEvents)
             {
                 dataSource.Updated -= m_Converter.OnDataSourceUpdated;
