@@ -18,6 +18,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.AlarmManagement
         {
             InitializeComponent();
 
+            rbShowDAS.Checked = startupType == UniLockObjectType.DAS;
+            rbShowControlPoints.Checked = startupType != UniLockObjectType.DAS && startupType != UniLockObjectType.None;
+
             RaiseClickedEvent(this, startupType);
         }
 
