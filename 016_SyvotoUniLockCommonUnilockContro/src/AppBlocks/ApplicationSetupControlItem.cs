@@ -27,10 +27,11 @@ namespace Syvoto.UniLock.Common.UnilockControls.AppBlocks
             get { return m_indicator.NodeStatus; }
             set 
             { 
-                // Refresh repaints only the indicator. The tile picks up the new status the next
-                // time its own OnPaint copies the indicator.
+                // Refresh repaints only the indicator. Invalidate makes the tile's own OnPaint
+                // copy the indicator with the new status.
                 m_indicator.NodeStatus = value;
                 m_indicator.Refresh();
+                this.Invalidate();
             }
         }
 
@@ -127,6 +128,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.AppBlocks
                 // The item's own ImageList wins. Otherwise the image comes from a parent that
                 // implements IImageContainer.
                 myImage = ImageList == null ? GetAssociatedImage() : ImageList.Images[ImageIndex];
+                if (myImage == null)
+                    return imageLocation;
                 //maybe one does it for u!
                 //try to get associated image container
                 imageLocation = this.GetImageLocation(ref G, myImage.Size);
