@@ -27,6 +27,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.CollapsiblePanel
         private string m_CloseTip;
         private Image m_ExpandImage;
         private Image m_CloseImage;
+        private bool m_HighlightedButton;
 
         /// <summary>
         /// Exactly one toggle is visible at a time: true shows the button, false the picture box.
@@ -34,12 +35,13 @@ namespace Syvoto.UniLock.Common.UnilockControls.CollapsiblePanel
         /// </summary>
         public Boolean HighlightedButton
         {
-            get { return this.b_Toggle.Visible; }
+            get { return this.m_HighlightedButton; }
             set
             {
                 this.SuspendLayout();
+                this.m_HighlightedButton = value;
                 this.b_Toggle.Visible = value;
-                this.pb_Toggle.Visible = !this.b_Toggle.Visible;
+                this.pb_Toggle.Visible = !value;
                 this.ResumeLayout();
             }
         }
@@ -84,7 +86,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.CollapsiblePanel
                     this.p_ClientArea.Visible = this.m_Expanded;
                     // The title only shows while collapsed; when expanded, the content takes its
                     // place.
-                    this.l_Title.Visible = !this.p_ClientArea.Visible;
+                    this.l_Title.Visible = !this.m_Expanded;
                     this.ResumeLayout();
                 }
 
