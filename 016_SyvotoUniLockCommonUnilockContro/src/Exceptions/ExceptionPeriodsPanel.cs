@@ -253,6 +253,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Exceptions
         /// <param name="exceptionPeriod"></param>
         void ExceptionPeriodAdded(ITimedLocalException exceptionPeriod)
         {
+            CollectValues();
             SortExceptions();
             // The new row is a default dbException; its dates are whatever that type defaults to.
             if (m_ExceptionsList.Count < MaxNumberOfPeriods)
