@@ -187,8 +187,17 @@ namespace Syvoto.UniLock.Common.UnilockControls.Exceptions
         {
             // exceptionPeriod must not be null. Setting the text raises TextChanged, and with it
             // PeriodChanged, when the name differs.
-            dtFrom.Value = exceptionPeriod.PeriodBegin;
-            dtTo.Value = exceptionPeriod.PeriodEnd;
+            if ((exceptionPeriod.PeriodBegin == DateTime.MinValue) || (exceptionPeriod.PeriodEnd == DateTime.MinValue))
+            {
+                DateTime now = DateTime.Now;
+                dtFrom.Value = now;
+                dtTo.Value = now;
+            }
+            else
+            {
+                dtFrom.Value = exceptionPeriod.PeriodBegin;
+                dtTo.Value = exceptionPeriod.PeriodEnd;
+            }
             tbDescription.Text = exceptionPeriod.PeriodName;
             m_Exception = exceptionPeriod;
             return true;
