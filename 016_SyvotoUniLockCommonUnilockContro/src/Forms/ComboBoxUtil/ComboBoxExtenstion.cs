@@ -63,7 +63,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil
             comboBox.DataSource = null;
             comboBox.DisplayMember = displayMember;
             comboBox.ValueMember = valueMember;
-            comboBox.DataSource = items;
+            comboBox.DataSource = items is System.Collections.IList || items is System.ComponentModel.IListSource ? (object)items : items.ToList();
 
             // The old value is set again only if it had one; if the new items lack it, the
             // selection is left to the control.
