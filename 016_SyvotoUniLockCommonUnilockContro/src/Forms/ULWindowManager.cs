@@ -101,19 +101,25 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
         }
 
         /// <summary>
-        /// Loops until MdiChildren is empty; a child whose close is cancelled stays at index 0 and
-        /// is retried on every pass.
+        /// Loops until MdiChildren is empty; stops when a child's close is cancelled and it stays
+        /// at index 0.
         /// </summary>
         public void CloseAllChildForms()
         {
             while (Workspace.MainForm.MdiChildren.Any())
             {
-                CloseForm(Workspace.MainForm.MdiChildren[0]);
+                var childForm = Workspace.MainForm.MdiChildren[0];
+                CloseForm(childForm);
+                if (Workspace.MainForm.MdiChildren.Contains(childForm))
+                {
+                    break;
+                }
             }
         }
 
         /// <summary>
-        /// Excluded forms stay in MdiChildren, so the index only advances past them; a closed form
+        /// Excluded forms and forms whose close is cancelled stay in MdiChildren, so the index only
+        /// advances past them; a closed form
         /// drops out of the array and the same index then points at the next child.
         /// </summary>
         public void CloseAllChildForms(params IULForm[] exclusionList)
@@ -122,7 +128,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
             byte i = 0;
 
             // If a form refuses to close (for example a FormClosing handler cancels), MdiChildren
-            // keeps the same length and this loop keeps retrying the same index.
+            // keeps the same length and the index moves past that form.
             while (Workspace.MainForm.MdiChildren.Length > i)
             {
                 var childForm = Workspace.MainForm.MdiChildren[i];
@@ -135,11 +141,19 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
                     else
                     {
                         CloseForm(childForm);
+                        if (Workspace.MainForm.MdiChildren.Contains(childForm))
+                        {
+                            i++;
+                        }
                     }
                 }
                 else
                 {
                     CloseForm(childForm);
+                    if (Workspace.MainForm.MdiChildren.Contains(childForm))
+                    {
+                        i++;
+                    }
                 }
             }
         }
