@@ -350,7 +350,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.IDCardDesign
             // control width. Passing false keeps the control's size as the user set it.
             m_GraphicManager.MaximumBuffer = new Size(Width + 1, Height + 1);
             m_ManagedBackBuffer = m_GraphicManager.Allocate(CreateGraphics(), ClientRectangle);
-            m_OrigWidth = Width;
+            m_OrigWidth = m_CardOrientation == IDCardOrientationEnum.Vertical ? (int)Math.Round((Width - RulerSizeWidth) * 1.5925925925925926) + RulerSizeWidth : Width;
 
             SetHeightAndWidth(false);
             Invalidate();
@@ -445,12 +445,12 @@ namespace Syvoto.UniLock.Common.UnilockControls.IDCardDesign
                     if (IDCardSide == IDCardSideEnum.Back)
                     {
 
-                        // The card centre is computed in integer arithmetic, so odd sizes are
-                        // truncated. The sequence translate, rotate 180, translate back turns the
+                        // The card centre is taken from the printed card size in hundredths of an
+                        // inch. The sequence translate, rotate 180, translate back turns the
                         // back side about that centre.
-                        cardGraphics.TranslateTransform((Width - RulerSizeWidth - marginPrinter) / 2, (Height - RulerSizeHeight - marginPrinter) / 2);
+                        cardGraphics.TranslateTransform((float)(m_IDCardWidth * 10 / 2.54) / 2, (float)(m_IDCardHeight * 10 / 2.54) / 2);
                         cardGraphics.RotateTransform(180);
-                        cardGraphics.TranslateTransform((-(Width - RulerSizeWidth - marginPrinter)) / 2, (-(Height - RulerSizeHeight - marginPrinter)) / 2);
+                        cardGraphics.TranslateTransform(-(float)(m_IDCardWidth * 10 / 2.54) / 2, -(float)(m_IDCardHeight * 10 / 2.54) / 2);
                     }
                 }
             }
@@ -794,21 +794,22 @@ namespace Syvoto.UniLock.Common.UnilockControls.IDCardDesign
 
             if (m_SelectedElement == null)
                 return;
-            // The element is fetched again from the list by index = Layer, so this relies on list
-            // position matching Layer. If Layer is not below Count, no help lines are drawn.
-            if (m_SelectedElement.Layer < m_ElementsList.Count)
+            // The element is fetched again from the list by its Layer. If no entry has that
+            // Layer, no help lines are drawn.
+            var index = m_ElementsList.FindIndex(n => n.Layer == m_SelectedElement.Layer);
+            if (index >= 0)
             {
-                if (m_ElementsList[m_SelectedElement.Layer] is dbIDCardGraphics)
+                if (m_ElementsList[index] is dbIDCardGraphics)
                 {
-                    m_SelectedElement = new dbIDCardGraphics(m_ElementsList[m_SelectedElement.Layer] as dbIDCardGraphics);
+                    m_SelectedElement = new dbIDCardGraphics(m_ElementsList[index] as dbIDCardGraphics);
                 }
-                else if (m_ElementsList[m_SelectedElement.Layer] is dbIDCardText)
+                else if (m_ElementsList[index] is dbIDCardText)
                 {
-                    m_SelectedElement = new dbIDCardText(m_ElementsList[m_SelectedElement.Layer] as dbIDCardText);
+                    m_SelectedElement = new dbIDCardText(m_ElementsList[index] as dbIDCardText);
                 }
-                else if (m_ElementsList[m_SelectedElement.Layer] is dbIDCardPicture)
+                else if (m_ElementsList[index] is dbIDCardPicture)
                 {
-                    m_SelectedElement = new dbIDCardPicture(m_ElementsList[m_SelectedElement.Layer] as dbIDCardPicture);
+                    m_SelectedElement = new dbIDCardPicture(m_ElementsList[index] as dbIDCardPicture);
                 }
                 else
                     return;
