@@ -1798,7 +1798,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                                 l.IsWeek
                         );
 
-                    if (weekLevelEvents.Count > 1 || weekEndLevelEvents.Count > 1)
+                    if (levelEvent.IsWeek ? weekEndLevelEvents.Count > 1 : weekLevelEvents.Count > 1)
                     {
                         m_LevelEvents.Remove(levelEvent);
                         // No increment here, because removal moves the next event into the current
