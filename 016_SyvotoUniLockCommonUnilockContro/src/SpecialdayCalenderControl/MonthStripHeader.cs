@@ -45,8 +45,6 @@ namespace Syvoto.UniLock.Common.UnilockControls.SpecialdayCalenderControl
         /// <returns>Day number of month 1..31</returns>
         public int SetMouseMoveDay(int xPos)
         {
-            m_OldHoverDayRectangle = m_HoverDayRectangle;
-            m_OldHoverDayNumber = m_HoverDayNumber;
             // This copy holds the previous hover day, so a repaint is requested only when the
             // hovered day actually changes.
             int oldHoverDayNumber = m_HoverDayNumber;
@@ -70,6 +68,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.SpecialdayCalenderControl
 
             if (oldHoverDayNumber != m_HoverDayNumber)
             {
+                m_OldHoverDayRectangle = m_HoverDayRectangle;
+                m_OldHoverDayNumber = oldHoverDayNumber;
                 // The dirty region always starts over here, so it only covers the old and new
                 // hover cells, and never the whole strip.
                 m_DirtyRegion = new Region();
