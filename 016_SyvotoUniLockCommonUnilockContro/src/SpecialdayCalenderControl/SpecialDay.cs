@@ -103,7 +103,13 @@ namespace Syvoto.UniLock.Common.UnilockControls.SpecialdayCalenderControl
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = StartTime.GetHashCode();
+                hash = (hash * 397) ^ GetSymbol().GetHashCode();
+                hash = (hash * 397) ^ IsLocked.GetHashCode();
+                return hash;
+            }
         }
 
         public Object Clone()
