@@ -20,6 +20,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
         private IOPortStatus m_status;
         private ULNodeStatus m_nodeStatus;
         private bool m_bDrawGradient;
+        private bool m_bWaiting;
         private IContainer components;
 
         public StatusIndicator()
@@ -84,7 +85,15 @@ namespace Syvoto.UniLock.Common.UnilockControls
         }
 
         [Bindable(true)]
-        public bool Waiting { get; set; }
+        public bool Waiting
+        {
+            get { return m_bWaiting; }
+            set
+            {
+                m_bWaiting = value;
+                Invalidate();
+            }
+        }
 
         #region Status Colors
         [Category("Status Colors")]
