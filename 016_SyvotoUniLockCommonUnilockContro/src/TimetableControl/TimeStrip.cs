@@ -772,14 +772,14 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
 						// Exceptions use twice that inset, so they are narrower, and are drawn on
 						// every day they cover.
 						var gdHeight = Height / (8 * m_NDays);
-						rectangle = new Rectangle(x1, gdHeight + Height * (m_LoopDay - m_StartDay.Day) / 7,
-							x2 - x1 + 1, (Height / 7) - (2 * gdHeight));
+						rectangle = new Rectangle(x1, gdHeight + Height * (m_LoopDay - m_StartDay.Day) / m_NDays,
+							x2 - x1 + 1, (Height / m_NDays) - (2 * gdHeight));
 						if (timeEvent.StartDay == m_LoopDay) m_SpecialDayBar.Render(rectangle, graphic, true);
 						break;
 					case TimeEventType.Exception:
 						gdHeight = 2 * (Height / (8 * m_NDays));
-						rectangle = new Rectangle(x1, gdHeight + Height * (m_LoopDay - m_StartDay.Day) / 7,
-							x2 - x1 + 1, (Height / 7) - (2 * gdHeight));
+						rectangle = new Rectangle(x1, gdHeight + Height * (m_LoopDay - m_StartDay.Day) / m_NDays,
+							x2 - x1 + 1, (Height / m_NDays) - (2 * gdHeight));
 						if (timeEvent.StartDay <= m_LoopDay && m_LoopDay <= timeEvent.StopDay) m_ExceptionBar.Render(rectangle, graphic, true);
 						break;
 					case TimeEventType.Line:
