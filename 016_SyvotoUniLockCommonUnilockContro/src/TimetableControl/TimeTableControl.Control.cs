@@ -709,11 +709,13 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
                                     ULTimeEventMark lStartMark = lUlTimeEvent.StartMark;
                                     ULTimeEventMark lStopMark = timeEvent.StartMark;
                                     ULTimeEvent lNewUlTimeEvent = new ULTimeEvent(lStartMark, lStopMark, TimeEventType.Regular);
+                                    int lRightIndex = 0;
                                     if (lNewUlTimeEvent.StopMark != lNewUlTimeEvent.StartMark)
                                     {
                                         // The left part is inserted first and the right part is
-                                        // then inserted in front of it at index 0.
+                                        // then inserted directly after it.
                                         lNewTimeEvents.Insert(0, lNewUlTimeEvent);
+                                        lRightIndex = 1;
                                     }
 
                                     lStartMark = timeEvent.StopMark;
@@ -721,7 +723,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
                                     lNewUlTimeEvent = new ULTimeEvent(lStartMark, lStopMark, TimeEventType.Regular);
                                     if (lNewUlTimeEvent.StopMark != lNewUlTimeEvent.StartMark)
                                     {
-                                        lNewTimeEvents.Insert(0, lNewUlTimeEvent);
+                                        lNewTimeEvents.Insert(lRightIndex, lNewUlTimeEvent);
                                     }
                                 }
 
