@@ -23,6 +23,16 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
                 return specialDayCalendarPeriod.PeriodBegin;
             }
 
+            // A yearly Feb 29 has no date in a year that is not a leap year; the period's own date
+            // is returned then, which lies outside the current week, so no special day is shown
+            // that year.
+            if (specialDayCalendarPeriod.PeriodBegin.Month == 2
+                && specialDayCalendarPeriod.PeriodBegin.Day == 29
+                && !DateTime.IsLeapYear(currentWeek.End.Year))
+            {
+                return specialDayCalendarPeriod.PeriodBegin;
+            }
+
             // For a week spanning New Year, December dates take the year of Begin and all other
             // months the year of End; a week from Dec 29 2025 places Dec 31 in 2025 and Jan 2 in
             // 2026.
@@ -39,7 +49,6 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
                         specialDayCalendarPeriod.PeriodBegin.Day);
             }
 
-            // new DateTime throws for Feb 29 when the target year is not a leap year.
             return new DateTime(
                 currentWeek.End.Year,
                 specialDayCalendarPeriod.PeriodBegin.Month,
