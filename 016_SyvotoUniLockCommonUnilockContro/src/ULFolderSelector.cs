@@ -183,6 +183,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
 
         private void UiFolderChanged(object sender, EventArgs e)
         {
+            if (!m_UseDefault) { m_CustomFolder = tb_Folder.Text.RemovePathEnding(); }
             NotifyFolderChanged();
         }
 
