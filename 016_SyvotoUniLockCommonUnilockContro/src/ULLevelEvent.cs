@@ -119,8 +119,8 @@ namespace Syvoto.UniLock.Common.UnilockControls
         public bool IsWeek { get { return m_StartMark.IsWeek; } }
 
         /// <summary>
-        /// Returns 1 if this event starts after the other one's start, stops after it, or has a
-        /// higher level. Otherwise it returns 0, never a negative value.
+        /// Orders by start mark, then stop mark, then level. Returns 1 if this event comes later,
+        /// -1 if it comes earlier, and 0 if all three match.
         /// </summary>
         public int CompareTo(object obj)
         {
@@ -131,13 +131,25 @@ namespace Syvoto.UniLock.Common.UnilockControls
                 {
                     return 1;
                 }
-                if (m_StopMark > ule.StartMark)
+                if (m_StartMark < ule.StartMark)
+                {
+                    return -1;
+                }
+                if (m_StopMark > ule.StopMark)
                 {
                     return 1;
+                }
+                if (m_StopMark < ule.StopMark)
+                {
+                    return -1;
                 }
                 if (m_SecurityLevel > ule.SecurityLevel)
                 {
                     return 1;
+                }
+                if (m_SecurityLevel < ule.SecurityLevel)
+                {
+                    return -1;
                 }
                 return 0;
             }
@@ -180,7 +192,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_SecurityLevel.GetHashCode();
         }
 
         public int StartX()
