@@ -265,9 +265,9 @@ namespace Syvoto.UniLock.Common.UnilockControls
             }
             else if (!IsBiWeek && timeEvent.IsBiWeek)
             {
-                // A non-wrapping slot can only contain a wrapping one if it runs from MONDAY to
-                // SUNDAY.
-                if (m_StartMark.DayType == CalendarPeriodType.MONDAY && m_StopMark.DayType == CalendarPeriodType.SUNDAY)
+                // A non-wrapping slot can only contain a wrapping one if it runs from MONDAY 0:00
+                // to SUNDAY 24:00.
+                if (m_StartMark.IsWeekStart && m_StopMark.IsWeekEnd)
                     return true;
             }
             else // !IsBiWeek && !timeEvent.IsBiWeek
@@ -288,6 +288,10 @@ namespace Syvoto.UniLock.Common.UnilockControls
             {
                 if ((m_StartMark < timeEvent.StartMark) && (timeEvent.StopMark < m_StopMark))
                     return true;
+            }
+            else if (!IsBiWeek && timeEvent.IsBiWeek)
+            {
+                return false;
             }
             else if (IsBiWeek || timeEvent.IsBiWeek)
             {
@@ -463,7 +467,9 @@ namespace Syvoto.UniLock.Common.UnilockControls
                     }
                     else if (IsBiWeek && !timeEvent.IsBiWeek)
                     {
-                        if (m_StartMark > timeEvent.StopMark)
+                        // The removed slot reaches into the part before this slot's stop, also
+                        // when it cuts the part after its start as well.
+                        if (m_StopMark > timeEvent.StartMark)
                             return timeEvent.StartMark;
                     }
                     else if (!IsBiWeek && timeEvent.IsBiWeek)
