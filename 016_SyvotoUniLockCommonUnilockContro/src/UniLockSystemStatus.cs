@@ -98,9 +98,9 @@ namespace Syvoto.UniLock.Common.UnilockControls
     /// </summary>
     public UniLockSystemStatus()
     {
-      // Horizontal here, yet every link is later set to point south, so the diagram reads from top
-      // to bottom.
-      ControlDirection =                    ControlItemDirection.Horizontal;
+      // Vertical, matching the links that are later set to point south, so the diagram reads from
+      // top to bottom.
+      ControlDirection =                    ControlItemDirection.Vertical;
 
       m_smallImageList =                    new ImageList();
       m_smallImageList.ColorDepth =         ColorDepth.Depth32Bit;
@@ -216,6 +216,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
                                             };
 
       // These items are not passed to ApplyDefaults, so their click handlers are hooked up here.
+      m_PollerServiceStatus.Click +=        OnSystemItemClicked;
       m_HWPollingStatus.Click +=            OnSystemItemClicked;
       m_DataDBFileExisting.Click +=         OnSystemItemClicked;
       m_LogDBFileExisting.Click +=          OnSystemItemClicked;
@@ -246,7 +247,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
                                               TextLocationRelativeToImage = true
                                             };
 
-      // Its click handler is not hooked up anywhere, so clicks on this box raise no SystemClicked.
+      // Its click handler is hooked up in AddCustomItems, since it is not passed to ApplyDefaults.
       m_PollerServiceStatus =               new ApplicationSetupControlItem
                                             {
                                               Tag =                         UniLockSystemItem.Poller,
