@@ -239,7 +239,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
     #region Drawing
     protected override void OnPaint(PaintEventArgs pe)
     {
-      // Running y position for MultiLine mode; with theTextSize staying 0x0, each line moves down
+      // Running y position for MultiLine mode; each line moves down by its measured height plus
       // 4 pixels.
       int y2 = 0;
       Size theTextSize = new Size(0, 0);
@@ -304,6 +304,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
               foreach (string theLine in theLines)
               {
                 string tmpText = theLine.Trim();
+                theTextSize = TextRenderer.MeasureText(theGraphics, tmpText, m_TooltipFont);
                 y2 += theTextSize.Height + 4;
                 AddMultiLine(theGraphics, y2, tmpText);
               }
