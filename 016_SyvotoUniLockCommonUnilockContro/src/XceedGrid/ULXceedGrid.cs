@@ -149,6 +149,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
             m_ColumnSetups.Clear();
             m_ColumnSetups.AddRange(columnSetups);
             m_ColumnWidths.Clear();
+            m_ColumnsInitialized = false;
             Columns.Clear();
             foreach (ULXceedColumn setup in m_ColumnSetups)
             {
@@ -545,7 +546,10 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
                     SetGridMinimumSize(width);
                     // After the first full layout, percentage columns keep the widths the user
                     // dragged them to instead of being recomputed from the stored percentage.
-                    m_ColumnsInitialized = true;
+                    if (Columns.Count == m_ColumnSetups.Count)
+                    {
+                        m_ColumnsInitialized = true;
+                    }
                 }
                 else if (Columns.Count == 1)
                 {
@@ -715,8 +719,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
                         int totalWidthLeft = totalWidth;
                         foreach (var kvp in m_ColumnWidths.Where(col => col.Key != column.FieldName))
                         {
-                            // Every key in m_ColumnWidths is assumed to name an existing column.
-                            if (Columns[kvp.Key].Visible)
+                            // Keys in m_ColumnWidths without a column in the grid are skipped.
+                            if (Columns[kvp.Key] != null && Columns[kvp.Key].Visible)
                             {
                                 switch (kvp.Value.SizeType)
                                 {
@@ -1084,12 +1088,11 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         }
 
         /// <summary>
-        /// This checks the stored setting, not GetRowSearchType, so the read-only and navigation
-        /// rules are bypassed here.
+        /// This checks RowSearchEnabled, so the read-only and navigation rules apply here.
         /// </summary>
         private bool IsRowSearchEnabled()
         {
-            return m_RowSearchEnabled != RowSearchType.NoSearch;
+            return RowSearchEnabled != RowSearchType.NoSearch;
         }
 
         IULDataRowList GetSortedDataRows()
