@@ -106,21 +106,23 @@ namespace Syvoto.UniLock.Common.UsbDriver.Threads
             }
             catch
             {
-                // A failed BeginRead reopens the stream and retries; if it keeps failing this
-                // retries without limit.
-                Restart();
+                // A failed BeginRead retries only when no stream had been obtained yet; a stream
+                // that fails to start a read is not retried, so the retries cannot recurse.
+                if (m_DeviceFileStream == null)
+                    Restart();
             }
         }
 
         /// <summary>
-        /// Reopens via InitializeThread, which returns the handle's cached stream, then starts
-        /// reading again.
+        /// Obtains the stream via InitializeThread if none exists yet, then starts reading again
+        /// while the shared stream is still readable.
         /// </summary>
         private void Restart()
         {
-            CloseStream();
-            InitializeThread();
-            StartReading();
+            if (m_DeviceFileStream == null)
+                InitializeThread();
+            if (m_DeviceFileStream != null && m_DeviceFileStream.CanRead)
+                StartReading();
         }
         #endregion Private Methods
 
