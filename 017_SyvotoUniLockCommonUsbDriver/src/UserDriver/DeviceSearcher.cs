@@ -41,8 +41,9 @@ namespace Syvoto.UniLock.Common.UsbDriver.UserDriver
                     foreach (var device in pnpHelper.GetDeviceList(DeviceToFind.VendorID, DeviceToFind.ProductID))
                     {
                         // Compared lower-cased, so device ids differing only in case count as the
-                        // same device.
-                        if (device.DeviceID.ToLower() == DeviceID)
+                        // same device. A device to find without an id of its own matches any
+                        // attached filter entry.
+                        if (device.DeviceID.ToLower() == DeviceID && (DeviceToFind.DeviceID == null || DeviceID == DeviceToFind.DeviceID.ToLower()))
                         {
                             found = true;
                             break;
@@ -86,9 +87,9 @@ namespace Syvoto.UniLock.Common.UsbDriver.UserDriver
                 List<USBDeviceID> Devices = pnpHelper.GetDeviceList(DeviceFilter[i].VendorID, DeviceFilter[i].ProductID);
                 for (int j = 0; j < Devices.Count && !IsNewDevice; j++)
                 {
-                    // True as soon as any device of that id has a different DeviceID than this
-                    // entry, e.g. two attached devices with one filter entry gives true.
-                    IsNewDevice = (Devices[j].DeviceID.ToLower() != DeviceFilter[i].DeviceID.ToLower());
+                    // True as soon as any device of that id has a DeviceID that no filter entry
+                    // has, e.g. two attached devices with one filter entry gives true.
+                    IsNewDevice = !DeviceFilter.Exists(f => f.DeviceID != null && f.DeviceID.ToLower() == Devices[j].DeviceID.ToLower());
                 }
             }
             return IsNewDevice;
