@@ -141,8 +141,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 						try
 						{
 							// FieldText is read as the person's directory objectGUID.
-							DirectoryEntry directoryEntry =
-								Connection.LoadDirectoryEntry(IdType.GUID, rentaLioPerson.FieldText);
+							using (DirectoryEntry directoryEntry =
+								Connection.LoadDirectoryEntry(IdType.GUID, rentaLioPerson.FieldText))
 
 							if (directoryEntry.IsDeleted() || directoryEntry.IsDisabled())
 							{
