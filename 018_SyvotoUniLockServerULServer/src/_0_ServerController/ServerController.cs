@@ -55,6 +55,11 @@ namespace Syvoto.UniLock.Server.ULServer._0_ServerController
         /// </summary>
         static readonly object _startInProgress = new object();
 
+        /// <summary>
+        /// Makes the check and the change of State in IsStateTransitionLegal one step.
+        /// </summary>
+        static readonly object _stateLock = new object();
+
         #endregion
 
         #region Properties
@@ -183,12 +188,12 @@ namespace Syvoto.UniLock.Server.ULServer._0_ServerController
             if (!SetStateToPausingOrStopping(reason))
                 return false;
 
-            // Runs before the components stop, so the stop entry can still reach the activity log
-            // through the business manager.
-            HandleLogServiceStopped(stoppedFromService);
-
             try
             {
+                // Runs before the components stop, so the stop entry can still reach the activity log
+                // through the business manager.
+                HandleLogServiceStopped(stoppedFromService);
+
                 // Clients are told first, while the message handler still runs.
                 SendServerStoppedToClients(reason);
 
@@ -225,6 +230,9 @@ namespace Syvoto.UniLock.Server.ULServer._0_ServerController
             {
                 SyvotoTrace.Tracer.TraceCritical(
                     DebugInfo.GetMethodInfo("Exception  {0}  {1}", false, 2, e, ULServerStringResources.ServerController_Stop_Trace2));
+
+                // Leave the Pausing or Stopping state so a later Start is allowed.
+                SetStateToPausedOrStopped();
             }
 
             return retVal;
@@ -678,40 +686,43 @@ namespace Syvoto.UniLock.Server.ULServer._0_ServerController
         /// <returns></returns>
         private static bool IsStateTransitionLegal(PollerModuleState requestedState)
         {
-            bool retVal = false;
-            // Started_S1 and Stopping_S1 are separate states; the case labels tell them apart, not
-            // the suffix.
-            switch (requestedState)
+            lock (_stateLock)
             {
-                case PollerModuleState.Starting_S0:
-                    retVal = State == PollerModuleState.StoppedOrPaused_S4 ||
-                        State == PollerModuleState.Paused_S3;
-                    break;
-                case PollerModuleState.Started_S1:
-                    retVal = State == PollerModuleState.Starting_S0;
-                    break;
-                case PollerModuleState.Pausing_S2:
-                case PollerModuleState.Stopping_S1:
-                    retVal = State == PollerModuleState.Starting_S0 ||
-                        State == PollerModuleState.Started_S1;
-                    break;
-                case PollerModuleState.Paused_S3:
-                    retVal = State == PollerModuleState.Pausing_S2 || State == PollerModuleState.Starting_S0;
-                    break;
-                case PollerModuleState.StoppedOrPaused_S4:
-                    retVal = State == PollerModuleState.Stopping_S1;
-                    break;
+                bool retVal = false;
+                // Started_S1 and Stopping_S1 are separate states; the case labels tell them apart, not
+                // the suffix.
+                switch (requestedState)
+                {
+                    case PollerModuleState.Starting_S0:
+                        retVal = State == PollerModuleState.StoppedOrPaused_S4 ||
+                            State == PollerModuleState.Paused_S3;
+                        break;
+                    case PollerModuleState.Started_S1:
+                        retVal = State == PollerModuleState.Starting_S0;
+                        break;
+                    case PollerModuleState.Pausing_S2:
+                    case PollerModuleState.Stopping_S1:
+                        retVal = State == PollerModuleState.Starting_S0 ||
+                            State == PollerModuleState.Started_S1;
+                        break;
+                    case PollerModuleState.Paused_S3:
+                        retVal = State == PollerModuleState.Pausing_S2 || State == PollerModuleState.Starting_S0;
+                        break;
+                    case PollerModuleState.StoppedOrPaused_S4:
+                        retVal = State == PollerModuleState.Stopping_S1;
+                        break;
+                }
+
+                // State is changed here only; a refused move leaves State as it was and is traced.
+                if (retVal)
+                    State = requestedState;
+
+                else
+                    SyvotoTrace.Tracer.TraceError(
+                        DebugInfo.GetMethodInfo("State NOT changed from {0} to {1}", false, 2, State.ToString(), requestedState.ToString()));
+
+                return retVal;
             }
-
-            // State is changed here only; a refused move leaves State as it was and is traced.
-            if (retVal)
-                State = requestedState;
-
-            else
-                SyvotoTrace.Tracer.TraceError(
-                    DebugInfo.GetMethodInfo("State NOT changed from {0} to {1}", false, 2, State.ToString(), requestedState.ToString()));
-
-            return retVal;
         }
 
         #endregion
