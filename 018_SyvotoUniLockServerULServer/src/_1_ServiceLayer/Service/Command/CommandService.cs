@@ -227,6 +227,8 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Command
                                           dataDir.ConcatPerf(UTDatabase.Instance.DbNameInfo.DataDbName),
                                           true);
                             }
+                            else
+                                dataOk = false;
                         }
                         catch (Exception ex) 
                         {
@@ -246,6 +248,8 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Command
                                           dataDir.ConcatPerf(UTDatabase.Instance.DbNameInfo.LogDbName),
                                           true);
                             }
+                            else
+                                logOk = false;
                         }
                         catch (Exception ex) 
                         {
