@@ -126,7 +126,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
             // The sources and the reset happen under one lock, so they stay consistent with the
             // ids.
             IList<LDAlarmLogsBySource> values = m_AlarmBuffer.GetLogsBySources((IList<long>) logIds).Values;
-            AlarmReset(values, (IList<long>) logIds, sessionInfo);
+            if (!m_LogEntryManipulator.AlarmReset(logIds.ToList<long>(), sessionInfo).IsOk)
+              return UniLockDBResult.Error;
+            m_AlarmBuffer.Remove(values, (IList<long>) logIds);
           }
         }
         return UniLockDBResult.OK;
