@@ -58,13 +58,17 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Alarm
 
         private void Engine()
         {
-            try
+            while (m_Running)
             {
-                Engine_exe();
-            }
-            catch (Exception ex)
-            {
-                SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo("Exception  {0}", false, 2, ex.ToString()));
+                try
+                {
+                    Engine_exe();
+                }
+                catch (Exception ex)
+                {
+                    SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo("Exception  {0}", false, 2, ex.ToString()));
+                    m_Sleeper.WaitOne(new TimeSpan(0, 0, 1));
+                }
             }
         }
 
