@@ -521,9 +521,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring
         /// </summary>
         private void ProcessChanges()
         {
-            // The token source is copied locally so this loop keeps watching its own run's source
-            // even after a restart replaces the field.
+            // The token source, queue and model are copied locally so this loop keeps using its own
+            // run's instances even after a restart replaces the fields.
             var cancellationTokenSource = m_CancellationTokenSource;
+            var areaChangeQueue = m_AreaChangeQueue;
+            var monitoringModel = m_MonitoringModel;
 
             //Can only process if the cancellation token source isn't null, BlockingCollection<>.GetConsumingEnumerable() 
             //ends after a exception is generated and it's placed out side the while loop, thus can´t go out of scope.
@@ -531,12 +533,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring
             {
                 // The 1000 ms timeout lets the loop check for cancellation at least once a second
                 // while the queue is empty.
-                if (m_AreaChangeQueue.TryTake(out var workItem, 1000))
+                if (areaChangeQueue.TryTake(out var workItem, 1000))
                 {
                     try
                     {
                         //Apply the change to the local model
-                        workItem.ProcessModelChange(m_MonitoringModel);
+                        workItem.ProcessModelChange(monitoringModel);
                     }
                     catch (Exception ex)
                     {
