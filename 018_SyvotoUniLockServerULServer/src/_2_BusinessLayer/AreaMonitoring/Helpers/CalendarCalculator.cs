@@ -271,12 +271,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.Helpers
                     dbException exceptionPeriod = null;
                     if (!exception.IsShared)
                     {
-                        // Own exceptions take the earliest period overlapping (eventTime,
-                        // periodEndTime), which can include one already running at eventTime.
+                        // Own exceptions take the earliest period that begins strictly after
+                        // eventTime and before the current end.
                         exceptionPeriod = exception.ExceptionContainer.Elements
                             .OrderBy(p => p.PeriodBegin)
                             // ReSharper disable AccessToModifiedClosure
-                            .FirstOrDefault(p => p.PeriodEnd > eventTime && p.PeriodBegin < periodEndTime);
+                            .FirstOrDefault(p => p.PeriodBegin > eventTime && p.PeriodBegin < periodEndTime);
                         // ReSharper restore AccessToModifiedClosure
                     }
                     else if (m_SharedExceptionPeriodManipulator.Load(out dbSharedExceptionPeriod sharedExceptionPeriod, exception.PeriodOid) == UniLockDBResultEnums.LoadOk)
@@ -298,13 +298,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.Helpers
                         if (exceptionPeriod.PeriodBegin >= eventTime)
                         {
                             periodEndTime = exceptionPeriod.PeriodBegin;
-                        }
-
-                        // A period already running at eventTime cuts the end down to eventTime
-                        // itself, which ends the outer loop.
-                        if (exceptionPeriod.PeriodBegin < eventTime)
-                        {
-                            periodEndTime = eventTime;
                         }
                     }
                 }
