@@ -197,11 +197,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.WorkIte
                         };
 
                         m_logCreator?.SaveAndSendLog(log);
-                        // Each manual log becomes the new processed mark. The log-replay work item
-                        // then starts after it and does not apply this change a second time. This
-                        // depends on SaveAndSendLog having assigned log.Oid; when m_logCreator is
-                        // null, the current Oid is used as it is.
-                        model.LastProcessedLogId = log.Oid;
+                        // A manual log that directly follows the processed mark becomes the new
+                        // mark. The log-replay work item then starts after it and does not apply
+                        // this change a second time. Otherwise the mark stays, so pending logs are
+                        // still replayed. This depends on SaveAndSendLog having assigned log.Oid.
+                        if (log.Oid == model.LastProcessedLogId + 1)
+                        {
+                            model.LastProcessedLogId = log.Oid;
+                        }
                     }
                 }
             }
@@ -483,9 +486,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.WorkIte
             };
 
             m_logCreator?.SaveAndSendLog(log);
-            // As with emptying areas, the manual log's ID moves the replay mark forward so this
-            // change is not processed again from the log.
-            model.LastProcessedLogId = log.Oid;
+            // As with emptying areas, the manual log's ID moves the replay mark forward when it
+            // directly follows it, so this change is not processed again from the log.
+            if (log.Oid == model.LastProcessedLogId + 1)
+            {
+                model.LastProcessedLogId = log.Oid;
+            }
         }
 
         /// <summary>
