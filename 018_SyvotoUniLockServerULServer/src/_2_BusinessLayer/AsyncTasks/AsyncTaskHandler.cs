@@ -78,7 +78,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AsyncTasks
             {
                 startException = exception;
                 startStatus = AsyncTaskStatus.Exception;
-                RemoveTaskContainer(taskContainer);
+                if (taskContainer != null)
+                {
+                    RemoveTaskContainer(taskContainer);
+                }
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo($"Exception: {exception}");
             }
             return new AsyncTaskStarted.AsyncTaskStarted(taskToken, startStatus, startTaskTimeUtc, startException);
@@ -147,11 +150,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AsyncTasks
                 }
                 catch (Exception exception)
                 {
-                    // If Start throws, the task is removed first and then completion is raised, so
-                    // TaskCompleted finds nothing and clients are not told; only the caller's
-                    // handler is reached, and only if it was still hooked.
-                    var taskContainer = RemoveTaskContainer(token);
+                    // If Start throws, completion is raised while the task is still registered, so
+                    // the caller's handler and TaskCompleted are both reached; the task is then removed.
+                    IAsyncTaskContainer taskContainer;
+                    TryGetTaskContainer(token, out taskContainer);
                     RaiseCompleted(taskContainer, AsyncTaskStatus.Exception, exception);
+                    RemoveTaskContainer(token);
                 }
             }, TaskCreationOptions.LongRunning);
         }
