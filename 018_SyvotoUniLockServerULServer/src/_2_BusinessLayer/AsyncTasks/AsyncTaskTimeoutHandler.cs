@@ -43,14 +43,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AsyncTasks
                 m_Timer.Stop();
                 CheckIfTasksIsTimedOut();
             }
-            catch
+            catch (Exception ex)
             {
-                lock (m_Tasks)
-                {
-                    // If a check fails, every tracked task is dropped without being stopped or
-                    // reported.
-                    m_Tasks?.Clear();
-                }
+                // If a check fails, the error is logged and the tracked tasks are kept so that the
+                // next tick checks them again.
+                SyvotoTrace.Tracer.TraceError($"AsyncTaskTimeoutHandler::RunTimer Exception {ex}");
             }
             finally
             {
