@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Timers;
+using Syvoto.SharedLibrary.Tracing;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AsyncTasks
@@ -77,13 +78,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AsyncTasks
                 m_Timer.Stop();
                 CheckIfTasksIsTimedOut();
             }
-            catch
+            catch (Exception ex)
             {
-                if (m_Tasks != null)
-                {
-                    // Any exception clears every task, and the timer then stays stopped.
-                    m_Tasks.Clear();
-                }
+                // The error is logged and the tasks are kept; the timer restarts below while any
+                // remain, so the next tick checks them again.
+                SyvotoTrace.Tracer.TraceError($"AsyncTaskTimoutHandler::RunTimer Exception {ex}");
             }
             finally
             {
