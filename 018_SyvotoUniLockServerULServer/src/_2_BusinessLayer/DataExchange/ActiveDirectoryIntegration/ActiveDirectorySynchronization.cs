@@ -390,7 +390,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.ActiveDir
                 m_AccessRightsAdGroups.Where(x => adGroups.Contains(x.Value.ResourceId)).Select(x => x.Value.PersonGroups))
             {
               // Only the first person group of each access group is taken into account.
-              // FirstOrDefault on an empty PersonGroups would make .Value throw.
+              // Access groups with an empty PersonGroups are skipped.
+              if (!group.Any())
+                continue;
               var personGroupRelations = supposedMembershipDBCollection.Where(x => x.ElementOid == group.FirstOrDefault().Value.OID);
               var filters = m_ImportedPersons.Where(x => personGroupRelations.Any(y => y.ListeID == x.Value.Oid)).Select(x=>CompareFilter.Equals("objectGUID", ConvertGuidToOctectString(x.Value.FieldText)));
               filterInternalMemberShips.Add(LogicFilter.Or(filters));
