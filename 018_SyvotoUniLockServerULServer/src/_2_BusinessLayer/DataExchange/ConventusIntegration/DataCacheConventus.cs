@@ -99,8 +99,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Conventus
         }
         private IEnumerable<ConventusJsonUnit> GetResourceUnits(IEnumerable<ConventusJsonUnit> jsonUnits, int resourceId)
         {
-            // A Units property that reads as null yields null rather than an empty sequence.
-            if (jsonUnits == null) return null;
+            // A Units property that reads as null yields an empty sequence.
+            if (jsonUnits == null) return Enumerable.Empty<ConventusJsonUnit>();
             // Selects every unit linked to the resource, so one booking can map to several units.
             return jsonUnits.Where(u => u.Resources != null && u.Resources.Any(r => r.Id == resourceId));
         }
