@@ -178,17 +178,17 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Conventus
                         Thread.Sleep(LOAD_WEBHOOK_DATA_DELAY);
 
                         m_ResponseEvents = m_WebServiceHandler.GetEvents();
-                        jsonEvents = m_JsonObjectFactory.Get<ConventusJsonEvents>(m_ResponseEvents, m_ResponseEvents.Length);
+                        jsonEvents = m_JsonObjectFactory.Get<ConventusJsonEvents>(m_ResponseEvents, m_ResponseEvents?.Length ?? 0);
                         // The token in the events must equal the one returned by ExposeEvents;
                         // events queued before the expose do not stop the loop.
-                        bool containsToken = jsonEvents.ContainsEvent<ConventusJsonExposeToken>(e => e.Token == jsonExposeToken.Token);
+                        bool containsToken = jsonEvents != null && jsonEvents.ContainsEvent<ConventusJsonExposeToken>(e => e.Token == jsonExposeToken.Token);
                         if (containsToken)
                             break;
                     } while (++trial < LOAD_WEBHOOK_DATA_TRIALS);
 
                     // Clears even when the token never showed up, so the events already read are
                     // not delivered again.
-                    if (jsonEvents.Marker.HasValue)
+                    if (jsonEvents != null && jsonEvents.Marker.HasValue)
                         m_WebServiceHandler.ClearEvents(jsonEvents.Marker.Value);
                 }
 
@@ -206,7 +206,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Conventus
             {   // we only want new changes, just fetch the events and clear them afterwards
                 m_ResponseEvents = m_WebServiceHandler.GetEvents();
                 jsonEvents = m_JsonObjectFactory.Get<ConventusJsonEvents>(m_ResponseEvents, 2097152);
-                if (jsonEvents.Marker.HasValue)
+                if (jsonEvents != null && jsonEvents.Marker.HasValue)
                     m_WebServiceHandler.ClearEvents(jsonEvents.Marker.Value);
             }
 
