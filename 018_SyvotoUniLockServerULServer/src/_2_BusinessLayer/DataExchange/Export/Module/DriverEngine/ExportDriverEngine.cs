@@ -364,7 +364,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 
         /// <summary>
         /// Finalizing and Stopping wait up to about 1000 one-millisecond sleeps for the old thread
-        /// to stop, then start a new one anyway.
+        /// to stop; if it is still running, no new one is started.
         /// </summary>
         private void Start()
         {
@@ -381,6 +381,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                     if (!WaitForEngineToStop())
                     {
                         SyvotoTrace.Tracer.TraceEvent(TraceEventType.Warning, 0, "Unable to stop Driver engine");
+                        return; // the running engine keeps writing the queued tasks
                     }
                     // and hope (bad solution) that we have a driver engine running again
                     goto case DriverEngineStatusEnum.Stopped;
