@@ -1,6 +1,7 @@
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat.Sia
 {
     using global::System;
+    using global::System.Globalization;
     using global::Syvoto.UniLock.Common.Types;
     using global::Syvoto.UniLock.Common.Types.DataContracts.DAO;
     using global::Syvoto.UniLock.Common.Types.DataContracts.Enums;
@@ -828,7 +829,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         public static string FormatTimestamp(DateTime timestamp)
         {
             return timestamp.ToUniversalTime()
-                            .ToString("_HH:mm:ss,MM-dd-yyyy");
+                            .ToString("_HH:mm:ss,MM-dd-yyyy", CultureInfo.InvariantCulture);
         }
 
         public static string FormatTokenAndSequence(bool useEncryption, string idToken, uint sequenceNumber)
