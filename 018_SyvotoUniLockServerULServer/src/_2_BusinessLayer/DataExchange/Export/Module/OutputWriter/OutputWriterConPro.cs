@@ -260,7 +260,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             // A null or zero-length stream gives an empty string instead of creating a reader.
             if (data != null && data.Length > 0)
             {
-                StreamReader reader = new System.IO.StreamReader(data);
+                StreamReader reader = new System.IO.StreamReader(data, Encoding.Default);
                 return reader.ReadToEnd();
             }
 
