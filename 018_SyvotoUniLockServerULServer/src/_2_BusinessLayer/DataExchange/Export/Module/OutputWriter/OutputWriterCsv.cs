@@ -215,7 +215,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             {
                 try
                 {
-                    if (Receiver.Fill(AsMemoryStream()) == WriteReturnCodesEnum.Ok)
+                    var stream = AsMemoryStream();
+                    if (stream != null && Receiver.Fill(stream) == WriteReturnCodesEnum.Ok)
                     {
                         result = Receiver.Save();
                     }
@@ -271,7 +272,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 
         private MemoryStream AsMemoryStream()
         {
-            return new MemoryStream(GetByteArray(m_TxtDoc.ToString()));
+            var byteArray = GetByteArray(m_TxtDoc.ToString());
+            return byteArray == null ? null : new MemoryStream(byteArray);
         }
 
         private byte[] GetByteArray(string value)
@@ -287,8 +289,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                 SyvotoTrace.Tracer.TraceError("ExportOutputWriterCSV:GetByteArray - Unable to encode {0} at index {1}",
                      ex.IsUnknownSurrogate() ? $"U+{Convert.ToUInt16(ex.CharUnknownHigh):X4} U+{Convert.ToUInt16(ex.CharUnknownLow):X4}" : $"U+{Convert.ToUInt16(ex.CharUnknown):X4}",
                      ex.Index);
+                byteArray = null;
             }
-            // On an encoding error an empty array is returned and the saved file is empty.
+            // On an encoding error null is returned and nothing is saved.
             return byteArray;
         }
     }
