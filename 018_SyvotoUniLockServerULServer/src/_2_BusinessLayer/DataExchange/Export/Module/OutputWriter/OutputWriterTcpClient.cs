@@ -28,8 +28,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         }
 
         /// <summary>
-        /// Encodes the text, sends it, and decodes the whole receive buffer, so the result can
-        /// carry trailing NUL characters after the reply.
+        /// Encodes the text, sends it, and decodes the bytes received as the reply.
         /// </summary>
         protected bool WriteOutput(out string input, string output, HostType hostType, Encoding encoding)
         {
@@ -72,11 +71,21 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                         {
                             stream.ReadTimeout = (int)m_Timeout.TotalMilliseconds;
                             stream.Write(output, 0, output.Length);
-                            // A single Read with a buffer of ReceiveBufferSize bytes; a reply
-                            // split over several packets is only partly captured, and the unread
-                            // part stays zero.
-                            input = new byte[client.ReceiveBufferSize];
-                            stream.Read(input, 0, client.ReceiveBufferSize);
+                            // Reads into a buffer of ReceiveBufferSize bytes and keeps reading
+                            // while more data is already available; only received bytes are kept.
+                            var buffer = new byte[client.ReceiveBufferSize];
+                            var received = new List<byte>();
+                            var count = stream.Read(buffer, 0, buffer.Length);
+                            while (count > 0)
+                            {
+                                received.AddRange(buffer.Take(count));
+                                if (!stream.DataAvailable)
+                                {
+                                    break;
+                                }
+                                count = stream.Read(buffer, 0, buffer.Length);
+                            }
+                            input = received.ToArray();
                         }
                         // Reaching here means a connection was made, even if the read returned no
                         // bytes.
