@@ -819,9 +819,10 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                     }
                 }
 
-                // This runs after the loop, also when the loop was stopped early or by the licence
-                // limit, with every person not removed from the dictionary above.
-                if (deleteAllPersonsBeforeImport)
+                // This runs after the loop, also when the loop was ended by the licence limit,
+                // with every person not removed from the dictionary above. After a stop request
+                // it is skipped, so persons named only in unread elements are not deleted.
+                if (deleteAllPersonsBeforeImport && Running)
                 {
                     this.ProcessPersonDeleting(existingDbPersonDictionary);
                 }
