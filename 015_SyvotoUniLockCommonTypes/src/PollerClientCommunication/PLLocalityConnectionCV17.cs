@@ -93,12 +93,11 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
 
             IPDeviceInfo.CopyFrom((IPollerObjectIPDeviceInfo)resultData);
 
-            // This reads the previous LastReceivedFirmwareFromDevice before it is replaced below,
-            // so the status shown lags one poll behind. Moving the assignment up changes what is
-            // shown.
+            // The firmware state from this polling result is stored first, so the shown status is
+            // the current one.
+            LastReceivedFirmwareFromDevice = resultData.FirmwareFromDevice ?? new DataContracts.EventObjects.ResultData.Firmware.FirmwareUpdateState();
             IPDeviceInfo.FirmwareUpdateStatus = LastReceivedFirmwareFromDevice.StatusNumber;
             IPDeviceInfo.SetFirmwareUpdateState(LastSentFirmwareToDevice);
-            LastReceivedFirmwareFromDevice = resultData.FirmwareFromDevice;
 
             AccessCodeStatus = resultData.AccessCodeStatus;
             EncryptionKeyStatus = resultData.EncryptionStatus;
