@@ -28,6 +28,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.CollapsiblePanel
         private string m_CloseTip;
         private Image m_ExpandImage;
         private Image m_CloseImage;
+        private bool m_HighlightedButton;
 
         /// <summary>
         /// Exactly one toggle is visible at a time: true shows the button, false the picture box.
@@ -35,12 +36,13 @@ namespace Syvoto.UniLock.Common.UnilockControls.CollapsiblePanel
         /// </summary>
         public Boolean HighlightedButton
         {
-            get { return this.b_Toggle.Visible; }
+            get { return this.m_HighlightedButton; }
             set
             {
                 this.SuspendLayout();
+                this.m_HighlightedButton = value;
                 this.b_Toggle.Visible = value;
-                this.pb_Toggle.Visible = !this.b_Toggle.Visible;
+                this.pb_Toggle.Visible = !value;
                 this.ResumeLayout();
             }
         }
