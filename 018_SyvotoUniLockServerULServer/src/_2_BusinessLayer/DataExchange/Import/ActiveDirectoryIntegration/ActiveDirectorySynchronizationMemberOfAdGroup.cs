@@ -99,7 +99,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 
                 // Only persons still in a group reach this lookup, which limits the per-person
                 // directory calls.
-                var de = Connection.LoadDirectoryEntry(IdType.GUID, ulPerson.FieldText);
+                using (var de = Connection.LoadDirectoryEntry(IdType.GUID, ulPerson.FieldText))
                 if (de.IsDeleted() || de.IsDisabled())
                 {
                     deletedPersons[ulPerson.Oid] = ulPerson;
