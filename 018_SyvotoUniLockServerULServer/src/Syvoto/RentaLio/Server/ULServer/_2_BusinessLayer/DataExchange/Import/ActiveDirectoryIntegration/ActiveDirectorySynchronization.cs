@@ -402,7 +402,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 					.Where(x => adGroups.Contains(x.Value.ResourceId)).Select(x => x.Value.PersonGroups))
 				{
                     // Only the first person group of each access-right group is used to find
-                    // related persons.
+                    // related persons; access-right groups with no person group are skipped.
+                    if (!group.Any())
+                        continue;
                     var persons = personGroupRelations.Where(x => x.GroupOid == group.FirstOrDefault().Value.OID);
 
 					// Each changed group adds one OR over the objectGUIDs of its imported persons.
