@@ -200,7 +200,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
 
                         // Finding the expose token ends polling early; otherwise the loop stops
                         // after the trial limit with the last response kept.
-                        bool receivedExposeToken = jsonEvents.ContainsEvent<ConventusJsonExposeToken>((e) => e.Token == exposeToken.Token);
+                        bool receivedExposeToken = jsonEvents != null && jsonEvents.ContainsEvent<ConventusJsonExposeToken>((e) => e.Token == exposeToken.Token);
                         if (receivedExposeToken == true)
                         {
                             break;
@@ -210,7 +210,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
 
                     // Events are cleared up to the marker only after polling, so the events just
                     // read are not fetched again next time.
-                    if (jsonEvents.Marker.HasValue)
+                    if (jsonEvents != null && jsonEvents.Marker.HasValue)
                     {
                         m_WebServiceHandler.ClearEvents(jsonEvents.Marker.Value);
                     }
@@ -230,7 +230,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
 
                 // In incremental mode the events are cleared right after reading them, before they
                 // are processed.
-                if (jsonEvents.Marker.HasValue)
+                if (jsonEvents != null && jsonEvents.Marker.HasValue)
                 {
                     m_WebServiceHandler.ClearEvents(jsonEvents.Marker.Value);
                 }
