@@ -82,12 +82,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirecto
         }
 
         /// <summary>
-        /// The negation is carried in the name string, so PropertyName itself starts with "!" and
-        /// the output reads "(!(name:value))".
+        /// HasFlag wrapped in a Not group, so the output reads "(!(name:value))".
         /// </summary>
-        public static CompareFilter DoesNotHaveFlag(string propertyName, object propertyValue)
+        public static LogicFilter DoesNotHaveFlag(string propertyName, object propertyValue)
         {
-            return new CompareFilter("!" + propertyName, Operator.HasFlag, propertyValue);
+            return LogicFilter.Not(HasFlag(propertyName, propertyValue));
         }
 
         public static string GetCompareOperator(Operator compareOperator)
@@ -115,8 +114,6 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import.ActiveDirecto
         /// </summary>
         public override string ToString()
         {
-            if (CompareOperator == Operator.HasFlag && PropertyName != null && PropertyName.StartsWith("!", StringComparison.Ordinal))
-                return String.Format("(!{0})", String.Format(FORMAT, PropertyName.Substring(1), GetCompareOperator(CompareOperator), PropertyValue));
             return String.Format(FORMAT, PropertyName, GetCompareOperator(CompareOperator), PropertyValue);
         }
     }
