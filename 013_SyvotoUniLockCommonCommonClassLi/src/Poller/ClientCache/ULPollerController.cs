@@ -270,15 +270,9 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
             // Without refresh, a fetch only happens when nothing is held. A placeholder set below
             // therefore stays until an explicit refresh.
             bool updateCache = (m_PollerStatus == null || refresh);
-            if (ULServiceClient.UniqueInstance.IsSystemReady() && updateCache)
+            // With no data service, a held status stays as it was.
+            if (ULServiceClient.UniqueInstance.IsSystemReady() && updateCache && ULServiceClient.UniqueInstance.Data != null)
             {
-                if (ULServiceClient.UniqueInstance.Data == null)
-                {
-                    // Leaves a held status as it was; if none is held, the placeholder is set.
-                    if (m_PollerStatus == null)
-                        m_PollerStatus = new dbPollerStatus();
-                    return;
-                }
                 dbPollerStatus serverStatus;
                 // A failed load keeps the previous status.
                 if (ULServiceClient.UniqueInstance.Data.LoadPollerStatus(out serverStatus) == UniLockDBResult.OK)
