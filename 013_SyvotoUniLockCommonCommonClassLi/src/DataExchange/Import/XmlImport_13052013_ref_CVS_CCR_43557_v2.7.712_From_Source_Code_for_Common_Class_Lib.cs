@@ -612,7 +612,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                     LogEnabled = Convert.ToBoolean(lLogXmlData.LogEnabled);
                                     if (LogEnabled)
                                     {
-                                        lDefaultLogHaendelser |= 1 << LogId;
+                                        BitMask.SetBit(ref lDefaultLogHaendelser, LogId);
                                     }
                                 }
 
