@@ -274,11 +274,6 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
             const UniLockObjectType currentType = UniLockObjectType.Locality;
             var stopwatch = TraceDurationStart();
 
-            // Recreated for every location inside the loop, so connector and modem fields set for
-            // an earlier location do not carry over.
-            var dGatewayConnector = new GatewayConnector();
-            var dLocModem = new ModemSetup();
-
             m_Warnings = 0;
             m_Errors = 0;
 
@@ -345,9 +340,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 
                     var stopwatchLoop = TraceDurationStart();
 
+                    // New for every location, so connector and modem fields set for an earlier
+                    // location do not carry over.
                     var dGateway = new Gateway();
-                    dGatewayConnector = new GatewayConnector();
-                    dLocModem = new ModemSetup();
+                    var dGatewayConnector = new GatewayConnector();
+                    var dLocModem = new ModemSetup();
 
                     // Locations not in Create mode are still saved, with a blank Gateway and a
                     // blank connector.
