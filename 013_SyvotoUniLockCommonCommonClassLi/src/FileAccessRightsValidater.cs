@@ -99,14 +99,12 @@ namespace Syvoto.UniLock.Common.CommonClassLib
                     {
                         StopTimer();
                         SendMessage(false);
-                        m_DoContinue = false;
                         return;
                     }
                 }
                 catch{
                     StopTimer();
                     SendMessage(false);
-                    m_DoContinue = false;
                     return;
                 }                
 
