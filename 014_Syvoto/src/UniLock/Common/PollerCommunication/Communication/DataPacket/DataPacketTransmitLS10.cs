@@ -33,11 +33,8 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 
         public DataPacketTransmitLS10(DataPacketTransmitLS10 source) : base(source)
         {
-            // Init resets ExpectedResponse to Ack, so the copied value is assigned after it.
-            Init();
-            Data.AddRange(source.Data);
-            RetryDelay = source.RetryDelay;
-            RetriesBeforeOffline = source.RetriesBeforeOffline;
+            // The inner buffer is copied with its data and retry settings.
+            m_TransmitData = new DataPacketTransmit(source.m_TransmitData);
             Command = source.Command;
             StringNumber = source.StringNumber;
             ExpectedResponse = source.ExpectedResponse;
