@@ -42,6 +42,29 @@ namespace UniLock.Tests.Mends51.Poller
         }
 
         [Fact]
+        public void DataCountersWhoseHandlingFailsAreNotHandledAgain()
+        {
+            var protocol = new ProtocolCV12(null, Fake.Create<ILiveData>(null));
+            int published = 0;
+            int finished = 0;
+            protocol.PollingResult += result =>
+            {
+                published++;
+                throw new InvalidOperationException("The listener failed");
+            };
+            protocol.ReceiveDataFinished += text => finished++;
+
+            // One report, the last part: 46 bytes of data counters (uptime, ten counters, switch
+            // and jumper byte), all zero.
+            var report = new byte[64];
+            new byte[] { 0x80, 46, (byte)CV12Command.DataCountersResponse }.CopyTo(report, 0);
+            protocol.HandleReceivedData(report, report.Length, 0, DateTime.Now);
+
+            Assert.Equal(1, published);
+            Assert.True(finished > 0);
+        }
+
+        [Fact]
         public void AReadThatCannotStartIsNotRetriedWithoutEnd()
         {
             string path = Path.GetTempFileName();

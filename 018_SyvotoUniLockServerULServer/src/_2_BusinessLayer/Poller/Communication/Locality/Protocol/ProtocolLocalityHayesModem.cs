@@ -440,10 +440,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
             catch (Exception ex)
             {
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo($"Exception  {ex}");
-                if (packet.Command == CV61Command.CV61DataCountersRequest)
-                {
-                    HandleDataCountersResponse(packet);
-                }
                 SignalDataFinished(packet);
             }
         }

@@ -258,10 +258,6 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.Locality.Proto
             {
                 string errorMsg = string.Format("ReceivedCV12String exception: {0}", exception);
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo(errorMsg);
-                if (dataPacketCV12.Command == CV12Command.DataCountersResponse)
-                {
-                    HandleDataCountersResponse(dataPacketCV12);
-                }
                 SignalDataFinished(dataPacketCV12);
             }
         }
