@@ -3,6 +3,7 @@ using System.IO;
 using System.Runtime.Serialization;
 
 using Syvoto.General.Management.SystemInfo;
+using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.SharedLibrary.UAC;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DbTypes;
@@ -73,11 +74,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             if (string.IsNullOrEmpty(BackupPath))
                 throw new ArgumentException("Please supply a valid path string", "BackupPath");
 
-            // The DriveInfo constructor can throw for a path it cannot resolve to a drive.
-            bool isUncPath = BackupPath.StartsWith(@"\\");
-            DriveInfo driveInfo = isUncPath ? null : new DriveInfo(BackupPath);
             bool isOk = true;
-            if (isUncPath || driveInfo.DriveType == DriveType.Network)
+            // The DriveInfo constructor can throw for a path it cannot resolve to a drive, so a UNC
+            // path never reaches it.
+            if (BackupPath.IsUNCPath() || new DriveInfo(BackupPath).DriveType == DriveType.Network)
             {
                 WindowsOS wos = new WindowsOS();
                 if ((wos.Generation == WindowsOS.WindowsGeneration.WindowsVista) || 
