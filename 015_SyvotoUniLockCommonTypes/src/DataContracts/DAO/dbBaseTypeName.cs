@@ -29,9 +29,9 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
             if (other == null)
                 return;
-            // Assigns the field and the "Navn" column directly, so the name is not passed through truncation again.
-            // MaxNavnLength is not copied and stays 0, so the copy has no limit.
-            this.m_ColumnNameObjects["Navn"] = this.m_Navn = other.ObjectName;
+            // MaxNavnLength is not copied and is still 0 here (a derived constructor sets its own
+            // afterwards), so the setter stores the name untruncated.
+            this.ObjectName = other.ObjectName;
         }
 
         string m_Navn;
