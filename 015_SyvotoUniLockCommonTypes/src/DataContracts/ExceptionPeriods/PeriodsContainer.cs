@@ -44,12 +44,8 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods {
         /// Copy constructor behind CloneDeep. Each element is cloned, so changes to the copy do not
         /// reach the original. SavedStateContainer starts empty here.
         /// </summary>
-        protected PeriodsContainer(PeriodsContainer<TPeriod> original) {
-            ElementsContainer = new ObjectsContainer<TPeriod>() {
-                MaxNumberOfObjects = original.MaxNumberOfElements
-            };
-            SavedStateContainer = new ObjectsContainer<TPeriod>();
-
+        protected PeriodsContainer(PeriodsContainer<TPeriod> original)
+            : this(original.MaxNumberOfElements) {
             foreach (var element in original.Elements) {
                 ElementsContainer.Objects.Add(element.Clone() as TPeriod);
             }
