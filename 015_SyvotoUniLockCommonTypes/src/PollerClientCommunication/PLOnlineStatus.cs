@@ -37,11 +37,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
       public PLOnlineStatus(PLOnlineStatus orig)
          :this()
       {
-        if (orig != null)
-        {
-          this.Value = orig.Value;
-          this.LastExplicitStatusChange = orig.LastExplicitStatusChange;
-        }
+        CopyFrom(orig);
       }
 
       #endregion
@@ -212,10 +208,9 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
       #region ICloneable impl
       public object Clone()
       {
-        // CopyFrom carries Value, TextColor, Polled and LastExplicitStatusChange to the clone.
-        PLOnlineStatus clone = new PLOnlineStatus();
-        clone.CopyFrom(this);
-        return clone;
+        // The copy constructor's CopyFrom carries Value, TextColor, Polled and
+        // LastExplicitStatusChange to the clone.
+        return new PLOnlineStatus(this);
       }
       #endregion
 
