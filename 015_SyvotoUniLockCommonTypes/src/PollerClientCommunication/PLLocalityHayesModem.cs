@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Runtime.Serialization;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
