@@ -126,9 +126,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
             // The sources and the reset happen under one lock, so they stay consistent with the
             // ids.
             IList<LDAlarmLogsBySource> values = m_AlarmBuffer.GetLogsBySources((IList<long>) logIds).Values;
-            if (!m_LogEntryManipulator.AlarmReset(logIds.ToList<long>(), sessionInfo).IsOk)
+            if (!AlarmReset(values, (IList<long>) logIds, sessionInfo))
               return UniLockDBResult.Error;
-            m_AlarmBuffer.Remove(values, (IList<long>) logIds);
           }
         }
         return UniLockDBResult.OK;
@@ -434,12 +433,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
     /// <summary>
     /// The caller must hold the m_AlarmBuffer lock. The buffer is only changed once the database
     /// reset succeeds, so a failed reset leaves the alarms in memory and lets them be reset again.
+    /// Returns false when the database reset fails.
     /// </summary>
-    private void AlarmReset(IList<LDAlarmLogsBySource> logsBySources, IList<long> logIds, dbSessionInfo sessionInfo)
+    private bool AlarmReset(IList<LDAlarmLogsBySource> logsBySources, IList<long> logIds, dbSessionInfo sessionInfo)
     {
       if (!m_LogEntryManipulator.AlarmReset(logIds.ToList<long>(), sessionInfo).IsOk)
-        return;
+        return false;
       m_AlarmBuffer.Remove(logsBySources, logIds);
+      return true;
     }
 
     private void LogAutomaticAlarmReset(int logsResetCount)
