@@ -295,10 +295,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AreaMonitoring.Helpers
                         // Each exception can only pull the end earlier, as every candidate begins
                         // before the current periodEndTime; the result across exceptions is the
                         // earliest such begin.
-                        if (exceptionPeriod.PeriodBegin >= eventTime)
-                        {
-                            periodEndTime = exceptionPeriod.PeriodBegin;
-                        }
+                        periodEndTime = exceptionPeriod.PeriodBegin;
                     }
                 }
             }
