@@ -439,7 +439,6 @@ namespace Syvoto.UniLock.Common.UnilockControls.IDCardDesign
             // Set orientation on card 
             if (m_Printing)
             {
-                int marginPrinter = 6;
                 if (PrintBackReverse)
                 {
                     if (IDCardSide == IDCardSideEnum.Back)
