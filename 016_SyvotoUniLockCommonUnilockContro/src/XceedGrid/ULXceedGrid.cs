@@ -720,17 +720,17 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
                         foreach (var kvp in m_ColumnWidths.Where(col => col.Key != column.FieldName))
                         {
                             // Keys in m_ColumnWidths without a column in the grid are skipped.
-                            if (Columns[kvp.Key] != null && Columns[kvp.Key].Visible)
+                            if (ULXceedGridUtils.GetColumn(out var otherColumn, Columns, kvp.Key) && otherColumn.Visible)
                             {
                                 switch (kvp.Value.SizeType)
                                 {
                                     case ColumnSizeType.PixelsFixed:
                                     case ColumnSizeType.PixelsSizeable:
-                                        totalWidth -= Columns[kvp.Key].Width;
-                                        totalWidthLeft -= Columns[kvp.Key].Width;
+                                        totalWidth -= otherColumn.Width;
+                                        totalWidthLeft -= otherColumn.Width;
                                         break;
                                     case ColumnSizeType.Percentage:
-                                        totalWidthLeft -= Columns[kvp.Key].Width;
+                                        totalWidthLeft -= otherColumn.Width;
                                         break;
                                     case ColumnSizeType.FillRest:
                                         totalWidthLeft -= kvp.Value.MinWidth;
