@@ -132,20 +132,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
             while (Workspace.MainForm.MdiChildren.Length > i)
             {
                 var childForm = Workspace.MainForm.MdiChildren[i];
-                if (childForm is IULForm ulForm)
+                if (childForm is IULForm ulForm && IsFormExcluded(ulForm, exclusionList))
                 {
-                    if (IsFormExcluded(ulForm, exclusionList))
-                    {
-                        i++;
-                    }
-                    else
-                    {
-                        CloseForm(childForm);
-                        if (Workspace.MainForm.MdiChildren.Contains(childForm))
-                        {
-                            i++;
-                        }
-                    }
+                    i++;
                 }
                 else
                 {
