@@ -1785,20 +1785,11 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                 // The sole event of a group is kept.
                 if (levelEvent.StartMark == levelEvent.StopMark)
                 {
-                    var weekLevelEvents = 
-                        m_LevelEvents.FindAll(
-                            l =>
-                                !l.IsWeek
-                                && l.StartDay == levelEvent.StartDay
-                        );
+                    var groupLevelEvents = levelEvent.IsWeek
+                        ? m_LevelEvents.FindAll(l => l.IsWeek)
+                        : m_LevelEvents.FindAll(l => !l.IsWeek && l.StartDay == levelEvent.StartDay);
 
-                    var weekEndLevelEvents =
-                        m_LevelEvents.FindAll(
-                            l =>
-                                l.IsWeek
-                        );
-
-                    if (levelEvent.IsWeek ? weekEndLevelEvents.Count > 1 : weekLevelEvents.Count > 1)
+                    if (groupLevelEvents.Count > 1)
                     {
                         m_LevelEvents.Remove(levelEvent);
                         // No increment here, because removal moves the next event into the current
