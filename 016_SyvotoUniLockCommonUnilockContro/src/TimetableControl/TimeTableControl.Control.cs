@@ -681,7 +681,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
                 //subtraction
                 else
                 {
-                    // The list is walked backwards and every kept event goes in at index 0, so the
+                    // The list is walked backwards and every kept event goes in ahead of those
+                    // already kept (a split's right part directly after its left part), so the
                     // result keeps the original ascending order.
                     List<ULTimeEvent> lNewTimeEvents = new List<ULTimeEvent>();
                     for (int i = lTimeEvents.Count - 1; i >= 0; i--)
