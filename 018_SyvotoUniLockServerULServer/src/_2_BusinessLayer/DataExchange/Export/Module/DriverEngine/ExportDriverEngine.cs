@@ -383,7 +383,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                         SyvotoTrace.Tracer.TraceEvent(TraceEventType.Warning, 0, "Unable to stop Driver engine");
                         return; // the running engine keeps writing the queued tasks
                     }
-                    // and hope (bad solution) that we have a driver engine running again
+                    // the old engine has stopped, so carry on as from Stopped to start a new one
                     goto case DriverEngineStatusEnum.Stopped;
                 case DriverEngineStatusEnum.Stopped:
                     if (IsTerminating())
