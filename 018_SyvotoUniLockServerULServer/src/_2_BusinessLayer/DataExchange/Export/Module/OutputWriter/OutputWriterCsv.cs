@@ -278,7 +278,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 
         private byte[] GetByteArray(string value)
         {
-            var byteArray = new byte[0];
+            byte[] byteArray = null;
             try
             {
                 // The preamble is added on every save, since the whole file is rewritten.
@@ -289,7 +289,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                 SyvotoTrace.Tracer.TraceError("ExportOutputWriterCSV:GetByteArray - Unable to encode {0} at index {1}",
                      ex.IsUnknownSurrogate() ? $"U+{Convert.ToUInt16(ex.CharUnknownHigh):X4} U+{Convert.ToUInt16(ex.CharUnknownLow):X4}" : $"U+{Convert.ToUInt16(ex.CharUnknown):X4}",
                      ex.Index);
-                byteArray = null;
             }
             // On an encoding error null is returned and nothing is saved.
             return byteArray;
