@@ -293,7 +293,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
             {
                 return false;
             }
-            else if (IsBiWeek || timeEvent.IsBiWeek)
+            else if (IsBiWeek && !timeEvent.IsBiWeek)
             {
                 if ((m_StartMark < timeEvent.StartMark) || (timeEvent.StopMark < m_StopMark))
                     return true;
