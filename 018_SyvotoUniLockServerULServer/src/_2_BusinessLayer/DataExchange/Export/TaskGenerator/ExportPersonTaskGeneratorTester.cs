@@ -283,6 +283,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Ta
             catch
             {
                 currentConnectionState = ExportReceiverConnectionStatusEnum.NotConnected;
+                if (m_Proxy != null && m_Proxy.State == CommunicationState.Faulted)
+                {
+                    m_Proxy.Abort();
+                    OpenProxy(Receiver as IReceiverSoapWebService);
+                }
             }
             // Fired on every pass, not only when the state changes.
             FireConnectedEvent(currentConnectionState);
