@@ -95,12 +95,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
                     // Starts empty and is filled during ProcessPersons. Whatever is left in it at
                     // persist time is deleted.
                     var deletedPersons = new Dictionary<long, dbLitePerson>();
+                    var previousChangedTime = activeDirectorySynchronization.ImportSetup.LastRessourceChangedTime;
 
                     ProcessPersons(activeDirectorySynchronization, importedPersons, adPersons.Select(x => x.GetDirectoryEntry()).ToList(), deletedPersons, operatorCreator);
 
                     if (m_ImportDriverSetup.ImportOperatorGroups)
                     {
+                        var advancedChangedTime = activeDirectorySynchronization.ImportSetup.LastRessourceChangedTime;
+                        activeDirectorySynchronization.ImportSetup.LastRessourceChangedTime = previousChangedTime;
                         ProcessOperators(activeDirectorySynchronization, operatorCreator);
+                        activeDirectorySynchronization.ImportSetup.LastRessourceChangedTime = advancedChangedTime;
                     }
                 }
             }
@@ -559,8 +563,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 
             UpdateAffectedPersons(importEditPerson, editPersons, deletedPersons);
 
-            // Stores the newest change time seen in this pass. ShouldUpdateOperator and the other
-            // change checks compare against LastRessourceChangedTime.
+            // Stores the newest change time seen in this pass. Execute puts the earlier time back
+            // while ShouldUpdateOperator runs, so operators are checked against the previous run.
             activeDirectorySynchronization.ImportSetup.LastRessourceChangedTime = GetLastResourceChangedTime(adPersons);
         }
 
