@@ -41,11 +41,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 
             if (m_SynchronizationMemberOfAdGroups.Any())
             {
+                var previousRessourceChanged = LastRessourceChanged;
                 adPersons = LoadPersonsMemberOfGroups();
+                var newRessourceChanged = LastRessourceChanged;
+                LastRessourceChanged = previousRessourceChanged;
 
                 // Persons already found through group changes are excluded from the second search
                 // so they are not queried twice.
                 var filter = GetFilter(adPersons.Select(x => x.GetPropertyValue("objectGUID")).ToList());
+                LastRessourceChanged = newRessourceChanged;
                 if (filter != null)
                 {
                     var personsByKeyWords = Connection.LoadSearchResults(filter.ToString(), PropertiesToLoad, false);
