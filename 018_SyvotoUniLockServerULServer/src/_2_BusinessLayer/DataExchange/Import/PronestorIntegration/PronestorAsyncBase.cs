@@ -161,6 +161,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Pr
 			try
 			{
 				m_ExecutingTimedTaskToken = timedTaskToken;
+				// Reset clears any Set left over from an earlier run before invoking.
+				m_WaitOnSynchronized.Reset();
 				// Subscribe before Invoke so a Finished event raised during the invoke is not
 				// missed.
 				m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished += OnTimedTaskFinished;
@@ -171,9 +173,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Pr
 				}
 
 				NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.Synchronizing));
-				m_SynchronizeStatus = DataExchangeSynchronizeStatus.Running;
-				// Reset clears any Set left over from an earlier run before waiting.
-				m_WaitOnSynchronized.Reset();
+				lock (m_WaitOnSynchronized)
+				{
+					if (!m_WaitOnSynchronized.WaitOne(0))
+					{
+						m_SynchronizeStatus = DataExchangeSynchronizeStatus.Running;
+					}
+				}
 				m_WaitOnSynchronized.WaitOne(timeout);
 			}
 			finally
@@ -191,8 +197,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Pr
 			// the status.
 			if (m_ExecutingTimedTaskToken != null && m_ExecutingTimedTaskToken.Id == timedTaskToken.Id)
 			{
-				m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Valid : DataExchangeSynchronizeStatus.Failed;
-				m_WaitOnSynchronized.Set();
+				lock (m_WaitOnSynchronized)
+				{
+					m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Valid : DataExchangeSynchronizeStatus.Failed;
+					m_WaitOnSynchronized.Set();
+				}
 			}
 		}
 
