@@ -32,7 +32,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Pr
 			string networkCredentialDomain, string networkCredentialUsername, string networkCredentialPassword,
 			IActivityLogHandler activityLogHandler) : base(CompleteServerUri(serverUri), activityLogHandler)
 		{
-			m_AuthenticationContent = string.Format(AuthenticationContent, connectionUsername, connectionPassword);
+			m_AuthenticationContent = string.Format(AuthenticationContent, WebUtility.UrlEncode(connectionUsername), WebUtility.UrlEncode(connectionPassword));
 			// Credentials are used only when domain, username and password are all non-empty.
 			// Otherwise requests go without them.
 			m_NetworkCredentials = string.IsNullOrEmpty(networkCredentialDomain) ||
@@ -48,7 +48,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Pr
 			// A fresh container drops any old session cookie, so IsAuthenticated reflects only
 			// this login.
 			m_CookieContainer = new CookieContainer();
-			GetWebResponse(GetWebRequest<HttpWebRequest>(GetUriString(AuthenticationFunction), m_AuthenticationContent, HttpRequestType.Post, ContentType, m_CookieContainer, m_NetworkCredentials, timeout));
+			using (GetWebResponse(GetWebRequest<HttpWebRequest>(GetUriString(AuthenticationFunction), m_AuthenticationContent, HttpRequestType.Post, ContentType, m_CookieContainer, m_NetworkCredentials, timeout)))
+			{
+			}
 			return IsAuthenticated();
 		}
 
