@@ -174,6 +174,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Wi
       {
         m_ExecutingTimedTaskToken = timedTaskToken;
 
+        // The event is reset before Invoke so an earlier Set does not end this wait early, and a
+        // quick Finished signal is kept.
+        m_WaitOnSynchronized.Reset();
+
         // The handler is subscribed before Invoke so a quick Finished event is not missed. It is
         // removed in finally so handlers do not pile up on repeated runs.
         m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished += OnTimedTaskFinished;
@@ -185,14 +189,17 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Wi
 
         NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.Synchronizing));
 
-        // Synchronized is set now and is overwritten by OnTimedTaskFinished if the task reports
-        // back before the timeout. After a timeout it stays Synchronized.
-        m_SynchronizeStatus = DataExchangeSynchronizeStatus.Synchronized;
+        // Synchronized is set now unless the task has already reported back, and is overwritten by
+        // OnTimedTaskFinished if the task reports back before the timeout. After a timeout it stays
+        // Synchronized.
+        lock (m_WaitOnSynchronized)
+        {
+          if (!m_WaitOnSynchronized.WaitOne(0))
+          {
+            m_SynchronizeStatus = DataExchangeSynchronizeStatus.Synchronized;
+          }
+        }
 
-        m_WaitOnSynchronized.Reset();
-        // The event is reset before waiting so an earlier Set does not end this wait early. If the
-        // task finishes between Invoke and this Reset, its signal is lost and the full timeout
-        // elapses.
         m_WaitOnSynchronized.WaitOne(timeout);
       }
       finally
@@ -210,8 +217,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Wi
       {
         return;
       }
-      m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Finished : DataExchangeSynchronizeStatus.Error;
-      m_WaitOnSynchronized.Set();
+      lock (m_WaitOnSynchronized)
+      {
+        m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Finished : DataExchangeSynchronizeStatus.Error;
+        m_WaitOnSynchronized.Set();
+      }
     }
   }
 }
