@@ -75,7 +75,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Pronestor
                                                                     m_CookieContainer);
 
             // Get web response
-            WebResponse webResponse = GetWebResponse(webRequest);
+            using (WebResponse webResponse = GetWebResponse(webRequest))
+            {
+            }
 
             // Success is decided by the auth cookie being present, not by the response body.
             return IsAuthenticated();
