@@ -78,11 +78,20 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.WinkasInt
         /// </summary>
         public bool SendNotification(IWinkasNotification winkasNotification)
         {
-            return SendApiCommand(
-                GetUriString(NOTIFICATIONS_CREATE_URI),
-                SendNotificationJson(RequestToken(), UNILOCK_NOTIFICATION_TYPE, winkasNotification.Description),
-                HttpRequestType.Post
-                );
+            try
+            {
+                return SendApiCommand(
+                    GetUriString(NOTIFICATIONS_CREATE_URI),
+                    SendNotificationJson(RequestToken(), UNILOCK_NOTIFICATION_TYPE, winkasNotification.Description),
+                    HttpRequestType.Post
+                    );
+            }
+            catch (Exception ex)
+            {
+                SyvotoTrace.Tracer.TraceError("WebServiceConnectionWinkas::SendNotification  Exception  {0}", ex.ToString());
+            }
+
+            return false;
         }
 
         /// <summary>
