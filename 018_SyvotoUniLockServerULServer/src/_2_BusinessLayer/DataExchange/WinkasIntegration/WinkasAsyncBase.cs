@@ -156,7 +156,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.WinkasInt
 			try
 			{
 				ExecuteTimedTask(importTimeout, TimedTaskToken.ImportWinkas(m_ChannelNumber));
+				DataExchangeSynchronizeStatus importStatus = m_SynchronizeStatus;
 				ExecuteTimedTask(cleanupTimeout, TimedTaskToken.CleanupWinkas(m_ChannelNumber));
+
+				if (importStatus == DataExchangeSynchronizeStatus.SynchronizeStatusFailed)
+				{
+					m_SynchronizeStatus = DataExchangeSynchronizeStatus.SynchronizeStatusFailed;
+				}
 
 				status = AsyncTaskStatus.Success;
 			}
@@ -186,6 +192,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.WinkasInt
 
 			try
 			{
+				m_SynchronizeStatus = DataExchangeSynchronizeStatus.SynchronizeStatusSynchronizing;
+				// The event is reset before invoking, so a signal from the earlier task cannot end
+				// this wait and an early signal from this task is kept.
+				m_WaitOnSynchronized.Reset();
+
 				// The token is set before subscribing and invoking, so OnTimedTaskFinished can
 				// match the finishing task by id.
 				m_ExecutingTimedTaskToken = timedTaskToken;
@@ -200,10 +211,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.WinkasInt
 
 				NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.SynchronizeStatusExecuting));
 
-				m_SynchronizeStatus = DataExchangeSynchronizeStatus.SynchronizeStatusSynchronizing;
-				// The event is reset here, just before waiting, so a signal from the earlier task
-				// cannot end this wait.
-				m_WaitOnSynchronized.Reset();
 				// The return value is ignored; on timeout the status stays Synchronizing.
 				m_WaitOnSynchronized.WaitOne(timeout);
 			}
