@@ -204,9 +204,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
             foreach (var keyConfiguration in KeyConfigurations)
             {
                 Func<TValue, string> extractor = keyConfiguration.Value.Extractor;
-                // An extractor returning null makes ToLowerInvariant throw. By then the value is
-                // already cached, but only some of its key mappings exist.
-                keyConfiguration.Value.KeyMap.AddOrUpdate(extractor(value).ToLowerInvariant(),
+                // An extractor returning null means the value has no key of that type, so no
+                // mapping is stored for it.
+                string secondaryKey = extractor(value);
+                if (secondaryKey == null)
+                {
+                    continue;
+                }
+
+                keyConfiguration.Value.KeyMap.AddOrUpdate(secondaryKey.ToLowerInvariant(),
                                                           primaryKey,
                                                           (sK, pK) => primaryKey);
             }
