@@ -97,9 +97,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
         {
             lock (m_LockObject)
             {
-                // Returns a live view of the keys, not a copy. Enumerating it after the lock is
-                // released can throw if another thread modifies the cache.
-                return m_Cache.Keys;
+                // Returns a copy of the keys taken under the lock, so enumerating it after the lock
+                // is released does not touch the cache.
+                return new List<TKey>(m_Cache.Keys);
             }
         }
 
@@ -107,7 +107,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
         {
             lock (m_LockObject)
             {
-                return m_Cache.Values;
+                return new List<TValue>(m_Cache.Values);
             }
         }
 
