@@ -401,12 +401,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
 
         private void UpdateCollection(UniLockObjectType objectType, ref ConcurrentDictionary<Guid, ObjectIdentifiers> guidDictionary, ref ConcurrentDictionary<long, ObjectIdentifiers> oidDictionary)
         {
+            var guidLock = guidDictionary;
+            var oidLock = oidDictionary;
             try
             {
                 // Both maps of a type are always locked in the same order, guid map first and oid
                 // map second, and released in reverse order in the finally block.
-                Monitor.Enter(guidDictionary);
-                Monitor.Enter(oidDictionary);
+                Monitor.Enter(guidLock);
+                Monitor.Enter(oidLock);
                 // Checked again after both locks are taken, so threads that queued behind a
                 // running reload find the new timestamp and skip a second database load.
                 if (IsRefreshDue(objectType))
@@ -432,31 +434,34 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
                             list[i] = item;
                         }
 
-                    // The maps are cleared and refilled rather than merged, so objects deleted in
+                    // The maps are replaced by newly filled ones rather than merged, so objects deleted in
                     // the database drop out of the cache on the next reload.
-                    guidDictionary.Clear();
-                    oidDictionary.Clear();
+                    var newGuidDictionary = new ConcurrentDictionary<Guid, ObjectIdentifiers>();
+                    var newOidDictionary = new ConcurrentDictionary<long, ObjectIdentifiers>();
 
                     // Entries with an empty or blank name are never cached, so lookups for them
                     // report not found. TryAdd keeps the first entry when a guid or oid occurs
                     // twice in the loaded list.
                     foreach (var objectIdentifier in list.Where(x => !string.IsNullOrWhiteSpace(x.Name)))
                     {
-                        guidDictionary.TryAdd(objectIdentifier.Guid, objectIdentifier);
-                        oidDictionary.TryAdd(objectIdentifier.Oid, objectIdentifier);
+                        newGuidDictionary.TryAdd(objectIdentifier.Guid, objectIdentifier);
+                        newOidDictionary.TryAdd(objectIdentifier.Oid, objectIdentifier);
                     }
+
+                    guidDictionary = newGuidDictionary;
+                    oidDictionary = newOidDictionary;
                 }
             }
             catch (Exception e)
             {
                 // Failures are traced and not rethrown. If the failure happens before the maps are
-                // cleared, callers keep seeing the previous contents.
+                // replaced, callers keep seeing the previous contents.
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo(e.ToString());
             }
             finally
             {
-                Monitor.Exit(oidDictionary);
-                Monitor.Exit(guidDictionary);
+                Monitor.Exit(oidLock);
+                Monitor.Exit(guidLock);
             }
         }
 
