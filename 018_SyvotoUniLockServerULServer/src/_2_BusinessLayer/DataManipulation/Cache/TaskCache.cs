@@ -91,25 +91,25 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache
         }
 
         /// <summary>
-        /// The returned key collection is a live view of the dictionary. Enumerating it after the
-        /// lock is released can fail if another thread changes the cache.
+        /// The returned key collection is a snapshot taken under the lock, so later changes to
+        /// the cache do not affect it.
         /// </summary>
         public IEnumerable<long> GetKeys()
         {
             lock (m_LockObject)
             {
-                return m_Cache.Keys;
+                return new List<long>(m_Cache.Keys);
             }
         }
 
         /// <summary>
-        /// The returned value collection is a live view of the dictionary, the same as the keys.
+        /// The returned value collection is a snapshot taken under the lock, the same as the keys.
         /// </summary>
         public IEnumerable<DomTask> GetValues()
         {
             lock (m_LockObject)
             {
-                return m_Cache.Values;
+                return new List<DomTask>(m_Cache.Values);
             }
         }
 
