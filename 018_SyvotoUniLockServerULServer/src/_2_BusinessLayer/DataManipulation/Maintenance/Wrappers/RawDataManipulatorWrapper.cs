@@ -121,9 +121,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Maint
         /// <param name="tableName">Name of the DB table to update</param>
         public void SaveProgramRevision(System.DateTime revision, DatabaseType databaseType, string tableName)
         {
-            // Besides the revision, this also writes the fixed value 512 into ProgramVersion,
-            // which overwrites any value stored by SaveProgramVersion.
-            IRawBaseTypeObject rawObject = new RawBaseTypeObject(OBJECT_TYPE_MACHINE_INFO, new Dictionary<string, object>() { { "ProgramVersion", 512 }, { "ProgramRevision", revision } });
+            // Only the revision is written, so any value stored by SaveProgramVersion
+            // in ProgramVersion is kept.
+            IRawBaseTypeObject rawObject = new RawBaseTypeObject(OBJECT_TYPE_MACHINE_INFO, new Dictionary<string, object>() { { "ProgramRevision", revision } });
             // These machine-info saves call the data layer directly, so failures are not checked
             // or thrown, unlike the public Save wrapper.
             RawDataLayer.SaveBaseTypeObject(ref rawObject, databaseType, tableName, string.Empty);
