@@ -330,7 +330,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 ValidFields = GeneralElementValidField.NumberValue
             };
 
-            DataManipulation.GeneralElement.Save(generalElement);
+            var result = DataManipulation.GeneralElement.Save(generalElement);
+
+            DataManipulationException.ThrowConditional(!result.IsOk,
+                PersistFactories.PersistInfo.Get(
+                    result,
+                    PersistenceAction.Create,
+                    PersistFactories.ObjectInfo.Get(UniLockObjectType.GeneralElement),
+                    PersistFactories.MessageInfo.Get("SaveGeneralElements")),
+                FunctionFailSeverity.Critical);
         }
     }
 }
