@@ -422,9 +422,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
 
         /// <summary>
-        /// This performs a full Load, changes the version, then does a full Save. Any result from
-        /// the inner Load or Save is discarded, so this method reports OK unless an exception
-        /// escapes them.
+        /// This performs a full Load, changes the version, then does a full Save. A failed inner
+        /// Load stops before the Save, and a failed Load or Save is reported as the result.
         /// </summary>
         public UniLockDBResult ChangeCV72Version(Int64 gatewayOid, CV72Version version, dbSessionInfo sessionInfo, bool saveToLog, bool showLog)
         {
@@ -563,7 +562,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
         private void ChangeCV72Version_exe(Int64 gatewayOid, CV72Version version, dbSessionInfo sessionInfo, bool saveToLog, bool showLog)
         {
-            this.Load(
+            UniLockDBResult loadResult = this.Load(
                     out Gateway locality,
                     out GatewayConnector localityConnection,
                     out ModemSetup modemSetting,
@@ -571,9 +570,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     out List<dbListCustomData> controlPoints,
                     gatewayOid);
 
+            DataManipulationException.ThrowConditional(!loadResult.IsOk,
+                PersistFactories.PersistInfo.Get(loadResult, PersistenceAction.LOAD, PersistFactories.ObjectInfo.Get(gatewayOid),
+                    PersistFactories.MessageInfo.Get(@"ChangeCV72Version  gatewayOid={0}", gatewayOid), Array.Empty<Object>()),
+                loadResult.FailSeverity);
+
             UpdateCV72Version(version, locality);
             
-            this.Save(locality, localityConnection, modemSetting, encryptionAccessCode, sessionInfo, saveToLog, showLog);
+            UniLockDBResult saveResult = this.Save(locality, localityConnection, modemSetting, encryptionAccessCode, sessionInfo, saveToLog, showLog);
+
+            DataManipulationException.ThrowConditional(!saveResult.IsOk,
+                PersistFactories.PersistInfo.Get(saveResult, PersistenceAction.SAVE, PersistFactories.ObjectInfo.Get(locality),
+                    PersistFactories.MessageInfo.Get(@"ChangeCV72Version  gatewayOid={0}", gatewayOid), Array.Empty<Object>()),
+                saveResult.FailSeverity);
         }
 
         private UniLockDBResult VerifyUniqueNameComplied(Gateway gateway)
