@@ -61,6 +61,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     // exception disposes the scope without it, and the transaction rolls back.
                     scope.Complete();
                 }
+                m_GeneralElementsCache.Remove(generalElement.ElementType);
             }
             catch (System.Exception ex)
             {
@@ -137,8 +138,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         #region Utility
         private UniLockDBResult SaveGeneralElement(DomGeneralElement generalElement)
         {
-            // The cached copy is dropped before the repository write, so a later load cannot
-            // return the old value once the save succeeds. The removal is not undone if the save
+            // The cached copy is dropped before the repository write and again after the commit
+            // in Save, so a later load cannot return the old value once the save succeeds. The removal is not undone if the save
             // fails or the transaction rolls back, which only costs one extra database read.
             m_GeneralElementsCache.Remove(generalElement.ElementType);
             var result = m_GeneralElementRepository.Save(generalElement);
