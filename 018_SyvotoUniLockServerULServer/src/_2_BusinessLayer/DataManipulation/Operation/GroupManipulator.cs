@@ -64,7 +64,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 }
                 using (TransactionScope ts = TransactionScopeFactory.Get())
                 {
-                    result = SaveInternal(personGroup, persons, controlpointAccessRights, sessionInfo, true);
+                    result = SaveInternal(personGroup, persons, controlpointAccessRights, sessionInfo, limitGroupMembershipChanges);
                     var action = new dbOperatorAction(isNewObject ? PollingLogNumber.VOgruppeAngelegt : PollingLogNumber.VOgruppeGeaendert, personGroup.OID, personGroup.ObjectName, personGroup.Guid);
                     // The log entry, completion and client notifications happen only on an OK
                     // result. Any other result leaves the scope uncompleted, and disposing it
