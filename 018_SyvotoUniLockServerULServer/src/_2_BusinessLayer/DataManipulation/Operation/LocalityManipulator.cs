@@ -245,9 +245,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         }
 
         /// <summary>
-        /// Loads the whole locality, changes only the version and saves it again. The result codes
-        /// of Load and Save are not checked, so a failed load still goes on to save the preset
-        /// objects.
+        /// Loads the whole locality, changes only the version and saves it again. A failed Load or
+        /// Save throws with its result code, so nothing is saved after a failed load.
         /// </summary>
         private void ChangeCV72Version_exe(long localityOid, CV72Version version, dbSessionInfo sessionInfo, bool saveToLog, bool showLog)
         {
@@ -256,11 +255,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             dbModemOpsaetning modemSetting;
             dbSecurityV2 securityV2 = null; List<dbListCustomData> controlpoints = null;
 
-            this.Load(out locality, out localityConnection, out modemSetting, out securityV2, out controlpoints, localityOid);
+            UniLockDBResult loadResult = this.Load(out locality, out localityConnection, out modemSetting, out securityV2, out controlpoints, localityOid);
+            DataManipulationException.ThrowConditional(!loadResult.IsOk, PersistFactories.PersistInfo.Get(loadResult, PersistenceAction.Exception, PersistFactories.ObjectInfo.Get(localityOid),
+                                        PersistFactories.MessageInfo.Get("ChangeCV72Version_exe Load localityOid={0}", localityOid)));
 
             UpdateCV72Version(version, locality);
 
-            this.Save(locality, localityConnection, modemSetting, securityV2, sessionInfo, saveToLog, showLog);
+            UniLockDBResult saveResult = this.Save(locality, localityConnection, modemSetting, securityV2, sessionInfo, saveToLog, showLog);
+            DataManipulationException.ThrowConditional(!saveResult.IsOk, PersistFactories.PersistInfo.Get(saveResult, PersistenceAction.Exception, PersistFactories.ObjectInfo.Get(locality),
+                                        PersistFactories.MessageInfo.Get("ChangeCV72Version_exe Save localityOid={0}", localityOid)));
         }
 
         #region Save helper methods
