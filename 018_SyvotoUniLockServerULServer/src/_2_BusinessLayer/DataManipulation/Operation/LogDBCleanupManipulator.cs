@@ -216,6 +216,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                                 {
                                     scope.Commit();
                                 }
+                                else
+                                {
+                                    batchAffected = 0;
+                                }
                             }
 
                             SyvotoTrace.Tracer.TraceVerbose("LogDBCleanupManipulator::CleanupExecute  while  Elapsed  {0}", stopwatch.Elapsed);
