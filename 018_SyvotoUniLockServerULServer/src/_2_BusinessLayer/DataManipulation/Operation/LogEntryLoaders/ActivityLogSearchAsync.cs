@@ -45,8 +45,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 			m_SearchThread = new Thread(SearchTask);
 			m_SearchThread.Start();
 
-			// AwaitTask returns once the search thread leaves the Running state. That includes
-			// time it spends in a wait or sleep state.
+			// AwaitTask returns once the search thread has finished. Time it spends in a wait or
+			// sleep state does not end the wait.
 			AwaitTask();
 
 			Console.WriteLine("ActivityLogSearchAsync::Start  Elapsed  seconds  {0}",
@@ -135,7 +135,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 				}
 
 				System.Threading.Thread.Sleep(100);
-			} while (m_SearchThread.ThreadState == System.Threading.ThreadState.Running);
+			} while (m_SearchThread.IsAlive);
 		}
 		#endregion
 
