@@ -62,16 +62,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             if (searchParameters.UniquePersonPerHour)
             {
                 // Filter distinct
-                var cleanList = logEntries.GroupBy(group => new { year = group.LogEntryDatetimeElements.FirstOrDefault(de => de.ItemType == ItemTypeControlPointDateTime).Value.Year,
-                                                                  month = group.LogEntryDatetimeElements.FirstOrDefault(de => de.ItemType == ItemTypeControlPointDateTime).Value.Month,
-                                                                  day = group.LogEntryDatetimeElements.FirstOrDefault(de => de.ItemType == ItemTypeControlPointDateTime).Value.Day,
-                                                                  hour = group.LogEntryDatetimeElements.FirstOrDefault(de => de.ItemType == ItemTypeControlPointDateTime).Value.Hour,
-                                                                  person = group.UniqueLogTextElements.FirstOrDefault(te => te.ItemType == ItemTypePersonCsValue).CSValue,
-                                                                  personoid = group.LogEntryOidElements.FirstOrDefault(oe => oe.ItemType == ItemTypePersonOid).Value
+                var cleanList = logEntries.GroupBy(group => new { year = (group.LogEntryDatetimeElements.FirstOrDefault(de => de.ItemType == ItemTypeControlPointDateTime)?.Value ?? group.PCDateTime).Year,
+                                                                  month = (group.LogEntryDatetimeElements.FirstOrDefault(de => de.ItemType == ItemTypeControlPointDateTime)?.Value ?? group.PCDateTime).Month,
+                                                                  day = (group.LogEntryDatetimeElements.FirstOrDefault(de => de.ItemType == ItemTypeControlPointDateTime)?.Value ?? group.PCDateTime).Day,
+                                                                  hour = (group.LogEntryDatetimeElements.FirstOrDefault(de => de.ItemType == ItemTypeControlPointDateTime)?.Value ?? group.PCDateTime).Hour,
+                                                                  person = group.UniqueLogTextElements.FirstOrDefault(te => te.ItemType == ItemTypePersonCsValue)?.CSValue,
+                                                                  personoid = group.LogEntryOidElements.FirstOrDefault(oe => oe.ItemType == ItemTypePersonOid)?.Value
                 });
-                // FirstOrDefault in the grouping key throws when an entry lacks a control point
-                // datetime or person oid element, since .Value is read on null. Only entries
-                // carrying both can be grouped.
+                // An entry without a control point datetime is grouped by its PC time; a missing
+                // person text or person oid element yields a null key part.
                 foreach (var list in cleanList.ToList())
                 {
                     var year = list.Key.year;
@@ -213,8 +212,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             query = query.And(p => p.LogEntryDatetimeElements.Any(de => de.ItemType == ItemTypeControlPointDateTime &&
                                                                         de.Value <= searchParameters.EffectiveToTime.Date) ||
                                                                         // Or no cp datetime, but pc datetime
-                                  (p.LogEntryDatetimeElements.All(de => de.ItemType != ItemTypeControlPointDateTime &&
-                                                                        p.PCDateTime <= searchParameters.EffectiveToTime.Date)));
+                                  (p.LogEntryDatetimeElements.All(de => de.ItemType != ItemTypeControlPointDateTime) &&
+                                                                        p.PCDateTime <= searchParameters.EffectiveToTime.Date));
 
             return query;
         }
