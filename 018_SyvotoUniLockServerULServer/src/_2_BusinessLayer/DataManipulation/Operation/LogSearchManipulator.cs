@@ -42,17 +42,21 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 using (TransactionScope ts = m_TransactionScopeFactory.Get())
                 {
 
-                    // If the session configuration cannot be loaded, nothing is saved, yet the
-                    // scope still completes and the method returns OK.
-                    if (m_SessionConfigurationsManipulator.Load(sessionInfo, out OperatorSessionConfiguration sessionConfig).IsOk)
+                    // If the session configuration cannot be loaded, nothing is saved and the
+                    // failing load result is returned.
+                    UniLockDBResult sessionResult = m_SessionConfigurationsManipulator.Load(sessionInfo, out OperatorSessionConfiguration sessionConfig);
+                    if (sessionResult.IsOk)
                     {
                         // The setup is keyed to the session configuration's OID, overwriting
                         // whatever OID the caller passed in.
                         logSearch.OperatorSessionConfigurationOID = sessionConfig.OID;
                         m_LogSearchSetupsRepository.Save(logSearch, logSearchParameters);
+                        ts.Complete();
                     }
-
-                    ts.Complete();
+                    else
+                    {
+                        dbResult = sessionResult;
+                    }
                 }
             }
             catch(DataException dataException)
