@@ -26,8 +26,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         private readonly Lazy<IObjectIdentifierCache> m_ObjectIdentifierCache;
         private readonly PersistenceFactories m_PersistFactories;
         /// <summary>
-        /// Set by EnsureFullyLoaded and cleared again whenever the cache reports it was cleared, so
-        /// the next call reloads everything.
+        /// Set by EnsureFullyLoaded and cleared again whenever the cache reports it was cleared or a
+        /// save fails, so the next call reloads everything.
         /// </summary>
         private bool m_CacheIsFullyLoaded;
 
@@ -89,6 +89,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             }
             catch (DataException e)
             {
+                m_CacheIsFullyLoaded = false;
                 dbResult = m_PersistFactories.UniLockDbResult.Get(e, UniLockDBResultEnums.DBException, PersistenceInfo.PersistenceAction.Save, m_PersistFactories.ObjectInfo.Get(typeof(OperatorGroupMembership).Name));
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo(String.Format("{0} {1}", e.GetType().Name, e));
             }
@@ -124,6 +125,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             }
             catch (DataException e)
             {
+                m_CacheIsFullyLoaded = false;
                 dbResult = m_PersistFactories.UniLockDbResult.Get(e, UniLockDBResultEnums.DBException, PersistenceInfo.PersistenceAction.Save, m_PersistFactories.ObjectInfo.Get(typeof(OperatorGroupMembership).Name));
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo(String.Format("{0} {1}", e.GetType().Name, e));
             }
@@ -283,7 +285,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 if (operatorGroupMembership != null && !membershipsToSave.Exists(x => x.OperatorGroupGuid == operatorGroupGuid && x.OperatorGuid == operatorGuid))
                 {
                     // The cache is updated before the repository save, so a failed save leaves
-                    // these entries in the cache.
+                    // these entries in the cache until the next full reload.
                     m_MembershipCache.AddOrUpdate(operatorGroupMembership.Guid, operatorGroupMembership);
                     membershipsToSave.Add(operatorGroupMembership);
                 }
