@@ -554,6 +554,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                     FunctionFailSeverity.Escalating);
 
                 SyvotoTrace.Tracer.TraceErrorWithMethodInfo($"{ex.GetType().Name} {ex}");
+
+                if (allowValidationExceptionsThrough)
+                {
+                    throw;
+                }
             }
             catch (Exception ex)
             {
