@@ -133,7 +133,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             try
             {
                 List<dbBaseTypeDOM> dbBaseTypeDOMs;
-                DataLayerWrapped.LoadBaseTypeDomObjects(out dbBaseTypeDOMs, UniLockObjectType.Person, GetLoadFromCreatorWhereClause(programCreator, operatorCreators, false).ToString());
+                DataLayerWrapped.LoadBaseTypeDomObjects(out dbBaseTypeDOMs, UniLockObjectType.Person, GetLoadFromCreatorWhereClause(programCreator, operatorCreators, false)?.ToString());
                 GetPersonsWithSameCreator(persons, dbBaseTypeDOMs);
             }
             catch (DataManipulationException ex)
