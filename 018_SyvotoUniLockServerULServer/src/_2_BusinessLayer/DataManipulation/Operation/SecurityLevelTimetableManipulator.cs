@@ -226,7 +226,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
             foreach (ObjectIdentifiers securityTimeTableId in securityTimetableIds)
             {
-                Load(out SecurityTimetable securityTimetable, securityTimeTableId.Oid);
+                if (!(result = Load(out SecurityTimetable securityTimetable, securityTimeTableId.Oid)).IsOk)
+                {
+                    return result;
+                }
 
                 securityTimetables.Add(securityTimetable);
             }
@@ -242,7 +245,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             try
             {
                 // check if being used
-                if ((result = IsSecurityTimetableInUse(securityTimetableId)) == UniLockDBResultEnums.SecurityTimetableInUse)
+                if (!(result = IsSecurityTimetableInUse(securityTimetableId)).IsOk)
                 {
                     return result;
                 }
