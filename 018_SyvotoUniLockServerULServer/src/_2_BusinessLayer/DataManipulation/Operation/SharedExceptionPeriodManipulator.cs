@@ -180,9 +180,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             try
             {
                 long oid;
-                // The OID is looked up as UniLockObjectType.Timetable even though the four queries
-                // below are keyed on a shared exception period OID.
-                DataLayerWrapped.GetBaseTypeIdObjectOid(out oid, UniLockObjectType.Timetable, identificationField, uniqueField);
+                // The OID is looked up as UniLockObjectType.SharedExceptionPeriod, since the four
+                // queries below are keyed on a shared exception period OID.
+                DataLayerWrapped.GetBaseTypeIdObjectOid(out oid, UniLockObjectType.SharedExceptionPeriod, identificationField, uniqueField);
 
                 LoadTimetablesUsingSharedException( out var timetables, oid);
                 usedByObjects.AddObjects(UniLockObjectType.Timetable, timetables);
@@ -393,7 +393,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 PersistFactories.ObjectInfo.Get(sharedExceptionOid),
                 PersistFactories.MessageInfo.Get("CheckDependencies sharedExceptionOid={0}", sharedExceptionOid));
 
-            LoadUsedBy(out UsedByObjects usedByObjects, sharedExceptionOid);
+            UniLockDBResult usedByResult = LoadUsedBy(out UsedByObjects usedByObjects, sharedExceptionOid);
+            DataManipulationException.ThrowConditional(!usedByResult.IsOk, PersistFactories.PersistInfo.Get(usedByResult, PersistenceAction.Delete,
+                PersistFactories.ObjectInfo.Get(sharedExceptionOid),
+                PersistFactories.MessageInfo.Get("CheckDependencies LoadUsedBy sharedExceptionOid={0}", sharedExceptionOid)), FunctionFailSeverity.ServerRestart);
             DataManipulationException.ThrowConditional(usedByObjects.Any(), persistOk, FunctionFailSeverity.Debug);
         }
 
