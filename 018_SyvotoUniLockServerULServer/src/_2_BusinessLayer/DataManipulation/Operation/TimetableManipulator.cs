@@ -223,7 +223,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
       try
       {
         // remember to check if the timetable is actually in use before deleting it!!
-        if ((result = IsTimetableInUse(timeTableId)) == UniLockDBResultEnums.ObjectInUse)
+        if ((result = IsTimetableInUse(timeTableId)).IsOk == false)
         {
           return result;
         }
