@@ -403,6 +403,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                         return m_SpecialDayCalendarManipulator.Value.PerformSearch(searchParam, out searchResult);
 
                     case UniLockObjectType.Gateway:
+                        if (m_GatewayManipulator == null)
+                            goto default;
                         return m_GatewayManipulator.PerformSearch(searchParam, out searchResult);
 
                     // Person, Persongruppe, DAS belonging to gang or dør, are handled by these searches:
@@ -917,7 +919,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
             // The group is saved first because its new OID is required in the operator's
             // Memberships list.
-            this.DataManipulation.OperatorGroup.Save(out long operatorGroupOid, operatorGrp, sessionInfo, saveToLog, showLog);
+            var groupResult = this.DataManipulation.OperatorGroup.Save(out long operatorGroupOid, operatorGrp, sessionInfo, saveToLog, showLog);
+            if (!groupResult.IsOk)
+                DataManipulationException.Throw(
+                    PersistFactories.PersistInfo.Get(groupResult,
+                        PersistenceAction.Saving,
+                        PersistFactories.ObjectInfo.Get(UniLockObjectType.OperatorGroup),
+                        PersistFactories.MessageInfo.Get("CreateDefaultOperatorAndGroup")),
+                    FunctionFailSeverity.Error);
 
             var operat = new DomOperator
             {
@@ -934,7 +943,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 Note = string.Empty
             };
 
-            this.DataManipulation.Operator.Save(out long operatorOid, operat, sessionInfo, saveToLog, showLog);
+            var operatorResult = this.DataManipulation.Operator.Save(out long operatorOid, operat, sessionInfo, saveToLog, showLog);
+            if (!operatorResult.IsOk)
+                DataManipulationException.Throw(
+                    PersistFactories.PersistInfo.Get(operatorResult,
+                        PersistenceAction.Saving,
+                        PersistFactories.ObjectInfo.Get(UniLockObjectType.Operator),
+                        PersistFactories.MessageInfo.Get("CreateDefaultOperatorAndGroup")),
+                    FunctionFailSeverity.Error);
         }
 
         /// <summary>
