@@ -201,7 +201,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             // A null source is not treated as a conversion failure. Only a non-null object of the
             // wrong type yields IllegalTypeConversion, so a null result passes through as null.
             var conversionResult = castedObject == null && sourceObject != null ? UniLockDBResult.IllegalTypeConversion : UniLockDBResult.OK;
-            var persistInfo = PersistFactories.PersistInfo.Get(conversionResult, persistenceAction, PersistFactories.ObjectInfo.Get(objectOid), PersistFactories.MessageInfo.Get($"{nameof(CastBaseTypeObject)}<T>  {nameof(objectOid)}={{1}}", objectOid));
+            var persistInfo = PersistFactories.PersistInfo.Get(conversionResult, persistenceAction, PersistFactories.ObjectInfo.Get(objectOid), PersistFactories.MessageInfo.Get($"{nameof(CastBaseTypeObject)}<T>  {nameof(objectOid)}={{0}}", objectOid));
             DataManipulationException.ThrowConditional(!conversionResult.IsOk, persistInfo);
         }
 
@@ -243,9 +243,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             // ends in ArgumentException.
             if (uniqueField == DaoUniqueField.Oid && identificationField is long)
             {
-                // Convert.ToUInt32 throws OverflowException for negative values or values above
-                // uint.MaxValue. Only OIDs in 0..4294967295 pass this branch.
-                objectOid = Convert.ToUInt32(identificationField);
+                // The long value is used directly as the OID.
+                objectOid = (long)identificationField;
             }
             else if (uniqueField == DaoUniqueField.Name && identificationField is string)
             {
