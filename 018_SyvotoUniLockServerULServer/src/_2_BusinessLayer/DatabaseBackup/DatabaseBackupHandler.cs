@@ -71,7 +71,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup
         {
             m_Stopped = false;
 
-            MakeBackup();
+            var result = MakeBackup();
+            if (Result.Queued != result)
+            {
+                RaiseCompleted(AsyncTaskStatus.Failed, data: GetDatabaseBackupResult(m_BackupKind, result));
+            }
         }
 
         public override void Stop(AsyncTaskStatus status = AsyncTaskStatus.Stopped)
@@ -150,8 +154,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup
             }
             backupName = m_DestinationPath = Path.Combine(backupPath, backupName);
 
-            // Set before the task starts and reset only in the finally block of DoBackup, so every
-            // path out of the background work returns the state to Idle.
+            // Set before the task starts and reset in the finally block of DoBackup, or in the
+            // catch below when DoBackup throws outside its try block, so every path out of the
+            // background work returns the state to Idle.
             m_BackupState = BackupState.Running;
 
             // The backup runs on a pool thread and this method returns Queued at once. Outcome,
@@ -167,6 +172,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup
                     // Only exceptions thrown outside DoBackup's own try block get here, such as a
                     // failure to find the standard backup folder.
                     SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo(e.Message));
+                    m_BackupState = BackupState.Idle;
+                    RaiseCompleted(AsyncTaskStatus.Failed);
                 }
             });
            
@@ -260,7 +267,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup
             {
                 // Log folders are copied into the local temp folder before it is moved or copied,
                 // so they end up inside the backup. Aborted or ErrorBackupSubFolders from this
-                // step is overwritten by the copy result below.
+                // step is kept in place of the copy result below.
                 result = BackupSubFolders(fc, tempLocalPath, tempDestPath, result);
             }
 
@@ -272,8 +279,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup
                 }
                 else
                 {
-                    result = CopyTempFolderToDestinationFolderUsingUserAccount(backupPath, backupKind, maxBackupFiles,
+                    var copyResult = CopyTempFolderToDestinationFolderUsingUserAccount(backupPath, backupKind, maxBackupFiles,
                         pollerAccount, tempDestPath, fc, tempLocalPath);
+                    if (Result.Success == result)
+                    {
+                        result = copyResult;
+                    }
                 }
             }
             catch (Exception ex)
