@@ -31,7 +31,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Exceptions
                 // this year. The input objects are changed in place.
                 if (s.PeriodEnd < startDate && s.LockedType == CalendarPeriodLockedType.LOCKED_YEARLY)
                 {
-                    s.PeriodBegin = new DateTime(startDate.Year, s.PeriodBegin.Month, s.PeriodBegin.Day, 0, 0, 0); // shift it to current year
+                    s.PeriodBegin = new DateTime(startDate.Year, s.PeriodBegin.Month, Math.Min(s.PeriodBegin.Day, DateTime.DaysInMonth(startDate.Year, s.PeriodBegin.Month)), 0, 0, 0); // shift it to current year
                     s.PeriodEnd = s.PeriodBegin.AddDays(1);
                 }
 
