@@ -100,7 +100,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
                 {
                     // If no thread owns the object, this stops in an attached debugger and returns
                     // Error.
-                    Debugger.Break();
+                    if (Debugger.IsAttached)
+                    {
+                        Debugger.Break();
+                    }
                     ret = UniLockDBResult.Error;
                 }
                 else
