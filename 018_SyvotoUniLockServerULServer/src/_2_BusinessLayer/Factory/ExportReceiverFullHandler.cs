@@ -59,13 +59,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
                 case WriteReturnCodesEnum.WriteOkClosed:
                     // Any successful write clears the full mark, so a later timeout on the same
                     // channel is reported again.
-                    m_ExportReceiverFull.Remove(driverOid);
+                    lock (m_ExportReceiverFull) m_ExportReceiverFull.Remove(driverOid);
                     break;
 
                 case WriteReturnCodesEnum.WriteTimeout:
                     // A timeout only queues a report when the channel is not already marked full,
                     // so repeated timeouts on one channel log and deactivate it once until a
                     // successful write clears the mark.
+                    lock (m_ExportReceiverFull)
                     if (m_ExportReceiverFull.All(d => d != driverOid))
                     {
                         m_ReceiverReachedMaxSizeQueue.Enqueue(new Tuple<long, string>(driverOid, driverName));
@@ -82,9 +83,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
         {
             // Each timer callback handles one queued entry, so the queue and the timers stay
             // one-to-one; an empty queue means another callback already took the entry.
-            if (!m_ReceiverReachedMaxSizeQueue.Any()) return;
+            Tuple<long, string> receiver;
+            lock (m_ExportReceiverFull)
+            {
+                if (!m_ReceiverReachedMaxSizeQueue.Any()) return;
 
-            var receiver = m_ReceiverReachedMaxSizeQueue.Dequeue();
+                receiver = m_ReceiverReachedMaxSizeQueue.Dequeue();
+            }
             if (receiver == null) return;
 
             var log = new dbLogEntry
@@ -99,7 +104,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
 
             // Marking the channel before deactivating it suppresses further queueing for it while
             // the save runs.
-            m_ExportReceiverFull.Add(receiver.Item1);
+            lock (m_ExportReceiverFull) m_ExportReceiverFull.Add(receiver.Item1);
             DeactivateExportDriver(receiver.Item1);
         }
 
