@@ -222,7 +222,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory
             // The task generator gets the new drivers before the module is re-initialised, so the
             // module works against the updated driver set.
             GetExportTaskGeneratorFactory().SetDrivers(exportDriverSetups);
-            GetExportModule().Init(exportDriverSetups, this.m_DatabaseFactory.GetDataManipulationFactory().PollerUserAccount);
+            GetExportModule()?.Init(exportDriverSetups, this.m_DatabaseFactory.GetDataManipulationFactory().PollerUserAccount);
         }
 
         /// <summary>
