@@ -18,15 +18,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer
     {
         /// <summary>
         /// Cache of assigned numbers per locality or control box OID, filled from the repository on
-        /// first use. The lists themselves are read and changed outside the lock in
-        /// GetLocalityObjectNumber.
+        /// first use. The lists themselves are read and changed under the lock.
         /// </summary>
         private readonly Dictionary<long, List<dbLokalitetsNummer>> m_LocalityNumbers;
         private readonly IDataRepository m_DataRepository;
 
         /// <summary>
-        /// Guards only the dictionary and the list edits done in the Remove methods and the count,
-        /// not the number assignment.
+        /// Guards the dictionary, the list edits done in the Remove methods and the count, and the
+        /// number assignment.
         /// </summary>
         private readonly object m_LockObject = new object();
 
@@ -57,7 +56,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer
             bool isCached;
 
             // The lookup and the later store are separate locks, so two threads that both miss can
-            // each load from the repository; the last store wins and the other list is dropped.
+            // each load from the repository; the first stored list is kept and used by both.
             lock (m_LockObject)
             {
                 isCached = m_LocalityNumbers.TryGetValue(localityOrControlPointOid, out localityNumbers);
@@ -65,35 +64,44 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer
 
             if (!isCached)
             {
-                // A failed load is treated as an empty locality, so numbering restarts from 1 for
-                // it.
+                // A failed load is not cached, and no number is assigned for the locality.
                 if (m_DataRepository.LoadLokalitetsNumre(out localityNumbers, localityOrControlPointOid) != UniLockDBResult.OK)
                 {
-                    localityNumbers = new List<dbLokalitetsNummer>();
+                    throw new IndexOutOfRangeException();
                 }
                 lock (m_LockObject)
                 {
-                    m_LocalityNumbers[localityOrControlPointOid] = localityNumbers;
+                    if (m_LocalityNumbers.TryGetValue(localityOrControlPointOid, out List<dbLokalitetsNummer> cachedNumbers))
+                    {
+                        localityNumbers = cachedNumbers;
+                    }
+                    else
+                    {
+                        m_LocalityNumbers[localityOrControlPointOid] = localityNumbers;
+                    }
                 }
             }
 
             // Matches on both type and object OID, so the same object can hold different numbers
             // for different types.
-            dbLokalitetsNummer existing = localityNumbers.FirstOrDefault(lnr => lnr.Slags == objectType && lnr.ObjektOid == objectOid);
-            if (existing != null)
+            lock (m_LockObject)
             {
-                objNo = existing.ObjektNummer;
-                found = true;
-            }
-            
-            if (!found)
-            {
-                // MakeNewTableNumber takes the type from the OID itself, not from objectType, so a
-                // new number is stored under the OID-derived type.
-                objNo = MakeNewTableNumber(localityNumbers, localityOrControlPointOid, objectOid);
-                // Zero means no free number or an unsupported type, since valid numbers start at
-                // 1.
-                found = objNo != 0;
+                dbLokalitetsNummer existing = localityNumbers.FirstOrDefault(lnr => lnr.Slags == objectType && lnr.ObjektOid == objectOid);
+                if (existing != null)
+                {
+                    objNo = existing.ObjektNummer;
+                    found = true;
+                }
+
+                if (!found)
+                {
+                    // MakeNewTableNumber takes the type from the OID itself, not from objectType, so a
+                    // new number is stored under the OID-derived type.
+                    objNo = MakeNewTableNumber(localityNumbers, localityOrControlPointOid, objectOid);
+                    // Zero means no free number or an unsupported type, since valid numbers start at
+                    // 1.
+                    found = objNo != 0;
+                }
             }
             if (!found)
             {
