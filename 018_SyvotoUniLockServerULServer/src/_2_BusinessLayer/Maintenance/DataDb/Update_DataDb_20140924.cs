@@ -109,8 +109,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         }
 
         /// <summary>
-        /// Clears the flag when any IP connection already exists, so at most one extra IP
-        /// connection is added.
+        /// Clears the flag when an IP connection with connection number 1 already exists, so at
+        /// most one extra IP connection is added.
         /// </summary>
         private void ValidateLocalityConnectionForIPLocalitiesRequirement(
             IRawBaseTypeObjects rawLocalityConnections,
@@ -123,7 +123,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                     LocalityConnectionMethod connectionMethod;
                     conn["ForbindelsesMetode"].TryGetParsedEnumValue(out connectionMethod);
 
-                    if (connectionMethod == LocalityConnectionMethod.IP)
+                    if (connectionMethod == LocalityConnectionMethod.IP && int.Parse(conn["ForbindelsesNummer"].ToString()) == 1)
                     {
                         addNewLocalityConnectionForIpLocalities = false;
                         break;
