@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using System.Linq;
@@ -61,9 +62,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
                     itemOrder++;
 
-                    // Indexed by the position of each loaded row, not by its ItemOrder. It has
-                    // four entries, which matches the ItemOrder filter below 4 as long as there
-                    // are no duplicate orders.
+                    // Indexed by the ItemOrder of each loaded row. It has four entries, which
+                    // matches the ItemOrder filter below 4.
                     int[] functionMap = { 513, 516, 517, 518 };
 
 
@@ -87,7 +87,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                             ["ItemOrder"] = itemOrder,
                             ["Description"] = "SaltoExport Field category and function",
                             ["ValidFields"] = 2,
-                            ["NumberValue"] = copyData ? 0 : functionMap[i],
+                            ["NumberValue"] = copyData ? 0 : functionMap[Convert.ToInt32(item["ItemOrder"])],
                             ["PrimaryObject_OID"] = 0
                         };
 
