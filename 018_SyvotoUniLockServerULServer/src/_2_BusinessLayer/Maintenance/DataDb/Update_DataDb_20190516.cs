@@ -72,9 +72,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
             foreach (IRawBaseTypeObject raw_PictureFolderNamesItem in raw_PictureFolderNames)
             {
                 int fieldNumber = Convert.ToInt32(raw_PictureFolderNamesItem["StamdataFeltNr"]);
-                // Every value is shifted here with no range check, for example 0 becomes 1 and 201
-                // becomes 202.
-                raw_PictureFolderNamesItem["StamdataFeltNr"] = fieldNumber + 1;
+                // 201 maps to 0 and 0 to 19 shift up by one, for example 0 becomes 1. Other values
+                // are kept.
+                if (fieldNumber == 201)
+                {
+                    raw_PictureFolderNamesItem["StamdataFeltNr"] = 0;
+                }
+                else if (0 <= fieldNumber && fieldNumber <= 19)
+                {
+                    raw_PictureFolderNamesItem["StamdataFeltNr"] = fieldNumber + 1;
+                }
                 RawDataLayerWrapped.SaveBaseTypeObject(raw_PictureFolderNamesItem, DatabaseType, "PictureFolderName");
             }
         }
