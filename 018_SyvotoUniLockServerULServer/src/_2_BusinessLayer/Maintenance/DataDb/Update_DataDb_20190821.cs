@@ -211,10 +211,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
             SchemaManipulator.CreateTable(DatabaseType, "OperatorSessionConfigurations", scpc);
             // Each old program setup is linked to its operator's membership through Operatoer_OID.
-            // The scalar subquery fails if the operator belongs to more than one group, and yields
-            // NULL if the operator has no membership.
+            // The scalar subquery takes one membership if the operator belongs to more than one
+            // group, and yields NULL if the operator has no membership.
             const string migrateCPSs = "Insert Into OperatorSessionConfigurations (OID, ProgramNumber, OperatorGroupMembership_Guid, PCName, ScreenResolutionX, ScreenResolutionY) " +
-                                       "Select OID, ProgramNummer, (select OperatorGroupMembership.Guid from Operators join OperatorGroupMembership on OperatorGroupMembership.Operator_Guid = Operators.Guid where Operators.OID = Operatoer_OID), PCNavn, ScreenResolutionX, ScreenResolutionY from ProgramOpsaetning";
+                                       "Select OID, ProgramNummer, (select TOP 1 OperatorGroupMembership.Guid from Operators join OperatorGroupMembership on OperatorGroupMembership.Operator_Guid = Operators.Guid where Operators.OID = Operatoer_OID), PCNavn, ScreenResolutionX, ScreenResolutionY from ProgramOpsaetning";
 
             SchemaManipulator.ExecuteNonQuery(DatabaseType, migrateCPSs);
 
@@ -253,7 +253,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
             // the alter fail.
             SchemaManipulator.RenameColumns(DatabaseType, "OperatorSettings", new[] { new ColumnRenaming("ProgramConfigurationOID", "OperatorSessionConfiguration_OID") });
             SchemaManipulator.AlterColumns(DatabaseType, "OperatorSettings", new[] { new ColumnAlter("OperatorSessionConfiguration_OID", ULDataType.BigInt, false) });
-            SchemaManipulator.AlterColumns(DatabaseType, "OperatorSettings", new[] { new ColumnAlter("WíndowNumber", ULDataType.Int, false) });
+            SchemaManipulator.AlterColumns(DatabaseType, "OperatorSettings", new[] { new ColumnAlter("WindowNumber", ULDataType.Int, false) });
 
             foreignKeySetup = new ForeignKeySetup(ULForeignKeyAction.Restrict, ULForeignKeyAction.Cascade, ForeignKeySetup.GetDefaultName("OperatorSettings", "OperatorSessionConfigurations"), "OperatorSessionConfiguration_OID", "OperatorSessionConfigurations", "OID");
             SchemaManipulator.AddForeignKeys(DatabaseType, "OperatorSettings", new[] { foreignKeySetup });
@@ -305,8 +305,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
             SchemaManipulator.DropTable(DatabaseType, "LogSoegeParametre");
 
             // Rows with program number 125 that have no membership are deleted after migration.
-            // Their active windows, settings and log searches are removed with them by the
-            // cascading foreign keys.
+            // The keys above do not cascade deletes, so their active windows, settings, log
+            // searches and the searches' parameters are deleted first.
+            const string cleanupParameters = "delete LogSearchParameters where LogSearchSetup_OID in (select LogSearchSetups.OID from LogSearchSetups join OperatorSessionConfigurations on OperatorSessionConfigurations.OID = LogSearchSetups.OperatorSessionConfiguration_OID where ProgramNumber = 125 and OperatorGroupMembership_Guid is null)";
+            SchemaManipulator.ExecuteNonQuery(DatabaseType, cleanupParameters);
+            const string cleanupLogSearches = "delete LogSearchSetups where OperatorSessionConfiguration_OID in (select OID from OperatorSessionConfigurations where ProgramNumber = 125 and OperatorGroupMembership_Guid is null)";
+            SchemaManipulator.ExecuteNonQuery(DatabaseType, cleanupLogSearches);
+            const string cleanupWindows = "delete OperatorSessionActiveWindows where OperatorSessionConfiguration_OID in (select OID from OperatorSessionConfigurations where ProgramNumber = 125 and OperatorGroupMembership_Guid is null)";
+            SchemaManipulator.ExecuteNonQuery(DatabaseType, cleanupWindows);
+            const string cleanupSettings = "delete OperatorSettings where OperatorSessionConfiguration_OID in (select OID from OperatorSessionConfigurations where ProgramNumber = 125 and OperatorGroupMembership_Guid is null)";
+            SchemaManipulator.ExecuteNonQuery(DatabaseType, cleanupSettings);
             const string cleanup = "delete OperatorSessionConfigurations where ProgramNumber = 125 and OperatorGroupMembership_Guid is null";
             SchemaManipulator.ExecuteNonQuery(DatabaseType, cleanup);
         }
