@@ -431,7 +431,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 								var periodType =
 									rawOldPeriodTypes.FirstOrDefault(
 										t => Equals(t[ColumnOid], rawTimetableException[ColumnFunctionDk]));
-								rawNewExceptionNewTimeTable[ColumnFunctionDk] = periodType[ColumnPeriodTypeDk];
+								rawNewExceptionNewTimeTable[ColumnFunctionDk] = periodType == null ? (object)CalendarPeriodType.Specific : periodType[ColumnPeriodTypeDk];
 								break;
 							default:
 								// For timetables, a plain Funktion of 2 stays 2. Any other value
@@ -453,7 +453,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 								var periodType =
 									rawOldPeriodTypes.FirstOrDefault(
 										t => Equals(t[ColumnOid], rawTimetableException[ColumnFunctionDk]));
-								rawNewExceptionNewTimeTable[ColumnFunctionDk] = periodType[ColumnPeriodTypeDk];
+								rawNewExceptionNewTimeTable[ColumnFunctionDk] = periodType == null ? (object)CalendarPeriodType.Specific : periodType[ColumnPeriodTypeDk];
 								break;
 							default:
 								// For security timetables, other functions become type 1 but keep
