@@ -362,10 +362,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb {
                     ColumnPriorityNew,
                 });
 
-            // FunctionType together with FunctionValue is unique, and so is SharedException_OID.
+            // Lookup indexes on FunctionType (FunctionValue included) and on SharedException_OID; not unique,
+            // so several exceptions may share these values or leave them null.
             List<IndexSetup> indexes = new List<IndexSetup> {
-                new IndexSetup(IndexSetup.GetDefaultName(TableSecurityTimetableExceptionsNew, ColumnFunctionType), ULIndexKeyType.Unique, ColumnFunctionType, ColumnFunctionValueNew),
-                new IndexSetup(IndexSetup.GetDefaultName(TableSecurityTimetableExceptionsNew, ColumnSharedExceptionOidNew), ULIndexKeyType.Unique, ColumnSharedExceptionOidNew),
+                new IndexSetup(IndexSetup.GetDefaultName(TableSecurityTimetableExceptionsNew, ColumnFunctionType), ULIndexKeyType.NonUnique, ColumnFunctionType, ColumnFunctionValueNew),
+                new IndexSetup(IndexSetup.GetDefaultName(TableSecurityTimetableExceptionsNew, ColumnSharedExceptionOidNew), ULIndexKeyType.NonUnique, ColumnSharedExceptionOidNew),
             };
 
             this.SchemaManipulator.CreateTable(this.DatabaseType, TableSecurityTimetableExceptionsNew, columns);
