@@ -470,7 +470,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
             {
                 // rename? LogEntries indexes
                 SchemaManipulator.RenameIndex(dbType, "LogEntries",
-                    "IX_LogEntriesAlarmDisarmed", "IX_LogEntries_AlarmDisarmed");
+                    "IX_LogEntries_AlarmDisarmed", "IX_LogEntriesAlarmDisarmed");
 
                 // rename? LogEntries indexes
                 // think other way round - this is the correct name, there is ambiguity with LogEntries < Log
