@@ -162,6 +162,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.PersonGroupAccess
         {
             List<ValidityPeriodsChangeForControlPoint> periodsWithControlPoints;
 
+            // The flag is cleared before the load, so a change signalled during the load sets it
+            // again and the data is reloaded on the next run.
+            m_DataPossiblyDirty = false;
             var result = m_AccessRightsManipulator.LoadFutureValidityPeriodsWithControlPoints(out periodsWithControlPoints);
             if (result == UniLockDBResultEnums.Ok)
             {
@@ -188,9 +191,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.PersonGroupAccess
                     }
                 }
 
-                // The flag is cleared only after a successful load. A failed load leaves it set,
-                // so the reload is retried on the next run.
-                m_DataPossiblyDirty = false;
+            }
+            else
+            {
+                // A failed load sets the flag again, so the reload is retried on the next run.
+                m_DataPossiblyDirty = true;
             }
         }
 
