@@ -43,7 +43,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.D
                 case ProtocolV2CommandEnum.SetReq:
                     break;
                 default:
-                    System.Diagnostics.Debugger.Break();
+                    if (System.Diagnostics.Debugger.IsAttached)
+                        System.Diagnostics.Debugger.Break();
                     break;
             }
 
