@@ -35,6 +35,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
         /// </summary>
         public void SetFactory(IPollerDriverFactory factory)
         {
+            m_InvalidResponsHandler?.UnhookEvents((IInvalidResponseReceiveProtocol)m_Factory.GetLocalityProtocol());
+            m_InvalidResponsHandler = null;
             m_Factory = factory;
             SetInvalidResponseHandler();
         }
