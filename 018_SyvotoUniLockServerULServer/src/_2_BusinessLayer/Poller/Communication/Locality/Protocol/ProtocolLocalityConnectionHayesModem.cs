@@ -74,6 +74,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
                     // just before this index are relayed, so the bytes ahead of the CR LF are
                     // passed on.
                     CheckForUnhandledData(bytesReceived, elapsedMilliseconds, localityTime, index, unhandledDataStart);
+                    if (m_HeaderSequence == HeaderSequenceType.HeaderSequenceTypeData)
+                    {
+                        unhandledDataStart = index + 1;
+                    }
                 }
                 else
                 {
