@@ -462,9 +462,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
             if (m_PollerFactory.GetPollerObjectsFinder().GetTimeTable(timeTableOid, out Timetable timeTable) &&
                 Engine.GetTimetablePeriods(timeTable.OID, out var timetablePeriods))
             {
-                // The return value is ignored here, and kpunkt and locality are dereferenced
-                // directly.
-                PollerObjectsFinder.GetControlUnitAndLocality(controlPointOid, out LDControlPoint kpunkt, out ILocality locality);
+                // Nothing is sent unless the control point and locality are found.
+                if (!PollerObjectsFinder.GetControlUnitAndLocality(controlPointOid, out LDControlPoint kpunkt, out ILocality locality))
+                {
+                    return commStatus;
+                }
                 ServerToClientMessageHandler.SendLogEventString(controlPointOid,
                                                              "Sender tidstabel '" + timeTable.ObjectName + "' til kpunkt '" + kpunkt.Name + "'",
                                                  locality.OID, OID);
@@ -491,10 +493,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 // The exception is sent before the client log event is raised. sendEmpty is false,
                 // so other tables are not cleared.
                 commStatus = SendTimetableExceptions(comHandler, tableOids, controlPointOid, false);
-                PollerObjectsFinder.GetControlUnitAndLocality(controlPointOid, out LDControlPoint kpunkt, out ILocality locality);
-                ServerToClientMessageHandler.SendLogEventString(controlPointOid,
-                                                                "Sender tidstabel undtagelse'" + timeTable.ObjectName + "' til kpunkt '" + kpunkt.Name + "'",
-                                                                locality.OID, OID);
+                if (PollerObjectsFinder.GetControlUnitAndLocality(controlPointOid, out LDControlPoint kpunkt, out ILocality locality))
+                {
+                    ServerToClientMessageHandler.SendLogEventString(controlPointOid,
+                                                                    "Sender tidstabel undtagelse'" + timeTable.ObjectName + "' til kpunkt '" + kpunkt.Name + "'",
+                                                                    locality.OID, OID);
+                }
 
             }
             return commStatus;
@@ -536,6 +540,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
             if (PollerObjectsFinder.GetControlUnitAndLocality(controlPointOid, out kpunkt, out var lokalitet))
             {
                 kpunktName = kpunkt.Name;
+            }
+            else
+            {
+                return CommunicationStatus.OxOK;
             }
             var commStatus = CommunicationStatus.OxOK;
 
@@ -618,7 +626,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                         ServerToClientMessageHandler.SendLogEventString(controlPointOid, strLog, comHandler.OID, OID);
 
                         startLogNumber = tablePos+1;
-                        // kpunkt is used even when the lookup above failed.
+                        // kpunkt was found above, since the method returns early otherwise.
                         commStatus = comHandler.GetControlUnitComHandler().SendTimetableExceptions(kpunkt.LID, exceptions); ;
                         exceptions.Clear();
                     }
@@ -687,10 +695,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 m_BizLayerFactory.GetDatabaseFactory().GetDataManipulationFactory().GeneralObject.GetName(out var tableName, tableOID);
                 var strlog = "Sender sikkerhedsniveau-tidstabel '" + tableName + "' til k-punkt '" + kpunktName + "'";
                 ServerToClientMessageHandler.SendLogEventString(kpunktOID, strlog, comHandler.OID, OID);
-                // ls10ControlPoint is used even when its lookup failed. In that case kpunktName
-                // stays empty.
-                commStatus = comHandler.GetControlUnitComHandler().SendSecuritylevelTimetable(ls10ControlPoint.LID, tableNumber,
-                    timeTable.SecurityLevels);
+                // When the lookup failed, kpunktName stays empty and nothing is sent.
+                if (ls10ControlPoint != null)
+                {
+                    commStatus = comHandler.GetControlUnitComHandler().SendSecuritylevelTimetable(ls10ControlPoint.LID, tableNumber,
+                        timeTable.SecurityLevels);
+                }
             }
 
             return commStatus;
