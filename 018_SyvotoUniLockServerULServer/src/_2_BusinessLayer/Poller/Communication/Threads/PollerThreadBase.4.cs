@@ -88,6 +88,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 systemLog.SecurityLevelTimeTableName = securityLevelTimeTableName;
                 LogCreator.SaveAndSendLog(systemLog);
 
+                if (controlPoint == null)
+                {
+                    return CommunicationStatus.DataPacketSendFailed;
+                }
                 comHandler.GetControlUnitComHandler().SendExceptionSecuritylevelTimetable(controlPoint.LID, data);
                 // The referenced timetables are sent only when the license grants the Ls10 right.
                 if (ULLicense.Instance.CurrentRights.HasPermissionTo(LicenseRight.Ls10))
@@ -103,7 +107,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                     }
                 }
             }
-            // Returns StatusOK whatever the outcome, including when no exception data was created.
+            // Returns StatusOK unless the control unit is not found, including when no exception data was created.
             return CommunicationStatus.StatusOK;
         }
 
@@ -333,7 +337,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
             List<byte> timetablePackage = new List<byte>();
             LDControlPoint controlPoint;
             ILocality locality;
-            PollerObjectsFinder.GetControlUnitAndLocality(controlPointOid, out controlPoint, out locality);
+            if (!PollerObjectsFinder.GetControlUnitAndLocality(controlPointOid, out controlPoint, out locality))
+            {
+                return CommunicationStatus.DataPacketSendFailed;
+            }
             // Unit table numbers run from 1 to 50. Every number not claimed by a used timetable is
             // later sent with zero periods.
             HashSet<byte> unUsedTimetableNumbers = new HashSet<byte>();
