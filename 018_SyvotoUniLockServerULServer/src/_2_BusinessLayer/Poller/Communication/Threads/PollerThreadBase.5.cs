@@ -190,11 +190,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
 
         public bool ThreadHasKPunkt(long kPunktOID)
         {
-            foreach (var loc in ComHandlers)
+            lock (ComHandlers)
             {
-                if (loc.ControlUnits.SingleOrDefault(n => n.OID == kPunktOID) != null)
+                foreach (var loc in ComHandlers)
                 {
-                    return true;
+                    if (loc.ControlUnits.SingleOrDefault(n => n.OID == kPunktOID) != null)
+                    {
+                        return true;
+                    }
                 }
             }
             return false;
