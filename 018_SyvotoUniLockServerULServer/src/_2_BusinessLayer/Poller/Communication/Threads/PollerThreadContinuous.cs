@@ -79,9 +79,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                             m_LocalityIndex = 0;
                         }
 
-                        // Runs on every pass, including the wrap pass; currentComHandler is still
-                        // null if no locality has been handled yet.
-                        DelayAfterPollingRound(currentComHandler);
+                        // Runs on every pass, including the wrap pass; while no locality has been
+                        // handled yet, the wait for the next round is used instead.
+                        if (currentComHandler != null)
+                        {
+                            DelayAfterPollingRound(currentComHandler);
+                        }
+                        else
+                        {
+                            SleepThread(m_SleepTimes.WaitForNextRoundTime());
+                        }
                     }
                     else
                     {
@@ -95,7 +102,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                         exception.Source +  "\r\n" + exception.StackTrace);
                     // Any failure drops the connection so the next pass reopens it and restarts
                     // from the locality check.
-                    CloseConnection(currentComHandler);
+                    if (currentComHandler != null)
+                    {
+                        CloseConnection(currentComHandler);
+                    }
                 }
             }
 
