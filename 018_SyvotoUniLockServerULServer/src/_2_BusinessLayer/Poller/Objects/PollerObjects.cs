@@ -174,10 +174,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
         }
         public void ClearThreadList()
         {
-            // The lock is on the container object, as in FindThreadForLocality. Add, Remove,
-            // FindThread and GetTimeLimitedPollerThread lock the inner m_ThreadList instead, so
-            // these two groups do not exclude each other.
-            lock (ThreadList)
+            // The lock is on the inner m_ThreadList, as in Add, Remove, FindThread,
+            // FindThreadForLocality and GetTimeLimitedPollerThread, so all of them exclude each other.
+            lock (m_ThreadList)
                 ThreadList.Clear();
         }
         public bool FindControlPoint(long controlPointOid, out LDControlPoint controlPoint)
@@ -205,7 +204,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
         /// </summary>
         public bool FindThreadForLocality(long localityOid, out PollerThreadBase thread)
         {
-            lock (m_ThreadListContainer)
+            lock (m_ThreadList)
             {
                 for (int i = 0; i < m_ThreadListContainer.Count; i++)
                 {
@@ -224,7 +223,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
         }
         public bool FindThread(long localityConnectionOid, out PollerThreadBase thread)
         {
-            lock (ThreadList)
+            lock (m_ThreadList)
                 thread = ThreadList.Where(t => t.OID == localityConnectionOid).SingleOrDefault();
             return thread != null;
         }
@@ -670,9 +669,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
                         m_PLObjectsHandler.Add(plControlPoint);
                     }
                     // The handler is attached on every update, including when an existing
-                    // PLControlPoint is refilled. Each repeated update of the same control point
-                    // adds one more subscription, so OnControlPointDataDirty runs once per
-                    // subscription.
+                    // PLControlPoint is refilled. It is detached first, so a repeated update of
+                    // the same control point keeps a single subscription.
+                    plControlPoint.DataDirty -= OnControlPointDataDirty;
                     plControlPoint.DataDirty += OnControlPointDataDirty;
                     return true;
                 }
@@ -808,7 +807,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
                 // Locality and control-point changes re-run the add-or-update path from the
                 // current live data. A timetable change instead reloads all security timetables
                 // and pushes them to every PL control point. Other types are ignored.
-                case UniLockObjectType.LcLocality: ILocality locality; FindLocality(objectChanged.OID, out locality); updatedObject = locality as LDBaseType; break;
+                case UniLockObjectType.LcLocality: ILocalityLiveData locality; FindLocalityLiveData(objectChanged.OID, out locality); updatedObject = locality as ILDBaseType; break;
                 case UniLockObjectType.LcControlPoint: LDControlPoint controlPoint; FindControlPoint(objectChanged.OID, out controlPoint); updatedObject = controlPoint; break;
                 case UniLockObjectType.InfTimetable:
                     List<SecurityTimetable> securitytimeTables;
