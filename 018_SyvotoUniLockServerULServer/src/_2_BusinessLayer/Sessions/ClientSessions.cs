@@ -303,10 +303,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Sessions
                 IEnumerable<ClientSession> sessions;
                 lock (_clientSessions)
                 {
-                    // The Where is deferred, so the filter runs when the caller enumerates the
-                    // result, after the lock has been released.
+                    // The filter runs and the result is copied while the lock is held.
                     sessions = _clientSessions.Values
-                        .Where(cs => cs != null && !string.IsNullOrEmpty(cs.RemoteAddress) && !string.IsNullOrEmpty(cs.WindowsUser));
+                        .Where(cs => cs != null && !string.IsNullOrEmpty(cs.RemoteAddress) && !string.IsNullOrEmpty(cs.WindowsUser))
+                        .ToList();
                 }
                 return sessions;
             }
