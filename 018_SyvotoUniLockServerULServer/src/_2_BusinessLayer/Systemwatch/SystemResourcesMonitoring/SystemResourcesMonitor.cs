@@ -270,6 +270,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch.SystemReso
             if (!gotDriveInfo)
             {
                 SyvotoTrace.Tracer.TraceError("SystemResourcesMonitor::IsBackupTargetDriveSpaceLow  Unable to get drive info");
+                isSpaceLow = true;
             }
             else
             {
