@@ -68,7 +68,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TableExceptions
 
         /// <summary>
         /// Also stores sinceDate for SortTimes, so it must run before the sort. Setting
-        /// OwnerFunction changes the shared exception objects.
+        /// OwnerFunction changes the copied exception objects.
         /// </summary>
         List<dbException> GetPeriodsSorted(IEnumerable<TimetableException> exceptionPeriods, DateTime sinceDate, DateTime lastDateTime)
         {
@@ -102,6 +102,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TableExceptions
                 if (exceptionPeriod.PeriodOid != 0 && m_SharedExceptionPeriods.TryGetValue(exceptionPeriod.PeriodOid, out exceptionPeriodValue))
                 {
                     newException.ExceptionContainer = exceptionPeriodValue.ExceptionContainer;
+                    newException = newException.CloneDeep();
                 }
 
                 retValue.Add(newException);
