@@ -26,6 +26,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
     {
         private readonly IBusinessLayerFactory m_BizLayerFactory;
         private readonly ITimeKeeper m_Timing;
+        private DateTime m_TryTime;
 
         public BackupCommand(IBusinessLayerFactory bizLayerFactory)
         {
@@ -61,6 +62,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
             {
                 // Parked first so an exception later in the run does not leave the task due again
                 // at once.
+                m_TryTime = DateTime.Now;
                 m_Timing.SetNextDueTime(DateTime.MaxValue);
 
                 dbBackupSettings settings;
@@ -165,9 +167,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
 
             if (m_BizLayerFactory.GetBusinessLayerManager().DataManipulation.DatabaseBackup.Load(out autoBackup, out settings).IsOkOrEmptyResult)
             {
-                // Uses the current due time as the try time; a later NewBackupTime event would
-                // already have moved it.
-                autoBackup.LastTryTime = m_Timing.NextDueTime;
+                // Uses the time the scheduled run started as the try time.
+                autoBackup.LastTryTime = m_TryTime;
                 autoBackup.LastBackupName = GetBackupName(completed);
                 autoBackup.LastStatus = GetBackupResult(completed);
                 m_BizLayerFactory.GetBusinessLayerManager().DataManipulation.DatabaseBackup.Save(ref autoBackup, settings, sessionInfo);
