@@ -52,9 +52,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
     public void Execute()
     {
       DomGeneralElement generalElement;
-      // The value is tomorrow at 02:00, whatever the weekday, e.g. Execute at 15:00 on a Tuesday
-      // gives Wednesday 02:00.
-      var sundayAt2Am = DateTime.Today.AddDays(1).AddHours(2);
+      // The value is the coming Sunday at 02:00 (a week ahead when run on a Sunday), e.g. Execute
+      // at 15:00 on a Tuesday gives the following Sunday 02:00.
+      var sundayAt2Am = DateTime.Today.AddDays(7 - (int)DateTime.Today.DayOfWeek).AddHours(2);
 
       try
       {
