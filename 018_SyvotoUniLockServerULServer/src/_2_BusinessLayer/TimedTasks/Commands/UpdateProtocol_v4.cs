@@ -77,18 +77,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
         public void Execute()
         {
             var finished = false;
+            var ownsRead = false;
 
             try
             {
                 if (m_ReadingFileInProgress)
                 {
-                    // A re-entrant call returns early. The finally block still clears the flag,
-                    // though, and reports Finished as false, which also releases the outer run's
-                    // guard.
+                    // A re-entrant call returns early. It leaves the flag and the Finished report
+                    // to the run that is already reading.
                     return;
                 }
 
                 m_ReadingFileInProgress = true;
+                ownsRead = true;
 
                 IFirmwareFileReader firmwareFileReader = new IntelHexFile(Path.Combine(UnilockFolders.GetFolder(FolderType.ClientFirmwareFiles), GetHexFileName()));
 
@@ -120,8 +121,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands
             }
             finally
             {
-                m_ReadingFileInProgress = false;
-                NotifyFinished(Token, finished);
+                if (ownsRead)
+                {
+                    m_ReadingFileInProgress = false;
+                    NotifyFinished(Token, finished);
+                }
             }
         }
 
