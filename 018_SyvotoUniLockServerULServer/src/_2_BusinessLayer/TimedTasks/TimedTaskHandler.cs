@@ -49,17 +49,18 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks
 		{
 			// Stopping runs off the caller's thread because the engine's Stop may block for up to
 			// 3 seconds joining its loop thread.
+			ITimedTaskEngine engine = m_TimedTaskEngine;
+			// Clearing the field lets a later Start or Add build a fresh engine with
+			// the default tasks again.
+			m_TimedTaskEngine = null;
 			Task.Factory.StartNew(delegate
 			{
 				try
 				{
-					if(null != m_TimedTaskEngine)
+					if(null != engine)
 					{
-						m_TimedTaskEngine.Stop();
-						m_TimedTaskEngine.Dispose();
-						// Clearing the field lets a later Start or Add build a fresh engine with
-						// the default tasks again.
-						m_TimedTaskEngine = null;
+						engine.Stop();
+						engine.Dispose();
 					}
 				}
 				catch(Exception exc)
