@@ -59,9 +59,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
         [ReadAuthorization(WebAPIOperatorRight.Log, WebAPIOperatorRight.Alarm)]
         public IHttpActionResult Get(CancellationToken cancellationToken = default)
         {
-            // LoadAlarms returns null when the activity log handler has no alarm logs. Calling
-            // Count on that would then throw before the response is sent.
-            var logt = DataAccessor.LoadAlarms(Request.GetQueryNameValuePairs(), cancellationToken);
+            // LoadAlarms returns null when the activity log handler has no alarm logs. An empty
+            // list is returned in that case.
+            var logt = DataAccessor.LoadAlarms(Request.GetQueryNameValuePairs(), cancellationToken) ?? new List<LogDto>();
             var response = Request.CreateResponse(HttpStatusCode.OK, logt);
             // The header repeats the number of returned items. It is a count of this list, not of
             // a server-side total.
