@@ -83,13 +83,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
 
         public void SubscribeToId(HubCallerContext context, IEnumerable<Guid> ids, WebAPIUniLockObjectType type)
         {
-            SubscribeToId(context, ids.Select(x => Utility.FromGuidToOid(x, type))
+            SubscribeToId(context, ids.Select(x => SubscribedObjects[x] = Utility.FromGuidToOid(x, type))
                 .ToList());
         }
 
         public void SubscribeToId(HubCallerContext context, Guid id, WebAPIUniLockObjectType type)
         {
-            SubscribeToId(context, Utility.FromGuidToOid(id, type));
+            SubscribeToId(context, SubscribedObjects[id] = Utility.FromGuidToOid(id, type));
         }
 
         public void Unsubscribe(HubCallerContext context)
