@@ -116,15 +116,18 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
             Common.Types.DataContracts.DAO.dbPersonGruppe Group;
             Dictionary<long, long> PersonsInGroup = new Dictionary<long, long>();
             List<Common.Types.DataContracts.DAO.dbGroupControlPointAccessRight> GroupControlPoints;
-            // A failed load does not stop the update: members stay empty and mapping and saving
-            // still run on whatever Load gave out.
+            // A failed load stops the update and its result is returned.
             Common.Types.UniLockDBResult dbResult = m_Datasource.Load(out Group, out GroupControlPoints, id, DaoUniqueField.Guid);
 
             if (dbResult.IsOk)
             {
-                // The result of this member load is discarded, so a failure here is not reported
-                // and the group is saved with an empty member dictionary.
-                m_Datasource.LoadPersonsInGroup(Group.OID, out PersonsInGroup);
+                // A failed member load also stops the update and its result is returned.
+                dbResult = m_Datasource.LoadPersonsInGroup(Group.OID, out PersonsInGroup);
+            }
+            if (!dbResult.IsOk)
+            {
+                Result.ParseDbResult(dbResult);
+                return Result;
             }
             Mapper.MapToDomain(ressourceDto, ref Group, ref GroupControlPoints, ref PersonsInGroup, false);
             dbResult = m_Datasource.Save(Group, PersonsInGroup, GroupControlPoints, Utility.GetSessionInfo(Client, OwinRequest), true, true, false);
