@@ -47,9 +47,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
             }
 
             var dbResult = m_Datasource.Delete(objectId, Utility.GetSessionInfo(Client, OwinRequest), true, true);
-            // ObjectIsStillInUse is not parsed into errors, so deleting a referenced object
-            // returns no error even though the object remains.
-            if (dbResult.Result != UniLockDBResultEnums.ObjectIsStillInUse)
+            // Any failure, including ObjectIsStillInUse for a referenced object, is parsed into errors.
+            if (!dbResult.IsOk)
             {
                 result.ParseDbResult(dbResult);
             }
