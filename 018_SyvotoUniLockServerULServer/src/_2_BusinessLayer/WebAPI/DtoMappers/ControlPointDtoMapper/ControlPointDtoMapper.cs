@@ -278,8 +278,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
 
             // The request gives the postpone time in minutes, and the database stores it in
             // seconds, so 5 minutes becomes Koebetid 300. The cast to ushort wraps for values
-            // above 65535 seconds. MapToTimeConfigurationDto sends Koebetid back as
-            // PostponeMinutes without dividing by 60.
+            // above 65535 seconds. MapToTimeConfigurationDto divides Koebetid by 60 to send it
+            // back as PostponeMinutes.
             dbalarmsetup.Koebetid =
                 (ushort)((dasconfigDto?.TimeConfiguration?.getPostPoneMinutes() * 60) ??
                          dbalarmsetup.Koebetid);
@@ -537,9 +537,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
                 foreach (IForcedSecurityLevelDto dtoLevel in dtoforcedSecurityLevel)
                 {
                     // Entries are matched by Index. When the Number is missing or unknown,
-                    // FindIndex returns -1, and the indexer on the next line throws
-                    // ArgumentOutOfRangeException.
+                    // FindIndex returns -1 and the entry is skipped.
                     int existingIndex = existingforcedSecurityLevelSetup.FindIndex(dbin => dbin.Index == dtoLevel.Number.GetValueOrDefault() && dtoLevel.Number != null); //Try find
+
+                    if (existingIndex < 0)
+                    {
+                        continue;
+                    }
 
                     dbForcedSecurityLevelSetup existingEntry = existingforcedSecurityLevelSetup[existingIndex];
                     
@@ -585,8 +589,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
                 foreach (IInputDto dtoInput in dtoInputList)
                 {
                     // Inputs are matched on Indgang. Entries with no number or an unknown number
-                    // give -1, and the indexer below throws.
+                    // give -1 and are skipped.
                     int existingIndex = existingInputList.FindIndex(dbin => dbin.Indgang == dtoInput.Number.GetValueOrDefault() && dtoInput.Number != null); //Try find
+
+                    if (existingIndex < 0)
+                    {
+                        continue;
+                    }
 
                     dbInputOpsaetning existingEntry = existingInputList[existingIndex];
 
@@ -689,7 +698,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
                 // objects get these keys in the loop above.
                 dblogsettingtimetables[i] = dtoLogsetting == null
                     ? dblogsettingtimetables[i]
-                    : dtoLogsetting.LoggingTimeTable.Guid == null
+                    : dtoLogsetting.LoggingTimeTable?.Guid == null
                         ? dblogsettingtimetables[i]
                         : MapObjectReferenceToOid(dtoLogsetting.LoggingTimeTable,
                             WebAPIUniLockObjectType.TimeTable, SpecialTimetables.MaintenanceTimetable);
@@ -728,7 +737,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
                     !newlogsettingtimetables.ContainsKey((ushort)((int)dtoLogsetting.Event - 1)))
                 {
                     newlogsettingtimetables.Add((ushort)((int)dtoLogsetting.Event - 1),
-                        dtoLogsetting.LoggingTimeTable.Guid != null
+                        dtoLogsetting.LoggingTimeTable?.Guid != null
                             ? MapObjectReferenceToOid(dtoLogsetting.LoggingTimeTable,
                                 WebAPIUniLockObjectType.TimeTable, SpecialTimetables.MaintenanceTimetable)
                             : 1);
@@ -761,9 +770,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
             {
                 foreach (IOutputDto dtoOutput in dtoOutputList)
                 {
-                    // Outputs are matched on Udgang. An unmatched number gives -1 and makes the
-                    // indexer throw.
+                    // Outputs are matched on Udgang. An unmatched number gives -1 and the entry
+                    // is skipped.
                     int existingIndex = existingOutputList.FindIndex(dbin => dbin.Udgang == dtoOutput.Number.GetValueOrDefault() && dtoOutput.Number != null); //Try find
+
+                    if (existingIndex < 0)
+                    {
+                        continue;
+                    }
 
                     dbOutputOpsaetning existingEntry = existingOutputList[existingIndex];
 
@@ -1035,7 +1049,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
 
                 DisarmAtWorkingHoursStartEnabled = alarmsetup.FrakobleVedArbejdstidStart,
 
-                PostponeMinutes = alarmsetup.Koebetid,
+                PostponeMinutes = (ushort)(alarmsetup.Koebetid / 60),
 
                 BackstopTimeTable = new ObjectReferenceDto(MapIdToObjectIdentifier(alarmsetup.BagstopperTidstabel_OID, UniLockObjectType.TimeTable),
                     WebAPIUniLockObjectType.TimeTable)
