@@ -431,12 +431,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
                     dbForcedSecurityLevelSetup forcedSecLevel = existingforcedSecurityLevelSetup[index];
 
                     forcedSecLevel.InputEnabled =
-                        dtoLevel.ActiveInput.Enabled ?? forcedSecLevel.InputEnabled;
+                        dtoLevel.ActiveInput?.Enabled ?? forcedSecLevel.InputEnabled;
 
                     forcedSecLevel.Input =
-                        (byte)(dtoLevel.ActiveInput.Number ?? forcedSecLevel.Input);
+                        (byte)(dtoLevel.ActiveInput?.Number ?? forcedSecLevel.Input);
                     forcedSecLevel.InputActivation =
-                        dtoLevel.ActiveInput.ActiveLevel == null
+                        dtoLevel.ActiveInput?.ActiveLevel == null
                             ? forcedSecLevel.InputActivation
                             : WebAPIInputActivationLevelMapper.MapToDomain(dtoLevel.ActiveInput.ActiveLevel.Value);
                     // SecurityLevel is always overwritten, with no fallback to the stored value.
@@ -569,8 +569,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
                             }
 
                             // The timetable is replaced only when a Guid is given.
-                            // LoggingTimeTable itself must not be null.
-                            dblogtimetables[index] = (currentLog.LoggingTimeTable.Guid == null)
+                            // A missing LoggingTimeTable also keeps the stored timetable.
+                            dblogtimetables[index] = (currentLog.LoggingTimeTable?.Guid == null)
                             ? dblogtimetables[index]
                             : MapObjectReferenceToOid(currentLog.LoggingTimeTable, WebAPIUniLockObjectType.TimeTable, SpecialTimetables.MO);
                         }
@@ -900,7 +900,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
                         Common.Types.DataContracts.Enums.UniLockObjectType.Timetable),
                     WebAPIUniLockObjectType.TimeTable),
                 DisarmAtWorkingHoursStartEnabled = alarmsetup.FrakobleVedArbejdstidStart,
-                PostponeMinutes = alarmsetup.Koebetid,
+                PostponeMinutes = (ushort)(alarmsetup.Koebetid / 60),
                 BackstopTimeTable = new ObjectReferenceDto(
                     MapIdToObjectIdentifier(
                         alarmsetup.BagstopperTidstabel_OID,
