@@ -180,7 +180,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.DASG
             return new TimeConfigurationDto()
             {
                 DisarmAtWorkingHoursStartEnabled = dbalarmsetup.FrakobleVedArbejdstidStart,
-                PostponeMinutes = dbalarmsetup.Koebetid,
+                PostponeMinutes = (ushort?)(dbalarmsetup.Koebetid / 60),
                 WorkingHoursTimeTable = new ObjectReferenceDto(MapIdToObjectIdentifier(dbalarmsetup.ArbejdsTidstabel_OID, SpecialTimetables.ArbejdsTidstabel), WebAPIUniLockObjectType.TimeTable),
                 BackstopTimeTable = new ObjectReferenceDto(MapIdToObjectIdentifier(dbalarmsetup.BagstopperTidstabel_OID, SpecialTimetables.BagstopperTidstabel), WebAPIUniLockObjectType.TimeTable)
             };
