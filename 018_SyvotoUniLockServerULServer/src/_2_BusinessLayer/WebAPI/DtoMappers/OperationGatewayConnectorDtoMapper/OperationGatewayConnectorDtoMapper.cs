@@ -69,9 +69,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             {
                 dto.ConnectionState = WebAPIGatewayConnectionStateMapper.MapToDto(localityConnectionLiveData.ConnectStatus);
             }
-            // Picks the handler with the earliest polling time in UTC; with no handlers
+            // Picks the handler with the earliest polling time in UTC, preferring handlers with a
+            // planned time over DateTime.MinValue; with no handlers
             // nextGateway is null and so are NextConnection and NextConnectionGateway.
-            var nextGateway = communicationHandlers.Select(x => x.LiveData).OrderBy(x => GetPollingTIme(x)).FirstOrDefault();
+            var nextGateway = communicationHandlers.Select(x => x.LiveData).OrderBy(x => GetPollingTIme(x) == System.DateTime.MinValue).ThenBy(x => GetPollingTIme(x)).FirstOrDefault();
 
             var nextConnection = GetPollingTIme(nextGateway);
             // DateTime.MinValue is treated as "no planned connection" and reported as null.
@@ -82,14 +83,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             Dictionary<string, LDControlPoint> controlPointDictionary = new Dictionary<string, LDControlPoint>();
             Dictionary<long, ILocality> gatewayDictionary = new Dictionary<long, ILocality>();
 
-            // Dictionary.Add throws on a duplicate key, so every control unit name and OID must be
-            // unique across all handlers.
+            // Dictionary.Add throws on a duplicate key, so every control unit OID must be
+            // unique across all handlers; for a repeated name the last control unit wins.
             foreach (ILocalityCommunicationHandler localityCommunicationHandler in communicationHandlers)
             {
 
                 foreach (var controlPoint in localityCommunicationHandler.ControlUnits)
                 {
-                    controlPointDictionary.Add(controlPoint.Name, controlPoint);
+                    controlPointDictionary[controlPoint.Name] = controlPoint;
                     gatewayDictionary.Add(controlPoint.OID, localityCommunicationHandler.Locality);
 
                 }
