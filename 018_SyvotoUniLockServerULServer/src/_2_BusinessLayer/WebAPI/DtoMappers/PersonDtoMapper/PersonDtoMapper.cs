@@ -162,9 +162,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Pers
                     ldPerson.StamData[MasterDataFieldNumber.Billede] = imgPath;
             }
 
-            // MapToDbKeys is a deferred Select. PersonOid and UseAllCiffersForKeyCodeCalculation
-            // are read when KeyList is enumerated, not at this line.
-            ldPerson.KeyList = this.MapToDbKeys(dto.Keys) ?? ldPerson.KeyList;
+            // MapToDbKeys is a deferred Select. ToList runs it now, so PersonOid and
+            // UseAllCiffersForKeyCodeCalculation are read at this line.
+            ldPerson.KeyList = this.MapToDbKeys(dto.Keys)?.ToList() ?? ldPerson.KeyList;
 
             if (dto.GroupAccessRights != null)
             {
@@ -403,10 +403,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Pers
                         personGroup.ValidityPeriodType = ValidityPeriodType.Individual;
                         // Take(50) keeps the list within the capacity of 50 that is passed to the
                         // container. Periods beyond the first 50 are discarded.
-                        var exceptionPeriodDbs = groupAccessRightDto.ValidityPeriods?.Periods
+                        var exceptionPeriodDbs = groupAccessRightDto.ValidityPeriods?.Periods?
                             .Select(MapToDbException)
+                            .Where(x => x != null)
                             .Take(50)
-                            .ToList();
+                            .ToList() ?? new List<dbException>();
 
                         personGroup.ExceptionContainer =
                             new ExceptionPeriodsContainer(exceptionPeriodDbs, 50);
