@@ -85,9 +85,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Pers
 
             // A null ControlPointAccessRights or Members list in the DTO keeps the existing list
             // through ??. An empty array clears it.
-            accessRights = MapTodbAccessRights(dto.ControlPointAccessRights, newObject ? 0 : MapGuidToOid(dto.Guid, UniLockObjectType.PersonGroup, true)) ?? accessRights;
-            // For existing groups the owner comes from persongroup.OID, while access rights above
-            // look it up from dto.Guid.
+            accessRights = MapTodbAccessRights(dto.ControlPointAccessRights, newObject ? 0 : persongroup.OID) ?? accessRights;
+            // For existing groups the owner comes from persongroup.OID, as for the access rights
+            // above.
             personOidDictionary = MapToPersonOidList(dto.Members, newObject ? 0 : persongroup.OID) ?? personOidDictionary;
         }
 
