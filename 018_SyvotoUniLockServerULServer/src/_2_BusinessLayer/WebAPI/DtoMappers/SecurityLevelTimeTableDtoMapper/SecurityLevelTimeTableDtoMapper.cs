@@ -105,6 +105,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Secu
                 Active = dto.Enabled ?? domainobj.Active,
                 Name = SetValue(dto.Name, domainobj.Name),
                 Priority = dto.Priority + 1 ?? domainobj.Priority,
+                Function = domainobj.Function,
+                PeriodOid = domainobj.PeriodOid,
+                ExceptionContainer = domainobj.ExceptionContainer,
                 TimeTableOid = timetableOID
             };
             if (dto.Periods != null && dto.Periods.Length > 0)
@@ -312,7 +315,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Secu
                     case WebAPISecurityLevelTimeTableExceptionFunction.SecurityLevelTimeTable:
                         // A timetable function with no Guid, or with a Guid that does not resolve,
                         // leaves the stored function unchanged.
-                        if (dto.SecurityLevelTimeTable.Guid != null)
+                        if (dto.SecurityLevelTimeTable?.Guid != null)
                         {
                             ObjectIdentifiers timetable = MapIdToObjectIdentifier(dto.SecurityLevelTimeTable.Guid.Value, UniLockObjectType.SecurityTimetable);
                             if (timetable != null)
