@@ -104,7 +104,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Time
                 Active = dto.Enabled ?? domainobj.Active,
                 Name = SetValue(dto.Name, domainobj.Name),
                 Priority = dto.Priority + PriorityOffset ?? domainobj.Priority,
-                TimeTableOid = timetableOID
+                TimeTableOid = timetableOID,
+                ExceptionContainer = domainobj.ExceptionContainer,
+                Function = domainobj.Function,
+                PeriodOid = domainobj.PeriodOid
             };
 
             // Periods are replaced only when the DTO sends at least one; null or empty keeps the
