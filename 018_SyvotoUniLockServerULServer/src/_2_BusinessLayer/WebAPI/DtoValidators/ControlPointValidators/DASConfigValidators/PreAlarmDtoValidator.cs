@@ -10,14 +10,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.C
     {
         public PreAlarmDtoValidator()
         {
-            // Unlike the alarm configuration validator, Output is not guarded by a null check
-            // here, so these rules read Output unconditionally.
-            RuleFor(x => x.Output.Enabled).BoolParse();
+            // The rules that read Output run only when it is present.
+            When(x => x.Output != null, () =>
+            {
+                RuleFor(x => x.Output.Enabled).BoolParse();
 
-            // The cast lets the number be compared against the integer bounds 2 to 8 inclusive.
-            RuleFor(x => (int)x.Output.Number)
-                .InclusiveBetween(2, 8)
-                .WithErrorCode(ErrorCodes.ValueOutOfRange);
+                // The cast lets the number be compared against the integer bounds 2 to 8 inclusive.
+                RuleFor(x => (int)x.Output.Number)
+                    .InclusiveBetween(2, 8)
+                    .WithErrorCode(ErrorCodes.ValueOutOfRange);
+            });
             
             // The shared pre-alarm base rules run after the output rules on the same object.
             Include(new PreAlarmBaseDtoValidator());
