@@ -65,10 +65,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators
         /// </summary>
         public bool ValidPeriod(ITimePeriodDto i, ITimePeriodDto n)
         {
-            // One period's day range strictly crosses the start or end day of the other.
+            // One period's day range strictly crosses the start or end day of the other, or both
+            // span the same several days.
             if (
                 (i.StartDay < n.StartDay && i.EndDay > n.StartDay) ||
-                (i.StartDay < n.EndDay && i.EndDay > n.EndDay)
+                (i.StartDay < n.EndDay && i.EndDay > n.EndDay) ||
+                (i.StartDay == n.StartDay && i.EndDay == n.EndDay && i.StartDay != i.EndDay)
             )
             {
                 return false;
