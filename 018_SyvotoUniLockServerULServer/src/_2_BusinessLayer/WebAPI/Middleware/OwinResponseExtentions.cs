@@ -27,14 +27,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Middleware
         /// </summary>
         public static void AddBody(this IOwinResponse response, IOwinRequest request, int statuscode, string reasonphrase, object content)
         {
+            var owinResponseStream = response.Body;
             try
             {
                 string accept = request.Accept;
                 string owinContentType = response.ContentType;
 
-                var owinResponseStream = response.Body;
-                // The body is swapped for a memory buffer. response.Body is not restored
-                // afterwards, so it stays pointing at a disposed stream.
+                // The body is swapped for a memory buffer. response.Body is restored
+                // afterwards, so it points at the original stream again.
                 using (var fakeResponseBody = new MemoryStream())
                 {
                     response.Body = fakeResponseBody;
@@ -58,9 +58,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Middleware
                         responseBody = $"{{\n\"Message\": \"{content}\"\n}}";
                     }
 
-                    // ASCII encoding turns non-ASCII characters into '?'; the length is the byte
-                    // count, which matches one byte per character.
-                    byte[] outBytes = Encoding.ASCII.GetBytes(responseBody);
+                    // UTF-8 encoding keeps non-ASCII characters; the length is the byte
+                    // count of the encoded body.
+                    byte[] outBytes = Encoding.UTF8.GetBytes(responseBody);
                     response.ContentLength = outBytes.Length;
 
                     // A content type already set on the response is kept; JSON is used only when
@@ -100,6 +100,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Middleware
                 response.StatusCode = (int)System.Net.HttpStatusCode.InternalServerError;
                 m_logger.Fatal(ex);
                 throw;
+            }
+            finally
+            {
+                response.Body = owinResponseStream;
             }
         }
 
