@@ -53,7 +53,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
         {
             get
             {
-                return (this.m_postponeMinutes.HasValue) ? (this.m_postponeMinutes.GetValueOrDefault() / 60) : (int?)null;
+                return this.m_postponeMinutes;
 
             }
 
