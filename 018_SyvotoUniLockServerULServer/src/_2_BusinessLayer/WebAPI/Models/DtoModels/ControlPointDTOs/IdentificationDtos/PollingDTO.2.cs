@@ -41,14 +41,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
         [RegularExpressionWrap(@"^[0-9A-Fa-f]{4}$")]
         public string IdNumber
         {
-            // Formats with "X", uppercase hex without padding. For example, 0x00FF is read back as
-            // "FF" and 0x1A2F as "1A2F".
+            // Formats with "X4", uppercase hex padded to four digits. For example, 0x00FF is read back as
+            // "00FF" and 0x1A2F as "1A2F".
             get
             {
                 string idNumberAsHexString;
                 if (!m_ParseidNumberFailed)
                 {
-                    idNumberAsHexString = m_IdNumber.ToString("X");
+                    idNumberAsHexString = m_IdNumber.ToString("X4");
                 }
                 else
                 {
