@@ -31,10 +31,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
     {
       get
       {
-        // The getter ignores m_RevisionStr, so a Revision set during deserialization is never read
-        // back. The output is the local-time date of RevisionData; for example, 2020-03-01T23:30Z
+        // The getter returns m_RevisionStr when it has been set, including during deserialization.
+        // Otherwise the output is the local-time date of RevisionData; for example, 2020-03-01T23:30Z
         // at +02:00 gives "2020-03-02".
-        return RevisionData.ToLocalTime().ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
+        return m_RevisionStr ?? RevisionData.ToLocalTime().ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
       }
       set
       {
