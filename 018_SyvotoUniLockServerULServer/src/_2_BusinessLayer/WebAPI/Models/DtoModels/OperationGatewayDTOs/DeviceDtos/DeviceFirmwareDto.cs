@@ -22,11 +22,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
         [DataMember(Order = 2)]
         public string Revision
         {
-            // Always derived from RevisionData, so a value set through the setter is never
-            // returned; a revision of 2020-03-01 23:30 UTC shows as 2020-03-02 on a UTC+1 server.
-            get{ return RevisionData.ToLocalTime().ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);}
-            // Kept only so deserialization has a setter; the stored string is not read back by the
-            // getter.
+            // Returns the stored revision text, either set directly or derived from RevisionData.
+            get{ return m_RevisionStr;}
+            // Stores the revision text as received, for example during deserialization.
             set { m_RevisionStr = value;}
         }
 
