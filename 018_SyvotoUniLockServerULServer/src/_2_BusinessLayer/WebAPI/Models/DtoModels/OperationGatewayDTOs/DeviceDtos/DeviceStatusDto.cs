@@ -11,7 +11,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
     /// name changes both contracts.
     /// </summary>
     [DataContract(Name = "DeviceStatus", Namespace = "http://lockvendor.example/datacontracts/2010/02/03")]
-    [KnownType(typeof(DeviceStatusDto))]
+    [KnownType(typeof(DeviceModemDto))]
     [XmlType(TypeName = "DeviceStatus")]
     [XmlRoot(Namespace = "http://lockvendor.example/datacontracts/2010/02/03")]
     [JsonObject(Id = "DeviceStatus")]
