@@ -124,18 +124,20 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.Internal
         /// <param name="value">The value to remove from the key.</param>
         public void RemoveValue(T key, T2 value)
         {
-            // ContainsKey and the indexer are separate lookups, so a concurrent RemoveKey between
-            // them makes the indexer throw KeyNotFoundException. The inner HashSet is not
-            // thread-safe either.
-            if (m_collection.ContainsKey(key))
+            // The set is looked up once and locked while it is changed, because the inner HashSet
+            // is not thread-safe.
+            if (m_collection.TryGetValue(key, out var hashset))
             {
-                // HashSet holds each value at most once, so this removes the only occurrence. A
-                // value that is not present is ignored.
-                m_collection[key].Remove(value);
-                // A key whose last value is removed is dropped, so Count counts only keys that
-                // still have values.
-                if (m_collection[key].Count == 0)
-                    RemoveKey(key);
+                lock (hashset)
+                {
+                    // HashSet holds each value at most once, so this removes the only occurrence. A
+                    // value that is not present is ignored.
+                    hashset.Remove(value);
+                    // A key whose last value is removed is dropped, so Count counts only keys that
+                    // still have values.
+                    if (hashset.Count == 0)
+                        ((ICollection<KeyValuePair<T, HashSet<T2>>>)m_collection).Remove(new KeyValuePair<T, HashSet<T2>>(key, hashset));
+                }
             }
         }
 
@@ -155,7 +157,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.Internal
         {
             // This runs when the key already exists and adds to that set in place. Duplicates
             // collapse, so adding value 5 twice leaves one entry.
-            valuecollection.Add(value);
+            lock (valuecollection) valuecollection.Add(value);
             return valuecollection;
         });
 
@@ -164,7 +166,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.Internal
         {
             // Each item is added to the existing set in place. An item that is already present is
             // skipped by HashSet.Add.
-            foreach (var hashsetitem in values) valuecollection.Add(hashsetitem);
+            lock (valuecollection) foreach (var hashsetitem in values) valuecollection.Add(hashsetitem);
             return valuecollection;
         });
 
