@@ -39,7 +39,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models
         public static DateTime? TimeSpanToDateTime(DateTime source, TimeSpan? timeofday)
         {
             if (timeofday.HasValue)
-                return new DateTime(2200, source.Month, source.Day, timeofday.Value.Hours, timeofday.Value.Minutes, timeofday.Value.Seconds);
+                return new DateTime(2200, source.Month, Math.Min(source.Day, DateTime.DaysInMonth(2200, source.Month)), timeofday.Value.Hours, timeofday.Value.Minutes, timeofday.Value.Seconds);
 
             return null;
         }
