@@ -67,15 +67,18 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 
         private void OnCheckIntervalTimerStopwatchDelayElapsed(object sender, ElapsedEventArgs e)
         {
-            // Fires only if the last request came less than Delay ms before the check. Otherwise
-            // nothing happens, and with AutoReset off no further check is made until the timer is
-            // started again.
-            if (restartWatch.ElapsedMilliseconds < Delay)
+            // Fires only if the last request came at least Delay ms before the check. Otherwise
+            // the one-shot timer is started again for another check.
+            if (restartWatch.ElapsedMilliseconds >= Delay)
             {
                 // Reset stops the stopwatch, so the next call starts a new cycle.
                 restartWatch.Reset();
                 CheckIntervalTimer.Stop();
                 Elapsed?.Invoke();
+            }
+            else
+            {
+                CheckIntervalTimer.Start();
             }
         }
 
