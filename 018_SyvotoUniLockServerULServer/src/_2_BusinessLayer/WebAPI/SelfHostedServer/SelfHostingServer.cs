@@ -95,6 +95,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 					{
 						lock (m_Lock)
 						{
+							try
+							{
 							// The status is cloned before it is overwritten with Restarting, so
 							// the earlier status, reason and details can be put back afterwards.
 							var statusInfoBeforeStop = DeepCopyByExpressionTree.Clone(StatusInformation);
@@ -112,7 +114,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 							if (StatusInformation.Status == WebAPIStatus.Restarting)
 								UpdateStatus(statusInfoBeforeStop.Status, statusInfoBeforeStop.StatusReason, statusInfoBeforeStop.StatusDetails);
 
-							m_IsRestarting = false;
+							}
+							finally
+							{
+								m_IsRestarting = false;
+							}
 						}
 					});
 				}
@@ -178,11 +184,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 					if (httpEx != null)
 					{
 						// Error code 183 from the listener is reported as AlreadyStarted. Other
-						// listener errors are not logged and leave the status unchanged.
+						// listener errors are logged and reported as a general exception.
 						if (httpEx.ErrorCode == 183)
 						{
 							LogOpenFailed(httpEx, PollingLogNumber.TheWebAPIAlreadyStarted);
 							UpdateStatus(WebAPIStatus.Faulted, WebAPIStatusReason.AlreadyStarted);
+						}
+						else
+						{
+							LogOpenFailed(httpEx);
+							UpdateStatus(WebAPIStatus.Faulted, WebAPIStatusReason.GeneralException, httpEx.Message);
 						}
 					}
 					else
