@@ -192,8 +192,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
             config.Formatters.JsonFormatter.SerializerSettings.Formatting = Formatting.None;
 			config.Formatters.JsonFormatter.SerializerSettings.Error += (sender, errorEvent) =>
 			{
-                // Marking every serializer error as handled skips the bad member and keeps going.
-                errorEvent.ErrorContext.Handled = true;
+                // Serializer errors are left unhandled, so a bad member fails the request body.
+                errorEvent.ErrorContext.Handled = false;
 			};
 			var serializerSettings = config.Formatters.JsonFormatter.SerializerSettings;
 			// SignalR gets a serializer with the same settings, so hub payloads format enums and
