@@ -58,14 +58,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
 
                     break;
 
-                // A stale nonce with correct credentials is still accepted. With wrong credentials
-                // the result is NonceExpired, not Unauthorized.
+                // A stale nonce is never accepted, even with correct credentials. The result is
+                // NonceExpired, not Unauthorized, so the client can retry with a fresh nonce.
                 case NonceCheckResult.Stale:
                     result = m_AuthorizationManager.CheckAuthorization(clientDigestHeader, requestMethod, out activeUserInfo);
-                    if (result != AuthenticationResult.Authorized)
+                    if (result == AuthenticationResult.Authorized)
                     {
-                        result = AuthenticationResult.NonceExpired;
+                        activeUserInfo = null;
                     }
+                    result = AuthenticationResult.NonceExpired;
                     break;
 
                 case NonceCheckResult.UnknownNonce:
