@@ -18,6 +18,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
         private readonly IULUserValidator m_UserValidator;
         private readonly IULUserValidator m_SessionHandler;
         private IULUserValidator m_Validator;
+        private readonly object m_ValidatorLock = new object();
 
         private readonly List<HttpRequestEnum> m_ReadOnlyHttpRequests = new List<HttpRequestEnum>()
         { HttpRequestEnum.GET, HttpRequestEnum.OPTIONS };
@@ -40,10 +41,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
 
         public AuthenticationResult CheckAuthorization(ClientDigestHeader clientDigestHeader, HttpRequestEnum requestMethod, out UserInfo activeUserInfo)
         {
-            SetUserValidator(clientDigestHeader);
-            m_Validator.CheckUser(clientDigestHeader, out activeUserInfo);
-            var isGetOrLogin = IsRequestViewOnlyOrLogin(requestMethod, clientDigestHeader.DigestUrl);
-            return IsUserAuthorized(isGetOrLogin);
+            lock (m_ValidatorLock)
+            {
+                SetUserValidator(clientDigestHeader);
+                m_Validator.CheckUser(clientDigestHeader, out activeUserInfo);
+                var isGetOrLogin = IsRequestViewOnlyOrLogin(requestMethod, clientDigestHeader.DigestUrl);
+                return IsUserAuthorized(isGetOrLogin);
+            }
         }
 
         private void SetUserValidator(ClientDigestHeader clientDigestHeader = null)
@@ -69,16 +73,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
 
             var message = operationContext.RequestContext.RequestMessage;
 
-            SetUserValidator();
-            var reqMethod = GetRequestMethod(message);
-            var isGetOrLogin = IsRequestViewOnlyOrLogin(reqMethod, operationContext.IncomingMessageHeaders.To.LocalPath);
-            if (IsUserAuthorized(isGetOrLogin) == AuthenticationResult.Authorized)
+            lock (m_ValidatorLock)
             {
-                DebugInfo.AddMethodInfo($"ULAuthorizationManager::Access granted for {GetRequestMethod(message)}:{message.Properties.Via}");
-            }
-            else
-            {
-                DebugInfo.AddMethodInfo($"ULAuthorizationManager::Access denied for {GetRequestMethod(message)}:{message.Properties.Via}");
+                SetUserValidator();
+                var reqMethod = GetRequestMethod(message);
+                var isGetOrLogin = IsRequestViewOnlyOrLogin(reqMethod, operationContext.IncomingMessageHeaders.To.LocalPath);
+                if (IsUserAuthorized(isGetOrLogin) == AuthenticationResult.Authorized)
+                {
+                    DebugInfo.AddMethodInfo($"ULAuthorizationManager::Access granted for {GetRequestMethod(message)}:{message.Properties.Via}");
+                }
+                else
+                {
+                    DebugInfo.AddMethodInfo($"ULAuthorizationManager::Access denied for {GetRequestMethod(message)}:{message.Properties.Via}");
+                }
             }
             return true;
         }
