@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Syvoto.SharedLibrary.Diagnostics;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.SharedLibrary.Web;
@@ -21,7 +22,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
         private readonly string m_Realm;
         private readonly IOperatorHandler m_OperatorHandler;
 
-        public bool UserValidated { get; private set; }
+        private readonly ThreadLocal<bool> m_UserValidated = new ThreadLocal<bool>();
+        private readonly ThreadLocal<UserInfo> m_ActiveUserInfo = new ThreadLocal<UserInfo>();
+
+        public bool UserValidated { get { return m_UserValidated.Value; } private set { m_UserValidated.Value = value; } }
         public WebServerPolicy Policy { get; set; }
 
         public ULSessionHandler(string realm, TimeSpan timeOut, TimeSpan maxSessionLifetime, IOperatorHandler operatorHandler, ISessionPropertiesGenerator sessionPropertiesGenerator = null)
@@ -44,7 +48,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
             return UserValidated;
         }
 
-        public UserInfo ActiveUserInfo { get; private set; }
+        public UserInfo ActiveUserInfo { get { return m_ActiveUserInfo.Value; } private set { m_ActiveUserInfo.Value = value; } }
         private bool CheckSession(ClientDigestHeader clientDigestHeader, out UserInfo activeUserInfoOutput)
         {
             var isAuthenticated = false;
@@ -138,19 +142,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
 
             if (m_OperatorHandler.LoadOperatorFromDb(session.Username, out op, out operatorGroup, out rights) == true)
             {
-                ActiveUserInfo = new UserInfo(op, "", session, operatorGroup);
-                m_OperatorHandler.LogOut(ActiveUserInfo);
+                var userInfo = new UserInfo(op, "", session, operatorGroup);
+                m_OperatorHandler.LogOut(userInfo);
             }
             else
             {
                 if (session.Username == WebServerRequestOperator.Instance.LoginName
                     && session.Fullname == WebServerRequestOperator.Instance.ObjectName)
                 {
-                    ActiveUserInfo =
+                    var userInfo =
                         new UserInfo(
                             WebServerRequestOperator.Instance,
                             WebServerRequestOperator.Instance.Password, session, BuiltInOperatorGroup.Instance);
-                    m_OperatorHandler.LogOut(ActiveUserInfo);
+                    m_OperatorHandler.LogOut(userInfo);
                 }
                 else
                 {
@@ -170,19 +174,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorizatio
             List<DomOperatorRight> rights;
             if (m_OperatorHandler.LoadOperatorFromDb(session.Username, out op, out operatorGroup, out rights) == true)
             {
-                ActiveUserInfo = new UserInfo(op, "", session, operatorGroup);
-                m_OperatorHandler.LogIn(ActiveUserInfo);
+                var userInfo = new UserInfo(op, "", session, operatorGroup);
+                m_OperatorHandler.LogIn(userInfo);
             }
             else
             {
                 if (session.Username == WebServerRequestOperator.Instance.LoginName
                     && session.Fullname == WebServerRequestOperator.Instance.ObjectName)
                 {
-                    ActiveUserInfo =
+                    var userInfo =
                         new UserInfo(
                             WebServerRequestOperator.Instance,
                             WebServerRequestOperator.Instance.Password, session, BuiltInOperatorGroup.Instance);
-                    m_OperatorHandler.LogIn(ActiveUserInfo);
+                    m_OperatorHandler.LogIn(userInfo);
                 }
                 else
                 {
