@@ -47,7 +47,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Objects
         {
             // Only this timestamp is converted to local time; the other times are formatted as the
             // poller supplied them.
-            this.GoneOnline = WebUtils.SetValidString(this.GetDateTime(cp.LastExplicitStatusChange.ToLocalTime()));
+            this.GoneOnline = WebUtils.SetValidString(this.GetDateTime(cp.LastExplicitStatusChange == DateTime.MinValue ? DateTime.MinValue : cp.LastExplicitStatusChange.ToLocalTime()));
             this.CheckTime = WebUtils.SetValidString(this.GetDateTime(cp.LastUpdateControlPointCheck));
             this.NumberOfLogs =WebUtils.SetValidString(cp.LogCount);
             this.MaxNumberOfLogs = WebUtils.SetValidString(cp.LogCountMax);
