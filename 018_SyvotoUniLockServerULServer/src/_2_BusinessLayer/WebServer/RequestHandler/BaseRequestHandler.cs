@@ -458,7 +458,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
 
         public bool Equals(UserInfo other)
         {
-            return true;
+            return other != null && object.Equals(this.ActiveSession, other.ActiveSession) && object.Equals(this.ActiveOperator, other.ActiveOperator) && string.Equals(this.Password, other.Password);
         }
 
         #endregion
