@@ -22,7 +22,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
             Image image = null;
             String fullImageName = Syvoto.UniLock.Common.Types.UnilockFolders.GetFolder(FolderType.CustomImages) + "\\" + imageName + ".png";
 
-            if (System.IO.File.Exists(fullImageName))
+            if (IsInImagesFolder(fullImageName) && System.IO.File.Exists(fullImageName))
             {
                 image = Image.FromFile(fullImageName);
             }
@@ -35,6 +35,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandl
             WebOperationContext.Current.OutgoingResponse.ContentType = "image/png";
 
             return replyStream;
+        }
+
+        private static bool IsInImagesFolder(string path)
+        {
+            try
+            {
+                string folder = Path.GetFullPath(UnilockFolders.GetFolder(FolderType.CustomImages)).TrimEnd('\\') + "\\";
+                return Path.GetFullPath(path).StartsWith(folder, StringComparison.OrdinalIgnoreCase);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }
