@@ -492,7 +492,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
                 {
                     string sqlString = string.Format(SQL_MAX_OID_SCRIPT, tableName, baseOid);
                     object result;
-                    this.ExecuteScalar(out result, DatabaseType.Devices, sqlString, string.Empty);
+                    dbResult = this.ExecuteScalar(out result, DatabaseType.Devices, sqlString, string.Empty);
+                    if (result == null) return dbResult;
                     if (!(result is DBNull))
                     {
                         oid = Convert.ToUInt32(result);
