@@ -530,7 +530,12 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
                     var sql = String.Format(SQL_MAX_OID_SCRIPT, tableName, baseOid);
 
                     object result;
-                    ExecuteScalar(out result, DatabaseType.UniLock, sql, string.Empty);
+                    var scalarResult = ExecuteScalar(out result, DatabaseType.UniLock, sql, string.Empty);
+                    if (result == null)
+                    {
+                        return scalarResult;
+                    }
+
                     if (!(result is DBNull))
                     {
                         oid = Convert.ToUInt32(result);
