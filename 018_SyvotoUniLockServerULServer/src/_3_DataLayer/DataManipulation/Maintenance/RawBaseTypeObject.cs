@@ -72,9 +72,12 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenan
       if (ReferenceEquals(this, other))
         return true;
 
-      // Only the object type and the values, in enumeration order, feed the hash; field names do
-      // not, so equality ignores them.
-      return Equals(GetHashCode(), other.GetHashCode());
+      // Rows are equal when object type, field names and values match, in enumeration order.
+      var o = other as RawBaseTypeObject;
+      if (o == null)
+        return false;
+      return ObjectType == o.ObjectType && Count == o.Count
+        && Keys.SequenceEqual(o.Keys) && Values.SequenceEqual(o.Values);
     }
 
     public override bool Equals(object obj)
