@@ -241,8 +241,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 commandText = $"SELECT COUNT(*) FROM {tableName} WHERE ListeID={item.ListeID} AND Prioritet={item.Prioritet} ";
                 result = ExecuteScalar(out count, DatabaseType.Sys, commandText, debugText);
 
-                // A failed step does not stop the loop, so only the outcome of the last item is
-                // returned, and an empty list returns OK.
+                // The loop stops at the first failed step and returns that result, and an empty
+                // list returns OK.
                 if (result == UniLockDBResult.OK)
                 {
                     // The cast assumes COUNT(*) comes back boxed as an int.
@@ -253,6 +253,9 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                     result = ExecuteNonQuery(out rowsAffected, DatabaseType.Sys, commandText, debugText);
                 }
+
+                if (result != UniLockDBResult.OK)
+                    break;
             }
 
             return result;
@@ -311,8 +314,9 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             }
             catch (Exception exc)
             {
-                // A read failure is only recorded on the result, and execution still goes on to
-                // the inserts. In that case every item starts at priority 0.
+                // A read failure is recorded on the result and marks the call as failed, so no
+                // inserts are sent.
+                exec = false;
                 result.Exception = exc;
                 SyvotoTrace.Tracer.TraceError("DataLayerManager::SavePersonGroupAccessList  Exception  {0} ", exc.Message);
             }
@@ -338,7 +342,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 builder.AppendFormat("INSERT INTO {0} {1}", tableName, ValuelistFromType(objectType, item, UpdateOrInsert.Insert));
             }
 
-            if (builder.Length > 0)
+            if (exec && builder.Length > 0)
             {
                 commandText = builder.ToString();
                 exec &= ExecuteNonQuery(out rowsAffected, DatabaseType.Sys, commandText, debugText) == UniLockDBResult.OK;
