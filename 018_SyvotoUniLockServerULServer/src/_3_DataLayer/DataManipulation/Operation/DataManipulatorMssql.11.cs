@@ -299,11 +299,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 if (result.IsOk)
                 {
                     // The exception periods are replaced rather than merged: the old ones are
-                    // deleted first, then the current list is inserted with fresh priorities. The
-                    // results of both calls are ignored, so the method can return OK even when the
-                    // periods failed to save.
-                    DeleteExceptionList(timeTableException.ExceptionContainer.Elements, timeTableException.TidstabelOID); 
-                    SaveExceptionList  (timeTableException.ExceptionContainer.Elements, timeTableException.TidstabelOID);
+                    // deleted first, then the current list is inserted with fresh priorities. A
+                    // failed delete skips the insert, and the result of the failing call is
+                    // returned.
+                    result = DeleteExceptionList(timeTableException.ExceptionContainer.Elements, timeTableException.TidstabelOID); 
+                    if (result.IsOk) result = SaveExceptionList  (timeTableException.ExceptionContainer.Elements, timeTableException.TidstabelOID);
                 }
             }
 
