@@ -502,19 +502,20 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             // A period is returned if it starts inside [periodStart, periodEnd), ends inside
             // (periodStart, periodEnd], or covers the whole range. For example, with a range of 10
-            // to 20, a period 5 to 25 is matched only by the third clause. The query does not
-            // filter on SpecialdagsKalender_OID, so tableID is only checked for being non-zero.
+            // to 20, a period 5 to 25 is matched only by the third clause. Only periods whose
+            // SpecialdagsKalender_OID equals tableID are returned.
             string sqlStatement = string.Format("SELECT * FROM {0} " +
-                "WHERE (Start >= {1} AND Start < {2}) OR " +
+                "WHERE SpecialdagsKalender_OID={7} AND ((Start >= {1} AND Start < {2}) OR " +
                 "(Slut > {3} AND Slut <= {4}) OR " +
-                "(Start <= {5} AND Slut >= {6})",
+                "(Start <= {5} AND Slut >= {6}))",
                 UTDatabase.TableNameFromType(objType),
                 SqlFormatting.NormalizeDateTimeToSqlString(periodStart),
                 SqlFormatting.NormalizeDateTimeToSqlString(periodEnd),
                 SqlFormatting.NormalizeDateTimeToSqlString(periodStart),
                 SqlFormatting.NormalizeDateTimeToSqlString(periodEnd),
                 SqlFormatting.NormalizeDateTimeToSqlString(periodStart),
-                SqlFormatting.NormalizeDateTimeToSqlString(periodEnd));
+                SqlFormatting.NormalizeDateTimeToSqlString(periodEnd),
+                tableID);
 
             List<dbBaseType> dbList = null;
             result = ExecuteReaderAndCreateObjects(out dbList, 0, objType, sqlStatement, moreInfo);
