@@ -630,8 +630,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             if (updated >= 500)
                             {
                                 // If a batch fails the loop stops, and batches already sent stay
-                                // applied. Progress is not raised for the failed batch, but
-                                // RenameCompleted is still invoked afterwards.
+                                // applied. Progress is not raised for the failed batch, and
+                                // RenameFailed is invoked afterwards.
                                 if (ExecuteNonQuery(out var rowsAffected, DatabaseType.UniLock, updateSqlBuilder.ToString(), strMethodInfo) != UniLockDBResult.OK)
                                 {
                                     ret = UniLockDBResult.Error;
@@ -652,16 +652,29 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     currentProgress++;
                 } // foreach
 
-                // This flushes the remaining statements, between 1 and 499. Its result is not
-                // checked, so a failure here does not change ret.
+                // This flushes the remaining statements, between 1 and 499. A failure here sets
+                // ret to Error.
                 if (updateSqlBuilder.Length > 0)
                 {
-                    ExecuteNonQuery(out var rowsAffected, DatabaseType.UniLock, updateSqlBuilder.ToString(), strMethodInfo);
-                    RenameProgress?.Invoke(currentProgress, totalSize);
+                    if (ExecuteNonQuery(out var rowsAffected, DatabaseType.UniLock, updateSqlBuilder.ToString(), strMethodInfo) != UniLockDBResult.OK)
+                    {
+                        ret = UniLockDBResult.Error;
+                    }
+                    else
+                    {
+                        RenameProgress?.Invoke(currentProgress, totalSize);
+                    }
                 }
 
 
-                RenameCompleted?.Invoke();
+                if (ret == UniLockDBResult.OK)
+                {
+                    RenameCompleted?.Invoke();
+                }
+                else
+                {
+                    RenameFailed?.Invoke();
+                }
             }
             catch (Exception ex)
             {
