@@ -63,9 +63,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 }
             }
 
-            // If the delete fails, this still returns OK, because the delete result is only used
-            // to skip the inserts.
-            return UniLockDBResult.OK;
+            // If the delete fails, its result is returned and the inserts are skipped.
+            return result;
         }
 
         /// <summary>
