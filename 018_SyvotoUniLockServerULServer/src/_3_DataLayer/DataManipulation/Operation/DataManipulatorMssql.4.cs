@@ -30,6 +30,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         {
             timetableOIDList = new HashSet<long>();
             var dbRes = UniLockDBResult.Error;
+            var anyStepFailed = false;
             try
             {
                 // Every query restricts OIDs to the [base, last] timetable range, so that foreign
@@ -60,9 +61,10 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     sqlSb.AppendFormat("INNER JOIN KPunkter ON KPunkter.LogOpsaetning_OID = LogOpsaetninger_tidstabeller.logOpsaetninger_OID ");
                     sqlSb.AppendFormat("WHERE KPunkter.OID = {0} AND Tidstabel_OID >= {1} AND Tidstabel_OID <= {2}", controlPointOid, timetableBaseOid, timetableLastOid);
 
-                    // Each block overwrites dbRes, so only the last query's result survives to the
-                    // delete check below.
+                    // Each block overwrites dbRes, so any failure is also recorded in anyStepFailed
+                    // for the delete check below.
                     dbRes = AddTimetablesToUsedList(sqlSb.ToString(), timetableOIDList);
+                    anyStepFailed |= !dbRes.IsOkOrEmptyResult;
                 }
 
                 // Check grupper
@@ -70,6 +72,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     // The group OIDs are filtered to the timetable range in C#, because this
                     // manipulator does not apply the range in SQL.
                     dbRes = m_GroupManipulator.LoadTimeTableOidsUsedByGroups(controlPointOid, out var timetableOIDListUsedByGroupselection);
+                    anyStepFailed |= !dbRes.IsOkOrEmptyResult;
                     if (dbRes.IsOk)
                     {
                         foreach (var timetableOID in timetableOIDListUsedByGroupselection)
@@ -84,6 +87,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                 // Check DA-Systemer
                 dbRes = LoadAlarmSetupForKPunkt(controlPointOid, out var alarmSetup);
+                anyStepFailed |= !dbRes.IsOkOrEmptyResult;
                 // A DASType other than One or Two leaves sqlSb empty, and the add below then runs
                 // with an empty query string.
                 if (dbRes == UniLockDBResult.OK && alarmSetup.DASType != DASType.None)
@@ -123,6 +127,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     }
 
                     dbRes = AddTimetablesToUsedList(sqlSb.ToString(), timetableOIDList);
+                    anyStepFailed |= !dbRes.IsOkOrEmptyResult;
                 }
 
 
@@ -154,6 +159,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         // limits them to the timetable range), so they join the same set and are
                         // fed back into the next pass.
                         dbRes = AddTimetablesToUsedList(sqlSb.ToString(), timetableOIDList);
+                        anyStepFailed |= !dbRes.IsOkOrEmptyResult;
 
                         // The loop ends when a pass adds no new OIDs. For example, 3 timetables,
                         // then 5, then 5 stops after the third pass. The set only grows and is
@@ -171,9 +177,13 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 dbRes = UniLockDBResult.Error;
             }
 
-            // The delete only runs when the last recorded step succeeded or returned an empty
-            // result. A failure in an earlier query is overwritten by later assignments to dbRes,
-            // so only the final step's outcome decides this.
+            if (anyStepFailed)
+            {
+                dbRes = UniLockDBResult.Error;
+            }
+
+            // The delete only runs when every step succeeded or returned an empty result. A
+            // failure in any query is kept in anyStepFailed, so it is not lost to later steps.
             if (dbRes.IsOkOrEmptyResult)
             {
                 // The timetableOIDList passed here is the full set of timetables the control point
