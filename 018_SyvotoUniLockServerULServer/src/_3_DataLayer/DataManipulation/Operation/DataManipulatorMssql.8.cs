@@ -224,6 +224,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             // The value is already the OID, so no query is built and no database
                             // lookup happens.
                             oid = Convert.ToUInt32(identificationValue);
+                            retval = UniLockDBResult.OK;
                             break;
                         }
                     case PersonUniqueField.PersonGUID:
@@ -614,36 +615,43 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             string query = builder.ToString();
             DbDataReader personReader = null;
-            var result = ExecuteReader(out personReader, DatabaseType.Primary, query, "LoadLitePersons");
-            if (result.IsOk)
+            try
             {
-                int tempOrdinal = -1;
-                while (personReader.Read())
+                var result = ExecuteReader(out personReader, DatabaseType.Primary, query, "LoadLitePersons");
+                if (result.IsOk)
                 {
-                    var person = new dbLitePerson { FieldNumber = fieldNumber };
+                    int tempOrdinal = -1;
+                    while (personReader.Read())
+                    {
+                        var person = new dbLitePerson { FieldNumber = fieldNumber };
 
-                    if (TryGetColumnOrdinal(personReader, "OID", out tempOrdinal))
-                        person.Oid = (long)(uint)personReader.GetInt32(tempOrdinal);
-                    if (TryGetColumnOrdinal(personReader, "Navn", out tempOrdinal))
-                        person.Name = personReader.GetString(tempOrdinal);
-                    if (TryGetColumnOrdinal(personReader, "FieldValue", out tempOrdinal))
-                        person.FieldText = personReader.GetString(tempOrdinal);
-                    if (TryGetColumnOrdinal(personReader, "Oprettet", out tempOrdinal))
-                        person.Oprettet = personReader.GetSafeSQLDateTime(tempOrdinal);
-                    if (TryGetColumnOrdinal(personReader, "Aendret", out tempOrdinal))
-                        person.Aendret = personReader.GetSafeSQLDateTime(tempOrdinal);
+                        if (TryGetColumnOrdinal(personReader, "OID", out tempOrdinal))
+                            person.Oid = (long)(uint)personReader.GetInt32(tempOrdinal);
+                        if (TryGetColumnOrdinal(personReader, "Navn", out tempOrdinal))
+                            person.Name = personReader.GetString(tempOrdinal);
+                        if (TryGetColumnOrdinal(personReader, "FieldValue", out tempOrdinal))
+                            person.FieldText = personReader.GetString(tempOrdinal);
+                        if (TryGetColumnOrdinal(personReader, "Oprettet", out tempOrdinal))
+                            person.Oprettet = personReader.GetSafeSQLDateTime(tempOrdinal);
+                        if (TryGetColumnOrdinal(personReader, "Aendret", out tempOrdinal))
+                            person.Aendret = personReader.GetSafeSQLDateTime(tempOrdinal);
 
-                    // Only persons passing IsValid are kept. A later row with the same OID
-                    // replaces an earlier one.
-                    if (person.IsValid())
-                        persons[person.Oid] = person;
+                        // Only persons passing IsValid are kept. A later row with the same OID
+                        // replaces an earlier one.
+                        if (person.IsValid())
+                            persons[person.Oid] = person;
+                    }
+
+                    // An empty result is reported as EmptyResultSet, separate from the Error returned
+                    // when the query itself fails.
+                    return persons.Any() == false ? UniLockDBResult.EmptyResultSet : UniLockDBResult.OK;
                 }
-
-                // An empty result is reported as EmptyResultSet, separate from the Error returned
-                // when the query itself fails.
-                return persons.Any() == false ? UniLockDBResult.EmptyResultSet : UniLockDBResult.OK;
+                return UniLockDBResult.Error;
             }
-            return UniLockDBResult.Error;
+            finally
+            {
+                CloseReader(personReader);
+            }
         }
     }
 }
