@@ -109,6 +109,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 "SELECT OID, Navn FROM {0} WHERE PINKode IN (Select PINKode FROM {0} Group By PINKode Having ((Count(PINKode) > 1) AND (PINKode!=0))) ORDER BY PINKode, Navn",
                 UTDatabase.TableNameFromType(UniLockObjectType.Person, addSchemaDbo: false));
             DbDataReader reader = null;
+            bool queried = false;
 
             try
             {
@@ -123,6 +124,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         //long oid, string name
                         personList.Add(oid, nameString);
                     }
+                    queried = true;
                 }
             }
             catch
@@ -130,9 +132,9 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             }
             finally
             {
-                // The result is computed in finally, so a failed query or a swallowed exception
-                // leaves the list empty and the method returns true.
-                result = personList.Count == 0;
+                // The result is computed in finally. A failed query or a swallowed exception
+                // makes the method return false.
+                result = queried && personList.Count == 0;
                 CloseReader(reader);
             }
 
@@ -185,6 +187,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         // returned.
                         if (dbResult != UniLockDBResult.OK)
                         {
+                            sb.Length = 0;
                             break;
                         }
                         updatedRecords = 0;
@@ -192,8 +195,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     }
                 }
 
-                // This runs after a break as well. The leftover text of the failed batch is not
-                // cleared, so it is sent once more and its result replaces the earlier one.
+                // After a break the text of the failed batch has been cleared, so nothing is sent
+                // again and the failing result is kept.
                 if (sb.Length > 0)
                 {
                     //reset data in DB
