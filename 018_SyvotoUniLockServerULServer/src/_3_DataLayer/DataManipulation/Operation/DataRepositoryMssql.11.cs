@@ -139,6 +139,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             {
                 result = UniLockDBResult.Error;
                 result.Exception = exc;
+                resultCheck = result;
 
                 SyvotoTrace.Tracer.TraceError("DataLayerManager::LoadVideoCameraControlpointLinks  Exception  {0}", exc.Message);
             }
