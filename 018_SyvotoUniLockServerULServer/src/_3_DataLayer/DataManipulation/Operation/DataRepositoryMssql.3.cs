@@ -431,6 +431,10 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         {
                             KeyValuePair<long, string> dbTimetable =
                                 new KeyValuePair<long, string>(timetableOid, allTimetables.Elements[timetableOid]);
+                            if (timetableRelatedObjects.TryGetValue(dbTimetable, out List<dbTimetableRelatedObjects> existingObjects))
+                            {
+                                objectList.InsertRange(0, existingObjects);
+                            }
                             timetableRelatedObjects[dbTimetable] = objectList;
                         }
                     }
@@ -472,7 +476,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                                 List<dbTimetableRelatedObjects> objectsUses;
                                 m_TimetableRepository.UsedByOtherTimetable(out objectsUses, dbTimetableRelatedObject.Key.Key);
 
-                                foreach (dbTimetableRelatedObjects objectUses in objectsOther)
+                                foreach (dbTimetableRelatedObjects objectUses in objectsUses)
                                 {
                                     // if this timetable uses another timetables they should be added the return object
                                     KeyValuePair<long, string> timetable =
