@@ -83,12 +83,20 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 timeTableQuery.Append($"AND lst.Tidstabel_OID >= {baseOID} ");
                 timeTableQuery.Append($"AND lst.Tidstabel_OID <= {lastOID}");
 
-                AddTimetablesToUsedList(timeTableQuery.ToString(), timetableOIDList);
+                result = AddTimetablesToUsedList(timeTableQuery.ToString(), timetableOIDList);
+                if (!result.IsOkOrEmptyResult)
+                {
+                    return result;
+                }
 
                 HashSet<long> timeTableOidsUsedByGroups;
                 // Timetables used by group access rights are filtered by the same OID range. If
-                // this load fails, the search carries on without them.
+                // this load fails, the search stops and nothing is deleted.
                 result = m_GroupManipulator.LoadTimeTableOidsUsedByGroups(controlPointOid, out timeTableOidsUsedByGroups);
+                if (!result.IsOkOrEmptyResult)
+                {
+                    return result;
+                }
                 if (result.IsOk)
                 {
                     foreach (long oid in timeTableOidsUsedByGroups)
@@ -153,6 +161,10 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     }
 
                     result = AddTimetablesToUsedList(timeTableQuery.ToString(), timetableOIDList);
+                    if (!result.IsOkOrEmptyResult)
+                    {
+                        return result;
+                    }
                 }
 
                 // Linked timetables are followed to a fixed point. A time event of type
