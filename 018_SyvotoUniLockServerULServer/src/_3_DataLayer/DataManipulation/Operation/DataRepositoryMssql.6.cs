@@ -55,6 +55,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 {
                     case UTEnum.PersonUniqueField.OID:
                         oid = Convert.ToUInt32(identificationValue);
+                        result = UniLockDBResult.OK;
                         break;
 
                     case UTEnum.PersonUniqueField.Guid:
