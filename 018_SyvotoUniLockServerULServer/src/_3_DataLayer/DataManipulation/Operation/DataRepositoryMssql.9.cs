@@ -713,7 +713,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                                 {
                                     result = UniLockDBResult.Error;
                                     // A failed batch stops the loop, but the remaining statements
-                                    // are then sent and RenameCompleted is still raised.
+                                    // are then sent and RenameFailed is raised.
                                     break;
                                 }
                                 noOfRecs = 0;
@@ -727,13 +727,23 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     // personNavnCount.
                     personNavnCounter++;
                 }
-                // Sends the final partial batch; its result is ignored.
+                // Sends the final partial batch; a failure makes the result Error.
                 if (commandText.Length > 0)
                 {
-                    ExecuteNonQuery(out int rows, DatabaseType.UserDb, commandText.ToString(), caller);
+                    if (ExecuteNonQuery(out int rows, DatabaseType.UserDb, commandText.ToString(), caller) != UniLockDBResult.OK)
+                    {
+                        result = UniLockDBResult.Error;
+                    }
                     RenameProgress?.Invoke(personNavnCounter, personNavnCount);
                 }
-                RenameCompleted?.Invoke();
+                if (result.IsOk)
+                {
+                    RenameCompleted?.Invoke();
+                }
+                else
+                {
+                    RenameFailed?.Invoke();
+                }
             }
             catch (Exception ex)
             {
