@@ -102,10 +102,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             // writes. Rows come back grouped by PIN code and then sorted by name.
             string sql = $"SELECT OID, Navn FROM {UTDatabase.TableNameFromType(UniLockObjectType.Person)} WHERE PINKode IN (Select PINKode FROM {UTDatabase.TableNameFromType(UniLockObjectType.Person)} Group By PINKode Having ((Count(PINKode) > 1) AND (PINKode!=0))) ORDER BY PINKode, Navn";
             DbDataReader readerResult = null;
+            bool readCompleted = false;
 
             try {
-                // If the query does not return OK, personList stays empty, so the method answers
-                // true, the same as when no duplicates exist.
+                // If the query does not return OK, readCompleted stays false, so the method
+                // answers false.
                 if (ExecuteReader(out readerResult, DatabaseType.Data, sql) ==
                     UniLockDBResult.OK) {
                     while (readerResult.Read()) {
@@ -115,11 +116,12 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         // any read error, so personList then holds only the rows read so far.
                         personList.Add(oid, name);
                     }
+                    readCompleted = true;
                 }
             } catch {
             } finally {
-                /* We can safely update, if personList is empty */
-                mayUpdate = personList.Count == 0;
+                /* We can safely update, if all rows were read and personList is empty */
+                mayUpdate = readCompleted && personList.Count == 0;
                 // mayUpdate is set in finally, so it is also set when reading fails partway; any
                 // rows already added make it false.
                 CloseReader(readerResult);
@@ -168,9 +170,9 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         dbResult = ExecuteNonQuery(out rowsAffected, DatabaseType.Data,
                             builder.ToString(), dbOperation);
                         if (dbResult != UniLockDBResult.OK) {
-                            // After a failed batch the loop stops, but the statements already in
-                            // builder are still sent by the final block below, and that call's
-                            // result replaces the failure.
+                            // After a failed batch the loop stops and builder is cleared, so the
+                            // final block below sends nothing and the failure is returned.
+                            builder.Length = 0;
                             break;
                         }
 
