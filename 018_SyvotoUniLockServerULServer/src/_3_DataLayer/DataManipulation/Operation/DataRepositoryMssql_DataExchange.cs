@@ -235,8 +235,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     if (!result.IsOk) return result;
                 }
             }
-            // Returns OK even when the delete failed, because only a failed insert is passed back.
-            return UniLockDBResult.OK;
+            // Returns the failed delete or insert result, or OK when every step succeeded.
+            return result;
         }
 
         private UniLockDBResult SaveDataExchangePrimaryResources(List<dbDataExchangePrimaryObject> primaryResources)
@@ -252,7 +252,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         /// <summary>
         /// Shared save for both primary-object tables. The rules are the same as for
         /// SaveDataExchangeItems: delete all rows, insert one by one, stop at the first failed
-        /// insert, and return OK when the delete fails.
+        /// insert, and return the error when the delete fails.
         /// </summary>
         private UniLockDBResult SaveDataExchangePrimaryResources<TPrimaryResources>(UniLockObjectType objectType, List<TPrimaryResources> primaryResources) where TPrimaryResources : dbDataExchangePrimaryObject
         {
@@ -276,7 +276,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     if (!result.IsOk) return result;
                 }
             }
-            return UniLockDBResult.OK;
+            return result;
         }
 
         private UniLockDBResult SaveDataExchangeSubObjects(List<dbDataExchangeSubObject> subObjects)
@@ -315,7 +315,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     if (!result.IsOk) return result;
                 }
             }
-            return UniLockDBResult.OK;
+            return result;
         }
 
         /// <summary>
