@@ -1,3 +1,4 @@
+using System.Linq;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 
 namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfConverters
@@ -21,14 +22,14 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 Name = entityObject.Name
             };
 
-            // Long elements are added before string elements, so the order inside the domain
-            // resource follows the element type and not the element number.
-            foreach (var element in entityObject.LongElements)
+            // Long elements are added before string elements; within each type they are added in
+            // the order of their stored element number.
+            foreach (var element in entityObject.LongElements.OrderBy(e => e.Number))
             {
                 resource.AddElement(this.MapToDomainObject(element));
             }
 
-            foreach (var element in entityObject.StringElements)
+            foreach (var element in entityObject.StringElements.OrderBy(e => e.Number))
             {
                 resource.AddElement(this.MapToDomainObject(element));
             }
