@@ -50,8 +50,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             entityObject.BoolElements.Clear();
             entityObject.LongElements.Clear();
             entityObject.StringElements.Clear();
-            // DoubleElements is neither cleared nor refilled below. Double settings are read by
-            // MapToDomainModel but not written by this method.
+            entityObject.DoubleElements.Clear();
             entityObject.DatetimeElements.Clear();
             entityObject.OidElements.Clear();
 
@@ -76,6 +75,13 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                                                                                         ValueName = item.Key,
                                                                                         Value = item.Value
                                                                                     });
+
+                foreach (var item in settingsObject.Value.DoubleElements)
+                    entityObject.DoubleElements.Add(new efOperatorSettingsDoubleElement {
+                                                                                          ObjectName = settingsObject.Key,
+                                                                                          ValueName = item.Key,
+                                                                                          Value = item.Value
+                                                                                      });
 
                 foreach (var item in settingsObject.Value.OidElements)
                     entityObject.OidElements.Add(new efOperatorSettingsOidElement {
