@@ -119,9 +119,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             container.PersonGroupMembership.Person_OID = (int)domainObject.PersonOid;
             container.PersonGroupMembership.Priority = domainObject.Priority;
             container.PersonGroupMembership.ValidityPeriodType = (int)domainObject.ValidityPeriodType;
-            // SharedExceptionPeriodId is always converted to a non-null int here, so a domain
-            // value of 0 is stored as 0 and not as null.
-            container.PersonGroupMembership.SharedExceptionPeriod_OID = (int?)domainObject.SharedExceptionPeriodId;
+            // A domain SharedExceptionPeriodId of 0 means no shared exception period and is
+            // stored as null.
+            container.PersonGroupMembership.SharedExceptionPeriod_OID = domainObject.SharedExceptionPeriodId == 0
+                ? (int?)null
+                : (int?)domainObject.SharedExceptionPeriodId;
 
             // Each exception is stamped with the member's person OID and membership priority,
             // replacing whatever owner the element carried. The group OID and name are not written
