@@ -229,7 +229,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 {
                     var accessInfo = new dbPersonsAccessInfo()
                     {
-                        ValidityControl = (ValidityValues)entry.GyldighedsStyring.Value,
+                        ValidityControl = (ValidityValues)entry.GyldighedsStyring.GetValueOrDefault(),
                         Person_Name = entry.Navn,
                         Person_OID = entry.OID,
                         Timetable_OID = entry.TidstabelOid ?? 1L
