@@ -80,8 +80,9 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     // A name match or a Guid match counts as a clash, so a record whose Guid is
                     // already stored under another OID is rejected even when its name is free.
                     var existingGateway = context.Gateways.FirstOrDefault(loc => 
-                        loc.Name == gateway.ObjectName
-                        || loc.Guid == gateway.Guid
+                        loc.OID != gateway.OID
+                        && (loc.Name == gateway.ObjectName
+                        || loc.Guid == gateway.Guid)
                     );
             
                     // A hit on the record's own OID is not a clash, which lets an update keep its
