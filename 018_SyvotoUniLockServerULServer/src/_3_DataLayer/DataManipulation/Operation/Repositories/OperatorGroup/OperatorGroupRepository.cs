@@ -22,6 +22,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                                                    {
         private readonly IDataLayerOperationFactory m_DatabaseProvider;
         private readonly OperatorGroupMapper        m_OperatorGroupMapper;
+        private static readonly object              m_SaveLock = new object();
 
         public OperatorGroupRepository(IDataLayerOperationFactory databaseProvider)
         {
@@ -185,6 +186,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         /// </summary>
         public UniLockDBResult Save(DomOperatorGroup operatorGroup, out long operatorGroupId)
         {
+            lock (m_SaveLock)
             using (var context = this.m_DatabaseProvider.GetUniLockDataContext())
             {
                 efOperatorGroups operatorGroupEntity = null;
@@ -208,8 +210,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 {
                     // The new OID is one above the current maximum, or one above the base OID for
                     // the type when the table is empty. For example, if the highest OID is 2005,
-                    // the new group gets 2006. The max is read and the insert saved separately, so
-                    // two concurrent saves can compute the same value.
+                    // the new group gets 2006. The max is read and the insert saved under one lock,
+                    // so concurrent saves in this process cannot compute the same value.
                     operatorGroupId = (context.OperatorGroups.Any()
                                            ? context.OperatorGroups.Select(o => o.OID).Max()
                                            : UniLockOID.GetBaseOID(UniLockObjectType.OperatorGroup)) + 1;
