@@ -81,9 +81,9 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             entityObject.StringElements.Clear();
             entityObject.DatetimeElements.Clear();
             entityObject.OidElements.Clear();
+            entityObject.DoubleElements.Clear();
 
-            // Double elements are not copied here, so any double values the entity held are
-            // dropped by neither clear nor add.
+            // Each typed value is copied under its object name and value name.
             foreach (var objectEntry in domainObject.Objects)
             {
                 foreach (var boolEntry in objectEntry.Value.BoolElements)
@@ -106,6 +106,12 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 {
                     entityObject.LongElements.Add(new efOperatorSettingsLongElement()
                                                   {ObjectName = objectEntry.Key, ValueName = longEntry.Key, Value = longEntry.Value});
+                }
+
+                foreach (var doubleEntry in objectEntry.Value.DoubleElements)
+                {
+                    entityObject.DoubleElements.Add(new efOperatorSettingsDoubleElement()
+                                                    {ObjectName = objectEntry.Key, ValueName = doubleEntry.Key, Value = doubleEntry.Value});
                 }
 
                 foreach (var oidEntry in objectEntry.Value.OidElements)
