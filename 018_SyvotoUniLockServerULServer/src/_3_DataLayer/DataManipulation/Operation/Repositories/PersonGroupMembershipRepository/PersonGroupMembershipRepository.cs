@@ -239,8 +239,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     try
                     {
                         var personIds = personGroupMemberships.Select(pgm => pgm.PersonOid);
-                        // The maximum is read once before the loop, so two entries for the same
-                        // person in one call get the same priority.
+                        // The maximum is read once before the loop and raised as entries are
+                        // added, so two entries for the same person get distinct priorities.
                         var maxPriorityByPersonDictionary = context.PersonGroupMembership.Where(pgm => personIds.Contains(pgm.Person_OID))
                                                                                              .GroupBy(pgm => pgm.Person_OID)
                                                                                              .ToDictionary(g => g.Key, g => g.Max(pgm => pgm.Priority));
@@ -259,6 +259,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             {
                                 personGroupMembership.Priority = 0;
                             }
+                            maxPriorityByPersonDictionary[(int)personGroupMembership.PersonOid] = personGroupMembership.Priority;
 
                             var efPersonGroupMembershipContainer = m_ObjectMapper.MapToEntityObject(personGroupMembership);
                             context.PersonGroupMembership.Add(efPersonGroupMembershipContainer.PersonGroupMembership);
