@@ -90,12 +90,13 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation
             {
                 using (var dbx = this.DatabaseProvider.GetUniLockDataContext())
                 {
-                    // DoubleElements are not Included here as they are in Save, so doubles load
-                    // empty because lazy loading is off.
+                    // Child collections are Included here as they are in Save, because lazy
+                    // loading is off.
                     efOperatorSetting efOperatorSettings = dbx.OperatorSettings
                         .Include(s => s.BoolElements)
                         .Include(s => s.DatetimeElements)
                         .Include(s => s.LongElements)
+                        .Include(s => s.DoubleElements)
                         .Include(s => s.OidElements)
                         .Include(s => s.StringElements)
                         .AsNoTracking()
