@@ -303,6 +303,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer
             UniLockDBResult lRes = UniLockDBResult.OK;
 
             fields = new List<string>();
+            DbConnection dbConnection = null;
 
             try
             {
@@ -311,13 +312,13 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer
                     return UniLockDBResult.Error;
                 }
 
-                DbConnection dbConnection = DatabaseConnectionProvider.CreateConnection(databaseType);
+                dbConnection = DatabaseConnectionProvider.CreateConnection(databaseType);
                 dbConnection.Open();
 
                 DbCommand dbCommand = dbConnection.CreateCommand();
                 dbCommand.CommandText = CreateSelectScript(tableName, "", "");
 
-                reader = dbCommand.ExecuteReader(); // User is responsible for closing reader !
+                reader = dbCommand.ExecuteReader(CommandBehavior.CloseConnection); // User is responsible for closing reader !
 
 
                 // Get Fields
@@ -341,6 +342,15 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer
                 lRes.Exception = ex;
                 SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo($"Exception  {ex}   ",
                     false, 2));
+            }
+            finally
+            {
+                if (!lRes.IsOk)
+                {
+                    reader?.Dispose();
+                    reader = null;
+                    dbConnection?.Dispose();
+                }
             }
 
             return lRes;
