@@ -581,7 +581,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     }
                 }
             }
-            return UniLockDBResult.OK;
+            return res;
         }
 
         private UniLockDBResult SaveDataExchangeSubObjects(Dictionary<dbDataExchange, List<dbDataExchangeSubObject>> subObjects)
