@@ -10,7 +10,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.LogDb
 		public override void Execute()
 		{
 			// Need to fix names haphazardly generated earlier.
-			SchemaManipulator.RenameIndex(DatabaseType, "LogEntries", "IX_LogEntriesAlarmDisarmed", "IX_LogEntries_AlarmDisarmed");
+			SchemaManipulator.RenameIndex(DatabaseType, "LogEntries", "IX_LogEntries_AlarmDisarmed", "IX_LogEntriesAlarmDisarmed");
 			// Every rename expects the old name to exist, so this step assumes the 20181003 and
 			// 20181009 steps already ran.
 			SchemaManipulator.RenameIndex(DatabaseType, "LogEntryTextElementRelations", "IX_LogEntryTextElementRelations_UniqueTextID", "IX_LogEntryTextElementRelationsUniqueTextID");
