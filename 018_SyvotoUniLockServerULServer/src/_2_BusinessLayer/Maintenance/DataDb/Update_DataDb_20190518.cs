@@ -41,8 +41,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                 // group.
                 SchemaManipulator.AlterColumns(DatabaseType, "PersonGroupMembership", new ColumnAlter("PersonGroup_OID", ULDataType.Int, nullable: true));
 
-                SchemaManipulator.AddIndexes(DatabaseType, "PersonGroupMembership", new IndexSetup(IndexSetup.GetDefaultName("PersonGroupMembership", "PersonGroup_OID"), ULIndexKeyType.Unique, "PersonGroup_OID", new[] { "Person_OID", "Priority" }, null, false));
-                SchemaManipulator.AddIndexes(DatabaseType, "PersonGroupMembership", new IndexSetup(IndexSetup.GetDefaultName("PersonGroupMembership", "Priority"), ULIndexKeyType.Unique, "Priority", new[] { "Person_OID", "PersonGroup_OID" }, null, false));
+                SchemaManipulator.AddIndexes(DatabaseType, "PersonGroupMembership", new IndexSetup(IndexSetup.GetDefaultName("PersonGroupMembership", "PersonGroup_OID"), ULIndexKeyType.NonUnique, "PersonGroup_OID", new[] { "Person_OID", "Priority" }, null, false));
+                SchemaManipulator.AddIndexes(DatabaseType, "PersonGroupMembership", new IndexSetup(IndexSetup.GetDefaultName("PersonGroupMembership", "Priority"), ULIndexKeyType.NonUnique, "Priority", new[] { "Person_OID", "PersonGroup_OID" }, null, false));
 
                 // Deleting a person removes its memberships. Deleting a group cascades the same
                 // way, and group key updates cascade too.
@@ -56,7 +56,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                 // Existing rows get 0 from the default. The updates below set 1 or 2 only where a
                 // matching validity period row exists.
                 SchemaManipulator.AddColumns(DatabaseType, "PersonGroupMembership", new ColumnSetup("ValidityPeriodType", ULDataType.Int, false, defaultValue: "0"));
-                SchemaManipulator.AddIndexes(DatabaseType, "PersonGroupMembership", new IndexSetup(IndexSetup.GetDefaultName("PersonGroupMembership", "ValidityPeriodType"), ULIndexKeyType.Unique, "ValidityPeriodType", new[] { "Person_OID", "PersonGroup_OID" }, null, false));
+                SchemaManipulator.AddIndexes(DatabaseType, "PersonGroupMembership", new IndexSetup(IndexSetup.GetDefaultName("PersonGroupMembership", "ValidityPeriodType"), ULIndexKeyType.NonUnique, "ValidityPeriodType", new[] { "Person_OID", "PersonGroup_OID" }, null, false));
 
 
                 // Lowers the owner priority of each exception that belongs to a person with
