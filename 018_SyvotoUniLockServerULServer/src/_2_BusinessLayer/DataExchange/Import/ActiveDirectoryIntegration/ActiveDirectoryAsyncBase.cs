@@ -147,6 +147,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
             try
             {
                 m_ExecutingTimedTaskToken = timedTaskToken;
+                m_WaitOnSynchronized.Reset();
                 // Subscribed before Invoke, so a task that finishes at once is still seen.
                 m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished += OnTimedTaskFinished;
                 if (!m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Invoke(new TimedTaskInvokeSetup(m_ExecutingTimedTaskToken)).Result)
@@ -156,8 +157,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
                 }
 
                 NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.Synchronizing));
-                m_SynchronizeStatus = DataExchangeSynchronizeStatus.Running;
-                m_WaitOnSynchronized.Reset();
+                lock (m_WaitOnSynchronized)
+                {
+                    if (!m_WaitOnSynchronized.WaitOne(0))
+                    {
+                        m_SynchronizeStatus = DataExchangeSynchronizeStatus.Running;
+                    }
+                }
                 m_WaitOnSynchronized.WaitOne(timeout);
             }
             finally
@@ -172,8 +178,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
             // Only the task this one started may end the wait.
             if (m_ExecutingTimedTaskToken != null && m_ExecutingTimedTaskToken.Id == timedTaskToken.Id)
             {
-                m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Valid : DataExchangeSynchronizeStatus.Failed;
-                m_WaitOnSynchronized.Set();
+                lock (m_WaitOnSynchronized)
+                {
+                    m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Valid : DataExchangeSynchronizeStatus.Failed;
+                    m_WaitOnSynchronized.Set();
+                }
             }
         }
 
