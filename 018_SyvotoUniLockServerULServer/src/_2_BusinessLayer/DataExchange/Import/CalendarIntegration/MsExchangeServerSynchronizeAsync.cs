@@ -60,6 +60,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ca
             try
             {
                 m_ExecutingTimedTaskToken = timedTaskToken;
+                m_WaitOnSynchronized.Reset();
                 // Subscribed before Invoke, so a task that finishes at once is still seen.
                 m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished += OnTimedTaskFinished;
                 if (!m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Invoke(new TimedTaskInvokeSetup(m_ExecutingTimedTaskToken)).Result)
@@ -69,8 +70,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ca
                 }
 
                 NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.Synchronizing));
-                m_SynchronizeStatus = DataExchangeSynchronizeStatus.Running;
-                m_WaitOnSynchronized.Reset();
+                lock (m_WaitOnSynchronized)
+                {
+                    if (!m_WaitOnSynchronized.WaitOne(0))
+                    {
+                        m_SynchronizeStatus = DataExchangeSynchronizeStatus.Running;
+                    }
+                }
                 m_WaitOnSynchronized.WaitOne(timeout);
             }
             finally
@@ -85,8 +91,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ca
             // Only the task this one started may end the wait.
             if (m_ExecutingTimedTaskToken != null && m_ExecutingTimedTaskToken.Id == timedTaskToken.Id)
             {
-                m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Valid : DataExchangeSynchronizeStatus.Failed;
-                m_WaitOnSynchronized.Set();
+                lock (m_WaitOnSynchronized)
+                {
+                    m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Valid : DataExchangeSynchronizeStatus.Failed;
+                    m_WaitOnSynchronized.Set();
+                }
             }
         }
     }
