@@ -152,6 +152,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
             try
             {
                 m_ExecutingTimedTaskToken = timedTaskToken;
+                // Reset clears a signal left over from an earlier task before invoking.
+                m_WaitOnSynchronized.Reset();
                 // Subscribed before Invoke so a task that finishes at once is still seen.
                 m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished += OnTimedTaskFinished;
 
@@ -163,10 +165,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
 
                 NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.Invoking));
 
-                m_SynchronizeStatus = DataExchangeSynchronizeStatus.Synchronizing;
+                lock (m_WaitOnSynchronized)
+                {
+                    if (!m_WaitOnSynchronized.WaitOne(0))
+                    {
+                        m_SynchronizeStatus = DataExchangeSynchronizeStatus.Synchronizing;
+                    }
+                }
 
-                // Reset clears a signal left over from an earlier task before waiting.
-                m_WaitOnSynchronized.Reset();
                 m_WaitOnSynchronized.WaitOne(timeout);
             }
             finally
@@ -185,9 +191,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Co
             if (m_ExecutingTimedTaskToken == null || m_ExecutingTimedTaskToken.Id != timedTaskToken.Id)
                 return;
 
-            m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Finished : DataExchangeSynchronizeStatus.Failed;
+            lock (m_WaitOnSynchronized)
+            {
+                m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Finished : DataExchangeSynchronizeStatus.Failed;
 
-            m_WaitOnSynchronized.Set();
+                m_WaitOnSynchronized.Set();
+            }
         }
 
     }
