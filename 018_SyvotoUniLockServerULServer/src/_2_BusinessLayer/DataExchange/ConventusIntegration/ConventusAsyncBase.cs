@@ -170,6 +170,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Conventus
             try
             {
                 m_ExecutingTimedTaskToken = timedTaskToken;
+                // Reset before invoking, so a Set left over from an earlier task is cleared and a
+                // Set from a task that finishes at once is kept.
+                m_WaitOnSynchronized.Reset();
                 m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished += OnTimedTaskFinished;
                 // Blocks on the invoke result; false means the task was not started and no wait
                 // happens.
@@ -179,11 +182,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Conventus
                     return;
                 }
                 NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.InProgress));
-                m_SynchronizeStatus = DataExchangeSynchronizeStatus.Synchronizing;
-                // Reset after invoking, so a Set from a task that finished before this line is
-                // erased and the wait runs to the full timeout, leaving status as whatever the
-                // handler set.
-                m_WaitOnSynchronized.Reset();
+                lock (m_WaitOnSynchronized)
+                {
+                    if (!m_WaitOnSynchronized.WaitOne(0))
+                    {
+                        m_SynchronizeStatus = DataExchangeSynchronizeStatus.Synchronizing;
+                    }
+                }
                 // The return value is ignored; on timeout the status stays Synchronizing unless
                 // the handler already changed it.
                 m_WaitOnSynchronized.WaitOne(timeout);
@@ -203,8 +208,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Conventus
             if (m_ExecutingTimedTaskToken == null) return;
             if (m_ExecutingTimedTaskToken.Id != timedTaskToken.Id) return;
 
-            m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Success : DataExchangeSynchronizeStatus.Failure;
-            m_WaitOnSynchronized.Set();
+            lock (m_WaitOnSynchronized)
+            {
+                m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Success : DataExchangeSynchronizeStatus.Failure;
+                m_WaitOnSynchronized.Set();
+            }
         }
         #endregion // Protected Methods
     }
