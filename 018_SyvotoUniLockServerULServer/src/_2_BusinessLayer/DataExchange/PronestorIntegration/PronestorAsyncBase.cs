@@ -251,6 +251,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Pronestor
                 // The token must be set before subscribing, so the handler can match finish events
                 // to this run.
                 m_ExecutingTimedTaskToken = timedTaskToken;
+                // Reset before invoking so a Set left over from an earlier run does not end this
+                // wait at once, and a Set from a task that finishes at once is kept.
+                m_WaitOnSynchronized.Reset();
 
                 // Subscribe on TimedTaskHandler event
                 m_BizLayerFactory.GetTimedTaskFactory().GetTimedTaskHandler().Finished += OnTimedTaskFinished;
@@ -267,10 +270,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Pronestor
                 NotifyProgress(0, string.Empty, 0, new DataExchangeSynchronizeData(DataExchangeSynchronizeStatus.InProgress));
 
                 // Wait until task is finished
-                m_SynchronizeStatus = DataExchangeSynchronizeStatus.Synchronizing;
-                // Reset before waiting so a Set left over from an earlier run does not end this
-                // wait at once.
-                m_WaitOnSynchronized.Reset();
+                lock (m_WaitOnSynchronized)
+                {
+                    if (!m_WaitOnSynchronized.WaitOne(0))
+                    {
+                        m_SynchronizeStatus = DataExchangeSynchronizeStatus.Synchronizing;
+                    }
+                }
                 m_WaitOnSynchronized.WaitOne(timeout);
             }
             finally
@@ -289,8 +295,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Pronestor
             // matched by Id, may release the wait.
             if (m_ExecutingTimedTaskToken != null && m_ExecutingTimedTaskToken.Id == timedTaskToken.Id)
             {
-                m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Completed : DataExchangeSynchronizeStatus.Failed;
-                m_WaitOnSynchronized.Set();
+                lock (m_WaitOnSynchronized)
+                {
+                    m_SynchronizeStatus = result ? DataExchangeSynchronizeStatus.Completed : DataExchangeSynchronizeStatus.Failed;
+                    m_WaitOnSynchronized.Set();
+                }
             }
         }
 
