@@ -139,7 +139,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Wi
         // Cleanup runs only after the import has finished or timed out. An exception from the
         // import skips the cleanup.
         ExecuteTimedTask(importTimeout, TimedTaskToken.ImportWinkas(m_ChannelNumber));
+        DataExchangeSynchronizeStatus importStatus = m_SynchronizeStatus;
         ExecuteTimedTask(cleanupTimeout, TimedTaskToken.CleanupWinkas(m_ChannelNumber));
+
+        if (importStatus == DataExchangeSynchronizeStatus.Error)
+        {
+          m_SynchronizeStatus = DataExchangeSynchronizeStatus.Error;
+        }
 
         taskStatus = AsyncTaskStatus.Completed;
       }
@@ -151,8 +157,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Wi
       }
       finally
       {
-        // Only the status of the last task run is reported. That is the cleanup status whenever
-        // the import task did not throw.
+        // The cleanup status is reported whenever the import task did not throw, unless the
+        // import itself reported an error.
         NotifyCompleted(taskStatus, 0, new DataExchangeSynchronizeData(m_SynchronizeStatus), string.Empty, exception);
       }
     }
