@@ -63,8 +63,17 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Wi
 		{
 			// Notifications are always sent with the fixed type "1000"; only the description comes
 			// from the caller.
-			var success = SendApiCommand(GetUriString(NotificationsCreateURI), SendNotificationJson(RequestToken(), UniLockNotificationType, winkasNotification.Description), HttpRequestType.Post);
-			return success;
+			try
+			{
+				var success = SendApiCommand(GetUriString(NotificationsCreateURI), SendNotificationJson(RequestToken(), UniLockNotificationType, winkasNotification.Description), HttpRequestType.Post);
+				return success;
+			}
+			catch (Exception ex)
+			{
+				SyvotoTrace.Tracer.TraceError("WebServiceConnectionWinkas::SendNotification  Exception  {0}", ex.ToString());
+			}
+
+			return false;
 		}
 
 		/// <summary>
