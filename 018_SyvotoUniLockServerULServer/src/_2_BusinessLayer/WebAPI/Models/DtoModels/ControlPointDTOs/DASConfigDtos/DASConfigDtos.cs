@@ -178,8 +178,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
         public bool? DisarmAtWorkingHoursStartEnabled { get; set; }
         
         /// <summary>
-        /// This backing field holds whatever value was passed to the PostponeMinutes setter. Only
-        /// the property getter rescales it.
+        /// This backing field holds whatever value was passed to the PostponeMinutes setter.
         /// </summary>
         int? m_postponeMinutes ; 
         /// <inheritdoc/>
@@ -188,14 +187,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
         public int? PostponeMinutes {
             get
             {
-                // A value that was never set stays null instead of becoming 0 after the division
-                // below.
-                if (m_postponeMinutes == null) return null;
-                
-                // The getter returns the stored value divided by 60 with integer division, so a
-                // stored 150 reads back as 2. The setter stores the raw value unchanged, so a
-                // value read from this getter and written back to the setter is not preserved.
-                return m_postponeMinutes / 60;
+                // The stored minutes are returned unchanged, so a value read from this getter and
+                // written back to the setter is preserved.
+                return m_postponeMinutes;
             }
             set { m_postponeMinutes = value; }
         }
@@ -205,8 +199,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
         public ObjectReferenceDto BackstopTimeTable { get; set; }
 
         /// <summary>
-        /// Returns the raw stored value, not divided by 60. Use this when the value must match
-        /// exactly what was written through the setter.
+        /// Returns the stored value, the same as the PostponeMinutes getter.
         /// </summary>
         public int? getPostPoneMinutes()
         {
