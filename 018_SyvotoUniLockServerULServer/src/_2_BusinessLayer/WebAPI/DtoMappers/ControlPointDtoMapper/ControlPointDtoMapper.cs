@@ -547,13 +547,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
 
                     dbForcedSecurityLevelSetup existingEntry = existingforcedSecurityLevelSetup[existingIndex];
                     
-                    // ActiveInput and SecurityLevel are read without null checks, so every forced
-                    // level in the request must include both.
-                    existingEntry.InputEnabled = dtoLevel.ActiveInput.Enabled ?? existingEntry.InputEnabled;
+                    // A missing ActiveInput keeps the stored input settings. SecurityLevel is read
+                    // without a null check, so every forced level in the request must include it.
+                    existingEntry.InputEnabled = dtoLevel.ActiveInput?.Enabled ?? existingEntry.InputEnabled;
 
-                    existingEntry.Input = (byte)(dtoLevel.ActiveInput.Number ?? existingEntry.Input);
+                    existingEntry.Input = (byte)(dtoLevel.ActiveInput?.Number ?? existingEntry.Input);
 
-                    existingEntry.InputActivation = dtoLevel.ActiveInput.ActiveLevel == null ? existingEntry.InputActivation : dtoLevel.ActiveInput.ActiveLevel.Value.MapToDomain();
+                    existingEntry.InputActivation = dtoLevel.ActiveInput?.ActiveLevel == null ? existingEntry.InputActivation : dtoLevel.ActiveInput.ActiveLevel.Value.MapToDomain();
 
                     // SecurityLevel is always overwritten. It has no fallback to the stored value.
                     existingEntry.SecurityLevel = (int)dtoLevel.SecurityLevel.MapToDomain();
