@@ -115,17 +115,18 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
             UniLockDBResult dbResult = m_Datasource.Load(out var persistentResource, out var currentControlPointAccessLevelSettings, id, DaoUniqueField.Guid);
 
 
-            // The result of the member load is not checked, so a failure here leaves personOids
-            // empty before mapping.
+            // A failed group or member load stops the update and its result is returned.
             if (dbResult.IsOk)
-                m_Datasource.LoadPersonsInGroup(persistentResource.OID, out personOids);
+                dbResult = m_Datasource.LoadPersonsInGroup(persistentResource.OID, out personOids);
 
-            // This runs even when the load failed, so the mapper and Save can receive whatever
-            // Load left in the out parameters.
+            if (!dbResult.IsOk)
+            {
+                result.ParseDbResult(dbResult);
+                return result;
+            }
+
             Mapper.MapToDomain(resourceDto, ref persistentResource, ref currentControlPointAccessLevelSettings, ref personOids, false);
 
-            // Assigning here replaces any earlier load error, so only the save outcome reaches the
-            // result.
             dbResult = m_Datasource.Save(persistentResource, personOids, currentControlPointAccessLevelSettings, Utility.GetSessionInfo(Client, OwinRequest));
 
             if (!dbResult.IsOk)
