@@ -112,8 +112,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
             }
 
             var dbResult = m_Datasource.Delete(objectId, Utility.GetSessionInfo(Client, OwinRequest), true, true);
-            // An in-use gateway yields a result with no errors even though it was not deleted.
-            if (dbResult.Result != UniLockDBResultEnums.ObjectIsStillInUse)
+            // Any failure, including ObjectIsStillInUse for a referenced object, is parsed into errors.
+            if (!dbResult.IsOk)
             {
                 result.ParseDbResult(dbResult);
             }
