@@ -46,9 +46,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
             }
 
             var dbResult = m_Datasource.Delete(objectId, Utility.GetSessionInfo(Client, OwinRequest), true, true);
-            // A still-in-use result is left out of the errors, so the caller sees an empty result
-            // even though nothing was deleted.
-            if (dbResult.Result != UniLockDBResultEnums.ObjectIsStillInUse)
+            // Any failure, including ObjectIsStillInUse for a referenced object, is parsed into errors.
+            if (!dbResult.IsOk)
             {
                 result.ParseDbResult(dbResult);
             }
