@@ -182,9 +182,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             // to the ArgumentException below.
             if (uniqueField == DaoUniqueField.OID && identificationField is long)
             {
-                // Convert.ToUInt32 throws OverflowException for negative OIDs or values above
-                // uint.MaxValue, although the out value is a long.
-                objectOid = Convert.ToUInt32(identificationField);
+                // The long value is used directly as the OID.
+                objectOid = (long)identificationField;
             }
             else if (uniqueField == DaoUniqueField.Name && identificationField is string)
             {
