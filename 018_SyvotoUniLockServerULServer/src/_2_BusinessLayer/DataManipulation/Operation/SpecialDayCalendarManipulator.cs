@@ -208,9 +208,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
 			try
 			{
-				// Only a constraint conflict stops the delete. Any other failure from the in-use
-				// check falls through and the delete is still attempted.
-				if ((result = IsCalendarInUse(specialDayCalendarId)) == UniLockDBResultEnums.DATABASE_DELETE_CONSTRAINT_CONFLICT)
+				// A constraint conflict or any other failure from the in-use check stops the delete.
+				if (!(result = IsCalendarInUse(specialDayCalendarId)).IsOk)
 				{
 					return result;
 				}
