@@ -262,9 +262,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             {
                 if(!( result = LoadOperatorGroup( out var operatorGroup, operatorGroupId) ).IsOk) { return result; }
                 if(!( result = ValidateEditingRights(sessionInfo, operatorGroup, ObjectChangedEvent.Removed ) ).IsOk) { return result; }
-                // Only ObjectInUse stops the delete here; an Error returned by the usage check is
-                // not treated as a stop.
-                if( ( result = IsOperatorGroupInUse(operatorGroup) ) == UniLockDBResultEnums.ObjectInUse ) { return result; }
+                // ObjectInUse or an Error returned by the usage check stops the delete.
+                if(!( result = IsOperatorGroupInUse(operatorGroup) ).IsOk) { return result; }
 
                 using(var scope = m_TransactionScopeFactory.Get())
                 {
