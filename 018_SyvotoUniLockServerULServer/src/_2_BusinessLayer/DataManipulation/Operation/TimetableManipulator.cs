@@ -207,9 +207,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         // that cache knows.
         foreach (ObjectIdentifiers timeTableIdentifier in m_ObjectIdentifierCache.GetObjectIdentifierList(UniLockObjectType.Timetable))
         {
-          // Load results are not checked, so a timetable that fails to load is still added as
-          // whatever Load returned.
-          Load(out Timetable timeTable, timeTableIdentifier.Oid);
+          // A timetable that fails to load stops the list and its result is returned.
+          if ((result = Load(out Timetable timeTable, timeTableIdentifier.Oid)).IsOk == false)
+          {
+            return result;
+          }
             timeTables.Add(timeTable);
         }
         
