@@ -156,13 +156,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch
 							{
 								WatchUpdated?.Invoke(m_Type, m_LastKnownStatus.Value);
 							}
-							// The interval is read fresh on each pass, so SlowDown and SpeedUp
-							// take effect after the current sleep.
-							m_RunHandler.Sleep(m_CheckInterval);
 						}
 						catch(Exception)
 						{
 						}
+						// The interval is read fresh on each pass, so SlowDown and SpeedUp
+						// take effect after the current sleep. A check that throws waits too.
+						m_RunHandler.Sleep(m_CheckInterval);
 					}
 				}
 				catch(ObjectDisposedException)
