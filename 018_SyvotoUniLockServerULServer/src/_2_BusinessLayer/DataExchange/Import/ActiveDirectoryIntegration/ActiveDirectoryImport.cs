@@ -91,11 +91,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
 
                     var activeDirectorySynchronization = GetActiveDirectorySynchronization(activeDirectoryWebserviceConnection, importedPersons);
 
+                    // Taken before LoadPersons, which may already move the time on to the newest group change.
+                    var previousChangedTime = activeDirectorySynchronization.ImportSetup.LastRessourceChangedTime;
                     activeDirectorySynchronization.LoadPersons(out var adPersons);
                     // Starts empty and is filled during ProcessPersons. Whatever is left in it at
                     // persist time is deleted.
                     var deletedPersons = new Dictionary<long, dbLitePerson>();
-                    var previousChangedTime = activeDirectorySynchronization.ImportSetup.LastRessourceChangedTime;
 
                     ProcessPersons(activeDirectorySynchronization, importedPersons, adPersons.Select(x => x.GetDirectoryEntry()).ToList(), deletedPersons, operatorCreator);
 
