@@ -110,6 +110,10 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                 dbAlarmSetup alarmSetup;
                 result = LoadAlarmSetupForKPunkt(controlPointOid, out alarmSetup);
+                if (!result.IsOkOrEmptyResult)
+                {
+                    return result;
+                }
 
                 // Alarm setup timetables count only when an alarm setup was loaded and its DASType
                 // is not None.
