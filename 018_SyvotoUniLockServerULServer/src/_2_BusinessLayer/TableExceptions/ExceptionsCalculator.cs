@@ -101,8 +101,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TableExceptions
                 dbSharedExceptionPeriod exceptionPeriodValue;
                 if (exceptionPeriod.PeriodOid != 0 && m_SharedExceptionPeriods.TryGetValue(exceptionPeriod.PeriodOid, out exceptionPeriodValue))
                 {
-                    newException.ExceptionContainer = exceptionPeriodValue.ExceptionContainer;
-                    newException = newException.CloneDeep();
+                    newException.ExceptionContainer = exceptionPeriodValue.ExceptionContainer.CloneDeep();
                 }
 
                 retValue.Add(newException);
