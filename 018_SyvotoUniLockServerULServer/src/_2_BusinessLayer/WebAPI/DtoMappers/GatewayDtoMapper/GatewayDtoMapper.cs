@@ -87,10 +87,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Gate
             connection.ConnectionMethod =
                 WebAPIGatewayDeviceTypeMapper.MapToDomain(resourceDto.Device.DeviceType, resourceDto.GatewayType);
             connection.PollingActive = SetValue(resourceDto.Polling?.Enabled, connection.PollingActive);
-            connection.PollingMethod = resourceDto.Polling == null
-                ? connection.PollingMethod
-                : SetValue(WebAPIPollingMethodMapper.MapToDomain(resourceDto.Polling.Method),
-                    connection.PollingMethod);
+            connection.PollingMethod = SetValue(WebAPIPollingMethodMapper.MapToDomain(resourceDto.Polling?.Method),
+                connection.PollingMethod);
             // The connector stores the port as a byte, while the DTO carries it as an int.
             connection.PortNumber = (byte) SetValue(GetIdPort(resourceDto), connection.PortNumber);
             return connection;
