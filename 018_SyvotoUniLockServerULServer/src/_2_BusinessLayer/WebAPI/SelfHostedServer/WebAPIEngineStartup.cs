@@ -190,11 +190,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SelfHostedServe
 				PreserveReferencesHandling.None;
 			config.Formatters.JsonFormatter.SerializerSettings.ReferenceLoopHandling = ReferenceLoopHandling.Error;
             config.Formatters.JsonFormatter.SerializerSettings.Formatting = Formatting.None;
-			config.Formatters.JsonFormatter.SerializerSettings.Error += (sender, errorEvent) =>
-			{
-                // Serializer errors are left unhandled, so a bad member fails the request body.
-                errorEvent.ErrorContext.Handled = false;
-			};
 			var serializerSettings = config.Formatters.JsonFormatter.SerializerSettings;
 			// SignalR gets a serializer with the same settings, so hub payloads format enums and
 			// nullable Guids the same way Web API does.
