@@ -25,6 +25,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models
 
         public static Regex ControlPointIdNumberPattern = new Regex(WebAPIConstants.CONTROLPOINT_IDNUMBER_VALIDATION, regOpts);
 
+        /// <summary>
+        /// TimeSpan.TryParse that also reads the '-' separator TimeSpanFormatPattern allows, as ':'.
+        /// </summary>
+        public static bool TryParseTimeSpan(string value, out TimeSpan result)
+        {
+            return TimeSpan.TryParse(value?.Replace('-', ':'), out result);
+        }
+
         public static string FormatTimeSpan(TimeSpan span)
         {
             // Only the Hours and Minutes components are used, so seconds and whole days are

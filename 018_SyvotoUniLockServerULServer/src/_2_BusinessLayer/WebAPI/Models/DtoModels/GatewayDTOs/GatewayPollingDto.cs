@@ -45,7 +45,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
             {
                 // The setter parses straight into the backing field; on failure it throws, so a
                 // deserializer sees the bad value as an exception rather than a silent zero.
-                if (!TimeSpan.TryParse(NormalizeSeparator(value), out m_Intervaldata))
+                if (!WebAPIUtilities.TryParseTimeSpan(value, out m_Intervaldata))
                 {
                     throw new ArgumentException("[Interval] failed converting to a valid timespan, Recieved: " + value);
                 }
@@ -63,7 +63,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
             get { return WebAPIUtilities.FormatTimeSpan(Startdata); }
             set
             {
-                if (!TimeSpan.TryParse(NormalizeSeparator(value), out m_Startdata))
+                if (!WebAPIUtilities.TryParseTimeSpan(value, out m_Startdata))
                 {
                     throw new ArgumentException("[StartTime] failed converting to a valid timespan, Recieved: " + value);
                 }
@@ -78,7 +78,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
             get { return WebAPIUtilities.FormatTimeSpan(Enddata); }
             set
             {
-                if (!TimeSpan.TryParse(NormalizeSeparator(value), out m_Enddata))
+                if (!WebAPIUtilities.TryParseTimeSpan(value, out m_Enddata))
                 {
                     throw new ArgumentException("[EndTime] failed converting to a valid timespan, Recieved: " + value);
                 }
@@ -126,10 +126,5 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
         private TimeSpan m_Intervaldata;
 
         private TimeSpan m_Startdata;
-
-        private static string NormalizeSeparator(string value)
-        {
-            return value == null ? null : value.Replace('-', ':');
-        }
     }
 }

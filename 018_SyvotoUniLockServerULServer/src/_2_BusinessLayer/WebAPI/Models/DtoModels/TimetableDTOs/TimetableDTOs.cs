@@ -94,7 +94,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
                 // Any text that TimeSpan.TryParse rejects throws here, during deserialization,
                 // before the regular-expression attribute gets a chance to report it. The '-'
                 // separator that the regex accepts is read as ':', so "08-30" parses as 08:30.
-                if (!TimeSpan.TryParse(value?.Replace('-', ':'), out m_Startdata)) throw new ArgumentException("[Start] failed converting to a valid timespan, Recieved: " + value);
+                if (!WebAPIUtilities.TryParseTimeSpan(value, out m_Startdata)) throw new ArgumentException("[Start] failed converting to a valid timespan, Recieved: " + value);
             }
         }
         
@@ -113,7 +113,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
             {
                 // This follows the same rule as Start: text that cannot be parsed throws during
                 // deserialization rather than producing a validation message.
-                if (!TimeSpan.TryParse(value?.Replace('-', ':'), out m_Enddata)) throw new ArgumentException("[End] failed converting to a valid timespan, Recieved: " + value);
+                if (!WebAPIUtilities.TryParseTimeSpan(value, out m_Enddata)) throw new ArgumentException("[End] failed converting to a valid timespan, Recieved: " + value);
             } }
 
         /// <inheritdoc/>
@@ -266,7 +266,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
             {
                 // Both the pattern match and TryParse must succeed. If the pattern matches but the
                 // parse fails, TryParse has already overwritten the field with TimeSpan.Zero.
-                if (WebAPIUtilities.TimeSpanFormatPattern.IsMatch(value) && TimeSpan.TryParse(value.Replace('-', ':'), out m_TimeOfDaydata)) return;
+                if (WebAPIUtilities.TimeSpanFormatPattern.IsMatch(value) && WebAPIUtilities.TryParseTimeSpan(value, out m_TimeOfDaydata)) return;
 
                 // Nothing ever resets this flag. Once a bad value has been seen, later valid
                 // assignments still make the getter return the stored bad text.
