@@ -30,6 +30,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             timetableOIDList = new HashSet<long>();
 
             UniLockDBResult result;
+            var anyStepFailed = false;
             try
             {
                 // Each object type has its own OID range. Every column is bounded to the timetable
@@ -84,19 +85,13 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 timeTableQuery.Append($"AND lst.Tidstabel_OID <= {lastOID}");
 
                 result = AddTimetablesToUsedList(timeTableQuery.ToString(), timetableOIDList);
-                if (!result.IsOkOrEmptyResult)
-                {
-                    return result;
-                }
+                anyStepFailed |= !result.IsOkOrEmptyResult;
 
                 HashSet<long> timeTableOidsUsedByGroups;
                 // Timetables used by group access rights are filtered by the same OID range. If
-                // this load fails, the search stops and nothing is deleted.
+                // this load fails, the search goes on but nothing is deleted.
                 result = m_GroupManipulator.LoadTimeTableOidsUsedByGroups(controlPointOid, out timeTableOidsUsedByGroups);
-                if (!result.IsOkOrEmptyResult)
-                {
-                    return result;
-                }
+                anyStepFailed |= !result.IsOkOrEmptyResult;
                 if (result.IsOk)
                 {
                     foreach (long oid in timeTableOidsUsedByGroups)
@@ -110,10 +105,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                 dbAlarmSetup alarmSetup;
                 result = LoadAlarmSetupForKPunkt(controlPointOid, out alarmSetup);
-                if (!result.IsOkOrEmptyResult)
-                {
-                    return result;
-                }
+                anyStepFailed |= !result.IsOkOrEmptyResult;
 
                 // Alarm setup timetables count only when an alarm setup was loaded and its DASType
                 // is not None.
@@ -165,10 +157,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     }
 
                     result = AddTimetablesToUsedList(timeTableQuery.ToString(), timetableOIDList);
-                    if (!result.IsOkOrEmptyResult)
-                    {
-                        return result;
-                    }
+                    anyStepFailed |= !result.IsOkOrEmptyResult;
                 }
 
                 // Linked timetables are followed to a fixed point. A time event of type
@@ -210,6 +199,13 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 result = UniLockDBResult.Error;
             }
             
+
+            // The set is still handed out as complete as the steps allow, but a failed step makes the
+            // result Error.
+            if (anyStepFailed)
+            {
+                result = UniLockDBResult.Error;
+            }
 
             // Unused timetables are deleted only when the result held at this point is OK or an
             // empty result. Any exception sets Error in the catch, so a failed search never
