@@ -271,7 +271,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
         }
         /// <summary>
         /// Returns true only when removing this locality left the thread with no handlers; the
-        /// thread is then stopped and taken out of the engine, still under the ComHandlers lock.
+        /// thread is then stopped and taken out of the engine once the ComHandlers lock is
+        /// released, as the thread list is locked while ThreadHasKPunkt takes that lock.
         /// </summary>
         private bool LocalityDeleted(long objectID)
         {
@@ -286,13 +287,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
 
                         if (ComHandlers.Count == 0)
                         {
-                            Engine.StopThread(this);
-                            Engine.RemoveThread(this);
                             ownerDeleted = true;
                         }
                         break;
                     }
                 }
+            }
+            if (ownerDeleted)
+            {
+                Engine.StopThread(this);
+                Engine.RemoveThread(this);
             }
             return ownerDeleted;
         }
