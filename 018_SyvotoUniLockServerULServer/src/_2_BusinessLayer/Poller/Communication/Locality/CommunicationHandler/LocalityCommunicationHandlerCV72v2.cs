@@ -17,6 +17,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
     public class LocalityCommunicationHandlerCV72v2 : LocalityCommunicationHandlerCV72Base, ILocalityCommunicationHandler,ICommunicationHandlerFirmware
     {
         private readonly IFirmwareUpdateHandler m_FirmwareUpdateHandler;
+        private IInvalidResponseReceiveProtocol m_HookedProtocol;
 
         public LocalityCommunicationHandlerCV72v2(IPollerDriverFactory factory,ILocalityLiveData liveData,
             IStatusSender statusSender, IProtocol2FirmwareUnit firmwareProtocol) 
@@ -35,8 +36,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
         /// </summary>
         public void SetFactory(IPollerDriverFactory factory)
         {
-            m_InvalidResponsHandler?.UnhookEvents((IInvalidResponseReceiveProtocol)m_Factory.GetLocalityProtocol());
-            m_InvalidResponsHandler = null;
             m_Factory = factory;
             SetInvalidResponseHandler();
         }
@@ -77,14 +76,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
         }
 
         /// <summary>
-        /// The old handler is unhooked first so a rejected reply is not handled twice by stale and
-        /// new handlers; the cast throws if the protocol lacks the receive interface.
+        /// The old handler is unhooked first, from the protocol it was hooked to (the factory may
+        /// already hold a new one), so a rejected reply is not handled twice by stale and new
+        /// handlers; the cast throws if the protocol lacks the receive interface.
         /// </summary>
         private void SetInvalidResponseHandler()
         {
-            m_InvalidResponsHandler?.UnhookEvents((IInvalidResponseReceiveProtocol)m_Factory.GetLocalityProtocol());
+            m_InvalidResponsHandler?.UnhookEvents(m_HookedProtocol);
+            m_HookedProtocol = (IInvalidResponseReceiveProtocol)m_Factory.GetLocalityProtocol();
             m_InvalidResponsHandler = new InvalidResponseHandlerProtocolV2(m_Factory.GetLocalityProtocol(), this);
-            m_InvalidResponsHandler.HookEvents((IInvalidResponseReceiveProtocol)m_Factory.GetLocalityProtocol());
+            m_InvalidResponsHandler.HookEvents(m_HookedProtocol);
         }
     }
 }
