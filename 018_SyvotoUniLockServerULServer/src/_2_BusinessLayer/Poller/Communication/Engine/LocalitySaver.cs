@@ -66,9 +66,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
                 if (globalLiveData == null) {
                     globalLiveData = CreateNewLiveData(newLocality, newConnection, v2Encryption, modemSetup);
                 }
-                else {
-                    FillNewValuesToLocality(newLocality, ref newConnection, modemSetup, v2Encryption, ref globalLiveData);
-                }
 
                 saveResult.StartNewThread = true;
             }
