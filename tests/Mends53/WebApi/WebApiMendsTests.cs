@@ -222,15 +222,18 @@ namespace UniLock.Tests.Mends53.WebApi
         }
 
         [Fact]
-        public void AModemDeviceStatusIsSerializedAsADeviceStatus()
+        public void EveryDeviceStatusIsSerializedAsADeviceStatus()
         {
             var serializer = new DataContractSerializer(typeof(DeviceStatusDto));
-            using (var stream = new MemoryStream())
+            foreach (var device in new DeviceStatusDto[] { new DeviceModemDto(), new DeviceCV10Dto(), new DeviceCV12Dto(), new DeviceCV17Dto(), new DeviceCV61Dto(), new DeviceCV72Dto() })
             {
-                serializer.WriteObject(stream, new DeviceModemDto());
-                stream.Position = 0;
+                using (var stream = new MemoryStream())
+                {
+                    serializer.WriteObject(stream, device);
+                    stream.Position = 0;
 
-                Assert.IsType<DeviceModemDto>(serializer.ReadObject(stream));
+                    Assert.IsType(device.GetType(), serializer.ReadObject(stream));
+                }
             }
         }
 
