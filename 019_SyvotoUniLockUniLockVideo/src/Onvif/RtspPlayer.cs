@@ -179,6 +179,7 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                     return;
                 }
 
+                var session = m_PlaybackSession;
                 var actionThread = new ThreadStart(() =>
                 {
                     SyvotoTrace.Tracer.TraceVerbose("RtspPlayer::Stop  {0}  Thread start", CreatedTraceLog());
@@ -188,10 +189,10 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                     // returns true. With it, Close is retried every 50 ms until the session
                     // reports closed, or until AbortActionThread sets the cancel flag, for example
                     // from Closing.
-                    while (!m_PlaybackSession.Closed() && !m_ActionThreadCancel)
+                    while (!session.Closed() && !m_ActionThreadCancel)
                     {
                         count++;
-                        if (m_PlaybackSession.Close() && !awaitAcknowledged)
+                        if (session.Close() && !awaitAcknowledged)
                         {
                             m_ActionThreadCancel = true;
                         }
@@ -508,6 +509,8 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                                                 {
                                                     if (timerAwaitPlayback.ElapsedMilliseconds > 15 * 1000)
                                                     {
+                                                        CurrentAction = PlaybackAction.NoOperation;
+                                                        timerAwaitPlayback.Reset();
                                                         NotifyPlaybackCancelled();
                                                     }
                                                 }
