@@ -178,7 +178,9 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
 
             // The result replaces the current recording even when nothing is found. VerifyState
             // then reports this on the next play.
-            SearchRecordings(out m_CurrentRecording, m_StartTime);
+            RecordingSearchResult recording;
+            SearchRecordings(out recording, m_StartTime);
+            m_CurrentRecording = recording;
             // No player is started here. The next play call creates one for the new time.
             DisposeRtspPlayer();
 
@@ -451,11 +453,12 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                         // Events whose recording details cannot be fetched are skipped.
                         if (recordingInfoResponse != null)
                         {
-                            // The first result seeds the selection so later results have something
-                            // to be compared against. If that first result lies on the wrong side
-                            // of the time for a Before or After search, it stays selected unless a
-                            // closer one replaces it. SearchRecordings then turns it into None.
-                            if (selectedRecordingInfo == null)
+                            // The first result that does not contain the time seeds the selection
+                            // so later results have something to be compared against. If that
+                            // result lies on the wrong side of the time for a Before or After
+                            // search, it stays selected unless a closer one replaces it.
+                            // SearchRecordings then turns it into None.
+                            if (selectedRecordingInfo == null && GetGap(recordingInfoResponse.RecordingInformation, time) != 0)
                             {
                                 selectedRecordingInfo = recordingInfoResponse.RecordingInformation;
                             }
@@ -538,9 +541,9 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                 Syvoto.VideoSurveillance.Onvif.RecordingSearch.GetRecordingSearchResultsResponse response = searchPortChannel.GetRecordingSearchResults(request);
                 if (response.ResultList.RecordingInformation.Any())
                 {
-                    // The first result seeds the selection, for the same reason as in the
-                    // FindEvents path.
-                    selectedRecordingInfo = response.ResultList.RecordingInformation[0];
+                    // The first result seeds the selection unless it contains the time, for
+                    // the same reason as in the FindEvents path.
+                    selectedRecordingInfo = GetGap(response.ResultList.RecordingInformation[0], time) != 0 ? response.ResultList.RecordingInformation[0] : null;
 
                     int progressCharCount = 2;
                     foreach (Syvoto.VideoSurveillance.Onvif.RecordingSearch.RecordingInformation recordingInformation in response.ResultList.RecordingInformation)
