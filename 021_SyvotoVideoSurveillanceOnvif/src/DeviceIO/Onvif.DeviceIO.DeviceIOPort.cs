@@ -258,13 +258,13 @@ namespace Syvoto.VideoSurveillance.Onvif.DeviceIO {
         
         Syvoto.VideoSurveillance.Onvif.DeviceIO.GetSerialPortsResponse EndGetSerialPorts(System.IAsyncResult result);
 
-        [System.ServiceModel.OperationContractAttribute(Action="http://www.onvif.org/ver10/deviceio/wsdl/GetSerialPortConfigurations", ReplyAction="*")]
+        [System.ServiceModel.OperationContractAttribute(Action="http://www.onvif.org/ver10/deviceio/wsdl/GetSerialPortConfiguration", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute()]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Syvoto.VideoSurveillance.Onvif.DeviceIO.ConfigurationEntity))]
         [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Syvoto.VideoSurveillance.Onvif.DeviceIO.DeviceEntity))]
         Syvoto.VideoSurveillance.Onvif.DeviceIO.GetSerialPortConfigurationResponse GetSerialPortConfiguration(Syvoto.VideoSurveillance.Onvif.DeviceIO.GetSerialPortConfigurationRequest request);
         
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://www.onvif.org/ver10/deviceio/wsdl/GetSerialPortConfigurations", ReplyAction="*")]
+        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://www.onvif.org/ver10/deviceio/wsdl/GetSerialPortConfiguration", ReplyAction="*")]
         System.IAsyncResult BeginGetSerialPortConfiguration(Syvoto.VideoSurveillance.Onvif.DeviceIO.GetSerialPortConfigurationRequest request, System.AsyncCallback callback, object asyncState);
         
         Syvoto.VideoSurveillance.Onvif.DeviceIO.GetSerialPortConfigurationResponse EndGetSerialPortConfiguration(System.IAsyncResult result);
