@@ -7,6 +7,7 @@ using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Remoting.Lifetime;
 using System.Diagnostics;
+using System.Security.Principal;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.VideoSurveillance.RtspPlayer.Utils;
 
@@ -30,7 +31,8 @@ namespace Syvoto.VideoSurveillance.RtspPlayer.Player.Hosting
 
                     IDictionary props = new Dictionary<string, string>
                     {
-                        ["portName"] = portName
+                        ["portName"] = portName,
+                        ["authorizedGroup"] = WindowsIdentity.GetCurrent().Name
                     };
 
                     m_HostChannel = new IpcChannel(props, client, server);
