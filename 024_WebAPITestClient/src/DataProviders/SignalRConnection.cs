@@ -108,7 +108,7 @@ namespace WebAPITestClient.DataProviders
                 // Closed event.
                 if (e.Response.StatusCode == (HttpStatusCode)429)
                 {
-                    var delay = e.Response.Headers.RetryAfter.Delta;
+                    var delay = e.Response.Headers.RetryAfter?.Delta;
                     await Task.Delay(delay.HasValue ? delay.GetValueOrDefault() : TimeSpan.FromMinutes(5));
                 }
                 else
@@ -175,7 +175,7 @@ namespace WebAPITestClient.DataProviders
                 {
                     if (e.Response.StatusCode == (HttpStatusCode)429)
                     {
-                        var delay = e.Response.Headers.RetryAfter.Delta;
+                        var delay = e.Response.Headers.RetryAfter?.Delta;
                         await Task.Delay(delay.HasValue ? delay.GetValueOrDefault() : TimeSpan.FromMinutes(5));
                         // After a 429 the call is tried again with no limit on attempts, so the
                         // total wait can grow without bound.
@@ -204,7 +204,7 @@ namespace WebAPITestClient.DataProviders
                 {
                     if (e.Response.StatusCode == (HttpStatusCode)429)
                     {
-                        var delay = e.Response.Headers.RetryAfter.Delta;
+                        var delay = e.Response.Headers.RetryAfter?.Delta;
                         await Task.Delay(delay.HasValue ? delay.GetValueOrDefault() : TimeSpan.FromMinutes(5));
                         await CallMethodOnServer<T>(method, id);
                     }
@@ -230,7 +230,7 @@ namespace WebAPITestClient.DataProviders
                 {
                     if (e.Response.StatusCode == (HttpStatusCode)429)
                     {
-                        var delay = e.Response.Headers.RetryAfter.Delta;
+                        var delay = e.Response.Headers.RetryAfter?.Delta;
                         await Task.Delay(delay.HasValue ? delay.GetValueOrDefault() : TimeSpan.FromMinutes(5));
                         await CallMethodOnServer<T>(method, ids);
                     }
