@@ -275,8 +275,12 @@ namespace WebAPITestClient.ViewModels
             {
                 case WebAPIObjectChangedType.Created:
                     // The notice is not used as the area itself: the full area, including its
-                    // people, is fetched first; a failed fetch adds null to the list.
-                    Areas.Add(await GetFullArea(obj.Area.Guid));
+                    // people, is fetched first; a failed fetch adds nothing to the list.
+                    var createdArea = await GetFullArea(obj.Area.Guid);
+                    if (createdArea != null)
+                    {
+                        Areas.Add(createdArea);
+                    }
                     break;
                 case WebAPIObjectChangedType.Updated:
                     if (areaIndex != -1)
@@ -287,7 +291,11 @@ namespace WebAPITestClient.ViewModels
                     {
                         // An update for an unknown area is treated as a creation, so the list
                         // recovers from a missed Created notice.
-                        Areas.Add(await GetFullArea(obj.Area.Guid));
+                        var fetchedArea = await GetFullArea(obj.Area.Guid);
+                        if (fetchedArea != null)
+                        {
+                            Areas.Add(fetchedArea);
+                        }
                     }
                     break;
                 case WebAPIObjectChangedType.Deleted:
