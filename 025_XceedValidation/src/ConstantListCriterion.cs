@@ -269,9 +269,9 @@ namespace Xceed.Validation
             {
               // The last item has no separator after it.
               if( i == length - 1 )
-                tmp += ( (DateTime)m_constantList[ i ] ).ToString( "d" );
+                tmp += ( m_constantList[ i ] is DateTime ) ? ( (DateTime)m_constantList[ i ] ).ToString( "d" ) : m_constantList[ i ].ToString();
               else
-                tmp += ( (DateTime)m_constantList[ i ] ).ToString( "d" ) + ", ";
+                tmp += ( ( m_constantList[ i ] is DateTime ) ? ( (DateTime)m_constantList[ i ] ).ToString( "d" ) : m_constantList[ i ].ToString() ) + ", ";
             }
           }
           else
