@@ -253,9 +253,8 @@ namespace Xceed.Validation
 								break;
 
 							case( ValidationDataType.Int64 ) :
-								// Short, Int32 and Int64 constants are handled here. A float or
-								// double constant, although CanEvaluate accepts it, matches no
-								// branch and leaves success true.
+								// Short, Int32, Int64, float and double constants are handled
+								// here.
 								Type int64Type	= constant.GetType();
 								if( int64Type == typeof( short ) )
 									success		= ( Convert.ToInt64( valueToValidate ) == (short)constant );
@@ -263,6 +262,10 @@ namespace Xceed.Validation
 									success		= ( Convert.ToInt64( valueToValidate ) == (Int32)constant );
 								else if( int64Type == typeof( Int64 ) )
 									success		= ( Convert.ToInt64( valueToValidate ) == (Int64)constant );
+								else if( int64Type == typeof( float ) )
+									success		= ( Convert.ToInt64( valueToValidate ) == (double)(float)constant );
+								else if( int64Type == typeof( double ) )
+									success		= ( Convert.ToInt64( valueToValidate ) == (double)constant );
 								break;
 
 							case( ValidationDataType.Date ) :
@@ -334,6 +337,10 @@ namespace Xceed.Validation
 									success = !( Convert.ToInt64( valueToValidate ) == (Int32)constant );
 								else if( int64Type == typeof( Int64 ) )
 									success = !( Convert.ToInt64( valueToValidate ) == (Int64)constant );
+								else if( int64Type == typeof( float ) )
+									success = !( Convert.ToInt64( valueToValidate ) == (double)(float)constant );
+								else if( int64Type == typeof( double ) )
+									success = !( Convert.ToInt64( valueToValidate ) == (double)constant );
 								break;
 
 							case( ValidationDataType.Date ) :
@@ -400,6 +407,10 @@ namespace Xceed.Validation
 									success = ( Convert.ToInt64( valueToValidate ) < (Int32)constant );
 								else if( int64Type == typeof( Int64 ) )
 									success = ( Convert.ToInt64( valueToValidate ) < (Int64)constant );
+								else if( int64Type == typeof( float ) )
+									success = ( Convert.ToInt64( valueToValidate ) < (double)(float)constant );
+								else if( int64Type == typeof( double ) )
+									success = ( Convert.ToInt64( valueToValidate ) < (double)constant );
 								break;
 
 							case( ValidationDataType.Date ) :
@@ -463,6 +474,10 @@ namespace Xceed.Validation
 									success = ( Convert.ToInt64( valueToValidate ) > (Int32)constant );
 								else if( int64Type == typeof( Int64 ) )
 									success = ( Convert.ToInt64( valueToValidate ) > (Int64)constant );
+								else if( int64Type == typeof( float ) )
+									success = ( Convert.ToInt64( valueToValidate ) > (double)(float)constant );
+								else if( int64Type == typeof( double ) )
+									success = ( Convert.ToInt64( valueToValidate ) > (double)constant );
 								break;
 
 							case( ValidationDataType.Date ) :
@@ -528,6 +543,10 @@ namespace Xceed.Validation
 									success = ( Convert.ToInt64( valueToValidate ) <= (Int32)constant );
 								else if( int64Type == typeof( Int64 ) )
 									success = ( Convert.ToInt64( valueToValidate ) <= (Int64)constant );
+								else if( int64Type == typeof( float ) )
+									success = ( Convert.ToInt64( valueToValidate ) <= (double)(float)constant );
+								else if( int64Type == typeof( double ) )
+									success = ( Convert.ToInt64( valueToValidate ) <= (double)constant );
 								break;
 
 							case( ValidationDataType.Date ) :
@@ -591,6 +610,10 @@ namespace Xceed.Validation
 									success = ( Convert.ToInt64( valueToValidate ) >= (Int32)constant );
 								else if( int64Type == typeof( Int64 ) )
 									success = ( Convert.ToInt64( valueToValidate ) >= (Int64)constant );
+								else if( int64Type == typeof( float ) )
+									success = ( Convert.ToInt64( valueToValidate ) >= (double)(float)constant );
+								else if( int64Type == typeof( double ) )
+									success = ( Convert.ToInt64( valueToValidate ) >= (double)constant );
 								break;
 
 							case( ValidationDataType.Date ) :
