@@ -175,10 +175,10 @@ namespace Xceed.Validation
           result = ( Int64.Parse( valueToValidate ) >= Convert.ToInt64( minValue ) && Int64.Parse( valueToValidate ) <= Convert.ToInt64( maxValue ) );
           break;
         case ValidationDataType.Date:
-          // Date bounds must already be DateTime values; the cast throws for strings even when
-          // CanEvaluate accepted them.
-          DateTime max = (DateTime)maxValue;
-          DateTime min = (DateTime)minValue;
+          // Date bounds are converted the same way CanEvaluate checks them, so DateTime values and
+          // date strings are both accepted.
+          DateTime max = Convert.ToDateTime( maxValue );
+          DateTime min = Convert.ToDateTime( minValue );
           // The short date format "d" keeps the time part out of the message.
           maxValueString = max.ToString( "d" );
           minValueString = min.ToString( "d" );
