@@ -553,6 +553,8 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                                                 {
                                                     if (timerAwaitPlayback.ElapsedMilliseconds > 15 * 1000)
                                                     {
+                                                        CurrentAction = PlaybackAction.NoOperation;
+                                                        timerAwaitPlayback.Reset();
                                                         NotifyPlaybackCancelled();
                                                     }
                                                 }
