@@ -5282,7 +5282,7 @@ namespace Syvoto.UniLock.Common.UnilockCommonResources {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Video surveillance video sequence search: {0}, {1}.
+        ///   Looks up a localized string similar to Video surveillance video sequence search: {0}.
         /// </summary>
         public static string VideoSurveillanceVideoSequenceSearch {
             get {
