@@ -453,16 +453,6 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                         // Events whose recording details cannot be fetched are skipped.
                         if (recordingInfoResponse != null)
                         {
-                            // The first result that does not contain the time seeds the selection
-                            // so later results have something to be compared against. If that
-                            // result lies on the wrong side of the time for a Before or After
-                            // search, it stays selected unless a closer one replaces it.
-                            // SearchRecordings then turns it into None.
-                            if (selectedRecordingInfo == null && GetGap(recordingInfoResponse.RecordingInformation, time) != 0)
-                            {
-                                selectedRecordingInfo = recordingInfoResponse.RecordingInformation;
-                            }
-
                             // Returns true only on an exact hit with an Exact preference, so the
                             // remaining results are not fetched.
                             if (SelectRecording(ref selectedRecordingInfo, time, preferedHit, recordingInfoResponse.RecordingInformation))
@@ -541,10 +531,6 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                 Syvoto.VideoSurveillance.Onvif.RecordingSearch.GetRecordingSearchResultsResponse response = searchPortChannel.GetRecordingSearchResults(request);
                 if (response.ResultList.RecordingInformation.Any())
                 {
-                    // The first result seeds the selection unless it contains the time, for
-                    // the same reason as in the FindEvents path.
-                    selectedRecordingInfo = GetGap(response.ResultList.RecordingInformation[0], time) != 0 ? response.ResultList.RecordingInformation[0] : null;
-
                     int progressCharCount = 2;
                     foreach (Syvoto.VideoSurveillance.Onvif.RecordingSearch.RecordingInformation recordingInformation in response.ResultList.RecordingInformation)
                     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Syvoto.UniLock.Common.Interfaces.ServiceContracts;
 using Syvoto.UniLock.Common.Types;
@@ -15,19 +16,19 @@ namespace UniLock.Tests.Mends55.Video
 {
     /// <summary>
     /// The search GotoNextRecording runs when forward playback reaches the end (11:00) of the current
-    /// recording R2 (10:00-11:00), on a device's search service that lists R2 first and then the next
-    /// recording R3 (12:00-13:00).
+    /// recording R2 (10:00-11:00), on a device's search service that lists R2 first, then the earlier
+    /// recording R1 (08:00-09:30), closer to the time than the next recording R3 (13:00-14:00).
     /// </summary>
     public class RecordingSearchTests
     {
         [Fact]
-        public void TheEventSearchFindsTheNextRecordingWhenTheCurrentOneIsListedFirst()
+        public void TheEventSearchFindsTheNextRecordingPastTheCurrentAndACloserEarlierOne()
         {
             Assert.Equal("R3", NextRecording("SearchRecordingsUsingFindEvents"));
         }
 
         [Fact]
-        public void TheRecordingSearchFallbackFindsTheNextRecordingWhenTheCurrentOneIsListedFirst()
+        public void TheRecordingSearchFallbackFindsTheNextRecordingPastTheCurrentAndACloserEarlierOne()
         {
             Assert.Equal("R3", NextRecording("SearchRecordingsUsingFindRecordings"));
         }
@@ -35,14 +36,16 @@ namespace UniLock.Tests.Mends55.Video
         private static string NextRecording(string search)
         {
             var r2 = new RecordingInformation { RecordingToken = "R2", EarliestRecording = new DateTime(2020, 1, 2, 10, 0, 0), LatestRecording = new DateTime(2020, 1, 2, 11, 0, 0) };
-            var r3 = new RecordingInformation { RecordingToken = "R3", EarliestRecording = new DateTime(2020, 1, 2, 12, 0, 0), LatestRecording = new DateTime(2020, 1, 2, 13, 0, 0) };
+            var r1 = new RecordingInformation { RecordingToken = "R1", EarliestRecording = new DateTime(2020, 1, 2, 8, 0, 0), LatestRecording = new DateTime(2020, 1, 2, 9, 30, 0) };
+            var r3 = new RecordingInformation { RecordingToken = "R3", EarliestRecording = new DateTime(2020, 1, 2, 13, 0, 0), LatestRecording = new DateTime(2020, 1, 2, 14, 0, 0) };
+            var recordings = new[] { r2, r1, r3 };
             var searchPort = Fake.Create<SearchPort>(new Dictionary<string, Func<object[], object>>
             {
                 ["FindEvents"] = a => new FindEventsResponse("events"),
-                ["GetEventSearchResults"] = a => new GetEventSearchResultsResponse(new FindEventResultList { Result = new[] { new FindEventResult { RecordingToken = "R2" }, new FindEventResult { RecordingToken = "R3" } } }),
-                ["GetRecordingInformation"] = a => new GetRecordingInformationResponse(((GetRecordingInformationRequest)a[0]).RecordingToken == "R2" ? r2 : r3),
+                ["GetEventSearchResults"] = a => new GetEventSearchResultsResponse(new FindEventResultList { Result = recordings.Select(r => new FindEventResult { RecordingToken = r.RecordingToken }).ToArray() }),
+                ["GetRecordingInformation"] = a => new GetRecordingInformationResponse(recordings.Single(r => r.RecordingToken == ((GetRecordingInformationRequest)a[0]).RecordingToken)),
                 ["FindRecordings"] = a => new FindRecordingsResponse("recordings"),
-                ["GetRecordingSearchResults"] = a => new GetRecordingSearchResultsResponse(new FindRecordingResultList { RecordingInformation = new[] { r2, r3 } }),
+                ["GetRecordingSearchResults"] = a => new GetRecordingSearchResultsResponse(new FindRecordingResultList { RecordingInformation = recordings }),
             });
             var server = new dbVideoServer { OID = 3, ObjectName = "Recorder", ServerAddress = "recorder.invalid", Username = "user", Password = "pass", VideoManufacturer = VideoManufacturer.Onvif };
             var data = Fake.Create<IDataService>(new Dictionary<string, Func<object[], object>> { ["LoadVideoServer"] = a => { a[1] = server; return UniLockDBResult.OK; } });
