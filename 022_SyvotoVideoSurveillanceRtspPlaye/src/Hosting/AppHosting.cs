@@ -7,7 +7,6 @@ using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Remoting.Lifetime;
 using System.Diagnostics;
-using System.Security.Principal;
 using Syvoto.SharedLibrary.Tracing;
 using Syvoto.VideoSurveillance.RtspPlayer.Utils;
 
@@ -31,8 +30,7 @@ namespace Syvoto.VideoSurveillance.RtspPlayer.Player.Hosting
 
                     IDictionary props = new Dictionary<string, string>
                     {
-                        ["portName"] = portName,
-                        ["authorizedGroup"] = WindowsIdentity.GetCurrent().Name
+                        ["portName"] = portName
                     };
 
                     m_HostChannel = new IpcChannel(props, client, server);
