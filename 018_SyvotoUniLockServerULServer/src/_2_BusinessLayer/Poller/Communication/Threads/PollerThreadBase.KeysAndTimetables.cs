@@ -22,7 +22,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threads
 {
-    #region "SnippetC"
     /// <summary>
     /// message transmitter class
     /// </summary>
@@ -594,5 +593,4 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
         }
         #endregion
     }
-    #endregion
 }
