@@ -389,8 +389,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             string tryAgainSql = "Delete from " + tableName + " ";
 
             string mainSql = "DELETE FROM " + tableName;
-            var result = ExecuteScalar(out object retObject, database, mainSql, tryAgainSql, timeoutSeconds);
-            return result;
+            return ExecuteScalar(out object retObject, database, mainSql, tryAgainSql, timeoutSeconds);
         }
 
         /// <summary>
@@ -418,8 +417,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             string tryAgainSql = "Delete from " + tableName + " ";
 
             string mainSql = "TRUNCATE TABLE " + tableName;
-            var result = ExecuteScalar(out object retObject, database, mainSql, tryAgainSql);
-            return result;
+            return ExecuteScalar(out object retObject, database, mainSql, tryAgainSql);
         }
 
         /// <summary>
