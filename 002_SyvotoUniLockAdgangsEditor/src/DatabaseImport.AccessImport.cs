@@ -495,7 +495,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 if (OperatorIndstillingRow.Count<DataRow>() != 0)
                 {
                     // Handle const settings
-                    int automaticLogoutTime = (int)ConvertInt(OperatorIndstillingRow[0], "AutomatiskLoggeudTid");
+                    int automaticLogoutTime = ConvertInt(OperatorIndstillingRow[0], "AutomatiskLoggeudTid");
                     // Bit 30 (1073741824) of the stored logout time marks auto-logout as switched
                     // off while the delay is kept. Example: 1073741839 yields delay 15 with
                     // auto-logout disabled, and plain 15 yields delay 15 with auto-logout enabled.
