@@ -1,23 +1,62 @@
-using System.Collections.Generic;
-using System.Linq;
 
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export
 {
-
-    public static class ExportChannelTypeUtils
+    /// <summary>
+    /// Test is fixed at 100 to stay clear of the real channel values, which number on from 0.
+    /// </summary>
+    public enum ExportChannelType
     {
-        public static IEnumerable<ExportChannelType> GetAll(bool selectable)
-        {
-            // Built from the enum values below Test (the real channels), so a new channel becomes
-            // selectable automatically unless it is removed here.
-            List<ExportChannelType> channelTypes = System.Enum.GetValues(typeof (ExportChannelType)).Cast<ExportChannelType>().Where(c => c < ExportChannelType.Test).Distinct().ToList();
-            // Test is always excluded; None is dropped only for selectable lists.
-            channelTypes.Remove(ExportChannelType.Test);
-            if (selectable)
-            {
-                channelTypes.Remove(ExportChannelType.None);
-            }
-            return channelTypes;
-        }
+        None,
+
+        UniLockLog,
+
+        UniLockObject,
+
+        Nortec,
+
+        TransactionRegistration,
+
+        AccessRegistration,
+
+        Salto,
+
+        Nox,
+
+        Sia,
+
+        Test = 100,
+
+        Any,
+
+        Dialog,
+        // Values that callers use and the list above lacks.
+        BroadcastUdpDataRequest = 103,
+        Communique = 104,
+        ControlId = 105,
+        Custom = 106,
+        InterBond = 107,
+        LiveMessageUserProfiles = Nox,
+        LivePersonDataRequest = UniLockObject,
+        NortecValues = Nortec,
+        OutReaderControl_OutData = UniLockLog,
+        SafetyIntegration = Nortec,
+        SiaHalle = Sia,
+        SiaSecurityAccounts = Sia,
+        SupremaMultiBio = 115,
+        SwanWebApi = 116,
+        SyvotoEmployeesValues = UniLockLog,
+        SyvotoLog = None,
+        SyvotoLogsValues = UniLockLog,
+        SyvotoObjectValues = UniLockObject,
+        SyvotoObjects = UniLockObject,
+        TestExport = Test,
+        Undefined = None,
+        UniLockObjects = UniLockObject,
+        UnilinkDll = 125,
+        Unknown = None,
+        WebApi = 127,
+        WebService = UniLockObject,
+        WebServiceSoap = Nortec,
+        WebServiceToPhg = 130,
     }
 }
