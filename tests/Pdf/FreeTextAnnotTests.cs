@@ -4,7 +4,7 @@ using System.Threading;
 using Xceed.Pdf;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.PdfA
+namespace UniLock.Tests.Pdf
 {
     public class FreeTextAnnotTests
     {

@@ -1,7 +1,7 @@
 using Xceed.Pdf.Utils.Text;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.PdfB
+namespace UniLock.Tests.Pdf
 {
     public class StringBufferTests
     {

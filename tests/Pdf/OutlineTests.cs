@@ -1,7 +1,7 @@
 using Xceed.Pdf;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.PdfA
+namespace UniLock.Tests.Pdf
 {
     public class OutlineTests
     {

@@ -1,7 +1,7 @@
 using Xceed.Pdf.Utils.Misc;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.PdfB
+namespace UniLock.Tests.Pdf
 {
     // Converter.ToString(float, 3) writes every number of a PDF content stream.
     public class ConverterTests

@@ -5,7 +5,7 @@ using System.Linq;
 using Syvoto.SharedLibrary.Data.Sql;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.Shared
+namespace UniLock.Tests.SharedLibrary
 {
     public class SqlWhereClauseTests
     {

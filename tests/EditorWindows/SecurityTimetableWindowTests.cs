@@ -9,7 +9,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using UniLock.Tests.EditorWindows;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.EditorB
+namespace UniLock.Tests.EditorWindows
 {
     /// <summary>
     /// The security level timetable window's loading, over a data service answered by the test.

@@ -3,7 +3,7 @@ using Xceed.UI;
 using Xceed.UI.Classic;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.XceedUI
+namespace UniLock.Tests.XceedUI
 {
     public class ScrollBarThemeTests
     {

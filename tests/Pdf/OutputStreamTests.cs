@@ -2,7 +2,7 @@ using System.Linq;
 using Xceed.Pdf.Utils;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.PdfB
+namespace UniLock.Tests.Pdf
 {
     public class OutputStreamTests
     {

@@ -4,7 +4,7 @@ using System.Threading;
 using UniLock.Deps.Dependency;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.XceedUI
+namespace UniLock.Tests.GeneralManagement
 {
     public class XmlDependencyTests
     {

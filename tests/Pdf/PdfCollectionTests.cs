@@ -5,7 +5,7 @@ using GridRowCollection = Xceed.Pdf.Layout.Grid.RowCollection;
 using ListItem = Xceed.Pdf.Layout.List.Item;
 using ListItemCollection = Xceed.Pdf.Layout.List.ItemCollection;
 
-namespace UniLock.Tests.Mends49.PdfA
+namespace UniLock.Tests.Pdf
 {
     public class PdfCollectionTests
     {

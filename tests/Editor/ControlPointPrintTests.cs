@@ -6,7 +6,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.EditorB
+namespace UniLock.Tests.Editor
 {
     /// <summary>
     /// The control point print names each point's security level timetable from the dictionary it

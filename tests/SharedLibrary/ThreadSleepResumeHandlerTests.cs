@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Syvoto.SharedLibrary.Threading;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.Shared
+namespace UniLock.Tests.SharedLibrary
 {
     public class ThreadSleepResumeHandlerTests
     {

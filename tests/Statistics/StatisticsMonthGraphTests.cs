@@ -7,7 +7,7 @@ using Syvoto.UniLock.Common.Types.Collections;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.EditorB
+namespace UniLock.Tests.Statistics
 {
     /// <summary>
     /// The statistics client's graph per month, for a period that starts in the middle of a month.

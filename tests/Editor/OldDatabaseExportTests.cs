@@ -10,7 +10,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.EditorA
+namespace UniLock.Tests.Editor
 {
     /// <summary>
     /// The old database's conversion writing persons into the XML it imports (DatabaseImport).

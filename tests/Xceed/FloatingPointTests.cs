@@ -1,7 +1,7 @@
 using Xunit;
 using FloatingPoint = Xceed.Reporting.Paper.FloatingPoint;
 
-namespace UniLock.Tests.Mends49.XceedUI
+namespace UniLock.Tests.Xceed
 {
     public class FloatingPointTests
     {

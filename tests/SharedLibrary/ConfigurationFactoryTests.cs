@@ -3,7 +3,7 @@ using System.IO;
 using Syvoto.SharedLibrary.Configuration;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.Shared
+namespace UniLock.Tests.SharedLibrary
 {
     public class ConfigurationFactoryTests
     {

@@ -3,7 +3,7 @@ using System.Text;
 using Xceed.Pdf.Utils.Compression.Flate;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.PdfB
+namespace UniLock.Tests.Pdf
 {
     public class FlateEngineTests
     {

@@ -3,7 +3,7 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.EditorB
+namespace UniLock.Tests.Editor
 {
     /// <summary>
     /// The log viewer sorts its rows with these comparers; rows without times (the key reports)

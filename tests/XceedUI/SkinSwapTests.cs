@@ -4,7 +4,7 @@ using System.Reflection;
 using Xceed.UI;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.XceedUI
+namespace UniLock.Tests.XceedUI
 {
     public class SkinSwapTests
     {

@@ -11,7 +11,7 @@ using Syvoto.UniLock.Common.Types;
 using UniLock.Tests.EditorWindows;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.EditorA
+namespace UniLock.Tests.Editor
 {
     /// <summary>
     /// The ID-card designer's element editors (UCBase, UCText).

@@ -8,7 +8,7 @@ using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Contents;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.EditorA
+namespace UniLock.Tests.Editor
 {
     /// <summary>
     /// The import log viewer's result filter (LogFileImportFiltering).

@@ -3,7 +3,7 @@ using System.Threading;
 using Syvoto.SharedLibrary.Diagnostics;
 using Xunit;
 
-namespace UniLock.Tests.Mends49.Shared
+namespace UniLock.Tests.SharedLibrary
 {
     public class IntervalInfoTests
     {
