@@ -15,7 +15,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogEntryFactory;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Server
+namespace UniLock.Tests.AreaReplay
 {
     /// <summary>
     /// Area monitoring: how long a person's stay in an area lasts under a running timetable

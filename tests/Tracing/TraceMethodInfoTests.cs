@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using Syvoto.SharedLibrary.Tracing;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Shared
+namespace UniLock.Tests.Tracing
 {
     /// <summary>
     /// The tracer's WithMethodInfo methods (SyvotoTraceSourceBase), which name the calling method before the message,

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using Syvoto.UniLock.Common.UnilockControls;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Controls
+namespace UniLock.Tests.Controls
 {
     /// <summary>
     /// The folder selector of the setup panels (backup folders, exchange file paths).

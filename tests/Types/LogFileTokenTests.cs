@@ -2,7 +2,7 @@ using System;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.TypesB
+namespace UniLock.Tests.Types
 {
     public class LogFileTokenTests
     {

@@ -15,7 +15,7 @@ using Syvoto.UniLock.Common.Types.LogFile;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Shared
+namespace UniLock.Tests.DataExchange
 {
     /// <summary>
     /// The XML import (XmlImport) on plain import files, over a data layer that holds the stored objects named in

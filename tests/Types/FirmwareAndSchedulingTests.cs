@@ -6,7 +6,7 @@ using Syvoto.UniLock.Common.Types.FilesAndFolders;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.TypesA
+namespace UniLock.Tests.Types
 {
     public class FirmwareAndSchedulingTests
     {

@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Shared
+namespace UniLock.Tests.Common
 {
     /// <summary>
     /// OperatorRights.HasAccessToObject for the objects that sit directly under the application root of the rights

@@ -4,7 +4,7 @@ using System.Threading;
 using Syvoto.UniLock.Common.Types.SqlGeneration;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.TypesB
+namespace UniLock.Tests.Types
 {
     public class SqlCommandGeneratorTests
     {

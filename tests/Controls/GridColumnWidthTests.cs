@@ -4,7 +4,7 @@ using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Columns;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Controls
+namespace UniLock.Tests.Controls
 {
     /// <summary>
     /// The list grids' column width rules while the user drags a column wider.

@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.UnilockControls.Exceptions;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Controls
+namespace UniLock.Tests.Controls
 {
     /// <summary>
     /// The periods of a timetable exception, edited row by row in the exception's periods panel.

@@ -8,7 +8,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Shared
+namespace UniLock.Tests.DataExchange
 {
     /// <summary>The CSV person import (CsvImport) with a bulk deletion row, stopped by the operator.</summary>
     public class CsvImportStopTests

@@ -12,7 +12,7 @@ using Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnection
 using UniLock.Tests.Commands;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Poller
+namespace UniLock.Tests.Poller
 {
     public class LinkStateTests
     {

@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.Locality.LiveData;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.TypesB
+namespace UniLock.Tests.Types
 {
     public class LocalityTimedTests
     {

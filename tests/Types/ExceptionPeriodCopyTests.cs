@@ -3,7 +3,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.TypesA
+namespace UniLock.Tests.Types
 {
     public class ExceptionPeriodCopyTests
     {

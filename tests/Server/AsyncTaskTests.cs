@@ -6,7 +6,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.AsyncTasks;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Server
+namespace UniLock.Tests.Server
 {
     /// <summary>
     /// The server's background tasks (a checksum recalculation, an import, a connection test):

@@ -3,7 +3,7 @@ using Syvoto.UniLock.Common.CommonClassLib.PingThreads;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Shared
+namespace UniLock.Tests.Common
 {
     /// <summary>A ping thread (PingThread) as its container starts and stops it.</summary>
     public class PingThreadTests

@@ -12,7 +12,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Receiver.File;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Server
+namespace UniLock.Tests.DataExchange
 {
     /// <summary>
     /// What the exports write: the SIA (DC-09) message's timestamp, and the comma separated file

@@ -13,7 +13,7 @@ using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using UniLock.Tests.Commands;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Poller
+namespace UniLock.Tests.Poller
 {
     public class UsbFirmwareUpdateTests
     {

@@ -13,7 +13,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Objects;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.TypesA
+namespace UniLock.Tests.DataExchange
 {
     public class ExportSetupTests
     {

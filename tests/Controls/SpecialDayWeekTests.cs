@@ -4,7 +4,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.TimetableControl;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Controls
+namespace UniLock.Tests.Controls
 {
     /// <summary>
     /// Where a yearly special day falls in the week a timetable shows.

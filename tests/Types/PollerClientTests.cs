@@ -16,7 +16,7 @@ using UniLock.Tests.Commands;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.TypesB
+namespace UniLock.Tests.Types
 {
     public class PollerClientTests
     {

@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.UnilockControls.Forms;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Controls
+namespace UniLock.Tests.Controls
 {
     /// <summary>
     /// Closing all child windows of the main window while one of them keeps its unsaved changes

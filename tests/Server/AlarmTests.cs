@@ -8,7 +8,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Alarm;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends51.Server
+namespace UniLock.Tests.Server
 {
     /// <summary>
     /// The server's alarms: an operator's alarm reset that the database refuses, and the alarm
