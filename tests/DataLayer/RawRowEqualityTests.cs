@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.DataLayerA
+namespace UniLock.Tests.DataLayer
 {
     /// <summary>
     /// The maintenance layer's raw table rows compared for a value check.

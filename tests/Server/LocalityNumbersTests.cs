@@ -8,7 +8,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using UniLock.Tests.Commands;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.PollerExchange
+namespace UniLock.Tests.Server
 {
     /// <summary>The numbers the server gives the tables of a control unit, when the database does not answer once.</summary>
     public class LocalityNumbersTests

@@ -8,7 +8,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.EfC
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.PersonGroupMembershipRepository;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.DataLayerB
+namespace UniLock.Tests.DataLayer
 {
     /// <summary>The data layer's entity mappers: what a stored row reads as and what is written back.</summary>
     public class DataMapperTests

@@ -6,7 +6,7 @@ using System.Linq;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.PronestorIntegration;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.PollerExchange
+namespace UniLock.Tests.DataExchange
 {
     /// <summary>The login to a room booking server, with a password that holds characters a form body gives a meaning.</summary>
     public class PronestorLoginTests

@@ -5,7 +5,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.DataLayerA
+namespace UniLock.Tests.DataLayer
 {
     /// <summary>
     /// The data layer's next free OID while the database cannot be reached.

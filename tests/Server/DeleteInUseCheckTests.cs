@@ -10,7 +10,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Rep
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.Manipulation
+namespace UniLock.Tests.Server
 {
     /// <summary>
     /// Deleting a timetable first asks every object kind whether it uses the timetable; when one of

@@ -4,7 +4,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Cache;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.Manipulation
+namespace UniLock.Tests.Server
 {
     /// <summary>
     /// The server's object caches: a calendar is found by its name, and an object lacking one of its

@@ -7,7 +7,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.Manipulation
+namespace UniLock.Tests.Server
 {
     /// <summary>
     /// The used-by list of a shared exception period, asked for by the period's name: the name is

@@ -47,7 +47,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.SignalR.ClientManag
 using UniLock.Tests.Commands;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.WebApi
+namespace UniLock.Tests.WebApi
 {
     public class WebApiMendsTests
     {

@@ -9,7 +9,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.Manipulation
+namespace UniLock.Tests.Server
 {
     /// <summary>
     /// Area monitoring stores its person relations together with the last processed log id; when

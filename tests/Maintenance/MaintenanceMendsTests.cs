@@ -15,7 +15,7 @@ using UniLock.Tests.LogsFields;
 using Xunit;
 using static Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
 
-namespace UniLock.Tests.Mends53.Maintenance
+namespace UniLock.Tests.Maintenance
 {
     public class MaintenanceMendsTests
     {

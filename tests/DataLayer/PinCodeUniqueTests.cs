@@ -3,7 +3,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using UniLock.Tests.Server;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.DataLayerB
+namespace UniLock.Tests.DataLayer
 {
     /// <summary>The check before PIN codes are made unique, on the recorded SQL connection.</summary>
     public class PinCodeUniqueTests

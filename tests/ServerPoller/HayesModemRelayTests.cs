@@ -7,7 +7,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Local
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.PollerExchange
+namespace UniLock.Tests.ServerPoller
 {
     /// <summary>Bytes from a gateway reached through a Hayes modem that are no modem reply are passed on once.</summary>
     public class HayesModemRelayTests

@@ -11,7 +11,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.PollerExchange
+namespace UniLock.Tests.DataExchange
 {
     /// <summary>
     /// A booking import started from the editor runs the channel's import as a timed task and

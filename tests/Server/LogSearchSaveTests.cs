@@ -7,7 +7,7 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Rep
 using UniLock.Tests.LogsFields;
 using Xunit;
 
-namespace UniLock.Tests.Mends53.Manipulation
+namespace UniLock.Tests.Server
 {
     /// <summary>
     /// A log search setup is stored under the operator's session configuration; when that
