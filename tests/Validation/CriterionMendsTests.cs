@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Xceed.Validation;
 using Xunit;
 
-namespace UniLock.Tests.Mends55.Validation
+namespace UniLock.Tests.Validation
 {
     public class CriterionMendsTests
     {

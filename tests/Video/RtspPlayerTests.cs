@@ -8,7 +8,7 @@ using Syvoto.VideoSurveillance.RtspPlayer.Player;
 using UniLock.Tests.Commands;
 using Xunit;
 
-namespace UniLock.Tests.Mends55.Video
+namespace UniLock.Tests.Video
 {
     public class RtspPlayerTests
     {

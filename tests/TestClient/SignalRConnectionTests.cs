@@ -6,7 +6,7 @@ using WebAPITestClient.DataProviders;
 using WebAPITestClient.Models;
 using Xunit;
 
-namespace UniLock.Tests.Mends55.TestClient
+namespace UniLock.Tests.TestClient
 {
     /// <summary>The test client's hub connection, against a server that answers its connect with 429 Too Many Requests.</summary>
     public class SignalRConnectionTests

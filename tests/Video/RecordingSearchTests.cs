@@ -12,7 +12,7 @@ using Syvoto.VideoSurveillance.Onvif.RecordingSearch;
 using UniLock.Tests.Commands;
 using Xunit;
 
-namespace UniLock.Tests.Mends55.Video
+namespace UniLock.Tests.Video
 {
     /// <summary>
     /// The search GotoNextRecording runs when forward playback reaches the end (11:00) of the current
