@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
 using Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event.Messaging;
-using UniLock.Tests.EditorWindows;
 using Xunit;
 
 namespace UniLock.Tests.EditorWindows

@@ -10,7 +10,6 @@ using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
-using UniLock.Tests.EditorWindows;
 using Xunit;
 
 namespace UniLock.Tests.EditorWindows

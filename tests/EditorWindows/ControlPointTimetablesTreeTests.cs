@@ -7,7 +7,6 @@ using Syvoto.UniLock.AdgangsEditor;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
-using UniLock.Tests.EditorWindows;
 using Xunit;
 
 namespace UniLock.Tests.EditorWindows

@@ -8,7 +8,6 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.IDCardDesign;
-using UniLock.Tests.EditorWindows;
 using Xunit;
 
 namespace UniLock.Tests.EditorWindows

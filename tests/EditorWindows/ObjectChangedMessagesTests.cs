@@ -27,7 +27,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ClientMessaging;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using UniLock.Tests.Commands;
-using UniLock.Tests.EditorWindows;
 using UniLock.Tests.LogsFields;
 using Xunit;
 

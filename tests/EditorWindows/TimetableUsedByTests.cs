@@ -9,7 +9,6 @@ using Syvoto.UniLock.Common.Types.DataContracts;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
-using UniLock.Tests.EditorWindows;
 using Xunit;
 
 namespace UniLock.Tests.EditorWindows

@@ -21,7 +21,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogEntryFactory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threads;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.LogEntryDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
-using UniLock.Tests.LogsFields;
 using Xunit;
 
 namespace UniLock.Tests.LogsFields

@@ -8,7 +8,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using UniLock.Tests.Commands;
-using UniLock.Tests.Server;
 using Xunit;
 
 namespace UniLock.Tests.Server

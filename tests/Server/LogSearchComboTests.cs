@@ -9,7 +9,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.SecurityTimetables;
 using UniLock.Tests.Commands;
-using UniLock.Tests.Server;
 using Unity;
 using Xunit;
 

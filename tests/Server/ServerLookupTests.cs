@@ -16,7 +16,6 @@ using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Gateways;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.License;
 using UniLock.Tests.LogsFields;
-using UniLock.Tests.Server;
 using Unity;
 using Xunit;
 

@@ -10,7 +10,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Timetables;
 using UniLock.Tests.LogsFields;
-using UniLock.Tests.Server;
 using Xunit;
 
 namespace UniLock.Tests.Server

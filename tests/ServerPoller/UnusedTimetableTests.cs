@@ -17,7 +17,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Threa
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.EffectiveAccessRights;
 using UniLock.Tests.Commands;
-using UniLock.Tests.ServerPoller;
 using Xunit;
 
 namespace UniLock.Tests.ServerPoller
