@@ -3,7 +3,7 @@ using System.IO;
 using Syvoto.UniLock.AdgangsEditor.Print.Common;
 using Xunit;
 
-namespace UniLock.Tests.Editor2
+namespace UniLock.Tests.Editor
 {
     public class PrintCsvTests
     {

@@ -4,7 +4,7 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.UnilockControls;
 using Xunit;
 
-namespace UniLock.Tests.Types2
+namespace UniLock.Tests.Editor
 {
     public class LogSearchKindTests
     {

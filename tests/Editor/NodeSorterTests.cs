@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Syvoto.UniLock.AdgangsEditor;
 using Xunit;
 
-namespace UniLock.Tests.Editor3
+namespace UniLock.Tests.Editor
 {
     public class NodeSorterTests
     {

@@ -6,7 +6,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Authorization;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.RequestHandler;
 using Xunit;
 
-namespace UniLock.Tests.EnumsB
+namespace UniLock.Tests.WebServerPages
 {
     public class WebServerPolicyTests
     {

@@ -4,7 +4,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Engine;
 using Xunit;
 
-namespace UniLock.Tests.EnumsA
+namespace UniLock.Tests.Server
 {
     public class SpecialDayCalendarFunctionTests
     {

@@ -15,7 +15,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using UniLock.Tests.EditorWindows;
 using Xunit;
 
-namespace UniLock.Tests.Editor2
+namespace UniLock.Tests.Editor
 {
     public class TimetablePrintTests
     {

@@ -6,7 +6,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection;
 using Xunit;
 
-namespace UniLock.Tests.Poller2
+namespace UniLock.Tests.Poller
 {
     public class LocalityConnectionFactoryTests
     {

@@ -2,7 +2,7 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.AreaMonitoring;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Xunit;
 
-namespace UniLock.Tests.Types2
+namespace UniLock.Tests.Types
 {
     public class AreaEventTypeTests
     {
