@@ -19,7 +19,7 @@ namespace UniLock.Tests.DataLayer
         public void TheChannelLoadSelectsFromTheDataExchangeTableAndItsRowsBecomeChannels()
         {
             var repository = new DataRepositoryMssql(new RecordingSqlProvider(new List<string>(), null));
-            // LoadDataExchangeChannels (DataRepositoryMssql.13.cs:611-612, the channel manipulators' LoadDataExchange) selects and
+            // LoadDataExchangeChannels (DataRepositoryMssql.Helpers.cs:609-610, the channel manipulators' LoadDataExchange) selects and
             // builds its rows under DataExchangeChannel; its reader binds an SqlCommand (SQL Server only), so its two steps run here.
             var condition = SqlCompareCondition.Equals(nameof(dbDataExchange.ExchangeType), DataExchangeType.Import).ToString();
             var sql = typeof(DataRepositoryMssqlBase).GetMethod("CreateSelectScript", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(UniLockObjectType), typeof(string), typeof(string) }, null)

@@ -18,7 +18,7 @@ namespace UniLock.Tests.EditorWindows
     {
         /// <summary>
         /// The control point window's jump buttons beside the locality, security level, DAS group and
-        /// automatic coupling area with "(none)" chosen open the list of that kind (ObjectControlpoints.8.cs).
+        /// automatic coupling area with "(none)" chosen open the list of that kind (ObjectControlpoints.ButtonEvents.cs).
         /// </summary>
         [Theory]
         [InlineData("cbLocation", "ButtonKPunkterIdentifikation11Click", typeof(ObjectLocations))]

@@ -15,7 +15,7 @@ namespace UniLock.Tests.EditorWindows
     {
         /// <summary>
         /// The control point window's "timetables in use" tree files each object the server relates to a
-        /// timetable under its category, stamped as the server stamps them (DataRepositoryMssql.3.cs
+        /// timetable under its category, stamped as the server stamps them (DataRepositoryMssql.UniquenessAndDeletes.cs
         /// GetItemsWithTimetablesRelatedToControlpoint, PersonRepository, GroupRepository).
         /// </summary>
         [Fact]

@@ -41,7 +41,7 @@ namespace UniLock.Tests.Video
             player.Stop(true);
             Assert.True(session.CloseSent.WaitOne(5000));
 
-            // Without the mend the Stop thread meets the session Dispose took away: its null reference is
+            // Unless Stop ends quietly, its thread meets the session Dispose took away: its null reference is
             // unhandled and ends the test process.
             player.Dispose();
             Assert.True(session.Caller.Join(5000));
