@@ -5,7 +5,7 @@ using Xunit;
 
 namespace UniLock.Tests.Validation
 {
-    public class CriterionMendsTests
+    public class CriterionTests
     {
         private static bool ValidateText(ValidationExpression criterion, string text)
         {

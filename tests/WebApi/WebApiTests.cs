@@ -49,7 +49,7 @@ using Xunit;
 
 namespace UniLock.Tests.WebApi
 {
-    public class WebApiMendsTests
+    public class WebApiTests
     {
         private static IDataAccessUtilityClass Utility(Dictionary<string, Func<object[], object>> answers = null) => Fake.Create<IDataAccessUtilityClass>(answers);
 

@@ -17,7 +17,7 @@ using static Syvoto.UniLock.Common.Types.DbTypes.DatabaseOperation;
 
 namespace UniLock.Tests.Maintenance
 {
-    public class MaintenanceMendsTests
+    public class MaintenanceTests
     {
         /// <summary>
         /// A backup whose setup cannot be loaded reports its failure to the task owner instead of
