@@ -146,7 +146,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                             // The first column is read as Int32 and reinterpreted as unsigned, so
                             // negative stored IDs become large positive values. Example: -1
                             // becomes 4294967295.
-                            dbGyldighedsPeriode obj = new dbGyldighedsPeriode() { TableOid = (long)(uint)reader.GetInt32(0) };
+                            dbGyldighedsPeriode obj = new dbGyldighedsPeriode() { TableOid = (uint)reader.GetInt32(0) };
                             try
                             {
                                 // Dates that cannot be read, for example DBNull, fall back to an

@@ -166,7 +166,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                         prevUniLockObjectType = r.RightObjectType;
                         // Objektrettigheder
                         InsertAttributesAndValues("ObjectRight", string.Empty, new[] { 
-                                    "Name", Enum.GetName(typeof(UniLockObjectType), (UniLockObjectType)r.RightObjectType), 
+                                    "Name", Enum.GetName(typeof(UniLockObjectType), r.RightObjectType), 
                                     "Access", string.Empty
                                 });
                     }
@@ -178,13 +178,13 @@ namespace Syvoto.UniLock.AdgangsEditor
                         prevUniLockObjectType = r.RightObjectType;
                         // Objektrettigheder
                         InsertAttributesAndValues("ObjectRight", string.Empty, new[] { 
-                                    "Name", Enum.GetName(typeof(UniLockObjectType), (UniLockObjectType)r.RightObjectType), 
+                                    "Name", Enum.GetName(typeof(UniLockObjectType), r.RightObjectType), 
                                     "Access", string.Empty
                                 });
                     }
                     InsertAttributesAndValues(string.Empty, "FunctionRight", new[] { 
-                                "Name", Enum.GetName(typeof(UniLockObjectType), (UniLockObjectType)r.SubRightObjectType), 
-                                "Access", Enum.GetName(typeof(AccessRight), (AccessRight)r.AccessRight)
+                                "Name", Enum.GetName(typeof(UniLockObjectType), r.SubRightObjectType), 
+                                "Access", Enum.GetName(typeof(AccessRight), r.AccessRight)
                             });
                 }
                 // These three ends close, in order, the last open ObjectRight, the ProgramRight

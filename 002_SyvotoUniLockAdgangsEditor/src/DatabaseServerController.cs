@@ -445,9 +445,9 @@ namespace Syvoto.UniLock.AdgangsEditor
             // 
             // lviSQLInstallationList
             // 
-            this.lviSQLInstallationList.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.lviSQLInstallationList.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.lviSQLInstallationList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.colHeaderSQLServer});
             this.lviSQLInstallationList.FullRowSelect = true;

@@ -1583,7 +1583,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                     var databaseImport = openForm.ActiveMdiChild as DatabaseImport;
                     if (databaseImport != null)
                     {
-                        var form = (DatabaseImport) databaseImport;
+                        var form = databaseImport;
                         importing = form.Importing;
                         break;
                     }
@@ -2113,7 +2113,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 Workspace.StoreWorkspaceLayout();
 
             //Hvis vi har valgt, at der skal logges automatisk ind, når AE åbnes, og vi har logget ud manuelt, så slå autologin fra.
-            if ((int)Settings.Default.SelectedLogonAuthenticationType == (int)LogonAuthenticationType.Database && Settings.Default.AutoLogonEnabled)
+            if (Settings.Default.SelectedLogonAuthenticationType == (int)LogonAuthenticationType.Database && Settings.Default.AutoLogonEnabled)
             {
                 Settings.Default.AutoLogonEnabled = false;
                 Settings.Default.Save();

@@ -227,7 +227,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             if (row == null)
                 row = ObjectListAll.AddNewRow(1, name, oid);
             else
-                ((CellRow)row).Cells[1].Value = name;
+                row.Cells[1].Value = name;
 
             if (oid == m_SelectedObject.OID)
                 SelectRowInList(row);
@@ -859,7 +859,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             if (!selected)
                 return;
 
-            var oid = ULXceedGridUtils.GetTag<long>(((CellRow)row).Cells[0]);
+            var oid = ULXceedGridUtils.GetTag<long>(row.Cells[0]);
             var imageIndex = ImageIndexFromType(UniLockOID.GetTypeFromOID(oid));
             if (imageIndex >= 0)
                 jumpButton.Image = ImageListBase.Images[imageIndex];

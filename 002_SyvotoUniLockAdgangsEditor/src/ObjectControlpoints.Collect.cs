@@ -129,7 +129,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 // An OID of 0 in the time-table list means no table and is stored as null rather
                 // than 0.
                 m_EditKPunkt.SikkerhedsNiveauTidstabel_OID = cbSecurityLevelTimeTableItemOid.Data == 0 ?
-                    (long?)null : cbSecurityLevelTimeTableItemOid.Data;
+                    null : cbSecurityLevelTimeTableItemOid.Data;
 
                 // The forced security level settings are collected last, so if any earlier cast
                 // fails they are left untouched and the section reports KPunktSecurity.

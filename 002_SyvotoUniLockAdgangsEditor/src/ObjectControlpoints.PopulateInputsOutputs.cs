@@ -316,7 +316,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                     // therefore read as unsigned, so the result lies in 0 to 4294967295 and is
                     // never negative. For example, an underlying int of -1 arrives as 4294967295,
                     // not -1.
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange011 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange011 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange111 );
                 }
                 else
@@ -338,7 +338,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 {
                     TextBox_Udgange02_High.Tag = TextBox_Udgange02_High.Text = opsaetning.BeskrivelseHoej;
                     TextBox_Udgange02_Low.Tag = TextBox_Udgange02_Low.Text = opsaetning.BeskrivelseLav;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange012 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange012 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange112 );
                 }
                 else
@@ -358,7 +358,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 {
                     TextBox_Udgange03_High.Tag = TextBox_Udgange03_High.Text = opsaetning.BeskrivelseHoej;
                     TextBox_Udgange03_Low.Tag = TextBox_Udgange03_Low.Text = opsaetning.BeskrivelseLav;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange013 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange013 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange113 );
                 }
                 else
@@ -378,7 +378,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 {
                     TextBox_Udgange04_High.Tag = TextBox_Udgange04_High.Text = opsaetning.BeskrivelseHoej;
                     TextBox_Udgange04_Low.Tag = TextBox_Udgange04_Low.Text = opsaetning.BeskrivelseLav;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange014 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange014 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange114 );
                 }
                 else
@@ -398,7 +398,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 {
                     TextBox_Udgange05_High.Tag = TextBox_Udgange05_High.Text = opsaetning.BeskrivelseHoej;
                     TextBox_Udgange05_Low.Tag = TextBox_Udgange05_Low.Text = opsaetning.BeskrivelseLav;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange015 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange015 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange115 );
                 }
                 else
@@ -418,7 +418,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 {
                     TextBox_Udgange06_High.Tag = TextBox_Udgange06_High.Text = opsaetning.BeskrivelseHoej;
                     TextBox_Udgange06_Low.Tag = TextBox_Udgange06_Low.Text = opsaetning.BeskrivelseLav;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange016 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange016 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange116 );
                 }
                 else
@@ -438,7 +438,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 {
                     TextBox_Udgange07_High.Tag = TextBox_Udgange07_High.Text = opsaetning.BeskrivelseHoej;
                     TextBox_Udgange07_Low.Tag = TextBox_Udgange07_Low.Text = opsaetning.BeskrivelseLav;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange017 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange017 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange117 );
                 }
                 else
@@ -458,7 +458,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 {
                     TextBox_Udgange08_High.Tag = TextBox_Udgange08_High.Text = opsaetning.BeskrivelseHoej;
                     TextBox_Udgange08_Low.Tag = TextBox_Udgange08_Low.Text = opsaetning.BeskrivelseLav;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange018 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange018 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange118 );
                 }
                 else
@@ -479,7 +479,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                     // Outputs 9 to 11 have a single text box, which takes the high description.
                     // BeskrivelseLav is not read for these outputs.
                     textBox_KPunkter_Udgange019.Tag = textBox_KPunkter_Udgange019.Text = opsaetning.BeskrivelseHoej;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange019 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange019 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange119 );
                 }
                 else
@@ -499,7 +499,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 if ( opsaetning != null )
                 {
                     textBox_KPunkter_Udgange020.Tag = textBox_KPunkter_Udgange020.Text = opsaetning.BeskrivelseHoej;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange020 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange020 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange120 );
                 }
                 else
@@ -517,7 +517,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 if ( opsaetning != null )
                 {
                     textBox_KPunkter_Udgange021.Tag = textBox_KPunkter_Udgange021.Text = opsaetning.BeskrivelseHoej;
-                    SetFocusInUlComboBox ( ( long ) ( uint ) opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange021 );
+                    SetFocusInUlComboBox ((uint)opsaetning.UdgangsStyring, comboBox_KPunkter_Udgange021 );
                     SetFocusInUlComboBox ( opsaetning.TidsstyringsTidstabel_OID, comboBox_KPunkter_Udgange121 );
                 }
                 else

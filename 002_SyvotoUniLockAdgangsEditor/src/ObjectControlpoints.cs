@@ -216,7 +216,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             {
                 // The row tag is the control point OID, and the visible cells are the hex ID
                 // number and the name.
-                CellRow row = (CellRow) this.ObjectIdList.CreateAndAddRow(new DataRowValues(new DataCellValues[] { new DataCellValues(pair.Key, new object[] { this.ConvertIdNummerToHexString(pair.Value), this.GetControlPointName(pair.Key) }) }));
+                CellRow row = this.ObjectIdList.CreateAndAddRow(new DataRowValues(new DataCellValues[] { new DataCellValues(pair.Key, new object[] { this.ConvertIdNummerToHexString(pair.Value), this.GetControlPointName(pair.Key) }) }));
                 row.AllowCellNavigation = false;
                 row.EndEdit();
             }
@@ -235,16 +235,16 @@ namespace Syvoto.UniLock.AdgangsEditor
                     // An object missing from the list, such as one just saved for the first time,
                     // is added and selected so the list follows the edited object.
                     oidRow = this.ObjectIdList.CreateAndAddRow(new DataRowValues(new DataCellValues[] { new DataCellValues(oid, new object[] { this.ConvertIdNummerToHexString(this.m_ControlPointIdDictionary[oid]), name }) }));
-                    ((CellRow) oidRow).AllowCellNavigation = false;
-                    ((CellRow) oidRow).EndEdit();
+                    oidRow.AllowCellNavigation = false;
+                    oidRow.EndEdit();
                     this.ObjectIdList.ClearSelection();
                     oidRow.IsSelected = true;
                     this.ObjectIdList.CurrentRow = oidRow;
                 }
                 else
                 {
-                    ((CellRow) oidRow).Cells[0].Value = this.ConvertIdNummerToHexString(this.m_ControlPointIdDictionary[oid]);
-                    ((CellRow) oidRow).Cells[1].Value = name;
+                    oidRow.Cells[0].Value = this.ConvertIdNummerToHexString(this.m_ControlPointIdDictionary[oid]);
+                    oidRow.Cells[1].Value = name;
                 }
             }
             base.UpdateObjectNameInNavigationCtrls(oid, name);

@@ -816,7 +816,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             // With no time table chosen, the first one in the list is used; the list is expected
             // to be non-empty.
             if (ValgbareTidstabeller.RowsSelected == 0)
-                ((DataRow) ValgbareTidstabeller.DataRows[0]).IsSelected = true;
+                ValgbareTidstabeller.DataRows[0].IsSelected = true;
                 
             var kPointImageIndex   = ImageIndexFromType(UniLockObjectType.UniLockControlPoint);
             var timetableImageIndex = ImageIndexFromType(UniLockObjectType.UniLockTimeTable);
@@ -832,7 +832,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             {
                 var newSelectedValgteKpunktKPunktRow = ValgteKPunkter.CreateAndAddRow(new DataRowValues(
                         new DataCellValues(((DataRow)selectedRow).Cells[1].Tag, new object[] { kPointImage, ((DataRow)selectedRow).Cells[1].Value }),
-                        new DataCellValues(((DataRow)selectedTimeTableRow).Cells[1].Tag, new object[] { timetableImage, ((DataRow)selectedTimeTableRow).Cells[1].Value })));
+                        new DataCellValues(selectedTimeTableRow.Cells[1].Tag, new object[] { timetableImage, selectedTimeTableRow.Cells[1].Value })));
 
                 newSelectedValgteKPunkter.Add(newSelectedValgteKpunktKPunktRow);                
             }
@@ -856,7 +856,7 @@ namespace Syvoto.UniLock.AdgangsEditor
         {
             // As in adding doors, the first time table is used when none is selected.
             if (ValgbareTidstabeller.RowsSelected == 0)
-                ((DataRow)ValgbareTidstabeller.DataRows[0]).IsSelected = true;
+                ValgbareTidstabeller.DataRows[0].IsSelected = true;
             
 	        var selectedTimeTableRow = ValgbareTidstabeller.SelectedRows[0] as DataRow;
             if (selectedTimeTableRow == null) return;
@@ -865,8 +865,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             foreach (var selectedRow in ValgteKPunkter.SelectedRows)
             {
                 // We exploit that the db oid is stored as the tag as well, so it doesnt have to be predetermined that oid is on this row index
-                ((DataRow)selectedRow).Cells[2].Tag = ((DataRow)selectedTimeTableRow).Cells[1].Tag; // Update the oid of the timetable in the db row
-                ValgteKPunkter.ChangeCell((DataRow)selectedRow, new DataCellValue(3, ((DataRow) selectedTimeTableRow).Cells[1].Tag, ((DataRow)selectedTimeTableRow).Cells[1].Value)); // Update the grid and the tag is updated in change
+                ((DataRow)selectedRow).Cells[2].Tag = selectedTimeTableRow.Cells[1].Tag; // Update the oid of the timetable in the db row
+                ValgteKPunkter.ChangeCell((DataRow)selectedRow, new DataCellValue(3, selectedTimeTableRow.Cells[1].Tag, selectedTimeTableRow.Cells[1].Value)); // Update the grid and the tag is updated in change
             }
 
             OnDirtyCheck(null, EventArgs.Empty);

@@ -203,7 +203,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             m_EditOperator.AutoLogoutEnabled = cbAutoLogout.Checked;
             m_EditOperator.AutoLogoutDelay = (int)nudAutoLogoutDelay.Value;
             m_EditOperator.Note = textBox_Notat.Text;
-            m_EditOperator.Memberships = clbGroups.CheckedItems.OfType<ComboBoxItemOid>().Select(item => (long)item.Data).ToList();
+            m_EditOperator.Memberships = clbGroups.CheckedItems.OfType<ComboBoxItemOid>().Select(item => item.Data).ToList();
 
             long oid;
             var res = ULServiceClient.UniqueInstance.Data.SaveResultFromEdit_Operator(out oid, SessionInfo, m_EditOperator);

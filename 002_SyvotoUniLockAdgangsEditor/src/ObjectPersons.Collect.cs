@@ -607,7 +607,7 @@ namespace Syvoto.UniLock.AdgangsEditor
           
             foreach (DataRow valgtKPunktRow in this.ValgteKPunktTabel.SelectedRows)
             {
-                CellRow cr = (CellRow)valgtKPunktRow;
+                CellRow cr = valgtKPunktRow;
                 // Cell 2 and cell 3 both take the timetable oid. Cell 3's tag is the one that
                 // CollectDirectAccessRights reads.
                 cr.Cells[2].Tag = selectedTimeTable.Cells[1].Tag;
@@ -651,8 +651,8 @@ namespace Syvoto.UniLock.AdgangsEditor
             foreach (DataRow valgbarKPunktRow in this.ValgbareKPunkter.SelectedRows)
             {
                 DataRow newRow = ValgteKPunktTabel.CreateAndAddRow(new DataRowValues(
-                                                                                     new DataCellValues(((CellRow)valgbarKPunktRow).Cells[1].Tag, doorImage, ((CellRow)valgbarKPunktRow).Cells[1].Value),
-                                                                                     new DataCellValues(((CellRow)selectedTimeTable).Cells[1].Tag, doorAndTimeImage, ((CellRow)selectedTimeTable).Cells[1].Value)));
+                                                                                     new DataCellValues(valgbarKPunktRow.Cells[1].Tag, doorImage, valgbarKPunktRow.Cells[1].Value),
+                                                                                     new DataCellValues(selectedTimeTable.Cells[1].Tag, doorAndTimeImage, selectedTimeTable.Cells[1].Value)));
                 newRows.Add(newRow);
             }
 

@@ -1484,9 +1484,9 @@ namespace Syvoto.UniLock.AdgangsEditor
          // 
          // groupBox1
          // 
-         this.groupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+         this.groupBox1.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
          this.groupBox1.Controls.Add(this.tableLayoutPanel1);
          this.groupBox1.Location = new System.Drawing.Point(0, 17);
          this.groupBox1.Name = "groupBox1";
@@ -1621,7 +1621,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          this.exceptionContainer1.AutoSize = true;
          this.exceptionContainer1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
          this.exceptionContainer1.DefaultFunction = null;
-         this.exceptionContainer1.ExceptionNumber = ((byte)(1));
+         this.exceptionContainer1.ExceptionNumber = 1;
          this.exceptionContainer1.Location = new System.Drawing.Point(3, 3);
          this.exceptionContainer1.Name = "exceptionContainer1";
          this.exceptionContainer1.Size = new System.Drawing.Size(612, 128);
@@ -1632,7 +1632,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          this.exceptionContainer2.AutoSize = true;
          this.exceptionContainer2.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
          this.exceptionContainer2.DefaultFunction = null;
-         this.exceptionContainer2.ExceptionNumber = ((byte)(2));
+         this.exceptionContainer2.ExceptionNumber = 2;
          this.exceptionContainer2.Location = new System.Drawing.Point(3, 137);
          this.exceptionContainer2.Name = "exceptionContainer2";
          this.exceptionContainer2.Size = new System.Drawing.Size(612, 128);
@@ -1643,7 +1643,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          this.exceptionContainer3.AutoSize = true;
          this.exceptionContainer3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
          this.exceptionContainer3.DefaultFunction = null;
-         this.exceptionContainer3.ExceptionNumber = ((byte)(3));
+         this.exceptionContainer3.ExceptionNumber = 3;
          this.exceptionContainer3.Location = new System.Drawing.Point(3, 271);
          this.exceptionContainer3.Name = "exceptionContainer3";
          this.exceptionContainer3.Size = new System.Drawing.Size(612, 128);
@@ -1654,7 +1654,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          this.exceptionContainer4.AutoSize = true;
          this.exceptionContainer4.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
          this.exceptionContainer4.DefaultFunction = null;
-         this.exceptionContainer4.ExceptionNumber = ((byte)(4));
+         this.exceptionContainer4.ExceptionNumber = 4;
          this.exceptionContainer4.Location = new System.Drawing.Point(3, 405);
          this.exceptionContainer4.Name = "exceptionContainer4";
          this.exceptionContainer4.Size = new System.Drawing.Size(612, 128);
@@ -1665,7 +1665,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          this.exceptionContainer5.AutoSize = true;
          this.exceptionContainer5.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
          this.exceptionContainer5.DefaultFunction = null;
-         this.exceptionContainer5.ExceptionNumber = ((byte)(5));
+         this.exceptionContainer5.ExceptionNumber = 5;
          this.exceptionContainer5.Location = new System.Drawing.Point(3, 539);
          this.exceptionContainer5.Name = "exceptionContainer5";
          this.exceptionContainer5.Size = new System.Drawing.Size(612, 128);
@@ -1676,7 +1676,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          this.exceptionContainer6.AutoSize = true;
          this.exceptionContainer6.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
          this.exceptionContainer6.DefaultFunction = null;
-         this.exceptionContainer6.ExceptionNumber = ((byte)(6));
+         this.exceptionContainer6.ExceptionNumber = 6;
          this.exceptionContainer6.Location = new System.Drawing.Point(3, 673);
          this.exceptionContainer6.Name = "exceptionContainer6";
          this.exceptionContainer6.Size = new System.Drawing.Size(612, 128);
@@ -1687,7 +1687,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          this.exceptionContainer7.AutoSize = true;
          this.exceptionContainer7.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
          this.exceptionContainer7.DefaultFunction = null;
-         this.exceptionContainer7.ExceptionNumber = ((byte)(7));
+         this.exceptionContainer7.ExceptionNumber = 7;
          this.exceptionContainer7.Location = new System.Drawing.Point(3, 807);
          this.exceptionContainer7.Name = "exceptionContainer7";
          this.exceptionContainer7.Size = new System.Drawing.Size(612, 128);
@@ -1698,7 +1698,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          this.exceptionContainer8.AutoSize = true;
          this.exceptionContainer8.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
          this.exceptionContainer8.DefaultFunction = null;
-         this.exceptionContainer8.ExceptionNumber = ((byte)(8));
+         this.exceptionContainer8.ExceptionNumber = 8;
          this.exceptionContainer8.Location = new System.Drawing.Point(3, 941);
          this.exceptionContainer8.Name = "exceptionContainer8";
          this.exceptionContainer8.Size = new System.Drawing.Size(612, 128);
@@ -1881,7 +1881,7 @@ namespace Syvoto.UniLock.AdgangsEditor
          // 
          // cbSpecialDayCalendar
          // 
-         this.cbSpecialDayCalendar.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+         this.cbSpecialDayCalendar.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
          this.cbSpecialDayCalendar.ContentType = Syvoto.UniLock.Common.Types.DataContracts.Enums.UniLockObjectType.SpecialDayCalendar;
          this.cbSpecialDayCalendar.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
          this.cbSpecialDayCalendar.FormattingEnabled = true;

@@ -306,7 +306,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                         // comes from the selected combo item's data.
                         if (container.SelectedSharedIndex >= 0)
                         {
-                            exception.PeriodOid = ((ComboBoxItemData<long>)container.SelectedSharedElement).Data;
+                            exception.PeriodOid = container.SelectedSharedElement.Data;
                         }
                         else
                         {

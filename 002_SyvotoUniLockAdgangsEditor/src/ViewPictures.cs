@@ -388,7 +388,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 if ((SelectedIndex < 0) && (ImageFilesList.SelectedRows.Count > 0))
                 {
                     DataRow row = ImageFilesList.GetSortedDataRows(false)[0];
-                    m_FileName = (string)((CellRow)row).Cells[0].Value;
+                    m_FileName = (string)row.Cells[0].Value;
                     SelectedIndex = row.Index;
                     SelectedRow = row;
                 }

@@ -189,7 +189,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Area
         {
             // Each handler is removed before it is added so that calling this again from Activated
             // never attaches a second copy and opens an area twice per click.
-            foreach (Xceed.Grid.Cell cell in ((DataRow)this.overviewGrid.DataRowTemplate).Cells)
+            foreach (Xceed.Grid.Cell cell in overviewGrid.DataRowTemplate.Cells)
             {
                 cell.DoubleClick -= OpenAreaClick;
                 cell.DoubleClick += OpenAreaClick;

@@ -375,11 +375,11 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
 
                 // The button Tag decides the element type. A Tag outside these three types adds
                 // nothing.
-                if ((IDCardObjectTypeEnum)IDCardObjectTypeEnum.IDCardGraphics == (IDCardObjectTypeEnum)button.Tag) //Graphics object
+                if (IDCardObjectTypeEnum.IDCardGraphics == (IDCardObjectTypeEnum)button.Tag) //Graphics object
                 {
                     newElement = new dbIDCardGraphics();
                 }
-                else if ((IDCardObjectTypeEnum)IDCardObjectTypeEnum.IDCardPicture == (IDCardObjectTypeEnum)button.Tag) //Picture object
+                else if (IDCardObjectTypeEnum.IDCardPicture == (IDCardObjectTypeEnum)button.Tag) //Picture object
                 {
                     newElement = new dbIDCardPicture();
                 }

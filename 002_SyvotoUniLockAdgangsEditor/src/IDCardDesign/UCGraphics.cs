@@ -36,7 +36,7 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
         /// ids 1-4 added in InitializeUiGraphics equal the GradientStyleEnum values. It throws if
         /// nothing is selected.
         /// </summary>
-        private GradientStyleEnum GraphicsGradientStyle => (GradientStyleEnum)((ComboBoxItemData<long>)((ComboBoxItemOid)cbGradientStyle.SelectedItem)).Data;
+        private GradientStyleEnum GraphicsGradientStyle => (GradientStyleEnum)((ComboBoxItemOid)cbGradientStyle.SelectedItem).Data;
 
         private Color m_TempColor = Color.Black;
 
@@ -497,7 +497,7 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
             // 
             // btGradientColor
             // 
-            this.btGradientColor.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(192)))));
+            this.btGradientColor.BackColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(192)));
             this.btGradientColor.Location = new System.Drawing.Point(53, 108);
             this.btGradientColor.Name = "btGradientColor";
             this.btGradientColor.Size = new System.Drawing.Size(20, 20);

@@ -471,18 +471,18 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
         {
             if (CardElement is dbIDCardText)
             {
-                ((CardElement as dbIDCardText) as dbIDCardElement).Active = cbActive.Checked;
-                ((CardElement as dbIDCardText) as dbIDCardElement).ObjXPos = (Int32)nudXPos.Value;
-                ((CardElement as dbIDCardText) as dbIDCardElement).ObjYPos = (Int32)nudYPos.Value;
-                ((CardElement as dbIDCardText) as dbIDCardElement).ObjWidth = (Int32)nudWidth.Value;
-                ((CardElement as dbIDCardText) as dbIDCardElement).ObjHeight = (Int32)nudHeight.Value;
+                (CardElement as dbIDCardText).Active = cbActive.Checked;
+                (CardElement as dbIDCardText).ObjXPos = (Int32)nudXPos.Value;
+                (CardElement as dbIDCardText).ObjYPos = (Int32)nudYPos.Value;
+                (CardElement as dbIDCardText).ObjWidth = (Int32)nudWidth.Value;
+                (CardElement as dbIDCardText).ObjHeight = (Int32)nudHeight.Value;
                 (CardElement as dbIDCardText).TextFormat = GetTextAlign();
                 (CardElement as dbIDCardText).TextColor = btColor.BackColor;
                 (CardElement as dbIDCardText).TextField = tbText.Text;
                 (CardElement as dbIDCardText).TextFontSize = (Int32)nudTextSize.Value;
                 (CardElement as dbIDCardText).TextFont = tbFont.Text;
                 (CardElement as dbIDCardText).TextStyle = GetTextStyle();
-                ((CardElement as dbIDCardText) as dbIDCardElement).Transparency = tbTransparency.Value;
+                (CardElement as dbIDCardText).Transparency = tbTransparency.Value;
             }
         }
 

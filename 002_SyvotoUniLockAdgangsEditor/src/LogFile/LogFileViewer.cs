@@ -700,7 +700,7 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
             // 
             // bSelectLast
             // 
-            this.bSelectLast.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.bSelectLast.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.bSelectLast.Enabled = false;
             this.bSelectLast.Location = new System.Drawing.Point(969, 704);
             this.bSelectLast.Name = "bSelectLast";

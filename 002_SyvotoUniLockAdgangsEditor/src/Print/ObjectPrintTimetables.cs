@@ -53,7 +53,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print
                     ShowChoosenGroup();
                     // The cast assumes the chosen element is a ComboBoxItemData<long> holding a
                     // timetable oid.
-                    this.ShowTimeTableData( (( ComboBoxItemData<long>)m_ChoosenElement).Data ); 
+                    this.ShowTimeTableData(m_ChoosenElement.Data ); 
                 }
 				else
                 {

@@ -22,7 +22,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             {
                 if (item1 == null) result = item2 == null ? 0 : -1;
                 else if (item2 == null) result = 1;
-                else result = ((IPrintableLogWithTime)item1).PCDateTime.CompareTo(((IPrintableLogWithTime)item2).PCDateTime);
+                else result = item1.PCDateTime.CompareTo(item2.PCDateTime);
             }
             catch (Exception)
             {

@@ -608,7 +608,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxSearchOperator
             // 
-            this.cbxSearchOperator.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxSearchOperator.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxSearchOperator.FormattingEnabled = true;
             this.cbxSearchOperator.Location = new System.Drawing.Point(59, 5);
             this.cbxSearchOperator.Margin = new System.Windows.Forms.Padding(0);
@@ -752,7 +752,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxAreas
             // 
-            this.cbxAreas.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxAreas.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxAreas.FormattingEnabled = true;
             this.cbxAreas.Location = new System.Drawing.Point(158, 357);
             this.cbxAreas.Margin = new System.Windows.Forms.Padding(0);
@@ -762,7 +762,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxOperatorGroup
             // 
-            this.cbxOperatorGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxOperatorGroup.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxOperatorGroup.FormattingEnabled = true;
             this.cbxOperatorGroup.Location = new System.Drawing.Point(158, 261);
             this.cbxOperatorGroup.Margin = new System.Windows.Forms.Padding(0);
@@ -772,7 +772,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxDASGroup
             // 
-            this.cbxDASGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxDASGroup.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxDASGroup.FormattingEnabled = true;
             this.cbxDASGroup.Location = new System.Drawing.Point(158, 325);
             this.cbxDASGroup.Margin = new System.Windows.Forms.Padding(0);
@@ -794,7 +794,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxOperator
             // 
-            this.cbxOperator.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxOperator.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxOperator.FormattingEnabled = true;
             this.cbxOperator.Location = new System.Drawing.Point(158, 293);
             this.cbxOperator.Margin = new System.Windows.Forms.Padding(0);
@@ -816,7 +816,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxSharedExceptions
             // 
-            this.cbxSharedExceptions.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxSharedExceptions.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxSharedExceptions.FormattingEnabled = true;
             this.cbxSharedExceptions.Location = new System.Drawing.Point(158, 197);
             this.cbxSharedExceptions.Margin = new System.Windows.Forms.Padding(0);
@@ -838,7 +838,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxLocation
             // 
-            this.cbxLocation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxLocation.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxLocation.FormattingEnabled = true;
             this.cbxLocation.Location = new System.Drawing.Point(158, 229);
             this.cbxLocation.Margin = new System.Windows.Forms.Padding(0);
@@ -848,7 +848,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxKPoint
             // 
-            this.cbxKPoint.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxKPoint.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxKPoint.FormattingEnabled = true;
             this.cbxKPoint.Location = new System.Drawing.Point(158, 37);
             this.cbxKPoint.Margin = new System.Windows.Forms.Padding(0);
@@ -882,7 +882,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxSpecialDayCalendar
             // 
-            this.cbxSpecialDayCalendar.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxSpecialDayCalendar.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxSpecialDayCalendar.FormattingEnabled = true;
             this.cbxSpecialDayCalendar.Location = new System.Drawing.Point(158, 165);
             this.cbxSpecialDayCalendar.Margin = new System.Windows.Forms.Padding(0);
@@ -904,7 +904,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxSecurityLevel
             // 
-            this.cbxSecurityLevel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxSecurityLevel.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxSecurityLevel.FormattingEnabled = true;
             this.cbxSecurityLevel.Location = new System.Drawing.Point(158, 133);
             this.cbxSecurityLevel.Margin = new System.Windows.Forms.Padding(0);
@@ -926,7 +926,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxTimetable
             // 
-            this.cbxTimetable.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxTimetable.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxTimetable.FormattingEnabled = true;
             this.cbxTimetable.Location = new System.Drawing.Point(158, 101);
             this.cbxTimetable.Margin = new System.Windows.Forms.Padding(0);
@@ -948,7 +948,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxGroup
             // 
-            this.cbxGroup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxGroup.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxGroup.FormattingEnabled = true;
             this.cbxGroup.Location = new System.Drawing.Point(158, 69);
             this.cbxGroup.Margin = new System.Windows.Forms.Padding(0);
@@ -994,7 +994,7 @@ namespace Syvoto.UniLock.AdgangsEditor.RenbeRix
             // 
             // cbxPerson
             // 
-            this.cbxPerson.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.cbxPerson.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.cbxPerson.FormattingEnabled = true;
             this.cbxPerson.Location = new System.Drawing.Point(158, 5);
             this.cbxPerson.Margin = new System.Windows.Forms.Padding(0);

@@ -95,10 +95,10 @@ namespace Syvoto.UniLock.AdgangsEditor.Search
                 // The group and control-point checkboxes (tags 14 and 15) have no textbox.
                 // Returning early keeps them out of the Single lookup below, which would throw.
                 if (cb == chkPersonGroups) {
-                    ((Control)cbPersonGroups).Enabled = cb.Checked;
+                    cbPersonGroups.Enabled = cb.Checked;
                     return;
                 } else if (cb == chkControlpoints) {
-                    ((Control)cbControlpoints).Enabled = cb.Checked;
+                    cbControlpoints.Enabled = cb.Checked;
                     return;
                 }
 

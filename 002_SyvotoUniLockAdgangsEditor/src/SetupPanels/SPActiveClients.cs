@@ -217,7 +217,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 					// løb alle klienterne igennem, der er i listen over 'aktive'
 					foreach (AEClientSessionInfo ci in list)
 					{
-						Xceed.Grid.CellRow rt = (Xceed.Grid.CellRow)ActiveClientsList.DataRows.AddNew();
+						Xceed.Grid.CellRow rt = ActiveClientsList.DataRows.AddNew();
 
 						// VISNING I DETTE VINDUE
 						rt.Cells[0].Value = UniLockFormatUtils.GetProgramName(ci.SwClientType); // Program
@@ -325,7 +325,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 			// 
 			this.ActiveClientsList.AllowCellNavigation = false;
 			this.ActiveClientsList.AllowedDropTypes = ((System.Collections.Generic.HashSet<int>)(resources.GetObject("ActiveClientsList.AllowedDropTypes")));
-			this.ActiveClientsList.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.ActiveClientsList.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.ActiveClientsList.DataRowTemplate = this.dataRowTemplate1;
 			this.ActiveClientsList.DragType = 0;
 			this.ActiveClientsList.FixedColumnSplitter.Visible = false;

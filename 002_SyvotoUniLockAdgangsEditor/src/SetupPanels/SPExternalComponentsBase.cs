@@ -158,7 +158,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels {
 
                     (row as Xceed.Grid.ColumnManagerRow).AllowSort = false;
 
-                    foreach (Xceed.Grid.ColumnManagerCell i in ((Xceed.Grid.ColumnManagerRow) (row as Xceed.Grid.ColumnManagerRow)).Cells)
+                    foreach (Xceed.Grid.ColumnManagerCell i in (row as Xceed.Grid.ColumnManagerRow).Cells)
                         i.VerticalAlignment = Xceed.Grid.VerticalAlignment.Middle;
                 }
             }
@@ -509,9 +509,9 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels {
             // 
             this.ulx_Components.AllowCellNavigation = false;
             this.ulx_Components.AllowedDropTypes = ((System.Collections.Generic.HashSet<int>)(resources.GetObject("ulx_Components.AllowedDropTypes")));
-            this.ulx_Components.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.ulx_Components.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+                        | System.Windows.Forms.AnchorStyles.Right);
             this.ulx_Components.DataRowTemplate = this.dataRowTemplate1;
             this.ulx_Components.DragType = Syvoto.UniLock.Common.UnilockControls.XceedGrid.DragType.Copy;
             this.ulx_Components.FixedColumnSplitter.Visible = false;

@@ -417,7 +417,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             // 
             this.statusPolling.ColorOffline = System.Drawing.Color.Red;
             this.statusPolling.ColorOfflineGradient = System.Drawing.Color.Red;
-            this.statusPolling.ColorOnline = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+            this.statusPolling.ColorOnline = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(192)), ((byte)(0)));
             this.statusPolling.ColorOnlineGradient = System.Drawing.Color.LimeGreen;
             this.statusPolling.ColorUnknown = System.Drawing.SystemColors.Control;
             this.statusPolling.ColorUnknownGradient = System.Drawing.SystemColors.ControlLightLight;

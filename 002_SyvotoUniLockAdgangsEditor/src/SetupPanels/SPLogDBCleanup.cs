@@ -141,7 +141,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
                     // the controls does not mark the panel dirty.
                     IsPopulating = true;
                     ControlUtils.Populate(cb_AutomaticCleanup, m_Setup.BoolValue);
-                    ControlUtils.Populate(nud_CachedPeriode, (decimal)m_Setup.NumberValue);
+                    ControlUtils.Populate(nud_CachedPeriode, m_Setup.NumberValue);
                     // A date at or below MinValueDB means no cleanup has run yet. The fields then
                     // show "-".
                     if (m_Executed.DateTimeValue > DatetimeExtensions.MinValueDB)

@@ -1135,7 +1135,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             // 
             this.si_ServerStatus.ColorOffline = System.Drawing.Color.Red;
             this.si_ServerStatus.ColorOfflineGradient = System.Drawing.Color.Empty;
-            this.si_ServerStatus.ColorOnline = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+            this.si_ServerStatus.ColorOnline = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(192)), ((byte)(0)));
             this.si_ServerStatus.ColorOnlineGradient = System.Drawing.Color.Empty;
             this.si_ServerStatus.ColorUnknown = System.Drawing.SystemColors.Control;
             this.si_ServerStatus.ColorUnknownGradient = System.Drawing.Color.Empty;

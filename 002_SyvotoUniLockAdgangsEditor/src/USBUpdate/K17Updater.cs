@@ -123,7 +123,7 @@ namespace Syvoto.UniLock.AdgangsEditor.USBUpdate
 
                     ILocalityProtocol lp = new ProtocolCV12(new EncryptionFactoryDummy(), new LocalityConnectionLiveData(setup));
                     ILocalityConnectionProtocol lcp = new ProtocolLocalityConnectionPassThrough();
-                    ((IDataReceiveProtocol)lcp).RelayedDataReceived += lp.HandleReceivedData;
+                    lcp.RelayedDataReceived += lp.HandleReceivedData;
                     
                     var lld = new LDLocalityCV12(new Gateway(), connector, null);
                     var cdf = new CommunicationDriverFactory();
@@ -134,7 +134,7 @@ namespace Syvoto.UniLock.AdgangsEditor.USBUpdate
                     cdf.LocalityProtocol = lp;
                     cdf.LocalityConnection = lc;
                     cdf.LocalityVerificationHandler = new LocalityVerificationHandlerDummy();
-                    ((IPollerDriver)cdf.LocalityConnection).Open();
+                    cdf.LocalityConnection.Open();
                     openedConnection = cdf.LocalityConnection;
 
                     var ldLDLocality = new LDLocalityContinuous(lld);

@@ -69,7 +69,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Loader.Step
             if (m_Param != null)
             {
                 var res = new ULElevatedProcessInstaller(
-                    (ULElevatedProcessInstallerStartInfo) UACDatabaseAttachmentManagement.
+                     UACDatabaseAttachmentManagement.
                         CreateForAttachDatabase(m_Param.ServerInstanceName,
                             m_Param.DatabaseInstallPath,
                             m_Param.CurrentAccountName,

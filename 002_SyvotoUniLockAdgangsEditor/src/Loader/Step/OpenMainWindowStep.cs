@@ -109,7 +109,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Loader.Step
             catch (UTResourceException resEx)
             {
                 SyvotoTrace.Tracer.TraceError(DebugInfo.GetMethodInfo("UTResourceException: {0}", resEx.ToString()));
-                ((UIBase)m_Editor).ShowMessageBox(resEx.Message);
+                m_Editor.ShowMessageBox(resEx.Message);
             }
         }
 

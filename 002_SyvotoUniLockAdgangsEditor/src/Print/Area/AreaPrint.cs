@@ -30,7 +30,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Area
 
         private void b_Print_Click(object sender, EventArgs e)
         {
-            PrintToPrinter((IPrinter) new PrintWriterPrinter(PrintDocument));
+            PrintToPrinter(new PrintWriterPrinter(PrintDocument));
         }
 
         protected override void OnBeginPrint(object sender, PrintEventArgs e)

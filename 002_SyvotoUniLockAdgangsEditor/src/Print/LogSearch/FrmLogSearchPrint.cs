@@ -92,7 +92,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.LogSearch
             m_PrintWriter.SetupPrintPage(0);
 
             // Print Header
-            ((IPrintWriter)m_PrintWriter).ShowHeaderInformation("Logsøgning", true, default(DateTime?));
+            m_PrintWriter.ShowHeaderInformation("Logsøgning", true, default(DateTime?));
 
             // The search criteria are drawn only on the first page; later pages start straight
             // with the result table.
@@ -111,12 +111,12 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.LogSearch
 
         private void UiOnPrintPreview(object sender, EventArgs e)
         {
-            PrintToPreview((IPrinter)(m_PrintWriter as IPrinter));
+            PrintToPreview(m_PrintWriter as IPrinter);
         }
 
         private void UiOnPrint(object sender, EventArgs e)
         {
-            PrintToPrinter((IPrinter)(m_PrintWriter as IPrinter));
+            PrintToPrinter(m_PrintWriter as IPrinter);
         }
 
         private void ClearLogSearchPrint()

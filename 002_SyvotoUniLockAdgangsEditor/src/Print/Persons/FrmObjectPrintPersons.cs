@@ -426,7 +426,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Persons
             {
                 return new PrintPersonsOutputCreatorLongFormSelectedPerson(m_PrintWriter, m_PrintCalculator,
                                                                      m_IndstillingsOmgivelse, m_Persons, m_Doors, m_TimeTables, GetSelectedColumnsLongForm(),
-                                                                     GetOnePersonPrPage(), (long)GetComboBoxSelectionId(cb_SelectItem));
+                                                                     GetOnePersonPrPage(), GetComboBoxSelectionId(cb_SelectItem));
             }
             else if (rb_AllItems.Checked)
             {
@@ -436,12 +436,12 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Persons
             else if (rb_PersonsWithGroup.Checked)
             {
                 return new PrintPersonsOutputCreatorLongFormSelectedGroup(m_PrintWriter, m_PrintCalculator,
-                                                                     m_IndstillingsOmgivelse, m_Persons, m_Doors, m_TimeTables, GetSelectedColumnsLongForm(), GetOnePersonPrPage(), (long)GetComboBoxSelectionId(cb_PersonsWithGroup));
+                                                                     m_IndstillingsOmgivelse, m_Persons, m_Doors, m_TimeTables, GetSelectedColumnsLongForm(), GetOnePersonPrPage(), GetComboBoxSelectionId(cb_PersonsWithGroup));
             }
             else if (rb_PersonsWithDoor.Checked)
             {
                 return new PrintPersonsOutputCreatorLongFormSelectedControlpoint(m_PrintWriter, m_PrintCalculator,
-                                                                     m_IndstillingsOmgivelse, m_Persons, m_Doors, m_TimeTables, GetSelectedColumnsLongForm(), GetOnePersonPrPage(), (long)GetComboBoxSelectionId(cb_PersonsWithDoor));
+                                                                     m_IndstillingsOmgivelse, m_Persons, m_Doors, m_TimeTables, GetSelectedColumnsLongForm(), GetOnePersonPrPage(), GetComboBoxSelectionId(cb_PersonsWithDoor));
             }
 
             return null;

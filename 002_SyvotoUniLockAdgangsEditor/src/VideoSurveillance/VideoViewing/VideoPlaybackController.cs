@@ -778,7 +778,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing
             // 
             this.tlp_VideoPlayer.SetColumnSpan(this.l_PlaybackSpeed, 2);
             this.l_PlaybackSpeed.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.l_PlaybackSpeed.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.l_PlaybackSpeed.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.l_PlaybackSpeed.Location = new System.Drawing.Point(102, 34);
             this.l_PlaybackSpeed.Margin = new System.Windows.Forms.Padding(0, 0, 2, 0);
             this.l_PlaybackSpeed.MinimumSize = new System.Drawing.Size(48, 20);

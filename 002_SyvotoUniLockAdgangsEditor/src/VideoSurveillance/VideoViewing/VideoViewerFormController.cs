@@ -113,10 +113,10 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing
             switch (Camera.Manufacturer)
             {
                 case VideoManufacturer.Milestone:
-                    return live ? (IVideoSource)new VideoSourceLiveMilestone(Camera) : new VideoSourceRecordingMilestone(Camera);
+                    return live ? new VideoSourceLiveMilestone(Camera) : new VideoSourceRecordingMilestone(Camera);
                 case VideoManufacturer.Onvif:
                     return live
-                        ? (IVideoSource)new VideoSourceLiveOnvif(ULServiceClient.UniqueInstance.Data, Camera)
+                        ? new VideoSourceLiveOnvif(ULServiceClient.UniqueInstance.Data, Camera)
                         : new VideoSourceRecordingOnvif(ULServiceClient.UniqueInstance.Data, Camera);
                 default:
                     throw new ArgumentOutOfRangeException(string.Format("VideoViewerFormController::CreateSource  Manufacturer = {0}", Camera.Manufacturer));

@@ -222,7 +222,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 
                     // SelectItem searches the grid itself. It runs once per matching row, and not
                     // at all when the id is absent, which leaves the grid with no selection.
-                    foreach (var row in ulxgAvailableCamera.DataRows.Cast<DataRow>().Where(r => ((DataRow)r).Cells[1].Tag as string == viewInfo.SelectedCameraManufacturID))
+                    foreach (var row in ulxgAvailableCamera.DataRows.Cast<DataRow>().Where(r => r.Cells[1].Tag as string == viewInfo.SelectedCameraManufacturID))
                     {
                         SelectItem(viewInfo.SelectedCameraManufacturID, ulxgAvailableCamera);
                     }
@@ -232,7 +232,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
                 if (ulxgCamerasInUse.DataRows.Count > 0)
                 {
                     ulxgCamerasInUse.ClearSelection();
-                    foreach (var row in ulxgCamerasInUse.DataRows.Cast<DataRow>().Where(r => ((DataRow)r).Cells[1].Tag as string == viewInfo.SelectedCameraManufacturID))
+                    foreach (var row in ulxgCamerasInUse.DataRows.Cast<DataRow>().Where(r => r.Cells[1].Tag as string == viewInfo.SelectedCameraManufacturID))
                     {
                         SelectItem(viewInfo.SelectedCameraManufacturID, ulxgCamerasInUse);
                     }
@@ -349,7 +349,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
                     string OID = (string) ((CellRow) ulxgAvailableCamera.SelectedRows[0]).Cells[1].Tag;
 
                     // Prevents a camera that is already in use from being raised a second time.
-                    var result = ulxgCamerasInUse.DataRows.Cast<DataRow>().Any(row => ((DataRow)row).Cells[1].Tag as string == OID);
+                    var result = ulxgCamerasInUse.DataRows.Cast<DataRow>().Any(row => row.Cells[1].Tag as string == OID);
                     if (result) return;
 
                     CameraAdded.Invoke(OID);
@@ -402,7 +402,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             {
                 grid.ClearSelection();
 
-                foreach (var row in grid.DataRows.Cast<DataRow>().Where(row => ((DataRow)row).Cells[1].Tag as string == OID))
+                foreach (var row in grid.DataRows.Cast<DataRow>().Where(row => row.Cells[1].Tag as string == OID))
                 {
                     row.IsSelected = true;
                     grid.ScrollToRow(row);
@@ -427,7 +427,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
         {
             gridControl.ReadOnly = setup.ReadOnly;
             gridControl.AllowCellNavigation = setup.AllowCellNavigation;
-            gridControl.DataRowTemplate = setup.DataRowTemplate as DataRow;
+            gridControl.DataRowTemplate = setup.DataRowTemplate;
             gridControl.InitColumnSetups(setup.UniLockColumns, true, true);
 
             // Header rows are locked: grouping is hidden and resize, reorder and sort are

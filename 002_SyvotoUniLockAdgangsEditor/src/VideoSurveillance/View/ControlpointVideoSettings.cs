@@ -131,7 +131,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 
                 m_Populate = true;
 
-                SafeInvoker.Call((Action)(() =>
+                SafeInvoker.Call(() =>
                 {
 
 
@@ -140,7 +140,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 
                     foreach (var oidAndLabel in viewModel.AvailableControlPoints)
                     {
-                        var rowValues = new DataRowValues( new DataCellValues(oidAndLabel.Key,
+                        var rowValues = new DataRowValues(new DataCellValues(oidAndLabel.Key,
                                                                               Properties.Resources.IMG153_Exit_Door_1_16_n_p_16x16,
                                                                               oidAndLabel.Value));
 
@@ -155,7 +155,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 
                     foreach (var oidAndLabel in viewModel.ChosenControlPoints)
                     {
-                        var rowValues = new DataRowValues( new DataCellValues(oidAndLabel.Key,
+                        var rowValues = new DataRowValues(new DataCellValues(oidAndLabel.Key,
                                                                               Properties.Resources.IMG153_Exit_Door_1_16_n_p_16x16,
                                                                               oidAndLabel.Value));
 
@@ -168,7 +168,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
                                ulxgChoosenControlPoints);
 
                     PopulateCommenControls(viewModel);
-                }), this);
+                }, this);
             }
             catch (Exception)
             {
@@ -309,14 +309,14 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
         /// </summary>
         void OnPlayVideo(object sender, EventArgs e)
         {
-            SafeInvoker.Call((Action)(() =>
+            SafeInvoker.Call(() =>
             {
                 if (PlayVideoStream != null)
                 {
                     VideoPlaybackControls(false, true);
                     PlayVideoStream.Invoke(videoViewer);
                 }
-            }), this, null);
+            }, this, null);
         }
 
         void OnStopVideo(object sender, EventArgs e)
@@ -384,14 +384,14 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
         /// </summary>
         internal void OnStopPlayback(bool videoViewerVisible)
         {
-            SafeInvoker.Call((Action)(() =>
+            SafeInvoker.Call(() =>
             {
                 if (StopVideoStream != null)
                 {
                     VideoPlaybackControls(true, videoViewerVisible);
                     StopVideoStream.Invoke();
                 }
-            }), this, null);
+            }, this, null);
         }
 
         internal void OnDirtyChanged(Boolean dirtyFlag)

@@ -46,15 +46,15 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
                 Common.Types.DataContracts.DAO.dbVideoServer vs = null;
 
                 if (viewer == vvOverview1)
-                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((long)(cbOverview1.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
+                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview1.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
                 else if (viewer == vvOverview2)
-                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((long)(cbOverview2.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
+                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview2.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
                 else if (viewer == vvOverview3)
-                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((long)(cbOverview3.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
+                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview3.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
                 else if (viewer == vvOverview4)
-                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((long)(cbOverview4.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
+                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview4.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
                 else if (viewer == vvOverview5)
-                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((long)(cbOverview5.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
+                    ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview5.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
 
                 // Stays null when the sender is none of the five small viewers, so the large
                 // viewer keeps its source.
@@ -84,7 +84,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
                 Common.Types.DataContracts.DAO.dbVideoServer vs;
                 // The feed is replaced only when the server loads successfully; otherwise the
                 // viewer keeps its current source.
-                if (ULServiceClient.UniqueInstance.Data.LoadVideoServer((long)(cb.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs).IsOk)
+                if (ULServiceClient.UniqueInstance.Data.LoadVideoServer((cb.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs).IsOk)
                 {
                     IVideoServer vsFromData = VideoSurveillanceFactory.GetVideoServerFromdbServer(vs);
 

@@ -194,7 +194,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
 
             StopVideo();
             m_LiveSource = m_Manufacturer == VideoManufacturer.Milestone
-                ? (IVideoSourceLive)new VideoSourceLiveMilestone(camera)
+                ? new VideoSourceLiveMilestone(camera)
                 : new VideoSourceLiveOnvif(ULServiceClient.UniqueInstance.Data, camera);
             viewer.Source = m_LiveSource;
             m_LiveSource.PlayForward();

@@ -32,7 +32,7 @@ public class SubObjectsContainer : ISubObjectsContainer
     {
         // The cast throws InvalidCastException if the container does not also implement
         // IObjectContainer; null is stored as is. Setting a list again replaces its container.
-        this.m_ObjectContainers[objectList] = (IObjectContainer) objectContainer;
+        this.m_ObjectContainers[objectList] = objectContainer;
     }
 
     /// <summary>
@@ -45,7 +45,7 @@ public class SubObjectsContainer : ISubObjectsContainer
     public void Set<TSubSortId, TSubId>(SubObjectList objectList, IObjectContainer<TSubSortId, TSubId> objectContainer)
         where TSubSortId : IComparable, IComparable<TSubSortId>, IConvertible, IEquatable<TSubSortId>
     {
-        this.m_ObjectContainers[objectList] = (IObjectContainer) objectContainer;
+        this.m_ObjectContainers[objectList] = objectContainer;
     }
 
     /// <summary>

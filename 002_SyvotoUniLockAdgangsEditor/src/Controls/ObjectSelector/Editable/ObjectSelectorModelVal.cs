@@ -57,7 +57,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Editable
                         // Moving the item out of the available list keeps one object from
                         // appearing in both lists.
                         ObjectsSelected.Add(objInfoSelected);
-                        ((IObjectContainer<TId>)ObjectsAvailable).Remove(id);
+                        ObjectsAvailable.Remove(id);
                     }
                 }
             }

@@ -115,7 +115,7 @@ namespace Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Sortable
                     {
                         // An item counts as unchanged only if its sort id equals its index in the
                         // loaded list. For example, loaded [7, 9] with 9 at sort id 0 is dirty.
-                        dirty |= m_PopulatedIds.IndexOf(objectInfo.Id) != (long)objectInfo.SortId.Value;
+                        dirty |= m_PopulatedIds.IndexOf(objectInfo.Id) != objectInfo.SortId.Value;
                     }
                     else
                     {

@@ -625,7 +625,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import
             // 
             // l_Header
             // 
-            this.l_Header.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.l_Header.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.l_Header.AutoSize = true;
             this.l_Header.BackColor = System.Drawing.Color.Transparent;
             this.l_Header.Location = new System.Drawing.Point(50, 0);

@@ -352,13 +352,13 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
         private void SetTestStarted()
         {
             SafeInvoker.Call(
-                (Action)(() =>
+                () =>
                     {
                         // Both indicators show Unknown until a result for this setup arrives.
                         this.ioConnectionStatus.NodeStatus = ULNodeStatus.Unknown;
                         this.ioLoginStatus.NodeStatus = ULNodeStatus.Unknown;
                         this.laStatus.Text = $" Validering startet: {FormatUtils.FormatTime_YMD_HMS(DateTime.Now)}";
-                    }),
+                    },
                 this);
         }
 
@@ -401,13 +401,13 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
             this.GetTestStatus(testResult, out connectionStatus, out loginStatus);
 
             SafeInvoker.Call(
-                (Action)(() =>
+                () =>
                     {
                         this.ioConnectionStatus.NodeStatus = connectionStatus;
                         this.ioLoginStatus.NodeStatus = loginStatus;
                         this.laStatus.Text =
                             $" Sidste validering afsluttet: {FormatUtils.FormatTime_YMD_HMS(DateTime.Now)}";
-                    }),
+                    },
                 this);
         }
 

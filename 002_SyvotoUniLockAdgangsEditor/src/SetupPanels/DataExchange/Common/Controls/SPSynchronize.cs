@@ -387,7 +387,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Common.Controls
             this.siSyncStatus.Anchor = System.Windows.Forms.AnchorStyles.Left;
             this.siSyncStatus.ColorOffline = System.Drawing.Color.Red;
             this.siSyncStatus.ColorOfflineGradient = System.Drawing.Color.Empty;
-            this.siSyncStatus.ColorOnline = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+            this.siSyncStatus.ColorOnline = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(192)), ((byte)(0)));
             this.siSyncStatus.ColorOnlineGradient = System.Drawing.Color.Empty;
             this.siSyncStatus.ColorUnknown = System.Drawing.SystemColors.Control;
             this.siSyncStatus.ColorUnknownGradient = System.Drawing.Color.Empty;

@@ -1134,7 +1134,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                     if (MasterDataFieldSetups.ContainsKey(target))
                     {
                         var adControlType = MasterDataFieldSetups[target].ActiveDirectoryFieldId;
-                        m_Controller.MasterData.SetActiveDirectoryField((ActiveDirectorySourceFieldId)adControlType, byDataFieldSource);
+                        m_Controller.MasterData.SetActiveDirectoryField(adControlType, byDataFieldSource);
                     }
                 }
             }
@@ -1747,7 +1747,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels.DataExchange.Import.Controls.
                     MasterDataFieldNumber fieldIndex;
                     // Fields without a matching MasterDataFieldNumber still get their label, but
                     // cannot be chosen as the synchronization target.
-                    if (MasterDataFieldNumberUtils.TryGet(out fieldIndex, (long)valuePair.Key))
+                    if (MasterDataFieldNumberUtils.TryGet(out fieldIndex, valuePair.Key))
                     {
                         mapping.Add(new ComboBoxItemMasterData(fieldIndex, fieldName));
                     }
