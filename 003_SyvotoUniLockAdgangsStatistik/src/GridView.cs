@@ -16,8 +16,8 @@ namespace Syvoto.UniLock.AdgangsStatistik
         {
             InitializeComponent();
             // Both Escape and Enter trigger the close button.
-            CancelButton = (IButtonControl) CloseButton;
-            AcceptButton = (IButtonControl) CloseButton;
+            CancelButton = CloseButton;
+            AcceptButton = CloseButton;
         }
 
         public DateTimeDictionary SearchResult { get; set; }

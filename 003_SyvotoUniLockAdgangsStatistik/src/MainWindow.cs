@@ -1222,7 +1222,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
             {
                 // The boxed value has to be unboxed as int before it is widened to long. Unboxing
                 // a boxed int straight to long throws InvalidCastException.
-                param.Long1 = (long)(int)field;
+                param.Long1 = (int)field;
             }
             else if (field is string)
             {
@@ -1351,7 +1351,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
                     case LogSearchFieldKind.UniquePersonPerHour:
                         // A nonzero stored value reads as true. Zero, or no value at all, reads as
                         // false.
-                        m_SearchParameters.UniquePersonPerHour = Convert.ToBoolean((object)param.Long1);
+                        m_SearchParameters.UniquePersonPerHour = Convert.ToBoolean(param.Long1);
                         break;
                 }
             }
