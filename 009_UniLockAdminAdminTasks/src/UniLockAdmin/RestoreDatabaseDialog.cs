@@ -42,7 +42,7 @@ namespace UniLockAdmin
             ThreadPool.QueueUserWorkItem(delegate
             {
                 CopyFileResult = CopyFiles();
-                BeginInvoke((Action)Close);
+                BeginInvoke(Close);
             });
         }
 
