@@ -54,7 +54,7 @@ namespace Syvoto.General.Management
 
       public Hardware()
       {
-        ProcessorDataWidth = (uint)32;
+        ProcessorDataWidth = 32;
         OSBitSize = OSBit.x86_32;
         CPUArchitecture = ProcessorArchitecture.x86;
 

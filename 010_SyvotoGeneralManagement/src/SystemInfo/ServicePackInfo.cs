@@ -29,8 +29,8 @@ namespace Syvoto.General.Management.SystemInfo
     internal ServicePackInfo(List<WMIQueryValue> WMIValues)
     {
       Name = String.Empty;
-      MajorVersion = (UInt16)0;
-      MinorVersion = (UInt16)0;
+      MajorVersion = 0;
+      MinorVersion = 0;
 
       ReadWMIValues(WMIValues);
     }

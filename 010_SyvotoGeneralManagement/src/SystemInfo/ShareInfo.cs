@@ -65,7 +65,7 @@ namespace Syvoto.General.Management.SystemInfo
     {
       // When the text does not parse as a ShareStatus, Status stays Unknown.
       ShareStatus ShareStatus = ShareStatus.Unknown;
-      ((object)WmiValue.Value).ToString().TryGetParsedEnumValue<ShareStatus>(out ShareStatus);
+            WmiValue.Value.ToString().TryGetParsedEnumValue<ShareStatus>(out ShareStatus);
       Status = ShareStatus;
     }
   }
