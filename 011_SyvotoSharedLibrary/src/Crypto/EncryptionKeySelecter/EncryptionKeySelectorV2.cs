@@ -55,7 +55,7 @@ namespace Syvoto.SharedLibrary.Crypto.EncryptionKeySelecter
         {
             lock (m_Lock)
             {
-                m_TimeCode = (timeCode != null && timeCode.Length == 4) ? DatetimeExtensions.UnixTimeToDateTime(ArrayExtensions.FromBigEndian(timeCode)) : (DateTime?)null;
+                m_TimeCode = (timeCode != null && timeCode.Length == 4) ? DatetimeExtensions.UnixTimeToDateTime(ArrayExtensions.FromBigEndian(timeCode)) : null;
                 m_TimeCodeReceived = DateTime.UtcNow;
             }
         }

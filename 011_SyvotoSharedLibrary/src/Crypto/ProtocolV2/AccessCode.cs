@@ -149,7 +149,7 @@ namespace Syvoto.SharedLibrary.Crypto.ProtocolV2
                 return false;
             }
 
-            return code1.Equals((IAccessCode)code2);
+            return code1.Equals(code2);
         }
 
         public static bool operator !=(AccessCode code1, AccessCode code2)
@@ -160,7 +160,7 @@ namespace Syvoto.SharedLibrary.Crypto.ProtocolV2
         public override bool Equals(object obj)
         {
             var accessCode = obj as AccessCode;
-            return accessCode != null && Equals((IAccessCode)accessCode);
+            return accessCode != null && Equals(accessCode);
         }
 
         public override int GetHashCode()
