@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
         public static uint UInt32ToBCD(uint w)
         {
             uint u = w;
-            byte mt = (byte)(((uint)(u / 10000)));
+            byte mt = (byte)(u / 10000);
             uint rest1 = (uint)(u - mt * 10000);
             byte tt = (byte)(rest1 / 1000u);
             uint rest2 = (uint)(rest1 - tt * 1000);

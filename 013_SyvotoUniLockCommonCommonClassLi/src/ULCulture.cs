@@ -72,25 +72,25 @@ namespace Syvoto.UniLock.Common.CommonClassLib
             {
                 // Monday and any value outside the enum both take this branch.
                 default:
-                    returnString = Monday.ToString("dddd", (IFormatProvider)cultureInfo);
+                    returnString = Monday.ToString("dddd", cultureInfo);
                     break;
                 case DayOfWeek.Tuesday:
-                    returnString = Tuesday.ToString("dddd", (IFormatProvider)cultureInfo);
+                    returnString = Tuesday.ToString("dddd", cultureInfo);
                     break;
                 case DayOfWeek.Wednesday:
-                    returnString = Wednesday.ToString("dddd", (IFormatProvider)cultureInfo);
+                    returnString = Wednesday.ToString("dddd", cultureInfo);
                     break;
                 case DayOfWeek.Thursday:
-                    returnString = Thursday.ToString("dddd", (IFormatProvider)cultureInfo);
+                    returnString = Thursday.ToString("dddd", cultureInfo);
                     break;
                 case DayOfWeek.Friday:
-                    returnString = Friday.ToString("dddd", (IFormatProvider)cultureInfo);
+                    returnString = Friday.ToString("dddd", cultureInfo);
                     break;
                 case DayOfWeek.Saturday:
-                    returnString = Saturday.ToString("dddd", (IFormatProvider)cultureInfo);
+                    returnString = Saturday.ToString("dddd", cultureInfo);
                     break;
                 case DayOfWeek.Sunday:
-                    returnString = Sunday.ToString("dddd", (IFormatProvider)cultureInfo);
+                    returnString = Sunday.ToString("dddd", cultureInfo);
                     break;
             }
             // "dddd" gives the full weekday name in the culture, so "mandag" for da-DK is returned

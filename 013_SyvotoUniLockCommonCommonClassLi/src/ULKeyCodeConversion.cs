@@ -326,8 +326,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib
             var b4 = (byte)((dw2 - (b3 * 10)) / 1u);
 
             var dw3 = (uint)((b1 * 16) + b2);
-            var dw3_ = (uint)(dw3 * 16 + b3);
-            var dw3x3 = (uint)(dw3_ * 16 + b4);
+            var dw3_ = dw3 * 16 + b3;
+            var dw3x3 = dw3_ * 16 + b4;
 
             return dw3x3;
         }
@@ -499,7 +499,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib
                 // Only the first 12 entries are read. Entry i is the inverse of the decode table:
                 // 0 goes to 7, and the decode table sends 7 back to 0.
                 var bitValueShifts = new byte[] { 7, 8, 10, 4, 2, 1, 11, 9, 6, 0, 3, 5, 13, 15, 12, 14 };
-                var sixthByteShifted = (UInt16)BitShiftBits(sixthByteValue, 12, bitValueShifts);
+                var sixthByteShifted = BitShiftBits(sixthByteValue, 12, bitValueShifts);
                 var thirdNibbelValue = (UInt16)((fifthByte << 12) | sixthByteShifted);
 
                 //Build result

@@ -206,7 +206,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.BindingSources {
       var dataTable = new DataTable(tableSetup.Name);
 
       foreach (var column in tableSetup.Columns) {
-        dataTable.Columns.Add((DataColumn)column);
+        dataTable.Columns.Add(column);
       }
 
       // Rows.Find needs a primary key and throws MissingPrimaryKeyException without one.

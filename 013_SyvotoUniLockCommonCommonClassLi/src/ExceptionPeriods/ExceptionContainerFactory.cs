@@ -57,7 +57,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ExceptionPeriods
                 appointment.Priority = priority++;
                 appointment.OwnerOid = ownerOid;
 
-                ((PeriodsContainer<dbException>)exceptionContainer).Add(appointment);
+                exceptionContainer.Add(appointment);
             }
         }
     }

@@ -283,7 +283,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.LogFile
 				// Logs the failing result type and its arguments, including failures raised inside
 				// GetResultText, then rethrows with the original stack. The object cast keeps an
 				// array of args as one format value instead of spreading it over the placeholders.
-				SharedLibrary.Tracing.SyvotoTrace.Tracer.TraceError(string.Format("LogFileItemFactory::GetResult - LogData.Result:{0}  LogDataArgs:{1}", logData.Result.Type, (object)logData.Result.Args));
+				SharedLibrary.Tracing.SyvotoTrace.Tracer.TraceError(string.Format("LogFileItemFactory::GetResult - LogData.Result:{0}  LogDataArgs:{1}", logData.Result.Type, logData.Result.Args));
 				throw;
 			}
 		}

@@ -21,7 +21,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Operators
         private DomOperator m_Operator;
         private DomOperatorGroup m_OperatorGroup;
 
-        public long ID => ((DomainBaseId) Operator).OID;
+        public long ID => Operator.OID;
 
         public bool CanTimeout => Operator.AutoLogoutEnabled;
 
@@ -36,8 +36,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Operators
         /// after Dispose.
         /// </summary>
         public bool ValidSession =>
-            m_Operator.Memberships.Contains(((DomainBaseId) m_OperatorGroup).OID) &&
-            m_OperatorGroup.Members.Contains(((DomainBaseId) m_Operator).OID);
+            m_Operator.Memberships.Contains(m_OperatorGroup.OID) &&
+            m_OperatorGroup.Members.Contains(m_Operator.OID);
 
         public OperatorRights Permissions { get; private set; }
         public Guid? ActiveMembershipGuid { get; }
@@ -81,12 +81,12 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Operators
 
         public void UpdateOperatorName(string name)
         {
-            ((DomainBaseName) m_Operator).ObjectName = name;
+            m_Operator.ObjectName = name;
         }
 
         public void UpdateOperatorGroupName(string name)
         {
-            ((DomainBaseName) m_OperatorGroup).ObjectName = name;
+            m_OperatorGroup.ObjectName = name;
         }
         
         public void UpdateOperatorGroupMembers(List<long> memberList)
@@ -126,7 +126,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Operators
                 {
                     Members = new List<long>
                     {
-                        ((DomainBaseId) Operator).OID
+                         Operator.OID
                     },
                     OperatorRights = new List<DomOperatorRight>()
                 };

@@ -169,7 +169,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                 // Windows line ends are normalized, then the text is split on \n before any quote
                 // is looked at. A quoted value therefore cannot span lines.
                 if (this.m_FileExists)
-                    this.m_CsvData = (IEnumerable<string>)fileData.Replace("\r\n", "\n").Split(new char[1]
+                    this.m_CsvData = fileData.Replace("\r\n", "\n").Split(new char[1]
                     {
             '\n'
                     });
@@ -252,7 +252,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
         private static string GetValue(string[] importInput, int index)
         {
             if (0 > index || index >= ((IList<string>)importInput).Count)
-                return (string)null;
+                return null;
             return importInput[index].Equals("\"\"") ? string.Empty : importInput[index].Replace(DoubleQuotesChr.ToString(), string.Empty).Replace(CommaReplacementStr, CommaChr.ToString());
         }
 
@@ -347,9 +347,9 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
             catch (Exception ex)
             {
                 this.WriteToLog(LogFileItemData.ObjectDeletionPrepareEndError(DateTime.Now, UniLockObjectType.Person, ex.Message));
-                SyvotoTrace.Tracer.TraceError("CsvImport::PreparePersonDeleteList  Exception  {0}", (object)ex.ToString());
+                SyvotoTrace.Tracer.TraceError("CsvImport::PreparePersonDeleteList  Exception  {0}", ex.ToString());
             }
-            return ((IEnumerable<KeyValuePair<long, dbPerson>>)personDeleteList).Any<KeyValuePair<long, dbPerson>>();
+            return personDeleteList.Any<KeyValuePair<long, dbPerson>>();
         }
 
         private static CsvDeleteFunction GetDeleteFunction(string deleteFunction)
@@ -456,7 +456,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                     if (string.IsNullOrEmpty(aktivPersonnavn) || string.Equals(aktivPersonnavn, "<auto>", StringComparison.OrdinalIgnoreCase))
                                         aktivPersonnavn = PersonSearchNameGeneratorFactory.GetGenerator((AutoGenerateSearchname)this.m_Settings.AutoUdfyldPersonnavn, this.m_PersonSearchNameSetups).GetSearchName(editMasterData);
                                     editPerson.ObjectName = aktivPersonnavn;
-                                    HashCode hashAfterEdit = ImportHashCode.Get(editPerson, editMasterData, (IEnumerable<dbNoegle>)editKeys, (IEnumerable<dbGyldighedsPeriode>)editValidityPeriods, editDirectAccessRights.Values.ToList<dbPersonDirectAccessRight>(), editGroupAccessRights.Values.ToList<PersonGroupMembership>());
+                                    HashCode hashAfterEdit = ImportHashCode.Get(editPerson, editMasterData, editKeys, editValidityPeriods, editDirectAccessRights.Values.ToList<dbPersonDirectAccessRight>(), editGroupAccessRights.Values.ToList<PersonGroupMembership>());
                                     // Unchanged persons are only logged, not saved. The hash
                                     // covers the person, master data, keys, periods and both kinds
                                     // of rights.
@@ -474,8 +474,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                                 }
                                 else
                                 {
-                                    string buffer = ((IEnumerable<KeyValuePair<UniLockObjectType, string>>)tempMissingObjects).Any<KeyValuePair<UniLockObjectType, string>>() ? this.CreateWarningTextMissingObjects(tempMissingObjects) : string.Empty;
-                                    LDPerson ldPerson = new LDPerson(editPerson, (IEnumerable<dbNoegle>)editKeys, editMasterData, editValidityPeriods, editGroupAccessRights.Values.ToList<PersonGroupMembership>(), editDirectAccessRights.Values.ToList<dbPersonDirectAccessRight>());
+                                    string buffer = tempMissingObjects.Any<KeyValuePair<UniLockObjectType, string>>() ? this.CreateWarningTextMissingObjects(tempMissingObjects) : string.Empty;
+                                    LDPerson ldPerson = new LDPerson(editPerson, editKeys, editMasterData, editValidityPeriods, editGroupAccessRights.Values.ToList<PersonGroupMembership>(), editDirectAccessRights.Values.ToList<dbPersonDirectAccessRight>());
                                     if (persistMode == PersistMode.Delete)
                                         this.DeleteFromDbPerson(ldPerson);
                                     else
@@ -493,7 +493,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                             this.WriteToLog(LogFileItemData.ObjectDeleteError(this.m_StoredObjectsCounter, DateTime.Now, UniLockObjectType.Person, searchName, this.m_ImportTargetDescription, ex.Message));
                         else
                             this.WriteToLog(LogFileItemData.ObjectPersistenceError(this.m_StoredObjectsCounter, DateTime.Now, UniLockObjectType.Person, searchName, this.m_ImportTargetDescription, ex.Message));
-                        SyvotoTrace.Tracer.TraceError("CsvImport::ImportPersons  Exception  {0}  Process persons  Id={1}  Errors={2}", (object)ex.ToString(), (object)this.m_StoredObjectsCounter, (object)this.m_Errors);
+                        SyvotoTrace.Tracer.TraceError("CsvImport::ImportPersons  Exception  {0}  Process persons  Id={1}  Errors={2}", ex.ToString(), m_StoredObjectsCounter, m_Errors);
                     }
                 }
                 // Runs only after all rows, so a person named in any row is rescued from the list,
@@ -507,7 +507,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                 // bulk deletion is then skipped.
                 ++this.m_Errors;
                 this.WriteToLog(LogFileItemData.ObjectPersistenceError(this.m_StoredObjectsCounter, DateTime.Now, UniLockObjectType.Person, "-", this.m_ImportTargetDescription, ex.Message));
-                SyvotoTrace.Tracer.TraceError("CsvImport::ImportPersons  Exception  {0}  Process persons  Id={1}  Errors={2}", (object)ex.ToString(), (object)this.m_StoredObjectsCounter, (object)this.m_Errors);
+                SyvotoTrace.Tracer.TraceError("CsvImport::ImportPersons  Exception  {0}  Process persons  Id={1}  Errors={2}", ex.ToString(), m_StoredObjectsCounter, m_Errors);
             }
             // The summary is written even after an outer failure.
             this.CreateLogItemBuffered(UniLockObjectType.Person, this.m_StoredObjectsCounter, this.m_Errors, this.m_Warnings);
@@ -554,12 +554,12 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                         break;
                     case PersistMode.Update:
                         ++this.m_Errors;
-                        string personPersistenceMessage1 = PersistenceMessageFactory.GetPersistenceMessage(PersistenceAction.Save, uniLockDbResult, this.m_PersistenceObjectInfoFactory.Get(objectType, searchName), (object)idFieldNo.ToString());
+                        string personPersistenceMessage1 = PersistenceMessageFactory.GetPersistenceMessage(PersistenceAction.Save, uniLockDbResult, this.m_PersistenceObjectInfoFactory.Get(objectType, searchName), idFieldNo.ToString());
                         this.WriteToLog(LogFileItemData.ObjectUpdateError(this.m_StoredObjectsCounter, DateTime.Now, objectType, searchName, this.m_ImportTargetDescription, personPersistenceMessage1));
                         return false;
                     case PersistMode.Delete:
                         ++this.m_Errors;
-                        string personPersistenceMessage2 = PersistenceMessageFactory.GetPersistenceMessage(PersistenceAction.Delete, uniLockDbResult, this.m_PersistenceObjectInfoFactory.Get(objectType, searchName), (object)idFieldNo.ToString());
+                        string personPersistenceMessage2 = PersistenceMessageFactory.GetPersistenceMessage(PersistenceAction.Delete, uniLockDbResult, this.m_PersistenceObjectInfoFactory.Get(objectType, searchName), idFieldNo.ToString());
                         this.WriteToLog(LogFileItemData.ObjectDeleteError(this.m_StoredObjectsCounter, DateTime.Now, objectType, searchName, this.m_ImportTargetDescription, personPersistenceMessage2));
                         return false;
                 }
@@ -576,7 +576,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                     foreach (PersonGroupMembership personGroupMembership in personGroupMembershipList)
                         editGroupAccessRights[personGroupMembership.GroupName] = personGroupMembership;
                 }
-                hashPreEdit = ImportHashCode.Get(editPerson, editMasterData, (IEnumerable<dbNoegle>)editKeys, (IEnumerable<dbGyldighedsPeriode>)editValidityPeriods, editDirectAccessRights.Values.ToList<dbPersonDirectAccessRight>(), editGroupAccessRights.Values.ToList<PersonGroupMembership>());
+                hashPreEdit = ImportHashCode.Get(editPerson, editMasterData, editKeys, editValidityPeriods, editDirectAccessRights.Values.ToList<dbPersonDirectAccessRight>(), editGroupAccessRights.Values.ToList<PersonGroupMembership>());
                 // A person already on the bulk deletion list is rebuilt from scratch, keeping only
                 // OID and creation time, so this row fully redefines the person instead of merging
                 // into the stored data. Create becomes UpdateCreate so the existing record is not
@@ -771,22 +771,22 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
             CSVKeyActiveNumber activeNumber = this.GetActiveNumber(GetValue(personItem, CsvPersonFieldId.ActiveKey));
             string keyText1 = GetValue(personItem, CsvPersonFieldId.NormalKeyText);
             string keyData1 = GetValue(personItem, CsvPersonFieldId.NormalKeyData);
-            if (editKeys.FirstOrDefault<dbNoegle>((Func<dbNoegle, bool>)(k => k.NoegleNummer == 0)) == null)
+            if (editKeys.FirstOrDefault<dbNoegle>(k => k.NoegleNummer == 0) == null)
             {
                 var dbNoegleItem = new dbNoegle();
                 dbNoegleItem.NoegleNummer = 0;
                 editKeys.Add(dbNoegleItem);
             }
-            CsvImport.UpdateKey(editKeys.FirstOrDefault<dbNoegle>((Func<dbNoegle, bool>)(k => k.NoegleNummer == 0)), keyText1, keyData1, activeNumber, CSVKeyActiveNumber.Normal);
+            CsvImport.UpdateKey(editKeys.FirstOrDefault<dbNoegle>(k => k.NoegleNummer == 0), keyText1, keyData1, activeNumber, CSVKeyActiveNumber.Normal);
             string keyText2 = GetValue(personItem, CsvPersonFieldId.BackupKeyText);
             string keyData2 = GetValue(personItem, CsvPersonFieldId.BackupKeyData);
-            if (editKeys.FirstOrDefault<dbNoegle>((Func<dbNoegle, bool>)(k => k.NoegleNummer == 1)) == null)
+            if (editKeys.FirstOrDefault<dbNoegle>(k => k.NoegleNummer == 1) == null)
             {
                 var dbNoegleItem = new dbNoegle();
                 dbNoegleItem.NoegleNummer = 1;
                 editKeys.Add(dbNoegleItem);
             }
-            CsvImport.UpdateKey(editKeys.FirstOrDefault<dbNoegle>((Func<dbNoegle, bool>)(k => k.NoegleNummer == 1)), keyText2, keyData2, activeNumber, CSVKeyActiveNumber.KeyNumberTwo);
+            CsvImport.UpdateKey(editKeys.FirstOrDefault<dbNoegle>(k => k.NoegleNummer == 1), keyText2, keyData2, activeNumber, CSVKeyActiveNumber.KeyNumberTwo);
             this.m_PersonKey.SortKeysByNumber(ref editKeys);
         }
 
@@ -1085,7 +1085,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                     return MasterDataFieldNumber.Image;
                 default:
                     // ReSharper disable StringLiteralTypo
-                    throw new ArgumentOutOfRangeException(string.Format("CsvImport::GetMasterdataFieldNumber  FieldId = {0}", (object)index));
+                    throw new ArgumentOutOfRangeException(string.Format("CsvImport::GetMasterdataFieldNumber  FieldId = {0}", index));
                     // ReSharper restore StringLiteralTypo
             }
         }
@@ -1114,69 +1114,69 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                     identificationField = PersonUniqueField.NormalKeyCode;
                     try
                     {
-                        identificationValue = (object)ULKeyCodeConversion.StandardHexToHexKeyCode(GetValue(importPerson, idFieldNo), this.m_Settings.BrugAlleCifreTilBeregningAfNoeglekode);
+                        identificationValue = ULKeyCodeConversion.StandardHexToHexKeyCode(GetValue(importPerson, idFieldNo), this.m_Settings.BrugAlleCifreTilBeregningAfNoeglekode);
                         break;
                     }
                     catch
                     {
-                        identificationValue = (object)null;
+                        identificationValue = null;
                         break;
                     }
                 case CsvPersonFieldId.FirstName:
                     identificationField = PersonUniqueField.FirstName;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.LastName:
                     identificationField = PersonUniqueField.LastName;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.EmployeeId:
                     identificationField = PersonUniqueField.EmployeeId;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField01:
                     identificationField = PersonUniqueField.UserField01;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField02:
                     identificationField = PersonUniqueField.UserField02;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField03:
                     identificationField = PersonUniqueField.UserField03;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField04:
                     identificationField = PersonUniqueField.UserField04;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField05:
                     identificationField = PersonUniqueField.UserField05;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField06:
                     identificationField = PersonUniqueField.UserField06;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo).Trim();
+                    identificationValue = GetValue(importPerson, idFieldNo).Trim();
                     break;
                 case CsvPersonFieldId.UserField07:
                     identificationField = PersonUniqueField.UserField07;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField08:
                     identificationField = PersonUniqueField.UserField08;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField09:
                     identificationField = PersonUniqueField.UserField09;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 case CsvPersonFieldId.UserField10:
                     identificationField = PersonUniqueField.UserField10;
-                    identificationValue = (object)GetValue(importPerson, idFieldNo);
+                    identificationValue = GetValue(importPerson, idFieldNo);
                     break;
                 default:
                     identificationField = PersonUniqueField.SearchName;
-                    identificationValue = (object)searchName;
+                    identificationValue = searchName;
                     break;
             }
         }

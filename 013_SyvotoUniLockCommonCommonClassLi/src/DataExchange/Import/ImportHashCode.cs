@@ -123,7 +123,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 
         public static int Get(dbSharedExceptionPeriod sharedExceptionPeriod)
         {
-            var hashCode = new HashCode((object)sharedExceptionPeriod.Note);
+            var hashCode = new HashCode(sharedExceptionPeriod.Note);
             hashCode.Add(Get(sharedExceptionPeriod.ExceptionContainer));
             return hashCode.Value;
         }

@@ -352,7 +352,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
                             GetOidFromName(UniLockObjectType.SecurityLevelTimeTable, ref m_SecurityLevelTimetableAndOid, lItem.TimeControlledSecuritylevelTimeTable, ref KID);
                             // 0 is stored back as null, so a lookup that ends at 0 leaves the door
                             // without a security-level time table.
-                            KP.SikkerhedsNiveauTidstabel_OID = (KID == 0 ? (Int64?)null : KID);
+                            KP.SikkerhedsNiveauTidstabel_OID = (KID == 0 ? null : KID);
                         }
 
                         if (!string.IsNullOrEmpty(lItem.ForcedSecuritylevelEnabled))

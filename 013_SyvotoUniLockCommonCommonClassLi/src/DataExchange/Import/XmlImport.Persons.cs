@@ -417,7 +417,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
 
                                 long oid = dbPerson.OID;
                                 Guid guid = dbPerson.Guid;
-                                DateTime createdTime = ((dbBaseTypeDOM)dbPerson).CreatedTime;
+                                DateTime createdTime = dbPerson.CreatedTime;
                                 dbPerson = new dbPerson()
                                 {
                                     OID = oid,

@@ -485,8 +485,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
                 while (reader.Read())
                 {
                     dbListe rowData = new dbListe();
-                    rowData.ControlPointOID = (long)(uint)reader.GetInt32(indexOnControlPointOID);
-                    rowData.GatewayOID  = (long)(uint)reader.GetInt32(indexOnGatewayOID);
+                    rowData.ControlPointOID = (uint)reader.GetInt32(indexOnControlPointOID);
+                    rowData.GatewayOID  = (uint)reader.GetInt32(indexOnGatewayOID);
 
                     listElements.Add(rowData);
                 }
@@ -567,9 +567,9 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
                 {
                     dbGroupControlPointAccessRight obj = new dbGroupControlPointAccessRight();
 
-                    obj.ControlPointOid = (long)(uint)reader.GetInt32(groupOidCollumn);
-                    obj.GroupOid = (long)(uint)reader.GetInt32(controlpointOid);
-                    obj.TimeTableOid = (long)(uint)reader.GetInt32(timetableOid);    
+                    obj.ControlPointOid = (uint)reader.GetInt32(groupOidCollumn);
+                    obj.GroupOid = (uint)reader.GetInt32(controlpointOid);
+                    obj.TimeTableOid = (uint)reader.GetInt32(timetableOid);    
                     groupAccessRights.Add(obj);
                 }
             }
@@ -599,9 +599,9 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
                 {
                     dbEffektivAdgangsRettighed rowData = new dbEffektivAdgangsRettighed();
 
-                    rowData.ControlPointOid = (long)(uint)reader.GetInt32(indexOnControlpointOid);
-                    rowData.PersonOid = (long)(uint)reader.GetInt32(indexOnPersonOid); 
-                    rowData.TidstabelOid = (long)(uint)reader.GetInt32(indexOnTimetableOid); 
+                    rowData.ControlPointOid = (uint)reader.GetInt32(indexOnControlpointOid);
+                    rowData.PersonOid = (uint)reader.GetInt32(indexOnPersonOid); 
+                    rowData.TidstabelOid = (uint)reader.GetInt32(indexOnTimetableOid); 
 
                     effectiveAccessRights.Add(rowData);
                 }
@@ -632,9 +632,9 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
                 {
                     dbEffektivAdgangsRettighed rowData = new dbEffektivAdgangsRettighed();
 
-                    rowData.ControlPointOid = (long)(uint)reader.GetInt32(indexOnControlpointOid);
-                    rowData.PersonOid = (long)(uint)reader.GetInt32(indexOnPersonOid);
-                    rowData.TidstabelOid = (long)(uint)reader.GetInt32(indexOnTimetableOid);
+                    rowData.ControlPointOid = (uint)reader.GetInt32(indexOnControlpointOid);
+                    rowData.PersonOid = (uint)reader.GetInt32(indexOnPersonOid);
+                    rowData.TidstabelOid = (uint)reader.GetInt32(indexOnTimetableOid);
 
                     effectiveAccessRights.Add(rowData);
                 }
@@ -737,7 +737,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
                                         int day = Convert.ToInt32(logTime.Substring(8, 2));
                                         int hour = Convert.ToInt32(logTime.Substring(11, 2));
                                         rowData.ControlPointDateTime = new DateTime(year, month, day, hour, 0, 0);
-                                        rowData.PersonOid = (long)reader.GetInt32(indexOnPersonOid);
+                                        rowData.PersonOid = reader.GetInt32(indexOnPersonOid);
                                         rowData.PersonName = reader.GetString(indexOnPersonName);
 
                                         AddLogToLoad(hourlyLoad, rowData, ref firstDateTime);

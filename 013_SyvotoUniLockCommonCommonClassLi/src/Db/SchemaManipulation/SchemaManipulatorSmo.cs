@@ -194,7 +194,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation
         public Table CreateTable(Database smoDatabase,string tableName,IEnumerable<ColumnSetup> columnSetups)
             {
             // The cast picks the IndexSetup overload, since a bare null would be ambiguous.
-            return CreateTable(smoDatabase,tableName,columnSetups,(IndexSetup)null);
+            return CreateTable(smoDatabase,tableName,columnSetups, null);
             }
 
         public Table CreateTable(Database smoDatabase,string tableName,IEnumerable<ColumnSetup> columnSetups,IndexSetup indexSetup)
