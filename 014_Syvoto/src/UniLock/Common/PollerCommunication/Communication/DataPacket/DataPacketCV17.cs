@@ -24,12 +24,12 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         {
             // Contains relies on how CV17Command defines equality, because the list holds separate
             // instances.
-            return DataPacketProtocolV2.IsEncryptable((ProtocolV2Command) command) || m_EncryptableCommands.Contains(command);
+            return DataPacketProtocolV2.IsEncryptable(command) || m_EncryptableCommands.Contains(command);
         }
 
         public static bool UsesEncryptionMode(CV17Command command)
         {
-            return DataPacketProtocolV2.UsesEncryptionMode((ProtocolV2Command) command);
+            return DataPacketProtocolV2.UsesEncryptionMode(command);
         }
 
         public override string ToString()

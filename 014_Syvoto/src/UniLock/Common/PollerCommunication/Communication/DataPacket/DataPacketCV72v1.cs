@@ -40,7 +40,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
                     return GetChecksum();
                 }
 
-                return m_Checksum ?? (ushort) 0;
+                return m_Checksum ?? 0;
             }
             set { m_Checksum = value; }
         }

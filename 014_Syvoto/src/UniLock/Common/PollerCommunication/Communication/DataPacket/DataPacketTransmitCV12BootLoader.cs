@@ -40,7 +40,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 
             // The single command byte is handed to a CV12 data generator built with 64, which
             // produces the final bootloader frame.
-            result = ((IDataGeneratorCV12)new DataGeneratorCV12(64)).GenerateDataBootloader(result).ToList();
+            result = new DataGeneratorCV12(64).GenerateDataBootloader(result).ToList();
 
             return result;
         }

@@ -49,12 +49,12 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 
         public DataPacketTransmitCV17(ProtocolV2Command command, IEncryptionFactory encryptionFactory, DateTime? now = null)
         {
-            m_DataPacketTransmit = new DataPacketTransmitProtocolV2(command, encryptionFactory, (ISecurityV2Data)null, now);
+            m_DataPacketTransmit = new DataPacketTransmitProtocolV2(command, encryptionFactory, null, now);
         }
 
         public DataPacketTransmitCV17(ProtocolV2Command command, IEncryptionFactory encryptionFactory, DateTime? currentTime, ProtocolV2Command replyCommand)
         {
-            m_DataPacketTransmit = new DataPacketTransmitProtocolV2(command, encryptionFactory, (ISecurityV2Data)null, currentTime, null, replyCommand);
+            m_DataPacketTransmit = new DataPacketTransmitProtocolV2(command, encryptionFactory, null, currentTime, null, replyCommand);
         }
 
         #region Public Properties
@@ -125,7 +125,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         /// </summary>
         public bool IsExpectedResponse(ProtocolV2Command response)
         {
-            return (ProtocolV2Command)ExpectedResponse == (ProtocolV2Command)new CV17Command(response);
+            return ExpectedResponse == new CV17Command(response);
         }
 
         public override bool IsRelayCommand()

@@ -168,7 +168,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         /// </summary>
         public bool IsExpectedResponse(ProtocolV2Command response)
         {
-            return (ProtocolV2Command)ExpectedResponse == (ProtocolV2Command)new CV72v2Command(response);
+            return ExpectedResponse == new CV72v2Command(response);
         }
         #endregion
 

@@ -260,17 +260,17 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 
         private void FillDataGetSetID()
         {
-            Data.Add((byte)0x03);
+            Data.Add(0x03);
         }
 
         private void FillDataCheckRequest()
         {
-            Data.Add((byte)0x43); // ASCII C
+            Data.Add(0x43); // ASCII C
         }
 
         private void FillDataPolRequest()
         {
-            Data.Add((byte)0x4C); // ASCII L
+            Data.Add(0x4C); // ASCII L
         }
 
         /// <summary>

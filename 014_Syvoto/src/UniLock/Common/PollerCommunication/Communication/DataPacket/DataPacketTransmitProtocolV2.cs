@@ -895,12 +895,12 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 
 			private void AddNewChecksumKey(List<byte> data)
 			{
-				data.AddRange(((IEncryptionKeys)m_SecurityData.EncryptionKey).KeyForChecksum);
+				data.AddRange(m_SecurityData.EncryptionKey.KeyForChecksum);
 			}
 
 			private void AddNewEncryptionKey(List<byte> data)
 			{
-				data.AddRange(((IEncryptionKeys)m_SecurityData.EncryptionKey).KeyForEncryption);
+				data.AddRange(m_SecurityData.EncryptionKey.KeyForEncryption);
 			}
 
 			private void AddSetAccessCode(List<byte> data)

@@ -50,7 +50,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
 
         public static bool operator ==( ProtocolV2Command a, ProtocolV2Command b )
         {
-            if ((object)a == (object)b)
+            if (a == (object)b)
             {
                 return true;
             }

@@ -251,7 +251,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.Driver
                         // covers the span from this write to the next received data.
                         m_PingTimer = Stopwatch.StartNew();
                         // RetryDelay is used as the socket send timeout in milliseconds.
-                        m_TcpClient.SendTimeout = (int)packet.RetryDelay;
+                        m_TcpClient.SendTimeout = packet.RetryDelay;
                         m_TcpClient.NoDelay = true;
                         m_TcpDataStream.Write(outputBuffer, 0, outputBuffer.Length);
                         return CommunicationStatus.Ready;

@@ -499,14 +499,14 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnec
 
         private void ClearModemResponse()
         {
-            ((ILiveData) m_Factory.GetLocalityCommunicationHandler().LiveData).LastModemResponse = ModemResponse.None;
-            ((ILiveData) m_LiveData).LastModemResponse = ModemResponse.None;
+            m_Factory.GetLocalityCommunicationHandler().LiveData.LastModemResponse = ModemResponse.None;
+            m_LiveData.LastModemResponse = ModemResponse.None;
         }
 
         private void UpdateLocalityLastModemResponse()
         {
-            ((ILiveData)m_Factory.GetLocalityCommunicationHandler().LiveData).LastModemResponse =
-                           ((ILiveData)m_LiveData).LastModemResponse;
+            m_Factory.GetLocalityCommunicationHandler().LiveData.LastModemResponse =
+                           m_LiveData.LastModemResponse;
         }
 
         protected virtual void CloseConnectionRemoteUnit()

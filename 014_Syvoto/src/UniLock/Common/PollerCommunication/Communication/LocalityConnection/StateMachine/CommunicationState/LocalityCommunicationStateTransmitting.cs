@@ -100,7 +100,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.LocalityConnec
             {
                 // The packet's RetryDelay is reused as the time to wait for the gate while Wait()
                 // holds it.
-                if (m_SyncSimultaneouslyEvents.WaitOne((int)m_CommunicationContext.TransmittedPacket.RetryDelay))
+                if (m_SyncSimultaneouslyEvents.WaitOne(m_CommunicationContext.TransmittedPacket.RetryDelay))
                 {
                     if (IsStateChanged(dataPacket))
                     {
