@@ -37,7 +37,7 @@ namespace Syvoto.UniLock.Common.Types {
         /// <param name="bitMask">The bit mask.</param>
         /// <param name="bitIndex">Index of the bit.</param>
         public static void SetBit(ref ulong bitMask, int bitIndex) {
-            bitMask |= (ulong)GetBitValue(bitIndex);
+            bitMask |= GetBitValue(bitIndex);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Syvoto.UniLock.Common.Types {
         /// <param name="bitMask">The bit mask.</param>
         /// <param name="bitIndex">Index of the bit.</param>
         public static void ClearBit(ref ulong bitMask, int bitIndex) {
-            bitMask &= ~(ulong)GetBitValue(bitIndex);
+            bitMask &= ~GetBitValue(bitIndex);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace Syvoto.UniLock.Common.Types {
         ///   <c>true</c> if [is bit set] [the specified bit mask]; otherwise, <c>false</c>.
         /// </returns>
         public static bool IsBitSet(ulong bitMask, int bitIndex) {
-            return ((bitMask & (ulong)GetBitValue(bitIndex)) != 0);
+            return ((bitMask & GetBitValue(bitIndex)) != 0);
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace Syvoto.UniLock.Common.Types
 			// standard message sets an empty string instead.
 			var ret = "-";
 
-			switch ((PollingLogNumber)log.LogNumber)
+			switch (log.LogNumber)
 			{
 				case PollingLogNumber.DASArmedAfterPrealarm:
 					ret = "Efter pre-alarm";

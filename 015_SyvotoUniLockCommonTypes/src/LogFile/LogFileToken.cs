@@ -113,7 +113,7 @@ namespace Syvoto.UniLock.Common.Types.LogFile
                 return false;
             }
 
-            if ((Object)this == other)
+            if (this == other)
             {
                 return true;
             }

@@ -91,7 +91,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
             ParentOID = resultData.ParentOID;
             CurrentFirmware = resultData.CurrentFirmware;
 
-            IPDeviceInfo.CopyFrom((IPollerObjectIPDeviceInfo)resultData);
+            IPDeviceInfo.CopyFrom(resultData);
 
             // The firmware state from this polling result is stored first, so the shown status is
             // the current one.

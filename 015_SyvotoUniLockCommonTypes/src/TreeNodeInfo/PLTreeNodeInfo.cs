@@ -224,7 +224,7 @@ namespace Syvoto.UniLock.Common.Types.TreeNodeInfo
         {
             // source must be non-null. The base call clears on null, but the lines below still
             // read source.
-            base.CopyFrom((PLTreeNodeInfo)source);
+            base.CopyFrom(source);
             this.ConnectionType = source.ConnectionType;
             this.ConnectionOID = source.ConnectionOID;
         }
@@ -348,7 +348,7 @@ namespace Syvoto.UniLock.Common.Types.TreeNodeInfo
             {
                 // The cast to PLLocality selects the general overload, which throws for CV17,
                 // Ethernet or HayesModem connections.
-                return new PLTreeNodeInfoLocality(newPollerObject as PLLocality);
+                return new PLTreeNodeInfoLocality(newPollerObject);
             }
 
             if (newPollerObject is PLLocalityHayesModem)
@@ -399,7 +399,7 @@ namespace Syvoto.UniLock.Common.Types.TreeNodeInfo
         {
             // The cast selects the locality overload so the connection fields are copied too.
             // source must be non-null.
-            base.CopyFrom((PLTreeNodeInfoLocality)source);
+            base.CopyFrom(source);
             this.Comport = source.Comport;
         }
     }

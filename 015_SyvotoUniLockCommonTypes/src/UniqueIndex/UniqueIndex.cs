@@ -81,7 +81,7 @@ namespace Syvoto.UniLock.Common.Types.UniqueIndex
             // Return false if NULL, otherwise use type slicing and object equal (on the type)
             UniqueId<T> other = obj as UniqueId<T>;
             // Both Index and Value must match. object.Equals treats two null Values as equal.
-            return null != other && object.Equals((object)(this.Index), (object)(other.Index)) && object.Equals((object)(this.Value), (object)(other.Value));
+            return null != other && object.Equals(this.Index, other.Index) && object.Equals(this.Value, other.Value);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public bool LookupField(int number, out string fieldContent)
         {
             MasterDataFieldNumber fieldNumber;
-            if (MasterDataFieldNumberUtils.TryGet(out fieldNumber, (long)number))
+            if (MasterDataFieldNumberUtils.TryGet(out fieldNumber, number))
             {
                 return this.LookupField(fieldNumber, out fieldContent);
             }

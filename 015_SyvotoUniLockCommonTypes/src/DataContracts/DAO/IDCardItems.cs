@@ -177,7 +177,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
 			// Casting to Object compares references and avoids calling this overloaded operator
 			// again.
-			if ((Object)element1 == (Object)element2)
+			if (element1 == (Object)element2)
 			{
 				return true;
 			}
@@ -308,7 +308,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 		}
 		public static bool operator ==(dbIDCardGraphics element1, dbIDCardGraphics element2)
 		{
-			if ((Object)element1 == (Object)element2)
+			if (element1 == (Object)element2)
 			{
 				return true;
 			}
@@ -321,7 +321,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 			// The cast calls the dbIDCardElement operator. Without it the call resolves to this
 			// operator and recurses. Using & evaluates every comparison instead of stopping at the
 			// first mismatch.
-			return ((dbIDCardElement)element1 == (dbIDCardElement)element2)
+			return (element1 == (dbIDCardElement)element2)
 				& (element1.GradientColor1.ToArgb() == element2.GradientColor1.ToArgb())
 				& (element1.GradientColor2.ToArgb() == element2.GradientColor2.ToArgb())
 				& (element1.GradientStyle == element2.GradientStyle)
@@ -439,7 +439,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 		}
 		public static bool operator ==(dbIDCardPicture element1, dbIDCardPicture element2)
 		{
-			if ((Object)element1 == (Object)element2)
+			if (element1 == (Object)element2)
 			{
 				return true;
 			}
@@ -449,7 +449,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 				return false;
 			}
 
-			return ((dbIDCardElement)element1 == (dbIDCardElement)element2)
+			return (element1 == (dbIDCardElement)element2)
 				& (element1.Field == element2.Field)
 				& (element1.FromFile == element2.FromFile)
 				& (element1.PicturePath == element2.PicturePath)
@@ -576,7 +576,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
 		public static bool operator ==(dbIDCardText element1, dbIDCardText element2)
 		{
-			if ((Object)element1 == (Object)element2)
+			if (element1 == (Object)element2)
 			{
 				return true;
 			}
@@ -588,7 +588,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
 			// Both TextFormat values are read here, so an element with a null TextFormat throws
 			// instead of comparing.
-			return ((dbIDCardElement)element1 == (dbIDCardElement)element2)
+			return (element1 == (dbIDCardElement)element2)
 				& (element1.TextColor.ToArgb() == element2.TextColor.ToArgb())
 				& (element1.TextField == element2.TextField)
 				& (element1.TextFont == element2.TextFont)

@@ -27,7 +27,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_ProgramSetupOID;
             }
             set {
-                this.m_ColumnNameObjects["ProgramOpsaetnings_OID"]=((object)(value));
+                this.m_ColumnNameObjects["ProgramOpsaetnings_OID"]= value;
                 this.m_ProgramSetupOID = value;
             }
         }
@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_Prioritet;
             }
             set {
-                this.m_ColumnNameObjects["Prioritet"]=((object)(value));
+                this.m_ColumnNameObjects["Prioritet"]= value;
                 this.m_Prioritet = value;
             }
         }
@@ -49,7 +49,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_VinduesNummer;
             }
             set {
-                this.m_ColumnNameObjects["VinduesNummer"]=((object)(value));
+                this.m_ColumnNameObjects["VinduesNummer"]= value;
                 this.m_VinduesNummer = value;
             }
         }
@@ -60,7 +60,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_InstanceId;
             }
             set {
-                this.m_ColumnNameObjects["InstanceId"]=((object)(value));
+                this.m_ColumnNameObjects["InstanceId"]= value;
                 this.m_InstanceId = value;
             }
         }

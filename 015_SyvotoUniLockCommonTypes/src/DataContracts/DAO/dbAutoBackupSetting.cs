@@ -313,7 +313,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
                     // With no weekday selected, none would ever match, so this falls back to the
                     // next occurrence of the backup time.
-                    if ((int) BackupDaily.Weekdays == 0)
+                    if (BackupDaily.Weekdays == 0)
                     {
                         DateTime nextTest = new DateTime(now.Year, now.Month, now.Day, BackupTime.Hour, BackupTime.Minute, 0);
                         while (nextTest < now)

@@ -108,7 +108,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             KPunkt_OID = 0;
             // Inputs start at 1 by default, so a new record points at the first input rather than
             // 0.
-            Indgang = (byte) 1;
+            Indgang = 1;
             // Empty rather than null so the description columns get a value from construction.
             GaarHoejBeskrivelse = string.Empty;
             GaarLavBeskrivelse = string.Empty;

@@ -19,7 +19,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_GruppeType;
             }
             set {
-                this.m_ColumnNameObjects["GruppeType"]=((object)(value));
+                this.m_ColumnNameObjects["GruppeType"]= value;
                 this.m_GruppeType = value;
             }
         }
@@ -33,7 +33,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_KPunktListe_ID;
             }
             set {
-                this.m_ColumnNameObjects["KPunktListe_ID"]=((object)(value));
+                this.m_ColumnNameObjects["KPunktListe_ID"]= value;
                 this.m_KPunktListe_ID = value;
             }
         }

@@ -33,7 +33,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_LogSearchOid;
             }
             set {
-                this.m_ColumnNameObjects["LogsoegningOID"]=((object)(value));
+                this.m_ColumnNameObjects["LogsoegningOID"]= value;
                 this.m_LogSearchOid = value;
             }
         }
@@ -48,7 +48,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_LogParameterID;
             }
             set {
-                this.m_ColumnNameObjects["LogParameterID"]=((object)(value));
+                this.m_ColumnNameObjects["LogParameterID"]= value;
                 this.m_LogParameterID = value;
             }
         }
@@ -62,7 +62,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_Active;
             }
             set {
-                this.m_ColumnNameObjects["Aktiv"]=((object)(value));
+                this.m_ColumnNameObjects["Aktiv"]= value;
                 this.m_Active = value;
             }
         }
@@ -73,7 +73,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_TypeID;
             }
             set {
-                this.m_ColumnNameObjects["TypeID"]=((object)(value));
+                this.m_ColumnNameObjects["TypeID"]= value;
                 this.m_TypeID = value;
             }
         }
@@ -88,7 +88,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_String1;
             }
             set {
-                this.m_ColumnNameObjects["String1"]=((object)(value));
+                this.m_ColumnNameObjects["String1"]= value;
                 this.m_String1 = value;
             }
         }
@@ -99,7 +99,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_Datetime1;
             }
             set {
-                this.m_ColumnNameObjects["Datetime1"]=((object)(value));
+                this.m_ColumnNameObjects["Datetime1"]= value;
                 this.m_Datetime1 = value;
             }
         }
@@ -110,7 +110,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_Long1;
             }
             set {
-                this.m_ColumnNameObjects["Long1"]=((object)(value));
+                this.m_ColumnNameObjects["Long1"]= value;
                 this.m_Long1 = value;
             }
         }

@@ -27,7 +27,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_LogSearchOid;
             }
             set {
-                this.m_ColumnNameObjects["OID"]=((object)(value));
+                this.m_ColumnNameObjects["OID"]= value;
                 this.m_LogSearchOid = value;
             }
         }
@@ -41,7 +41,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_ProgramSetupOid;
             }
             set {
-                this.m_ColumnNameObjects["ProgramSetupOID"]=((object)(value));
+                this.m_ColumnNameObjects["ProgramSetupOID"]= value;
                 this.m_ProgramSetupOid = value;
             }
         }
@@ -52,7 +52,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_Type;
             }
             set {
-                this.m_ColumnNameObjects["Type"]=((object)(value));
+                this.m_ColumnNameObjects["Type"]= value;
                 this.m_Type = value;
             }
         }
@@ -63,7 +63,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_Navn;
             }
             set {
-                this.m_ColumnNameObjects["Navn"]=((object)(value));
+                this.m_ColumnNameObjects["Navn"]= value;
                 this.m_Navn = value;
             }
         }

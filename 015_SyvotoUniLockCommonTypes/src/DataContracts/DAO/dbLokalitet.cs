@@ -80,7 +80,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_PollingAktiv;
             }
             set {
-                this.m_ColumnNameObjects["PollingAktiv"]=((object)(value));
+                this.m_ColumnNameObjects["PollingAktiv"]= value;
                 this.m_PollingAktiv = value;
             }
         }
@@ -91,7 +91,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_PollingStartTid;
             }
             set {
-                this.m_ColumnNameObjects["PollingStartTid"]=((object)(value));
+                this.m_ColumnNameObjects["PollingStartTid"]= value;
                 this.m_PollingStartTid = value;
             }
         }
@@ -102,7 +102,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_PollingStopTid;
             }
             set {
-                this.m_ColumnNameObjects["PollingStopTid"]=((object)(value));
+                this.m_ColumnNameObjects["PollingStopTid"]= value;
                 this.m_PollingStopTid = value;
             }
         }
@@ -113,7 +113,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_PollingPauseTid;
             }
             set {
-                this.m_ColumnNameObjects["PollingPauseTid"]=((object)(value));
+                this.m_ColumnNameObjects["PollingPauseTid"]= value;
                 this.m_PollingPauseTid = value;
             }
         }
@@ -127,7 +127,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_PollingAllDay;
             }
             set {
-                this.m_ColumnNameObjects["HeleDoegnet"]=((object)(value));
+                this.m_ColumnNameObjects["HeleDoegnet"]= value;
                 this.m_PollingAllDay = value;
             }
         }
@@ -148,7 +148,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_ModemTelefonNummer;
             }
             set {
-                this.m_ColumnNameObjects["ModemTelefonNummer"]=((object)(value));
+                this.m_ColumnNameObjects["ModemTelefonNummer"]= value;
                 this.m_ModemTelefonNummer = value;
             }
         }
@@ -159,7 +159,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_ModemRemoteAccessCode;
             }
             set {
-                this.m_ColumnNameObjects["ModemRemoteAccessCode"]=((object)(value));
+                this.m_ColumnNameObjects["ModemRemoteAccessCode"]= value;
                 this.m_ModemRemoteAccessCode = value;
             }
         }
@@ -174,7 +174,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_Hostname;
             }
             set {
-                this.m_ColumnNameObjects["IPNummer"]=((object)(value));
+                this.m_ColumnNameObjects["IPNummer"]= value;
                 this.m_Hostname = value;
             }
         }
@@ -185,7 +185,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_IPPort;
             }
             set {
-                this.m_ColumnNameObjects["IPPort"]=((object)(value));
+                this.m_ColumnNameObjects["IPPort"]= value;
                 this.m_IPPort = value;
             }
         }
@@ -196,7 +196,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_IPKrypteringsnoegle;
             }
             set {
-                this.m_ColumnNameObjects["IPKrypteringsNoegle"]=((object)(value));
+                this.m_ColumnNameObjects["IPKrypteringsNoegle"]= value;
                 this.m_IPKrypteringsnoegle = value;
             }
         }
@@ -207,7 +207,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_CV72Version;
             }
             set {
-                this.m_ColumnNameObjects["CV72Version"]=((object)(value));
+                this.m_ColumnNameObjects["CV72Version"]= value;
                 this.m_CV72Version = value;
             }
         }
@@ -218,7 +218,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_LokalitetsForbindelseOid;
             }
             set {
-                this.m_ColumnNameObjects["LokalitetsForbindelse_OID"]=((object)(value));
+                this.m_ColumnNameObjects["LokalitetsForbindelse_OID"]= value;
                 this.m_LokalitetsForbindelseOid = value;
             }
         }

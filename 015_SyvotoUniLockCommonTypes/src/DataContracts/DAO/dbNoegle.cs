@@ -47,7 +47,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         /// default key rather than failing.
         /// </summary>
         public dbNoegle(dbNoegle other) :
-            base((dbBaseTypeDOM)other)
+            base(other)
         {
             // Init goes through the setters, so every column is recorded even when copying.
             Init();

@@ -21,7 +21,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_ListeID;
             }
             set {
-                this.m_ColumnNameObjects["ListeID"]=((object)(value));
+                this.m_ColumnNameObjects["ListeID"]= value;
                 this.m_ListeID = value;
             }
         }
@@ -32,7 +32,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_Prioritet;
             }
             set {
-                this.m_ColumnNameObjects["Prioritet"]=((object)(value));
+                this.m_ColumnNameObjects["Prioritet"]= value;
                 this.m_Prioritet = value;
             }
         }
@@ -46,7 +46,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO {
                 return this.m_ElementOid;
             }
             set {
-                this.m_ColumnNameObjects["Element_OID"]=((object)(value));
+                this.m_ColumnNameObjects["Element_OID"]= value;
                 this.m_ElementOid = value;
             }
         }

@@ -88,7 +88,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
             bool returnValue = false;
             // The object casts compare references so this operator is not called again
             // recursively; they also cover both sides being null.
-            if ((object)software1 == (object)software2)
+            if (software1 == (object)software2)
                 return true;
             if ((object)software1 == null || (object)software2 == null)
                 return false;

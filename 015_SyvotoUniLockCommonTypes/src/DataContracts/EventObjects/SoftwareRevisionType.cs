@@ -70,7 +70,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.EventObjects
 
         public static bool operator ==(SoftwareRevisionType revision1, SoftwareRevisionType revision2)
         {
-            if ((object)revision1 == (object)revision2)
+            if (revision1 == (object)revision2)
                 return true;
             if ((object)revision1 == null || (object)revision2 == null)
                 return false;

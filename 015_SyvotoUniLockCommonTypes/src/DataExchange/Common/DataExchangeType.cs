@@ -27,11 +27,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Common
         // The Conventus unit stores its three booking flags as items with these ids; the
         // editor and the import read them back under the item ids of the same names.
         [EnumMember]
-        ConventusBookingMember = (int)DataExchangeItemIdEnum.ConventusBookingMember,
+        ConventusBookingMember = DataExchangeItemIdEnum.ConventusBookingMember,
         [EnumMember]
-        ConventusBookingPin = (int)DataExchangeItemIdEnum.ConventusBookingPin,
+        ConventusBookingPin = DataExchangeItemIdEnum.ConventusBookingPin,
         [EnumMember]
-        ConventusBookingUnlocked = (int)DataExchangeItemIdEnum.ConventusBookingUnlocked,
+        ConventusBookingUnlocked = DataExchangeItemIdEnum.ConventusBookingUnlocked,
         [EnumMember]
         Invalid = 7,
     }

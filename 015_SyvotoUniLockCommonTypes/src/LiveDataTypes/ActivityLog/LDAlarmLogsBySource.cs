@@ -87,7 +87,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.ActivityLog
         public object Clone()
         {
             // Goes through SubLogIds, so the clone gets its own copy of the dictionary.
-            return new LDAlarmLogsBySource(OriginalAlarmLog, NewestAlarmLog, SubLogIds) as object;
+            return new LDAlarmLogsBySource(OriginalAlarmLog, NewestAlarmLog, SubLogIds);
         }
             
         /// <summary>

@@ -25,7 +25,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Connection
         /// <param name="oid"></param>
         /// <param name="portNo">The port on the server.</param>
         public LDLocalityConnectionSetupRS232(uint oid, byte portNo)
-            : base((long)oid, LocalityConnectionType.RS232)
+            : base(oid, LocalityConnectionType.RS232)
         {
             this.Init_exe();
             this.ComPort = portNo;

@@ -17,7 +17,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Connection
         }
 
         public LDLocalityConnectionSetupUSB(uint oid, byte idSwitch)
-            : base((long)oid, LocalityConnectionType.USB)
+            : base(oid, LocalityConnectionType.USB)
         {
             this.IDSwitch = idSwitch;
         }

@@ -36,7 +36,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 
         public override ILocality Clone()
         {
-            return new LDLocalityCV10((LDLocality)this, m_PollerObjects); 
+            return new LDLocalityCV10(this, m_PollerObjects); 
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 
         public override ILocality Clone()
         {
-            return new LDLocalityCV12((LDLocality)this, m_PollerObjects);
+            return new LDLocalityCV12(this, m_PollerObjects);
         }
 
         public override void CopyFrom(Gateway source, GatewayConnector connection, ModemSetup modemSetup, DomainSecurityV2 securityV2)

@@ -134,7 +134,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 
         public override ILocality Clone()
         {
-            return new LDLocalityCV61((LDLocality)this, m_PollerObjects);
+            return new LDLocalityCV61(this, m_PollerObjects);
         }
 
         public bool Equals(LDLocalityCV61 other)
@@ -146,7 +146,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
             
             // The base comparison runs first; the access code is only checked when everything else
             // matched.
-            bool result = base.Equals((ILocality)other);
+            bool result = base.Equals(other);
             if (result)
             {
                 result &= AccessCode == other.AccessCode;

@@ -106,7 +106,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Locality
 
         public override ILocality Clone()
         {
-            return new LDLocalityCV72v1((LDLocality)this, m_PollerObjects);
+            return new LDLocalityCV72v1(this, m_PollerObjects);
         }
         #endregion
     }

@@ -39,9 +39,9 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Person
 			{
 				Guid = person.Guid;
 
-				GyldighedsStyring = (ValidityValues)person.GyldighedsStyring;
+				GyldighedsStyring = person.GyldighedsStyring;
 				Note = person.Note;
-				ProgramCreator = (ProgramCreator)person.ProgramCreator;
+				ProgramCreator = person.ProgramCreator;
 				OperatorCreator = person.OperatorCreator;
 				IdCardOid = person.Kortdesign_OID;
 				PINCodeLong = person.PINKode;
@@ -137,7 +137,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Person
 					// The master data is copied through its dictionary form so the clone does not
 					// share it. The memberships and direct rights below are shallow copies of
 					// their collections; the entries themselves are shared.
-					StamData = new LDPersonMasterData((IDictionary<MasterDataFieldNumber, string>)orig.StamData);
+					StamData = new LDPersonMasterData(orig.StamData);
 				}
 
 				if (orig.PersonGroupMemberships != null)
@@ -422,7 +422,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Person
 
 			foreach (byte keyDataByte in keyData)
 			{
-				checkSum = (ushort)(checkSum + (ushort)keyDataByte);
+				checkSum = (ushort)(checkSum + keyDataByte);
 			}
 
 			return checkSum;

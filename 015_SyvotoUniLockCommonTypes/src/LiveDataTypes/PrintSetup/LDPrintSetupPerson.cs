@@ -141,7 +141,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
                 uint i = 0;
                 // Select runs lazily; AddRange enumerates it once here, so i advances exactly once
                 // per field.
-                printSetupItems.AddRange(SelectedLongFormFieldIds.Select(@field => new dbPrintSetupItem(OID, 3, (long)i++, (int)@field, WindowNumber + " Long form field")));
+                printSetupItems.AddRange(SelectedLongFormFieldIds.Select(@field => new dbPrintSetupItem(OID, 3, i++, (int)@field, WindowNumber + " Long form field")));
                 // Short-form rows use the dictionary key as their index, so gaps in the keys are
                 // kept.
                 printSetupItems.AddRange(SelectedShortFormFieldIds.Select(@field => new dbPrintSetupItem(OID, 4, @field.Key, (int)@field.Value, WindowNumber + " Short form field")));

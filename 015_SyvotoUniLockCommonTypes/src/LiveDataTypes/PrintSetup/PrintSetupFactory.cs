@@ -21,7 +21,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.PrintSetup
         {
             // WindowNumber None gives null. Any other value not listed throws
             // ArgumentOutOfRangeException after the switch.
-            switch ((UniLockObjectType)setup.WindowNumber)
+            switch (setup.WindowNumber)
             {
                 case UniLockObjectType.Person:
                     {

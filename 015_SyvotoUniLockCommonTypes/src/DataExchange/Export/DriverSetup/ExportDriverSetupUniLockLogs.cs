@@ -104,10 +104,10 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
             {
                 // The field number is narrowed to a byte before it is stored as an int, so only
                 // its low 8 bits survive; 257 would be stored as 1.
-                items.Add(new dbDataExchangeItem(Info.Oid, (uint)DataExchangeDriverSetupType.PersonsIdField1, (int)(byte)GetMasterDataField(MasterDataUniLockLogsEnum.Field1), Info.Name.GetItemDescription("MasterDataField 1"), 0, 0));
-                items.Add(new dbDataExchangeItem(Info.Oid, (uint)DataExchangeDriverSetupType.PersonsIdField2, (int)(byte)GetMasterDataField(MasterDataUniLockLogsEnum.Field2), Info.Name.GetItemDescription("MasterDataField 2"), 0, 0));
-                items.Add(new dbDataExchangeItem(Info.Oid, (uint)DataExchangeDriverSetupType.PersonsIdField3, (int)(byte)GetMasterDataField(MasterDataUniLockLogsEnum.Field3), Info.Name.GetItemDescription("MasterDataField 3"), 0, 0));
-                items.Add(new dbDataExchangeItem(Info.Oid, (uint)DataExchangeDriverSetupType.PersonsIdField4, (int)(byte)GetMasterDataField(MasterDataUniLockLogsEnum.Field4), Info.Name.GetItemDescription("MasterDataField 4"), 0, 0));
+                items.Add(new dbDataExchangeItem(Info.Oid, (uint)DataExchangeDriverSetupType.PersonsIdField1, (byte)GetMasterDataField(MasterDataUniLockLogsEnum.Field1), Info.Name.GetItemDescription("MasterDataField 1"), 0, 0));
+                items.Add(new dbDataExchangeItem(Info.Oid, (uint)DataExchangeDriverSetupType.PersonsIdField2, (byte)GetMasterDataField(MasterDataUniLockLogsEnum.Field2), Info.Name.GetItemDescription("MasterDataField 2"), 0, 0));
+                items.Add(new dbDataExchangeItem(Info.Oid, (uint)DataExchangeDriverSetupType.PersonsIdField3, (byte)GetMasterDataField(MasterDataUniLockLogsEnum.Field3), Info.Name.GetItemDescription("MasterDataField 3"), 0, 0));
+                items.Add(new dbDataExchangeItem(Info.Oid, (uint)DataExchangeDriverSetupType.PersonsIdField4, (byte)GetMasterDataField(MasterDataUniLockLogsEnum.Field4), Info.Name.GetItemDescription("MasterDataField 4"), 0, 0));
 
                 return true;
             }

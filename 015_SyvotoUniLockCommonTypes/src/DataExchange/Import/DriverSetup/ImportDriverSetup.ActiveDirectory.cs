@@ -354,7 +354,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
                 // The field number is narrowed to byte and then widened to int. The stored value
                 // is the enum's byte value, and Create reads it back through
                 // MasterDataFieldNumberUtils.Get.
-                items.Add(new dbDataExchangeItem(Info.Oid, (int)ExchangeDriverSetupFieldId.SynchronizationByDataFieldTarget, (int)(byte)SynchronizationByDataFieldTarget, Info.Name.GetItemDescription("SyncByDataFieldTarget")));
+                items.Add(new dbDataExchangeItem(Info.Oid, (int)ExchangeDriverSetupFieldId.SynchronizationByDataFieldTarget, (byte)SynchronizationByDataFieldTarget, Info.Name.GetItemDescription("SyncByDataFieldTarget")));
                 items.Add(new dbDataExchangeItem(Info.Oid, (int)ExchangeDriverSetupFieldId.SynchronizationByDataFieldSource, SynchronizationByDataFieldSource, Info.Name.GetItemDescription("SyncByDataFieldSource")));
 
                 // The search path and person filter are written under the SearchPath and

@@ -30,8 +30,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.WinkasIntegration.Api
             get
             {
                 DateTime temp;
-                return !DateTime.TryParse(Start, out temp) ? 
-                    (DateTime?)null : 
+                return !DateTime.TryParse(Start, out temp) ?
+                    null : 
                     temp;
             }
         }
@@ -44,8 +44,8 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.WinkasIntegration.Api
             get
             {
                 DateTime temp;
-                return !DateTime.TryParse(Stop, out temp) ? 
-                    (DateTime?)null : 
+                return !DateTime.TryParse(Stop, out temp) ?
+                    null : 
                     temp;
             }
         }
