@@ -105,7 +105,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
                     {
                         // Convert.ToInt64 turns a null Tag into 0, which leads to the list window
                         // rather than an exception.
-                        oid = Convert.ToInt64(((Xceed.Grid.CellRow)row).Cells[columnNumber].Tag);
+                        oid = Convert.ToInt64(row.Cells[columnNumber].Tag);
                     }
                 }
                 else if (grid.DataRows.Count > 0)
@@ -116,7 +116,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
                     Xceed.Grid.DataRow row = grid.GetSortedDataRows(false)[0];
                     if (row != null)
                     {
-                        objectType = UniLockOID.GetTypeFromOID(Convert.ToInt64(((Xceed.Grid.CellRow)row).Cells[columnNumber].Tag));
+                        objectType = UniLockOID.GetTypeFromOID(Convert.ToInt64(row.Cells[columnNumber].Tag));
                     }
                 }
             }

@@ -167,7 +167,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
             // 
             // dateTimePicker1
             // 
-            this.dateTimePicker1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.dateTimePicker1.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.dateTimePicker1.CustomFormat = "yyyy-MM-dd  HH:mm";
             this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dateTimePicker1.Location = new System.Drawing.Point(0, 0);
@@ -182,7 +182,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
             // 
             // ButtonCalendarPopup
             // 
-            this.ButtonCalendarPopup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left)));
+            this.ButtonCalendarPopup.Anchor = (System.Windows.Forms.AnchorStyles.Left);
             this.ButtonCalendarPopup.Image = global::Syvoto.UniLock.Common.UnilockControls.Properties.Resources.arrowDown5x5;
             this.ButtonCalendarPopup.ImageAlign = System.Drawing.ContentAlignment.BottomCenter;
             this.ButtonCalendarPopup.Location = new System.Drawing.Point(135, 0);

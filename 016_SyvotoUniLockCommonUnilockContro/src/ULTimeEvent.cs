@@ -119,7 +119,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
         public static Boolean Equals(ULTimeEvent ute1, ULTimeEvent ute2)
         {
             // The object casts keep the overloaded == from calling back into this method.
-            if ((object)ute1 == (object)ute2) return true;
+            if (ute1 == (object)ute2) return true;
 
             if (((object)ute1 == null) || ((object)ute2 == null))
                 return false;

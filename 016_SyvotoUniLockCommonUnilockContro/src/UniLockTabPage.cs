@@ -61,7 +61,7 @@ namespace Syvoto.UniLock.Common.UnilockControls
       set
       {
         // Stores the value as given; values outside the enum are not rejected.
-        m_ObjectType        = (UniLockObjectType)value;
+        m_ObjectType        = value;
       }
     }
     #endregion

@@ -184,7 +184,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Exceptions
             this.dropSharedException.Items.Clear(); 
             foreach (var periodContainer in exceptionPeriods)
             {
-                this.dropSharedException.Items.Add(new ComboBoxItemOid(periodContainer.Key,((dbBaseTypeName)periodContainer.Value).ObjectName ));
+                this.dropSharedException.Items.Add(new ComboBoxItemOid(periodContainer.Key, periodContainer.Value.ObjectName ));
             }
 
             this.SetSelectedIndex(this.dropSharedException, selectedIndex);
@@ -866,7 +866,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Exceptions
 			// lblExceptionNumber
 			// 
 			this.lblExceptionNumber.AutoSize = true;
-			this.lblExceptionNumber.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.lblExceptionNumber.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
 			this.lblExceptionNumber.Location = new System.Drawing.Point(3, 30);
 			this.lblExceptionNumber.Name = "lblExceptionNumber";
 			this.lblExceptionNumber.Size = new System.Drawing.Size(14, 13);

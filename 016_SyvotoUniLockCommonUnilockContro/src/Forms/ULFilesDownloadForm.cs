@@ -132,13 +132,13 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
                 {
                     foreach (var file in files)
                     {
-                        ((CellRow)this.ulxFiles.CreateAndAddRow(new DataRowValues(new[]
+                        this.ulxFiles.CreateAndAddRow(new DataRowValues(new[]
                                                                                   {
                                                                                       new DataCellValues(file.Name,
                                                                                           Resources.IMG153_Blue_Minus_16_n_p_16x16, file.Name,
                                                                                                          file.Info),
                                                                                   })
-                        )).EndEdit();
+                        ).EndEdit();
                         filesNamesToDownload.Add(file.Name);
                     }
 
@@ -223,8 +223,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
                                 // The position is 1-based; the third of five rows shows
                                 // "Downloader fil  3  af  5  filer:".
                                 lblDownload.Text = string.Format(DOWNLOAD_FILE_OF_FILES, i + 1, ulxFiles.DataRows.Count);
-                                ((CellRow)downloadedFileRow).Cells[0].Value = Resources.Blue_Arrow_Down_16_n_p;
-                                ((CellRow)downloadedFileRow).EndEdit();
+                                downloadedFileRow.Cells[0].Value = Resources.Blue_Arrow_Down_16_n_p;
+                                downloadedFileRow.EndEdit();
                                 downloadedFileRow.BringIntoView();
                                 break;
                             }
@@ -262,11 +262,11 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
                             var downloadedFileRow = ulxFiles.DataRows[i];
                             if ((string)downloadedFileRow.Tag == fileName)
                             {
-                                ((CellRow)downloadedFileRow).Cells[0].Value = success
+                                downloadedFileRow.Cells[0].Value = success
                                     ? Resources.IMG153_Green_Checkmark_16x16_n_p
                                     : Resources.IMG153_Red_Delete_16_n_p;
 
-                                ((CellRow)downloadedFileRow).EndEdit();
+                                downloadedFileRow.EndEdit();
 
                                 downloadedFileRow.BringIntoView();
 
@@ -370,7 +370,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
             ulxFiles.Columns.Clear();
             ulxFiles.ReadOnly = setup.ReadOnly;
             ulxFiles.AllowCellNavigation = setup.AllowCellNavigation;
-            ulxFiles.DataRowTemplate = (DataRow)setup.DataRowTemplate;
+            ulxFiles.DataRowTemplate = setup.DataRowTemplate;
             ulxFiles.InitColumnSetups(setup.UniLockColumns, true, true);
             ulxFiles.SelectionMode = SelectionMode.None;
 
@@ -478,8 +478,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
             // 
             // pgbDownload
             // 
-            this.pgbDownload.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.pgbDownload.Anchor = ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.pgbDownload.Location = new System.Drawing.Point(12, 373);
             this.pgbDownload.Name = "pgbDownload";
             this.pgbDownload.Size = new System.Drawing.Size(522, 23);
@@ -498,9 +498,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
             // 
             this.ulxFiles.AllowCellNavigation = false;
             this.ulxFiles.AllowedDropTypes = ((System.Collections.Generic.HashSet<int>)(resources.GetObject("ulxFiles.AllowedDropTypes")));
-            this.ulxFiles.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.ulxFiles.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             this.ulxFiles.DataRowTemplate = this.dataRowTemplate1;
             this.ulxFiles.DragType = 0;
             this.ulxFiles.FixedColumnSplitter.Visible = false;

@@ -578,7 +578,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
                     {
                         if (control.Name != "tabControl_Base1")
                         {
-                            return (TabControl)retValue;
+                            return retValue;
                         }
                     }
                 }

@@ -1127,7 +1127,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                     // DayOfWeek counts from Sunday = 0. This maps Monday to 0 and Sunday to 6,
                     // matching the Monday-first columns. Example: Tuesday 18:00 on a 701 px strip
                     // gives (1 + 0.75) * 700 / 7 = 175.
-                    float wd = (int)m_Today.DayOfWeek == 0 ? 6 : (int)m_Today.DayOfWeek - 1;  // enum first entry is Sunday
+                    float wd = m_Today.DayOfWeek == 0 ? 6 : (int)m_Today.DayOfWeek - 1;  // enum first entry is Sunday
                     float hour = m_Today.Hour;
                     float minutes = m_Today.Minute;
                     int xPos = (int)(((Width - 1) * (wd + ((hour + (minutes / 60)) / 24))) / 7);

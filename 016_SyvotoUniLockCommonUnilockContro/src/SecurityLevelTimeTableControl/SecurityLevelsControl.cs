@@ -2747,7 +2747,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             this.l_Monday.BackColor = SystemColors.Control;
             this.l_Monday.Cursor = Cursors.Hand;
             this.l_Monday.FlatStyle = FlatStyle.Popup;
-            this.l_Monday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_Monday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_Monday.ForeColor = Color.Black;
             this.l_Monday.Location = new Point(95, 14);
             this.l_Monday.Name = "l_Monday";
@@ -2767,7 +2767,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_Tuesday.Cursor = Cursors.Hand;
             this.l_Tuesday.FlatStyle = FlatStyle.Flat;
-            this.l_Tuesday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_Tuesday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_Tuesday.Location = new Point(230, 14);
             this.l_Tuesday.Name = "l_Tuesday";
             this.l_Tuesday.Size = new Size(51, 30);
@@ -2786,7 +2786,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_Wednesday.Cursor = Cursors.Hand;
             this.l_Wednesday.FlatStyle = FlatStyle.Flat;
-            this.l_Wednesday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_Wednesday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_Wednesday.Location = new Point(374, 14);
             this.l_Wednesday.Name = "l_Wednesday";
             this.l_Wednesday.Size = new Size(51, 30);
@@ -2805,7 +2805,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_Thursday.Cursor = Cursors.Hand;
             this.l_Thursday.FlatStyle = FlatStyle.Flat;
-            this.l_Thursday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_Thursday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_Thursday.Location = new Point(544, 14);
             this.l_Thursday.Name = "l_Thursday";
             this.l_Thursday.Size = new Size(51, 30);
@@ -2824,7 +2824,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_Friday.Cursor = Cursors.Hand;
             this.l_Friday.FlatStyle = FlatStyle.Flat;
-            this.l_Friday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_Friday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_Friday.Location = new Point(678, 14);
             this.l_Friday.Name = "l_Friday";
             this.l_Friday.Size = new Size(51, 30);
@@ -2843,7 +2843,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_Saturday.Cursor = Cursors.Hand;
             this.l_Saturday.FlatStyle = FlatStyle.Flat;
-            this.l_Saturday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_Saturday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_Saturday.Location = new Point(815, 14);
             this.l_Saturday.Name = "l_Saturday";
             this.l_Saturday.Size = new Size(51, 30);
@@ -2862,7 +2862,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_Sunday.Cursor = Cursors.Hand;
             this.l_Sunday.FlatStyle = FlatStyle.Flat;
-            this.l_Sunday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_Sunday.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_Sunday.Location = new Point(953, 14);
             this.l_Sunday.Name = "l_Sunday";
             this.l_Sunday.Size = new Size(51, 30);
@@ -2881,7 +2881,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_SpecialDayA.Cursor = Cursors.Hand;
             this.l_SpecialDayA.FlatStyle = FlatStyle.Flat;
-            this.l_SpecialDayA.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_SpecialDayA.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_SpecialDayA.Location = new Point(74, 386);
             this.l_SpecialDayA.Name = "l_SpecialDayA";
             this.l_SpecialDayA.Size = new Size(51, 30);
@@ -2902,7 +2902,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             this.l_SpecialDayB.AccessibleName = "";
             this.l_SpecialDayB.Cursor = Cursors.Hand;
             this.l_SpecialDayB.FlatStyle = FlatStyle.Flat;
-            this.l_SpecialDayB.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_SpecialDayB.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_SpecialDayB.Location = new Point(240, 386);
             this.l_SpecialDayB.Name = "l_SpecialDayB";
             this.l_SpecialDayB.Size = new Size(51, 30);
@@ -2921,7 +2921,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_SpecialDayC.Cursor = Cursors.Hand;
             this.l_SpecialDayC.FlatStyle = FlatStyle.Flat;
-            this.l_SpecialDayC.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_SpecialDayC.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_SpecialDayC.Location = new Point(398, 386);
             this.l_SpecialDayC.Name = "l_SpecialDayC";
             this.l_SpecialDayC.Size = new Size(51, 30);
@@ -2940,7 +2940,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_SpecialDayD.Cursor = Cursors.Hand;
             this.l_SpecialDayD.FlatStyle = FlatStyle.Flat;
-            this.l_SpecialDayD.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_SpecialDayD.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_SpecialDayD.Location = new Point(556, 386);
             this.l_SpecialDayD.Name = "l_SpecialDayD";
             this.l_SpecialDayD.Size = new Size(51, 30);
@@ -2959,7 +2959,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_SpecialDayE.Cursor = Cursors.Hand;
             this.l_SpecialDayE.FlatStyle = FlatStyle.Flat;
-            this.l_SpecialDayE.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_SpecialDayE.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_SpecialDayE.Location = new Point(705, 386);
             this.l_SpecialDayE.Name = "l_SpecialDayE";
             this.l_SpecialDayE.Size = new Size(51, 30);
@@ -2978,7 +2978,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.l_SpecialDayF.Cursor = Cursors.Hand;
             this.l_SpecialDayF.FlatStyle = FlatStyle.Flat;
-            this.l_SpecialDayF.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.l_SpecialDayF.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.l_SpecialDayF.Location = new Point(865, 386);
             this.l_SpecialDayF.Name = "l_SpecialDayF";
             this.l_SpecialDayF.Size = new Size(51, 30);
@@ -3564,7 +3564,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.utt_Message.BackColor = Color.FromArgb(255, 244, 149);
             this.utt_Message.Cursor = Cursors.Hand;
-            this.utt_Message.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.utt_Message.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.utt_Message.ForeColor = Color.Black;
             this.utt_Message.Location = new Point(50, 348);
             this.utt_Message.Name = "utt_Message";
@@ -3583,7 +3583,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 
             this.utt_FocusStartTime.BackColor = Color.FromArgb(255, 192, 111);
             this.utt_FocusStartTime.Cursor = Cursors.Hand;
-            this.utt_FocusStartTime.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.utt_FocusStartTime.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.utt_FocusStartTime.ForeColor = Color.Black;
             this.utt_FocusStartTime.Location = new Point(10, 348);
             this.utt_FocusStartTime.Name = "utt_FocusStartTime";

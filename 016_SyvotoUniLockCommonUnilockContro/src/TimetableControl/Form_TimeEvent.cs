@@ -354,7 +354,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl {
 			// 
 			// PictureBox_Trashcan
 			// 
-			this.PictureBox_Trashcan.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.PictureBox_Trashcan.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.PictureBox_Trashcan.Image = Resources.Trash_Plastic_Full_2_32_n_p;
 			this.PictureBox_Trashcan.Location = new System.Drawing.Point(422, 87);
 			this.PictureBox_Trashcan.Name = "PictureBox_Trashcan";
@@ -365,7 +365,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl {
 			// 
 			// Button_Delete
 			// 
-			this.Button_Delete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.Button_Delete.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.Button_Delete.Image = Resources.Blue_Arrow_Right_16_n_p;
 			this.Button_Delete.Location = new System.Drawing.Point(392, 92);
 			this.Button_Delete.Name = "Button_Delete";
@@ -461,9 +461,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl {
 			this.DataGridView_TimeEvents.AllowUserToDeleteRows = false;
 			this.DataGridView_TimeEvents.AllowUserToResizeColumns = false;
 			this.DataGridView_TimeEvents.AllowUserToResizeRows = false;
-			this.DataGridView_TimeEvents.Anchor = ((System.Windows.Forms.AnchorStyles)(((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			this.DataGridView_TimeEvents.Anchor = ((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right))));
+            | System.Windows.Forms.AnchorStyles.Right));
 			this.DataGridView_TimeEvents.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCellsExceptHeader;
 			this.DataGridView_TimeEvents.BackgroundColor = System.Drawing.SystemColors.Window;
 			this.DataGridView_TimeEvents.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.None;
@@ -473,7 +473,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl {
 			this.DataGridView_TimeEvents.Name = "DataGridView_TimeEvents";
 			this.DataGridView_TimeEvents.ReadOnly = true;
 			this.DataGridView_TimeEvents.RowHeadersVisible = false;
-			this.DataGridView_TimeEvents.RowSearchColumn = ((uint)(0u));
+			this.DataGridView_TimeEvents.RowSearchColumn = 0u;
 			this.DataGridView_TimeEvents.RowSearchEnabled = false;
 			this.DataGridView_TimeEvents.RowSearchResetInterval = 1000;
 			this.DataGridView_TimeEvents.RowTemplate.DefaultCellStyle.Padding = new System.Windows.Forms.Padding(0, 0, 15, 0);

@@ -145,7 +145,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
                 // it counts. Example: Height 26 and one row give y = 25 / 2 = 12, so Y from 4 to
                 // 20 hits.
                 var y = (Height - 1) / (2 * m_NDays);
-                y += Height * (Int32)(day - m_StartDay.DayType) / m_NDays;
+                y += Height * (day - m_StartDay.DayType) / m_NDays;
                 var sameY = location.Y >= y - 8 && location.Y <= y + 8;
                 // In subtraction mode nothing is hit, so the grip stays NoneGrip and MouseDown
                 // starts an insert.
@@ -737,8 +737,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.TimetableControl
 					// Marker x = Width * (hour + minute / 60) / 24; at 12:30 with Width 601 this
 					// is 313. DayOfWeek counts Sunday as 0, so Sunday is moved to row 6 and Monday
 					// becomes row 0.
-					var todayTimeX = (Int32)(((Single)Width * (Single)m_Today.Hour + (Single)Width * (Single)m_Today.Minute / 60) / 24);
-					var todayDayY = ((Int32)m_Today.DayOfWeek == 0) ? 6 : ((Int32)m_Today.DayOfWeek - 1);
+					var todayTimeX = (Int32)((Width * (Single)m_Today.Hour + Width * (Single)m_Today.Minute / 60) / 24);
+					var todayDayY = (m_Today.DayOfWeek == 0) ? 6 : ((Int32)m_Today.DayOfWeek - 1);
 					var todayDayY2 = todayDayY + 1;
 					x0 = new Point(todayTimeX, ((Height - 1) * todayDayY) / 7 + 1);
 					x1 = new Point(todayTimeX, ((Height - 1) * todayDayY2) / 7 - 1);

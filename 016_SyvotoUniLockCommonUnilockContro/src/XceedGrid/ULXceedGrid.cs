@@ -211,9 +211,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         public virtual DataRow AddNewRow(int columnNumber, string cellValue, object cellTag)
         {
             var newRow = DataRows.AddNew();
-            ((CellRow)newRow).Cells[columnNumber].Tag = cellTag;
-            ((CellRow)newRow).Cells[columnNumber].Value = cellValue;
-            ((CellRow)newRow).EndEdit();
+            newRow.Cells[columnNumber].Tag = cellTag;
+            newRow.Cells[columnNumber].Value = cellValue;
+            newRow.EndEdit();
 
             return newRow;
         }
@@ -233,15 +233,15 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
                     var newRow = DataRows.AddNew();
                     // The empty row from AddNew stays in the grid even when the cell counts
                     // differ.
-                    if (((CellRow)row).Cells.Count == ((CellRow)newRow).Cells.Count)
+                    if (row.Cells.Count == newRow.Cells.Count)
                     {
-                        for (int i = 0; i < ((CellRow)row).Cells.Count; i++)
+                        for (int i = 0; i < row.Cells.Count; i++)
                         {
-                            ((CellRow)newRow).Cells[i].Tag = ((CellRow)row).Cells[i].Tag;
-                            ((CellRow)newRow).Cells[i].Value = ((CellRow)row).Cells[i].Value;
+                            newRow.Cells[i].Tag = row.Cells[i].Tag;
+                            newRow.Cells[i].Value = row.Cells[i].Value;
                         }
 
-                        ((CellRow)newRow).EndEdit();
+                        newRow.EndEdit();
                         addedRows.Add(newRow);
                     }
                 }
@@ -335,7 +335,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
                     newRow.ReadOnly = false;
                     newRow.AllowCellNavigation = true;
                     newRow.Tag = dataRowValues.Tag;
-                    ((CellRow)newRow).EndEdit();
+                    newRow.EndEdit();
                     OnResize(EventArgs.Empty);
                 }
             }
@@ -364,9 +364,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
             foreach (DataRow row in DataRows)
             {
                 List<CopyItem> copyItems = new List<CopyItem>();
-                for (int i = 0; i < ((CellRow)row).Cells.Count; i++)
+                for (int i = 0; i < row.Cells.Count; i++)
                 {
-                    var copyItem = new CopyItem() { Value = ((CellRow)row).Cells[i].Value };
+                    var copyItem = new CopyItem() { Value = row.Cells[i].Value };
                     copyItems.Add(copyItem);
                 }
 
@@ -411,11 +411,11 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
                         List<CopyItem> copyList;
                         if (m_CopyItems.TryGetValue(indexRow, out copyList))
                         {
-                            for (int jIndex = 0; jIndex < ((CellRow)row).Cells.Count; jIndex++)
+                            for (int jIndex = 0; jIndex < row.Cells.Count; jIndex++)
                             {
                                 if (jIndex < copyList.Count)
                                 {
-                                    if (indices.Contains(jIndex) && !Equals(((CellRow)row).Cells[jIndex].Value, copyList[jIndex].Value))
+                                    if (indices.Contains(jIndex) && !Equals(row.Cells[jIndex].Value, copyList[jIndex].Value))
                                     {
                                         breaking = true;
                                         break;
@@ -940,8 +940,8 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         {
             if (cellValue != null && 0 <= cellValue.Index && cellValue.Index < Columns.Count)
             {
-                ((CellRow)gridRow).Cells[cellValue.Index].Tag = cellValue.Tag;
-                ((CellRow)gridRow).Cells[cellValue.Index].Value = cellValue.Value;
+                gridRow.Cells[cellValue.Index].Tag = cellValue.Tag;
+                gridRow.Cells[cellValue.Index].Value = cellValue.Value;
             }
         }
 

@@ -6,9 +6,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.EventForms
 {
     public static partial class CalendarPeriodTypes
     {
-        public const uint CALENDER_PERIOD_TYPE_EVERYDAY = (uint) 0x0E;
-        public const uint CALENDER_PERIOD_TYPE_WEEKDAY = (uint) 0x0F;
-        public const uint CALENDER_PERIOD_TYPE_ALLDAY = (uint) 0x10; 
+        public const uint CALENDER_PERIOD_TYPE_EVERYDAY = 0x0E;
+        public const uint CALENDER_PERIOD_TYPE_WEEKDAY = 0x0F;
+        public const uint CALENDER_PERIOD_TYPE_ALLDAY = 0x10; 
 
         /// <summary>
         /// A null item yields an empty list rather than an exception.

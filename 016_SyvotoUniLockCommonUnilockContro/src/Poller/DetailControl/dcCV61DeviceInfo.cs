@@ -378,7 +378,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_InfoUpdated
             // 
-            this.tb_InfoUpdated.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_InfoUpdated.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_InfoUpdated.Location = new System.Drawing.Point(111, 60);
             this.tb_InfoUpdated.Margin = new System.Windows.Forms.Padding(0);
             this.tb_InfoUpdated.Name = "tb_InfoUpdated";
@@ -388,7 +388,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_Updated
             // 
-            this.tb_Updated.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_Updated.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_Updated.Location = new System.Drawing.Point(111, 32);
             this.tb_Updated.Margin = new System.Windows.Forms.Padding(0);
             this.tb_Updated.Name = "tb_Updated";
@@ -541,7 +541,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_ComLastUpdated
             // 
-            this.tb_ComLastUpdated.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_ComLastUpdated.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_ComLastUpdated.Location = new System.Drawing.Point(111, 4);
             this.tb_ComLastUpdated.Margin = new System.Windows.Forms.Padding(0);
             this.tb_ComLastUpdated.Name = "tb_ComLastUpdated";
@@ -616,7 +616,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_DownstreamBytesReceived
             // 
-            this.tb_DownstreamBytesReceived.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_DownstreamBytesReceived.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_DownstreamBytesReceived.Location = new System.Drawing.Point(118, 116);
             this.tb_DownstreamBytesReceived.Margin = new System.Windows.Forms.Padding(0);
             this.tb_DownstreamBytesReceived.Name = "tb_DownstreamBytesReceived";
@@ -627,7 +627,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_DownstreamPackagesSent
             // 
-            this.tb_DownstreamPackagesSent.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_DownstreamPackagesSent.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_DownstreamPackagesSent.Location = new System.Drawing.Point(0, 88);
             this.tb_DownstreamPackagesSent.Margin = new System.Windows.Forms.Padding(0);
             this.tb_DownstreamPackagesSent.Name = "tb_DownstreamPackagesSent";
@@ -638,7 +638,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_DownstreamPackagesReceived
             // 
-            this.tb_DownstreamPackagesReceived.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_DownstreamPackagesReceived.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_DownstreamPackagesReceived.Location = new System.Drawing.Point(0, 116);
             this.tb_DownstreamPackagesReceived.Margin = new System.Windows.Forms.Padding(0);
             this.tb_DownstreamPackagesReceived.Name = "tb_DownstreamPackagesReceived";
@@ -649,7 +649,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_DownstreamBytesSent
             // 
-            this.tb_DownstreamBytesSent.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_DownstreamBytesSent.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_DownstreamBytesSent.Location = new System.Drawing.Point(118, 88);
             this.tb_DownstreamBytesSent.Margin = new System.Windows.Forms.Padding(0);
             this.tb_DownstreamBytesSent.Name = "tb_DownstreamBytesSent";
@@ -660,7 +660,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_UpstreamBytesReceived
             // 
-            this.tb_UpstreamBytesReceived.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_UpstreamBytesReceived.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_UpstreamBytesReceived.Location = new System.Drawing.Point(118, 60);
             this.tb_UpstreamBytesReceived.Margin = new System.Windows.Forms.Padding(0);
             this.tb_UpstreamBytesReceived.Name = "tb_UpstreamBytesReceived";
@@ -671,7 +671,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_UpstreamPackagesReceived
             // 
-            this.tb_UpstreamPackagesReceived.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_UpstreamPackagesReceived.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_UpstreamPackagesReceived.Location = new System.Drawing.Point(0, 60);
             this.tb_UpstreamPackagesReceived.Margin = new System.Windows.Forms.Padding(0);
             this.tb_UpstreamPackagesReceived.Name = "tb_UpstreamPackagesReceived";
@@ -682,7 +682,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_UpstreamBytesSent
             // 
-            this.tb_UpstreamBytesSent.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_UpstreamBytesSent.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_UpstreamBytesSent.Location = new System.Drawing.Point(118, 32);
             this.tb_UpstreamBytesSent.Margin = new System.Windows.Forms.Padding(0);
             this.tb_UpstreamBytesSent.Name = "tb_UpstreamBytesSent";
@@ -693,7 +693,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_UpstreamPackagesSent
             // 
-            this.tb_UpstreamPackagesSent.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_UpstreamPackagesSent.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_UpstreamPackagesSent.Location = new System.Drawing.Point(0, 32);
             this.tb_UpstreamPackagesSent.Margin = new System.Windows.Forms.Padding(0);
             this.tb_UpstreamPackagesSent.Name = "tb_UpstreamPackagesSent";
@@ -737,10 +737,10 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // si_Jumper4
             // 
-            this.si_Jumper4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.si_Jumper4.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.si_Jumper4.ColorOffline = System.Drawing.Color.Red;
             this.si_Jumper4.ColorOfflineGradient = System.Drawing.Color.Empty;
-            this.si_Jumper4.ColorOnline = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+            this.si_Jumper4.ColorOnline = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(192)), ((byte)(0)));
             this.si_Jumper4.ColorOnlineGradient = System.Drawing.Color.Empty;
             this.si_Jumper4.ColorUnknown = System.Drawing.Color.Empty;
             this.si_Jumper4.ColorUnknownGradient = System.Drawing.Color.Empty;
@@ -761,7 +761,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // l_Jumper4
             // 
-            this.l_Jumper4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.l_Jumper4.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.l_Jumper4.AutoSize = true;
             this.l_Jumper4.Location = new System.Drawing.Point(0, 7);
             this.l_Jumper4.Margin = new System.Windows.Forms.Padding(0, 0, 10, 0);
@@ -772,7 +772,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // l_Jumper3
             // 
-            this.l_Jumper3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.l_Jumper3.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.l_Jumper3.AutoSize = true;
             this.l_Jumper3.Location = new System.Drawing.Point(57, 7);
             this.l_Jumper3.Margin = new System.Windows.Forms.Padding(0, 0, 10, 0);
@@ -783,10 +783,10 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // si_Jumper3
             // 
-            this.si_Jumper3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.si_Jumper3.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.si_Jumper3.ColorOffline = System.Drawing.Color.Red;
             this.si_Jumper3.ColorOfflineGradient = System.Drawing.Color.Empty;
-            this.si_Jumper3.ColorOnline = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+            this.si_Jumper3.ColorOnline = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(192)), ((byte)(0)));
             this.si_Jumper3.ColorOnlineGradient = System.Drawing.Color.Empty;
             this.si_Jumper3.ColorUnknown = System.Drawing.Color.Empty;
             this.si_Jumper3.ColorUnknownGradient = System.Drawing.Color.Empty;
@@ -807,7 +807,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // l_Jumper2
             // 
-            this.l_Jumper2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.l_Jumper2.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.l_Jumper2.AutoSize = true;
             this.l_Jumper2.Location = new System.Drawing.Point(114, 7);
             this.l_Jumper2.Margin = new System.Windows.Forms.Padding(0, 0, 10, 0);
@@ -818,10 +818,10 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // si_Jumper2
             // 
-            this.si_Jumper2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.si_Jumper2.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.si_Jumper2.ColorOffline = System.Drawing.Color.Red;
             this.si_Jumper2.ColorOfflineGradient = System.Drawing.Color.Empty;
-            this.si_Jumper2.ColorOnline = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+            this.si_Jumper2.ColorOnline = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(192)), ((byte)(0)));
             this.si_Jumper2.ColorOnlineGradient = System.Drawing.Color.Empty;
             this.si_Jumper2.ColorUnknown = System.Drawing.Color.Empty;
             this.si_Jumper2.ColorUnknownGradient = System.Drawing.Color.Empty;
@@ -842,7 +842,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // l_Jumper1
             // 
-            this.l_Jumper1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.l_Jumper1.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.l_Jumper1.AutoSize = true;
             this.l_Jumper1.Location = new System.Drawing.Point(171, 7);
             this.l_Jumper1.Margin = new System.Windows.Forms.Padding(0, 0, 10, 0);
@@ -853,10 +853,10 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // si_Jumper1
             // 
-            this.si_Jumper1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.si_Jumper1.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.si_Jumper1.ColorOffline = System.Drawing.Color.Red;
             this.si_Jumper1.ColorOfflineGradient = System.Drawing.Color.Empty;
-            this.si_Jumper1.ColorOnline = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(192)))), ((int)(((byte)(0)))));
+            this.si_Jumper1.ColorOnline = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(192)), ((byte)(0)));
             this.si_Jumper1.ColorOnlineGradient = System.Drawing.Color.Empty;
             this.si_Jumper1.ColorUnknown = System.Drawing.Color.Empty;
             this.si_Jumper1.ColorUnknownGradient = System.Drawing.Color.Empty;
@@ -877,7 +877,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tlp_PingTime
             // 
-            this.tlp_PingTime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tlp_PingTime.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tlp_PingTime.AutoSize = true;
             this.tlp_PingTime.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.tlp_PingTime.ColumnCount = 7;
@@ -903,7 +903,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_PingTime
             // 
-            this.tb_PingTime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_PingTime.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_PingTime.Location = new System.Drawing.Point(0, 0);
             this.tb_PingTime.Margin = new System.Windows.Forms.Padding(0);
             this.tb_PingTime.Name = "tb_PingTime";
@@ -913,7 +913,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_PingMax
             // 
-            this.tb_PingMax.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_PingMax.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_PingMax.Location = new System.Drawing.Point(172, 0);
             this.tb_PingMax.Margin = new System.Windows.Forms.Padding(0);
             this.tb_PingMax.Name = "tb_PingMax";
@@ -923,7 +923,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // l_PingMax
             // 
-            this.l_PingMax.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.l_PingMax.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.l_PingMax.AutoSize = true;
             this.l_PingMax.Location = new System.Drawing.Point(132, 3);
             this.l_PingMax.Margin = new System.Windows.Forms.Padding(0, 0, 10, 0);
@@ -934,7 +934,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_PingMin
             // 
-            this.tb_PingMin.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_PingMin.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_PingMin.Location = new System.Drawing.Point(84, 0);
             this.tb_PingMin.Margin = new System.Windows.Forms.Padding(0);
             this.tb_PingMin.Name = "tb_PingMin";
@@ -944,7 +944,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // l_PingMin
             // 
-            this.l_PingMin.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.l_PingMin.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.l_PingMin.AutoSize = true;
             this.l_PingMin.Location = new System.Drawing.Point(47, 3);
             this.l_PingMin.Margin = new System.Windows.Forms.Padding(0, 0, 10, 0);
@@ -966,7 +966,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // b_Reset
             // 
-            this.b_Reset.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.b_Reset.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.b_Reset.Location = new System.Drawing.Point(337, 86);
             this.b_Reset.Margin = new System.Windows.Forms.Padding(10, 0, 5, 0);
             this.b_Reset.Name = "b_Reset";
@@ -978,7 +978,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_GSMSignalLevel
             // 
-            this.tb_GSMSignalLevel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_GSMSignalLevel.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_GSMSignalLevel.Location = new System.Drawing.Point(111, 256);
             this.tb_GSMSignalLevel.Margin = new System.Windows.Forms.Padding(0);
             this.tb_GSMSignalLevel.Name = "tb_GSMSignalLevel";
@@ -988,7 +988,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_GSMUptime
             // 
-            this.tb_GSMUptime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_GSMUptime.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_GSMUptime.Location = new System.Drawing.Point(111, 228);
             this.tb_GSMUptime.Margin = new System.Windows.Forms.Padding(0);
             this.tb_GSMUptime.Name = "tb_GSMUptime";
@@ -998,7 +998,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_GSMStartups
             // 
-            this.tb_GSMStartups.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_GSMStartups.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_GSMStartups.Location = new System.Drawing.Point(111, 200);
             this.tb_GSMStartups.Margin = new System.Windows.Forms.Padding(0);
             this.tb_GSMStartups.Name = "tb_GSMStartups";
@@ -1008,7 +1008,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_Uptime
             // 
-            this.tb_Uptime.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_Uptime.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_Uptime.Location = new System.Drawing.Point(111, 172);
             this.tb_Uptime.Margin = new System.Windows.Forms.Padding(0);
             this.tb_Uptime.Name = "tb_Uptime";
@@ -1018,7 +1018,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_Startups
             // 
-            this.tb_Startups.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_Startups.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_Startups.Location = new System.Drawing.Point(111, 144);
             this.tb_Startups.Margin = new System.Windows.Forms.Padding(0);
             this.tb_Startups.Name = "tb_Startups";
@@ -1028,7 +1028,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
             // 
             // tb_DeviceSoftware
             // 
-            this.tb_DeviceSoftware.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+            this.tb_DeviceSoftware.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
             this.tb_DeviceSoftware.Location = new System.Drawing.Point(111, 116);
             this.tb_DeviceSoftware.Margin = new System.Windows.Forms.Padding(0);
             this.tb_DeviceSoftware.Name = "tb_DeviceSoftware";

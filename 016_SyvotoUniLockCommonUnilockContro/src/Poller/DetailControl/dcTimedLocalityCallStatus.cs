@@ -325,7 +325,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
 			// 
 			// tb_LastCallStatus
 			// 
-			this.tb_LastCallStatus.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.tb_LastCallStatus.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this.tlp_CallStatusTop.SetColumnSpan(this.tb_LastCallStatus, 3);
 			this.tb_LastCallStatus.Location = new System.Drawing.Point(82, 32);
 			this.tb_LastCallStatus.Margin = new System.Windows.Forms.Padding(0);
@@ -359,7 +359,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
 			// 
 			// l_CallInfo
 			// 
-			this.l_CallInfo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.l_CallInfo.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this.l_CallInfo.AutoSize = true;
 			this.l_CallInfo.Location = new System.Drawing.Point(138, 38);
 			this.l_CallInfo.Margin = new System.Windows.Forms.Padding(0);
@@ -371,7 +371,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
 			// 
 			// b_StopPolling
 			// 
-			this.b_StopPolling.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.b_StopPolling.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this.b_StopPolling.Enabled = false;
 			this.b_StopPolling.Location = new System.Drawing.Point(69, 46);
 			this.b_StopPolling.Margin = new System.Windows.Forms.Padding(0, 0, 10, 0);
@@ -384,7 +384,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl
 			// 
 			// b_StartPolling
 			// 
-			this.b_StartPolling.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
+			this.b_StartPolling.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 			this.b_StartPolling.Enabled = false;
 			this.b_StartPolling.Location = new System.Drawing.Point(0, 46);
 			this.b_StartPolling.Margin = new System.Windows.Forms.Padding(0, 0, 10, 0);

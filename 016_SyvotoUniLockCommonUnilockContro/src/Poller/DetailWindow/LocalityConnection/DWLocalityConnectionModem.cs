@@ -221,7 +221,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.LocalityConn
                 // data there is no OID to send.
                 if (ResetPingTimes != null && HasValidData)
                 {
-                    ResetPingTimes(((PLBase)Datasource).OID);
+                    ResetPingTimes(Datasource.OID);
                 }
             }
             catch (Exception ex)
