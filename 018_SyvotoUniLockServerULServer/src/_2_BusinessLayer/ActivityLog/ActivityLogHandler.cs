@@ -79,7 +79,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
     }
 
@@ -95,7 +95,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
       return UniLockDBResult.Error;
     }
@@ -105,11 +105,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       try
       {
         // Null entries are dropped. A null list throws and is reported as Error.
-        return AddLogsInternal(logs.Where<dbLogEntry>((Func<dbLogEntry, bool>) (l => l != null)).ToList<dbLogEntry>());
+        return AddLogsInternal(logs.Where<dbLogEntry>(l => l != null).ToList<dbLogEntry>());
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
       return UniLockDBResult.Error;
     }
@@ -125,8 +125,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
           {
             // The sources and the reset happen under one lock, so they stay consistent with the
             // ids.
-            IList<LDAlarmLogsBySource> values = m_AlarmBuffer.GetLogsBySources((IList<long>) logIds).Values;
-            if (!AlarmReset(values, (IList<long>) logIds, sessionInfo))
+            IList<LDAlarmLogsBySource> values = m_AlarmBuffer.GetLogsBySources(logIds).Values;
+            if (!AlarmReset(values, logIds, sessionInfo))
               return UniLockDBResult.Error;
           }
         }
@@ -134,7 +134,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
       return UniLockDBResult.Error;
     }
@@ -150,7 +150,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
         logs = new List<LDLogEntryId>();
       }
       return res;
@@ -165,14 +165,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
         lock (m_AlarmBuffer)
         {
           logs = m_AlarmBuffer.GetLogs();
-          logsBySources = m_AlarmBuffer.GetLogsBySources((IList<long>) null).Values.ToList<LDAlarmLogsBySource>();
+          logsBySources = m_AlarmBuffer.GetLogsBySources(null).Values.ToList<LDAlarmLogsBySource>();
           logStatistics = m_AlarmBuffer.GetLogStatistics();
         }
         res = UniLockDBResult.OK;
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
         logs = new List<LDLogEntryId>();
         logsBySources = new List<LDAlarmLogsBySource>();
         logStatistics = new List<LDAlarmLogStatistics>();
@@ -184,7 +184,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
 
     private static void TraceInvalidLog(string methodName, string logDescription, dbLogEntry log)
     {
-      SyvotoTrace.Tracer.TraceError(string.Format("ActivityLogHandler::{0}  Invalid {1} log detected  PcTime={2}  ControlPointTime={3}  oid={4}  saveLog={5}  type={6}  number={7}  stacktrace={8}", (object) methodName, (object) logDescription, (object) FormatUtils.FormatTime_YMD_HMS(log.PcDateTime), log.ControlPointDateTime.HasValue ? (object) FormatUtils.FormatTime_YMD_HMS(log.ControlPointDateTime.Value) : (object) "-", (object) log.Oid, (object) log.SaveLog, (object) log.Logtype, (object) log.LogNumber, (object) new System.Diagnostics.StackTrace()));
+      SyvotoTrace.Tracer.TraceError(string.Format("ActivityLogHandler::{0}  Invalid {1} log detected  PcTime={2}  ControlPointTime={3}  oid={4}  saveLog={5}  type={6}  number={7}  stacktrace={8}", methodName, logDescription, log.PcDateTime.FormatTime_YMD_HMS(), log.ControlPointDateTime.HasValue ? log.ControlPointDateTime.Value.FormatTime_YMD_HMS() : "-", log.Oid, log.SaveLog, log.Logtype, log.LogNumber, new System.Diagnostics.StackTrace()));
     }
 
     private void Start()
@@ -216,9 +216,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       // are raised in every state.
       if (ServerController.State == UniLock.Common.Types.DataContracts.Enums.PollerModuleState.Started)
         SyvotoTrace.Tracer.TraceErrorWithMethodInfo("Logs not saved in database");
-      NotifyAddFailed(logs.Select<dbLogEntry, UniLock.Common.Types.DataContracts.Enums.PollingLogNumber>((Func<dbLogEntry, UniLock.Common.Types.DataContracts.Enums.PollingLogNumber>) (l => l.LogNumber)).Distinct<UniLock.Common.Types.DataContracts.Enums.PollingLogNumber>());
+      NotifyAddFailed(logs.Select<dbLogEntry, UniLock.Common.Types.DataContracts.Enums.PollingLogNumber>(l => l.LogNumber).Distinct<UniLock.Common.Types.DataContracts.Enums.PollingLogNumber>());
       // LogAdded subscribers still receive the unsaved entries, with new ids from the factory.
-      NotifyLogsAdded((IEnumerable<dbLogEntry>) logs);
+      NotifyLogsAdded(logs);
       return UniLockDBResult.Error;
     }
 
@@ -240,7 +240,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       if (ServerController.State == UniLock.Common.Types.DataContracts.Enums.PollerModuleState.Started)
         SyvotoTrace.Tracer.TraceErrorWithMethodInfo("Log not saved in database");
-      NotifyAddFailed((IEnumerable<UniLock.Common.Types.DataContracts.Enums.PollingLogNumber>) new List<UniLock.Common.Types.DataContracts.Enums.PollingLogNumber>()
+      NotifyAddFailed(new List<UniLock.Common.Types.DataContracts.Enums.PollingLogNumber>()
       {
         log.LogNumber
       });
@@ -316,7 +316,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
         }
         catch (Exception ex)
         {
-          SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+          SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
         }
         finally
         {
@@ -370,7 +370,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
     }
 
@@ -404,12 +404,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       {
         lock (m_AlarmBuffer)
         {
-          SortedList<long, LDAlarmLogsBySource> logsBySources = m_AlarmBuffer.GetLogsBySources((IList<long>) null);
-          IList<LDAlarmLogsBySource> logsBySourcesToReset = (IList<LDAlarmLogsBySource>) new List<LDAlarmLogsBySource>();
+          SortedList<long, LDAlarmLogsBySource> logsBySources = m_AlarmBuffer.GetLogsBySources(null);
+          IList<LDAlarmLogsBySource> logsBySourcesToReset = new List<LDAlarmLogsBySource>();
           List<long> logIds = new List<long>();
-          foreach (LDAlarmLogsBySource source in logsBySources.Values.TakeWhile<LDAlarmLogsBySource>((Func<LDAlarmLogsBySource, bool>) (logsByOrigin => m_AlarmBuffer.Count - logIds.Count > 500)))
+          foreach (LDAlarmLogsBySource source in logsBySources.Values.TakeWhile<LDAlarmLogsBySource>(logsByOrigin => m_AlarmBuffer.Count - logIds.Count > 500))
           {
-            logIds.AddRange((IEnumerable<long>) source.SubLogIds.Keys);
+            logIds.AddRange(source.SubLogIds.Keys);
             logsBySourcesToReset.Add(source);
           }
           // logIds is built from the same sources, so it is non-empty whenever sources are taken,
@@ -420,13 +420,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
             // m_AlarmBuffer here does not block it. Its MaxAlarms of 1000 mirrors the threshold in
             // StartAutomaticAlarmReset.
             LogAutomaticAlarmReset(logIds.Count);
-            AlarmReset(logsBySourcesToReset, (IList<long>) logIds, new dbSessionInfo(SystemOperator.Instance, BuiltInOperatorGroup.Instance, (string) null, UniLock.Common.Types.DataContracts.Enums.SoftwareNumber.PollManager));
+            AlarmReset(logsBySourcesToReset, logIds, new dbSessionInfo(SystemOperator.Instance, BuiltInOperatorGroup.Instance, null, UniLock.Common.Types.DataContracts.Enums.SoftwareNumber.PollManager));
           }
         }
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
     }
 
@@ -472,7 +472,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
     }
 
@@ -484,7 +484,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
     }
 
@@ -497,7 +497,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
     }
 
@@ -511,7 +511,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
     }
 
@@ -524,7 +524,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.ActivityLog
       }
       catch (Exception ex)
       {
-        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", (object) ex));
+        SyvotoTrace.Tracer.TraceErrorWithMethodInfo(string.Format("Exception  {0}", ex));
       }
     }
   }

@@ -670,10 +670,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup
         {
             // Drops reports for a sub-type after it has completed, such as a late event after the
             // Complete message.
-            if (m_TasksDone[(int)progressMessage.ProgressSubType])
+            if (m_TasksDone[progressMessage.ProgressSubType])
                 return;
 
-            NotifyProgress(progressMessage.PercentageCompleted, progressMessage.UserMessage,(int)progressMessage.ProgressSubType);
+            NotifyProgress(progressMessage.PercentageCompleted, progressMessage.UserMessage, progressMessage.ProgressSubType);
 
             m_BackupManipulator.SaveProgress(ref m_LogBackupResult, ref m_BackupStartLogged, m_BackupName, progressMessage);
 

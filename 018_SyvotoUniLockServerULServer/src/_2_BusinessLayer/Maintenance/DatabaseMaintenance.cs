@@ -49,7 +49,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
       get
       {
         // Exposes the container's own update collection; nothing is copied here.
-        return (IEnumerable<IDatabaseUpdate>) this.m_PendingUpdates.Updates;
+        return m_PendingUpdates.Updates;
       }
     }
   }

@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
         {
             IDatabaseUpdateFactory updateFactory = databaseType == DatabaseType.Log
                 ? new LogDbUpdateFactory(BizLayerFactory)
-                : (IDatabaseUpdateFactory)new DataDbUpdateFactory(BizLayerFactory);
+                : new DataDbUpdateFactory(BizLayerFactory);
 
             DateTime currentRevision = LoadDatabaseRevision(databaseType);
 

@@ -293,7 +293,7 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Data
         UniLockDBResult IDataService.Load_LDAreaOverviews(out List<LDAreaSummary> areaSummaries) => Resolve<IAreaMonitoringLogic>().GetAreaOverviews(out areaSummaries);
 
         UniLockDBResult IDataService.Load_PeopleInArea(out List<LDAreaMonitoringPerson> persons, long areaOid)
-            => Resolve<IAreaMonitoringLogic>().GetPeopleInArea(out persons, areaOid == 0 ? (long?)null : areaOid);
+            => Resolve<IAreaMonitoringLogic>().GetPeopleInArea(out persons, areaOid == 0 ? null : areaOid);
 
         #endregion
 

@@ -172,7 +172,7 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event
 
     public System.Collections.Generic.List<string> GetConnectedClientList()
     {
-      return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(ClientSessions.Instance.SessionList, (System.Func<ClientSession, string>)(session => session.RemoteAddress)));
+      return System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(ClientSessions.Instance.SessionList, session => session.RemoteAddress));
     }
 
     public void CloseAllRemoteClients()

@@ -166,7 +166,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import
                 {
                     // A null or invalid token, for example when StartLog failed, falls back to
                     // this folder.
-                    if (((IHistoryFolderHandler)new HistoryFolderHandler()).GetHistoryBaseFolder(out DirectoryInfo logDirInfo, HistoryFolderType.ChannelFolderName, ""))
+                    if (new HistoryFolderHandler().GetHistoryBaseFolder(out DirectoryInfo logDirInfo, HistoryFolderType.ChannelFolderName, ""))
                     {
                         logFolder = logDirInfo.FullName;
                     }

@@ -215,7 +215,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
             {
                 DataManipulationException.Throw(PersistFactories.PersistInfo.Get(UniLockDBResultEnums.EntityFrameworkError, PersistenceAction.Save,
                     PersistFactories.ObjectInfo.Get(connection),
-                    PersistFactories.MessageInfo.Get($"SaveLocalityConnection  oid={((DomainBaseId)connection).OID}")),
+                    PersistFactories.MessageInfo.Get($"SaveLocalityConnection  oid={connection.OID}")),
                     FunctionFailSeverity.MajorFailure);
             }
 

@@ -74,7 +74,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                         DataManipulation.OperatorActionInternal.SaveLogInternal(action, sessionInfo, saveToLog, showLog);
                         ts.Complete();
                         SubscriptionEngine.SetupUpdated(personGroup.Guid, personGroup.OID, isNewObject ? ObjectChangedEvent.New : ObjectChangedEvent.Change);
-                        ((IClientCommunication)ServerToClientMessageHandler).SendObjectChangedMessage(personGroup.OID, isNewObject ? ObjectChangedEvent.New : ObjectChangedEvent.Change);
+                        ServerToClientMessageHandler.SendObjectChangedMessage(personGroup.OID, isNewObject ? ObjectChangedEvent.New : ObjectChangedEvent.Change);
                     }
                 }
             }

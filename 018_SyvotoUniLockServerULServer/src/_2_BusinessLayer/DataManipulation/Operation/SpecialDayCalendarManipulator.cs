@@ -103,7 +103,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 				m_SpecialDayCalendarCache.RemoveByPrimaryKey(specialDayCalendar.OID);
 				SendNotifications(specialDayCalendar.OID, specialDayCalendar.Guid, eventType);
 
-				((IClientCommunication)m_BizLayerFactory.GetServerToClientMessageHandler()).SendObjectChangedMessage(specialDayCalendar.OID, eventType);
+                m_BizLayerFactory.GetServerToClientMessageHandler().SendObjectChangedMessage(specialDayCalendar.OID, eventType);
 
 				// Forwarding to the controller engine is skipped when no engine is available.
 				// Nothing is queued, so that change is never sent to it from here.
@@ -247,7 +247,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 				// save, the order is the reverse.
 				SendNotifications(specialDayCalendarId, specialDayCalendar.Guid, ObjectChangedEvent.Deleted);
 
-				((IClientCommunication)m_BizLayerFactory.GetServerToClientMessageHandler()).SendObjectChangedMessage(specialDayCalendarId, ObjectChangedEvent.Deleted);
+                m_BizLayerFactory.GetServerToClientMessageHandler().SendObjectChangedMessage(specialDayCalendarId, ObjectChangedEvent.Deleted);
 			}
 			catch (Exception e)
 			{

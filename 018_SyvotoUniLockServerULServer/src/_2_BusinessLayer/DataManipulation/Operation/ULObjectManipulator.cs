@@ -576,7 +576,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 // the log overload without a Guid.
                 guid = (Guid?)domObject?.GetType().GetProperty(@"Guid")?.GetValue(domObject);
                 if (guid != null && guid != Guid.Empty)
-                    this.DataManipulation.OperatorActionInternal.SaveLogInternal(new dbOperatorAction(PollingLogNumber.DB_Delete, objectId, ((dbBaseTypeName)domObject).ObjectName, guid.Value), mastData, null, sessionInfo, saveToLog, showLog);
+                    this.DataManipulation.OperatorActionInternal.SaveLogInternal(new dbOperatorAction(PollingLogNumber.DB_Delete, objectId, domObject.ObjectName, guid.Value), mastData, null, sessionInfo, saveToLog, showLog);
                 else
                     this.DataManipulation.OperatorActionInternal.SaveLogInternal(new dbOperatorAction(PollingLogNumber.DB_Delete, objectId, ((dbBaseTypeName)domObject)?.ObjectName), mastData, null, sessionInfo, saveToLog, showLog);
 

@@ -278,7 +278,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 					[ColumnPeriodBeginUk] = rawOldPeriod[ColumnPeriodBeginDk],
 					[ColumnPeriodEndUk] = rawOldPeriod[ColumnPeriodEndDk],
 					[ColumnLockedTypeUk] = rawOldPeriod[ColumnLockedTypeDk],
-					[ColumnPeriodTypeUk] = rawOldPeriodType == null ? (object)CalendarPeriodType.Specific : rawOldPeriodType[ColumnPeriodTypeDk]
+					[ColumnPeriodTypeUk] = rawOldPeriodType == null ? CalendarPeriodType.Specific : rawOldPeriodType[ColumnPeriodTypeDk]
 				};
 
 				RawDataLayerWrapped.SaveBaseTypeObject(rawCalendarPeriod, DatabaseType, TableSpecialDayCalendarPeriodsUk);
@@ -431,7 +431,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 								var periodType =
 									rawOldPeriodTypes.FirstOrDefault(
 										t => Equals(t[ColumnOid], rawTimetableException[ColumnFunctionDk]));
-								rawNewExceptionNewTimeTable[ColumnFunctionDk] = periodType == null ? (object)CalendarPeriodType.Specific : periodType[ColumnPeriodTypeDk];
+								rawNewExceptionNewTimeTable[ColumnFunctionDk] = periodType == null ? CalendarPeriodType.Specific : periodType[ColumnPeriodTypeDk];
 								break;
 							default:
 								// For timetables, a plain Funktion of 2 stays 2. Any other value
@@ -453,7 +453,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 								var periodType =
 									rawOldPeriodTypes.FirstOrDefault(
 										t => Equals(t[ColumnOid], rawTimetableException[ColumnFunctionDk]));
-								rawNewExceptionNewTimeTable[ColumnFunctionDk] = periodType == null ? (object)CalendarPeriodType.Specific : periodType[ColumnPeriodTypeDk];
+								rawNewExceptionNewTimeTable[ColumnFunctionDk] = periodType == null ? CalendarPeriodType.Specific : periodType[ColumnPeriodTypeDk];
 								break;
 							default:
 								// For security timetables, other functions become type 1 but keep

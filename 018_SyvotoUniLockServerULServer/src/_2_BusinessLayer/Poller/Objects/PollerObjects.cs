@@ -807,7 +807,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
                 // Locality and control-point changes re-run the add-or-update path from the
                 // current live data. A timetable change instead reloads all security timetables
                 // and pushes them to every PL control point. Other types are ignored.
-                case UniLockObjectType.LcLocality: ILocalityLiveData locality; FindLocalityLiveData(objectChanged.OID, out locality); updatedObject = locality as ILDBaseType; break;
+                case UniLockObjectType.LcLocality: ILocalityLiveData locality; FindLocalityLiveData(objectChanged.OID, out locality); updatedObject = locality; break;
                 case UniLockObjectType.LcControlPoint: LDControlPoint controlPoint; FindControlPoint(objectChanged.OID, out controlPoint); updatedObject = controlPoint; break;
                 case UniLockObjectType.InfTimetable:
                     List<SecurityTimetable> securitytimeTables;
@@ -867,13 +867,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Objects
         {
             PLLocalityConnection locality;
             if (FindPLLocalityConnection(localityConnectionOID, out locality))
-                locality.OnLogEventString((LogEventString)logEventString);
+                locality.OnLogEventString(logEventString);
         }
         private void UpdateEventLogStringLocality(LogEventString logEventString, long localityOID)
         {
             PLLocality locality;
             if (FindPLLocality(localityOID, out locality))
-                locality.OnLogEventString((LogEventString)logEventString);
+                locality.OnLogEventString(logEventString);
         }
         private void UpdatePollingEvent(PollingEvent newPollingEvent)
         {

@@ -213,7 +213,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebServer.Objects
         {
             int result = -1;
 
-            switch ((int)plcp.DASStatus.DASStatus)
+            switch (plcp.DASStatus.DASStatus)
             {
                 case (int)DASMessage.DASStatusCodes.DASArmedStatus1:
                 case (int)DASMessage.DASStatusCodes.DASArmedStatus2:

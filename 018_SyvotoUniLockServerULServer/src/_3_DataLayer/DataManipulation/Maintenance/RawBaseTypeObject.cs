@@ -88,7 +88,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenan
     public override int GetHashCode()
     {
       var Result = new HashCode(ObjectType);
-      Result.Add((IEnumerable<object>)Values);
+      Result.Add(Values);
       return Result.Value;
     }
   }

@@ -241,11 +241,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         // The anchor row always holds the starting group, so it is filtered out
                         // here. A cycle returning to the start would also be dropped at this
                         // point.
-                        if ((long)(uint)Reader.GetInt32(0) != dasGroupOid) // Exclude self
+                        if ((uint)Reader.GetInt32(0) != dasGroupOid) // Exclude self
                         {
                             dbBaseTypeName element = new dbBaseTypeName();
 
-                            element.OID = (long)(uint)Reader.GetInt32(0);
+                            element.OID = (uint)Reader.GetInt32(0);
                             // GetString throws on a null name, and the catch turns that into an
                             // Error result.
                             element.ObjectName = Reader.GetString(1);
@@ -660,7 +660,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 dbAlarmSetup alarmSetup;
                 List<dbForcedSecurityLevelSetup> forcedSecurityLevelSetups;
 
-                result = crud.Load(out kPunkt, out logOpsaetning, out binifier, out binifierro, out alarmSetup, out forcedSecurityLevelSetups, (long)oid);
+                result = crud.Load(out kPunkt, out logOpsaetning, out binifier, out binifierro, out alarmSetup, out forcedSecurityLevelSetups, oid);
                 
                 if (result == UniLockDBResult.OK)
                 {

@@ -79,7 +79,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             {
                                 // The column must be a 64-bit integer. GetInt64 does not widen a
                                 // smaller stored type for every provider.
-                                dbPollerMessage.KeyCode = (long)reader.GetInt64(ordinal);
+                                dbPollerMessage.KeyCode = reader.GetInt64(ordinal);
                             }
                             databaseObject = dbPollerMessage;
                         }
@@ -145,11 +145,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             {
                                 // OIDs in this list are widened to long without the uint step, so
                                 // a negative stored value stays negative here.
-                                dbkontrolPunktListe.ControlPointOID = (long)reader.GetInt32(ordinal);
+                                dbkontrolPunktListe.ControlPointOID = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Gateway_OID", out ordinal))
                             {
-                                dbkontrolPunktListe.GatewayOID = (long)reader.GetInt32(ordinal);
+                                dbkontrolPunktListe.GatewayOID = reader.GetInt32(ordinal);
                             }
 
                             databaseObject = dbkontrolPunktListe;
@@ -187,7 +187,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dbPersongruppe).Note = reader.GetString(ordinal);
+                                dbPersongruppe.Note = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Guid", out ordinal))
                             {
@@ -236,7 +236,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             // Since dbPerson inherits dbBaseTypeDOMNote, need to cast so the "Note" is actually used.
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dbPerson).Note = reader.GetString(ordinal);
+                                dbPerson.Note = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ProgramCreator", out ordinal))
                             {
@@ -246,7 +246,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             if (TryGetColumnOrdinal(reader, "OperatorCreator", out ordinal))
                             {
                                 // The creator is read as 64-bit, so the column must be bigint.
-                                dbPerson.OperatorCreator = (long)reader.GetInt64(ordinal);
+                                dbPerson.OperatorCreator = reader.GetInt64(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Guid", out ordinal))
                             {
@@ -294,7 +294,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "NoegleNummer", out ordinal))
                             {
-                                dbNoegle.NoegleNummer = (int)reader.GetInt32(ordinal);
+                                dbNoegle.NoegleNummer = reader.GetInt32(ordinal);
                             }
 
                             databaseObject = dbNoegle;
@@ -434,7 +434,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "OvervaagningsOpmaerksomhedssignalForsinkelse", out ordinal))
                             {
-                                dbKPunkt.OvervaagningsOpmaerksomhedssignalForsinkelse = (int)reader.GetInt32(ordinal);
+                                dbKPunkt.OvervaagningsOpmaerksomhedssignalForsinkelse = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "OvervaagningsAlarmsignalForsinkelse", out ordinal))
                             {
@@ -462,7 +462,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dbKPunkt).Note = reader.GetString(ordinal);
+                                dbKPunkt.Note = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ForcedSecurityLevelEnabled", out ordinal))
                             {
@@ -476,7 +476,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             {
                                 // The gateway column fills LocalityOID. The same column name fills
                                 // GatewayOID in the KPunktList case.
-                                dbKPunkt.LocalityOID = (long)reader.GetInt32(ordinal);
+                                dbKPunkt.LocalityOID = reader.GetInt32(ordinal);
                             }
 
                             databaseObject = dbKPunkt;
@@ -585,7 +585,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             // Since dbForholdsordre inherits dbBaseTypeDOMNote, need to cast so the "Note" is actually used.
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dbForholdsordre).Note = reader.GetString(ordinal);
+                                dbForholdsordre.Note = reader.GetString(ordinal);
                             }
 
                             databaseObject = dbForholdsordre;
@@ -757,7 +757,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                                 // The double cast first reinterprets the int as unsigned, then
                                 // widens it. So -1 becomes 4294967295, not -1 as a plain (long)
                                 // cast would give.
-                                dbControlpointScreenAlarm.ControlPointOid = (long)(uint)reader.GetInt32(ordinal);
+                                dbControlpointScreenAlarm.ControlPointOid = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "TriggerNumber", out ordinal))
                             {
@@ -787,7 +787,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dasgruppe).Note = reader.GetString(ordinal);
+                                dasgruppe.Note = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Guid", out ordinal))
                             {
@@ -834,7 +834,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             // Since dbSpecialdagListe inherits dbBaseTypeDOMNote, need to cast so the "Note" is actually used.
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dbSpecialdagListe).Note = reader.GetString(ordinal);
+                                dbSpecialdagListe.Note = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Guid", out ordinal))
                             {
@@ -929,7 +929,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dbEnvironmentSetup).Note = reader.GetString(ordinal);
+                                dbEnvironmentSetup.Note = reader.GetString(ordinal);
                             }
 
                             databaseObject = dbEnvironmentSetup;
@@ -977,19 +977,19 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "KPunkt_OID", out ordinal))
                             {
-                                ((dbEffektivAdgangsRettighed)adgangsret).ControlPointOid = (uint)reader.GetInt32(ordinal);
+                                adgangsret.ControlPointOid = (uint)reader.GetInt32(ordinal);
                             }
 
                             // The person-group OID is stored in the PersonOid property of the base
                             // class.
                             if (TryGetColumnOrdinal(reader, "PersonGruppe_OID", out ordinal))
                             {
-                                ((dbEffektivAdgangsRettighed)adgangsret).PersonOid = (uint)reader.GetInt32(ordinal);
+                                adgangsret.PersonOid = (uint)reader.GetInt32(ordinal);
                             }
 
                             if (TryGetColumnOrdinal(reader, "Tidstabel_OID", out ordinal))
                             {
-                                ((dbEffektivAdgangsRettighed)adgangsret).TidstabelOid = (uint)reader.GetInt32(ordinal);
+                                adgangsret.TidstabelOid = (uint)reader.GetInt32(ordinal);
                             }
 
                             if (TryGetColumnOrdinal(reader, "New", out ordinal))
@@ -1067,7 +1067,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "OidValue", out ordinal))
                             {
-                                logSearchElement.OidValue = (long)reader.GetInt64(ordinal);
+                                logSearchElement.OidValue = reader.GetInt64(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "StringItem", out ordinal))
                             {
@@ -1237,19 +1237,19 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             // PopulateBasePart. The casts pick the base class members.
                             if (TryGetColumnOrdinal(reader, "OID", out ordinal))
                             {
-                                ((dbBaseTypeID)dbIdCard).OID = (uint)reader.GetInt32(ordinal);
+                                dbIdCard.OID = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Navn", out ordinal))
                             {
-                                ((dbBaseTypeName)dbIdCard).ObjectName = reader.GetString(ordinal);
+                                dbIdCard.ObjectName = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Oprettet", out ordinal))
                             {
-                                ((dbBaseTypeDOM)dbIdCard).CreatedTime = reader.GetDateTime(ordinal);
+                                dbIdCard.CreatedTime = reader.GetDateTime(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Aendret", out ordinal))
                             {
-                                ((dbBaseTypeDOM)dbIdCard).UpdatedTime = reader.GetDateTime(ordinal);
+                                dbIdCard.UpdatedTime = reader.GetDateTime(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Orientation", out ordinal))
                             {
@@ -1275,11 +1275,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "OID", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).OID = (uint)reader.GetInt32(ordinal);
+                                dbIdCardGraphics.OID = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Name", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).Name = reader.GetString(ordinal);
+                                dbIdCardGraphics.Name = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "GradientColor1", out ordinal))
                             {
@@ -1306,35 +1306,35 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Back", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).Back = reader.GetBoolean(ordinal);
+                                dbIdCardGraphics.Back = reader.GetBoolean(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Layer", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).Layer = reader.GetInt32(ordinal);
+                                dbIdCardGraphics.Layer = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Transparency", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).Transparency = reader.GetInt32(ordinal);
+                                dbIdCardGraphics.Transparency = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Active", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).Active = reader.GetBoolean(ordinal);
+                                dbIdCardGraphics.Active = reader.GetBoolean(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjXPos", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).ObjXPos = reader.GetInt32(ordinal);
+                                dbIdCardGraphics.ObjXPos = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjYPos", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).ObjYPos = reader.GetInt32(ordinal);
+                                dbIdCardGraphics.ObjYPos = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjWidth", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).ObjWidth = reader.GetInt32(ordinal);
+                                dbIdCardGraphics.ObjWidth = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjHeight", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardGraphics).ObjHeight = reader.GetInt32(ordinal);
+                                dbIdCardGraphics.ObjHeight = reader.GetInt32(ordinal);
                             }
 
                             databaseObject = dbIdCardGraphics;
@@ -1348,11 +1348,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "OID", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).OID = (uint)reader.GetInt32(ordinal);
+                                dbIdCardPicture.OID = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Name", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).Name = reader.GetString(ordinal);
+                                dbIdCardPicture.Name = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "PicturePath", out ordinal))
                             {
@@ -1372,35 +1372,35 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Back", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).Back = reader.GetBoolean(ordinal);
+                                dbIdCardPicture.Back = reader.GetBoolean(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Layer", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).Layer = reader.GetInt32(ordinal);
+                                dbIdCardPicture.Layer = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Transparency", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).Transparency = reader.GetInt32(ordinal);
+                                dbIdCardPicture.Transparency = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Active", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).Active = reader.GetBoolean(ordinal);
+                                dbIdCardPicture.Active = reader.GetBoolean(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjXPos", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).ObjXPos = reader.GetInt32(ordinal);
+                                dbIdCardPicture.ObjXPos = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjYPos", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).ObjYPos = reader.GetInt32(ordinal);
+                                dbIdCardPicture.ObjYPos = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjWidth", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).ObjWidth = reader.GetInt32(ordinal);
+                                dbIdCardPicture.ObjWidth = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjHeight", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardPicture).ObjHeight = reader.GetInt32(ordinal);
+                                dbIdCardPicture.ObjHeight = reader.GetInt32(ordinal);
                             }
 
                             databaseObject = dbIdCardPicture;
@@ -1420,11 +1420,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "OID", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).OID = (uint)reader.GetInt32(ordinal);
+                                dbIdCardText.OID = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Name", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).Name = reader.GetString(ordinal);
+                                dbIdCardText.Name = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "TextField", out ordinal))
                             {
@@ -1450,35 +1450,35 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Back", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).Back = reader.GetBoolean(ordinal);
+                                dbIdCardText.Back = reader.GetBoolean(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Layer", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).Layer = reader.GetInt32(ordinal);
+                                dbIdCardText.Layer = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Transparency", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).Transparency = reader.GetInt32(ordinal);
+                                dbIdCardText.Transparency = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Active", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).Active = reader.GetBoolean(ordinal);
+                                dbIdCardText.Active = reader.GetBoolean(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjXPos", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).ObjXPos = reader.GetInt32(ordinal);
+                                dbIdCardText.ObjXPos = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjYPos", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).ObjYPos = reader.GetInt32(ordinal);
+                                dbIdCardText.ObjYPos = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjWidth", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).ObjWidth = reader.GetInt32(ordinal);
+                                dbIdCardText.ObjWidth = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ObjHeight", out ordinal))
                             {
-                                ((dbIDCardElement)dbIdCardText).ObjHeight = reader.GetInt32(ordinal);
+                                dbIdCardText.ObjHeight = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "TextAlignVertical", out ordinal))
                             {
@@ -1619,19 +1619,19 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "OID", out ordinal))
                             {
-                                ((dbBaseTypeID)dbVideoServer).OID = (uint)reader.GetInt32(ordinal);
+                                dbVideoServer.OID = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Navn", out ordinal))
                             {
-                                ((dbBaseTypeName)dbVideoServer).ObjectName = reader.GetString(ordinal);
+                                dbVideoServer.ObjectName = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Oprettet", out ordinal))
                             {
-                                ((dbBaseTypeDOM)dbVideoServer).CreatedTime = reader.GetDateTime(ordinal);
+                                dbVideoServer.CreatedTime = reader.GetDateTime(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Aendret", out ordinal))
                             {
-                                ((dbBaseTypeDOM)dbVideoServer).UpdatedTime = reader.GetDateTime(ordinal);
+                                dbVideoServer.UpdatedTime = reader.GetDateTime(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Username", out ordinal))
                             {
@@ -1659,7 +1659,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dbVideoServer).Note = reader.GetString(ordinal);
+                                dbVideoServer.Note = reader.GetString(ordinal);
                             }
                             databaseObject = dbVideoServer;
                         }
@@ -1911,7 +1911,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "OID", out ordinal))
                             {
-                                ((dbBaseTypeID)dbDataExchangeExternalResource).OID = (long)reader.GetInt32(ordinal);
+                                dbDataExchangeExternalResource.OID = reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ResourceType", out ordinal))
                             {
@@ -1923,15 +1923,15 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "Navn", out ordinal))
                             {
-                                ((dbBaseTypeName)dbDataExchangeExternalResource).ObjectName = reader.GetString(ordinal);
+                                dbDataExchangeExternalResource.ObjectName = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Oprettet", out ordinal))
                             {
-                                ((dbBaseTypeDOM)dbDataExchangeExternalResource).CreatedTime = reader.GetDateTime(ordinal);
+                                dbDataExchangeExternalResource.CreatedTime = reader.GetDateTime(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Aendret", out ordinal))
                             {
-                                ((dbBaseTypeDOM)dbDataExchangeExternalResource).UpdatedTime = reader.GetDateTime(ordinal);
+                                dbDataExchangeExternalResource.UpdatedTime = reader.GetDateTime(ordinal);
                             }
 
                             databaseObject = dbDataExchangeExternalResource;
@@ -1944,7 +1944,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "OID", out ordinal))
                             {
-                                ((dbBaseTypeID)printSetup).OID = (uint)reader.GetInt32(ordinal);
+                                printSetup.OID = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "PcName", out ordinal))
                             {
@@ -1971,7 +1971,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "OID", out ordinal))
                             {
-                                ((dbBaseTypeID)printSetupItem).OID = (uint)reader.GetInt32(ordinal);
+                                printSetupItem.OID = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "ItemId", out ordinal))
                             {
@@ -2062,7 +2062,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             // Since dbArea inherits dbBaseTypeDOMNote, need to cast so the "Note" is actually used.
                             if (TryGetColumnOrdinal(reader, "Note", out ordinal))
                             {
-                                ((dbBaseTypeDOMNote)dbArea).Note = reader.GetString(ordinal);
+                                dbArea.Note = reader.GetString(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "Guid", out ordinal))
                             {
@@ -2108,11 +2108,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             // as the only member of the derived class.
                             if (TryGetColumnOrdinal(reader, "DataExchange_OID", out ordinal))
                             {
-                                ((dbDataExchangePrimaryObject)dbDataExchangePrimaryObjectPrioritized).DataExchangeOid = (uint)reader.GetInt32(ordinal);
+                                dbDataExchangePrimaryObjectPrioritized.DataExchangeOid = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "SetupType", out ordinal))
                             {
-                                ((dbDataExchangePrimaryObject)dbDataExchangePrimaryObjectPrioritized).SetupType = (DataExchangeSetupType)reader.GetInt32(ordinal);
+                                dbDataExchangePrimaryObjectPrioritized.SetupType = (DataExchangeSetupType)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "PrimaryObject_Priority", out ordinal))
                             {
@@ -2120,7 +2120,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             }
                             if (TryGetColumnOrdinal(reader, "PrimaryObject_OID", out ordinal))
                             {
-                                ((dbDataExchangePrimaryObject)dbDataExchangePrimaryObjectPrioritized).PrimaryObjectId = (uint)reader.GetInt32(ordinal);
+                                dbDataExchangePrimaryObjectPrioritized.PrimaryObjectId = (uint)reader.GetInt32(ordinal);
                             }
                             databaseObject = dbDataExchangePrimaryObjectPrioritized;
                         }
@@ -2135,15 +2135,15 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                             if (TryGetColumnOrdinal(reader, "DataExchange_OID", out ordinal))
                             {
-                                ((dbDataExchangeSubObject)dbDataExchangeSubObjectPrioritized).DataExchangeOid = (uint)reader.GetInt32(ordinal);
+                                dbDataExchangeSubObjectPrioritized.DataExchangeOid = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "SetupType", out ordinal))
                             {
-                                ((dbDataExchangeSubObject)dbDataExchangeSubObjectPrioritized).SetupType = (DataExchangeSetupType)reader.GetInt32(ordinal);
+                                dbDataExchangeSubObjectPrioritized.SetupType = (DataExchangeSetupType)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "PrimaryObject_OID", out ordinal))
                             {
-                                ((dbDataExchangeSubObject)dbDataExchangeSubObjectPrioritized).PrimaryObjectId = (uint)reader.GetInt32(ordinal);
+                                dbDataExchangeSubObjectPrioritized.PrimaryObjectId = (uint)reader.GetInt32(ordinal);
                             }
                             if (TryGetColumnOrdinal(reader, "SubObject_Priority", out ordinal))
                             {
@@ -2153,7 +2153,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                             // uint the same way.
                             if (TryGetColumnOrdinal(reader, "SubObject_OID", out ordinal))
                             {
-                                ((dbDataExchangeSubObject)dbDataExchangeSubObjectPrioritized).SubObjectId = (uint)reader.GetInt32(ordinal);
+                                dbDataExchangeSubObjectPrioritized.SubObjectId = (uint)reader.GetInt32(ordinal);
                             }
                             databaseObject = dbDataExchangeSubObjectPrioritized;
                         }

@@ -413,7 +413,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                         if (TryGetColumnOrdinal(reader, "OID", out i))
                         {
-                            person.Oid = (long)unchecked((uint)reader.GetInt32(i));
+                            person.Oid = unchecked((uint)reader.GetInt32(i));
                         }
 
                         if (TryGetColumnOrdinal(reader, "Navn", out i))

@@ -51,7 +51,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     int recordsAffected;
                     // The returned status is cast into UniLockDBResult. The number of affected
                     // rows is read but not used.
-                    dbResult = (UniLockDBResult)ExecuteNonQuery(out recordsAffected, DatabaseType.SQLServer, sql, objectDebugLogMessage);
+                    dbResult = ExecuteNonQuery(out recordsAffected, DatabaseType.SQLServer, sql, objectDebugLogMessage);
 
                 }
                 catch
@@ -84,7 +84,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             }
             // The load status is returned unchanged, so OK can come back together with a null out
             // value when no object exists.
-            return (UniLockDBResult)result;
+            return result;
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 {
                     try
                     {
-                        dbResult = (UniLockDBResult)ExecuteReader(out dr, DatabaseType.SQLServer, sql, objectDebugLogMessage);
+                        dbResult = ExecuteReader(out dr, DatabaseType.SQLServer, sql, objectDebugLogMessage);
 
                         if (dbResult == UniLockDBResult.OK)
                         {
@@ -233,7 +233,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                                                     UTDatabase.TableNameFromType(UniLockObjectType.UTInterval), oid);
             try
             {
-                dbResult = (UniLockDBResult)ExecuteReader(out dr, DatabaseType.SQLServer, sql, objectDebugLogMessage);
+                dbResult = ExecuteReader(out dr, DatabaseType.SQLServer, sql, objectDebugLogMessage);
 
                 if (dbResult == UniLockDBResult.OK)
                 {
@@ -459,7 +459,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                 try
                 {
-                    dbResult = (UniLockDBResult)ExecuteReader(out dr, DatabaseType.SQLServer, sql.ToString(), objectDebugLogMessage);
+                    dbResult = ExecuteReader(out dr, DatabaseType.SQLServer, sql.ToString(), objectDebugLogMessage);
 
                     if (dbResult == UniLockDBResult.OK)
                     {
@@ -543,7 +543,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
             try
             {
-                dbResult = (UniLockDBResult)ExecuteReader(out dr, DatabaseType.SQLServer, _sql, objectDebugLogMessage);
+                dbResult = ExecuteReader(out dr, DatabaseType.SQLServer, _sql, objectDebugLogMessage);
 
                 if (dbResult == UniLockDBResult.OK)
                 {

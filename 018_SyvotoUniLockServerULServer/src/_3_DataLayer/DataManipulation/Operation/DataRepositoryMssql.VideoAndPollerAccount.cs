@@ -271,11 +271,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             int fieldOrdinal;
             if (!string.IsNullOrEmpty(columnOid) && TryGetColumnOrdinal(reader, columnOid, out fieldOrdinal))
             {
-                ((dbBaseTypeID)basePart).OID = (uint)reader.GetInt32(fieldOrdinal);
+                basePart.OID = (uint)reader.GetInt32(fieldOrdinal);
             }
             if (!string.IsNullOrEmpty(columnName) && TryGetColumnOrdinal(reader, columnName, out fieldOrdinal) && !reader.IsDBNull(fieldOrdinal))
             {
-                ((dbBaseTypeName)basePart).ObjectName = reader.GetString(fieldOrdinal);
+                basePart.ObjectName = reader.GetString(fieldOrdinal);
             }
             if (!string.IsNullOrEmpty(columnCreated) && TryGetColumnOrdinal(reader, columnCreated, out fieldOrdinal))
             {

@@ -76,8 +76,8 @@ namespace Syvoto.UniLock.Server.ULServer._1_ServiceLayer.Service.Event.Messaging
             else if (message.Arguments.PollerData is ResultDataLocalityConnectionIPModem)
             {
                 var resultData = (ResultDataLocalityConnectionIPModem)message.Arguments.PollerData;
-                if (!oidList.Contains(((ResultDataIPUnit)resultData).OID)
-                    && !oidList.Contains(((ResultDataIPUnit)resultData).ParentOID))
+                if (!oidList.Contains(resultData.OID)
+                    && !oidList.Contains(resultData.ParentOID))
                     matchFound = false;
             }
             else if (message.Arguments.PollerData is PollingEvent)

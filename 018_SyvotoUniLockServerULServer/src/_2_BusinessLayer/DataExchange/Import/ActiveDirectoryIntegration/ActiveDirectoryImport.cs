@@ -705,7 +705,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
             {
                 // Loads the person by OID. If the load returns a new object, nothing was found, so
                 // the person is not added and stays in deletedPersons to be deleted.
-                ImportEditPerson person = ((IImportEditPersonBase)importEditPerson).LoadCreate(importEditPerson.OperatorCreator, PersonUniqueField.Oid, deletedPerson.Key, false, true, true);
+                ImportEditPerson person = importEditPerson.LoadCreate(importEditPerson.OperatorCreator, PersonUniqueField.Oid, deletedPerson.Key, false, true, true);
                 importEditPerson.UpdatePersonAccessData(person, oiddict);
                 if (!person.Person.IsNewObject())
                 {
@@ -814,7 +814,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
             case ActiveDirectorySynchronizationMode.SynchronizationByDataField:
                 // In data-field mode, the target field is loaded for all persons. Outside a full
                 // synchronization, only persons changed since the last import are loaded.
-                m_DataManipulationHandler.Person.LoadLitePersons(out Dictionary<long, dbLitePerson> ulDataField, m_ImportDriverSetup.SynchronizationByDataFieldTarget, ProgramCreator.all, null, ImportSetupActiveDirectory.FullSynchronization ? (DateTime?)null : ImportSetupActiveDirectory.LastImport);
+                m_DataManipulationHandler.Person.LoadLitePersons(out Dictionary<long, dbLitePerson> ulDataField, m_ImportDriverSetup.SynchronizationByDataFieldTarget, ProgramCreator.all, null, ImportSetupActiveDirectory.FullSynchronization ? null : ImportSetupActiveDirectory.LastImport);
                 return new ActiveDirectorySynchronizationByDataField(adWebserviceConnection, GetPropertiesToLoad(), m_ImportDriverSetup.SynchronizationByDataFieldSource, importedPersons, ulDataField, m_ImportDriverSetup.AccessRightsAdGroups, ImportSetupActiveDirectory);
             case ActiveDirectorySynchronizationMode.SynchronizationMemberOfAdGroup:
                 return new ActiveDirectorySynchronizationMemberOfAdGroup(adWebserviceConnection, GetPropertiesToLoad(), importedPersons, m_ImportDriverSetup.SynchronizationMemberOfAdGroups, m_ImportDriverSetup.AccessRightsAdGroups, ImportSetupActiveDirectory);

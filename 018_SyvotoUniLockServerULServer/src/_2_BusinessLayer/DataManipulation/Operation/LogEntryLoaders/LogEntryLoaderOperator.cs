@@ -59,25 +59,25 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 			if (m_SearchForControlPoints)
 			{
 				predicateOperatorLogs = predicateOperatorLogs.Or(
-					(Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22036 || p.LogNumber == 22037 || p.LogNumber == 22038 || p.LogNumber == 22039 || p.LogNumber == 22043 || p.LogNumber == 22044));
+                    p => p.LogNumber == 22036 || p.LogNumber == 22037 || p.LogNumber == 22038 || p.LogNumber == 22039 || p.LogNumber == 22043 || p.LogNumber == 22044);
 			}
 
 			if (m_SearchForGroups)
 			{
 				predicateOperatorLogs = predicateOperatorLogs.Or(
-					(Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22034 || p.LogNumber == 22035 || p.LogNumber == 22038 || p.LogNumber == 22039));
+                     p => p.LogNumber == 22034 || p.LogNumber == 22035 || p.LogNumber == 22038 || p.LogNumber == 22039);
 			}
 
 			if (m_SearchForPersons)
 			{
 				predicateOperatorLogs = predicateOperatorLogs.Or(
-					(Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22036 || p.LogNumber == 22037 || p.LogNumber == 22034 || p.LogNumber == 22035));
+                     p => p.LogNumber == 22036 || p.LogNumber == 22037 || p.LogNumber == 22034 || p.LogNumber == 22035);
 			}
 
 			if (m_SearchForLocality)
 			{
 				predicateOperatorLogs = predicateOperatorLogs.Or(
-					(Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22041 || p.LogNumber == 22042));
+                     p => p.LogNumber == 22041 || p.LogNumber == 22042);
 			}
 
 			// Object matches count only on entries whose log number is in predicateOperatorLogs,
@@ -156,12 +156,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
 			if (fromDate != DateTime.MinValue)
 			{
-				predicate = predicate.And<LogEntries>((Expression<Func<LogEntries, bool>>) (pred => pred.PCDateTime >= fromDate));
+				predicate = predicate.And<LogEntries>(pred => pred.PCDateTime >= fromDate);
 			}
 
 			if (toDate != DateTime.MinValue)
 			{
-				predicate = predicate.And<LogEntries>((Expression<Func<LogEntries, bool>>) (pred => pred.PCDateTime <= toDate));
+				predicate = predicate.And<LogEntries>(pred => pred.PCDateTime <= toDate);
 			}
 
 			return predicate;
@@ -290,14 +290,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 		private static Expression<Func<LogEntries, bool>> GetPredicateForOperatorControl()
 		{
 			return PredicateBuilder.False<LogEntries>()
-				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 15011))
-				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22027))
-				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22028))
-				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22029))
-				   .Or((Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22030))
-				   .Or((Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22031))
-				   .Or((Expression<Func<LogEntries, bool>>) (p => p.LogNumber == 22032))
-				   .Or((Expression<Func<LogEntries, bool>>)(p => p.LogNumber == 22033));
+				   .Or(p => p.LogNumber == 15011)
+				   .Or(p => p.LogNumber == 22027)
+				   .Or(p => p.LogNumber == 22028)
+				   .Or(p => p.LogNumber == 22029)
+				   .Or(p => p.LogNumber == 22030)
+				   .Or(p => p.LogNumber == 22031)
+				   .Or(p => p.LogNumber == 22032)
+				   .Or(p => p.LogNumber == 22033);
 		}
 
 		private static Expression<Func<LogEntries, bool>> GetPredicateForSettings()
@@ -312,8 +312,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
 		private static Expression<Func<LogEntries, bool>> GetPredicateForOperatorLogInOut()
 		{
-			return (Expression<Func<LogEntries, bool>>) PredicateBuilder.False<LogEntries>()
-				.Or<LogEntries>(p => p.LogNumber == 22001 || p.LogNumber == 22040 || p.LogNumber == 22002);
+			return PredicateBuilder.False<LogEntries>()
+                .Or<LogEntries>(p => p.LogNumber == 22001 || p.LogNumber == 22040 || p.LogNumber == 22002);
 		}
 		#endregion
 	}

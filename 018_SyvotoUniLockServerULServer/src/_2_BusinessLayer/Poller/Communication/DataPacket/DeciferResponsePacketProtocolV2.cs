@@ -76,16 +76,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.D
                 response.FullSoftware.SoftwareNumber = (ushort)(m_Packet.Data[3].BCDToDec() * 100 + m_Packet.Data[4].BCDToDec());
                 response.FullSoftware.MajorVersion = m_Packet.Data[5].BCDToDec();
                 response.FullSoftware.MinorVersion = m_Packet.Data[6].BCDToDec();
-                response.FullSoftware.Revision.Decade = (int)m_Packet.Data[7].BCDToDec();
-                response.FullSoftware.Revision.Year = (int)m_Packet.Data[8].BCDToDec();
-                response.FullSoftware.Revision.Month = (int)m_Packet.Data[9].BCDToDec();
-                response.FullSoftware.Revision.Day = (int)m_Packet.Data[10].BCDToDec();
+                response.FullSoftware.Revision.Decade = m_Packet.Data[7].BCDToDec();
+                response.FullSoftware.Revision.Year = m_Packet.Data[8].BCDToDec();
+                response.FullSoftware.Revision.Month = m_Packet.Data[9].BCDToDec();
+                response.FullSoftware.Revision.Day = m_Packet.Data[10].BCDToDec();
 
                 int offset = 11;
 
                 IKLVHandler klvHandler = GetKlvHandler(response.FullSoftware, response);
                 klvHandler.HandleData(m_Packet.Data, offset);
-                response = (ResponseStatus)klvHandler.GetStatusResponse();
+                response = klvHandler.GetStatusResponse();
             }
 
             return response;

@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.D
         {
         }
 
-        public ResponseNegativeAcknowledgeCV17(CV17Command command) : base((ProtocolV2Command)command)
+        public ResponseNegativeAcknowledgeCV17(CV17Command command) : base(command)
         {
         }
 

@@ -8,7 +8,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.D
         {
         }
 
-        public ResponseNoneExpected(CV72v2Command command) : base((ProtocolV2Command)command)
+        public ResponseNoneExpected(CV72v2Command command) : base(command)
         {
         }
     }

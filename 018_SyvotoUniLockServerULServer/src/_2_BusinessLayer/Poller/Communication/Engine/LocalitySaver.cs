@@ -231,7 +231,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
                 // LDLocalityTimed is cast to the base class so that the base Fill is called
                 // instead of any Fill the timed type declares itself.
                 if (locT != null) {
-                    ((LocalityLiveDataBase) locT).Fill(newLocality, connection, modemSetup, securityV2);
+                    locT.Fill(newLocality, connection, modemSetup, securityV2);
                 }
                 else {
                     globalLocality.Fill(newLocality, connection, modemSetup, securityV2);
@@ -316,8 +316,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
 
             // Security is compared only when the old locality had one; going from no security to
             // some security alone does not set the flag here.
-            if (((IUnitWithSecurity) oldLocality).Security != null) {
-                ret |= !((IUnitWithSecurity) oldLocality).Security.Equals(((IUnitWithSecurity) newLocality).Security);
+            if (oldLocality.Security != null) {
+                ret |= !oldLocality.Security.Equals(newLocality.Security);
             }
 
             return ret;

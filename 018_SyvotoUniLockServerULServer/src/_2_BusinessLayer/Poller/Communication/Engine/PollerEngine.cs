@@ -396,7 +396,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
             var personOid = accessRight.PersonOid;
 
             bool validPerson =
-                ((IPersonLoader)PollerObjectsFinder)
+                PollerObjectsFinder
                 .GetPerson(personOid, out var person);
 
             if (validPerson == false)
@@ -464,7 +464,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
         public void ChangePersonValidityPeriod(GyldighedsPeriodeChange newValidityPeriodChange)
         {
             SyvotoTrace.Tracer.TraceInformationWithMethodInfo(newValidityPeriodChange.ToString());
-            bool validPerson = ((IPersonLoader)PollerObjectsFinder).GetPerson(newValidityPeriodChange.PersonOID, out var person);
+            bool validPerson = PollerObjectsFinder.GetPerson(newValidityPeriodChange.PersonOID, out var person);
 
             if (validPerson == false)
             {
@@ -526,7 +526,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
             , List<PersonGroupMembership> groupAccessRights
             , List<dbPersonDirectAccessRight> directAccessRights)
         {
-            bool validPerson = ((IPersonLoader)PollerObjectsFinder).GetPerson(person.OID, out var oldPerson);
+            bool validPerson = PollerObjectsFinder.GetPerson(person.OID, out var oldPerson);
 
             if (validPerson)
             {
@@ -1068,7 +1068,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
 
         public void UpdatePersonsKeycode(long personOID, List<dbNoegle> keyList)
         {
-            bool validPerson = ((IPersonLoader)PollerObjectsFinder).GetPerson(personOID, out var person);
+            bool validPerson = PollerObjectsFinder.GetPerson(personOID, out var person);
 
             if (validPerson)
             {
@@ -1115,7 +1115,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
         {
             foreach (var personKey in personList.Keys)
             {
-                bool validPerson = ((IPersonLoader)PollerObjectsFinder).GetPerson(personKey, out var person);
+                bool validPerson = PollerObjectsFinder.GetPerson(personKey, out var person);
                 if (validPerson)
                 {
                     ushort savedPinCode = person.PINkode;
@@ -1970,7 +1970,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
 
         private ILocalityConnectionLiveData GetLocalityConnectionLiveData(ILocalityLiveData localityLiveData)
         {
-            var b = ((ILiveDataLoader)PollerObjectsFinder).GetLocalityConnectionLiveData(
+            var b = PollerObjectsFinder.GetLocalityConnectionLiveData(
                 localityLiveData.Locality.ConnectionSetup.OID, out var result);
 
             if (b == false)
@@ -2498,7 +2498,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
             workerThread.ThreadEnded += PollerObjects.ThreadEnded;
             workerThread.IOResultUpdated += Thread_IOResultUpdated;
 
-            var b = ((ILiveDataLoader)m_PollerFactory.GetPollerObjectsFinder()).GetLocalityConnectionLiveData(
+            var b = m_PollerFactory.GetPollerObjectsFinder().GetLocalityConnectionLiveData(
                 localityLiveData.Locality.ConnectionSetup.OID, out var localityConnection);
 
             if (b)
@@ -2616,7 +2616,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.E
         private bool AddGatewayToExistingTimeLimitedThread(ILocalityLiveData liveData, PollerThreadBase workerThread)
         {
             bool localityExistsAlready = false;
-            var b = ((ILiveDataLoader)PollerObjectsFinder).GetLocalityConnectionLiveData(
+            var b = PollerObjectsFinder.GetLocalityConnectionLiveData(
                 liveData.Locality.ConnectionSetup.OID, out var localityConnection);
 
             if (b)

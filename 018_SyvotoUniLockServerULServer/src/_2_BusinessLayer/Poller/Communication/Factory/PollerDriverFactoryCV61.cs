@@ -157,7 +157,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.F
             {
                 // The security comes from the connection setup, not from the locality. This cast
                 // throws if the setup does not implement IUnitWithSecurity.
-                m_EncryptionFactory = new EncryptionFactoryV2(((IUnitWithSecurity)m_LocalityLiveData.Locality.ConnectionSetup).Security as ISecurityV2Data);
+                m_EncryptionFactory = new EncryptionFactoryV2(m_LocalityLiveData.Locality.ConnectionSetup.Security as ISecurityV2Data);
             }
             else
             {

@@ -107,7 +107,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.F
                 // The security comes from the locality itself and is cast to ISecurityV1Data. The
                 // as cast gives null when the type does not match, while the IUnitWithSecurity
                 // cast throws.
-                m_EncryptionFactory = new EncryptionFactoryCV72v1(((IUnitWithSecurity)m_LocalityLiveData.Locality).Security as ISecurityV1Data);
+                m_EncryptionFactory = new EncryptionFactoryCV72v1(m_LocalityLiveData.Locality.Security as ISecurityV1Data);
             }
 
             return m_EncryptionFactory;

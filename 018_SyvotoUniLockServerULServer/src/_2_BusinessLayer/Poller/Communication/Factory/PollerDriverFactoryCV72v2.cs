@@ -97,7 +97,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.F
             {
                 // The V2 security comes from the locality and is cast with as. A type that does
                 // not match gives a factory built from null.
-                m_EncryptionFactory = new EncryptionFactoryV2(((IUnitWithSecurity)m_LocalityLiveData.Locality).Security as ISecurityV2Data);
+                m_EncryptionFactory = new EncryptionFactoryV2(m_LocalityLiveData.Locality.Security as ISecurityV2Data);
             }
 
             return m_EncryptionFactory;

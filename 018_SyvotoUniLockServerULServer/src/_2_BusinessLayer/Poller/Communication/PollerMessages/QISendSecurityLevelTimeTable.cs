@@ -29,7 +29,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.P
             if (PollerObjectsFinder.GetControlUnit(koid, out LDControlPoint controlPoint)) 
             {
                 dbPollerMessage message = m_PollerMessageFactory.GetSecurityLevelExceptionMessage(
-                    controlPoint.SecurityLevelTimetableOID, controlPoint.OID, controlPoint.LocalityOID, (byte)0);
+                    controlPoint.SecurityLevelTimetableOID, controlPoint.OID, controlPoint.LocalityOID, 0);
                 PollerMessageHandler.AddSingleLocalityMessage(message);
 
                 message = m_PollerMessageFactory.GetSecurityLevelTimeTableMessage(

@@ -368,7 +368,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 {
                     // The group is looked up by the control point's DASGruppeOID. In
                     // SendUnarmAlarm it is looked up by message.ObjectOID instead.
-                    if (((IDASGroupLoader) m_PollerFactory.GetPollerObjectsFinder()).GetDASGroup(kpunkt.DASGruppeOID,
+                    if (m_PollerFactory.GetPollerObjectsFinder().GetDASGroup(kpunkt.DASGruppeOID,
                         out var dasGroup))
                     {
                         log.AddAffectedObject(message.ObjectOID, dasGroup.Guid, message.ObjectName, UniLockObjectType.AlarmGroups);
@@ -404,7 +404,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
 
                 if (kpunkt.DasKind == DASType.DASGroupAlarm)
                 {
-                    if (((IDASGroupLoader)PollerObjectsFinder).GetDASGroup(message.ObjectOID,
+                    if (PollerObjectsFinder.GetDASGroup(message.ObjectOID,
                         out var dasGroup))
                     {
                         log.AddAffectedObject(message.ObjectOID, dasGroup.Guid, message.ObjectName, UniLockObjectType.AlarmGroups);

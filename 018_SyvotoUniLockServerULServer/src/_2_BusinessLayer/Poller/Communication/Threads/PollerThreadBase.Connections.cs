@@ -32,7 +32,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
         {
             // The log entry is written only when both the timetable and the control unit are
             // found; sending goes ahead either way.
-            if (((ITimeTableLoader)m_PollerFactory.GetPollerObjectsFinder()).GetTimeTable(message.ObjectOID, out var timeTable) &&
+            if (m_PollerFactory.GetPollerObjectsFinder().GetTimeTable(message.ObjectOID, out var timeTable) &&
                 PollerObjectsFinder.GetControlUnit(message.ControlPointOID, out var controlPoint))
             {
                 var log = CreatePollerLog(PollingLogNumber.TimeTableOverFertileAccepted_15031, controlPoint);
@@ -273,7 +273,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
         private void StartQuickFirmwareUpload(ICommunicationHandlerFirmware comHandler, dbPollerMessage message)
         {
             // Nothing is uploaded or queued if the locality's live data is not found.
-            if (((ILiveDataLoader)m_PollerFactory.GetPollerObjectsFinder()).GetLiveData(message.LocalityOID, out var liveData))
+            if (m_PollerFactory.GetPollerObjectsFinder().GetLiveData(message.LocalityOID, out var liveData))
             {
                 var fullSoftware = comHandler.GetFirmwareProtocol().GetUpdateFirmware();
                 message.FullSoftware = fullSoftware;
@@ -303,7 +303,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
 
             long localityOID = 0;
             string localityName = "";
-            ((ILiveDataLoader)m_PollerFactory.GetPollerObjectsFinder()).GetLiveData(message.LocalityOID, out var liveData);
+            m_PollerFactory.GetPollerObjectsFinder().GetLiveData(message.LocalityOID, out var liveData);
             if (liveData != null)
             {
                 localityOID = liveData.OID;

@@ -123,7 +123,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
             dataReceiveProtocol.ConnectionInterrupted += m_FailedConnectionHandler.HandleConnectionInterupted;
 
             dataReceiveProtocol.RelayedDataReceived +=
-                ((IDataReceiveProtocol) localityConnectionProtocol).HandleReceivedData;
+                localityConnectionProtocol.HandleReceivedData;
         }
 
         private void UnhookLocalityConnectionProtocolEvents(IPollerDriverFactory factory)
@@ -136,7 +136,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
             dataReceiveProtocol.ConnectionInterrupted -= m_FailedConnectionHandler.HandleConnectionInterupted;
 
             dataReceiveProtocol.RelayedDataReceived -=
-                ((IDataReceiveProtocol) localityConnectionProtocol).HandleReceivedData;
+                localityConnectionProtocol.HandleReceivedData;
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
         private bool GetPollingActive(ILocalityLiveData localityLiveData, LDControlPoint kpunkt)
         {
             var pollingActive = localityLiveData.PollingAktiv && kpunkt.PollingAktiv;
-            var connectionSetup = ((ILocalityConnectionLoader) m_PollerFactory.GetPollerObjectsFinder())
+            var connectionSetup = m_PollerFactory.GetPollerObjectsFinder()
                 .GetLocalityConnectionSetup(localityLiveData.Locality.ConnectionSetup.OID);
             var connectionPollingActive = connectionSetup.PollingActive;
             return pollingActive && connectionPollingActive;
@@ -247,7 +247,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 oldControlUnitValues.Revision = revisionDateTime;
                 oldControlUnitValues.PALVersion = resultData.PALVersion;
 
-                ((IClientCommunication) ServerToClientMessageHandler).SendObjectChangedMessage(
+                ServerToClientMessageHandler.SendObjectChangedMessage(
                     oldControlUnitValues.OID, ObjectChangedEvent.Updated);
                 // The drift checksum depends on the version info, so it is recalculated after the
                 // new values are copied into the cached control point, and a Drift message is

@@ -151,7 +151,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 else
                 {
                     person.OID = default(long);
-                    person.PINkode = (ushort)0;
+                    person.PINkode = 0;
                     var key = new dbNoegle();
                     key.NoegleKode = keyCode;
                     person.KeyList = new List<dbNoegle> { key };

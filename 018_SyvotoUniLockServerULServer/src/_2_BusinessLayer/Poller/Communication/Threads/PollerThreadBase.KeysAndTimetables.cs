@@ -486,7 +486,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.T
                 log.Session = sessionInfo;
                 // The lookup below fills in the live-data control point details when the unit is
                 // also known there. The log is saved either way.
-                log.ControlPointLid = (uint)controlPoint.IdNumber;
+                log.ControlPointLid = controlPoint.IdNumber;
                 LDControlPoint cpoint;
                 if (PollerObjectsFinder.GetControlUnit(message.ControlPointOID, out cpoint))
                 {

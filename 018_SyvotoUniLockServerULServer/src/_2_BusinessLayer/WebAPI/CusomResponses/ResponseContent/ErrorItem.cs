@@ -50,7 +50,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CusomResponses.
             {
                 // Setting one of the two properties always rewrites the other, so the later
                 // assignment wins.
-                m_errorCode = value == null ? (int?)null : (int)value;
+                m_errorCode = value == null ? null : (int)value;
                 m_errorType = value;
             }
         }
@@ -64,7 +64,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CusomResponses.
             {
                 // Casting an int that has no matching ErrorCodes member gives an unnamed enum
                 // value, not an error.
-                m_errorType = value == null ? (ErrorCodes?)null : (ErrorCodes)value;
+                m_errorType = value == null ? null : (ErrorCodes)value;
                 m_errorCode = value;
             }
         }

@@ -57,7 +57,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses
             get => m_ErrorType;
             set
             {
-                ErrorCode = value == null ? (int?)null : (int)(ErrorCodes)value;
+                ErrorCode = value == null ? null : (int)(ErrorCodes)value;
                 m_ErrorType = value;
             }
         }
@@ -71,7 +71,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses
             {
                 // Setting ErrorCode writes the backing field directly, so the two setters do not
                 // call each other; any int is accepted, even one with no named ErrorCodes value.
-                m_ErrorType = value == null ? (ErrorCodes?)null : (ErrorCodes)value.Value;
+                m_ErrorType = value == null ? null : (ErrorCodes)value.Value;
                 m_ErrorCode = value;
             }
         }

@@ -665,7 +665,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
                 // The events in the request are numbered from 1, but the bits and dictionary keys
                 // start at 0, so event number i+1 is stored at bit i. For example, event 3
                 // controls bit 2 and timetable key 2. Entries with a null Event are never matched.
-                ILogsettingDto dtoLogsetting = dtologsettingCollection?.Find(o => o.Event != null && (ushort)i+1 == (ushort)o.Event);
+                ILogsettingDto dtoLogsetting = dtologsettingCollection?.Find(o => o.Event != null && i + 1 == (ushort)o.Event);
 
                 if (dtoLogsetting != null && dtoLogsetting.LoggingEnabled != null)
                 {

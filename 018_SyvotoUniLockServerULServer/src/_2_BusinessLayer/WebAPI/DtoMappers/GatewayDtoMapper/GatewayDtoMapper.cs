@@ -200,7 +200,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Gate
             {
                 HostName = IsModemType(gatewayType, deviceType) ? modemSetup.Hostname : gateway.Hostname,
                 EncryptionKey = gateway.IPEncryptionKey,
-                IPPort = IsModemType(gatewayType, deviceType) ? modemSetup.IPPort : (int?) gateway.IPPort,
+                IPPort = IsModemType(gatewayType, deviceType) ? modemSetup.IPPort : gateway.IPPort,
                 Password = domainEncryptionAccessCode.AccessCode
             };
         }

@@ -76,7 +76,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
 
             var nextConnection = GetPollingTIme(nextGateway);
             // DateTime.MinValue is treated as "no planned connection" and reported as null.
-            dto.NextConnection = nextConnection == null || nextConnection == System.DateTime.MinValue ? (System.DateTime?)null : nextConnection ;
+            dto.NextConnection = nextConnection == null || nextConnection == System.DateTime.MinValue ? null : nextConnection ;
             dto.NextConnectionGateway = MapToObjectReferenceDto(nextGateway?.Locality.Guid, WebAPIUniLockObjectType.Gateway);
 
             //getting controlunitsname 
@@ -107,7 +107,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             // A current gateway is reported only while the connection is Open and the polled OID
             // belongs to a known control unit; otherwise it is null.
             dto.Current = MapToGatewayConnectorPollingReferencesDto(gatewayDictionary.ContainsKey(pollingStatus.OID) && dto.ConnectionState ==
-                                                                    WebAPIGatewayConnectionState.Open? gatewayDictionary[pollingStatus.OID].Guid: (System.Guid?)null);
+                                                                    WebAPIGatewayConnectionState.Open? gatewayDictionary[pollingStatus.OID].Guid: null);
             dto.LastChecked = MapToGatewayConnectorPollingReferencesDto(
                 pollingStatus.LastChecked, controlPointDictionary, gatewayDictionary);
             dto.LastPolled = MapToGatewayConnectorPollingReferencesDto(
@@ -138,7 +138,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
                 Ping = MapToDevicePingTimesDto(ldconnection.PingTimes),
 
             };
-            device.Uptime = ldconnection.IPDeviceInfo.Uptime != System.TimeSpan.MinValue ? ldconnection.IPDeviceInfo.Uptime : (System.TimeSpan?)null;
+            device.Uptime = ldconnection.IPDeviceInfo.Uptime != System.TimeSpan.MinValue ? ldconnection.IPDeviceInfo.Uptime : null;
             device.DataCounters = MapToDeviceCommunicationDto(ldconnection.DataCounters);
 
             return device;
@@ -155,7 +155,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
      {
          Status = WebAPIGSMModuleStatusMapper.MapToDto(GSMModuleNetStatistics.GsmModuleStatus)
      };
-     device.Uptime = GSMModuleNetStatistics.Uptime != System.TimeSpan.MinValue ? GSMModuleNetStatistics.Uptime : (System.TimeSpan?)null;
+     device.Uptime = GSMModuleNetStatistics.Uptime != System.TimeSpan.MinValue ? GSMModuleNetStatistics.Uptime : null;
      device.AverageSignalLevel = GSMModuleNetStatistics.MeanSignalLevel;
      device.CurrentSignalLevel = GSMModuleNetStatistics.CurrentSignalLevel;
      device.NumberOfGSMNetOutages = GSMModuleNetStatistics.NetOutages;

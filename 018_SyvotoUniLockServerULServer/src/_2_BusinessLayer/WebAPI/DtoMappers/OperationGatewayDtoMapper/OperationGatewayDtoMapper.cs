@@ -183,9 +183,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
         {
             return new DeviceGSMModuleDto()
             {
-                NumberOfGSMStartups = (long)GsmModuleInfo.StartupsCount,
-                CurrentSignalLevel = (long)GsmModuleInfo.SignalStrength,
-                Uptime = GsmModuleInfo.UpTime == TimeSpan.MinValue ? (TimeSpan?)null : GsmModuleInfo.UpTime
+                NumberOfGSMStartups = GsmModuleInfo.StartupsCount,
+                CurrentSignalLevel = GsmModuleInfo.SignalStrength,
+                Uptime = GsmModuleInfo.UpTime == TimeSpan.MinValue ? null : GsmModuleInfo.UpTime
             };
         }
 
@@ -326,7 +326,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             {
                 // TimeSpan.MinValue marks an unknown uptime and is sent as null. The same rule is
                 // used for the CV61, CV12 and GSM module uptimes.
-                cv72.Uptime = LocalityCv72.IPDeviceInfo.Uptime == TimeSpan.MinValue ? (TimeSpan?) null : LocalityCv72.IPDeviceInfo.Uptime;
+                cv72.Uptime = LocalityCv72.IPDeviceInfo.Uptime == TimeSpan.MinValue ? null : LocalityCv72.IPDeviceInfo.Uptime;
                 cv72.NetworkInfo = MapToDeviceNetworkInformationDto(LocalityCv72.IPDeviceInfo);
                 cv72.DataCounters = MapToDeviceCommunicationDto(LocalityCv72.DataCounters);
                 cv72.Ping = MapToDevicePingTimesDto(LocalityCv72.PingTimes);
@@ -341,7 +341,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             {
                 Type = WebAPIOperationGatewayDeviceType.CV61GSM,
                 Firmware = MapToFirmwareInformationDto(ldLocality61.ModemDeviceInfo.Software),
-                Uptime = ldLocality61.ModemDeviceInfo.UpTime == TimeSpan.MinValue ? (TimeSpan?)null : ldLocality61.ModemDeviceInfo.UpTime, 
+                Uptime = ldLocality61.ModemDeviceInfo.UpTime == TimeSpan.MinValue ? null : ldLocality61.ModemDeviceInfo.UpTime, 
             };
 
             cv61.DataCounters = MapToDeviceCommunicationDto(ldLocality61.DataCounters);
@@ -364,7 +364,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             if (ldLocalityCv12 != null)
             {
                 cv12.Firmware = MapToFirmwareInformationDto(ldLocalityCv12.USBDeviceInfo.Software);
-                cv12.Uptime = ldLocalityCv12.USBDeviceInfo.Uptime == TimeSpan.MinValue ? (TimeSpan?)null : ldLocalityCv12.USBDeviceInfo.Uptime;
+                cv12.Uptime = ldLocalityCv12.USBDeviceInfo.Uptime == TimeSpan.MinValue ? null : ldLocalityCv12.USBDeviceInfo.Uptime;
                 cv12.DataCounters = MapToDeviceCommunicationDto(ldLocalityCv12.DataCounters);
                 cv12.Jumpers = MapToDeviceJumpersDto(ldLocalityCv12.Jumpers);
             }

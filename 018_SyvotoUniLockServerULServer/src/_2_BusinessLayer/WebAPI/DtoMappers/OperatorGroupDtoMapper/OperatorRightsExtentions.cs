@@ -26,7 +26,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             // or drops edges. Every edge here follows one rule: the child's RightObjectType equals
             // the parent's SubRightObjectType. For example, parent (300,14) has child (14,16), and
             // parent (311,50) has child (50,16).
-            if ((int)parent.RightObjectType == 0 && (int)parent.SubRightObjectType == 300)
+            if (parent.RightObjectType == 0 && (int)parent.SubRightObjectType == 300)
             {
                 // These are the root's direct children, all of type 300. Some of them, such as
                 // (300,46), (300,60), (300,200), (300,314), (300,84), (300,102), (300,331),

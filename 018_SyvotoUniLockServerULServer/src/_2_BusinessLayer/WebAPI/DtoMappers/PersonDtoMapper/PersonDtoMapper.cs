@@ -188,7 +188,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Pers
             var pinCodeDto = new PINCodeDto
             {
                 Enabled = ldPerson.PinCodeActive,
-                Value = ldPerson.PINCodeLong == 0 ? (int?) null : ldPerson.PINCodeLong
+                Value = ldPerson.PINCodeLong == 0 ? null : ldPerson.PINCodeLong
             };
             return pinCodeDto;
         }

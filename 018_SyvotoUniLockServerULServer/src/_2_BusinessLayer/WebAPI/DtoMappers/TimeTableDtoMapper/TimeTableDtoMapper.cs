@@ -308,7 +308,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Time
             else
             {
                 // Without a shared reference the existing period reference is kept.
-                exception.PeriodOid = SetValue(exception.PeriodOid, (long)0);
+                exception.PeriodOid = SetValue(exception.PeriodOid, 0);
             }
 
             switch (dto.Function)

@@ -40,7 +40,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
                 default:
                     return null;
             }
-            return (WebAPIGatewayDeviceType?)null;
+            return null;
         }
 
         public static CV72Version MapToCv72Version(WebAPIGatewayDeviceType? type)

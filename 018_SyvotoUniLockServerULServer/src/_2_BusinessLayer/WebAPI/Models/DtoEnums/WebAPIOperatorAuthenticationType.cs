@@ -38,7 +38,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
         /// Basic authentication is when the login user name and password is validated in a SQL 
         /// server which stores and queries login credentials and then authorize access.
         /// </summary>
-        Basic = (int)(OperatorAuthenticationType.Basic),
+        Basic = OperatorAuthenticationType.Basic,
 
         /// <summary>
         /// Windows authentication is when the user is checked in a Windows domain server with the
@@ -47,13 +47,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
         /// When this method is used, the UniLock Server will use a pre-defined domain name, username 
         /// and password, in order to be able to query the domain server.
         /// </summary>
-        Windows = (int)(OperatorAuthenticationType.Windows),
+        Windows = OperatorAuthenticationType.Windows,
 
         /// <summary>
         /// Windows Current user authentication is when the user is checked in a domain server.
         /// The difference from the regular Windows authentication is that the user name and password
         /// are fetched from the current running user and executed against the domain server.
         /// </summary>
-        WindowsCurrentUser = (int)(OperatorAuthenticationType.WindowsCurrentUser)
+        WindowsCurrentUser = OperatorAuthenticationType.WindowsCurrentUser
     };
 }

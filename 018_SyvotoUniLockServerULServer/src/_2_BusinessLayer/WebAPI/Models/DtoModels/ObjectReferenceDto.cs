@@ -76,7 +76,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
       {
         // An empty Guid from the identifier also becomes null, so references never carry
         // Guid.Empty.
-        Guid = identifier.Guid != System.Guid.Empty ? identifier.Guid : (Guid?)null;
+        Guid = identifier.Guid != System.Guid.Empty ? identifier.Guid : null;
         ObjectType = objectType;
         Name = identifier.Name;
       }

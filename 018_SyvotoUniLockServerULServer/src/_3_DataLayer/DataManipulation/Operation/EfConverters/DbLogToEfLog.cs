@@ -87,7 +87,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                     var efLogEntryOidElement = new LogEntryOidElements
                     {
-                        ItemType = (int)logEntryOidElement.ElementType.TypeValue,
+                        ItemType = logEntryOidElement.ElementType.TypeValue,
                         Value = logEntryOidElement.Value
                     };
                     // A foreign key is set only for logs that already exist; new logs rely on the
@@ -113,7 +113,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 
                     var efLogEntryDatetimeElement = new LogEntryDatetimeElements
                     {
-                        ItemType = (int)logEntryDatetimeElement.ElementType.TypeValue,
+                        ItemType = logEntryDatetimeElement.ElementType.TypeValue,
                         Value = logEntryDatetimeElement.Value
                     };
                     if (dbLog.Oid != 0L)
@@ -130,7 +130,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     var logEntryNumberElement = (LogEntryElementNumber)logElement;
                     var efLogEntryNumberElement = new LogEntryNumberElements
                     {
-                        ItemType = (int)logEntryNumberElement.ElementType.TypeValue,
+                        ItemType = logEntryNumberElement.ElementType.TypeValue,
                         Value = logEntryNumberElement.Value
                     };
                     if (dbLog.Oid != 0L)
@@ -146,7 +146,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     var logEntryBoolElement = (LogEntryElementBool)logElement;
                     var efLogEntryBoolElement = new LogEntryBoolElements
                     {
-                        ItemType = (int)logEntryBoolElement.ElementType.TypeValue,
+                        ItemType = logEntryBoolElement.ElementType.TypeValue,
                         Value = logEntryBoolElement.Value
                     };
                     if (dbLog.Oid != 0L)
@@ -175,7 +175,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     var logEntryGuidElement = (LogEntryElementGuid)logElement;
                     var efLogEntryGuidElement = new LogEntryGuidElements
                     {
-                        ItemType = (int)logEntryGuidElement.ElementType.TypeValue,
+                        ItemType = logEntryGuidElement.ElementType.TypeValue,
                         Value = logEntryGuidElement.Value,
                         ObjectType =  (int)logEntryGuidElement.ObjectType
                     };

@@ -47,8 +47,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
 	            ? domainObject.TextValue
 	            : null;
 	        entityObject.BoolValue = domainObject.ValidFields.HasFlag(GeneralElementValidField.Boolean)
-	            ? (bool?) domainObject.BoolValue
-	            : null;
+	            ? domainObject.BoolValue
+                : null;
 	        // A date below the database minimum is stored as null even when its flag is set.
 	        if (domainObject.ValidFields.HasFlag(GeneralElementValidField.DateTime) 
                 && domainObject.DateTimeValue >= SharedLibrary.TypeExtensions.DatetimeExtensions.MinValueDB)

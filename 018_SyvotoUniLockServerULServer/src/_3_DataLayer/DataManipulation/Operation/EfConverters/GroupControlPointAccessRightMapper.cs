@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             // The long OIDs are narrowed to int by the casts.
             efObject.GroupOID = (int)domainObject.GroupOid;
             efObject.ControlPointOID = (int)domainObject.ControlPointOid;
-            efObject.TimeTableOID = domainObject.TimeTableOid != 1L ? (int)domainObject.TimeTableOid : (long?) null;
+            efObject.TimeTableOID = domainObject.TimeTableOid != 1L ? (int)domainObject.TimeTableOid : null;
         }
 
         public efGroupDoorAccessRights MapToEntityObject(dbGroupControlPointAccessRight domainObject)

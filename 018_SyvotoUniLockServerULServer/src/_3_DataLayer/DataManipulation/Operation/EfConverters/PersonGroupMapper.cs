@@ -122,7 +122,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             // A domain SharedExceptionPeriodId of 0 means no shared exception period and is
             // stored as null.
             container.PersonGroupMembership.SharedExceptionPeriod_OID = domainObject.SharedExceptionPeriodId == 0
-                ? (int?)null
+                ? null
                 : (int?)domainObject.SharedExceptionPeriodId;
 
             // Each exception is stamped with the member's person OID and membership priority,

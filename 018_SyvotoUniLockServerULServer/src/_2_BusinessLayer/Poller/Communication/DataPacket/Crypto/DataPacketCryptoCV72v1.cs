@@ -125,11 +125,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.D
         private byte[] GetDataForCrypt(DataPacketTransmitCV72v1 packet)
         {
             byte[] dataArray;
-            int dataCount = ((DataPacketCV72v1)packet).Data.Count;
+            int dataCount = packet.Data.Count;
             dataArray = new byte[dataCount + 2];
-            Array.Copy(((DataPacketCV72v1)packet).Data.ToArray(), dataArray, dataCount);
-            dataArray[dataCount] = (byte)((((DataPacketCV72v1)packet).Checksum >> 8) & 0xFF);
-            dataArray[dataCount + 1] = (byte)(((DataPacketCV72v1)packet).Checksum & 0xFF);
+            Array.Copy(packet.Data.ToArray(), dataArray, dataCount);
+            dataArray[dataCount] = (byte)((packet.Checksum >> 8) & 0xFF);
+            dataArray[dataCount + 1] = (byte)(packet.Checksum & 0xFF);
 
             return dataArray;
         }
@@ -137,11 +137,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.D
         private byte[] GetDataForCrypt(DataPacketReceiverCV72v1 packet)
         {
             byte[] dataArray;
-            int dataCount = ((DataPacketCV72v1)packet).Data.Count;
+            int dataCount = packet.Data.Count;
             dataArray = new byte[dataCount + 2];
-            Array.Copy(((DataPacketCV72v1)packet).Data.ToArray(), dataArray, dataCount);
-            dataArray[dataCount] = (byte)((((DataPacketCV72v1)packet).Checksum >> 8) & 0xFF);
-            dataArray[dataCount + 1] = (byte)(((DataPacketCV72v1)packet).Checksum & 0xFF);
+            Array.Copy(packet.Data.ToArray(), dataArray, dataCount);
+            dataArray[dataCount] = (byte)((packet.Checksum >> 8) & 0xFF);
+            dataArray[dataCount + 1] = (byte)(packet.Checksum & 0xFF);
 
             return dataArray;
         }
@@ -185,9 +185,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.D
             {
                 for (int contIndex = 0; contIndex < 8; contIndex++)
                 {
-                    key = (uint)((key << 1) + XOR32(key & taps));
+                    key = (key << 1) + XOR32(key & taps);
                 }
-                destination[index] = (byte)(((key & 0xFF) ^ (uint)source[index]));
+                destination[index] = (byte)(((key & 0xFF) ^ source[index]));
             }
         }
 

@@ -45,7 +45,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
                 if (locality != null)
                 {
                     // Events whose OID does not match the locality's own OID are ignored.
-                    if (((ILocality)locality).OID != objectEvent.OID)
+                    if (locality.OID != objectEvent.OID)
                     {
                         return;
                     }

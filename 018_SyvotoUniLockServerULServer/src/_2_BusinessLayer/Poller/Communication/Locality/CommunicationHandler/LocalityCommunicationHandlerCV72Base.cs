@@ -35,7 +35,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
         /// </summary>
         public override Common.PollerCommunication.Communication.DataPacket.CommunicationStatus SendTimeLocality(DateTime? newTime = null)
         {
-            return HandleTransmit(((IInvalidResponseTransmitProtocol)GetLocalityProtocol()).GetSetTimePacket(newTime));
+            return HandleTransmit(GetLocalityProtocol().GetSetTimePacket(newTime));
         }
 
         public override void OnPollingResult(IPollerEventDataContainer pollingResult)

@@ -62,8 +62,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
             // below.
             if (pollingResult is IEncryptionStatus status)
             {
-                ((IEncryptionUnitLiveData)m_LocalityLiveData).EncryptionKeyStatus = status.EncryptionStatus;
-                ((IEncryptionUnitLiveData)m_LocalityLiveData).AccessCodeStatus = status.AccessCodeStatus;
+                m_LocalityLiveData.EncryptionKeyStatus = status.EncryptionStatus;
+                m_LocalityLiveData.AccessCodeStatus = status.AccessCodeStatus;
             }
             if (pollingResult is ResultDataIPUnit ipUnit && OID == ipUnit.OID)
             {
@@ -83,7 +83,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
         private void SetInvalidResponseHandler()
         {
             m_InvalidResponsHandler?.UnhookEvents(m_HookedProtocol);
-            m_HookedProtocol = (IInvalidResponseReceiveProtocol)m_Factory.GetLocalityProtocol();
+            m_HookedProtocol = m_Factory.GetLocalityProtocol();
             m_InvalidResponsHandler = new InvalidResponseHandlerProtocolV2(m_Factory.GetLocalityProtocol(), this);
             m_InvalidResponsHandler.HookEvents(m_HookedProtocol);
         }

@@ -215,9 +215,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
             {
                 resultDataStatus.GSMModuleStatus = statusCV17.GsmStatus.ModulStatus;
                 // GSM restart and fall-out counters are cast to uint as they are stored.
-                resultDataStatus.GSMModuleStartups = (uint)statusCV17.GsmStatus.GsmRestarts;
+                resultDataStatus.GSMModuleStartups = statusCV17.GsmStatus.GsmRestarts;
                 resultDataStatus.GSMModuleUptime = statusCV17.GsmStatus.GsmOnTime;
-                resultDataStatus.GSMModuleNetOutages = (uint)statusCV17.GsmStatus.GsmFallOut;
+                resultDataStatus.GSMModuleNetOutages = statusCV17.GsmStatus.GsmFallOut;
                 resultDataStatus.GSMModuleCurrentSignalLevel = statusCV17.GsmSignalLevel.CurrentSignalLevel;
                 resultDataStatus.GSMModuleMeanSignalLevel = statusCV17.GsmSignalLevel.AverageSignalLevel;
             }
@@ -254,7 +254,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
         protected override IResponsePacket GetResponsePacket(IDataPacketReceiverProtocolV2 v2Packet)
         {
             // A new decipher object is created on every call.
-            return ((IDeciferResponsePacket)new DeciferResponsePacketProtocolCV17()).Decipher(v2Packet);
+            return new DeciferResponsePacketProtocolCV17().Decipher(v2Packet);
         }
     }
 }

@@ -155,7 +155,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
             switch (HeaderSequence)
             {
                 case HeaderSequenceType.DataStringLen1:
-                    dataPacketReceiverCV72.StringLength = Convert.ToUInt16(256 * (int)databyte);
+                    dataPacketReceiverCV72.StringLength = Convert.ToUInt16(256 * databyte);
                     HeaderSequence = HeaderSequenceType.DataStringLen2;
                     break;
 
@@ -165,12 +165,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
                     break;
 
                 case HeaderSequenceType.DataCommand1:
-                    dataPacketReceiverCV72.Command = (CV72CommandV1)(256 * (int)databyte);
+                    dataPacketReceiverCV72.Command = (CV72CommandV1)(256 * databyte);
                     HeaderSequence = HeaderSequenceType.DataCommand2;
                     break;
 
                 case HeaderSequenceType.DataCommand2:
-                    dataPacketReceiverCV72.Command = (CV72CommandV1)(int)dataPacketReceiverCV72.Command + (int)databyte;
+                    dataPacketReceiverCV72.Command = (CV72CommandV1)(int)dataPacketReceiverCV72.Command + databyte;
                     HeaderSequence = HeaderSequenceType.DataInfo;
                     // Info positions count from 1, so positions StringLength-1 and StringLength
                     // are the checksum bytes. With StringLength 5, bytes 1 to 3 are data and 4 to
@@ -198,7 +198,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
 
                     // High checksum byte.
                     if (((m_StringLength == Convert.ToUInt16(dataPacketReceiverCV72.StringLength - 1))) && handlePacket)
-                        dataPacketReceiverCV72.Checksum = Convert.ToUInt16(256 * (int)databyte);
+                        dataPacketReceiverCV72.Checksum = Convert.ToUInt16(256 * databyte);
                     else if (((m_StringLength == dataPacketReceiverCV72.StringLength)) && handlePacket)
                     {
                         // Low checksum byte. It completes the packet, and the sequence is reset
@@ -418,10 +418,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
 
             // C# evaluates operands left to right, so the first byte is the high one. For example,
             // 0x1F, 0x90 gives 8080.
-            resultData.Port = (UInt16)((int)data[dataIndex++] * 256 + (int)data[dataIndex++]);
+            resultData.Port = (UInt16)(data[dataIndex++] * 256 + data[dataIndex++]);
 
             //Byte arr read values
-            resultData.EncryptionStatus = GetEncryptionStatus(data[dataIndex++] != (Byte)0);
+            resultData.EncryptionStatus = GetEncryptionStatus(data[dataIndex++] != 0);
             // Version 1 status reports no access-code status, so it is always None.
             resultData.AccessCodeStatus = EncryptionStatusValue.None;
 

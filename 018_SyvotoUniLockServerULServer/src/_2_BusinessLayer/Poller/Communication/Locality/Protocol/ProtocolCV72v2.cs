@@ -43,7 +43,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
                 return false;
 
             // Matches only a version 2 packet whose command is the CV72 relay-string command.
-            return dataPcktCV72v2.Command == (ProtocolV2Command)CV72v2Command.RelayString;
+            return dataPcktCV72v2.Command == CV72v2Command.RelayString;
         }
 
         /// <summary>

@@ -542,7 +542,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
                 
             try
             {
-                rd.SoftwareRevision = new DateTime((int)year, (int)month, (int)day);
+                rd.SoftwareRevision = new DateTime(year, month, day);
             }
             catch
             {

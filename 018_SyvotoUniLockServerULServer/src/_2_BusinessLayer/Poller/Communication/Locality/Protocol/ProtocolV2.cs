@@ -643,7 +643,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
                 return;
             }
 
-            var negativeAcknowledge = nack as ResponseNegativeAcknowledgeV2;
+            var negativeAcknowledge = nack;
             if (negativeAcknowledge.GetErrorCode() == NackErrorCodesV2.InvalidTimeframe)
             {
                 RaiseInvalidTimeframe();

@@ -32,7 +32,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
             get { return m_Start; }
             // Both setters store the time in UTC. A value of Unspecified kind is treated as local
             // by ToUniversalTime and shifted by the server's offset.
-            set { m_Start = value.HasValue ? (DateTime?)(value.Value.ToUniversalTime()) : null; }
+            set { m_Start = value.HasValue ? value.Value.ToUniversalTime() : null; }
         }
 
         [DataMember(Order = 2)]
@@ -40,7 +40,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModel
         public DateTime? End
         {
             get { return m_End; }
-            set { m_End = value.HasValue ? (DateTime?)(value.Value.ToUniversalTime()) : null; }
+            set { m_End = value.HasValue ? value.Value.ToUniversalTime() : null; }
         }
 
         private DateTime? m_Start;

@@ -81,7 +81,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 {
                     if (modemSetupOID.ModemSetupOID.HasValue)
                     {
-                        usedModemSetupOidList.Add((Int64)modemSetupOID.ModemSetupOID.Value);
+                        usedModemSetupOidList.Add(modemSetupOID.ModemSetupOID.Value);
                     }
                 }
             }
@@ -100,7 +100,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 // An exact match needs the same OID, Guid, connection method and polling method,
                 // so changing any of these does not update the existing row.
                 var efConnection = ctx.GatewayConnectors.FirstOrDefault(con => con.OID == gatewayConnector.OID && con.Guid == gatewayConnector.Guid
-                                                                        && (Int32?)con.ConnectionMethod == (byte)gatewayConnector.ConnectionMethod
+                                                                        && con.ConnectionMethod == (byte)gatewayConnector.ConnectionMethod
                                                                         && con.PollingMethod == (Int32)gatewayConnector.PollingMethod);
                 var mapper = new GatewayConnectorMapper();
                 if (efConnection != null)
@@ -111,14 +111,14 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 else if (gatewayConnector.PollingMethod == PollingMethod.UniLockServer)
                 {
                     // We have a special case when PollingMethod is UniLockServer. A connector of this PollingMethod can always be reused.
-                    efConnection = ctx.GatewayConnectors.FirstOrDefault(con => (Int32?)con.ConnectionMethod == (byte)gatewayConnector.ConnectionMethod
+                    efConnection = ctx.GatewayConnectors.FirstOrDefault(con => con.ConnectionMethod == (byte)gatewayConnector.ConnectionMethod
                                                                         && con.PollingMethod == (Int32)gatewayConnector.PollingMethod
-                                                                        && ((ConnectionMethod)gatewayConnector.ConnectionMethod == ConnectionMethod.IpDynDNS || con.COMPort == gatewayConnector.PortNumber));
+                                                                        && (gatewayConnector.ConnectionMethod == ConnectionMethod.IpDynDNS || con.COMPort == gatewayConnector.PortNumber));
                     // For a server-polled connector the found row's identity, port and polling
                     // state are copied into the input object, so the mapping below keeps them.
                     if (efConnection != null)
                     {
-                        ((DomainBaseId)gatewayConnector).OID = efConnection.OID;
+                        gatewayConnector.OID = efConnection.OID;
                         gatewayConnector.Guid = efConnection.Guid;
                         gatewayConnector.PortNumber = efConnection.COMPort.GetValueOrDefault();
                         gatewayConnector.PollingActive = efConnection.PollingActive.GetValueOrDefault();
@@ -139,7 +139,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                         throw new System.Data.EntityException("Could not get new OID for GatewayConnector");
                     }
 
-                    ((DomainBaseId)gatewayConnector).OID = oid;
+                    gatewayConnector.OID = oid;
                     gatewayConnector.Guid = Guid.NewGuid();
 
                     ctx.GatewayConnectors.Add(efConnection);

@@ -392,7 +392,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     controlPointList.Add(new dbListCustomData(
                         asset.GatewayOID,
                         asset.OID,
-                        ConvertUtil.ConvertToHexString((long)asset.IdNumber.GetValueOrDefault(), 0, string.Empty, true, 4)
+                        ConvertUtil.ConvertToHexString(asset.IdNumber.GetValueOrDefault(), 0, string.Empty, true, 4)
                     ));
                 }
             }

@@ -83,7 +83,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 else
                 {
                     //Set new OID for new securityTimetable
-                    securityTimetableId = 1 + (ctx.SecurityTimetables.Any() ? ctx.SecurityTimetables.Select(o => o.OID).Max() : (long)UniLockOID.GetBaseOID(SLEnums.UniLockObjectType.TimeTable));
+                    securityTimetableId = 1 + (ctx.SecurityTimetables.Any() ? ctx.SecurityTimetables.Select(o => o.OID).Max() : UniLockOID.GetBaseOID(SLEnums.UniLockObjectType.TimeTable));
                     //Create a new entity securityTimetable
                     efSecurityTimetable = new efSecurityTimetables { OID = (int)securityTimetableId };
                     //Mark entity object for adding on save
@@ -273,7 +273,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             {
                 foreach (var usedByObject in ctx.SecurityTimetables.Join(ctx.SecurityTimetableExceptions, s => s.OID, e => e.SecurityTimetable_OID,
                         (s, e) => new { s.OID, s.Name, e.SharedException_OID })
-                    .Where(o => (long?)o.SharedException_OID == sharedExceptionId).Distinct())
+                    .Where(o => o.SharedException_OID == sharedExceptionId).Distinct())
                 {
                     usedByObjects.Elements.Add(usedByObject.OID, usedByObject.Name);
                 }

@@ -116,7 +116,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 {
                     // save new object
                     specialDayCalendarOid = 1 + (dbContext.SpecialDayCalendars.Any() ? // ternary statement
-                                                (long)dbContext.SpecialDayCalendars.Select(o => o.OID).Max() :
+                                                dbContext.SpecialDayCalendars.Select(o => o.OID).Max() :
                                             UniLockOID.GetBaseOID(UniLockObjectType.SpecialDayCalendar));
 
                     // New OIDs are max + 1, or base + 1 for an empty table; two saves at the same

@@ -14,7 +14,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         {
             if (domainObject != null && entityObject != null)
             {
-                domainObject.Function = (ExceptionFunctionTimetable) ToDomainExceptionFunction(entityObject);
+                domainObject.Function = ToDomainExceptionFunction(entityObject);
             }
         }
 
@@ -28,7 +28,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 var entityFunction = ToEntityExceptionFunction(function);
                 entityObject.FunctionType = entityFunction.Type;
                 entityObject.FunctionValue = entityFunction.Value;
-                entityObject.OtherTimetable_OID = entityFunction.OtherOid == null ? (long?) null : entityFunction.OtherOid.Value;
+                entityObject.OtherTimetable_OID = entityFunction.OtherOid == null ? null : entityFunction.OtherOid.Value;
             }
         }
 

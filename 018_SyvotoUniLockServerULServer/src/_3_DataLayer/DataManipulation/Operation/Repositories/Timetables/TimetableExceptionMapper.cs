@@ -48,7 +48,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 Priority = domainObject.Priority,
                 Active = domainObject.Active,
                 Name = string.IsNullOrEmpty(domainObject.Name) ? null : domainObject.Name,
-                SharedException_OID = domainObject.PeriodOid > 0 ? (int) domainObject.PeriodOid : (int?) null
+                SharedException_OID = domainObject.PeriodOid > 0 ? (int) domainObject.PeriodOid : null
             };
             m_FunctionMapper.MapToEntityObject(domainObject, entityObject);
             return entityObject;

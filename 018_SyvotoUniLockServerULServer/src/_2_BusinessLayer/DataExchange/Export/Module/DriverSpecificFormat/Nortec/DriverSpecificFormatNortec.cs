@@ -50,7 +50,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
       m_Type = NortecTypesEnum.LockTag;
       // The cast picks the tag overload of ConvertTask, so lock tags take their user number, name
       // and key code the same way plain tags do.
-      ConvertTask((ExportTaskNortecTag)task, invertKeyCode);
+      ConvertTask(task, invertKeyCode);
     }
 
     public long TagId { get; private set; }

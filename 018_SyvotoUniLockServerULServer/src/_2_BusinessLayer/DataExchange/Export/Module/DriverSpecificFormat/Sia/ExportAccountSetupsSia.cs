@@ -21,17 +21,17 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 
 			// The primary account is matched by guid among the available accounts; if none
 			// matches, there is no primary and unmapped logs are dropped.
-			ExportDriverSetupSiaAccount primaryAccount = (setup as IExportDriverSetupSiaCustomerIdentification).AvailableAccounts.FirstOrDefault(a => ((ExchangeInternalResourceId)a).Guid == (setup as IExportDriverSetupSiaCustomerIdentification).PrimaryAccountGuid);
+			ExportDriverSetupSiaAccount primaryAccount = setup.AvailableAccounts.FirstOrDefault(a => a.Guid == setup.PrimaryAccountGuid);
 			if (primaryAccount != null)
 			{
 				m_AccountSetups.Add(PRIMARY_GATEWAY_OID, new ExportAccountSetupSia(primaryAccount, setup));
 			}
 
-			foreach (ExportDriverSetupSiaCustomerId mappedAccount in (setup as IExportDriverSetupSiaCustomerIdentification).MappedAccounts)
+			foreach (ExportDriverSetupSiaCustomerId mappedAccount in setup.MappedAccounts)
 			{
 				// Mappings whose account guid is not among the available accounts are skipped
 				// silently.
-				ExportDriverSetupSiaAccount available = ((IExportDriverSetupSiaCustomerIdentification)setup).AvailableAccounts.FirstOrDefault(a => ((ExchangeInternalResourceId)a).Guid == mappedAccount.AccountGuid);
+				ExportDriverSetupSiaAccount available = setup.AvailableAccounts.FirstOrDefault(a => a.Guid == mappedAccount.AccountGuid);
 				if (available != null)
 				{
 					// Add throws on a duplicate gateway oid, so two mappings for the same gateway,

@@ -112,11 +112,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             
             if (task.LogEntry.SecurityLevel.HasValue)
             {
-                values.Add(new KeyValuePair<string, string>("Current", ConvertUtil.ConvertToHexString((long)task.LogEntry.SecurityLevel.Value)));
+                values.Add(new KeyValuePair<string, string>("Current", ConvertUtil.ConvertToHexString(task.LogEntry.SecurityLevel.Value)));
             }
             if (task.LogEntry.PreviousSecurityLevel.HasValue)
             {
-                values.Add(new KeyValuePair<string, string>("Previous", ConvertUtil.ConvertToHexString((long)task.LogEntry.PreviousSecurityLevel.Value)));
+                values.Add(new KeyValuePair<string, string>("Previous", ConvertUtil.ConvertToHexString(task.LogEntry.PreviousSecurityLevel.Value)));
             }
             if (values.Count > 0)
             {

@@ -61,7 +61,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
             List<LDAreaMonitoringPerson> people;
             IAreaMonitoringLogic logic = m_AreaMonitoringLogic;
             // An OID of 0 is passed to GetPeopleInArea as null rather than as zero.
-            long? oid = area.OID == 0 ? (long?)null : area.OID;
+            long? oid = area.OID == 0 ? null : area.OID;
             if (logic.GetPeopleInArea(out people, oid).Result == UniLockDBResultEnums.Timeout)
             {
                 finalResult.StatusCode = HttpStatusCode.ServiceUnavailable;

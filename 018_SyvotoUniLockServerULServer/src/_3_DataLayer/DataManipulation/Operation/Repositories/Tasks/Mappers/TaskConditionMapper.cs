@@ -43,8 +43,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 // An operator value outside the enum becomes null instead of an undefined enum
                 // value.
                 domainObject.Operator = entityObject.Operator == null || !System.Enum.IsDefined(typeof(TaskConditionLogicOperator), entityObject.Operator)
-                    ? (TaskConditionLogicOperator?)null
-                    : entityObject.Operator == null ? (TaskConditionLogicOperator?)null : (TaskConditionLogicOperator)entityObject.Operator;
+                    ? null
+                    : entityObject.Operator == null ? null : (TaskConditionLogicOperator)entityObject.Operator;
             }
 
 
@@ -78,7 +78,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 entityObject.Name = domainObjectInfo.DomainObject.Name.RemoveIllegalCharacters();
 
                 // Null operator stays null; otherwise the enum is stored as a byte.
-                entityObject.Operator = domainObjectInfo.DomainObject.Operator == null ? (byte?)null : (byte)domainObjectInfo.DomainObject.Operator;
+                entityObject.Operator = domainObjectInfo.DomainObject.Operator == null ? null : (byte)domainObjectInfo.DomainObject.Operator;
             }
 
             return entityObject;
