@@ -199,7 +199,7 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
             // This converts the player's inter-frame delay into the jump used by scaled playback.
             // For example, 400000 ticks (40 ms) at scale 4 gives 1600000 ticks (160 ms), and at
             // scale -2 it gives -800000 ticks, which steps backwards.
-            m_DeltaTicks = (long)((float)ticks * m_Scale);
+            m_DeltaTicks = (long)(ticks * m_Scale);
         }
         private void OnNewFrame(DateTime time, Image frame)
         {
@@ -319,7 +319,7 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                 VideoSourceCommunicationResult result = VideoSourceCommunicationResult.Ok;
                 TimeSpan timeOffset = m_VideoServer.GetCameraTimeOffset();
                 Syvoto.VideoSurveillance.Onvif.RecordingSearch.RecordingInformation recordingInfo = null;
-                Syvoto.VideoSurveillance.Onvif.RecordingSearch.SearchPort searchPortChannel = HandlerOnvif<Syvoto.VideoSurveillance.Onvif.RecordingSearch.SearchPort>.GetChannelWithCredentials(searchPortServiceAddress, ((IVideoServer)m_VideoServer).LoginInfo.Username, ((IVideoServer)m_VideoServer).LoginInfo.Password, timeOffset);
+                Syvoto.VideoSurveillance.Onvif.RecordingSearch.SearchPort searchPortChannel = HandlerOnvif<Syvoto.VideoSurveillance.Onvif.RecordingSearch.SearchPort>.GetChannelWithCredentials(searchPortServiceAddress, m_VideoServer.LoginInfo.Username, m_VideoServer.LoginInfo.Password, timeOffset);
                 Syvoto.VideoSurveillance.Onvif.RecordingSearch.SearchScope searchScope = new Syvoto.VideoSurveillance.Onvif.RecordingSearch.SearchScope();
 
                 // First try the new FindEvents() search which should only return relevant recordings,
@@ -635,9 +635,9 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                     TimeSpan timeOffset = m_VideoServer.GetCameraTimeOffset();
                     Syvoto.VideoSurveillance.Onvif.Replay.ReplayPort replayPortChannel = HandlerOnvif<Syvoto.VideoSurveillance.Onvif.Replay.ReplayPort>.GetChannelWithCredentials
                         (
-                            replayPortServiceAddress, 
-                            ((IVideoServer)m_VideoServer).LoginInfo.Username,
-                            ((IVideoServer)m_VideoServer).LoginInfo.Password, 
+                            replayPortServiceAddress,
+                            m_VideoServer.LoginInfo.Username,
+                            m_VideoServer.LoginInfo.Password, 
                             timeOffset
                         );
                     // A URI is requested only for a real hit. For None it stays empty.
@@ -775,9 +775,9 @@ namespace Syvoto.UniLock.UniLockVideo.Onvif
                                 MediaStreamInfo.Transport.RtspOverHttp, 
                                 uri, 
                                 m_FrameSize, 
-                                timeScale, 
-                                ((IVideoServer)m_VideoServer).LoginInfo.Username, 
-                                ((IVideoServer)m_VideoServer).LoginInfo.Password,
+                                timeScale,
+                                m_VideoServer.LoginInfo.Username,
+                                m_VideoServer.LoginInfo.Password,
                                 TimeSpan.Zero,
                                 true
                             );
