@@ -35,7 +35,7 @@ namespace Syvoto.UniLock.DalvaZo
                 SelectedChoosenControlpointOID = this.SelectedChoosenControlpointOID,
                 SelectedAvailableControlpointOID = this.SelectedAvailableControlpointOID,
                 SelectedCameraManufacturID = this.SelectedCameraManufacturID,
-                SelectedCamera = this.SelectedCamera != null ? (IVideoCamera)((ICloneable)this.SelectedCamera).Clone() : null,
+                SelectedCamera = this.SelectedCamera != null ? (IVideoCamera)SelectedCamera.Clone() : null,
                 CameraListActive = this.CameraListActive
             };
             

@@ -58,7 +58,7 @@ namespace Syvoto.UniLock.DalvaZo.Milestone
         /// </summary>
         public LoginStatus Connect(IVideoServer videoServer)
         {
-            LoginStatus results = ((IVideoServerConnection)videoServer).Connected ? LoginStatus.LoggedIn : ((IVideoServerConnection)videoServer).Login();
+            LoginStatus results = videoServer.Connected ? LoginStatus.LoggedIn : videoServer.Login();
 
             Connected = (results == LoginStatus.LoggedIn);
             return results;
