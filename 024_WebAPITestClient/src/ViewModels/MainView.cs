@@ -255,7 +255,7 @@ namespace WebAPITestClient.ViewModels
 
         public Guid? SelectedGuid
         {
-            get => IsGuidSelected ? SelectedResource.Value : (Guid?)null;
+            get => IsGuidSelected ? SelectedResource.Value : null;
             set => SelectedResource = ResourceGuidList.FirstOrDefault(x => x.Value == value);
         }
 
@@ -516,7 +516,7 @@ namespace WebAPITestClient.ViewModels
 
         public Guid? SelectedStatusGuidValue
         {
-            get => IsStatusGuidSelected ? SelectedStatusGuid.Value : (Guid?)null;
+            get => IsStatusGuidSelected ? SelectedStatusGuid.Value : null;
             set => SelectedStatusGuid = StatusResourceGuidList.FirstOrDefault(x => x.Value == value);
         }
 
