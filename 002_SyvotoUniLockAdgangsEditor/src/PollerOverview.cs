@@ -170,8 +170,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             // Casting through object is needed because TBinder is an unconstrained generic. If the
             // control does not implement TBinder, this throws InvalidCastException instead of
             // returning default.
-            var result = (TBinder) (object) item;
-            return result;
+            return (TBinder) (object) item;
         }
 
         private TreeNode FindTreeNodeFromOID(long oid, TreeNode node)

@@ -1169,8 +1169,7 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
             // The source folder is passed to the elevated process as a UNC path.
             var restoreParams = new UACRestoreDatabase(tbServerInstance.Text, sourceDirectory.ToUNCPath());
 
-            var result = new ULElevatedProcessInstaller(restoreParams).Run();
-            return result;
+            return new ULElevatedProcessInstaller(restoreParams).Run();
         }
 
         private void HandleDemoDatabaseDontExists(DatabaseInstallType installType)

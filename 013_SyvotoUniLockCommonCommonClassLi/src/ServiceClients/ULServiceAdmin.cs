@@ -113,8 +113,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceClients {
 		}
 
 		public bool IsProgramFolderShareCorrect() {
-			var retVal = m_ServiceHandlerContainer.Admin.IsProgramFolderShareCorrect();
-			return retVal;
+			return m_ServiceHandlerContainer.Admin.IsProgramFolderShareCorrect();
 		}
 
 		public IAdminService Admin => m_ServiceHandlerContainer.Admin;

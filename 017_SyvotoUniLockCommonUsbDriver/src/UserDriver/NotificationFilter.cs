@@ -95,8 +95,7 @@ namespace Syvoto.UniLock.Common.UsbDriver.UserDriver
         /// </summary>
         public static IDeviceNotificationSubscriber CreateForServiceHandler(Guid deviceClassGuid)
         {
-            var result = new NotificationFilter(deviceClassGuid);
-            return result;
+            return new NotificationFilter(deviceClassGuid);
         }
 
         /// <summary>

@@ -905,8 +905,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Db.Legacy
         /// <returns></returns>
         string IDataService.NormalizeDateTimeToSQLString(DateTime dateTime)
         {
-            String str = dateTime.ToOADate().ToString(CultureInfo.InvariantCulture).Replace(',', '.');
-            return str;
+            return dateTime.ToOADate().ToString(CultureInfo.InvariantCulture).Replace(',', '.');
         }
 
         /// <summary>

@@ -63,8 +63,7 @@ namespace Syvoto.UniLock.Common.CommonClassLib.ServiceHandler.Container {
 					Reset(ULServiceType.Ping);
 				}
 
-				var retVal = GetContract<IPingService>(ULServiceType.Ping) as IPingService;
-				return retVal;
+				return GetContract<IPingService>(ULServiceType.Ping) as IPingService;
 			}
 		}
 		/// <summary>

@@ -153,8 +153,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods {
         private static bool IsInvalid(DateTime periodBegin, DateTime periodEnd) {
             // Example: a begin of 10:00 and an end of 10:00 is Invalid unless the time is exactly
             // 10:00.
-            var result = periodBegin > DatetimeExtensions.MinValueDB && periodBegin >= periodEnd;
-            return result;
+            return periodBegin > DatetimeExtensions.MinValueDB && periodBegin >= periodEnd;
         }
 
         private static bool IsActive(DateTime periodBegin, DateTime periodEnd, DateTime time) {

@@ -158,8 +158,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods {
         }
 
         public bool Remove(TPeriod element) {
-            var result = ElementsContainer.Remove(element);
-            return result;
+            return ElementsContainer.Remove(element);
         }
 
         public bool RemoveAt(int index) {

@@ -45,8 +45,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods {
         }
 
         public override PeriodStatus GetPeriodStatus() {
-            var result = PeriodStatusCalculator.Get(ElementsContainer.Objects, DateTime.Now);
-            return result;
+            return PeriodStatusCalculator.Get(ElementsContainer.Objects, DateTime.Now);
         }
 
         /// <summary>

@@ -115,8 +115,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms.EventForms
             if (calendarPeriodTypes != null) {
                 return m_CalendarPeriods.Where(cp => calendarPeriodTypes.Contains((CalendarPeriodType) cp.Data));
             }
-            IEnumerable<ComboBoxItemOid> retVal = new List<ComboBoxItemOid>();
-            return retVal;
+            return new List<ComboBoxItemOid>();
         }
 
         /// <summary>

@@ -246,10 +246,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Import.Ac
                 return null;
             }
 
-            var result = LogicFilter.And(adPersonsGroupMembership,
+            return LogicFilter.And(adPersonsGroupMembership,
                 adPersonsChangedByUnilock,
                 GetFilterActiveDirectoryPersonIsNotDisabled());
-            return result;
         }
 
         private IAdFilter GetFilterActiveDirectoryPersonsGroupMembership()

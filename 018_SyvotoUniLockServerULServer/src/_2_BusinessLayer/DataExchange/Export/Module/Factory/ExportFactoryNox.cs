@@ -78,9 +78,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         /// </summary>
         public IExportDataCreater GetDataCreater()
         {
-            ExportDataCreaterNox ret = new ExportDataCreaterNox(m_Filters, m_OperatorProfiles.OperatorProfiles,
+            return new ExportDataCreaterNox(m_Filters, m_OperatorProfiles.OperatorProfiles,
                 m_UserProfiles.GetProfileIdByPersonGroupOids(), m_InvertKeyData, m_NullMostSignificantBit);
-            return ret;
         }
 
         public ITaskConverter GetTaskConverter()

@@ -295,10 +295,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             using (var context = this.m_DatabaseProvider.GetUniLockDataContext())
             {
                 // Matches the search text as a substring of either Name or Note.
-                var rv =
-                    context.OperatorGroups.Where(x => x.Name.Contains(searchParam) || x.Note.Contains(searchParam))
+                return context.OperatorGroups.Where(x => x.Name.Contains(searchParam) || x.Note.Contains(searchParam))
                         .ToDictionary(k => k.OID, v => v.Name);
-                return rv;
             }
         }
 
