@@ -41,11 +41,11 @@ namespace Syvoto.General.Management.SystemInfo
       // which is not a defined member. Only other major versions throw.
       if ((os.Version.Major == 4))  
       {  
-        if ((platform == 2))  
+        if ((platform == (int)PlatformID.Win32NT))  
         {  
           Generation = WindowsGeneration.Win_NT;  
         }  
-        else if ((platform == 1))  
+        else if ((platform == (int)PlatformID.Win32Windows))  
         {  
           switch (os.Version.Minor)  
           {  
