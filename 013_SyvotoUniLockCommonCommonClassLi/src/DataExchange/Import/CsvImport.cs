@@ -266,13 +266,13 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
             {
                 switch (System.Convert.ToInt32(mode))
                 {
-                    case 1:
+                    case (int)PersistMode.Create:
                         return PersistMode.Create;
-                    case 2:
+                    case (int)PersistMode.Update:
                         return PersistMode.Update;
-                    case 3:
+                    case (int)PersistMode.Delete:
                         return PersistMode.Delete;
-                    case 4:
+                    case (int)PersistMode.UpdateCreate:
                         return PersistMode.UpdateCreate;
                     default:
                         return PersistMode.Unknown;
@@ -358,9 +358,9 @@ namespace Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import
             {
                 switch (System.Convert.ToInt32(deleteFunction))
                 {
-                    case 20:
+                    case (int)CsvDeleteFunction.Manual:
                         return CsvDeleteFunction.Manual;
-                    case 30:
+                    case (int)CsvDeleteFunction.Import:
                         return CsvDeleteFunction.Import;
                 }
             }
