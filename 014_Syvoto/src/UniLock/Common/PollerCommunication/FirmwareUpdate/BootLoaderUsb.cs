@@ -311,13 +311,13 @@ namespace Syvoto.UniLock.Common.PollerCommunication.FirmwareUpdate
         // families fail the query.
         switch (m_MemoryRegionSetup.DeviceFamily)
         {
-          case 1:
+          case (byte)DeviceFamily.Pic18Family:
             m_BytesPerAddress = 1;
             break;
-          case 2:
+          case (byte)DeviceFamily.Pic24Family:
             m_BytesPerAddress = 2;
             break;
-          case 3:
+          case (byte)DeviceFamily.Pic32Family:
             m_BytesPerAddress = 1;
             break;
           default:

@@ -148,7 +148,7 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
                 memoryRegion.Size += byteArray[index++]*0x100U;
                 memoryRegion.Size += byteArray[index++]*0x10000U;
                 memoryRegion.Size += byteArray[index++]*0x1000000U;
-                if (memoryRegion.RegionType == 255)
+                if (memoryRegion.RegionType == (byte)MemoryRegionType.RegionEnd)
                 {
                     break;
                 }
