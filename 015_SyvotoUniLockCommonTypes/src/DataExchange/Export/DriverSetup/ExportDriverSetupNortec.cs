@@ -1,3 +1,5 @@
+using Syvoto.UniLock.Common.Types.DataExchange.Common;
+
 namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
 {
     using System.Collections.Generic;
@@ -56,10 +58,10 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
         {
             // A missing or non-numeric item falls back to Field12 for the number field and Field13
             // for the status field.
-            var numberField = GetNortecNumberField( setupInfo.GetDataExchangeItem(1));
-            var statusField = GetNortecStatusField( setupInfo.GetDataExchangeItem(2));
-            var username = setupInfo.GetItemString(3);
-            var password = setupInfo.GetItemString(4);
+            var numberField = GetNortecNumberField( setupInfo.GetDataExchangeItem((uint)DataExchangeItemIdEnum.NumberField));
+            var statusField = GetNortecStatusField( setupInfo.GetDataExchangeItem((uint)DataExchangeItemIdEnum.StatusField));
+            var username = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.Username);
+            var password = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.Password);
             var invertKeyCode = setupInfo.GetInvertKeyCode();
 
             return new ExportDriverSetupNortec(setupInfo.DataExchange.ChannelNumber, setupInfo.DataExchange.ChannelActive, 
@@ -226,11 +228,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
             {
                 items = new List<dbDataExchangeItem>
                 {
-                   new dbDataExchangeItem((uint) Info.Oid, 1,  (int) GetNumberFieldId(), Info.Name.GetItemDescription("NumberField")),
-                   new dbDataExchangeItem((uint) Info.Oid, 2, (int) GetStatusFieldId(), Info.Name.GetItemDescription("StatusField")),
-                   new dbDataExchangeItem((uint) Info.Oid, 3,  Username, Info.Name.GetItemDescription("Username")),  
-                   new dbDataExchangeItem((uint) Info.Oid, 4,  Password, Info.Name.GetItemDescription("Password")),
-                   new dbDataExchangeItem((uint) Info.Oid, 9,  ServerUri, Info.Name.GetItemDescription("Server Uri")),
+                   new dbDataExchangeItem((uint) Info.Oid, (uint)DataExchangeItemIdEnum.NumberField,  (int) GetNumberFieldId(), Info.Name.GetItemDescription("NumberField")),
+                   new dbDataExchangeItem((uint) Info.Oid, (uint)DataExchangeItemIdEnum.StatusField, (int) GetStatusFieldId(), Info.Name.GetItemDescription("StatusField")),
+                   new dbDataExchangeItem((uint) Info.Oid, (uint)DataExchangeItemIdEnum.Username,  Username, Info.Name.GetItemDescription("Username")),  
+                   new dbDataExchangeItem((uint) Info.Oid, (uint)DataExchangeItemIdEnum.Password,  Password, Info.Name.GetItemDescription("Password")),
+                   new dbDataExchangeItem((uint) Info.Oid, (uint)DataExchangeItemIdEnum.ServerUri,  ServerUri, Info.Name.GetItemDescription("Server Uri")),
                    new dbDataExchangeItem((uint) Info.Oid,14, InvertKeyCode, Info.Name.GetItemDescription("Invert Keycode")),
                 };
                 return true;

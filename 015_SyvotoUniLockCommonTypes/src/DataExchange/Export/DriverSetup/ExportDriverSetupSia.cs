@@ -56,16 +56,16 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
             // read first and passed on to the mapping step.
             var availableAccounts = GetAvailableAccounts(setupInfo);
 
-            var primaryHostName = setupInfo.GetItemString(67, String.Empty);
-            var backupHostName = setupInfo.GetItemString(68, String.Empty);
+            var primaryHostName = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.PrimaryHostName, String.Empty);
+            var backupHostName = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.BackupHostName, String.Empty);
             // The stored number is signed; a negative value cast to UInt32 wraps, e.g. -1 becomes
             // 4294967295.
-            var portNumber = (UInt32)setupInfo.GetItemNumber(69, 0);
+            var portNumber = (UInt32)setupInfo.GetItemNumber((uint)DataExchangeItemIdEnum.PortNumber, 0);
             // Guid.Parse throws if item 70 holds text that is not a GUID; the default string
             // parses to Guid.Empty.
             var primaryAccountGuid = Guid.Parse(setupInfo.GetItemString(70, Guid.Empty.ToString()));
             var mappedAccounts = GetMappedAccounts(setupInfo, availableAccounts);
-            var linkTestIntervalMinutes = (UInt32)setupInfo.GetItemNumber(72, (Int32)ExportDriverSetupSiaLinkTest.DefaultLinkTestIntervalMinutes);
+            var linkTestIntervalMinutes = (UInt32)setupInfo.GetItemNumber((uint)DataExchangeItemIdEnum.LinkTestInterval, (Int32)ExportDriverSetupSiaLinkTest.DefaultLinkTestIntervalMinutes);
             // Values that are not members of SiaEventOriginator are replaced by Exclude rather
             // than cast.
             var eventOriginator = GetEventOriginator(setupInfo.GetItemNumber(79, 0));

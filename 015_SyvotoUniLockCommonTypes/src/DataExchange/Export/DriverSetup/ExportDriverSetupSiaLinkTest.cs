@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using Syvoto.SharedLibrary.WCF;
 
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataExchange.Common;
 
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.Helper;
@@ -53,7 +54,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
             try
             {
                 // Interval.
-                items.Add(new dbDataExchangeItem(info.Oid, 72, (Int32)LinkTestIntervalMinutes, info.Name.GetItemDescription("Link-Test interval", String.Empty)));
+                items.Add(new dbDataExchangeItem(info.Oid, (uint)DataExchangeItemIdEnum.LinkTestInterval, (Int32)LinkTestIntervalMinutes, info.Name.GetItemDescription("Link-Test interval", String.Empty)));
 
                 return true;
             }

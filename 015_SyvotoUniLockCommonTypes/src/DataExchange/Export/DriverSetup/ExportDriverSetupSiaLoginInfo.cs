@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using Syvoto.SharedLibrary.WCF;
 
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataExchange.Common;
 
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
 using Syvoto.UniLock.Common.Types.Helper;
@@ -50,11 +51,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup
             try
             {
                 // Host Name.
-                items.Add(new dbDataExchangeItem(info.Oid, 67, PrimaryHostName, info.Name.GetItemDescription("Primary host name", String.Empty)));
-                items.Add(new dbDataExchangeItem(info.Oid, 68, BackupHostName, info.Name.GetItemDescription("Backup host name", String.Empty)));
+                items.Add(new dbDataExchangeItem(info.Oid, (uint)DataExchangeItemIdEnum.PrimaryHostName, PrimaryHostName, info.Name.GetItemDescription("Primary host name", String.Empty)));
+                items.Add(new dbDataExchangeItem(info.Oid, (uint)DataExchangeItemIdEnum.BackupHostName, BackupHostName, info.Name.GetItemDescription("Backup host name", String.Empty)));
 
                 // Port Number.
-                items.Add(new dbDataExchangeItem(info.Oid, 69, (Int32)PortNumber, info.Name.GetItemDescription("Port number", String.Empty)));
+                items.Add(new dbDataExchangeItem(info.Oid, (uint)DataExchangeItemIdEnum.PortNumber, (Int32)PortNumber, info.Name.GetItemDescription("Port number", String.Empty)));
 
                 return true;
             }

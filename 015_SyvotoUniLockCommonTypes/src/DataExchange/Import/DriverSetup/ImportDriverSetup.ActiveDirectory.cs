@@ -25,9 +25,9 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
         /// </summary>
         public static ExchangeDriverSetup Create(ExchangeDriverSetupInfo setupInfo)
         {
-            string username = setupInfo.GetItemString(3);
-            string password = setupInfo.GetItemString(4);
-            string serverUri = setupInfo.GetItemString(9);
+            string username = setupInfo.GetItemString((int)ExchangeDriverSetupFieldId.Username);
+            string password = setupInfo.GetItemString((int)ExchangeDriverSetupFieldId.Password);
+            string serverUri = setupInfo.GetItemString((int)ExchangeDriverSetupFieldId.ServerUri);
 
             // Stored values of 0 or below are raised to 1, so a missing item (read as 0) falls
             // back to mode 1. Values of 1 and above are cast unchanged, even if no enum member has

@@ -29,13 +29,13 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
         /// </summary>
         public static ExchangeDriverSetup Create(ExchangeDriverSetupInfo setupInfo)
         {
-            var serverConfigNumber = setupInfo.GetItemNumber(27u, 0);
+            var serverConfigNumber = setupInfo.GetItemNumber((uint)DataExchangeItemIdEnum.MsExchangeServerConfig, 0);
             // Stored server type numbers below 1 are raised to 1, so a stored 0 or negative value
             // becomes config 1 rather than an undefined enum value.
             var serverConfig = (MsExchangeServerConfig)(serverConfigNumber < 1 ? 1 : serverConfigNumber);
-            var serverUri = setupInfo.GetItemString(9u, string.Empty);
-            var username = setupInfo.GetItemString(3u, string.Empty);
-            var password = setupInfo.GetItemString(4u, string.Empty);
+            var serverUri = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.ServerUri, string.Empty);
+            var username = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.Username, string.Empty);
+            var password = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.Password, string.Empty);
             var bookingResources = GetMsExchangeSrvResources(setupInfo, DataExchangeSetupType.Booking);
 
             return new ImportDriverSetupMsExchangeServer(

@@ -25,13 +25,13 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
 
         public static ExchangeDriverSetup Create(ExchangeDriverSetupInfo setupInfo)
         {
-            bool networkCredentialEnable = setupInfo.GetItemBool(75); //NetworkCredentialEnable
-            string networkCredentialDomain = setupInfo.GetItemString(76, string.Empty);//NetworkCredentialDomain
-            string networkCredentialUsername = setupInfo.GetItemString(77, string.Empty);//NetworkCredentialUsername
-            string networkCredentialPassword = setupInfo.GetItemString(78, string.Empty);//NetworkCredentialPassword
-            string connectionServerUri = setupInfo.GetItemString(9, string.Empty);//ConnectionServerUri
-            string connectionUsername = setupInfo.GetItemString(3, string.Empty);//ConnectionUsername
-            string connectionPassword = setupInfo.GetItemString(4, string.Empty);//ConnectionPassword
+            bool networkCredentialEnable = setupInfo.GetItemBool((uint)DataExchangeItemIdEnum.NetworkCredentialEnabled); //NetworkCredentialEnable
+            string networkCredentialDomain = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.NetworkCredentialDomain, string.Empty);//NetworkCredentialDomain
+            string networkCredentialUsername = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.NetworkCredentialUsername, string.Empty);//NetworkCredentialUsername
+            string networkCredentialPassword = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.NetworkCredentialPassword, string.Empty);//NetworkCredentialPassword
+            string connectionServerUri = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.ServerUri, string.Empty);//ConnectionServerUri
+            string connectionUsername = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.Username, string.Empty);//ConnectionUsername
+            string connectionPassword = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.Password, string.Empty);//ConnectionPassword
             string locationIds = setupInfo.GetItemString(LOCATION_IDS, string.Empty);
 
             // Only booking setup entries are gathered; other setup types for this channel are

@@ -32,9 +32,9 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
     {
       // Item ids 3, 4 and 19 must match the ids written back in ConvertItems, or a stored setup
       // will not round-trip.
-      var userName = setupInfo.GetItemString(3u, "", 0u, 0L);
-      var password = setupInfo.GetItemString(4u, "", 0u, 0L);
-      var licenseNumber = setupInfo.GetItemString(19u, "", 0u, 0L);
+      var userName = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.Username, "", 0u, 0L);
+      var password = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.Password, "", 0u, 0L);
+      var licenseNumber = setupInfo.GetItemString((uint)DataExchangeItemIdEnum.LicenseNumber, "", 0u, 0L);
       var bookingResources = GetWinkasResources(setupInfo,
         DataExchangeSetupType.Booking);
       return new ImportDriverSetupWinkas(setupInfo.DataExchange.ChannelNumber, setupInfo.DataExchange.ChannelActive,
@@ -265,11 +265,11 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.DriverSetup
     {
       items = new List<dbDataExchangeItem>(new[]
       {
-        new dbDataExchangeItem(Info.Oid, 3u, Username,
+        new dbDataExchangeItem(Info.Oid, (uint)DataExchangeItemIdEnum.Username, Username,
           Info.Name.GetItemDescription("Username", ""), 0u, 0L),
-        new dbDataExchangeItem(Info.Oid, 4u, Password,
+        new dbDataExchangeItem(Info.Oid, (uint)DataExchangeItemIdEnum.Password, Password,
           Info.Name.GetItemDescription("Password", ""), 0u, 0L),
-        new dbDataExchangeItem(Info.Oid, 19u, LicenseNumber,
+        new dbDataExchangeItem(Info.Oid, (uint)DataExchangeItemIdEnum.LicenseNumber, LicenseNumber,
           Info.Name.GetItemDescription("LicenseNumber", ""), 0u, 0L)
       });
 

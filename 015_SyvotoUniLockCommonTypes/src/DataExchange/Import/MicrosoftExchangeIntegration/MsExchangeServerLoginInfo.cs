@@ -34,7 +34,7 @@ namespace Syvoto.UniLock.Common.Types.DataExchange.Import.MicrosoftExchangeInteg
             {
                 // The enum is stored as its integer value with object id 0, as the setting belongs
                 // to the login and not to one resource.
-                items.Add(new dbDataExchangeItem(info.Oid, 27u,
+                items.Add(new dbDataExchangeItem(info.Oid, (uint)DataExchangeItemIdEnum.MsExchangeServerConfig,
                     (int)ServerConfig, info.Name.GetItemDescription("ServerConfig", ""),
                     0u, 0L));
                 return base.ConvertItems(persistedResources, info, items);
