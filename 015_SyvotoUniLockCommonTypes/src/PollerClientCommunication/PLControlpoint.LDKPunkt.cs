@@ -567,10 +567,10 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
 
                 this.Software = ULSoftwareVersion.CreateForLS10(data.SoftwareNumber, data.SoftwareVersion, data.SoftwareRevision, data.PALVersion);
                 // Treats SoftwareRevision as DateTime ticks; revisions dated before 2005-09-29 get
-                // DAS status code 0 in place of the value just set.
+                // the NewFunction DAS status (code 0) in place of the value just set.
                 if (new DateTime(data.SoftwareRevision) < new DateTime(2005, 09, 29))
                 {
-                    this.DASStatus = (DASMessage)0;
+                    this.DASStatus = (int)DASMessage.DASStatusCodes.NewFunction;
                 }
 
                 this.LastUpdateIOPorts = new DateTime(data.LastIOPortUpdateTicks);

@@ -531,9 +531,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
             DoerSpaerretHvisAlarmTilkoblet = false;
             OverfaldskodeAktiv = false;
             OverfaldsUdgangAktiv = false;
-            // This is the same value as DefaultAssaultOutput but a separate literal, so change
-            // both together.
-            OverfaldsUdgang = 5;
+            OverfaldsUdgang = DefaultAssaultOutput;
             OvervaagningAktiv = false;
             OvervaagningsTidstabel_OID = 0;
             OvervaagningsOpmaerksomhedssignalForsinkelse = 10;
