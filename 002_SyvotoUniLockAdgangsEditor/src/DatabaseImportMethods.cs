@@ -232,7 +232,7 @@ namespace Syvoto.UniLock.AdgangsEditor
 
             // AntalNoeglerReserveret of exactly 65000 is read as a RAM module being present; the
             // same field is still written out unchanged as MaxNumberOfKeys below.
-            bool ramModuleInstalled = (controlPoint.AntalNoeglerReserveret == 65000);
+            bool ramModuleInstalled = (controlPoint.AntalNoeglerReserveret == dbKPunkt.MaxNumberOfKeysWithRamModule);
 
             // Extraherer oplæsere med high A7/DK5
             bool isReader7HighInstalled = (controlPoint.OverfaldsUdgang & 128) != 0;

@@ -4,6 +4,7 @@ using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Interfaces;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.CommonClassLib;
 using Syvoto.UniLock.Common.CommonClassLib.Operators;
 using Syvoto.UniLock.Common.UnilockControls.Forms;
@@ -301,8 +302,8 @@ namespace Syvoto.UniLock.AdgangsEditor
                 tbMaxNumberOfKeys.ReadOnly = true;
                 // With a RAM module the capacity is fixed at 65000 keys and 1706 logs, and the
                 // user cannot edit it. CalculateMaxLogs recognises the value 65000 as this state.
-                tbMaxNumberOfKeys.Text = 65000.ToString();
-                tbMaxNumberOfLogs.Text = 1706.ToString();
+                tbMaxNumberOfKeys.Text = dbKPunkt.MaxNumberOfKeysWithRamModule.ToString();
+                tbMaxNumberOfLogs.Text = dbKPunkt.MaxNumberOfLogsWithRamModule.ToString();
             }
             else
             {
@@ -361,11 +362,11 @@ namespace Syvoto.UniLock.AdgangsEditor
             // The value 65000 is the fixed key count that RamModuleInstalledClick writes when a
             // RAM module is installed. Seeing it here locks the field and gives the fixed 1706
             // logs, whether or not PIN codes are in use.
-            if (maxNofKeys == 65000)
+            if (maxNofKeys == dbKPunkt.MaxNumberOfKeysWithRamModule)
             {
                 tbMaxNumberOfKeys.ReadOnly = true;
                 lbMaxNumberOfKeys.Visible = false;
-                tbMaxNumberOfLogs.Text = 1706.ToString();
+                tbMaxNumberOfLogs.Text = dbKPunkt.MaxNumberOfLogsWithRamModule.ToString();
                 return;
             }
             if (cbPinCodeInUse.Checked)
@@ -418,7 +419,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             {
                 // Leaving the key count empty shows a fixed log count of 2217, and every caller
                 // stops before parsing the text.
-                tbMaxNumberOfLogs.Text = 2217.ToString();
+                tbMaxNumberOfLogs.Text = dbKPunkt.MaxNumberOfLogsWithNothing.ToString();
                 isEmpty = true;
             }
             return isEmpty;
@@ -454,7 +455,7 @@ namespace Syvoto.UniLock.AdgangsEditor
             // The upper limits are 5000 keys without PIN codes and 3500 with PIN codes. Anything
             // above the limit is reset to the standard 3500 or 2500, and the warning label is
             // hidden again.
-            if ((maxNofKeys > 5000) && !cbPinCodeInUse.Checked)
+            if ((maxNofKeys > dbKPunkt.MaxNumberOfKeysInTotalWithoutPIN) && !cbPinCodeInUse.Checked)
             {
                 lbMaxNumberOfKeys.Visible = false;
                 tbMaxNumberOfKeys.Text = 3500.ToString();

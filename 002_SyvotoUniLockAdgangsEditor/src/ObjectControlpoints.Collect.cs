@@ -81,7 +81,7 @@ namespace Syvoto.UniLock.AdgangsEditor
                 // With the RAM module ticked the key count is fixed at 65000 and the text box is
                 // ignored; otherwise a non-numeric or empty entry throws and the whole section
                 // reports Error.
-                m_EditKPunkt.AntalNoeglerReserveret = cbRamModuleInstalled.Checked ? 65000 : int.Parse(tbMaxNumberOfKeys.Text);
+                m_EditKPunkt.AntalNoeglerReserveret = cbRamModuleInstalled.Checked ? dbKPunkt.MaxNumberOfKeysWithRamModule : int.Parse(tbMaxNumberOfKeys.Text);
             }
             catch (Exception ex)
             {
