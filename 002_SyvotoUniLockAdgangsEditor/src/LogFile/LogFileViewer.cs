@@ -9,6 +9,7 @@ using Syvoto.UniLock.Common.CommonClassLib.BindingSources.Filtering;
 using Syvoto.UniLock.Common.CommonClassLib.LogFile;
 using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.LogFile;
 using Syvoto.UniLock.Common.Types.LogFile.Contents;
 using Syvoto.UniLock.Common.Types.LogFile.Setup;
@@ -77,7 +78,7 @@ namespace Syvoto.UniLock.AdgangsEditor.LogFile
             InitContentsView();
         }
 
-        public override int WindowNumber => 328;
+        public override int WindowNumber => (int)UniLockObjectType.LogFileViewer;
 
         [SuppressMessage("ReSharper", "AssignNullToNotNullAttribute")]
         public void Populate(LogFileSetupBase setup, string caption = "", LogFileToken selectedToken = null)
