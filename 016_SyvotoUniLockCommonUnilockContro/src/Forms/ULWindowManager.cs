@@ -382,7 +382,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
                     {
                         // These window numbers keep their current size as the default rather than
                         // a minimum or the fallback.
-                        if (ulForm.WindowNumber == 311 || ulForm.WindowNumber == 46 || ulForm.WindowNumber == 328 || ulForm.WindowNumber == 343)
+                        if (ulForm.WindowNumber == 311 || ulForm.WindowNumber == 46 || ulForm.WindowNumber == (int)UniLockObjectType.LogFileViewer || ulForm.WindowNumber == (int)UniLockObjectType.DatabaseImport)
                         {
                             minimumWidth = Workspace.CurrentForm.Width;
                             minimumHeight = Workspace.CurrentForm.Height;
@@ -670,7 +670,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.Forms
                 if (windowList.Any())
                 {
                     // Windows 125 and 328 are never reopened at startup.
-                    foreach (var childForm in windowList.Where(cw => (cw.WindowNumber != 125 && cw.WindowNumber != 328)))
+                    foreach (var childForm in windowList.Where(cw => (cw.WindowNumber != 125 && cw.WindowNumber != (int)UniLockObjectType.LogFileViewer)))
                     {
                         // A failure reopening one window is traced and the remaining windows are
                         // still restored.
