@@ -1826,7 +1826,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             for (int day = 0; day < 6; day++)
             {
                 // Special-day strips are a full strip width plus a 16 px gap apart.
-                int x = day * (DayStripWidth + 16);
+                int x = day * (DayStripWidth + LayoutDividerX);
 
                 ControlPaint.DrawBorder3D(graphics, LayoutStartX + x, LayoutStartY - pb_CopyMonday.Height + DayStripHeight + LayoutDividerY, DayStripWidth, DayStripHeight + LayoutBorderWidth + pb_CopyMonday.Height + LayoutBorderWidth, Border3DStyle.Adjust | Border3DStyle.Sunken);
             }
@@ -1848,7 +1848,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                 }
                 else
                 {
-                    x = (m_FocusedDay - 7) * (DayStripWidth + 16);
+                    x = (m_FocusedDay - 7) * (DayStripWidth + LayoutDividerX);
                     y = LayoutStartY - pb_CopyMonday.Height + DayStripHeight + LayoutDividerY;
                 }
 
@@ -2231,7 +2231,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                 }
                 else
                 {
-                    x = LayoutStartX + (pair.Key - 7) * (DayStripWidth + 16);
+                    x = LayoutStartX + (pair.Key - 7) * (DayStripWidth + LayoutDividerX);
                     y = LayoutStartY + 2 + DayStripHeight + LayoutDividerY;
                     pair.Value.Size = new Size(DayStripWidth, DayStripHeight);
                 }
@@ -2266,7 +2266,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                 }
                 else
                 {
-                    x = LayoutStartX + (pair.Key - 7) * (DayStripWidth + 16) + 1;
+                    x = LayoutStartX + (pair.Key - 7) * (DayStripWidth + LayoutDividerX) + 1;
                     y = LayoutStartY + 1 + daystripheight + LayoutDividerY - l_Monday.Height - 1;
                 }
 
@@ -2286,7 +2286,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                 }
                 else
                 {
-                    x = LayoutStartX + (pair.Key - 7) * (DayStripWidth + 16) + 2 + pb_CopyMonday.Width;
+                    x = LayoutStartX + (pair.Key - 7) * (DayStripWidth + LayoutDividerX) + 2 + pb_CopyMonday.Width;
                     y = LayoutStartY + 1 + daystripheight + LayoutDividerY - l_Monday.Height - 1;
                 }
 
@@ -2305,7 +2305,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                 }
                 else
                 {
-                    x = LayoutStartX + (pair.Key - 7) * (DayStripWidth + 16) + 2 + pb_CopyMonday.Width + LayoutBorderWidth + pb_PasteMonday.Width;
+                    x = LayoutStartX + (pair.Key - 7) * (DayStripWidth + LayoutDividerX) + 2 + pb_CopyMonday.Width + LayoutBorderWidth + pb_PasteMonday.Width;
                     y = LayoutStartY + 1 + daystripheight + LayoutDividerY - l_Monday.Height - 1;
                 }
 
