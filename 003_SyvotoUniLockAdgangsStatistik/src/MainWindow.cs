@@ -489,7 +489,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
                 string dayName = dayNames[dayOfWeek];
                 // Monday rows also show the week number. Weeks start on Monday, and week 1 is the
                 // first week with at least four days in the new year.
-                if (dayOfWeek == 1)
+                if (dayOfWeek == (int)DayOfWeek.Monday)
                 {
                     dayName += "  Uge " + calendar.GetWeekOfYear(fromTime, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
                 }
@@ -497,7 +497,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
                 dataRow.Cells[26].HorizontalAlignment = HorizontalAlignment.Left;
                 dataRow.Cells[26].ReportStyle.HorizontalAlignment = HorizontalAlignment.Left;
 
-                if ((dayOfWeek == 6) || (dayOfWeek == 0))
+                if ((dayOfWeek == (int)DayOfWeek.Saturday) || (dayOfWeek == (int)DayOfWeek.Sunday))
                 {
                     dataRow.Cells[26].ForeColor = System.Drawing.Color.Red;
                     dataRow.Cells[26].ReportStyle.ForeColor = System.Drawing.Color.Red;
@@ -652,7 +652,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
                 dataRow.Cells[26].HorizontalAlignment = HorizontalAlignment.Left;
                 dataRow.Cells[26].ReportStyle.HorizontalAlignment = HorizontalAlignment.Left;
 
-                if ((dayOfWeek == 6) || (dayOfWeek == 0))
+                if ((dayOfWeek == (int)DayOfWeek.Saturday) || (dayOfWeek == (int)DayOfWeek.Sunday))
                 {
                     dataRow.Cells[26].ForeColor = System.Drawing.Color.Red;
                     dataRow.Cells[26].ReportStyle.ForeColor = System.Drawing.Color.Red;
@@ -803,7 +803,7 @@ namespace Syvoto.UniLock.AdgangsStatistik
                 dataRow.Cells[26].HorizontalAlignment = HorizontalAlignment.Left;
                 dataRow.Cells[26].ReportStyle.HorizontalAlignment = HorizontalAlignment.Left;
 
-                if ((dayOfWeek == 6) || (dayOfWeek == 0))
+                if ((dayOfWeek == (int)DayOfWeek.Saturday) || (dayOfWeek == (int)DayOfWeek.Sunday))
                 {
                     dataRow.Cells[26].ForeColor = System.Drawing.Color.Red;
                     dataRow.Cells[26].ReportStyle.ForeColor = System.Drawing.Color.Red;
