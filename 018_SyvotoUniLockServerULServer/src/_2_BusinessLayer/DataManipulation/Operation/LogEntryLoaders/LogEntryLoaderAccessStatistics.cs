@@ -174,22 +174,22 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
         private System.Linq.Expressions.Expression<Func<LogEntries, bool>> GetLogNumbersPredicate()
         {
             var searchLogNumbers = new List<int>();
-            searchLogNumbers.Add(3);
-            searchLogNumbers.Add(1);
-            searchLogNumbers.Add(4);
-            searchLogNumbers.Add(2);
-            searchLogNumbers.Add(23);
-            searchLogNumbers.Add(24);
-            searchLogNumbers.Add(22);
-            searchLogNumbers.Add(26);
-            searchLogNumbers.Add(72);
-            searchLogNumbers.Add(83);
-            searchLogNumbers.Add(85);
-            searchLogNumbers.Add(82);
-            searchLogNumbers.Add(78);
-            searchLogNumbers.Add(74);
-            searchLogNumbers.Add(76);
-            searchLogNumbers.Add(80);
+            searchLogNumbers.Add((int)PollingLogNumber.DoorUnlockedKey);
+            searchLogNumbers.Add((int)PollingLogNumber.DoorUnlockedCommonPIN);
+            searchLogNumbers.Add((int)PollingLogNumber.DoorUnlockedKeyAndPIN);
+            searchLogNumbers.Add((int)PollingLogNumber.DoorUnlockedKeyOrPIN);
+            searchLogNumbers.Add((int)PollingLogNumber.DoorUnlockedTimeKey);
+            searchLogNumbers.Add((int)PollingLogNumber.DoorUnlockedTimeKeyAndPIN);
+            searchLogNumbers.Add((int)PollingLogNumber.DoorUnlockedTimeKeyOrPIN);
+            searchLogNumbers.Add((int)PollingLogNumber.DoorUnlockedTimeKeyOrPINOutreader);
+            searchLogNumbers.Add((int)PollingLogNumber.KeyRejectedNoAccessDoorWasUnlocked);
+            searchLogNumbers.Add((int)PollingLogNumber.KeyRejectedDoorWasUnlockedOutreader);
+            searchLogNumbers.Add((int)PollingLogNumber.KeyRejectedNotMasterKeyDoorWasUnlocked);
+            searchLogNumbers.Add((int)PollingLogNumber.KeyRejectedPINNotEnteredDoorWasUnlocked);
+            searchLogNumbers.Add((int)PollingLogNumber.KeyRejectedTimetableDoorWasUnlocked);
+            searchLogNumbers.Add((int)PollingLogNumber.KeyRejectedNoAccessDoorWasUnlockedOutreader);
+            searchLogNumbers.Add((int)PollingLogNumber.KeyRejectedNoPINDoorWasUnlocked);
+            searchLogNumbers.Add((int)PollingLogNumber.KeyRejectedSecuritylevelDoorWasUnlocked);
 
             // The list is captured by the expression, which Entity Framework turns into an IN
             // clause on LogNumber.

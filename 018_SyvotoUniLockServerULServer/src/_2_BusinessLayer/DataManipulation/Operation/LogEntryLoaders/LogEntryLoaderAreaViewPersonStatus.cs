@@ -61,10 +61,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 			
 			// These numbers are allowed on top of the LogActionList keys and are not part of that
 			// map.
-			logNumbers.Add(22032);
-			logNumbers.Add(22033);
+			logNumbers.Add((int)PollingLogNumber.OperatorActionPersonAddedToArea);
+			logNumbers.Add((int)PollingLogNumber.OperatorActionPersonRemovedFromArea);
 
-			logNumbers.Add(20019);
+			logNumbers.Add((int)PollingLogNumber.AreaStayTimeExpired);
 
 			// The list is captured in the expression, so EF turns it into an IN list in SQL.
 			return PredicateBuilder.Create((_3_DataLayer.DataManipulation.LogEntries l) => logNumbers.Contains(l.LogNumber));

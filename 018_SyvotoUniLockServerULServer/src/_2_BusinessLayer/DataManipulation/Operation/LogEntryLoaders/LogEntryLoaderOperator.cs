@@ -55,29 +55,29 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 			// 22003, 22004 and 22005 are always allowed; the blocks below widen the set only for
 			// the object kinds that were searched, and a number listed under two kinds is harmless
 			// in an OR.
-			Expression<Func<LogEntries, bool>> predicateOperatorLogs = PredicateBuilder.Create<LogEntries>(p => p.LogNumber == 22003 || p.LogNumber == 22005 || p.LogNumber == 22004);
+			Expression<Func<LogEntries, bool>> predicateOperatorLogs = PredicateBuilder.Create<LogEntries>(p => p.LogNumber == (int)PollingLogNumber.OperatorActionObjectCreate || p.LogNumber == (int)PollingLogNumber.OperatorActionObjectDelete || p.LogNumber == (int)PollingLogNumber.OperatorActionObjectUpdate);
 			if (m_SearchForControlPoints)
 			{
 				predicateOperatorLogs = predicateOperatorLogs.Or(
-                    p => p.LogNumber == 22036 || p.LogNumber == 22037 || p.LogNumber == 22038 || p.LogNumber == 22039 || p.LogNumber == 22043 || p.LogNumber == 22044);
+                    p => p.LogNumber == (int)PollingLogNumber.OperatorActionPersonAddedDirectlyToControlPoint || p.LogNumber == (int)PollingLogNumber.OperatorActionPersonRemovedFromDirectControlPointAccess || p.LogNumber == (int)PollingLogNumber.OperatorActionAddedControlPointToPersonGroup || p.LogNumber == (int)PollingLogNumber.OperatorActionRemovedControlPointFromPersonGroup || p.LogNumber == (int)PollingLogNumber.OperatorActionPollingStartedOfControlPoint || p.LogNumber == (int)PollingLogNumber.OperatorActionPollingStoppedOfControlPoint);
 			}
 
 			if (m_SearchForGroups)
 			{
 				predicateOperatorLogs = predicateOperatorLogs.Or(
-                     p => p.LogNumber == 22034 || p.LogNumber == 22035 || p.LogNumber == 22038 || p.LogNumber == 22039);
+                     p => p.LogNumber == (int)PollingLogNumber.OperatorActionPersonAddedToGroup || p.LogNumber == (int)PollingLogNumber.OperatorActionPersonRemovedFromGroup || p.LogNumber == (int)PollingLogNumber.OperatorActionAddedControlPointToPersonGroup || p.LogNumber == (int)PollingLogNumber.OperatorActionRemovedControlPointFromPersonGroup);
 			}
 
 			if (m_SearchForPersons)
 			{
 				predicateOperatorLogs = predicateOperatorLogs.Or(
-                     p => p.LogNumber == 22036 || p.LogNumber == 22037 || p.LogNumber == 22034 || p.LogNumber == 22035);
+                     p => p.LogNumber == (int)PollingLogNumber.OperatorActionPersonAddedDirectlyToControlPoint || p.LogNumber == (int)PollingLogNumber.OperatorActionPersonRemovedFromDirectControlPointAccess || p.LogNumber == (int)PollingLogNumber.OperatorActionPersonAddedToGroup || p.LogNumber == (int)PollingLogNumber.OperatorActionPersonRemovedFromGroup);
 			}
 
 			if (m_SearchForLocality)
 			{
 				predicateOperatorLogs = predicateOperatorLogs.Or(
-                     p => p.LogNumber == 22041 || p.LogNumber == 22042);
+                     p => p.LogNumber == (int)PollingLogNumber.OperatorActionPollingStartedOfLocality || p.LogNumber == (int)PollingLogNumber.OperatorActionPollingStoppedOfLocality);
 			}
 
 			// Object matches count only on entries whose log number is in predicateOperatorLogs,
@@ -290,14 +290,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 		private static Expression<Func<LogEntries, bool>> GetPredicateForOperatorControl()
 		{
 			return PredicateBuilder.False<LogEntries>()
-				   .Or(p => p.LogNumber == 15011)
-				   .Or(p => p.LogNumber == 22027)
-				   .Or(p => p.LogNumber == 22028)
-				   .Or(p => p.LogNumber == 22029)
-				   .Or(p => p.LogNumber == 22030)
-				   .Or(p => p.LogNumber == 22031)
-				   .Or(p => p.LogNumber == 22032)
-				   .Or(p => p.LogNumber == 22033);
+				   .Or(p => p.LogNumber == (int)PollingLogNumber.OperatorActionSendingUnlockDoor)
+				   .Or(p => p.LogNumber == (int)PollingLogNumber.OperatorActionActivateOutput)
+				   .Or(p => p.LogNumber == (int)PollingLogNumber.OperatorActionDeactivateOutput)
+				   .Or(p => p.LogNumber == (int)PollingLogNumber.OperatorActionArmAlarm)
+				   .Or(p => p.LogNumber == (int)PollingLogNumber.OperatorActionArmAlarmTimed)
+				   .Or(p => p.LogNumber == (int)PollingLogNumber.OperatorActionUnarmAlarm)
+				   .Or(p => p.LogNumber == (int)PollingLogNumber.OperatorActionPersonAddedToArea)
+				   .Or(p => p.LogNumber == (int)PollingLogNumber.OperatorActionPersonRemovedFromArea);
 		}
 
 		private static Expression<Func<LogEntries, bool>> GetPredicateForSettings()
@@ -306,14 +306,42 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
 			// The list is captured in the expression, so Entity Framework translates Contains into
 			// an IN over these numbers.
-			var operatorLogs = new List<int>() { 22006, 22007, 22008, 22009, 22010, 22011, 22012, 22013, 22014, 22015, 22016, 22017, 22018, 22019, 22020, 22021, 22022, 22023, 22026, 22027, 22028, 22029, 22030, 22031, 22032, 22033 };
+			var operatorLogs = new List<int>()
+			{
+				(int)PollingLogNumber.OperatorActionDatabaseAttach,
+				(int)PollingLogNumber.OperatorActionDatabaseDetach,
+				(int)PollingLogNumber.OperatorActionDatabaseBackup,
+				(int)PollingLogNumber.OperatorActionDatabaseMaintain,
+				(int)PollingLogNumber.OperatorActionDatabaseEmpty,
+				(int)PollingLogNumber.OperatorActionImportNoLicense,
+				(int)PollingLogNumber.OperatorActionPollingStartedGeneral,
+				(int)PollingLogNumber.OperatorActionPollingStoppedGeneral,
+				(int)PollingLogNumber.OperatorActionPollerServiceStart,
+				(int)PollingLogNumber.OperatorActionPollerServiceStop,
+				(int)PollingLogNumber.OperatorActionPollerServiceUnload,
+				(int)PollingLogNumber.OperatorActionFolderSharing,
+				(int)PollingLogNumber.OperatorActionLicenseUpdateFromWeb,
+				(int)PollingLogNumber.OperatorActionLicenseUpdateFromDisk,
+				(int)PollingLogNumber.OperatorActionLicenseUpdate,
+				(int)PollingLogNumber.OperatorActionLogDBCleanup,
+				(int)PollingLogNumber.OperatorActionRecalculateChecksums,
+				(int)PollingLogNumber.OperatorActionImportStarted,
+				(int)PollingLogNumber.AutomaticBackupStarted,
+				(int)PollingLogNumber.OperatorActionActivateOutput,
+				(int)PollingLogNumber.OperatorActionDeactivateOutput,
+				(int)PollingLogNumber.OperatorActionArmAlarm,
+				(int)PollingLogNumber.OperatorActionArmAlarmTimed,
+				(int)PollingLogNumber.OperatorActionUnarmAlarm,
+				(int)PollingLogNumber.OperatorActionPersonAddedToArea,
+				(int)PollingLogNumber.OperatorActionPersonRemovedFromArea
+			};
 			return predOperator.Or(p => operatorLogs.Contains(p.LogNumber));
 		}
 
 		private static Expression<Func<LogEntries, bool>> GetPredicateForOperatorLogInOut()
 		{
 			return PredicateBuilder.False<LogEntries>()
-                .Or<LogEntries>(p => p.LogNumber == 22001 || p.LogNumber == 22040 || p.LogNumber == 22002);
+                .Or<LogEntries>(p => p.LogNumber == (int)PollingLogNumber.OperatorActionLogIn || p.LogNumber == (int)PollingLogNumber.OperatorActionLogInFailed || p.LogNumber == (int)PollingLogNumber.OperatorActionLogOut);
 		}
 		#endregion
 	}
