@@ -26,78 +26,78 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             // or drops edges. Every edge here follows one rule: the child's RightObjectType equals
             // the parent's SubRightObjectType. For example, parent (300,14) has child (14,16), and
             // parent (311,50) has child (50,16).
-            if (parent.RightObjectType == 0 && (int)parent.SubRightObjectType == 300)
+            if (parent.RightObjectType == UniLockObjectType.None && (int)parent.SubRightObjectType == (int)UniLockObjectType.AdgangsEditor)
             {
                 // These are the root's direct children, all of type 300. Some of them, such as
                 // (300,46), (300,60), (300,200), (300,314), (300,84), (300,102), (300,331),
                 // (300,69) and (300,342), have no block of their own below. They are therefore
                 // leaves, and IsParentOf with one of them as parent always returns false.
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 14)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.Person)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 15)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.PersonGruppe)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 10)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.Tidstabel)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 24)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.SikkerhedsniveauTidstabel)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 7)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.SpecialdagsKalender)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 13)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.UndtagelsesPeriode)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 1)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.KPunkt)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 40)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.DASGruppe)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 21)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.Lokalitet)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 86)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.IDCard)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 94)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.VideoServer)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 107)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.Area)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 27)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.Operator)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 57)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.OperatorGroup)
                 {
                     return true;
                 }
@@ -105,52 +105,52 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
                 // (300,311) has no children of type 300-style leaves. Its three children (311,50),
                 // (311,70) and (311,76) each open a further level, so this branch is four levels
                 // deep and reaches down to (341,*).
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 311)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.Indstillinger)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 46)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.License)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 60)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.LogSearch)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 200)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.PollerWindow)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 210)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.AlarmOverviewWindow)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 314)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.KPunktsOversigt)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 84)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.TyveriAlarmStyring)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 102)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.VideoViewer)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 331)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.AreaView)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 69)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.WebKontrol)
                 {
                     return true;
                 }
@@ -158,7 +158,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
                 // (300,342) and (300,69) are distinct from (341,342) and (341,69) further down. A
                 // right is identified by the whole pair, so the same sub-type under a different
                 // type is a different node with a different parent.
-                if ((int)child.RightObjectType == 300 && (int)child.SubRightObjectType == 342)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)child.SubRightObjectType == (int)UniLockObjectType.WebAPI)
                 {
                     return true;
                 }
@@ -168,366 +168,366 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
             // The parent blocks are mutually exclusive, because no parent pair appears twice.
             // Their order therefore does not affect the result; each block only returns true or
             // falls through.
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 14)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.Person)
             {
                 // Sub-types 301, 302 and 303 recur as children under many second-level parents.
                 // They are told apart only by the child's type, for example (14,301) versus
                 // (15,301).
-                if ((int)child.RightObjectType == 14 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Person && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 14 && (int)child.SubRightObjectType == 16)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Person && (int)child.SubRightObjectType == (int)UniLockObjectType.Stamdata)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 14 && (int)child.SubRightObjectType == 17)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Person && (int)child.SubRightObjectType == (int)UniLockObjectType.Noegle)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 14 && (int)child.SubRightObjectType == 18)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Person && (int)child.SubRightObjectType == (int)UniLockObjectType.GyldighedsPeriode)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 14 && (int)child.SubRightObjectType == 19)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Person && (int)child.SubRightObjectType == (int)UniLockObjectType.AdgangsRettighed)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 14 && (int)child.SubRightObjectType == 1)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Person && (int)child.SubRightObjectType == (int)UniLockObjectType.KPunkt)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 14 && (int)child.SubRightObjectType == 302)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Person && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 15)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.PersonGruppe)
             {
-                if ((int)child.RightObjectType == 15 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PersonGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 15 && (int)child.SubRightObjectType == 19)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PersonGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.AdgangsRettighed)
                 {
                     return true;
                 }
 
                 // Here 14 is a sub-type under type 15, giving the pair (15,14). This is unrelated
                 // to the second-level right (300,14) and is not matched by its block.
-                if ((int)child.RightObjectType == 15 && (int)child.SubRightObjectType == 14)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PersonGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.Person)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 15 && (int)child.SubRightObjectType == 303)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PersonGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 15 && (int)child.SubRightObjectType == 302)
-                {
-                    return true;
-                }
-
-            }
-
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 10)
-            {
-                if ((int)child.RightObjectType == 10 && (int)child.SubRightObjectType == 301)
-                {
-                    return true;
-                }
-
-                if ((int)child.RightObjectType == 10 && (int)child.SubRightObjectType == 9)
-                {
-                    return true;
-                }
-
-                if ((int)child.RightObjectType == 10 && (int)child.SubRightObjectType == 13)
-                {
-                    return true;
-                }
-
-                if ((int)child.RightObjectType == 10 && (int)child.SubRightObjectType == 7)
-                {
-                    return true;
-                }
-
-                if ((int)child.RightObjectType == 10 && (int)child.SubRightObjectType == 303)
-                {
-                    return true;
-                }
-
-                if ((int)child.RightObjectType == 10 && (int)child.SubRightObjectType == 302)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PersonGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
 
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 24)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.Tidstabel)
             {
-                if ((int)child.RightObjectType == 24 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Tidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 24 && (int)child.SubRightObjectType == 304)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Tidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.PeriodeType)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 24 && (int)child.SubRightObjectType == 13)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Tidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.UndtagelsesPeriode)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 24 && (int)child.SubRightObjectType == 7)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Tidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.SpecialdagsKalender)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 24 && (int)child.SubRightObjectType == 303)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Tidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 24 && (int)child.SubRightObjectType == 302)
-                {
-                    return true;
-                }
-            }
-
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 7)
-            {
-                if ((int)child.RightObjectType == 7 && (int)child.SubRightObjectType == 8)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 7 && (int)child.SubRightObjectType == 305)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 7 && (int)child.SubRightObjectType == 303)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 7 && (int)child.SubRightObjectType == 302)
-                {
-                    return true;
-                }
-            }
-
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 13)
-            {
-                if ((int)child.RightObjectType == 13 && (int)child.SubRightObjectType == 301)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 13 && (int)child.SubRightObjectType == 9)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 13 && (int)child.SubRightObjectType == 119)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 13 && (int)child.SubRightObjectType == 303)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 13 && (int)child.SubRightObjectType == 302)
-                {
-                    return true;
-                }
-            }
-
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 1)
-            {
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 301)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 307)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 308)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 25)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 40)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 303)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 14)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 5)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 3)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 4)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 1 && (int)child.SubRightObjectType == 302)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Tidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
 
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 40)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.SikkerhedsniveauTidstabel)
             {
-                if ((int)child.RightObjectType == 40 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SikkerhedsniveauTidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 40 && (int)child.SubRightObjectType == 43)
+
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SikkerhedsniveauTidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.NiveauSkift)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 40 && (int)child.SubRightObjectType == 64)
+
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SikkerhedsniveauTidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.UndtagelsesPeriode)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 40 && (int)child.SubRightObjectType == 303)
+
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SikkerhedsniveauTidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.SpecialdagsKalender)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 40 && (int)child.SubRightObjectType == 302)
+
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SikkerhedsniveauTidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
+                {
+                    return true;
+                }
+
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SikkerhedsniveauTidstabel && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 21)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.SpecialdagsKalender)
             {
-                if ((int)child.RightObjectType == 21 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SpecialdagsKalender && (int)child.SubRightObjectType == (int)UniLockObjectType.KalenderPeriode)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 21 && (int)child.SubRightObjectType == 309)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SpecialdagsKalender && (int)child.SubRightObjectType == (int)UniLockObjectType.SpecialDagNavne)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 21 && (int)child.SubRightObjectType == 1)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SpecialdagsKalender && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 21 && (int)child.SubRightObjectType == 302)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.SpecialdagsKalender && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 86)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.UndtagelsesPeriode)
             {
-                if ((int)child.RightObjectType == 86 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.UndtagelsesPeriode && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.UndtagelsesPeriode && (int)child.SubRightObjectType == (int)UniLockObjectType.PeriodeType)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.UndtagelsesPeriode && (int)child.SubRightObjectType == (int)UniLockObjectType.Task)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.UndtagelsesPeriode && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.UndtagelsesPeriode && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 94)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.KPunkt)
             {
-                if ((int)child.RightObjectType == 94 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 94 && (int)child.SubRightObjectType == 302)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.IDNummer)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.Overvaagning)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.SikkerhedsniveauSkift)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.DASGruppe)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.Person)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.LogOpsaetning)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.InputOpsaetning)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.OutputOpsaetning)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.KPunkt && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
+                {
+                    return true;
+                }
+
+            }
+
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.DASGruppe)
+            {
+                if ((int)child.RightObjectType == (int)UniLockObjectType.DASGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.DASGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.AlarmSetup)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.DASGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.DASHieraki)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.DASGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.DASGruppe && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 107)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.Lokalitet)
             {
-                if ((int)child.RightObjectType == 107 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Lokalitet && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 107 && (int)child.SubRightObjectType == 1)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Lokalitet && (int)child.SubRightObjectType == (int)UniLockObjectType.LokalitetsType)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 107 && (int)child.SubRightObjectType == 337)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Lokalitet && (int)child.SubRightObjectType == (int)UniLockObjectType.KPunkt)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 107 && (int)child.SubRightObjectType == 336)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 107 && (int)child.SubRightObjectType == 303)
-                {
-                    return true;
-                }
-                if ((int)child.RightObjectType == 107 && (int)child.SubRightObjectType == 302)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Lokalitet && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 27)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.IDCard)
             {
-                if ((int)child.RightObjectType == 27 && (int)child.SubRightObjectType == 301)
-                {
-                    return true;
-                }
-
-                if ((int)child.RightObjectType == 27 && (int)child.SubRightObjectType == 310)
-                {
-                    return true;
-                }
-
-                if ((int)child.RightObjectType == 27 && (int)child.SubRightObjectType == 302)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.IDCard && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
             }
 
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 57)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.VideoServer)
             {
-                if ((int)child.RightObjectType == 57 && (int)child.SubRightObjectType == 301)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.VideoServer && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.VideoServer && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
+                {
+                    return true;
+                }
+            }
+
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.Area)
+            {
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Area && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Area && (int)child.SubRightObjectType == (int)UniLockObjectType.KPunkt)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Area && (int)child.SubRightObjectType == (int)UniLockObjectType.StayTimeConfiguration)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Area && (int)child.SubRightObjectType == (int)UniLockObjectType.AntiPassbackConfiguration)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Area && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
+                {
+                    return true;
+                }
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Area && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
+                {
+                    return true;
+                }
+            }
+
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.Operator)
+            {
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Operator && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 57 && (int)child.SubRightObjectType == 19)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Operator && (int)child.SubRightObjectType == (int)UniLockObjectType.Login)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 57 && (int)child.SubRightObjectType == 303)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Operator && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
+                {
+                    return true;
+                }
+            }
+
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.OperatorGroup)
+            {
+                if ((int)child.RightObjectType == (int)UniLockObjectType.OperatorGroup && (int)child.SubRightObjectType == (int)UniLockObjectType.OpretSlet)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 57 && (int)child.SubRightObjectType == 302)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.OperatorGroup && (int)child.SubRightObjectType == (int)UniLockObjectType.AdgangsRettighed)
+                {
+                    return true;
+                }
+
+                if ((int)child.RightObjectType == (int)UniLockObjectType.OperatorGroup && (int)child.SubRightObjectType == (int)UniLockObjectType.BrugesAf)
+                {
+                    return true;
+                }
+
+                if ((int)child.RightObjectType == (int)UniLockObjectType.OperatorGroup && (int)child.SubRightObjectType == (int)UniLockObjectType.Note)
                 {
                     return true;
                 }
@@ -535,19 +535,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
 
             // Unlike its siblings, this block lists no (311,301), (311,302) or (311,303) children.
             // Only the three sub-groups below it are accepted.
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 311)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.Indstillinger)
             {
-                if ((int)child.RightObjectType == 311 && (int)child.SubRightObjectType == 50)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Indstillinger && (int)child.SubRightObjectType == (int)UniLockObjectType.ProgramSetup)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 311 && (int)child.SubRightObjectType == 70)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Indstillinger && (int)child.SubRightObjectType == (int)UniLockObjectType.Database)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 311 && (int)child.SubRightObjectType == 76)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Indstillinger && (int)child.SubRightObjectType == (int)UniLockObjectType.PollerService)
                 {
                     return true;
                 }
@@ -555,69 +555,69 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
 
             // Third-level blocks start here. Their parents have type 311 or 76 rather than 300, so
             // they are reached only through (300,311).
-            if ((int)parent.RightObjectType == 311 && (int)parent.SubRightObjectType == 50)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.Indstillinger && (int)parent.SubRightObjectType == (int)UniLockObjectType.ProgramSetup)
             {
-                if ((int)child.RightObjectType == 50 && (int)child.SubRightObjectType == 16)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.ProgramSetup && (int)child.SubRightObjectType == (int)UniLockObjectType.Stamdata)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 50 && (int)child.SubRightObjectType == 65)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.ProgramSetup && (int)child.SubRightObjectType == (int)UniLockObjectType.UdfyldningAfSoegenavn)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 50 && (int)child.SubRightObjectType == 66)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.ProgramSetup && (int)child.SubRightObjectType == (int)UniLockObjectType.NoegleDataPinKoder)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 50 && (int)child.SubRightObjectType == 67)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.ProgramSetup && (int)child.SubRightObjectType == (int)UniLockObjectType.AngivelseAfBilledemappen)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 50 && (int)child.SubRightObjectType == 56)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.ProgramSetup && (int)child.SubRightObjectType == (int)UniLockObjectType.Language)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 50 && (int)child.SubRightObjectType == 98)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.ProgramSetup && (int)child.SubRightObjectType == (int)UniLockObjectType.ExternalComponents)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 50 && (int)child.SubRightObjectType == 124)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.ProgramSetup && (int)child.SubRightObjectType == (int)UniLockObjectType.ExternalComponentsOnvif)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 50 && (int)child.SubRightObjectType == 123)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.ProgramSetup && (int)child.SubRightObjectType == (int)UniLockObjectType.ExternalComponentsMilestone)
                 {
                     return true;
                 }
             }
 
-            if ((int)parent.RightObjectType == 311 && (int)parent.SubRightObjectType == 70)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.Indstillinger && (int)parent.SubRightObjectType == (int)UniLockObjectType.Database)
             {
-                if ((int)child.RightObjectType == 70 && (int)child.SubRightObjectType == 71)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Database && (int)child.SubRightObjectType == (int)UniLockObjectType.DatabaseOpsaetning)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 70 && (int)child.SubRightObjectType == 72)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Database && (int)child.SubRightObjectType == (int)UniLockObjectType.Backup)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 70 && (int)child.SubRightObjectType == 73)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Database && (int)child.SubRightObjectType == (int)UniLockObjectType.DataExchangeImport)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 70 && (int)child.SubRightObjectType == 90)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Database && (int)child.SubRightObjectType == (int)UniLockObjectType.DataExchangeExport)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 70 && (int)child.SubRightObjectType == 74)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Database && (int)child.SubRightObjectType == (int)UniLockObjectType.VedligeholdDatabasen)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 70 && (int)child.SubRightObjectType == 75)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Database && (int)child.SubRightObjectType == (int)UniLockObjectType.ToemDatabasen)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 70 && (int)child.SubRightObjectType == 92)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Database && (int)child.SubRightObjectType == (int)UniLockObjectType.LogDBCleanup)
                 {
                     return true;
                 }
@@ -625,39 +625,39 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
 
             // (76,341) is both a child here and a parent in the next block. It is the only
             // fourth-level parent.
-            if ((int)parent.RightObjectType == 311 && (int)parent.SubRightObjectType == 76)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.Indstillinger && (int)parent.SubRightObjectType == (int)UniLockObjectType.PollerService)
             {
-                if ((int)child.RightObjectType == 76 && (int)child.SubRightObjectType == 77)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PollerService && (int)child.SubRightObjectType == (int)UniLockObjectType.Administrer)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 76 && (int)child.SubRightObjectType == 101)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PollerService && (int)child.SubRightObjectType == (int)UniLockObjectType.PollerUserAccount)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 76 && (int)child.SubRightObjectType == 78)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PollerService && (int)child.SubRightObjectType == (int)UniLockObjectType.Polling)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 76 && (int)child.SubRightObjectType == 79)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PollerService && (int)child.SubRightObjectType == (int)UniLockObjectType.EkstraArbejdsstationer)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 76 && (int)child.SubRightObjectType == 80)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PollerService && (int)child.SubRightObjectType == (int)UniLockObjectType.RunningPrograms)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 76 && (int)child.SubRightObjectType == 81)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PollerService && (int)child.SubRightObjectType == (int)UniLockObjectType.Sommertid)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 76 && (int)child.SubRightObjectType == 341)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.PollerService && (int)child.SubRightObjectType == (int)UniLockObjectType.Servere)
                 {
                     return true;
                 }
@@ -665,14 +665,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
 
             // The deepest level in the table. IsParentOf((311,76), (341,342)) is false because
             // that relation skips a level; only (76,341) is accepted as the parent.
-            if ((int)parent.RightObjectType == 76 && (int)parent.SubRightObjectType == 341)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.PollerService && (int)parent.SubRightObjectType == (int)UniLockObjectType.Servere)
             {
-                if ((int)child.RightObjectType == 341 && (int)child.SubRightObjectType == 342)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Servere && (int)child.SubRightObjectType == (int)UniLockObjectType.WebAPI)
                 {
                     return true;
                 }
 
-                if ((int)child.RightObjectType == 341 && (int)child.SubRightObjectType == 69)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.Servere && (int)child.SubRightObjectType == (int)UniLockObjectType.WebKontrol)
                 {
                     return true;
                 }
@@ -680,16 +680,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Oper
 
             // (300,210) is listed here as a parent although (300,210) is also a root child, so it
             // is an inner node, not a leaf.
-            if ((int)parent.RightObjectType == 300 && (int)parent.SubRightObjectType == 210)
+            if ((int)parent.RightObjectType == (int)UniLockObjectType.AdgangsEditor && (int)parent.SubRightObjectType == (int)UniLockObjectType.AlarmOverviewWindow)
             {
                 // The child (210,210) has equal type and sub-type. It still follows the rule that
                 // the child's type equals the parent's sub-type, and since no block uses (210,210)
                 // as a parent, it has no children.
-                if ((int)child.RightObjectType == 210 && (int)child.SubRightObjectType == 210)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AlarmOverviewWindow && (int)child.SubRightObjectType == (int)UniLockObjectType.AlarmOverviewWindow)
                 {
                     return true;
                 }
-                if ((int)child.RightObjectType == 210 && (int)child.SubRightObjectType == 315)
+                if ((int)child.RightObjectType == (int)UniLockObjectType.AlarmOverviewWindow && (int)child.SubRightObjectType == (int)UniLockObjectType.AfstilleSkaermAlarmer)
                 {
                     return true;
                 }
