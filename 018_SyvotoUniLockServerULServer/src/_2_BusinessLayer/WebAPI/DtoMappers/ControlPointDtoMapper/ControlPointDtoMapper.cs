@@ -458,7 +458,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
             // When the expansion module is enabled, the reserved key count is fixed at 65000 and
             // MaxNumberOfKeys is ignored. When reading back, ExpansionModuleEnabled comes from
             // IsRAMModuleInstalled().
-            databasecontrolpoint.AntalNoeglerReserveret = (keyconfiguration?.ExpansionModuleEnabled == true) ? 65000 : (keyconfiguration?.MaxNumberOfKeys ?? databasecontrolpoint.AntalNoeglerReserveret);
+            databasecontrolpoint.AntalNoeglerReserveret = (keyconfiguration?.ExpansionModuleEnabled == true) ? Models.WebAPIConstants.MaxNumberOfKeysWithRamModule : (keyconfiguration?.MaxNumberOfKeys ?? databasecontrolpoint.AntalNoeglerReserveret);
 
 
 

@@ -343,11 +343,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.Cont
             // With the expansion module on, 65000 keys are reserved no matter what MaxNumberOfKeys
             // says. Otherwise MaxNumberOfKeys applies, or the current value when it is absent.
             dbcontrolpoint.AntalNoeglerReserveret =
-                ((keyConfig?.ExpansionModuleEnabled ?? false) == true) ? 65000 : keyConfig?.MaxNumberOfKeys ?? dbcontrolpoint.AntalNoeglerReserveret;
+                ((keyConfig?.ExpansionModuleEnabled ?? false) == true) ? Models.WebAPIConstants.MaxNumberOfKeysWithRamModule : keyConfig?.MaxNumberOfKeys ?? dbcontrolpoint.AntalNoeglerReserveret;
             // The table size follows the same rule as the reserved count. When there is no request
             // value, it falls back to AntalNoeglerReserveret, not to its own stored value.
             dbcontrolpoint.NoegleTabelStoerrelse =
-                ((keyConfig?.ExpansionModuleEnabled ?? false) == true) ? 65000 : keyConfig?.MaxNumberOfKeys ?? dbcontrolpoint.AntalNoeglerReserveret;
+                ((keyConfig?.ExpansionModuleEnabled ?? false) == true) ? Models.WebAPIConstants.MaxNumberOfKeysWithRamModule : keyConfig?.MaxNumberOfKeys ?? dbcontrolpoint.AntalNoeglerReserveret;
             dbcontrolpoint.OvervaagningsOpmaerksomhedssignalForsinkelse =
                 openmonitoring?.AttentionSignalDelaySeconds ?? dbcontrolpoint.OvervaagningsOpmaerksomhedssignalForsinkelse;
             dbcontrolpoint.OvervaagningsAlarmsignalForsinkelse =

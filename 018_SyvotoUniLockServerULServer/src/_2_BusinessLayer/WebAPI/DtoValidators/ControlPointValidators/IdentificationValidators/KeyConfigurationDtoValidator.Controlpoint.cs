@@ -23,16 +23,16 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.C
                 var model = context.ParentContext.InstanceToValidate as KeyConfigurationDto;
                 if (model != null)
                 {
-                    if ((model.ExpansionModuleEnabled == true && val != 65000)
-                        || (model.ExpansionModuleEnabled == false && model.PinCodeEnabled == false && (val < 0 || val > 3500))
-                        || (model.ExpansionModuleEnabled == false && model.PinCodeEnabled == true && (val < 0 || val > 2500))
+                    if ((model.ExpansionModuleEnabled == true && val != Models.WebAPIConstants.MaxNumberOfKeysWithRamModule)
+                        || (model.ExpansionModuleEnabled == false && model.PinCodeEnabled == false && (val < 0 || val > Models.WebAPIConstants.MaxNumberOfKeysWithoutPINEnabled))
+                        || (model.ExpansionModuleEnabled == false && model.PinCodeEnabled == true && (val < 0 || val > Models.WebAPIConstants.MaxNumberOfKeysWithPINEnabled))
                         || val == null)
                     {
                         // A single out-of-range value adds all three messages at once, so the
                         // caller sees every rule and not only the one that applies.
-                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, EqualWhenFormat(context.DisplayName, val.ToString(), $"When [{nameof(model.ExpansionModuleEnabled)}] = true,", 65000.ToString())) { CustomState = ResponseContent.ErrorCodes.ValueOutOfRange });
-                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, InclBetweenWhenFormat(context.DisplayName, val.ToString(), $"When [{nameof(model.ExpansionModuleEnabled)}] = false and [{nameof(model.PinCodeEnabled)}] = false,", "1", 3500.ToString())) { CustomState = ResponseContent.ErrorCodes.ValueOutOfRange });
-                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, InclBetweenWhenFormat(context.DisplayName, val.ToString(), $"When [{nameof(model.ExpansionModuleEnabled)}] = false and [{nameof(model.PinCodeEnabled)}] = true,", "1", 2500.ToString())) { CustomState = ResponseContent.ErrorCodes.ValueOutOfRange });
+                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, EqualWhenFormat(context.DisplayName, val.ToString(), $"When [{nameof(model.ExpansionModuleEnabled)}] = true,", Models.WebAPIConstants.MaxNumberOfKeysWithRamModule.ToString())) { CustomState = ResponseContent.ErrorCodes.ValueOutOfRange });
+                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, InclBetweenWhenFormat(context.DisplayName, val.ToString(), $"When [{nameof(model.ExpansionModuleEnabled)}] = false and [{nameof(model.PinCodeEnabled)}] = false,", "1", Models.WebAPIConstants.MaxNumberOfKeysWithoutPINEnabled.ToString())) { CustomState = ResponseContent.ErrorCodes.ValueOutOfRange });
+                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, InclBetweenWhenFormat(context.DisplayName, val.ToString(), $"When [{nameof(model.ExpansionModuleEnabled)}] = false and [{nameof(model.PinCodeEnabled)}] = true,", "1", Models.WebAPIConstants.MaxNumberOfKeysWithPINEnabled.ToString())) { CustomState = ResponseContent.ErrorCodes.ValueOutOfRange });
                     }
                 }
             });

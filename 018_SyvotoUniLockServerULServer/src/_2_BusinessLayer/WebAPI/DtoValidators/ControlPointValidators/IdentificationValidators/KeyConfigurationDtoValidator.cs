@@ -29,22 +29,22 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.C
                     // With the module fitted the value must be exactly 65000; without it, 0–3500
                     // or 0–2500 when PIN is enabled. A null value makes the comparisons false, so
                     // it is caught by the final clause.
-                    if ((castedObject.ExpansionModuleEnabled == true && val != 65000)
-                        || (castedObject.ExpansionModuleEnabled == false && castedObject.PinCodeEnabled == false && (val < 0 || val > 3500))
-                        || (castedObject.ExpansionModuleEnabled == false && castedObject.PinCodeEnabled == true && (val < 0 || val > 2500))
+                    if ((castedObject.ExpansionModuleEnabled == true && val != Models.WebAPIConstants.MaxNumberOfKeysWithRamModule)
+                        || (castedObject.ExpansionModuleEnabled == false && castedObject.PinCodeEnabled == false && (val < 0 || val > Models.WebAPIConstants.MaxNumberOfKeysWithoutPINEnabled))
+                        || (castedObject.ExpansionModuleEnabled == false && castedObject.PinCodeEnabled == true && (val < 0 || val > Models.WebAPIConstants.MaxNumberOfKeysWithPINEnabled))
                         || val == null)
                     {
                         // All three limit messages are added together, so the caller sees every
                         // rule, not only the one that applied.
-                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, EqualWhenFormat(context.DisplayName, val.ToString(), "When [ExpansionModuleEnabled] = true,", 65000.ToString()))
+                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, EqualWhenFormat(context.DisplayName, val.ToString(), "When [ExpansionModuleEnabled] = true,", Models.WebAPIConstants.MaxNumberOfKeysWithRamModule.ToString()))
                         {
                             CustomState = ErrorCodes.ValueOutOfRange
                         });
-                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, "When [ExpansionModuleEnabled] = false and [PinCodeEnabled] = false," + " " + context.DisplayName + " must be between 1 and " + 3500.ToString() + ". Received value " + val.ToString() + ".")
+                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, "When [ExpansionModuleEnabled] = false and [PinCodeEnabled] = false," + " " + context.DisplayName + " must be between 1 and " + Models.WebAPIConstants.MaxNumberOfKeysWithoutPINEnabled.ToString() + ". Received value " + val.ToString() + ".")
                         {
                             CustomState = ErrorCodes.ValueOutOfRange
                         });
-                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, "When [ExpansionModuleEnabled] = false and [PinCodeEnabled] = true," + " " + context.DisplayName + " must be between 1 and " + 2500.ToString() + ". Received value " + val.ToString() + ".")
+                        context.AddFailure(new FluentValidation.Results.ValidationFailure(context.PropertyName, "When [ExpansionModuleEnabled] = false and [PinCodeEnabled] = true," + " " + context.DisplayName + " must be between 1 and " + Models.WebAPIConstants.MaxNumberOfKeysWithPINEnabled.ToString() + ". Received value " + val.ToString() + ".")
                         {
                             CustomState = ErrorCodes.ValueOutOfRange
                         });
