@@ -1,6 +1,7 @@
   using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Logs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 
@@ -20,7 +21,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 		public void GetNewestKeyCode(long logEntryId, long controlpointOid, out List<uint> keyData)
 		{
 			var predicate = PredicateBuilder.Create((LogEntries p) => p.ID > logEntryId &&
-                                                                   p.LogEntryNumberElements.Any(oe => oe.ItemType == 30004) &&
+                                                                   p.LogEntryNumberElements.Any(oe => oe.ItemType == (int)ElementNumberValues.KeyCode) &&
                                                                    p.LogEntryOidElements.Any(x => x.Value == controlpointOid));
 
 			var logs = LoadlogsFromPredicate(predicate);

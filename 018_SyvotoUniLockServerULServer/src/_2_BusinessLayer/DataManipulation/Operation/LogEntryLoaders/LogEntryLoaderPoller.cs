@@ -298,7 +298,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 // 'All'
                 if (!personAddedToLog)
                     predicate = PredicateBuilder.And(predicate,
-                        q => q.LogEntryOidElements.Any(oe => oe.ItemType == 2));
+                        q => q.LogEntryOidElements.Any(oe => oe.ItemType == (int)ElementOidValues.Person));
             }
             else
             {
@@ -309,7 +309,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
 
                     // Also include logs with a person oid element matching the name
                     predicate = PredicateBuilder.Or(predicate,
-                        q => q.LogEntryOidElements.Any(id => id.ItemType == 2 && id.Value == personOid));
+                        q => q.LogEntryOidElements.Any(id => id.ItemType == (int)ElementOidValues.Person && id.Value == personOid));
                 }
 
                 // Added to log
@@ -317,7 +317,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 {
                     // Added to log (OR condition uses other unique log types than the specific)
                     predicate = PredicateBuilder.Or(predicate,
-                        q => q.LogEntryOidElements.All(oe => oe.ItemType != 2));
+                        q => q.LogEntryOidElements.All(oe => oe.ItemType != (int)ElementOidValues.Person));
                 }
             }
 
