@@ -491,7 +491,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                     // Backoff grows as (2^n - 1) seconds, jittered upward by 0 to 10%. With n = 0,
                     // 1, 2, 3, 4 the delays are about 0 s, 1 s, 3 s, 7 s and 15 s, each capped at
                     // m_MaxDelay (30 s).
-                    double coefficient = (Math.Pow(2, exceptionCount) - 1) *
+                    double coefficient = (Math.Pow(DEFAULT_EXPONENTIAL_BASE, exceptionCount) - 1) *
                                          (1 + (m_Random.NextDouble() * 0.10000000000000009));
 
                     var next = TimeSpan.FromMilliseconds(
