@@ -19,8 +19,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 SpecialDayCalendarOid = entityObject.SpecialDayCalendar_OID,
                 PeriodBegin = entityObject.PeriodBegin,
                 PeriodEnd = entityObject.PeriodEnd,
-                PeriodType = entityObject.PeriodType == null ? (CalendarPeriodType)1 : (CalendarPeriodType)entityObject.PeriodType,
-                LockedType = entityObject.LockedType == null ? (CalendarPeriodLockedType)1 : (CalendarPeriodLockedType)entityObject.LockedType
+                PeriodType = entityObject.PeriodType == null ? CalendarPeriodType.Monday : (CalendarPeriodType)entityObject.PeriodType,
+                LockedType = entityObject.LockedType == null ? CalendarPeriodLockedType.NotLocked : (CalendarPeriodLockedType)entityObject.LockedType
             };
         }
 
