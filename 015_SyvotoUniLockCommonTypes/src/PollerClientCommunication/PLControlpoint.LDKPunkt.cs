@@ -570,7 +570,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
                 // the NewFunction DAS status (code 0) in place of the value just set.
                 if (new DateTime(data.SoftwareRevision) < new DateTime(2005, 09, 29))
                 {
-                    this.DASStatus = (int)DASMessage.DASStatusCodes.NewFunction;
+                    this.DASStatus = (DASMessage)0;
                 }
 
                 this.LastUpdateIOPorts = new DateTime(data.LastIOPortUpdateTicks);
