@@ -1,17 +1,21 @@
 namespace Xceed.Pdf.Utils.Markup
 {
-	/// <summary>
-	/// Kind of element, used to tell which subclass an element is.
-	/// </summary>
+	// **************************************************************************
+	// ** Enum ElementType
+	// **************************************************************************
+
 	public enum ElementType
 	{
-		Default		= 0,
-		Comment		= 1,
-		Content		= 2,
-		Declaration	= 3,
-		EndTag		= 4,
-		Instruction	= 5,
-		StartTag	= 6,
-		WhiteSpace	= 7
+		/// <summary>
+		/// Kinds of markup token; Default means no kind has been set.
+		/// </summary>
+		Default,
+		StartTag,
+		EndTag,
+		Content,
+		Comment,
+		Declaration,
+		Instruction,
+		WhiteSpace
 	}
 }
