@@ -49,7 +49,7 @@ namespace UniLock.Tests.WebApi
         public void AYellowLedSettingConvertedFromTheOldDatabaseIsReadBack()
         {
             // The old database's "shown permanently" as the conversion writes it into the XML
-            // (DatabaseImportMethods) and the XML import stores it (XmlImport_13052013).
+            // (DatabaseImportMethods) and the XML import stores it (XmlImport.ControlPoints.cs).
             Assert.True("DEACTIVATED".TryGetParsedEnumValue(out YellowLEDFunction converted));
             var alarmSetup = new dbAlarmSetup { GulLysdiodeStatus = (byte)converted, UdlaeserFunktion = (byte)OutReaderFunction.LukOgReetableFunktion };
 
