@@ -30,9 +30,30 @@ namespace UniLock.Tests.TestClient
             }
         }
 
+        [Fact]
+        public void TheCredentialsGoInTheAuthorizationHeaderAndNotInTheUrl()
+        {
+            AppDomain domain = AppDomain.CreateDomain("WebAPITestClient", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var client = (Client)domain.CreateInstanceAndUnwrap(typeof(Client).Assembly.FullName, typeof(Client).FullName);
+                client.ConnectToAServerAnswering429();
+
+                Assert.DoesNotContain("Authorization", client.RequestQuery);
+                Assert.Equal(new Credentials { Username = "operator", Password = "secret" }.AsBase64EncodedHeader(), client.RequestAuthorization);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
         /// <summary>Runs in the client's domain; the client's types appear in no field or signature here.</summary>
         public class Client : MarshalByRefObject
         {
+            public string RequestQuery { get; private set; }
+            public string RequestAuthorization { get; private set; }
+
             public string ConnectToAServerAnswering429()
             {
                 var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -48,6 +69,8 @@ namespace UniLock.Tests.TestClient
                     var refused = Task.Run(() =>
                     {
                         HttpListenerContext context = server.GetContext();
+                        RequestQuery = context.Request.Url.Query;
+                        RequestAuthorization = context.Request.Headers["Authorization"];
                         context.Response.StatusCode = 429;
                         context.Response.Close();
                     });

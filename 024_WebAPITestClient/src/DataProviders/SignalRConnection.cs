@@ -66,11 +66,9 @@ namespace WebAPITestClient.DataProviders
 
             try
             {
-                // The credentials go in the query string as "Authorization=<base64>" here, and
-                // again as a header and a cookie further down, so the server finds them on
-                // whichever transport it uses.
-                var auth = Authorization + "=" + Credentials.AsBase64EncodedHeader();
-                HubConnection = new HubConnection(url, auth);
+                // The credentials go as a header and a cookie further down, never in the URL,
+                // where proxies and request logs would record them.
+                HubConnection = new HubConnection(url);
                 RegisterAuthenticationMethods(credentials, OperatorGroupGuid);
 
                 HubConnection.Headers.Add("Accept", "Application/json");
