@@ -7,6 +7,8 @@ using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverEngine;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Logs;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Nortec;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Objects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Factory;
 using Xunit;
@@ -34,6 +36,37 @@ namespace UniLock.Tests.DataExchange
 
             var groups = (DriverSpecificFormatFolder)written.Get("GroupAccessRights");
             Assert.Equal(new[] { "Kontor" }, groups.Cast<DriverSpecificFormat>().Select(g => g.Values.Single(v => v.Key == "Name").Value));
+        }
+
+        /// <summary>
+        /// Type 1 with master data 31 and type 2 with master data 0 hash alike, but are different
+        /// registrations.
+        /// </summary>
+        [Fact]
+        public void TransactionRegistrationsWhoseHashesCollideAreDifferentTasks()
+        {
+            var time = new DateTime(2021, 3, 3, 14, 5, 9);
+            IExportTask first = new ExportTaskTransactionRegistration(ExportTaskModeEnum.Create, 1, 31, time);
+
+            Assert.False(first.Equals(new ExportTaskTransactionRegistration(ExportTaskModeEnum.Create, 2, 0, time)));
+        }
+
+        [Fact]
+        public void PersonTasksWhoseHashesCollideAreDifferentTasks()
+        {
+            // Person 3 created and person 2 updated both hash to 6.
+            var created = new ExportTaskPerson(ExportTaskModeEnum.Create, 3, null, null, null);
+
+            Assert.False(created.Equals((object)new ExportTaskPerson(ExportTaskModeEnum.Update, 2, null, null, null)));
+        }
+
+        [Fact]
+        public void NortecTagsWhoseHashesCollideAreDifferentTasks()
+        {
+            // The same user with key 1000 active and with key 1031 inactive hash alike.
+            var active = new ExportTaskNortecTag("Ib", "12", ExportTaskModeEnum.Create, true, 1000, 7);
+
+            Assert.False(active.Equals((object)new ExportTaskNortecTag("Ib", "12", ExportTaskModeEnum.Create, false, 1031, 7)));
         }
     }
 }

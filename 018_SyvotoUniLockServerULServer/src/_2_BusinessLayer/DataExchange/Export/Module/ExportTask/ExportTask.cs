@@ -54,15 +54,15 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                 return true;
             }
 
-            // Hash codes come only from Mode, so tasks of any concrete type with the same mode
-            // count as equal.
-            return (GetHashCode() == other.GetHashCode());
+            // Each task type's Equals(object) compares the fields its GetHashCode reads.
+            return Equals((object)other);
         }
 
         public override bool Equals(object other)
         {
-            // Anything that is not an ExportTask becomes null here and compares unequal.
-            return Equals(other as ExportTask);
+            // Anything that is not an ExportTask of the same type compares unequal; the base
+            // hashes Mode only.
+            return other is ExportTask task && GetType() == task.GetType() && Mode == task.Mode;
         }
 
         public override int GetHashCode()

@@ -84,6 +84,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         
         #region Public functions
 
+        public override bool Equals(object other)
+        {
+            var registration = other as ExportTaskAccessRegistration;
+            return base.Equals(other) && ControlpointTime == registration.ControlpointTime && ControlPointLID == registration.ControlPointLID && KeyCode == registration.KeyCode
+                && MasterData1 == registration.MasterData1 && MasterData2 == registration.MasterData2 && MasterData3 == registration.MasterData3 && Reader == registration.Reader;
+        }
+
         /// <summary>
         /// PersonName is left out of the hash, so two registrations differing only by person name
         /// hash alike.

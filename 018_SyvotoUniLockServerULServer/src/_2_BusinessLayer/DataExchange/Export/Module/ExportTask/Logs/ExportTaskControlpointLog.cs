@@ -31,6 +31,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         public ExportControlPointLogTypesEnum? LogType { get; private set; }
 
 
+        public override bool Equals(object other)
+        {
+            return base.Equals(other) && Equals(Controlpoint, ((ExportTaskControlpointLog)other).Controlpoint);
+        }
+
         /// <summary>
         /// LogType is not part of the hash; two logs differing only in type hash alike when the
         /// rest matches.

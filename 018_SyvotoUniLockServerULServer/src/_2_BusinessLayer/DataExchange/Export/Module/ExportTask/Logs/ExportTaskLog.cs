@@ -41,6 +41,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         public  ExportTaskPerson Person { get; private set; }
 
 
+        public override bool Equals(object other)
+        {
+            return base.Equals(other) && Equals(LogEntry, ((ExportTaskLog)other).LogEntry);
+        }
+
         /// <summary>
         /// Reads LogEntry directly, so a task built with a null log entry throws here.
         /// </summary>

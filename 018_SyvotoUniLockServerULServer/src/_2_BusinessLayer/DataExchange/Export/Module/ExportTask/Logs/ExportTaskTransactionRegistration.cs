@@ -68,6 +68,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         [DataMember]
         public uint Bad { get; private set; }
 
+        public override bool Equals(object other)
+        {
+            var registration = other as ExportTaskTransactionRegistration;
+            return base.Equals(other) && Type == registration.Type && MasterData == registration.MasterData && ControlpointTime == registration.ControlpointTime
+                && Order == registration.Order && Operation == registration.Operation && Good == registration.Good && Bad == registration.Bad;
+        }
+
         /// <summary>
         /// Code is left out of the hash; it is always zero here, so this changes nothing.
         /// </summary>

@@ -29,13 +29,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         {
             bool isEqual = false;
 
-            // Objects not of type T are never equal; a match is then decided by hash value alone.
+            // Objects not of type T are never equal; a match then needs the user number and name
+            // that the hash reads.
             if (other is T)
             {
-                var ourHashCode = GetHashCode();
-                var otherHashCode = ((T)other).GetHashCode();
+                var otherTask = other as ExportTaskNortecBase<T>;
 
-                isEqual = ourHashCode == otherHashCode;
+                isEqual = UserNumber == otherTask.UserNumber && Name == otherTask.Name;
             }
 
             return isEqual;

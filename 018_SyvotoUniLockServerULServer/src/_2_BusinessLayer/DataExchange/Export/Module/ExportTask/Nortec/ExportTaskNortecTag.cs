@@ -20,6 +20,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 
         public long KeyCode { get; private set; }
 
+        public override bool Equals(object other)
+        {
+            return base.Equals(other) && KeyActive == ((ExportTaskNortecTag)other).KeyActive && KeyCode == ((ExportTaskNortecTag)other).KeyCode;
+        }
+
         public override int GetHashCode()
         {
             // Starts from the base hash of UserNumber and Name, so all four values feed Equals.

@@ -37,6 +37,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
 
         public ExportTaskNortecTag Tag => m_Tag;
 
+        public override bool Equals(object other)
+        {
+            return base.Equals(other) && m_Tag.Equals(((ExportTaskNortecUser)other).m_Tag);
+        }
+
         /// <summary>
         /// Combines the base hash with the tag, so a change of name, key state or key code gives a
         /// different hash for the same user number.

@@ -5,7 +5,7 @@ using Syvoto.UniLock.Common.Types.LiveDataTypes.ControlPoint;
 namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Objects
 {
     /// <summary>
-    /// Export task for one control point, ordered by OID and equal by a hash of OID and mode.
+    /// Export task for one control point, ordered by OID and equal by OID and mode.
     /// </summary>
     [DataContract(Namespace = GlobalConstants.SYVOTO_DATACONTRACT_NAMESPACE_2010_02_03)]
     public class ExportTaskControlPoint : ExportTask, IComparable<ExportTaskControlPoint>
@@ -89,8 +89,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         }
 
         /// <summary>
-        /// Equality is decided only by GetHashCode, so two tasks whose hashes collide count as
-        /// equal.
+        /// Equal when OID and mode, the values GetHashCode reads, are equal.
         /// </summary>
         public override bool Equals(object other)
         {
@@ -98,9 +97,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             var otherControlPoint = other as ExportTaskControlPoint;
             if (otherControlPoint != null)
             {
-                var ourHashCode = GetHashCode();
-                var otherHashCode = otherControlPoint.GetHashCode();
-                isEqual = ourHashCode == otherHashCode;
+                isEqual = OID == otherControlPoint.OID && Mode == otherControlPoint.Mode;
             }
 
             return isEqual;

@@ -105,7 +105,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
         }
 
         /// <summary>
-        /// Equality is decided only by GetHashCode, so colliding hashes count as equal.
+        /// Equal when OID and mode, the values GetHashCode reads, are equal.
         /// </summary>
         public override bool Equals(object other)
         {
@@ -113,9 +113,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             var otherPerson = other as ExportTaskPerson;
             if (otherPerson != null)
             {
-                var ourHashCode = GetHashCode();
-                var otherHashCode = otherPerson.GetHashCode();
-                isEqual = ourHashCode == otherHashCode;
+                isEqual = OID == otherPerson.OID && Mode == otherPerson.Mode;
             }
 
             return isEqual;
