@@ -126,9 +126,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
                 return true;
             }
 
-            // Equality rests only on the Destination hash, so it stays consistent with
-            // GetHashCode.
-            return GetHashCode() == other.GetHashCode();
+            // Equality rests only on Destination, the value GetHashCode hashes.
+            return Destination == other.Destination;
         }
 
         public override bool Equals(object other)
