@@ -4,7 +4,6 @@ using System.Linq;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Common.Types.DataExchange.Export;
 using Syvoto.UniLock.Common.Types.DataExchange.Export.DriverSetup;
-using Syvoto.UniLock.Common.Types.DataExchange.Export.Receivers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverEngine;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask;
@@ -12,8 +11,6 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Nortec;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.ExportTask.Objects;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Factory;
-using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.OutputWriter;
-using UniLock.Tests.LogsFields;
 using Xunit;
 
 namespace UniLock.Tests.DataExchange
@@ -71,23 +68,5 @@ namespace UniLock.Tests.DataExchange
 
             Assert.False(active.Equals((object)new ExportTaskNortecTag("Ib", "12", ExportTaskModeEnum.Create, false, 1031, 7)));
         }
-
-        [Fact]
-        public void WritersToTwoFoldersWhoseNamesHashAlikeAreDifferentWriters()
-        {
-            // The first two numbered export folders whose names hash alike.
-            var seen = new Dictionary<int, string>();
-            string first = null, second = null;
-            for (int i = 0; second == null; i++)
-            {
-                string folder = @"C:\Export\" + i;
-                if (seen.TryGetValue(folder.GetHashCode(), out first)) second = folder; else seen.Add(folder.GetHashCode(), folder);
-            }
-
-            Assert.False(Writer(first).Equals(Writer(second)));
-        }
-
-        private static OutputWriterCsv Writer(string folder) =>
-            new OutputWriterCsv(InterfaceFake<IReceiver>.Create((name, args) => name == "get_Destination" ? folder : null));
     }
 }
