@@ -284,11 +284,10 @@ namespace Syvoto.UniLock.AdgangsEditor
                             "E", specialDayCalendar.PeriodTypes[11].ObjectName, 
                             "F", specialDayCalendar.PeriodTypes[12].ObjectName
                         });
-                // Closes the SpecialDayCalendar element opened by the first InsertAttribute call.
-                // This runs only when PeriodTypes is non-empty, so an empty list leaves that
-                // element open.
-                m_TextWriter.WriteEndElement();
             }
+            // Closes the SpecialDayCalendar element opened by the first InsertAttribute call,
+            // whether or not PeriodTypes is empty.
+            m_TextWriter.WriteEndElement();
 
             return LogFileItemData.ObjectCreateOk(m_IdCounterXml, DateTime.Now, UniLockObjectType.SpecialDayCalender, specialDayCalendar.ObjectName, m_ImportTargetDescription);
         }

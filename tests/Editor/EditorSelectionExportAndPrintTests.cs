@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Linq;
+using Syvoto.UniLock.AdgangsEditor;
+using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector;
+using Syvoto.UniLock.AdgangsEditor.Controls.ObjectSelector.Containers;
+using Syvoto.UniLock.AdgangsEditor.IDCardDesign;
+using Syvoto.UniLock.AdgangsEditor.Print.Common;
+using Syvoto.UniLock.AdgangsEditor.Print.Persons;
+using Syvoto.UniLock.AdgangsEditor.SetupPanels;
+using Syvoto.UniLock.Common.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.UnilockControls.Forms.ComboBoxUtil;
+using UniLock.Tests.EditorWindows;
+using UniLock.Tests.LogsFields;
+using Xunit;
+
+namespace UniLock.Tests.Editor
+{
+    /// <summary>
+    /// The editor's sub-object containers, the old database's special day calendar export, the ID-card designer's
+    /// side selection, the long person print's validity periods and the master data setup page's save.
+    /// </summary>
+    public class EditorSelectionExportAndPrintTests
+    {
+        private const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        /// <summary>
+        /// A special day calendar without period types is closed, so the next calendar is written beside it.
+        /// </summary>
+        [Fact]
+        public void ACalendarWithoutPeriodTypesIsClosedBeforeTheNextOne()
+        {
+            var conversion = (DatabaseImport)FormatterServices.GetUninitializedObject(typeof(DatabaseImport));
+            var xml = new StringBuilder();
+            var writer = XmlWriter.Create(xml);
+            typeof(DatabaseImport).GetField("m_TextWriter", Flags).SetValue(conversion, writer);
+            conversion.Running = true;
+            writer.WriteStartElement("UniLockData");
+
+            var store = typeof(DatabaseImport).GetMethod("StoreSpecialDayCalendarInXml", Flags);
+            store.Invoke(conversion, new object[] { new SpecialDayCalendar { ObjectName = "Helligdage" } });
+            store.Invoke(conversion, new object[] { new SpecialDayCalendar { ObjectName = "Ferie" } });
+            writer.WriteEndDocument();
+            writer.Flush();
+
+            Assert.Equal(2, XDocument.Parse(xml.ToString()).Root.Elements("SpecialDayCalendar").Count());
+        }
+    }
+}
