@@ -53,5 +53,33 @@ namespace UniLock.Tests.Editor
 
             Assert.Equal(2, XDocument.Parse(xml.ToString()).Root.Elements("SpecialDayCalendar").Count());
         }
+
+        /// <summary>
+        /// With the back in use and chosen, a click on the empty front list changes nothing, so an element added
+        /// next lands on the side its Back flag names.
+        /// </summary>
+        [Fact]
+        public void AnElementAddedAfterAClickOnTheOtherSidesEmptyListIsOnItsOwnSide()
+        {
+            var naming = MasterDataFieldNumberUtils.Defaults().Select(f => new DomPersonMasterFieldNaming { FieldNumber = f, FieldName = f.ToString() }).ToList();
+            EditorHarness.UseData(EditorHarness.Data(new Dictionary<string, Func<object[], object>>
+            {
+                ["LoadPersonMasterFieldNaming"] = a => { a[0] = new DomPersonMasterFieldNamingCollection(naming); return UniLockDBResult.OK; }
+            }));
+            using (var window = new ObjectIDCardDesign())
+            {
+                var type = typeof(ObjectIDCardDesign);
+                // A new, loaded design (loading ends with m_Populating false).
+                type.GetField("m_IDCard", Flags).SetValue(window, new dbIDCard());
+                typeof(ObjectBase).GetField("m_Populating", Flags).SetValue(window, false);
+                ((CheckBox)type.GetField("cbUseBack", Flags).GetValue(window)).Checked = true;
+                type.GetMethod("ElementSelectionClick", Flags).Invoke(window, new[] { type.GetField("libItemsFront", Flags).GetValue(window), EventArgs.Empty });
+                type.GetMethod("AddElement", Flags).Invoke(window, new[] { type.GetField("tsbAddGraphics", Flags).GetValue(window), EventArgs.Empty });
+
+                var sides = (IIDCardContainerSelector)type.GetField("m_SelectedIDCardElement", Flags).GetValue(window);
+                var added = Assert.Single(sides.SelectedCard.IDCardElements);
+                Assert.Equal(!sides.FrontSelected, added.Back);
+            }
+        }
     }
 }

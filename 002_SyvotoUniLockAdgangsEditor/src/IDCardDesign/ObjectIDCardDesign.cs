@@ -1476,11 +1476,11 @@ namespace Syvoto.UniLock.AdgangsEditor.IDCardDesign
         {
             if (sender is ListBox)
             {
-                // The side is taken from the list that was clicked, but it is applied only when
-                // that list has a selection.
-                m_IDCardFrontChosen = sender.Equals(libItemsFront);
+                // The side is taken from the list that was clicked only when that list has a
+                // selection, so the side flag and the selected card always change together.
                 if ((sender as ListBox).SelectedIndex >= 0)
                 {
+                    m_IDCardFrontChosen = sender.Equals(libItemsFront);
                     ManageIDCardSelection(true);
                 }
             }
