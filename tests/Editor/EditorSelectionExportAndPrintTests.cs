@@ -33,6 +33,19 @@ namespace UniLock.Tests.Editor
         private const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
 
         /// <summary>
+        /// A list holding a sorted container is asked for as an unsorted one: TryGet answers false.
+        /// </summary>
+        [Fact]
+        public void TryGetOfAnotherContainerTypeGivesFalse()
+        {
+            var containers = new SubObjectsContainer();
+            containers.Set(SubObjectList.A, new ObjectContainer<int, long, ObjectInfoSort<int, long>>());
+
+            Assert.False(containers.TryGet<IObjectContainer<string, long>>(out var container, SubObjectList.A));
+            Assert.Null(container);
+        }
+
+        /// <summary>
         /// A special day calendar without period types is closed, so the next calendar is written beside it.
         /// </summary>
         [Fact]

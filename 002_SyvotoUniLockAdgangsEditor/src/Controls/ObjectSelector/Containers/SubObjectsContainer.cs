@@ -58,10 +58,10 @@ public class SubObjectsContainer : ISubObjectsContainer
     public bool TryGet<TObjectContainer>(out TObjectContainer objectContainer, SubObjectList objectList)
         where TObjectContainer : IObjectContainer
     {
-        bool ret = this.Contains(objectList);
+        bool ret = this.Contains(objectList) && this.m_ObjectContainers[objectList] is TObjectContainer;
 
-        // The cast throws InvalidCastException when the stored container is not a
-        // TObjectContainer; on false the out value is default.
+        // A stored container that is not a TObjectContainer gives false; on false the out value
+        // is default.
         objectContainer = ret ? (TObjectContainer) this.m_ObjectContainers[objectList] : default;
 
         return ret;
