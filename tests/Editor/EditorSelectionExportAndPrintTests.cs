@@ -94,5 +94,37 @@ namespace UniLock.Tests.Editor
                 Assert.Equal(!sides.FrontSelected, added.Back);
             }
         }
+
+        /// <summary>
+        /// Ten validity periods on a page with room for seven: each period is printed once, seven on the first
+        /// page and three on the next.
+        /// </summary>
+        [Fact]
+        public void AValidityPeriodThatEndsAPageIsNotPrintedAgain()
+        {
+            var linesUsed = 0;
+            var descriptions = new List<string>();
+            var periods = Enumerable.Range(0, 10).Select(i => new dbGyldighedsPeriode { FromDateTime = DateTime.MinValue, ToDateTime = DateTime.MaxValue, Description = "P" + i }).ToList();
+            var writer = InterfaceFake<IPrintWriterFormatted>.Create((name, args) =>
+            {
+                if (name == "NewLine")
+                    linesUsed++;
+                if (name == "AddField" && ((string)args[0]).StartsWith("P"))
+                    descriptions.Add((string)args[0]);
+                return null;
+            });
+            var calculator = InterfaceFake<IPrintCalculator>.Create((name, args) => name == "HasRoomForLines" ? (object)(linesUsed + (int)args[0] <= 12) : null);
+            var columns = new Dictionary<int, ComboBoxItemOid> { [1] = new ComboBoxItemOid((long)PrintItemEnumeration.Gyldighedsperiode, "Gyldighedsperiode") };
+            var creator = new PrintPersonsOutputCreatorLongFormSelectedPerson(writer, calculator, null, null, null, null, columns, false, 1);
+            var print = typeof(PrintPersonsOutputCreatorLongFormBase).GetMethod("PrintPeriodOfValidity", Flags);
+
+            var firstPageDone = (bool)print.Invoke(creator, new object[] { new dbPerson(), periods });
+            linesUsed = 0;
+            var secondPageDone = (bool)print.Invoke(creator, new object[] { new dbPerson(), periods });
+
+            Assert.False(firstPageDone);
+            Assert.True(secondPageDone);
+            Assert.Equal(periods.Select(p => p.Description), descriptions);
+        }
     }
 }

@@ -292,6 +292,11 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Persons
 
                 while (m_PeriodOfValidityCounter < validPeriodes.Count)
                 {
+                    // Room is checked before the row is written, as in the other sections. A row
+                    // that does not fit is printed first on the next page.
+                    if (!m_PrintCalculator.HasRoomForLines(1, false) && m_PeriodOfValidityCounter < validPeriodes.Count) //Sikrer at man kan se om der er flere records tilbage, og ikke kun printer de ting i bunden
+                        return false;
+
                     string text;
                     var validPeriod = validPeriodes[m_PeriodOfValidityCounter];
 
@@ -320,11 +325,6 @@ namespace Syvoto.UniLock.AdgangsEditor.Print.Persons
                     m_PrintWriter.AddField(validPeriod.Description, (int)PrFileOffset.Hovedkolonne_2, false, 0, true);
                     m_PrintWriter.NewLine();
 
-                    if (!m_PrintCalculator.HasRoomForLines(1, false) && m_PeriodOfValidityCounter < validPeriodes.Count) //Sikrer at man kan se om der er flere records tilbage, og ikke kun printer de ting i bunden
-                        return false;
-
-                    // The counter is only advanced after the room check, and the row has already
-                    // been written at that point.
                     m_PeriodOfValidityCounter++;
                 }
 
