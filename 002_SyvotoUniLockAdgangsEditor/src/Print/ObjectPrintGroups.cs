@@ -301,21 +301,21 @@ namespace Syvoto.UniLock.AdgangsEditor.Print
 
             while (m_DoorsInGroupCounter < m_GroupAccessList.Count)
             {
-                var group = m_GroupAccessList[m_DoorsInGroupCounter];
-
-                m_PrintWriter.AddField(m_Doors.Elements[group.ControlPointOid], 0);
-                m_PrintWriter.AddField(GetTimeTableNameFromOID(group.TimeTableOid), 1);
-                m_PrintWriter.NewLine();
-
-                // The page check comes before the counter increments, so a row printed on the last
-                // line is counted on resume only if it was advanced past; the row that triggered
-                // the end is printed again on the next page.
+                // The page check comes before the row is printed, so a row that does not fit is
+                // printed first on the next page and no row is printed twice.
                 if (EndOfPage())
                 {
                     m_DonePrintingDoorsInGroup = false;
                     m_PrintWriter.HasMorePages = true;
                     return m_DonePrintingDoorsInGroup;
                 }
+
+                var group = m_GroupAccessList[m_DoorsInGroupCounter];
+
+                m_PrintWriter.AddField(m_Doors.Elements[group.ControlPointOid], 0);
+                m_PrintWriter.AddField(GetTimeTableNameFromOID(group.TimeTableOid), 1);
+                m_PrintWriter.NewLine();
+
                 m_DoorsInGroupCounter++;
             }
             m_PrintWriter.NewLine();
@@ -362,17 +362,17 @@ namespace Syvoto.UniLock.AdgangsEditor.Print
 
                 while (m_PersonsUsingGroupCounter < m_GroupPersonList.Count)
                 {
-                    m_PrintWriter.AddField(m_Persons.Elements[m_GroupPersonList.ElementAt(m_PersonsUsingGroupCounter).Key], 0);
-                    m_PrintWriter.NewLine();
-
-                    // As with doors, the row that reached the page end is printed again at the top
-                    // of the next page because the counter is not advanced.
+                    // As with doors, the page check comes before the row is printed.
                     if (EndOfPage())
                     {
                         m_DonePrintingPersonsUsingGroup = false;
                         m_PrintWriter.HasMorePages = true;
                         return m_DonePrintingPersonsUsingGroup;
                     }
+
+                    m_PrintWriter.AddField(m_Persons.Elements[m_GroupPersonList.ElementAt(m_PersonsUsingGroupCounter).Key], 0);
+                    m_PrintWriter.NewLine();
+
                     m_PersonsUsingGroupCounter++;
                 }
                 m_PrintWriter.DrawLine();
