@@ -126,5 +126,32 @@ namespace UniLock.Tests.Editor
             Assert.True(secondPageDone);
             Assert.Equal(periods.Select(p => p.Description), descriptions);
         }
+
+        /// <summary>
+        /// Saving the master data page with no field name changed writes nothing and reports no error.
+        /// </summary>
+        [Fact]
+        public void SavingTheMasterDataPageWithoutChangesIsNoError()
+        {
+            var saves = 0;
+            var naming = MasterDataFieldNumberUtils.Defaults().Select(f => new DomPersonMasterFieldNaming { FieldNumber = f, FieldName = f.ToString() }).ToList();
+            EditorHarness.UseData(EditorHarness.Data(new Dictionary<string, Func<object[], object>>
+            {
+                ["LoadPersonMasterFieldNaming"] = a => { a[0] = new DomPersonMasterFieldNamingCollection(naming); return UniLockDBResult.OK; },
+                ["SavePersonMasterFieldNaming"] = a => { saves++; return UniLockDBResult.OK; }
+            }));
+            using (var setup = new Setup())
+            {
+                var pages = (Dictionary<UniLockObjectType, SetupPanelBase>)typeof(Setup).GetField("m_SetupPanels", Flags).GetValue(setup);
+                var page = pages.Values.OfType<SPMasterData>().Single();
+                page.Populate();
+
+                var result = page.Persist();
+
+                Assert.False(page.IsDirty);
+                Assert.NotEqual(UniLockDBResultEnums.Error, result.Result);
+                Assert.Equal(0, saves);
+            }
+        }
     }
 }

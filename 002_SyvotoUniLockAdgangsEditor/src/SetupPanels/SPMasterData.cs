@@ -100,7 +100,8 @@ namespace Syvoto.UniLock.AdgangsEditor.SetupPanels
 
 		public override UniLockDBResult Persist()
 		{
-			UniLockDBResult result = UniLockDBResult.Error;
+			// Stays None when no field name has changed, so a clean page saves nothing.
+			UniLockDBResult result = UniLockDBResult.None;
 
 			try
 			{
