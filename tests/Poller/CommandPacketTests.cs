@@ -1,7 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache;
+using Syvoto.UniLock.Common.CommonClassLib.ServiceClients;
 using Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket;
+using Syvoto.UniLock.Common.Types;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
+using Syvoto.UniLock.Common.Types.PollerClientCommunication;
+using Syvoto.UniLock.Common.Types.TreeNodeInfo;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.Locality.Protocol;
+using UniLock.Tests.LogsFields;
 using Xunit;
 
 namespace UniLock.Tests.Poller
@@ -86,6 +98,24 @@ namespace UniLock.Tests.Poller
             byte[] ciphered = { 0x9A, 0x8B, 0x7C, 0x6D, 0x5E, 0x4F };
             packet.EncryptedData = ciphered.ToList();
             Assert.Equal(new byte[] { 0xF3, 0xF5, 0x01, 0x00, 0x20, 0x20, 0x01 }.Concat(changeKey).Concat(ciphered), packet.ToEnumerable());
+        }
+    }
+
+    public class PollerClientCacheTests
+    {
+        [Fact]
+        public void ChangedAlarmSetupReplacesTheCachedOne()
+        {
+            var cache = (DASDbCache)FormatterServices.GetUninitializedObject(typeof(DASDbCache));
+            var setups = new Syvoto.SharedLibrary.Collections.CloneableSortedDictionary<long, dbAlarmSetup>();
+            typeof(DASDbCache).GetField("m_AlarmConfigurations", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cache, setups);
+            long setupOid = UniLockOID.GetBaseOID(UniLockObjectType.AlarmOpsaetning) + 7, controlPointOid = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 3;
+            setups.Add(controlPointOid, new dbAlarmSetup { OID = setupOid, KPunkt_OID = controlPointOid, AlarmUdgang = 1 });
+
+            var changed = new dbAlarmSetup { OID = setupOid, KPunkt_OID = controlPointOid, AlarmUdgang = 2 };
+            typeof(DASDbCache).GetMethod("UpdateAlarmSetup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cache, new object[] { setupOid, changed });
+
+            Assert.Same(changed, Assert.Single(setups).Value);
         }
     }
 }

@@ -184,12 +184,12 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
 		private void UpdateAlarmSetup(Int64 oid, dbBaseType updateObject)
 			{
 			// Entries are keyed by KPunkt_OID, so this only drops an entry whose control point OID
-			// equals the changed OID. If the loaded object is not a dbAlarmSetup, nothing is added
-			// back.
+			// equals the changed OID. A loaded dbAlarmSetup replaces the entry of its control
+			// point; any other object adds nothing back.
 			m_AlarmConfigurations.Remove(oid);
 			var alarmSetup= updateObject as dbAlarmSetup;
 			if (alarmSetup!= null)
-				m_AlarmConfigurations.Add(alarmSetup.KPunkt_OID,alarmSetup);
+				m_AlarmConfigurations[alarmSetup.KPunkt_OID]= alarmSetup;
 			}
 		//-----------------------------------------------------------------------
 		//
