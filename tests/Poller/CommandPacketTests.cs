@@ -117,5 +117,22 @@ namespace UniLock.Tests.Poller
 
             Assert.Same(changed, Assert.Single(setups).Value);
         }
+
+        [Fact]
+        public void UpdatedControlPointReturnsItsReloadedTreeNode()
+        {
+            long oid = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 5;
+            var client = InterfaceFake<IULServiceClient>.Create((name, args) =>
+            {
+                if (name == "LoadTreeNodeInfoList")
+                    args[0] = new List<PLTreeNodeInfo> { new PLTreeNodeInfoControlpoint(oid, UniLockObjectType.KPunkt, PollingMethod.Continuous, "Old name", true, ULNodeStatus.Online, 0) };
+                else if (name == "LoadPollerObject")
+                    args[1] = new PLControlPoint(PollingMethod.Continuous, oid, "New name");
+                return name.StartsWith("Load") ? (object)true : null;
+            });
+            var layer = new PLPollerObjectsLayer(client, null);
+
+            Assert.Equal("New name", layer.OnObjectUpdated(oid).Name);
+        }
     }
 }

@@ -244,15 +244,15 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
                 // tree node changes and the cache is left alone.
                 case UniLockObjectType.PLControlPoint:
                 case UniLockObjectType.PLLocality:
-                    // Read before Load, which removes this OID's node and adds another, so the
-                    // node returned is the one held before the reload.
-                    _treeNodeInfo = TreeNodeInfoList.GetTreeNodeInfo(objectOid);
                     // Object updated from other client and also present in cache
                     if (!Load(objectOid, out pollerObject, Cache.ContainsKey(objectOid)))
                     {
                         if (SyvotoTrace.Tracer != null)
                             SyvotoTrace.Tracer.TraceError("PollerObjectLayer::OnObjectUpdated - Unable to find PollerObject on server : OID = {0}", objectOid);
                     }
+                    // Read after Load, which removes this OID's node and adds one built from the
+                    // reloaded object, so the node returned is the updated one.
+                    _treeNodeInfo = TreeNodeInfoList.GetTreeNodeInfo(objectOid);
                     break;
                 // Keys are copied first because each Load removes and re-adds its entry, and
                 // changing a Dictionary during enumeration throws. With CacheAllData off each Load
