@@ -99,6 +99,12 @@ namespace UniLock.Tests.Poller
             packet.EncryptedData = ciphered.ToList();
             Assert.Equal(new byte[] { 0xF3, 0xF5, 0x01, 0x00, 0x20, 0x20, 0x01 }.Concat(changeKey).Concat(ciphered), packet.ToEnumerable());
         }
+
+        [Fact]
+        public void ModemReplyNoneIsNoFailedCall()
+        {
+            Assert.False(ProtocolHayesModem.IsFailed(ProtocolHayesModem.GetHayesModemPacketForReceive(ModemResponse.None)));
+        }
     }
 
     public class PollerClientCacheTests

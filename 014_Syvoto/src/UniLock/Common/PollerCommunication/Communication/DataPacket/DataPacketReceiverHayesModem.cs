@@ -84,13 +84,13 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
         }
 
         /// <summary>
-        /// This factory sets the command to Busy.
+        /// This factory sets the command to None.
         /// </summary>
         public static DataPacketReceiverHayesModem GetResponseNone()
         {
             return new DataPacketReceiverHayesModem
             {
-                Command = HayesModemCommand.Busy
+                Command = HayesModemCommand.None
             };
         } 
 
