@@ -105,6 +105,19 @@ namespace UniLock.Tests.Poller
         {
             Assert.False(ProtocolHayesModem.IsFailed(ProtocolHayesModem.GetHayesModemPacketForReceive(ModemResponse.None)));
         }
+
+        [Fact]
+        public void IpFlagRecordReadsStaticIpFromBit6AndStaticDnsFromBit5()
+        {
+            var staticIp = new CV72KLV(new ResponseStatus());
+            staticIp.HandleData(new List<byte> { 0x07, 0x01, 0x40 }, 0);
+            Assert.True(staticIp.GetStatusResponse().IPFlag.StaticIP);
+
+            var staticDns = new CV72KLV(new ResponseStatus());
+            staticDns.HandleData(new List<byte> { 0x07, 0x01, 0x20 }, 0);
+            Assert.False(staticDns.GetStatusResponse().IPFlag.StaticIP);
+            Assert.True(staticDns.GetStatusResponse().IPFlag.StaticDNS);
+        }
     }
 
     public class PollerClientCacheTests

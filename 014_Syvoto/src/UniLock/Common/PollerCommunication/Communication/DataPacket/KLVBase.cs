@@ -107,11 +107,11 @@ namespace Syvoto.UniLock.Common.PollerCommunication.Communication.DataPacket
             var flags = m_Data[ m_DataIndex ];
             m_StatusResponse.IPFlag = new Ver2IPFlagType();
 
-            if ((flags & 0x80) != 0x00)
+            if ((flags & 0x40) != 0x00)
             {
                 m_StatusResponse.IPFlag.StaticIP = true; // static ip is 1
             }
-            if ((flags & 0x40) != 0x00)
+            if ((flags & 0x20) != 0x00)
             {
                 m_StatusResponse.IPFlag.StaticDNS = true; // static dns is 1
             }
