@@ -135,6 +135,7 @@ namespace UniLock.Tests.Poller
             typeof(DASDbCache).GetMethod("UpdateAlarmSetup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cache, new object[] { setupOid, changed });
 
             Assert.Same(changed, Assert.Single(setups).Value);
+            Assert.Same(changed, cache.GetAlarmSetupForControlpoint(controlPointOid));
         }
 
         [Fact]

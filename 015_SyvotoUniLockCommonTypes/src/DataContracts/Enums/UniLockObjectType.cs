@@ -2398,13 +2398,13 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.Enums
 		[EnumMember]
 		X509Certificates = 1312,
 		[EnumMember]
-		cAlarmSetup = 1313,
+		cAlarmSetup = AlarmSetup,
 		[EnumMember]
 		cDASAlarmSetup = KPunktAlarmSetup,
 		[EnumMember]
 		cDASGroup = DASGruppe,
 		[EnumMember]
-		cKontrolpunkt = 1316,
+		cKontrolpunkt = KPunkt,
 		[EnumMember]
 		ctActiveWindowsInfo = 1317,
 		[EnumMember]
