@@ -154,10 +154,10 @@ namespace Syvoto.UniLock.Common.UsbDriver
             // The reader is built on the handle opened by Open; calling this before Open passes a
             // null handle.
             m_Reader = new USBReader(m_Handle);
-            m_Reader.StartReading();
-            // Subscribed after StartReading, so a report completing before this line reaches no
-            // listener.
+            // Subscribed before StartReading, so a report completing at once still reaches
+            // DataReceived.
             m_Reader.ThreadData += ReaderDataReceived;
+            m_Reader.StartReading();
         }
 
         /// <summary>
