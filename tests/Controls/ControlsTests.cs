@@ -10,6 +10,7 @@ using Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl;
 using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.ControlUnit;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using System.Windows.Forms;
+using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls;
 using Xunit;
 
@@ -100,6 +101,21 @@ namespace UniLock.Tests.Controls
             }
 
             Assert.Equal(new[] { "4711:" + controlPoint.OutputPorts[1].PortNo + ":True", "unlock 4711" }, requests);
+        }
+
+        [Fact]
+        public void TheSelectedRowIndexOfASortedGridAddressesTheSelectedRow()
+        {
+            var grid = new global::Xceed.Grid.GridControl();
+            grid.Columns.Add(new global::Xceed.Grid.Column("Name", typeof(string)));
+            foreach (var name in new[] { "Carl", "Anna", "Bo" })
+                grid.DataRows.AddNew().Cells["Name"].Value = name;
+            grid.SortedColumns.Add(grid.Columns["Name"]);
+            var carl = grid.DataRows[0];
+            ULXceedGridUtils.SetCurrentRow(grid, carl);
+
+            Assert.True(ULXceedGridUtils.FindSelectedRowIndex(out int index, grid));
+            Assert.Same(carl, ULXceedGridUtils.GetRowFromIndex(grid, index));
         }
     }
 }

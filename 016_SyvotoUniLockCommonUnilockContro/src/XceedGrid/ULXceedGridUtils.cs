@@ -304,9 +304,9 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid
         {
             DataRow xcSelectedRow;
 
-            // Uses the row's own Index, which may differ from the sorted position GetIndexFromRow
-            // returns.
-            selectedRowIndex = (FindSelectedRow(out xcSelectedRow, xcGrid, selectionIndex) ? xcSelectedRow.Index : -1);
+            // Position in sorted display order, as GetIndexFromRow gives it, so the index can be
+            // passed to GetRowFromIndex.
+            selectedRowIndex = (FindSelectedRow(out xcSelectedRow, xcGrid, selectionIndex) ? GetIndexFromRow(xcGrid, xcSelectedRow) : -1);
 
             return selectedRowIndex != -1;
         }
