@@ -10,6 +10,9 @@ using Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl;
 using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.ControlUnit;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using System.Windows.Forms;
+using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.UnilockControls;
+using Syvoto.UniLock.Common.UnilockControls.Exceptions;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls;
 using Xunit;
@@ -116,6 +119,17 @@ namespace UniLock.Tests.Controls
 
             Assert.True(ULXceedGridUtils.FindSelectedRowIndex(out int index, grid));
             Assert.Same(carl, ULXceedGridUtils.GetRowFromIndex(grid, index));
+        }
+
+        [Fact]
+        public void AnExceptionPeriodWithItsEndUncheckedHasNoEnd()
+        {
+            using (var row = new TimedLocalException(new dbException(new DateTime(2030, 7, 1, 8, 0, 0), new DateTime(2030, 7, 2, 8, 0, 0))))
+            {
+                ((ULDateTimePicker2)row.Controls.Find("dtTo", true)[0]).Checked = false;
+
+                Assert.Equal(DateTime.MinValue, row.ToDBException().PeriodEnd);
+            }
         }
     }
 }

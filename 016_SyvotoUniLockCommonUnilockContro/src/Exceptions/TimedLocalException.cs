@@ -213,14 +213,14 @@ namespace Syvoto.UniLock.Common.UnilockControls.Exceptions
             // share it.
             if (null == m_Exception)
                 m_Exception = new dbException();
-            // One variable serves both ends. An unchecked dtTo therefore yields dtFrom's value
-            // when dtFrom is checked, else MinValue; for example, from checked at 10:00 and to
-            // unchecked gives an end of 10:00.
+            // One variable serves both ends; it is reset between them, so an unchecked picker
+            // gives MinValue for its own end.
             DateTime minValue = DateTime.MinValue;
             if (dtFrom.Checked)
                 minValue = dtFrom.Value;
 
             m_Exception.PeriodBegin = minValue;
+            minValue = DateTime.MinValue;
             if (dtTo.Checked)
                 minValue = dtTo.Value;
             m_Exception.PeriodEnd = minValue;
