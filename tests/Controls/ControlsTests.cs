@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.AlarmManagement;
@@ -130,6 +131,15 @@ namespace UniLock.Tests.Controls
 
                 Assert.Equal(DateTime.MinValue, row.ToDBException().PeriodEnd);
             }
+        }
+
+        [Fact]
+        public void ARecordKeepsItsOwnTypeNameWhenAnotherTypeIsCreatedAfterIt()
+        {
+            var person = new dbPerson();
+            new dbNoegle();
+
+            Assert.Equal("Person", typeof(dbBaseType).GetProperty("TypeName").GetValue(person));
         }
     }
 }

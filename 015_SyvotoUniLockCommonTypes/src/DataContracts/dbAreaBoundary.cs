@@ -53,7 +53,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
         public dbAreaBoundary()
         {
-            dbBaseType.TypeName = "AreaBoundary";
+            TypeName = "AreaBoundary";
             ObjectType = UniLockObjectType.AreaBoundary;
             // Both actions start at the enum value zero, whether or not a named member has that
             // value.

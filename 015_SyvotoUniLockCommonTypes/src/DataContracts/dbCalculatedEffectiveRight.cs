@@ -14,7 +14,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts
         /// </summary>
         public dbCalculatedEffectiveRight()
         {
-            dbBaseType.TypeName = "Calculated effective access right";
+            TypeName = "Calculated effective access right";
             ControlPointOid = 0;
             PersonOid = 0;
             TidstabelOid = 0;

@@ -19,7 +19,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
          public dbDataExchangeExternalResource()
          {
              base.ObjectType = UniLockObjectType.DataExchangeExternalResource;
-             dbBaseType.TypeName = "Data exchange external resource";
+             TypeName = "Data exchange external resource";
              MaxNavnLength = 50;
              m_ResourceId = string.Empty;
          }

@@ -22,7 +22,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         protected dbDataExchangeSubObject(UniLockObjectType objectType, string typeName, long dataExchangeOid, DataExchangeSetupType setupType, long primaryObjectId, long subObjectId)
         {
             ObjectType = objectType;
-            dbBaseType.TypeName = typeName;
+            TypeName = typeName;
             DataExchangeOid = dataExchangeOid;
             SetupType = setupType;
             PrimaryObjectId = primaryObjectId;

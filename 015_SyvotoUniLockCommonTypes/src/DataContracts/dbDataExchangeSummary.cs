@@ -22,7 +22,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
         public dbDataExchangeSummary()
         {
-            dbBaseType.TypeName = "Data exchange summary";
+            TypeName = "Data exchange summary";
             base.ObjectType = UniLockObjectType.DataExchangeSummaries;
         }
 

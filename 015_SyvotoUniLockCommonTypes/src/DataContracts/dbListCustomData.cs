@@ -23,7 +23,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public dbListCustomData(Int64 gatewayOid, Int64 controlPointOid, object customData)
             : base(gatewayOid, controlPointOid)
         {
-            dbBaseType.TypeName = "ListCustomData";
+            TypeName = "ListCustomData";
             CustomData = customData;
             ObjectType = UniLockObjectType.ListCustomData;
         }

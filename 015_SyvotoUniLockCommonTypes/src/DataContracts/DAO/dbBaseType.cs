@@ -177,11 +177,10 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         }
 
 
-        // Static, so one value is shared by every instance of every derived type. Each class's
-        // Init overwrites it, and the last constructor that ran decides what all records report.
-        static string m_TypeName;
+        // Per record: each class's constructor sets the name of its own type.
+        string m_TypeName;
         [DataMember]
-        public static string TypeName
+        public string TypeName
         {
             get { return m_TypeName; }
             protected set { m_TypeName = value; }

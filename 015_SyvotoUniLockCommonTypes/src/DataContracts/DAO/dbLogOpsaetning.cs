@@ -36,7 +36,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public dbLogOpsaetning()
             : base()
         {
-            dbBaseType.TypeName = "Logopsætning";
+            TypeName = "Logopsætning";
             // Assigned through the property, not the field, so the column map gets an entry for
             // "LogHaendelser" from construction onward.
             this.LogHaendelser = 0;

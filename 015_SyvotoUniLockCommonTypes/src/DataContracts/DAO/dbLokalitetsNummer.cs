@@ -18,7 +18,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public dbLokalitetsNummer()
             : base()
         {
-            dbBaseType.TypeName = "Lokalitetsnummer";
+            TypeName = "Lokalitetsnummer";
             this.LokalitetOid = 0L;   
             // Slags starts as Tidstabel, not None, so an unset record already names an object
             // kind.

@@ -49,7 +49,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public dbMachineInfo()
             : base()
         {
-            dbBaseType.TypeName = "PC info";
+            TypeName = "PC info";
             // 0x0200 is 512 as an unsigned 16-bit value, the default until a real version is
             // assigned.
             this.ProgramVersion = 0x0200;

@@ -144,9 +144,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
 
         private void Init()
         {
-            // Sets a static member, so it affects every instance of the base type, not just this
-            // key.
-            dbBaseType.TypeName = "Nøgle";
+            TypeName = "Nøgle";
             Aktiv = false;
             NoegleEjer_OID = 0;
             NoegleTekst = string.Empty;

@@ -25,7 +25,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         {
             // The given dictionary is kept by reference, not copied, so later changes by the
             // caller show through Elements.
-            dbBaseType.TypeName = "dbOIDDictionary";
+            TypeName = "dbOIDDictionary";
             // The private setter leaves Elements fixed after construction, except when
             // deserialization fills it.
             this.Elements = elements;

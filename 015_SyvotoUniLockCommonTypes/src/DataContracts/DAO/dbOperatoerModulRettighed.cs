@@ -44,7 +44,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public dbOperatoerModulRettighed()
             : base()
         {
-            dbBaseType.TypeName = "Operatør modulrettighed";
+            TypeName = "Operatør modulrettighed";
             this.ObjectType = UniLockObjectType.OperatoerModulRettighed;
         } // dbOperatoerModulRettighed()
         #endregion // Constructors

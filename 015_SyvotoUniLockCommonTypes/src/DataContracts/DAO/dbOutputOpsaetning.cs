@@ -77,7 +77,7 @@ namespace Syvoto.UniLock.Common.Types.DataContracts.DAO
         public dbOutputOpsaetning()
             : base()
         {
-            dbBaseType.TypeName = "Output opsætning";
+            TypeName = "Output opsætning";
             // Backing fields are assigned directly, unlike the other records, so
             // m_ColumnNameObjects gets no entries until a setter is called.
             this.m_KPunkt_OID = 0L;
