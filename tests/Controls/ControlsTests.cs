@@ -12,6 +12,7 @@ using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.ControlUnit;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using System.Windows.Forms;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
+using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection;
 using Syvoto.UniLock.Common.UnilockControls;
 using Syvoto.UniLock.Common.UnilockControls.Exceptions;
 using Syvoto.UniLock.Common.UnilockControls.XceedGrid;
@@ -140,6 +141,12 @@ namespace UniLock.Tests.Controls
             new dbNoegle();
 
             Assert.Equal("Person", typeof(dbBaseType).GetProperty("TypeName").GetValue(person));
+        }
+
+        [Fact]
+        public void ACV17SetupBuiltFromItsIdIsACV17Connection()
+        {
+            Assert.Equal(LocalityConnectionType.CV17, new LDLocalityConnectionSetupCV17(7).ConnectionType);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Connection
             CopyProperties_exe(connection);
         }
 
-        public LDLocalityConnectionSetupCV17(uint oid) : base(oid)
+        public LDLocalityConnectionSetupCV17(uint oid) : base(oid, LocalityConnectionType.CV17)
         {
         }
 

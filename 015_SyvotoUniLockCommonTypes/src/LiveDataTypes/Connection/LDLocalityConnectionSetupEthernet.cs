@@ -25,8 +25,8 @@ namespace Syvoto.UniLock.Common.Types.LiveDataTypes.Connection
         }
 
         public LDLocalityConnectionSetupEthernet(
-            uint oid)
-            : base(oid, LocalityConnectionType.Ethernet)
+            uint oid, LocalityConnectionType connectionType = LocalityConnectionType.Ethernet)
+            : base(oid, connectionType)
         {
         }
 
