@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Resources;
 using Syvoto.SharedLibrary.TypeExtensions;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.UnilockControls.AlarmManagement;
@@ -11,6 +13,7 @@ using Syvoto.UniLock.Common.UnilockControls.Poller.DetailControl;
 using Syvoto.UniLock.Common.UnilockControls.Poller.DetailWindow.ControlUnit;
 using Syvoto.UniLock.Common.Types.PollerClientCommunication;
 using System.Windows.Forms;
+using System.Drawing;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection;
 using Syvoto.UniLock.Common.UnilockControls;
@@ -147,6 +150,39 @@ namespace UniLock.Tests.Controls
         public void ACV17SetupBuiltFromItsIdIsACV17Connection()
         {
             Assert.Equal(LocalityConnectionType.CV17, new LDLocalityConnectionSetupCV17(7).ConnectionType);
+        }
+
+        private class Skins : IResourceReader
+        {
+            public readonly Hashtable Entries = new Hashtable();
+            public IDictionaryEnumerator GetEnumerator() => Entries.GetEnumerator();
+            IEnumerator IEnumerable.GetEnumerator() => Entries.GetEnumerator();
+            public void Close() { }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void XPComboBoxButtonBackgroundDrawsTheCallersBackgroundImage()
+        {
+            using (var image = new Bitmap(40, 40))
+            using (var target = new Bitmap(40, 40))
+            {
+                using (var g = Graphics.FromImage(image))
+                    g.Clear(Color.Red);
+                // The theme's resources hold only a blank skin for the idle combo box button.
+                var skins = new Skins();
+                skins.Entries["ComboBoxButton"] = "StretchImageSkin";
+                skins.Entries["ComboBoxButton.Image"] = new Bitmap(4, 4);
+                skins.Entries["ComboBoxButton.Margins"] = "0,0,0,0";
+                var theme = (global::Xceed.UI.WindowsXP.WindowsXPTheme)typeof(global::Xceed.UI.WindowsXP.WindowsXPTheme)
+                    .GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string), typeof(ResourceSet), typeof(string) }, null)
+                    .Invoke(new object[] { "Blue", new ResourceSet(skins), "skins" });
+                using (var g = Graphics.FromImage(target))
+                    theme.PaintComboBoxButtonBackground(g, new Rectangle(0, 0, 40, 40), new global::Xceed.UI.ButtonUIState(0),
+                        Color.Black, Color.White, image, ContentAlignment.MiddleCenter, global::Xceed.UI.ImageStyle.Stretch, 1);
+
+                Assert.Equal(Color.Red.ToArgb(), target.GetPixel(20, 20).ToArgb());
+            }
         }
     }
 }

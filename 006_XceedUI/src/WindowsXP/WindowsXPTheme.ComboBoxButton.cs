@@ -23,14 +23,14 @@ namespace Xceed.UI.WindowsXP
     }
 
     /// <summary>
-    /// The background image, its alignment and its style are not passed on. Only the colors and
-    /// opacity reach the paintable, so this overload draws the same as the color-only one.
+    /// The background image is drawn with its alignment and style over the skin, in its disabled
+    /// form for a disabled button.
     /// </summary>
     public override void PaintComboBoxButtonBackground(System.Drawing.Graphics graphics, System.Drawing.Rectangle rectangle, ButtonUIState uiState, System.Drawing.Color foreColor, System.Drawing.Color backColor, System.Drawing.Image backgroundImage, System.Drawing.ContentAlignment backgroundImageAlignment, ImageStyle backgroundImageStyle, double opacity)
     {
       IPaintable comboBoxButtonBackgroundPaintable;
       this.SelectComboBoxButtonBackgroundPaintables( uiState, out comboBoxButtonBackgroundPaintable );
-      comboBoxButtonBackgroundPaintable.Paint( graphics, rectangle, foreColor, backColor, opacity );
+      comboBoxButtonBackgroundPaintable.Paint( graphics, rectangle, foreColor, backColor, backgroundImage, backgroundImageAlignment, backgroundImageStyle, !uiState.IsDisabled, opacity );
     }
   }
 }
