@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 using WebAPITestClient.DataProviders;
 using WebAPITestClient.Models;
@@ -40,7 +41,7 @@ namespace UniLock.Tests.TestClient
                 client.ConnectToAServerAnswering429();
 
                 Assert.DoesNotContain("Authorization", client.RequestQuery);
-                Assert.Equal(new Credentials { Username = "operator", Password = "secret" }.AsBase64EncodedHeader(), client.RequestAuthorization);
+                Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("operator:secret")), client.RequestAuthorization);
             }
             finally
             {
