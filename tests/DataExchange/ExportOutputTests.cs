@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Threading;
 using Syvoto.UniLock.Common.Types.DataExchange.Common.DriverSetup;
@@ -10,13 +11,15 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.DriverSpecificFormat.Sia;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.OutputWriter;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Receiver.File;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Receiver.WebService.REST;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Module.Receiver.WebService.REST.WebClient;
 using Xunit;
 
 namespace UniLock.Tests.DataExchange
 {
     /// <summary>
-    /// What the exports write: the SIA (DC-09) message's timestamp, and the comma separated file
-    /// when a value cannot be encoded.
+    /// What the exports write: the SIA (DC-09) message's timestamp, the comma separated file
+    /// when a value cannot be encoded, and what a web service receiver's answer makes of the export.
     /// </summary>
     public class ExportOutputTests
     {
@@ -64,6 +67,42 @@ namespace UniLock.Tests.DataExchange
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AWebServiceThatAnswersWithPlainTextFailsTheExport()
+        {
+            var receiver = new UniLockServerAnswering("Import failed: disk full");
+            receiver.Open();
+            receiver.Fill(new MemoryStream(Encoding.UTF8.GetBytes("<Persons />")));
+
+            Assert.Equal(WriteReturnCodesEnum.Failed, receiver.Save());
+        }
+
+        /// <summary>Another UniLock server's import service whose answer is the given body.</summary>
+        private class UniLockServerAnswering : ReceiverRestWebserviceUniLock
+        {
+            private readonly string m_Body;
+
+            public UniLockServerAnswering(string body) : base("http://127.0.0.1:8000", "admin", "secret")
+            {
+                m_Body = body;
+            }
+
+            protected override IULWebClient CreateWebClient() => new Client(m_Body);
+
+            private class Client : IULWebClient
+            {
+                private readonly string m_Body;
+
+                public Client(string body) { m_Body = body; }
+
+                public WebHeaderCollection Headers { get; set; }
+
+                public byte[] UploadData(string address, string method, byte[] data) => Encoding.UTF8.GetBytes(m_Body);
+
+                public void Dispose() { }
             }
         }
     }

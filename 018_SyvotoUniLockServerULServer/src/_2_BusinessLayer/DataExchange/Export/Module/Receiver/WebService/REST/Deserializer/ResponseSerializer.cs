@@ -41,8 +41,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataExchange.Export.Mo
             // Falls Webserver eine Response in Format text/plain oder ähnlich geschickt hat, ist die Response fehlerhaft und die Daten wurden nicht übertragen.
             catch ( SerializationException ex )
             {
-                // The exception text is kept as the result message.
-                result = new RequestResult( StatusIDEnum.OK, ex.Message );
+                // The exception text is kept as the result message; the status makes the export fail.
+                result = new RequestResult( StatusIDEnum.InternalError, ex.Message );
             }
 
             return result;
