@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Threading;
 using Syvoto.UniLock.AdgangsEditor.SetupPanels;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
@@ -8,6 +9,7 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.SystemStatus;
 using Syvoto.UniLock.Common.UnilockCommonResources;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch.Impl;
 using Xunit;
 
 namespace UniLock.Tests.Server
@@ -41,6 +43,32 @@ namespace UniLock.Tests.Server
             var text = typeof(SPWebApi).GetMethod("GetConnectionDescriptionFormat", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { status });
 
             Assert.Equal(UnilockResources.WebAPI_Status_Stopped, text);
+        }
+
+        [Fact]
+        public void ARestartedWatchReportsAgain()
+        {
+            // The hardware polling watch of a server without a poller engine.
+            var watch = new HWPollerWatch(null, "SysTestThread_HardwarePolling");
+            var updated = new AutoResetEvent(false);
+            watch.WatchUpdated += (item, status) => updated.Set();
+            watch.Start();
+            try
+            {
+                Assert.True(updated.WaitOne(5000));
+                // Let the watch reach its wait between two checks, where Stop wakes it.
+                Thread.Sleep(200);
+
+                watch.Restart();
+
+                Assert.True(updated.WaitOne(5000));
+                Thread.Sleep(200);
+            }
+            finally
+            {
+                watch.Stop();
+                watch.EndThread();
+            }
         }
     }
 }

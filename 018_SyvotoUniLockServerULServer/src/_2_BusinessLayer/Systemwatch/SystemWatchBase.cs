@@ -95,8 +95,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch
 		public void Start()
 		{
 			m_Thread.IsBackground = true;
-			// A Thread can be started only once; calling Start again, including through Restart,
-			// throws.
+			// A Thread can be started only once; calling Start again throws (Restart starts a new
+			// thread).
 			m_Thread.Start();
 		}
 
@@ -113,6 +113,13 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Systemwatch
 		{
 			Stop();
 			m_RunHandler.Sleep(m_FastCheckInterval);
+			// The stopped thread is ended and, as a thread runs only once, a new one takes its place.
+			if(m_Thread.IsAlive)
+			{
+				EndThread();
+			}
+			m_RunHandler.Run();
+			m_Thread = new Thread(RunWatchdog) { Name = m_Thread.Name };
 			Start();
 		}
 
