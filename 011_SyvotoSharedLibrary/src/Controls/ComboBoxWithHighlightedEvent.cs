@@ -81,24 +81,26 @@ namespace Syvoto.SharedLibrary.Controls
                 return;
             }
 
-            Image image = new Bitmap(rect.Width, rect.Height);
-            Graphics arrow = Graphics.FromImage(image);
-
-            var point1 = new Point(3, rect.Height / 2 - 2);
-            var point2 = new Point(rect.Width - 3, rect.Height / 2 - 2);
-            var point3 = new Point(rect.Width / 2, rect.Height / 2 + 2);
-
-            var points = new[] { point1, point2, point3 };
-
-            arrow.FillPolygon(new SolidBrush(SystemColors.ControlText), points);
-
-            if (Enabled)
+            using (Image image = new Bitmap(rect.Width, rect.Height))
+            using (Graphics arrow = Graphics.FromImage(image))
+            using (var brush = new SolidBrush(SystemColors.ControlText))
             {
-                g.DrawImage(image, rect.X, rect.Y);
-            }
-            else
-            {
-                ControlPaint.DrawImageDisabled(g, image, rect.X, rect.Y, Color.Transparent);
+                var point1 = new Point(3, rect.Height / 2 - 2);
+                var point2 = new Point(rect.Width - 3, rect.Height / 2 - 2);
+                var point3 = new Point(rect.Width / 2, rect.Height / 2 + 2);
+
+                var points = new[] { point1, point2, point3 };
+
+                arrow.FillPolygon(brush, points);
+
+                if (Enabled)
+                {
+                    g.DrawImage(image, rect.X, rect.Y);
+                }
+                else
+                {
+                    ControlPaint.DrawImageDisabled(g, image, rect.X, rect.Y, Color.Transparent);
+                }
             }
         }
 
@@ -143,14 +145,18 @@ namespace Syvoto.SharedLibrary.Controls
                     drawFont = new Font(Font, FontStyle.Regular);
                 }
 
-                if (Enabled)
+                using (drawFont)
                 {
-                    e.Graphics.DrawString(Text, drawFont, new SolidBrush(Color.Black), 3, 3);
-                }
-                else
-                {
-                    ControlPaint.DrawStringDisabled(e.Graphics, Text, drawFont, Color.Transparent,
-                        GetTextRectangle(), StringFormat.GenericDefault);
+                    if (Enabled)
+                    {
+                        using (var brush = new SolidBrush(Color.Black))
+                            e.Graphics.DrawString(Text, drawFont, brush, 3, 3);
+                    }
+                    else
+                    {
+                        ControlPaint.DrawStringDisabled(e.Graphics, Text, drawFont, Color.Transparent,
+                            GetTextRectangle(), StringFormat.GenericDefault);
+                    }
                 }
             }
         }
