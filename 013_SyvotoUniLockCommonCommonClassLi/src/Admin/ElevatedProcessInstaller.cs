@@ -61,9 +61,13 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Admin
             }
 
             int exitCode = 0;
-            // A start that fails leaves exitCode at 0, or 22 after a Win32Exception, and that
-            // value is cast to Result like any real exit code.
-            process.StartProcessBlocking(out exitCode);
+            // A start that fails leaves exitCode at 22 (FunctionInterruptedByUser) after a
+            // Win32Exception, such as a declined elevation, or at 0 after any other exception; that
+            // 0 is reported as Failed, not Success.
+            if (!process.StartProcessBlocking(out exitCode) && exitCode == 0)
+            {
+                exitCode = (int)DatabaseOperation.Result.Failed;
+            }
             return (DatabaseOperation.Result)exitCode;
         }
     } // ULElevatedProcessInstaller
