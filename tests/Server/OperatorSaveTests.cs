@@ -27,6 +27,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.Operator;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorGroup;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorSessionConfigurations;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.Factory;
 using UniLock.Tests.LogsFields;
 using Xunit;
@@ -146,10 +147,34 @@ namespace UniLock.Tests.Server
             Assert.Equal(AccessRight.ReadOnlyAccess, (AccessRight)saved.AccessRight);
         }
 
-        /// <summary>The data context with its operator-group table in memory; saving changes nothing else.</summary>
+        /// <summary>
+        /// An operator with no last used membership (a built-in operator) that opens the editor on the same PC
+        /// twice gets the session configuration stored the first time, so the windows and settings kept under
+        /// its OID are found again and no second row is added.
+        /// </summary>
+        [Fact]
+        public void ASessionWithoutAMembershipFindsItsStoredConfiguration()
+        {
+            var configurations = new MemorySet<efOperatorSessionConfigurations>();
+            var repository = (IOperatorSessionConfigurationRepository)Activator.CreateInstance(
+                typeof(OperatorSessionConfigurationsManipulator).Assembly.GetType("Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorSessionConfigurations.OperatorSessionConfigurationRepository"),
+                InterfaceFake<IDataLayerOperationFactory>.Create((n, a) => new MemoryContext(m_Groups, configurations)));
+            var builtIn = new DomOperator { OID = 3002, Guid = Guid.NewGuid(), ObjectName = "Service", OperatorType = OperatorType.BuiltIn };
+            var validation = InterfaceFake<IManipulatorValidationHelper>.Create((n, a) => n == "GetSessionOperatorInfo" ? (object)(builtIn, (DomOperatorGroup)BuiltInOperatorGroup.Instance) : null);
+            var manipulator = new OperatorSessionConfigurationsManipulator(repository, validation);
+            var session = new dbSessionInfo(builtIn, BuiltInOperatorGroup.Instance, "PC1", SoftwareNumber.AdgangsEditor);
+
+            Assert.True(manipulator.Load(session, out OperatorSessionConfiguration first).IsOk);
+            Assert.True(manipulator.Load(session, out OperatorSessionConfiguration second).IsOk);
+
+            Assert.Equal(first.OID, second.OID);
+            Assert.Single(configurations);
+        }
+
+        /// <summary>The data context with its operator-group table (and session configurations) in memory; saving changes nothing else.</summary>
         private class MemoryContext : UniLockDataContext
         {
-            public MemoryContext(MemorySet<efOperatorGroups> groups)
+            public MemoryContext(MemorySet<efOperatorGroups> groups, MemorySet<efOperatorSessionConfigurations> sessionConfigurations = null)
                 : base(new EntityConnectionStringBuilder
                 {
                     Metadata = "res://*/_3_DataLayer.DataManipulation.UniLockData.csdl|res://*/_3_DataLayer.DataManipulation.UniLockData.ssdl|res://*/_3_DataLayer.DataManipulation.UniLockData.msl",
@@ -158,6 +183,8 @@ namespace UniLock.Tests.Server
                 }.ToString())
             {
                 OperatorGroups = groups;
+                if (sessionConfigurations != null)
+                    OperatorSessionConfigurations = sessionConfigurations;
             }
 
             public override int SaveChanges() => 0;

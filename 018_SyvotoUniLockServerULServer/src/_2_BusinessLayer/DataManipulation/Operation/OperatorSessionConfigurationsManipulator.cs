@@ -58,13 +58,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Opera
                 {
 
                     // Item1 of the session operator info supplies the last used membership; with
-                    // no value nothing is looked up and a new configuration is created below.
+                    // no value the configuration without a membership on this PC is looked up.
                     lastOperatorGroupMembershipGuid = m_ValidationHelper.GetSessionOperatorInfo(sessionInfo).Item1.LastUsedMembershipGuid;
 
-                    if (lastOperatorGroupMembershipGuid.HasValue)
-                    {
-                        sessionConfiguration = m_Repository.LoadByOperatorGroupMembership(lastOperatorGroupMembershipGuid.Value, sessionInfo);
-                    }
+                    sessionConfiguration = m_Repository.LoadByOperatorGroupMembership(lastOperatorGroupMembershipGuid, sessionInfo);
                 }
 
                 // Also reached when the AccessEnterprise load returns null; the new record then

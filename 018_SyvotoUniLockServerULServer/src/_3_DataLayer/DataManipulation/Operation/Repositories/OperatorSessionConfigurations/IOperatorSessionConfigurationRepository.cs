@@ -13,10 +13,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         UniLockDBResult Save(OperatorSessionConfiguration sessionConfiguration);
         OperatorSessionConfiguration Load(long oid);
         /// <summary>
-        /// Finds a configuration through the membership GUID and the session info.
+        /// Finds a configuration through the membership GUID (null finds one without a membership)
+        /// and the session info.
         /// </summary>
         OperatorSessionConfiguration LoadByOperatorGroupMembership(
-            Guid membershipGuid, dbSessionInfo sessionInfo);
+            Guid? membershipGuid, dbSessionInfo sessionInfo);
 
         OperatorSessionConfiguration LoadAccessStaticstics();
     }

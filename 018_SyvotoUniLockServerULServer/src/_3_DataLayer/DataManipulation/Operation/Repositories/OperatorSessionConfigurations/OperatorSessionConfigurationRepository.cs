@@ -104,7 +104,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             }
         }
 
-        public OperatorSessionConfiguration LoadByOperatorGroupMembership(Guid membershipGuid, dbSessionInfo sessionInfo)
+        public OperatorSessionConfiguration LoadByOperatorGroupMembership(Guid? membershipGuid, dbSessionInfo sessionInfo)
         {
             using (var context = m_DatabaseProvider.GetUniLockDataContext())
             {
