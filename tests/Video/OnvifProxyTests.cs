@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
@@ -7,6 +8,7 @@ using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading.Tasks;
 using Syvoto.VideoSurveillance.Onvif.Media;
+using DeviceIO = Syvoto.VideoSurveillance.Onvif.DeviceIO;
 using Xunit;
 
 namespace UniLock.Tests.Video
@@ -53,6 +55,39 @@ namespace UniLock.Tests.Video
                 Assert.Contains("<ProfileToken>profile_1</ProfileToken>", requestBody);
                 Assert.Contains("RTP-Unicast", requestBody);
                 Assert.Equal("rtsp://camera.invalid/stream1", response.MediaUri.Uri);
+            }
+        }
+
+        /// <summary>
+        /// The device's set date and time message carries the UTC time as the ONVIF date and time parts
+        /// (Date: Year/Month/Day, Time: Hour/Minute/Second), and leaves it out when the camera takes its
+        /// time from a time server.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void SetSystemDateAndTimeSendsTheOnvifDateAndTimeParts(bool manual)
+        {
+            var utc = manual
+                ? new DeviceIO.DateTime { Date = new DeviceIO.Date { Year = 2024, Month = 5, Day = 17 }, Time = new DeviceIO.Time { Hour = 11, Minute = 0, Second = 5 } }
+                : null;
+            var request = new DeviceIO.SetSystemDateAndTimeRequest(manual ? DeviceIO.SetDateTimeType.Manual : DeviceIO.SetDateTimeType.NTP, false,
+                new DeviceIO.TimeZone { TZ = "CET-1CEST,M3.5.0,M10.5.0/3" }, utc);
+
+            var converter = System.ServiceModel.Description.TypedMessageConverter.Create(typeof(DeviceIO.SetSystemDateAndTimeRequest),
+                "http://www.onvif.org/ver10/device/wsdl/SetSystemDateAndTime", new XmlSerializerFormatAttribute());
+            var body = System.Xml.Linq.XDocument.Parse(converter.ToMessage(request, MessageVersion.Soap12).ToString());
+            System.Xml.Linq.XNamespace tds = "http://www.onvif.org/ver10/device/wsdl", tt = "http://www.onvif.org/ver10/schema";
+            var sent = body.Descendants(tds + "UTCDateTime").SingleOrDefault();
+
+            if (manual)
+            {
+                Assert.Equal("2024-5-17", string.Join("-", sent.Element(tt + "Date").Elements().Select(e => e.Value)));
+                Assert.Equal("11:0:5", string.Join(":", sent.Element(tt + "Time").Elements().Select(e => e.Value)));
+            }
+            else
+            {
+                Assert.Null(sent);
             }
         }
     }

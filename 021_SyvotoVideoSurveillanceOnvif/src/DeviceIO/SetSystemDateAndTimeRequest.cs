@@ -20,13 +20,13 @@ namespace Syvoto.VideoSurveillance.Onvif.DeviceIO
         public TimeZone TimeZone;
 
         [MessageBodyMemberAttribute(Namespace="http://www.onvif.org/ver10/device/wsdl", Order=3)]
-        public System.DateTime UTCDateTime;
+        public DateTime UTCDateTime;
 
         public SetSystemDateAndTimeRequest()
         {
         }
 
-        public SetSystemDateAndTimeRequest(SetDateTimeType DateTimeType, bool DaylightSavings, TimeZone TimeZone, System.DateTime UTCDateTime)
+        public SetSystemDateAndTimeRequest(SetDateTimeType DateTimeType, bool DaylightSavings, TimeZone TimeZone, DateTime UTCDateTime)
         {
             this.DateTimeType = DateTimeType;
             this.DaylightSavings = DaylightSavings;
