@@ -137,8 +137,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
         }
 
         /// <summary>
-        /// Matching is case-insensitive; "lock" maps to Unlock and "unarm" variants to DisarmDAS,
-        /// so several names share one command.
+        /// Matching is case-insensitive; "unarm" variants map to DisarmDAS, so several names share
+        /// one command. "lock" is no command and is rejected.
         /// </summary>
         public WebAPIClientToServerMessageType ParseMsgType(string msgtype, string argument)
         {
@@ -156,7 +156,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.
                     if (!string.IsNullOrWhiteSpace(argument))
                         return WebAPIClientToServerMessageType.ArmDASTimeShifted;
                     return WebAPIClientToServerMessageType.ArmDAS;
-                case "lock":
                 case "unlock":
                     return WebAPIClientToServerMessageType.Unlock;
                 default:
