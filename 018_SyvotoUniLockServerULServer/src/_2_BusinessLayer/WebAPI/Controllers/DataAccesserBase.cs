@@ -99,9 +99,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers
             // Deletes through the generic manipulator with the caller's session info, so the
             // delete is tied to the requesting client's authorization tag.
             var deleteRes = UlManipulator.Delete(oid, Utility.GetSessionInfo(Client, OwinRequest), true,true);
-            // An EntityInUse result is deliberately not parsed, so the call returns with no error
-            // even though the object was not deleted.
-            if (deleteRes.Result != Common.Types.DataContracts.Enums.UniLockDBResultEnums.EntityInUse)
+            // Any failure, including EntityInUse for a referenced object, is parsed into errors.
+            if (!deleteRes.IsOk)
                 res.ParseDbResult(deleteRes);
             return res;
         }
