@@ -39,6 +39,8 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.ControlPointDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.ControlPointDTOs.DASConfigDtos;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.GatewayDTOs;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.PersonDTOs;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.PersonDTOs.GroupAccessRightDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.OperationGatewayDTOs.DeviceDtos;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.SecurityLevelTimeTableDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.TimetableDTOs;
@@ -102,6 +104,20 @@ namespace UniLock.Tests.WebApi
             var result = new PreAlarmDtoValidator().Validate(new PreAlarmDto());
 
             Assert.DoesNotContain(result.Errors, e => e.PropertyName.StartsWith("Output"));
+        }
+
+        [Fact]
+        public void AGroupAccessRightOnASharedExceptionThatIsNotGivenIsAValidationError()
+        {
+            var validity = new GroupAccessRightValidityDto { Enabled = true, UseSharedException = true };
+            var person = new PersonDto { GroupAccessRights = new[] { new GroupAccessRightDto { PersonGroup = new ObjectReferenceDto { Guid = Guid.NewGuid() }, ValidityPeriods = validity } } };
+
+            var result = new PersonDtoValidator().Validate(person);
+            var missing = new List<ValidationResult>();
+
+            Assert.DoesNotContain(result.Errors, e => e.PropertyName.Contains("SharedException"));
+            Assert.False(Validator.TryValidateObject(validity, new ValidationContext(validity), missing, true));
+            Assert.Contains(missing, r => r.MemberNames.Contains(nameof(GroupAccessRightValidityDto.SharedException)));
         }
 
         [Fact]

@@ -14,8 +14,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.P
         public GroupAccessRightValidityDtoValidator()
         {
             // SharedException must be supplied when UseSharedException is true; a null
-            // SharedException is not guarded by this condition.
-            this.When(x=>x.UseSharedException == true, ()=>
+            // SharedException is reported by its [RequiredWrap], and skipped here so the Guid
+            // rule does not dereference null.
+            this.When(x=>x.UseSharedException == true && x.SharedException != null, ()=>
             {
                 this.RuleFor(x => x.SharedException.Guid)
                     .NotEmpty()
