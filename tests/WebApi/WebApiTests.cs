@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Runtime.Serialization;
 using System.Security.Claims;
+using System.Threading.Tasks;
 using System.Web.Http;
 using System.Web.Http.Controllers;
 using System.Web.Http.Results;
@@ -20,12 +21,16 @@ using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.ExceptionPeriods;
 using Syvoto.UniLock.Common.Types.DataContracts.Structs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DataManipulation.Operation.LogEntryLoaders;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.LogEntryFactory;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Logging.Alarm;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Logging.Log;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Operation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.PersonGroup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.SecurityLevelTimeTable;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.ControlPointDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.GatewayDtoMapper;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.LogEntryDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.OperatorAreaDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.PersonGroupDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.SecurityLevelTimeTableDtoMapper;
@@ -35,6 +40,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoValidators.Contr
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.EventChannelManagement;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.InternalTypes;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.ControlPointDTOs;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.ControlPointDTOs.DASConfigDtos;
@@ -118,6 +124,26 @@ namespace UniLock.Tests.WebApi
             Assert.DoesNotContain(result.Errors, e => e.PropertyName.Contains("SharedException"));
             Assert.False(Validator.TryValidateObject(validity, new ValidationContext(validity), missing, true));
             Assert.Contains(missing, r => r.MemberNames.Contains(nameof(GroupAccessRightValidityDto.SharedException)));
+        }
+
+        [Theory]
+        [InlineData("log", WebAPILogType.System_ResourcesLow_LogDB, PollingLogNumber.PollingLog_LowResourcesLogDB)]
+        [InlineData("data", WebAPILogType.System_ResourcesLow_DataDB, PollingLogNumber.PollingLog_LowResourcesDataDB)]
+        public void ALowDatabaseLogIsSearchedAndReportedForItsOwnDatabase(string database, WebAPILogType type, PollingLogNumber number)
+        {
+            var factory = new ActivityLogPCFactory(null, null);
+            dbLogEntry written = database == "log" ? factory.CreateLogSystemResourcesLowLogDB(4) : factory.CreateLogSystemResourcesLowDataDB(4);
+            List<PollingLogNumber> asked = null;
+            var loader = Fake.Create<ILogEntryLoaderWebAPI>(new Dictionary<string, Func<object[], object>>
+            {
+                ["LoadFilteredLogEntries"] = a => { asked = ((WebAPILogFilterParams)a[0]).LogTypes.ToList(); return Task.FromResult(new List<dbLogEntry> { written }); }
+            });
+            var utility = Utility(new Dictionary<string, Func<object[], object>> { ["TryGetQueryParam"] = a => { a[2] = (string)a[1] == "LogType" ? type.ToString() : null; return a[2] != null; } });
+
+            var logs = new LogDataAccessor(loader, new LogDtoMapper(null), Fake.Create<IULObjectManipulator>(null), utility).LoadLogsPaged(new[] { new KeyValuePair<string, string>("LogType", type.ToString()) }).Result;
+
+            Assert.Equal(number, Assert.Single(asked));
+            Assert.Equal(type, Assert.Single(logs).Type);
         }
 
         [Fact]

@@ -368,9 +368,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
                 case PollingLogNumber.PollingLog_LowResourcesDrive:
                     return WebAPILogType.System_ResourcesLow_Drive;
                 case PollingLogNumber.PollingLog_LowResourcesLogDB:
-                    return WebAPILogType.System_ResourcesLow_DataDB;
-                case PollingLogNumber.PollingLog_LowResourcesDataDB:
                     return WebAPILogType.System_ResourcesLow_LogDB;
+                case PollingLogNumber.PollingLog_LowResourcesDataDB:
+                    return WebAPILogType.System_ResourcesLow_DataDB;
                 case PollingLogNumber.PollingLog_LowResourcesBackupSourceDrive:
                     return WebAPILogType.System_ResourcesLow_BackupSourceDrive;
                 case PollingLogNumber.PollingLog_LowResourcesBackupTargetDrive:
@@ -924,9 +924,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums
                 case WebAPILogType.System_ResourcesLow_Drive:
                     return PollingLogNumber.PollingLog_LowResourcesDrive;
                 case WebAPILogType.System_ResourcesLow_DataDB:
-                    return PollingLogNumber.PollingLog_LowResourcesLogDB;
-                case WebAPILogType.System_ResourcesLow_LogDB:
                     return PollingLogNumber.PollingLog_LowResourcesDataDB;
+                case WebAPILogType.System_ResourcesLow_LogDB:
+                    return PollingLogNumber.PollingLog_LowResourcesLogDB;
                 case WebAPILogType.System_ResourcesLow_BackupSourceDrive:
                     return PollingLogNumber.PollingLog_LowResourcesBackupSourceDrive;
                 case WebAPILogType.System_ResourcesLow_BackupTargetDrive:
