@@ -27,6 +27,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Logg
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Logging.Log;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Operation;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.PersonGroup;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.Gateway;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.SecurityLevelTimeTable;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.ControlPointDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.GatewayDtoMapper;
@@ -173,6 +174,21 @@ namespace UniLock.Tests.WebApi
             });
             var utility = Utility(new Dictionary<string, Func<object[], object>> { ["GetObjectIdentifier"] = a => new ObjectIdentifiers { Guid = (Guid)a[0], Oid = 77 } });
             var accessor = new SecurityLevelTimeTableDataAccessor(timetables, Fake.Create<ISecurityLevelTimeTableDtoMapper>(null), Fake.Create<IULObjectManipulator>(null), utility, null) { ActionContext = ActionContext() };
+
+            var result = accessor.Delete(Guid.NewGuid());
+
+            Assert.Equal(Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.ResponseContent.ErrorCodes.ObjectInUse, result.ErrorItem.ErrorType);
+        }
+
+        [Fact]
+        public void DeletingAGatewayInUseReportsIt()
+        {
+            var gateways = Fake.Create<IGatewayManipulator>(new Dictionary<string, Func<object[], object>>
+            {
+                ["Delete"] = a => new UniLockDBResult(UniLockDBResultEnums.ObjectIsStillInUse, "", "")
+            });
+            var utility = Utility(new Dictionary<string, Func<object[], object>> { ["GetObjectIdentifier"] = a => new ObjectIdentifiers { Guid = (Guid)a[0], Oid = 78 } });
+            var accessor = new GatewayDataAccessor(gateways, Fake.Create<IGatewayDtoMapper>(null), Fake.Create<IULObjectManipulator>(null), utility, null) { ActionContext = ActionContext() };
 
             var result = accessor.Delete(Guid.NewGuid());
 
