@@ -29,6 +29,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Oper
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.PersonGroup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.Gateway;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.SecurityLevelTimeTable;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers.V1.Setup.TimeTable;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.ControlPointDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.GatewayDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.LogEntryDtoMapper;
@@ -189,6 +190,21 @@ namespace UniLock.Tests.WebApi
             });
             var utility = Utility(new Dictionary<string, Func<object[], object>> { ["GetObjectIdentifier"] = a => new ObjectIdentifiers { Guid = (Guid)a[0], Oid = 78 } });
             var accessor = new GatewayDataAccessor(gateways, Fake.Create<IGatewayDtoMapper>(null), Fake.Create<IULObjectManipulator>(null), utility, null) { ActionContext = ActionContext() };
+
+            var result = accessor.Delete(Guid.NewGuid());
+
+            Assert.Equal(Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.CustomResponses.ResponseContent.ErrorCodes.ObjectInUse, result.ErrorItem.ErrorType);
+        }
+
+        [Fact]
+        public void DeletingATimetableInUseReportsIt()
+        {
+            var timetables = Fake.Create<ITimetableManipulator>(new Dictionary<string, Func<object[], object>>
+            {
+                ["Delete"] = a => new UniLockDBResult(UniLockDBResultEnums.ObjectIsStillInUse, "", "")
+            });
+            var utility = Utility(new Dictionary<string, Func<object[], object>> { ["GetObjectIdentifier"] = a => new ObjectIdentifiers { Guid = (Guid)a[0], Oid = 79 } });
+            var accessor = new TimeTableDataAccessor(timetables, Fake.Create<ITimeTableDtoMapper>(null), Fake.Create<IULObjectManipulator>(null), utility, null) { ActionContext = ActionContext() };
 
             var result = accessor.Delete(Guid.NewGuid());
 
