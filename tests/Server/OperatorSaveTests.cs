@@ -149,13 +149,14 @@ namespace UniLock.Tests.Server
 
         /// <summary>
         /// An operator with no last used membership (a built-in operator) that opens the editor on the same PC
-        /// twice gets the session configuration stored the first time, so the windows and settings kept under
+        /// twice gets the session configuration stored the first time, not the statistics client's, so the windows and settings kept under
         /// its OID are found again and no second row is added.
         /// </summary>
         [Fact]
         public void ASessionWithoutAMembershipFindsItsStoredConfiguration()
         {
-            var configurations = new MemorySet<efOperatorSessionConfigurations>();
+            // The statistics client's configuration on the same PC has no membership either.
+            var configurations = new MemorySet<efOperatorSessionConfigurations>(new efOperatorSessionConfigurations { OID = 9001, PCName = "PC1", ProgramNumber = (short)SoftwareNumber.AdgangsStatistik });
             var repository = (IOperatorSessionConfigurationRepository)Activator.CreateInstance(
                 typeof(OperatorSessionConfigurationsManipulator).Assembly.GetType("Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorSessionConfigurations.OperatorSessionConfigurationRepository"),
                 InterfaceFake<IDataLayerOperationFactory>.Create((n, a) => new MemoryContext(m_Groups, configurations)));
@@ -168,7 +169,8 @@ namespace UniLock.Tests.Server
             Assert.True(manipulator.Load(session, out OperatorSessionConfiguration second).IsOk);
 
             Assert.Equal(first.OID, second.OID);
-            Assert.Single(configurations);
+            Assert.NotEqual(9001, first.OID);
+            Assert.Equal(2, configurations.Count());
         }
 
         /// <summary>The data context with its operator-group table (and session configurations) in memory; saving changes nothing else.</summary>

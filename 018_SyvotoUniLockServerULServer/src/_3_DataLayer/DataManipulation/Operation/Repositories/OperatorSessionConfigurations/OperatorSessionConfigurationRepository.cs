@@ -109,9 +109,11 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
             using (var context = m_DatabaseProvider.GetUniLockDataContext())
             {
                 // Matches both the membership Guid and the computer name, so each workstation
-                // keeps its own configuration for the same membership.
+                // keeps its own configuration for the same membership; without a membership the
+                // program number keeps the statistics client's configuration apart.
                 var principalsByBS = context.OperatorSessionConfigurations.FirstOrDefault(x => x.OperatorGroupMembership_Guid == membershipGuid
-                                                                                                && x.PCName == sessionInfo.ComputerName);
+                                                                                                && x.PCName == sessionInfo.ComputerName
+                                                                                                && (membershipGuid.HasValue || x.ProgramNumber == (short)sessionInfo.ClientType));
 
                 var res = m_Mapper.MapToDomainObject(principalsByBS);
 
