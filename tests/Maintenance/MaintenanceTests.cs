@@ -1,15 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text.RegularExpressions;
 using Syvoto.UniLock.Common.CommonClassLib.DataManipulation;
+using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.AsyncTasks;
 using Syvoto.UniLock.Common.Types.DataContracts.DAO;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
+using Syvoto.UniLock.Common.Types.DataExchange.Common;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.DatabaseBackup;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Exceptions;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Factory;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TableExceptions;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.TimedTasks.Commands;
+using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using UniLock.Tests.LogsFields;
 using Xunit;
@@ -98,6 +106,118 @@ namespace UniLock.Tests.Maintenance
             Assert.Equal(DayOfWeek.Sunday, saved.DateTimeValue.DayOfWeek);
             Assert.Equal(new TimeSpan(2, 0, 0), saved.DateTimeValue.TimeOfDay);
             Assert.InRange((saved.DateTimeValue.Date - DateTime.Today).Days, 1, 7);
+        }
+
+        /// <summary>
+        /// The operator upgrade keeps the old operator tables until it has finished, so a failing
+        /// later step leaves the operators in place for the next run.
+        /// </summary>
+        [Fact]
+        public void AFailedOperatorUpgradeKeepsTheOldOperators()
+        {
+            var db = new UpdateStepDatabase();
+            db.Add("Operatoerer", new Dictionary<string, object>
+            {
+                { "OID", 1 }, { "Navn", "Admin" }, { "Oprettet", new DateTime(2018, 1, 1) }, { "Note", null }, { "LogIndNavn", "admin" }, { "AdgangsKode", "x" },
+                { "Administrator", true }, { "AdministratorRights", true }, { "AutoLogudTidEnabled", false }, { "AutoLogudTid", 0 }
+            });
+            db.Add("OperatoerRettigheder", new Dictionary<string, object> { { "Operatoer_OID", 1 }, { "ObjectType", 3 }, { "UnderObjektType", 0 }, { "Rettighed", 1 } });
+            db.Schemas["Operators"] = new List<string> { "OID", "Name", "Created", "Changed", "Note", "LoginName", "Password", "Administrator", "AdministratorRights", "AutoLogoutEnabled", "AutoLogoutDelay" };
+            db.Schema = (name, a) =>
+            {
+                if (name == "ExistingTable") return db.Tables.ContainsKey((string)a[1]);
+                if (name == "AddPrimaryKey" && (string)a[1] == "GeneralElement") throw new InvalidOperationException("duplicate key");
+                return null;
+            };
+
+            Assert.Throws<InvalidOperationException>(() => db.Run("Update_DataDb_20181101"));
+
+            Assert.Single(db["Operatoerer"]);
+            Assert.Single(db["OperatoerRettigheder"]);
+        }
+
+        /// <summary>
+        /// Stands in for the data database an update step works on: raw rows per table, served
+        /// through the business layer's data-layer factories; the schema calls go to Schema.
+        /// A where clause selects by its "Column = number" terms.
+        /// </summary>
+        private class UpdateStepDatabase
+        {
+            private readonly IBusinessLayerFactory m_Business;
+            public readonly Dictionary<string, List<IRawBaseTypeObject>> Tables = new Dictionary<string, List<IRawBaseTypeObject>>();
+            public readonly Dictionary<string, List<string>> Schemas = new Dictionary<string, List<string>>();
+            public Func<string, object[], object> Schema = (name, a) => null;
+
+            public UpdateStepDatabase()
+            {
+                m_Business = InterfaceFake<IBusinessLayerFactory>.Create(Handle);
+            }
+
+            public List<IRawBaseTypeObject> this[string table] => Tables.TryGetValue(table, out var rows) ? rows : (Tables[table] = new List<IRawBaseTypeObject>());
+
+            public void Add(string table, Dictionary<string, object> row) => this[table].Add(new RawBaseTypeObject(0, row));
+
+            public string ResourceIdOfMapping(string table, int channel)
+            {
+                var oid = this[table].Single(r => Equals(r["DataExchange_OID"], channel))["PrimaryObject_OID"];
+                return (string)this["DataExchangeExternalResources"].Single(r => Convert.ToInt64(r["OID"]) == Convert.ToInt64(oid))["ResourceID"];
+            }
+
+            public void Run(string update)
+            {
+                var step = Activator.CreateInstance(typeof(DatabaseMaintenanceBase).Assembly.GetType("Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb." + update), true);
+                Invoke(step, "SetDependencies", m_Business);
+                Invoke(step, "Execute");
+            }
+
+            private static void Invoke(object target, string method, params object[] args)
+            {
+                try
+                {
+                    target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+                }
+                catch (TargetInvocationException e)
+                {
+                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                }
+            }
+
+            private bool Matches(IRawBaseTypeObject row, string where)
+            {
+                return Regex.Matches(where ?? string.Empty, @"(\w+)\s*=\s*(-?\d+)").Cast<Match>()
+                    .All(m => !row.ContainsKey(m.Groups[1].Value) || Convert.ToString(row[m.Groups[1].Value]) == m.Groups[2].Value);
+            }
+
+            private object Handle(string name, object[] a)
+            {
+                switch (name)
+                {
+                    case "GetSchema":
+                        var table = (string)a[2];
+                        a[0] = Schemas.TryGetValue(table, out var columns) ? columns : this[table].FirstOrDefault()?.Fields ?? new List<string>();
+                        return UniLockDBResult.OK;
+                    case "LoadBaseTypeObjects":
+                        a[0] = new RawBaseTypeObjects(this[(string)a[3]].Where(r => Matches(r, (string)a[4])).Select(r => (IRawBaseTypeObject)new RawBaseTypeObject(r.ObjectType, new Dictionary<string, object>(r))).ToList());
+                        return UniLockDBResult.OK;
+                    case "DeleteBaseTypeObjects":
+                        this[(string)a[1]].RemoveAll(r => Matches(r, (string)a[2]));
+                        return UniLockDBResult.OK;
+                    case "SaveBaseTypeObject":
+                        var row = (IRawBaseTypeObject)a[0];
+                        var rows = this[(string)a[2]];
+                        if (!string.IsNullOrEmpty((string)a[3]))
+                            rows.RemoveAll(r => Matches(r, (string)a[3]));
+                        else if (row.ContainsKey("OID") && row["OID"] == null)
+                            ((IDictionary<string, object>)row)["OID"] = rows.Count + 1;
+                        rows.Add(row);
+                        return UniLockDBResult.OK;
+                    case "DropTable":
+                        Tables.Remove((string)a[1]);
+                        return null;
+                    default:
+                        return Schema(name, a);
+                }
+            }
         }
     }
 }

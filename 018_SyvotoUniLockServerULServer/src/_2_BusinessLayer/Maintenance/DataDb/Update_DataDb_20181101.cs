@@ -110,7 +110,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         {
             IRawBaseTypeObjects rawOldOperators, rawOldOperatorRights;
             // The whole upgrade runs only while the old operator table still exists, and that
-            // table is dropped during loading, so a second run finds it gone and changes nothing.
+            // table is dropped only after every step below has run, so a run that fails part-way
+            // leaves the old operators and rights in place and a second run finds it gone only
+            // after a complete upgrade.
             if (SchemaManipulator.ExistingTable(DatabaseType, TableOperatorsDk))
             {
                 //Get Operators and Operator rights.
@@ -142,23 +144,22 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
                 //Create OperatorImportInformation
                 CreateTableOperatorImportInformation();
+
+                // The old tables go last; until here their rows are the only stored copy.
+                SchemaManipulator.DropTable(DatabaseType, TableOperatorsDk);
+                SchemaManipulator.DropTable(DatabaseType, TableOperatorRightsDk);
             }
         }
 
         /// <summary>
-        /// Reads every old operator and operator right into memory and drops each old table right
-        /// after reading it. From then on the rows exist only in the returned collections, so the
-        /// later steps must save them before anything fails.
+        /// Reads every old operator and operator right into memory. The old tables are dropped by
+        /// Execute only after the upgrade has finished.
         /// </summary>
         private void LoadOperatorsAndOperatorRights(out IRawBaseTypeObjects rawOldOperators, out IRawBaseTypeObjects rawOldOperatorRights)
         {
-            // The operators are read before their table is dropped, because the drop cannot be
-            // undone and the rows are needed later.
             RawDataLayerWrapped.LoadBaseTypeObjects(out rawOldOperators, ObjectTypeOperator, DatabaseType, TableOperatorsDk, null, ColumnOid);
-            SchemaManipulator.DropTable(DatabaseType, TableOperatorsDk);
 
             RawDataLayerWrapped.LoadBaseTypeObjects(out rawOldOperatorRights, ObjectTypeOperatorRight, DatabaseType, TableOperatorRightsDk, null, null);
-            SchemaManipulator.DropTable(DatabaseType, TableOperatorRightsDk);
         }
 
         /// <summary>
