@@ -109,6 +109,32 @@ namespace UniLock.Tests.Maintenance
         }
 
         /// <summary>
+        /// Merging the external resources: an Exchange resource, a Conventus unit and an Active
+        /// Directory group that all had OID 1 in their own tables keep apart, so each channel's
+        /// mapping points at its own source's resource and only the Active Directory one is marked
+        /// as a synchronization.
+        /// </summary>
+        [Fact]
+        public void ResourcesWithTheSameOidInSeveralSourcesKeepTheirOwnMappings()
+        {
+            var db = ExternalResourceDatabase();
+            db.Add("DataExchangeActiveDirectoryGroups", new Dictionary<string, object> { { "OID", 1 }, { "GUID", "ad-group" }, { "Navn", "Staff" }, { "Oprettet", null }, { "Aendret", null } });
+            db.Add("DataExchange", new Dictionary<string, object> { { "OID", 12 }, { "ExchangeType", 2 }, { "ChannelType", 6 } });
+            db.Add("DataExchangePrimaryObjects", new Dictionary<string, object> { { "DataExchange_OID", 10 }, { "PrimaryObject_OID", 1 }, { "SetupType", 1 } });
+            db.Add("DataExchangePrimaryObjects", new Dictionary<string, object> { { "DataExchange_OID", 11 }, { "PrimaryObject_OID", 1 }, { "SetupType", 2 } });
+            db.Add("DataExchangePrimaryObjects", new Dictionary<string, object> { { "DataExchange_OID", 12 }, { "PrimaryObject_OID", 1 }, { "SetupType", 1 } });
+            db.Add("DataExchangeSubObjects", new Dictionary<string, object> { { "DataExchange_OID", 11 }, { "PrimaryObject_OID", 1 }, { "SubObject_OID", 40 }, { "SetupType", 2 } });
+
+            db.Run("Update_DataDb_20180615");
+
+            Assert.Equal("exchange-room", db.ResourceIdOfMapping("DataExchangePrimaryObjects", 10));
+            Assert.Equal("unit-7", db.ResourceIdOfMapping("DataExchangePrimaryObjects", 11));
+            Assert.Equal("ad-group", db.ResourceIdOfMapping("DataExchangePrimaryObjects", 12));
+            Assert.Equal("unit-7", db.ResourceIdOfMapping("DataExchangeSubObjects", 11));
+            Assert.Equal(new object[] { 1, 2, (int)DataExchangeSetupType.Synchronization }, db["DataExchangePrimaryObjects"].OrderBy(r => r["DataExchange_OID"]).Select(r => r["SetupType"]));
+        }
+
+        /// <summary>
         /// The operator upgrade keeps the old operator tables until it has finished, so a failing
         /// later step leaves the operators in place for the next run.
         /// </summary>
@@ -134,6 +160,21 @@ namespace UniLock.Tests.Maintenance
 
             Assert.Single(db["Operatoerer"]);
             Assert.Single(db["OperatoerRettigheder"]);
+        }
+
+        /// <summary>
+        /// Exchange resource 1 and Conventus unit 1 in the old per-source tables; channel 10 is a
+        /// Microsoft Exchange import, channel 11 a Conventus import.
+        /// </summary>
+        private static UpdateStepDatabase ExternalResourceDatabase()
+        {
+            var db = new UpdateStepDatabase();
+            db.Add("MicrosoftExchangeResources", new Dictionary<string, object> { { "OID", 1 }, { "GUID", "exchange-room" }, { "Navn", "Room" }, { "Oprettet", null }, { "Aendret", null } });
+            db.Add("DataExchangeConventusUnits", new Dictionary<string, object> { { "OID", 1 }, { "ID", "unit-7" }, { "Navn", "Unit" }, { "Oprettet", null }, { "Aendret", null } });
+            db.Add("DataExchange", new Dictionary<string, object> { { "OID", 10 }, { "ExchangeType", 2 }, { "ChannelType", 3 } });
+            db.Add("DataExchange", new Dictionary<string, object> { { "OID", 11 }, { "ExchangeType", 2 }, { "ChannelType", 4 } });
+            db.Schemas["DataExchangeExternalResources"] = new List<string> { "OID", "ResourceType", "ResourceID", "Navn", "Oprettet", "Aendret" };
+            return db;
         }
 
         /// <summary>

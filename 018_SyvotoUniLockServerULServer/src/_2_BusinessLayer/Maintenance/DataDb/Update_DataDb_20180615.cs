@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.Types.DataExchange.Common;
+using Syvoto.UniLock.Common.Types.DataExchange.Import;
 using Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Maintenance;
 using Syvoto.UniLock.Common.CommonClassLib.Db.SchemaManipulation;
 
@@ -20,6 +21,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         private const String TableWinkasResources = "DataExchangeWinkasResources";
         private const String TableActiveDirectoryGroups = "DataExchangeActiveDirectoryGroups";
 
+        private const String TableDataExchange = "DataExchange";
+
         private const String TablePrimaryObjects = "DataExchangePrimaryObjects";
         private const String TablePrimaryObjectsPrioritized = "DataExchangePrimaryObjectsPrioritized";
         private const String TableSubObjects = "DataExchangeSubObjects";
@@ -32,6 +35,19 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         private const String ColumnCreated = "Oprettet";
         private const String ColumnChanged = "Aendret";
         private const String ColumnPrimaryObjectOid = "PrimaryObject_OID";
+        private const String ColumnDataExchangeOid = "DataExchange_OID";
+
+        /// <summary>
+        /// The source whose OIDs the mapping rows of an import channel hold, by the channel's
+        /// ChannelType. Each source table numbered its OIDs on its own.
+        /// </summary>
+        private static readonly Dictionary<int, int> ImportChannelResourceTypes = new Dictionary<int, int>
+        {
+            { (int)ImportChannelType.MsExchangeServer, (int)ExternalResourceType.MicrosoftExchange },
+            { (int)ImportChannelType.Conventus, (int)ExternalResourceType.Conventus },
+            { (int)ImportChannelType.Winkas, (int)ExternalResourceType.Winkas },
+            { (int)ImportChannelType.ActiveDirectory, (int)ExternalResourceType.ActiveDirectory },
+        };
 
         /// <summary>
         /// The order matters: everything is loaded before anything is saved, and the old tables are
@@ -46,19 +62,20 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
             Dictionary<int, IRawBaseTypeObjects> rawExternalResources;
             LoadExternalResources(out rawExternalResources);
             IRawBaseTypeObjects rawPrimaryObjects, rawPrimaryObjectsPrioritized, rawSubObjects, rawSubObjectsPrioritized;
+            Dictionary<long, int> channelResourceTypes;
             // The mapping tables are read here, before SaveExternalResourceMapping deletes their
             // rows, so every row can be written back.
-            LoadExternalResourceMapping(rawExternalResources, out rawPrimaryObjects, out rawPrimaryObjectsPrioritized, out rawSubObjects, out rawSubObjectsPrioritized);
+            LoadExternalResourceMapping(rawExternalResources, out channelResourceTypes, out rawPrimaryObjects, out rawPrimaryObjectsPrioritized, out rawSubObjects, out rawSubObjectsPrioritized);
 
             // save new data.
-            Dictionary<long, long> oidsOldNew;
+            Dictionary<int, Dictionary<long, long>> oidsOldNew;
             // oidsOldNew must be filled before any mapping table is saved, because those saves
             // translate old OIDs through it.
             SaveExternalResources(out oidsOldNew, rawExternalResources);
-            SaveExternalResourceMapping(oidsOldNew, rawPrimaryObjects, TablePrimaryObjects);
-            SaveExternalResourceMapping(oidsOldNew, rawPrimaryObjectsPrioritized, TablePrimaryObjectsPrioritized);
-            SaveExternalResourceMapping(oidsOldNew, rawSubObjects, TableSubObjects);
-            SaveExternalResourceMapping(oidsOldNew, rawSubObjectsPrioritized, TableSubObjectsPrioritized);
+            SaveExternalResourceMapping(oidsOldNew, channelResourceTypes, rawPrimaryObjects, TablePrimaryObjects);
+            SaveExternalResourceMapping(oidsOldNew, channelResourceTypes, rawPrimaryObjectsPrioritized, TablePrimaryObjectsPrioritized);
+            SaveExternalResourceMapping(oidsOldNew, channelResourceTypes, rawSubObjects, TableSubObjects);
+            SaveExternalResourceMapping(oidsOldNew, channelResourceTypes, rawSubObjectsPrioritized, TableSubObjectsPrioritized);
 
             // drop old.
             DropOldTables();
@@ -108,19 +125,34 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
 
         /// <summary>
-        /// Mapping rows whose PrimaryObject_OID matches an Active Directory group OID get SetupType
-        /// set to ActiveDirectory before they are saved again.
+        /// channelResourceTypes gives, per import channel OID, the source its mapping rows point
+        /// into. Mapping rows of Active Directory channels whose PrimaryObject_OID matches an
+        /// Active Directory group OID get SetupType set to Synchronization before they are saved
+        /// again.
         /// </summary>
-        private void LoadExternalResourceMapping(Dictionary<int, IRawBaseTypeObjects> rawExternalResources,  out IRawBaseTypeObjects rawPrimaryObjects, out IRawBaseTypeObjects rawPrimaryObjectsPrioritized, out IRawBaseTypeObjects rawSubObjects, out IRawBaseTypeObjects rawSubObjectsPrioritized)
+        private void LoadExternalResourceMapping(Dictionary<int, IRawBaseTypeObjects> rawExternalResources, out Dictionary<long, int> channelResourceTypes, out IRawBaseTypeObjects rawPrimaryObjects, out IRawBaseTypeObjects rawPrimaryObjectsPrioritized, out IRawBaseTypeObjects rawSubObjects, out IRawBaseTypeObjects rawSubObjectsPrioritized)
         {
+            IRawBaseTypeObjects rawDataExchanges;
+            RawDataLayerWrapped.LoadBaseTypeObjects(out rawDataExchanges, 48u, DatabaseType, TableDataExchange, null, null);
+            channelResourceTypes = new Dictionary<long, int>();
+            foreach (var rawDataExchange in rawDataExchanges.Where(r => Convert.ToInt32(r["ExchangeType"]) == (int)DataExchangeType.Import))
+            {
+                int resourceType;
+                if (ImportChannelResourceTypes.TryGetValue(Convert.ToInt32(rawDataExchange["ChannelType"]), out resourceType))
+                {
+                    channelResourceTypes[Convert.ToInt64(rawDataExchange[ColumnOid])] = resourceType;
+                }
+            }
+
             // create search type object on mapping tables.
             RawDataLayerWrapped.LoadBaseTypeObjects(out rawPrimaryObjects, (uint)DataAccessFunction.DataExchangePrimaryObjectsDataAccess, DatabaseType, TablePrimaryObjects, null, null);
             foreach (var rawPrimaryObject in rawPrimaryObjects)
             {
-                // This compares only against Active Directory OIDs; OIDs in the separate source
-                // tables can overlap, so a row from another source with the same OID is also
-                // marked.
-                var isAdGroup = rawExternalResources.Any(ers => ers.Key == (int)ExternalResourceType.ActiveDirectory && ers.Value.Any(er => object.Equals(er[ColumnOid], rawPrimaryObject[ColumnPrimaryObjectOid])));
+                // OIDs in the separate source tables can overlap, so only rows of Active Directory
+                // channels are compared against the Active Directory OIDs.
+                int channelResourceType;
+                var isAdGroup = channelResourceTypes.TryGetValue(Convert.ToInt64(rawPrimaryObject[ColumnDataExchangeOid]), out channelResourceType) && channelResourceType == (int)ExternalResourceType.ActiveDirectory
+                    && rawExternalResources.Any(ers => ers.Key == (int)ExternalResourceType.ActiveDirectory && ers.Value.Any(er => object.Equals(er[ColumnOid], rawPrimaryObject[ColumnPrimaryObjectOid])));
                 if (isAdGroup)
                 {
                     ((IDictionary<string, object>)rawPrimaryObject)["SetupType"] = (int)DataExchangeSetupType.Synchronization;
@@ -132,17 +164,18 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         }
 
         /// <summary>
-        /// New OIDs are read back from each saved object; if either OID does not parse as a long,
-        /// that pair is left out of the map.
+        /// New OIDs are read back from each saved object into the map of its source (the resource
+        /// type); if either OID does not parse as a long, that pair is left out of the map.
         /// </summary>
-        private void SaveExternalResources(out Dictionary<long, long> oidsOldNew, Dictionary<int, IRawBaseTypeObjects> rawExternalResources)
+        private void SaveExternalResources(out Dictionary<int, Dictionary<long, long>> oidsOldNew, Dictionary<int, IRawBaseTypeObjects> rawExternalResources)
         {
             List<string> columns;
             RawDataLayerWrapped.GetSchema(out columns, DatabaseType, TableDataExchangeExternalResources);
 
-            oidsOldNew = new Dictionary<long, long>();
+            oidsOldNew = new Dictionary<int, Dictionary<long, long>>();
             foreach (var kvp in rawExternalResources)
             {
+                oidsOldNew[kvp.Key] = new Dictionary<long, long>();
                 foreach (var rawExternalResource in kvp.Value)
                 {
                     var newResource = new RawBaseTypeObject((uint)DataAccessFunction.MsExchangeResourceDataAccess, columns)
@@ -171,30 +204,31 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                     long oidNew;
                     if (long.TryParse(rawExternalResource[ColumnOid].ToString(), out oidOld) && long.TryParse(newResource[ColumnOid].ToString(), out oidNew))
                     {
-                        // When two sources share an old OID, the later one overwrites the earlier
-                        // one here, so mappings resolve to the resource saved last.
-                        oidsOldNew[oidOld] = oidNew;
+                        // Two sources can share an old OID, so each source has its own map.
+                        oidsOldNew[kvp.Key][oidOld] = oidNew;
                     }
                 }
             }
         }
 
         /// <summary>
-        /// Empties the mapping table and writes every row back with its PrimaryObject_OID
-        /// translated to the new OID.
+        /// Empties the mapping table and writes every row back; a row of an external resource
+        /// channel gets its PrimaryObject_OID translated to the new OID through the map of the
+        /// channel's source, a row of any other channel is written back as it was.
         /// </summary>
-        private void SaveExternalResourceMapping(Dictionary<long, long> oidsOldNew, IRawBaseTypeObjects rawObjects, string tableName)
+        private void SaveExternalResourceMapping(Dictionary<int, Dictionary<long, long>> oidsOldNew, Dictionary<long, int> channelResourceTypes, IRawBaseTypeObjects rawObjects, string tableName)
         {
             RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, tableName, string.Empty);
 
             foreach (var rawObject in rawObjects)
             {
                 long oidOld;
-                // If an old OID parses but has no entry in oidsOldNew, the dictionary lookup
+                int resourceType;
+                // If an old OID parses but has no entry in its source's map, the dictionary lookup
                 // throws KeyNotFoundException.
-                if (long.TryParse(rawObject[ColumnPrimaryObjectOid].ToString(), out oidOld))
+                if (channelResourceTypes.TryGetValue(Convert.ToInt64(rawObject[ColumnDataExchangeOid]), out resourceType) && long.TryParse(rawObject[ColumnPrimaryObjectOid].ToString(), out oidOld))
                 {
-                    ((IDictionary<string, object>)rawObject)[ColumnPrimaryObjectOid] = oidsOldNew[oidOld];
+                    ((IDictionary<string, object>)rawObject)[ColumnPrimaryObjectOid] = oidsOldNew[resourceType][oidOld];
                 }
                 RawDataLayerWrapped.SaveBaseTypeObject(rawObject, DatabaseType, tableName);
             }
