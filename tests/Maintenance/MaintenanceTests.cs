@@ -135,6 +135,24 @@ namespace UniLock.Tests.Maintenance
         }
 
         /// <summary>
+        /// A mapping row whose old resource got no new OID does not stop the rewrite: it and the
+        /// rows after it are written back.
+        /// </summary>
+        [Fact]
+        public void AMappingWithoutANewResourceOidLosesNoRows()
+        {
+            var db = ExternalResourceDatabase();
+            db.Add("DataExchangePrimaryObjects", new Dictionary<string, object> { { "DataExchange_OID", 10 }, { "PrimaryObject_OID", 99 }, { "SetupType", 1 } });
+            db.Add("DataExchangePrimaryObjects", new Dictionary<string, object> { { "DataExchange_OID", 11 }, { "PrimaryObject_OID", 1 }, { "SetupType", 2 } });
+
+            db.Run("Update_DataDb_20180615");
+
+            Assert.Equal(2, db["DataExchangePrimaryObjects"].Count);
+            Assert.Equal(99, db["DataExchangePrimaryObjects"].Single(r => Equals(r["DataExchange_OID"], 10))["PrimaryObject_OID"]);
+            Assert.Equal("unit-7", db.ResourceIdOfMapping("DataExchangePrimaryObjects", 11));
+        }
+
+        /// <summary>
         /// The operator upgrade keeps the old operator tables until it has finished, so a failing
         /// later step leaves the operators in place for the next run.
         /// </summary>

@@ -187,13 +187,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
             RawDataLayerWrapped.DeleteBaseTypeObjects(dbType, tableDataExchangePrimaryObjects, string.Empty);
             foreach (IRawBaseTypeObject item in rawDataExchangePrimaryObjects)
             {
-                // The dictionary indexer throws if an old oid has no mapping, for example one
-                // whose resource row could not be parsed.
-                if (long.TryParse(item[columnPrimaryObjectOid].ToString(), out long oldExternalOid))
+                if (long.TryParse(item[columnPrimaryObjectOid].ToString(), out long oldExternalOid) && oidsOldNew.TryGetValue(oldExternalOid, out long newExternalOid))
                 {
-                    ((IDictionary<string, object>)item)[columnPrimaryObjectOid] = oidsOldNew[oldExternalOid];
+                    ((IDictionary<string, object>)item)[columnPrimaryObjectOid] = newExternalOid;
                 }
-                // Rows whose oid does not parse are saved back unchanged.
+                // Rows whose oid does not parse or has no mapping, for example one whose resource
+                // row could not be parsed, are saved back unchanged.
                 RawDataLayerWrapped.SaveBaseTypeObject(item, dbType, tableDataExchangePrimaryObjects);
             }
         }

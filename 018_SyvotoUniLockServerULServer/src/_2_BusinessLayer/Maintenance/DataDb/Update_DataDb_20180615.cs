@@ -214,7 +214,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         /// <summary>
         /// Empties the mapping table and writes every row back; a row of an external resource
         /// channel gets its PrimaryObject_OID translated to the new OID through the map of the
-        /// channel's source, a row of any other channel is written back as it was.
+        /// channel's source, a row of any other channel, or one whose old OID has no new OID, is
+        /// written back as it was.
         /// </summary>
         private void SaveExternalResourceMapping(Dictionary<int, Dictionary<long, long>> oidsOldNew, Dictionary<long, int> channelResourceTypes, IRawBaseTypeObjects rawObjects, string tableName)
         {
@@ -224,11 +225,11 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
             {
                 long oidOld;
                 int resourceType;
-                // If an old OID parses but has no entry in its source's map, the dictionary lookup
-                // throws KeyNotFoundException.
-                if (channelResourceTypes.TryGetValue(Convert.ToInt64(rawObject[ColumnDataExchangeOid]), out resourceType) && long.TryParse(rawObject[ColumnPrimaryObjectOid].ToString(), out oidOld))
+                long oidNew;
+                if (channelResourceTypes.TryGetValue(Convert.ToInt64(rawObject[ColumnDataExchangeOid]), out resourceType) && long.TryParse(rawObject[ColumnPrimaryObjectOid].ToString(), out oidOld)
+                    && oidsOldNew[resourceType].TryGetValue(oidOld, out oidNew))
                 {
-                    ((IDictionary<string, object>)rawObject)[ColumnPrimaryObjectOid] = oidsOldNew[resourceType][oidOld];
+                    ((IDictionary<string, object>)rawObject)[ColumnPrimaryObjectOid] = oidNew;
                 }
                 RawDataLayerWrapped.SaveBaseTypeObject(rawObject, DatabaseType, tableName);
             }
