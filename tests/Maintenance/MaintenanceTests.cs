@@ -181,6 +181,29 @@ namespace UniLock.Tests.Maintenance
         }
 
         /// <summary>
+        /// SIA channels: the account number moves from item 70 into the long element and the
+        /// encryption key from item 71 into the string element.
+        /// </summary>
+        [Fact]
+        public void SiaAccountNumberAndEncryptionKeyMoveToTheirElements()
+        {
+            var db = new UpdateStepDatabase();
+            db.Add("DataExchange", new Dictionary<string, object> { { "OID", 5 }, { "ExchangeType", 1 }, { "ChannelType", 8 } });
+            db.Add("DataExchangeItems", new Dictionary<string, object> { { "DataExchange_OID", 5 }, { "ItemID", 70 }, { "NumberValue", 1234 }, { "TextValue", null } });
+            db.Add("DataExchangeItems", new Dictionary<string, object> { { "DataExchange_OID", 5 }, { "ItemID", 71 }, { "NumberValue", null }, { "TextValue", "0123456789ABCDEF" } });
+            db.Schemas["DataExchangeItems"] = new List<string> { "DataExchange_OID", "ItemOrder", "ItemID", "Description", "ValidFields", "NumberValue", "TextValue", "PrimaryObject_OID" };
+            db.Schemas["DataExchangeResources"] = new List<string> { "Guid", "ResourceType", "Name" };
+            db.Schemas["DataExchangeResourceBridge"] = new List<string> { "DataExchange_OID", "DataExchangeResource_GUID" };
+            db.Schemas["DataExchangeResourceLongElements"] = new List<string> { "DataExchangeResource_GUID", "Number", "Type", "Value" };
+            db.Schemas["DataExchangeResourceStringElements"] = new List<string> { "DataExchangeResource_GUID", "Number", "Type", "Value" };
+
+            db.Run("Update_DataDb_20190624");
+
+            Assert.Equal(1234, Assert.Single(db["DataExchangeResourceLongElements"])["Value"]);
+            Assert.Equal("0123456789ABCDEF", Assert.Single(db["DataExchangeResourceStringElements"])["Value"]);
+        }
+
+        /// <summary>
         /// Exchange resource 1 and Conventus unit 1 in the old per-source tables; channel 10 is a
         /// Microsoft Exchange import, channel 11 a Conventus import.
         /// </summary>

@@ -238,8 +238,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
             {
                 // IDs 70 and 71 are the two old SIA channel settings in the data exchange item table...
                 // they are deleted and their values moved to a data exchange resource object.
+                // Item 70 holds the account number (primary customer id), item 71 the encryption key.
                 condition = SqlCondition.Get(SqlCompareCondition.In(ColumnDataExchangeOid, identifiers), false)
-                                        .And(SqlCompareCondition.Equals(ColumnDataItemID, 71), false).Condition;
+                                        .And(SqlCompareCondition.Equals(ColumnDataItemID, 70), false).Condition;
 
                 // Each load runs before the delete that uses the same condition, so the values are
                 // captured before their rows are removed.
@@ -258,9 +259,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                 //---
 
                 condition = SqlCondition.Get(SqlCompareCondition.In(ColumnDataExchangeOid, identifiers), false)
-                                        .And(SqlCompareCondition.Equals(ColumnDataItemID, 70), false).Condition;
+                                        .And(SqlCompareCondition.Equals(ColumnDataItemID, 71), false).Condition;
 
-                // The condition is rebuilt for item ID 70. This is the same ID the new
+                // The condition is rebuilt for item ID 71. Item 70 is the ID the new
                 // resource-reference item reuses further down.
                 RawDataLayerWrapped.LoadBaseTypeObjects(
                     out rawDataExchangeItemSiaEncryptionKeys,
@@ -322,7 +323,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
                 // find optional account number (can be empty)
                 var accountKey = rawDataExchangeItemSiaAccountNumbers.FirstOrDefault(r => Equals(r[ColumnDataExchangeOid], rawDataExchangeSiaChannel[ColumnOid]));
-                // A channel without an item 71 row gets no long element; only the resource itself
+                // A channel without an item 70 row gets no long element; only the resource itself
                 // is written for it.
                 if (accountKey != null)
                 {
@@ -343,7 +344,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
                 // find encryption key
                 var encryptionKey = rawDataExchangeItemSiaEncryptionKeys.FirstOrDefault(r => Equals(r[ColumnDataExchangeOid], rawDataExchangeSiaChannel[ColumnOid]));
-                // A channel without an item 70 row gets no string element.
+                // A channel without an item 71 row gets no string element.
                 if (encryptionKey != null)
                 {
                     IRawBaseTypeObject rawDataExchangeResourceLongString = new RawBaseTypeObject(103u, orgColumnsDataExchangeResourcesStringElements)
@@ -370,8 +371,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                     [ColumnTextValue] = rawDataExchangeResource[ColumnGuid],
                     ["PrimaryObject_OID"] = 0
                 };
-                // ItemID 70 now holds the resource Guid as text in TextValue rather than the key
-                // itself. Item 71 is not recreated.
+                // ItemID 70 now holds the resource Guid as text in TextValue rather than the account
+                // number itself. Item 71 is not recreated.
                 RawDataLayerWrapped.SaveBaseTypeObject(rawDataExchangeItemSiaAccountNumber, DatabaseType, TableDataExchangeItems);
 
                 // link the resource
