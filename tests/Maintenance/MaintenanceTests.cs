@@ -204,6 +204,27 @@ namespace UniLock.Tests.Maintenance
         }
 
         /// <summary>
+        /// The special-day calendar upgrade of a database without a calendar completes; the
+        /// timetables are written back without a calendar.
+        /// </summary>
+        [Fact]
+        public void TheCalendarUpgradeOfADatabaseWithoutACalendarCompletes()
+        {
+            var db = new UpdateStepDatabase();
+            db.Add("PeriodeTyper", new Dictionary<string, object> { { "OID", 0x09000001 }, { "Navn", "Helligdag" }, { "DagsType", 1 } });
+            db.Add("Tidstabeller", new Dictionary<string, object> { { "OID", 0x0A000001 }, { "Navn", "Dag" } });
+            db.Schemas["SpecialDayCalendars"] = new List<string> { "Guid", "OID", "Name", "Created", "Updated", "Note" };
+            db.Schemas["SpecialDayCalendarPeriodTypes"] = new List<string> { "SpecialDayCalendar_OID", "Name", "PeriodType" };
+            db.Schemas["Tidstabeller"] = new List<string> { "OID", "Navn", "UseSpecialDayCalendar", "SpecialDayCalendar_OID" };
+
+            db.Run("Update_DataDb_20191029");
+
+            var timetable = Assert.Single(db["Tidstabeller"]);
+            Assert.Equal("Dag", timetable["Navn"]);
+            Assert.Null(timetable["SpecialDayCalendar_OID"]);
+        }
+
+        /// <summary>
         /// Exchange resource 1 and Conventus unit 1 in the old per-source tables; channel 10 is a
         /// Microsoft Exchange import, channel 11 a Conventus import.
         /// </summary>

@@ -98,8 +98,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 			ModifyTablesDependentObjects();
 			SaveDependentObjects(rawOldCalendar, rawOldPeriodTypes, rawTimetables, rawSecurityTimetables, rawTimetableExceptions);
 
-			// These keys can be added now because every dependent row got the calendar OID during
-			// the save.
+			// These keys can be added now because every dependent row got the calendar OID (null
+			// without a calendar) during the save.
 			AddForeignKeysDependentObjects();
 		}
 
@@ -125,7 +125,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 			RawDataLayerWrapped.DeleteBaseTypeObjects(DatabaseType, TableSpecialDayCalendarPeriodsDk, string.Empty);
 
 			// Only the first calendar is kept. All period types, periods, timetables and
-			// exceptions are attached to its OID.
+			// exceptions are attached to its OID. Without a calendar it is null: no calendar,
+			// period type or period is written, and the timetables get no calendar OID.
 			rawOldCalendar = rawOldCalendars.FirstOrDefault();
 		}
 
@@ -232,6 +233,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 		/// </summary>
 		private void SaveSpecialDayCalendar(IRawBaseTypeObject rawOldCalendar)
 		{
+			if (rawOldCalendar == null)
+				return;
+
 			RawDataLayerWrapped.GetSchema(out var columns, DatabaseType, TableSpecialDayCalendarsUk);
 			var rawCalendar = new RawBaseTypeObject(ObjectTypeSpecialDayCalendar, columns)
 			{
@@ -248,6 +252,10 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
 		private void SaveSpecialDayCalendarPeriodTypes(IRawBaseTypeObject rawOldCalendar, IRawBaseTypeObjects rawOldPeriodTypes)
 		{
+			// Period types now belong to a calendar; without one there is none to attach them to.
+			if (rawOldCalendar == null)
+				return;
+
 			RawDataLayerWrapped.GetSchema(out var columns, DatabaseType, TableSpecialDayCalendarPeriodTypesUk);
 
 			foreach (var rawOldPeriodType in rawOldPeriodTypes)
@@ -265,6 +273,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
 		private void SaveSpecialDayCalendarPeriods(IRawBaseTypeObject rawOldCalendar, IRawBaseTypeObjects rawOldPeriodTypes, IRawBaseTypeObjects rawOldPeriods)
 		{
+			if (rawOldCalendar == null)
+				return;
+
 			RawDataLayerWrapped.GetSchema(out var columns, DatabaseType, TableSpecialDayCalendarPeriodsUk);
 
 			foreach (var rawOldPeriod in rawOldPeriods)
@@ -358,7 +369,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 				var rawNewTimeTable = new RawBaseTypeObject(ObjectTypeTimetable, columnsInTimeTable)
 				{
 					[ColumnUseSpecialDayCalendar] = 1,
-					[ColumnSpecialDayCalendarOidUk] = rawOldCalendar[ColumnOid]
+					[ColumnSpecialDayCalendarOidUk] = rawOldCalendar?[ColumnOid]
 				};
 				foreach (var field in rawOldTimeTable.Fields)
 				{
@@ -378,7 +389,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 				var rawNewSecTimeTable = new RawBaseTypeObject(ObjectTypeSecurityTimetable, columnsInSecTimeTable)
 				{
 					[ColumnUseSpecialDayCalendar] = 1,
-					[ColumnSpecialDayCalendarOidUk] = rawOldCalendar[ColumnOid]
+					[ColumnSpecialDayCalendarOidUk] = rawOldCalendar?[ColumnOid]
 				};
 				foreach (var field in rawOldSecurityTimetable.Fields)
 				{
@@ -396,7 +407,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 			{
 				var rawNewExceptionNewTimeTable = new RawBaseTypeObject(ObjectTypeTimetableException, columnsInTimeTableExceptions)
 				{
-					[ColumnTimetableOidDk] = rawOldCalendar[ColumnOid]
+					[ColumnTimetableOidDk] = rawOldCalendar?[ColumnOid]
 				};
 				// Funktion is skipped here because its new value depends on the function type
 				// worked out below.
