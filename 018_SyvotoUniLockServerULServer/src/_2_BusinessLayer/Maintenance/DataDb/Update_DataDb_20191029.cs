@@ -83,10 +83,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 			ModifyTableSpecialDayCalendarPeriodTypes();
 			ModifyTableSpecialDayCalendarPeriods();
 			// Calendar, then period types, then periods, so each row's parent exists before the
-			// foreign keys go on.
-			SaveSpecialDayCalendar(rawOldCalendar);
-			SaveSpecialDayCalendarPeriodTypes(rawOldCalendar, rawOldPeriodTypes);
-			SaveSpecialDayCalendarPeriods(rawOldCalendar, rawOldPeriodTypes, rawOldPeriods);
+			// foreign keys go on. Period types now belong to a calendar; without one there is none
+			// to attach them to.
+			if (rawOldCalendar != null)
+			{
+				SaveSpecialDayCalendar(rawOldCalendar);
+				SaveSpecialDayCalendarPeriodTypes(rawOldCalendar, rawOldPeriodTypes);
+				SaveSpecialDayCalendarPeriods(rawOldCalendar, rawOldPeriodTypes, rawOldPeriods);
+			}
 
 			// Foreign keys are added only after every row is saved, so the copy is not checked
 			// against half-filled parents.
@@ -233,9 +237,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 		/// </summary>
 		private void SaveSpecialDayCalendar(IRawBaseTypeObject rawOldCalendar)
 		{
-			if (rawOldCalendar == null)
-				return;
-
 			RawDataLayerWrapped.GetSchema(out var columns, DatabaseType, TableSpecialDayCalendarsUk);
 			var rawCalendar = new RawBaseTypeObject(ObjectTypeSpecialDayCalendar, columns)
 			{
@@ -252,10 +253,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
 		private void SaveSpecialDayCalendarPeriodTypes(IRawBaseTypeObject rawOldCalendar, IRawBaseTypeObjects rawOldPeriodTypes)
 		{
-			// Period types now belong to a calendar; without one there is none to attach them to.
-			if (rawOldCalendar == null)
-				return;
-
 			RawDataLayerWrapped.GetSchema(out var columns, DatabaseType, TableSpecialDayCalendarPeriodTypesUk);
 
 			foreach (var rawOldPeriodType in rawOldPeriodTypes)
@@ -273,9 +270,6 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
 
 		private void SaveSpecialDayCalendarPeriods(IRawBaseTypeObject rawOldCalendar, IRawBaseTypeObjects rawOldPeriodTypes, IRawBaseTypeObjects rawOldPeriods)
 		{
-			if (rawOldCalendar == null)
-				return;
-
 			RawDataLayerWrapped.GetSchema(out var columns, DatabaseType, TableSpecialDayCalendarPeriodsUk);
 
 			foreach (var rawOldPeriod in rawOldPeriods)
