@@ -181,6 +181,33 @@ namespace UniLock.Tests.Maintenance
         }
 
         /// <summary>
+        /// Moving the operator import details: a run that fails on a row keeps the import table,
+        /// and once the row is corrected the next run moves its details onto the operator.
+        /// </summary>
+        [Fact]
+        public void AFailedOperatorImportUpgradeKeepsTheImportInformation()
+        {
+            var db = new UpdateStepDatabase();
+            db.Add("Operators", new Dictionary<string, object> { { "OID", 1L }, { "Name", "Anna Berg" }, { "ProgramCreator", null }, { "OperatorCreator", null }, { "OperatorType", null }, { "ExternalId", null } });
+            db.Add("OperatorImportInformation", new Dictionary<string, object> { { "Operator_OID", 1L }, { "ProgramCreator", null }, { "OperatorCreator", 0L }, { "OperatorType", 2 }, { "ExternalId", "ext-1" } });
+            var columnsAdded = false;
+            db.Schema = (name, a) =>
+            {
+                if (name == "ExistingTable") return db.Tables.ContainsKey((string)a[1]);
+                if (name == "ExistingColumn") return columnsAdded;
+                if (name == "AddColumns") columnsAdded = true;
+                return null;
+            };
+
+            Assert.Throws<NullReferenceException>(() => db.Run("Update_DataDb_20190517"));
+            ((IDictionary<string, object>)Assert.Single(db["OperatorImportInformation"]))["ProgramCreator"] = 2;
+            db.Run("Update_DataDb_20190517");
+
+            Assert.False(db.Tables.ContainsKey("OperatorImportInformation"));
+            Assert.Equal("ext-1", Assert.Single(db["Operators"])["ExternalId"]);
+        }
+
+        /// <summary>
         /// SIA channels: the account number moves from item 70 into the long element and the
         /// encryption key from item 71 into the string element.
         /// </summary>

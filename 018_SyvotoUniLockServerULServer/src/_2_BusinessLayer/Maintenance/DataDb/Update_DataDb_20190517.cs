@@ -13,9 +13,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
     {
         public override void Execute()
         {
-            // The OperatorCreator column serves as the marker that this update already ran, so a
-            // rerun does nothing.
-            if (!SchemaManipulator.ExistingColumn(DatabaseType, "Operators", "OperatorCreator"))
+            // The import table is dropped last and serves as the marker that this update has not
+            // finished, so a run that fails part-way keeps its rows and the next run moves them.
+            if (SchemaManipulator.ExistingTable(DatabaseType, "OperatorImportInformation"))
             {
                 List<ColumnSetup> columnSetupList = new List<ColumnSetup>();
                 columnSetupList.Add(new ColumnSetup("ProgramCreator", ULDataType.Int));
@@ -23,12 +23,12 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                 columnSetupList.Add(new ColumnSetup("OperatorType", ULDataType.Int));
                 columnSetupList.Add(new ColumnSetup("ExternalId", ULDataType.NVarChar(50)));
 
-                SchemaManipulator.AddColumns(DatabaseType, "Operators", columnSetupList);
+                if (!SchemaManipulator.ExistingColumn(DatabaseType, "Operators", "OperatorCreator"))
+                {
+                    SchemaManipulator.AddColumns(DatabaseType, "Operators", columnSetupList);
+                }
                 RawDataLayerWrapped.LoadBaseTypeObjects(out IRawBaseTypeObjects rawOperators, 27u, DatabaseType, "Operators");
                 RawDataLayerWrapped.LoadBaseTypeObjects(out IRawBaseTypeObjects rawImportInformations, 0u, DatabaseType, "OperatorImportInformation");
-                // The table is dropped right after being loaded, so the rows exist only in memory
-                // from here on.
-                SchemaManipulator.DropTable(DatabaseType, "OperatorImportInformation");
 
                 // ToDictionary throws on a duplicate Operator_OID, and the casts assume the OIDs
                 // are stored as long.
@@ -59,6 +59,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
                     // Saves by OID, so only the existing operator row is updated.
                     RawDataLayerWrapped.SaveBaseTypeObject(singleOperator, DatabaseType, "Operators", $"OID={operatorOid}");
                 }
+
+                // Until here the table's rows are the only stored copy.
+                SchemaManipulator.DropTable(DatabaseType, "OperatorImportInformation");
             }
         }
     }
