@@ -368,14 +368,14 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.DataDb
         }
 
         /// <summary>
-        /// Nulls are replaced with an empty string first, because the column is then made not null
-        /// and becomes the primary key. Several operators with a null name would now share the
-        /// empty key.
+        /// Nulls are replaced first, because the column is then made not null and becomes the
+        /// primary key: the first null name becomes the empty string and any further ones their
+        /// number among the null names, so they do not share one key.
         /// </summary>
         private void RenameAndModifyTableOperatorModuleEnablerName()
         {
             //Fix nulls in old column OperatoerNavn, before setting it to Not Null
-            SchemaManipulator.ExecuteNonQuery(DatabaseType, @"UPDATE OperatoerAdgangskodeOprettet SET OperatoerNavn = '' WHERE OperatoerNavn is null");
+            SchemaManipulator.ExecuteNonQuery(DatabaseType, @"WITH NullNames AS (SELECT OperatoerNavn, ROW_NUMBER() OVER (ORDER BY OID) AS Nr FROM OperatoerAdgangskodeOprettet WHERE OperatoerNavn is null) UPDATE NullNames SET OperatoerNavn = CASE Nr WHEN 1 THEN '' ELSE CAST(Nr AS NVARCHAR(50)) END");
 
             //Rename
             SchemaManipulator.RenameTable(DatabaseType, "OperatoerAdgangskodeOprettet", TableOperatorModuleEnablerName);
