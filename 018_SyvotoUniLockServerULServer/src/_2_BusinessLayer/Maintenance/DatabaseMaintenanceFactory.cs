@@ -31,8 +31,8 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance
 
             databaseMaintenance.Add(m_UpdateFactory.Get(2010, 1, 1, false, dbType =>
             {
-                // The log database grows in steps of 10000 megabytes.
-                SchemaManipulator.SetAutoGrowth(dbType, ULFileGrowthType.ByMegabytes, 10000);
+                // The log database grows in steps of 10000 kilobytes.
+                SchemaManipulator.SetAutoGrowth(dbType, ULFileGrowthType.KB, 10000);
             }));
 
             databaseMaintenance.Add(m_UpdateFactory.Get(2011, 4, 27, dbType =>

@@ -17,9 +17,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Maintenance.LogDb
 
         public override void Execute()
         {
-            // Large growth steps are set here. The step passes false to the base class and so runs
-            // outside a transaction scope.
-            SchemaManipulator.SetAutoGrowth(DatabaseType, ULFileGrowthType.Percent, 10000);
+            // The files grow in steps of 10000 KB, the log database growth of SQLFactory. The step
+            // passes false to the base class and so runs outside a transaction scope.
+            SchemaManipulator.SetAutoGrowth(DatabaseType, ULFileGrowthType.KB, 10000);
         }
 
         #endregion
