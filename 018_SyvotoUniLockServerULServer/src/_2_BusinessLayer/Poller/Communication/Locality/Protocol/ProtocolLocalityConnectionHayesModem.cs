@@ -15,8 +15,9 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
 {
     /// <summary>
     /// Parses relayed bytes for Hayes modem replies framed by CR LF. In hunt mode it looks for CR
-    /// then LF. In data mode it collects bytes until a complete modem response is recognised. Bytes
-    /// that are not part of a reply are relayed onward.
+    /// then LF. In data mode it collects bytes until a complete modem response is recognised, or
+    /// until a closing CR LF or a byte that no reply holds shows they are none. Bytes that are not
+    /// part of a reply are relayed onward.
     /// </summary>
     public class ProtocolLocalityConnectionHayesModem : ProtocolHayesModem, ILocalityConnectionProtocol, IDataReceiveProtocol, IInvalidResponseTransmitProtocol, IInvalidResponseReceiveProtocol, IPacketAnalyzer
     {
@@ -89,6 +90,7 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
                 // Runs after every byte, so a response is handled as soon as the buffer parses as
                 // complete.
                 CheckAndHandleReceivedData();
+                RelayDataOfNoModemResponse(databyte, elapsedMilliseconds, localityTime);
             }
             // Relays any tail from the last handled byte to the end. Nothing is relayed when that
             // range is empty.
@@ -163,6 +165,29 @@ namespace Syvoto.UniLock.Server.ULServer._2_BusinessLayer.Poller.Communication.L
             if (HayesCommandSetParser.IsHayesModemResponse(m_ReceivedData.ToArray()))
             {
                 HandleModemResponse(m_ReceivedData.ToArray());
+            }
+        }
+
+        private void RelayDataOfNoModemResponse(byte databyte, ushort elapsedMilliseconds, DateTime localityTime)
+        {
+            if (IsInHuntMode())
+            {
+                return;
+            }
+            // A frame closed by CR LF that is no reply is relayed without that CR LF, which may open
+            // the next reply; a byte outside text ends the frame and is relayed with it.
+            var count = m_ReceivedData.Count;
+            if (databyte == 0x0a && count > 2 && m_ReceivedData[count - 2] == 0x0d)
+            {
+                var data = m_ReceivedData.GetRange(0, count - 2).ToArray();
+                HandleCRLFReceived();
+                RaiseRelayedDataReceived(data, data.Length, elapsedMilliseconds, localityTime);
+            }
+            else if ((databyte < 0x20 && databyte != 0x0d && databyte != 0x0a) || databyte > 0x7e)
+            {
+                var data = m_ReceivedData.ToArray();
+                StartSearchingForNewPacket();
+                RaiseRelayedDataReceived(data, data.Length, elapsedMilliseconds, localityTime);
             }
         }
 
