@@ -173,6 +173,27 @@ namespace UniLock.Tests.Server
             Assert.Equal(2, configurations.Count());
         }
 
+        /// <summary>A second workstation opening the editor for a membership already stored from another PC gets a row of its own; the other PC's row is kept.</summary>
+        [Fact]
+        public void ASecondWorkstationKeepsTheFirstWorkstationsConfiguration()
+        {
+            var membership = Guid.NewGuid();
+            var first = new efOperatorSessionConfigurations { OID = 9001, OperatorGroupMembership_Guid = membership, PCName = "PC1", ProgramNumber = (short)SoftwareNumber.AdgangsEditor };
+            var configurations = new MemorySet<efOperatorSessionConfigurations>(first);
+            var repository = (IOperatorSessionConfigurationRepository)Activator.CreateInstance(
+                typeof(OperatorSessionConfigurationsManipulator).Assembly.GetType("Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation.Repositories.OperatorSessionConfigurations.OperatorSessionConfigurationRepository"),
+                InterfaceFake<IDataLayerOperationFactory>.Create((n, a) => new MemoryContext(m_Groups, configurations)));
+            var member = new DomOperator { OID = 3003, Guid = Guid.NewGuid(), ObjectName = "Member", OperatorType = OperatorType.BuiltIn, LastUsedMembershipGuid = membership };
+            var validation = InterfaceFake<IManipulatorValidationHelper>.Create((n, a) => n == "GetSessionOperatorInfo" ? (object)(member, (DomOperatorGroup)BuiltInOperatorGroup.Instance) : null);
+            var manipulator = new OperatorSessionConfigurationsManipulator(repository, validation);
+
+            Assert.True(manipulator.Load(new dbSessionInfo(member, BuiltInOperatorGroup.Instance, "PC2", SoftwareNumber.AdgangsEditor), out OperatorSessionConfiguration second).IsOk);
+
+            Assert.NotEqual(9001, second.OID);
+            Assert.Equal("PC1", first.PCName);
+            Assert.Equal(2, configurations.Count());
+        }
+
         /// <summary>The data context with its operator-group table (and session configurations) in memory; saving changes nothing else.</summary>
         private class MemoryContext : UniLockDataContext
         {

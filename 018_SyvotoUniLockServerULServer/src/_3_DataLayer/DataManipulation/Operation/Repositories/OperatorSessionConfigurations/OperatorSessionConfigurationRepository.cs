@@ -27,8 +27,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         #region Implementation of IOperatorSessionConfigurationRepository
 
         /// <summary>
-        /// An existing row is found by OID first, then by membership Guid; otherwise a new row is
-        /// created.
+        /// An existing row is found by OID first, then by membership Guid and computer name;
+        /// otherwise a new row is created.
         /// </summary>
         public UniLockDBResult Save(OperatorSessionConfiguration sessionConfiguration)
         {
@@ -45,7 +45,8 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
                 {
                     if (sessionConfiguration.OperatorGroupMembershipGuid.HasValue)
                     {
-                        entityObj = context.OperatorSessionConfigurations.FirstOrDefault(x => x.OperatorGroupMembership_Guid == sessionConfiguration.OperatorGroupMembershipGuid.Value);
+                        var pcName = sessionConfiguration.PCName?.TrimEnd(' ') ?? string.Empty;
+                        entityObj = context.OperatorSessionConfigurations.FirstOrDefault(x => x.OperatorGroupMembership_Guid == sessionConfiguration.OperatorGroupMembershipGuid.Value && x.PCName == pcName);
                     }
                 }
                 if (entityObj == null)
