@@ -139,6 +139,22 @@ namespace UniLock.Tests.Poller
         }
 
         [Fact]
+        public void AChangedControlPointKeepsItsCachedAlarmSetup()
+        {
+            var cache = (DASDbCache)FormatterServices.GetUninitializedObject(typeof(DASDbCache));
+            var setups = new Syvoto.SharedLibrary.Collections.CloneableSortedDictionary<long, dbAlarmSetup>();
+            typeof(DASDbCache).GetField("m_AlarmConfigurations", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cache, setups);
+            long controlPointOid = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 3;
+            var setup = new dbAlarmSetup { OID = UniLockOID.GetBaseOID(UniLockObjectType.AlarmOpsaetning) + 7, KPunkt_OID = controlPointOid };
+            setups.Add(controlPointOid, setup);
+
+            // A changed control point is loaded as the control point itself.
+            typeof(DASDbCache).GetMethod("UpdateAlarmSetup", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cache, new object[] { controlPointOid, new dbKPunkt { OID = controlPointOid } });
+
+            Assert.Same(setup, cache.GetAlarmSetupForControlpoint(controlPointOid));
+        }
+
+        [Fact]
         public void UpdatedControlPointReturnsItsReloadedTreeNode()
         {
             long oid = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 5;

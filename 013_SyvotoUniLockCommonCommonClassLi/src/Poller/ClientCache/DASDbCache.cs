@@ -183,10 +183,11 @@ namespace Syvoto.UniLock.Common.CommonClassLib.Poller.ClientCache
 		//-----------------------------------------------------------------------
 		private void UpdateAlarmSetup(Int64 oid, dbBaseType updateObject)
 			{
-			// Entries are keyed by KPunkt_OID, so this only drops an entry whose control point OID
-			// equals the changed OID. A loaded dbAlarmSetup replaces the entry of its control
-			// point; any other object adds nothing back.
-			m_AlarmConfigurations.Remove(oid);
+			// Entries are keyed by KPunkt_OID. A changed control point loads as a dbKPunkt, which
+			// holds no alarm setup, so its entry is kept. A loaded dbAlarmSetup replaces the entry
+			// of its control point.
+			if (!(updateObject is dbKPunkt))
+				m_AlarmConfigurations.Remove(oid);
 			var alarmSetup= updateObject as dbAlarmSetup;
 			if (alarmSetup!= null)
 				m_AlarmConfigurations[alarmSetup.KPunkt_OID]= alarmSetup;
