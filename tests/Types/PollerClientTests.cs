@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Syvoto.UniLock.Common.Types;
 using Syvoto.UniLock.Common.Types.DataContracts.Enums;
+using Syvoto.UniLock.Common.Types.DataContracts.EventObjects;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData;
 using Syvoto.UniLock.Common.Types.DataContracts.EventObjects.ResultData.Firmware;
 using Syvoto.UniLock.Common.Types.LiveDataTypes.Connection;
@@ -35,6 +36,30 @@ namespace UniLock.Tests.Types
 
             Assert.Equal("5", status.State);
             Assert.Equal("Ingen data", status.Description);
+        }
+
+        [Fact]
+        public void AClonedControlPointIsUpdatedApartFromItsOriginal()
+        {
+            long oid = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 4;
+            var original = new PLControlpoint(PollingMethod.Continuous, oid, "Door");
+            var clone = (PLControlpoint)original.Clone();
+            var serverOriginal = new PLControlPoint(PollingMethod.Continuous, oid, "Door");
+            var serverClone = (PLControlPoint)serverOriginal.Clone();
+
+            // All ports high and the alarm system coupled (event type 0x41), on the clones only.
+            clone.OnIOEvent(0xFF, 0xFF);
+            clone.OnDASCheckResult(new DASStatusCompactCheck { DasStatus = 0x00410000 });
+            serverClone.OnIOEvent(0xFF, 0xFF);
+            serverClone.OnDASCheckResult(new DASStatusCompactCheck { DasStatus = 0x00410000 });
+
+            Assert.Equal(IOPortStatus.High, clone.InputPort1.Status);
+            Assert.True(clone.DASStatus.IsArmed);
+            Assert.Equal(IOPortStatus.Unknown, original.InputPort1.Status);
+            Assert.Equal(IOPortStatus.Unknown, original.OutputPort1.Status);
+            Assert.False(original.DASStatus.IsArmed);
+            Assert.Equal(IOPortStatus.Unknown, serverOriginal.InputPorts[0].Status);
+            Assert.False(serverOriginal.DASStatus.IsArmed);
         }
 
         [Fact]

@@ -62,6 +62,15 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
     }
 
     /// <summary>
+    /// Copies the port with its status, counter, number and descriptions. The counter object can
+    /// be shared, since a new count always replaces it.
+    /// </summary>
+    public IOPort Clone()
+    {
+      return (IOPort)MemberwiseClone();
+    }
+
+    /// <summary>
     /// Gets the description.
     /// </summary>
     /// <value>The description.</value>

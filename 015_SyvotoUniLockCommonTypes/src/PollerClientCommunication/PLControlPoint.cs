@@ -575,8 +575,7 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
 
                     // SoftwareRevision is read as DateTime ticks; firmware revised before
                     // 2005-09-29 gets the NewFunction status, overwriting what UpdateDASStatus set
-                    // above. It replaces the DASMessage instance, which CopyFrom_exe shares by
-                    // reference with copies.
+                    // above. It replaces the DASMessage instance.
                     if( new DateTime( resultData.SoftwareRevision ) < new DateTime( 2005, 9, 29 ) )
                     {
                         this.DASStatus = (int)DASMessage.DASStatusCodes.NewFunction;
@@ -795,13 +794,13 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
             this.Software = source.Software;
             this.ControlPointLocalTime = source.ControlPointLocalTime;
             this.CurrentSecurityLevel = source.CurrentSecurityLevel;
-            this.DASStatus = source.DASStatus;
-            this.ChecksumKeyTable = source.ChecksumKeyTable;
-            this.ChecksumTimeNSpecCalendar = source.ChecksumTimeNSpecCalendar;
+            this.DASStatus = new DASMessage( (DASMessage.DASStatusCodes)source.DASStatus.DASStatus, source.DASStatus.Argument );
+            this.ChecksumKeyTable = new PLChecksum( source.ChecksumKeyTable.ChecksumControlPoint, source.ChecksumKeyTable.ChecksumPC );
+            this.ChecksumTimeNSpecCalendar = new PLChecksum( source.ChecksumTimeNSpecCalendar.ChecksumControlPoint, source.ChecksumTimeNSpecCalendar.ChecksumPC );
             this.TimetableExceptionsSupportIssue = source.TimetableExceptionsSupportIssue;
-            this.ChecksumSecLevelTimetable = source.ChecksumSecLevelTimetable;
+            this.ChecksumSecLevelTimetable = new PLChecksum( source.ChecksumSecLevelTimetable.ChecksumControlPoint, source.ChecksumSecLevelTimetable.ChecksumPC );
             this.SecurityLevelTimetableExceptionsSupportIssue = source.SecurityLevelTimetableExceptionsSupportIssue;
-            this.ChecksumOperationsStatus = source.ChecksumOperationsStatus;
+            this.ChecksumOperationsStatus = new PLChecksum( source.ChecksumOperationsStatus.ChecksumControlPoint, source.ChecksumOperationsStatus.ChecksumPC );
             this.LastUpdateIOPorts = source.LastUpdateIOPorts;
             this.DASPortSettings = source.DASPortSettings;
 
@@ -814,18 +813,18 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
             this.IsRamModuleInstalled = source.IsRamModuleInstalled;
             this.IsRamModuleFound = source.IsRamModuleFound;
 
-            // Port objects are shared with the source, not copied, so a clone and its original
-            // update the same IOPort instances. Checksums and DASPortSettings are shared too.
+            // Ports, checksums and the DAS message are copied, so a clone and its original are
+            // updated apart. DASPortSettings is shared.
             this.InputPorts.Clear();
             foreach( IOPort port in source.InputPorts )
             {
-                this.InputPorts.Add( port );
+                this.InputPorts.Add( port.Clone() );
             }
 
             this.OutputPorts.Clear();
             foreach( IOPort port in source.OutputPorts )
             {
-                OutputPorts.Add( port );
+                OutputPorts.Add( port.Clone() );
             }
         }
 

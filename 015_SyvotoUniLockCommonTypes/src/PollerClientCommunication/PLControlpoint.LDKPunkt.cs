@@ -648,8 +648,8 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
         /// <returns>A freshly allocated deep copy of the object.</returns>
         public object Clone()
         {
-            // Uses the protected copy constructor; the port and checksum objects are shared by
-            // reference with the original and are not duplicated.
+            // Uses the protected copy constructor, which copies the port, checksum and DAS message
+            // objects, so a clone and its original are updated apart.
             return new PLControlpoint(this);
         }
 
@@ -704,13 +704,13 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
             this.Software = source.Software;
             this.ControlpointLocalTime = source.ControlpointLocalTime;
             this.CurrentSecurityLevel = source.CurrentSecurityLevel;
-            this.DASStatus = source.DASStatus;
-            this.ChecksumKeytable = source.ChecksumKeytable;
-            this.ChecksumTimeNSpecCalendar = source.ChecksumTimeNSpecCalendar;
+            this.DASStatus = new DASMessage((DASMessage.DASStatusCodes)source.DASStatus.DASStatus, source.DASStatus.Argument);
+            this.ChecksumKeytable = new PLChecksum(source.ChecksumKeytable.ChecksumControlPoint, source.ChecksumKeytable.ChecksumPC);
+            this.ChecksumTimeNSpecCalendar = new PLChecksum(source.ChecksumTimeNSpecCalendar.ChecksumControlPoint, source.ChecksumTimeNSpecCalendar.ChecksumPC);
             this.TimetableExceptionsSupportIssue = source.TimetableExceptionsSupportIssue;
-            this.ChecksumSecLevelTimetable = source.ChecksumSecLevelTimetable;
+            this.ChecksumSecLevelTimetable = new PLChecksum(source.ChecksumSecLevelTimetable.ChecksumControlPoint, source.ChecksumSecLevelTimetable.ChecksumPC);
             this.SecuritylevelTimetableExceptionsSupportIssue = source.SecuritylevelTimetableExceptionsSupportIssue;
-            this.ChecksumOperationsStatus = source.ChecksumOperationsStatus;
+            this.ChecksumOperationsStatus = new PLChecksum(source.ChecksumOperationsStatus.ChecksumControlPoint, source.ChecksumOperationsStatus.ChecksumPC);
             this.LastUpdateIOPorts = source.LastUpdateIOPorts;
             this.DASPortSettings = source.DASPortSettings;
 
@@ -724,17 +724,17 @@ namespace Syvoto.UniLock.Common.Types.PollerClientCommunication
             this.IsRamModuleFound = source.IsRamModuleFound;
 
             // Clears and refills the existing lists so that outside references to InputPorts and
-            // OutputPorts stay valid; the port objects themselves are shared with the source.
+            // OutputPorts stay valid; each port is a copy of the source's port.
             this.InputPorts.Clear();
             foreach (IOPort port in source.InputPorts)
             {
-                this.InputPorts.Add(port);
+                this.InputPorts.Add(port.Clone());
             }
 
             this.OutputPorts.Clear();
             foreach (IOPort port in source.OutputPorts)
             {
-                this.OutputPorts.Add(port);
+                this.OutputPorts.Add(port.Clone());
             }
         }
 
