@@ -3,7 +3,9 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Collections.Generic;
+using System.ComponentModel;
 using Syvoto.UniLock.Common.CommonClassLib;
+using Syvoto.UniLock.Common.CommonClassLib.BindingSources;
 using Syvoto.UniLock.Common.CommonClassLib.DataExchange.Import;
 using Syvoto.UniLock.Common.CommonClassLib.PersistenceInfo;
 using Syvoto.UniLock.Common.Types;
@@ -87,6 +89,19 @@ namespace UniLock.Tests.Common
             {
                 root.Delete(true);
             }
+        }
+
+        [Fact]
+        public void ARowAddedWhenTheMasterDetailSourceIsInitializedIsKept()
+        {
+            var source = new MasterDetailBindingSource();
+            var master = new DataTableSetup("Doors", new List<DataColumnSetup> { new DataColumnSetup("Oid", typeof(long)) }, 0, 0, new SortingSetup(0, ListSortDirection.Ascending));
+            var detail = new DataTableSetup("Logs", new List<DataColumnSetup> { new DataColumnSetup("Oid", typeof(long)), new DataColumnSetup("DoorOid", typeof(long)) }, 1, 0, new SortingSetup(0, ListSortDirection.Ascending));
+            source.Initialized += () => source.AddOrUpdateRow(master, new DataRowSetup(new PrimaryKeySetup(7L), new Dictionary<string, object> { ["Oid"] = 7L }));
+
+            source.Initialize(master, detail, "DoorLogs");
+
+            Assert.Equal(1, source.Compute(master, "Count(Oid)", null));
         }
     }
 }

@@ -73,8 +73,8 @@ namespace Syvoto.UniLock.Common.CommonClassLib.BindingSources {
         this.Relation = this.MasterTableSetup.Name + "." + relationName;
       }
       finally {
-        NotifyInitialized();
         m_Initialized = true;
+        NotifyInitialized();
       }
     }
 
