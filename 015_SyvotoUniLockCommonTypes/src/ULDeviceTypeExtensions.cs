@@ -17,7 +17,9 @@ namespace Syvoto.UniLock.Common.Types
                 case ULDeviceType.LS10: return "LS10-230V";
                 case ULDeviceType.LS10IP: return "LS10-IP";
                 case ULDeviceType.CV72: return "CV72 v2";
+                case ULDeviceType.CV12: return "CV12";
                 case ULDeviceType.CV17: return "CV17";
+                case ULDeviceType.CV61: return "CV61";
                 // None shows as an empty string, while an unknown type shows as "-".
                 case ULDeviceType.None: return "";
                 default: return "-";

@@ -64,5 +64,12 @@ namespace UniLock.Tests.Types
             var text = string.Format(UnilockResources.TooManyObjectsWithoutLicense, 1, 2, 3);
             Assert.Contains("3", text);
         }
+
+        [Fact]
+        public void CV12AndCV61UnitsShowTheirDeviceTypeNames()
+        {
+            Assert.Equal("CV12", ULDeviceType.CV12.ToDisplayString());
+            Assert.Equal("CV61", ULDeviceType.CV61.ToDisplayString());
+        }
     }
 }
