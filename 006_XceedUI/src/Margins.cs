@@ -201,8 +201,8 @@ namespace Xceed.UI
 					m_marginsRight = backupLeft;
 					break;
 				case System.Drawing.RotateFlipType.RotateNoneFlipX:
-					m_marginsTop = m_marginsBottom;
-					m_marginsBottom = backupTop;
+					m_marginsLeft = m_marginsRight;
+					m_marginsRight = backupLeft;
 					break;
 				case System.Drawing.RotateFlipType.Rotate270FlipNone:
 					m_marginsTop = m_marginsLeft;

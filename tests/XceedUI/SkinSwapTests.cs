@@ -60,5 +60,19 @@ namespace UniLock.Tests.XceedUI
             Assert.StartsWith("BB", row);
             Assert.EndsWith("RRR", row);
         }
+
+        // Margins left 1, right 2, top 3, bottom 4 follow the bitmap's edges through the flip.
+        private static string Flipped(RotateFlipType type)
+        {
+            var margins = new Margins(1, 2, 3, 4);
+            margins.RotateFlip(type);
+            return $"{margins.Left} {margins.Right} {margins.Top} {margins.Bottom}";
+        }
+
+        [Fact]
+        public void A_horizontal_mirror_swaps_the_left_and_right_margins()
+        {
+            Assert.Equal("2 1 3 4", Flipped(RotateFlipType.RotateNoneFlipX));
+        }
     }
 }
