@@ -61,5 +61,19 @@ namespace UniLock.Tests.Xceed
             uint adler = (uint)((zlib[zlib.Length - 4] << 24) | (zlib[zlib.Length - 3] << 16) | (zlib[zlib.Length - 2] << 8) | zlib[zlib.Length - 1]);
             Assert.Equal((b << 16) | a, adler);
         }
+
+        // Spacing set on the page before a text area is drawn holds for what is drawn after it.
+        [Fact]
+        public void Drawing_a_text_area_keeps_the_callers_spacing()
+        {
+            var graphics = new Document().Pages.AddPage().Graphics;
+            graphics.CharSpacing = 2;
+            graphics.WordSpacing = 3;
+
+            new global::Xceed.Pdf.Layout.Text.Area { Width = 100, Height = 50 }.Draw(graphics);
+
+            Assert.Equal(2, graphics.CharSpacing);
+            Assert.Equal(3, graphics.WordSpacing);
+        }
     }
 }

@@ -387,6 +387,8 @@ namespace Xceed.Pdf.Layout.Text
 			Block.DrawBorders( graphics, _left, _top, _width, _height, _borders );
 
 			graphics.RestoreClip();
+
+			graphics.State = state;
 		}
 	}
 }
