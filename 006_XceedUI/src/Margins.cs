@@ -197,8 +197,8 @@ namespace Xceed.UI
 					m_marginsBottom = backupTop;
 					break;
 				case System.Drawing.RotateFlipType.Rotate180FlipX:
-					m_marginsLeft = m_marginsRight;
-					m_marginsRight = backupLeft;
+					m_marginsTop = m_marginsBottom;
+					m_marginsBottom = backupTop;
 					break;
 				case System.Drawing.RotateFlipType.RotateNoneFlipX:
 					m_marginsLeft = m_marginsRight;

@@ -74,5 +74,12 @@ namespace UniLock.Tests.XceedUI
         {
             Assert.Equal("2 1 3 4", Flipped(RotateFlipType.RotateNoneFlipX));
         }
+
+        // Turning half round and mirroring left to right is a top-to-bottom mirror (RotateNoneFlipY).
+        [Fact]
+        public void A_half_turn_with_a_horizontal_mirror_swaps_the_top_and_bottom_margins()
+        {
+            Assert.Equal("1 2 4 3", Flipped(RotateFlipType.Rotate180FlipX));
+        }
     }
 }
