@@ -204,7 +204,7 @@ namespace Xceed.UI
 					m_marginsLeft = m_marginsRight;
 					m_marginsRight = backupLeft;
 					break;
-				case System.Drawing.RotateFlipType.Rotate270FlipNone:
+				case System.Drawing.RotateFlipType.Rotate90FlipNone:
 					m_marginsTop = m_marginsLeft;
 					m_marginsLeft = m_marginsBottom;
 					m_marginsBottom = m_marginsRight;
@@ -216,7 +216,7 @@ namespace Xceed.UI
 					m_marginsLeft = backupBottom;
 					m_marginsRight = backupTop;
 					break;
-				case System.Drawing.RotateFlipType.Rotate90FlipNone:
+				case System.Drawing.RotateFlipType.Rotate270FlipNone:
 					m_marginsTop = m_marginsRight;
 					m_marginsBottom = m_marginsLeft;
 					m_marginsLeft = backupTop;

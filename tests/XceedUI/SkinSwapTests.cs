@@ -81,5 +81,13 @@ namespace UniLock.Tests.XceedUI
         {
             Assert.Equal("1 2 4 3", Flipped(RotateFlipType.Rotate180FlipX));
         }
+
+        // A quarter turn clockwise moves the left margin to the top; three quarters move the right one there.
+        [Fact]
+        public void A_quarter_turn_moves_each_margin_to_the_next_edge_clockwise()
+        {
+            Assert.Equal("4 3 1 2", Flipped(RotateFlipType.Rotate90FlipNone));
+            Assert.Equal("3 4 2 1", Flipped(RotateFlipType.Rotate270FlipNone));
+        }
     }
 }
