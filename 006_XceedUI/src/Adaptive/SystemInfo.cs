@@ -20,8 +20,9 @@ namespace Xceed.UI.Adaptive
       WindowsXP
     }
     /// <summary>
-    /// Any platform, or any Win32Windows minor or Win32NT major version not matched below, leaves
-    /// the Windows95 default in place.
+    /// Any platform, or any Win32Windows minor version not matched below, leaves the Windows95
+    /// default in place. Win32NT major versions after 5 are reported as WindowsXP, the newest
+    /// member.
     /// </summary>
     public static OSIdentifier GetOS()
     {
@@ -66,6 +67,9 @@ namespace Xceed.UI.Adaptive
               {
                 os = OSIdentifier.WindowsXP;
               }
+              break;
+            default:
+              os = OSIdentifier.WindowsXP;
               break;
           }
           break;
