@@ -813,10 +813,12 @@ namespace Syvoto.UniLock.AdgangsEditor
             if (ValgbareKPunkter.SelectedRows.Count == 0)
                 return;
 
-            // With no time table chosen, the first one in the list is used; the list is expected
-            // to be non-empty.
-            if (ValgbareTidstabeller.RowsSelected == 0)
+            // With no time table chosen, the first one in the list is used; without any time
+            // table no door is added.
+            if (ValgbareTidstabeller.RowsSelected == 0 && ValgbareTidstabeller.NumberOfRows > 0)
                 ValgbareTidstabeller.DataRows[0].IsSelected = true;
+            if (ValgbareTidstabeller.RowsSelected == 0)
+                return;
                 
             var kPointImageIndex   = ImageIndexFromType(UniLockObjectType.UniLockControlPoint);
             var timetableImageIndex = ImageIndexFromType(UniLockObjectType.UniLockTimeTable);

@@ -627,11 +627,16 @@ namespace Syvoto.UniLock.AdgangsEditor
                 return;
             }
 
-            // This assumes at least one timetable row exists; with an empty timetable list,
-            // indexing row 0 fails.
-            if (ValgbareTidstabeller.RowsSelected == 0)
+            // If no timetable is selected, the first one is selected automatically; without any
+            // timetable no door is added.
+            if (ValgbareTidstabeller.RowsSelected == 0 && ValgbareTidstabeller.NumberOfRows > 0)
             {
                 ValgbareTidstabeller.DataRows[0].IsSelected = true;
+            }
+
+            if (ValgbareTidstabeller.RowsSelected == 0)
+            {
+                return;
             }
 
             Int32 doorImageIndex = ImageIndexFromType(UniLockObjectType.KPunkt);

@@ -40,6 +40,31 @@ namespace UniLock.Tests.Persons
             }
         }
 
+        /// <summary>Adding a door to a person while no time table exists (AddKPunktRettighedClick -> MoveSelectedControlPoint) adds nothing and keeps the door to choose.</summary>
+        [Fact]
+        public void AddingADoorWithoutAnyTimetableKeepsTheDoorToChoose()
+        {
+            long person = UniLockOID.GetBaseOID(UniLockObjectType.Person) + 1;
+            long door = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 1;
+            var names = new Dictionary<UniLockObjectType, Dictionary<long, string>>
+            {
+                [UniLockObjectType.Person] = new Dictionary<long, string> { [person] = "Hansen, Jens" },
+                [UniLockObjectType.KPunkt] = new Dictionary<long, string> { [door] = "Hoveddør" }
+            };
+            using (var main = new Form { IsMdiContainer = true })
+            {
+                var window = OpenSavedPerson(main, person, names, new List<dbPersonDirectAccessRight>());
+                var available = (ULXceedGrid)typeof(ObjectPersons).GetField("ValgbareKPunkter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                var chosen = (ULXceedGrid)typeof(ObjectPersons).GetField("ValgteKPunktTabel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+                available.DataRows[0].IsSelected = true;
+
+                typeof(ObjectPersons).GetMethod("AddKPunktRettighedClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(0, chosen.DataRows.Count);
+                Assert.Equal(1, available.DataRows.Count);
+            }
+        }
+
         /// <summary>
         /// Opens the saved person (with its direct door rights) in the person window over the shown MDI main form, through the
         /// editor's window manager, against a data server that knows the given names (the person's among them) and an editor without a licence file.
