@@ -19,6 +19,8 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.VideoViewing
         public VideoViewer()
         {
             InitializeComponent();
+            // A click on the picture counts as a click on the viewer.
+            pb_VideoViewer.Click += (sender, e) => OnClick(e);
             // The frame time label starts hidden.
             FrameTimePrecision = TimePrecision.NoTime;
         }

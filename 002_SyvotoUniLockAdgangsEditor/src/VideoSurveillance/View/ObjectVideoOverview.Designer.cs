@@ -56,6 +56,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             this.vvOverview3.Source = null;
             this.vvOverview3.TabIndex = 3;
             this.vvOverview3.TextColor = System.Drawing.SystemColors.HighlightText;
+            this.vvOverview3.Click += new EventHandler(this.ShowVideoInLargeView);
             // 
             // vvOverview5
             // 
@@ -70,6 +71,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             this.vvOverview5.Source = null;
             this.vvOverview5.TabIndex = 2;
             this.vvOverview5.TextColor = System.Drawing.SystemColors.HighlightText;
+            this.vvOverview5.Click += new EventHandler(this.ShowVideoInLargeView);
             // 
             // vvOverview4
             // 
@@ -84,6 +86,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             this.vvOverview4.Source = null;
             this.vvOverview4.TabIndex = 1;
             this.vvOverview4.TextColor = System.Drawing.SystemColors.HighlightText;
+            this.vvOverview4.Click += new EventHandler(this.ShowVideoInLargeView);
             // 
             // vvSelectedOverview
             // 
@@ -112,6 +115,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             this.vvOverview1.Source = null;
             this.vvOverview1.TabIndex = 8;
             this.vvOverview1.TextColor = System.Drawing.SystemColors.HighlightText;
+            this.vvOverview1.Click += new EventHandler(this.ShowVideoInLargeView);
             // 
             // vvOverview2
             // 
@@ -126,6 +130,7 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             this.vvOverview2.Source = null;
             this.vvOverview2.TabIndex = 9;
             this.vvOverview2.TextColor = System.Drawing.SystemColors.HighlightText;
+            this.vvOverview2.Click += new EventHandler(this.ShowVideoInLargeView);
             // 
             // cbOverview5
             // 

@@ -45,19 +45,19 @@ namespace Syvoto.UniLock.AdgangsEditor.VideoSurveillance.View
             {
                 Common.Types.DataContracts.DAO.dbVideoServer vs = null;
 
-                if (viewer == vvOverview1)
+                if (viewer == vvOverview1 && cbOverview1.SelectedItem != null)
                     ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview1.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
-                else if (viewer == vvOverview2)
+                else if (viewer == vvOverview2 && cbOverview2.SelectedItem != null)
                     ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview2.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
-                else if (viewer == vvOverview3)
+                else if (viewer == vvOverview3 && cbOverview3.SelectedItem != null)
                     ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview3.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
-                else if (viewer == vvOverview4)
+                else if (viewer == vvOverview4 && cbOverview4.SelectedItem != null)
                     ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview4.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
-                else if (viewer == vvOverview5)
+                else if (viewer == vvOverview5 && cbOverview5.SelectedItem != null)
                     ULServiceClient.UniqueInstance.Data.LoadVideoServer((cbOverview5.SelectedItem as KeyValuePair<long, string>?).Value.Key, out vs);
 
-                // Stays null when the sender is none of the five small viewers, so the large
-                // viewer keeps its source.
+                // Stays null when the sender is none of the five small viewers or its combo box
+                // has no server chosen, so the large viewer keeps its source.
                 if (vs != null)
                 {
                     IVideoServer vsFromData = VideoSurveillanceFactory.GetVideoServerFromdbServer(vs);
