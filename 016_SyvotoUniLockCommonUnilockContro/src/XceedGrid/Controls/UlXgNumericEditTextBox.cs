@@ -67,14 +67,14 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls
         }
 
         /// <summary>
-        /// Reading parses the current text; writing clamps to Minimum/Maximum before formatting, so
-        /// the stored text is never outside the limits.
+        /// Reading parses the current text and clamps it, as typed text may still be below Minimum;
+        /// writing clamps to Minimum/Maximum before formatting.
         /// </summary>
         public long Value
         {
             get
             {
-                return this.GetValue(this.Text);
+                return this.GetLimitedValue(this.GetValue(this.Text));
             }
 
             set
@@ -100,14 +100,16 @@ namespace Syvoto.UniLock.Common.UnilockControls.XceedGrid.Controls
         }
 
         /// <summary>
-        /// Rewrites Text on every change: strip invalid chars, parse, clamp, reformat. Text that is
-        /// valid char by char but not a number, such as a lone "-" or a group separator, makes
+        /// Rewrites Text on every change: strip invalid chars, parse, clamp, reformat. A value from 0
+        /// up to Minimum is kept, as the next digits may still bring it within the limits. Text that
+        /// is valid char by char but not a number, such as a lone "-" or a group separator, makes
         /// long.Parse throw.
         /// </summary>
         private void OnTextChanged(object sender, EventArgs e)
         {
             //formats values on screen according to control definitions
-            this.Text = this.GetText(this.GetLimitedValue(this.GetValue(this.RemoveInvalidChars(this.Text))));
+            long value = this.GetValue(this.RemoveInvalidChars(this.Text));
+            this.Text = this.GetText(((value >= 0) && (value < this.Minimum)) ? value : this.GetLimitedValue(value));
         }
 
         /// <summary>
