@@ -47,7 +47,8 @@ namespace Syvoto.SharedLibrary.Controls
 
             if ((e.State & DrawItemState.Selected) == DrawItemState.Selected)
             {
-                e.Graphics.DrawString(name, Font, new SolidBrush(e.ForeColor), e.Bounds);
+                using (var brush = new SolidBrush(e.ForeColor))
+                    e.Graphics.DrawString(name, Font, brush, e.Bounds);
             }
             else
             {
