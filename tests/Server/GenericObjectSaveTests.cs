@@ -27,6 +27,21 @@ namespace UniLock.Tests.Server
         }
 
         [Fact]
+        public void APersonsStamdataIsDeletedAndInsertedInOneTransaction()
+        {
+            var sql = new List<string>();
+            var provider = new RecordingSqlProvider(sql, 1);
+            long person = UniLockOID.GetBaseOID(UniLockObjectType.Person) + 1;
+
+            Assert.True(new DataRepositoryMssql(provider).SaveStamdata(person, new List<dbStamdata> { new dbStamdata(person, MasterDataFieldNumber.Field01, "Salg") }).IsOk);
+
+            Assert.StartsWith($"DELETE FROM Stamdata WHERE Person_OID = {person}", sql[0]);
+            Assert.StartsWith("INSERT INTO Stamdata ", sql[1]);
+            Assert.NotNull(provider.Transactions[0]);
+            Assert.Equal(provider.Transactions[0], provider.Transactions[1]);
+        }
+
+        [Fact]
         public void AnAreasDeleteLooksForItsControlPointsAndDasGroupsInTheAlarmSetupTables()
         {
             var sql = new List<string>();

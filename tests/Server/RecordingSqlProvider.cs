@@ -17,6 +17,8 @@ namespace UniLock.Tests.Server
         private readonly List<string> m_Sql;
         private readonly object m_Scalar;
         private readonly Func<string, DataTable> m_Rows;
+        /// <summary>The ambient transaction's id, or null, for each statement sent to ExecuteNonQuery.</summary>
+        public List<string> Transactions { get; } = new List<string>();
         public RecordingSqlProvider(List<string> sql, object scalar, Func<string, DataTable> rows = null) { m_Sql = sql; m_Scalar = scalar; m_Rows = rows; }
         public event Action ClosingConnections { add { } remove { } }
         public bool IsStarted => true;
@@ -58,7 +60,7 @@ namespace UniLock.Tests.Server
             protected override DbParameterCollection DbParameterCollection => null;
             protected override DbTransaction DbTransaction { get; set; }
             public override void Cancel() { }
-            public override int ExecuteNonQuery() { m_Provider.m_Sql.Add(CommandText); return 1; }
+            public override int ExecuteNonQuery() { m_Provider.m_Sql.Add(CommandText); m_Provider.Transactions.Add(System.Transactions.Transaction.Current?.TransactionInformation.LocalIdentifier); return 1; }
             public override object ExecuteScalar() { m_Provider.m_Sql.Add(CommandText); return m_Provider.m_Scalar; }
             public override void Prepare() { }
             protected override DbParameter CreateDbParameter() => throw new NotSupportedException();

@@ -9,6 +9,7 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
     using System.Linq;
     using System.Security.AccessControl;
     using System.Text;
+    using System.Transactions;
 
     using EntityFramework.Utilities;
 
@@ -303,39 +304,50 @@ namespace Syvoto.UniLock.Server.ULServer._3_DataLayer.DataManipulation.Operation
         {
             const UTEnum.UniLockObjectType uniLockObjectType = UTEnum.UniLockObjectType.Stamdata;
 
-            //// Delete bevore saving as the operator might've removed stamdata.
-            UniLockDBResult result = this.DeleteBaseTypeObjects(UTEnum.UniLockObjectType.Stamdata, "Person_OID", personOID);
-            if (result == UniLockDBResult.OK)
+            // The delete and the inserts run in one transaction, joined to the caller's when there is one,
+            // so a failed insert leaves the stored stamdata as it was.
+            UniLockDBResult result;
+            using (TransactionScope transactionScope = new TransactionScope(TransactionScopeOption.Required, new TransactionOptions { IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted }))
             {
-                try
+                //// Delete bevore saving as the operator might've removed stamdata.
+                result = this.DeleteBaseTypeObjects(UTEnum.UniLockObjectType.Stamdata, "Person_OID", personOID);
+                if (result == UniLockDBResult.OK)
                 {
-                    if (personOID == 0L)
+                    try
                     {
-                        SyvotoTrace.Tracer.TraceError("DataLayerManager::SaveStamdata  {0}  Person_OID", ULServerStringResources.DataLayerManagerType_Trace5);
-                        return UniLockDBResult.Error;
-                    }
-
-                    StringBuilder insertLargeSqlStatement = new StringBuilder();
-                    var reference = $"Insert all stamdata - Person_OID: {personOID}";
-                    foreach (dbStamdata stamdatum in stamdata)
-                    {
-                        stamdatum.FieldText = stamdatum.FieldText.TrimEnd();
-                        if (!string.IsNullOrEmpty(stamdatum.FieldText))
+                        if (personOID == 0L)
                         {
-                            insertLargeSqlStatement.AppendFormat("INSERT INTO {0} {1} ", UniLock.Common.CommonClassLib.UTDatabase.TableNameFromType(uniLockObjectType), this.ValuelistFromType(uniLockObjectType, stamdatum, UTEnum.UpdateOrInsert.Insert));
+                            SyvotoTrace.Tracer.TraceError("DataLayerManager::SaveStamdata  {0}  Person_OID", ULServerStringResources.DataLayerManagerType_Trace5);
+                            return UniLockDBResult.Error;
+                        }
+
+                        StringBuilder insertLargeSqlStatement = new StringBuilder();
+                        var reference = $"Insert all stamdata - Person_OID: {personOID}";
+                        foreach (dbStamdata stamdatum in stamdata)
+                        {
+                            stamdatum.FieldText = stamdatum.FieldText.TrimEnd();
+                            if (!string.IsNullOrEmpty(stamdatum.FieldText))
+                            {
+                                insertLargeSqlStatement.AppendFormat("INSERT INTO {0} {1} ", UniLock.Common.CommonClassLib.UTDatabase.TableNameFromType(uniLockObjectType), this.ValuelistFromType(uniLockObjectType, stamdatum, UTEnum.UpdateOrInsert.Insert));
+                            }
+                        }
+
+                        if (stamdata.Count > 0)
+                        {
+                            result = this.ExecuteNonQuery(out _, UTEnum.DatabaseType.COM, insertLargeSqlStatement.ToString(), reference);
                         }
                     }
-
-                    if (stamdata.Count > 0)
+                    catch (Exception exception)
                     {
-                        result = this.ExecuteNonQuery(out _, UTEnum.DatabaseType.COM, insertLargeSqlStatement.ToString(), reference);
+                        result = UniLockDBResult.Error;
+                        result.Exception = exception;
+                        SyvotoTrace.Tracer.TraceError("DataLayerManager::SaveStamdata  Exception  {0}", exception.Message);
                     }
                 }
-                catch (Exception exception)
+
+                if (result == UniLockDBResult.OK)
                 {
-                    result = UniLockDBResult.Error;
-                    result.Exception = exception;
-                    SyvotoTrace.Tracer.TraceError("DataLayerManager::SaveStamdata  Exception  {0}", exception.Message);
+                    transactionScope.Complete();
                 }
             }
 
