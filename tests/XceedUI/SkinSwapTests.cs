@@ -61,6 +61,26 @@ namespace UniLock.Tests.XceedUI
             Assert.EndsWith("RRR", row);
         }
 
+        // A red 3x3 skin with one-pixel margins has a one-pixel centre, which is filled as a solid colour.
+        [Fact]
+        public void A_translucent_tile_skin_paints_its_solid_centre_translucent_too()
+        {
+            var skinBitmap = new Bitmap(3, 3);
+            using (Graphics g = Graphics.FromImage(skinBitmap)) g.Clear(Color.Red);
+            Type skinType = typeof(Margins).Assembly.GetType("Xceed.UI.Skins.TileImageSkin");
+            object skin = Activator.CreateInstance(skinType, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { skinBitmap, new Margins(1, 1, 1, 1), false }, null);
+            var target = new Bitmap(5, 5);
+            using (Graphics g = Graphics.FromImage(target))
+            {
+                g.Clear(Color.White);
+                skinType.GetMethod("Paint", new[] { typeof(Graphics), typeof(Rectangle), typeof(double) }).Invoke(skin, new object[] { g, new Rectangle(0, 0, 5, 5), 0.5 });
+            }
+
+            Color centre = target.GetPixel(2, 2);
+            Assert.Equal(255, centre.R);
+            Assert.InRange(centre.G, 100, 155);
+        }
+
         // Margins left 1, right 2, top 3, bottom 4 follow the bitmap's edges through the flip.
         private static string Flipped(RotateFlipType type)
         {

@@ -114,6 +114,7 @@ namespace Xceed.UI.Skins
 					this.SkinBitmap.Height == ( m_sizingMargins.Top + m_sizingMargins.Bottom + 1 ) )
 				{
 					Color backColor = this.SkinBitmap.GetPixel( m_sizingMargins.Left, m_sizingMargins.Top );
+					backColor = Color.FromArgb( ( int )( backColor.A * opacity ), backColor );
 
 					using( SolidBrush solidBackground = new SolidBrush( backColor ) )
 					{
