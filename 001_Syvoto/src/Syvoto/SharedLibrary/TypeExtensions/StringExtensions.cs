@@ -53,7 +53,7 @@ namespace Syvoto.SharedLibrary.TypeExtensions
                     {
                         // ProviderName is set only for network drives, so local disks fall through
                         // and keep their drive-letter path.
-                        if (share["Name"].ToString() == root && share["ProviderName"] != null)
+                        if (string.Equals(share["Name"].ToString(), root, StringComparison.OrdinalIgnoreCase) && share["ProviderName"] != null)
                         {
                             // For example, "X:\data" with provider "\\server\share" becomes
                             // "\\server\share\data".
