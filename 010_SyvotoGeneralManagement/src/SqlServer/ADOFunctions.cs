@@ -99,7 +99,8 @@ namespace Syvoto.General.Management.SqlServer
           using (var objAdapter = new SqlDataAdapter(objCmd))
           {
             var ds = new DataSet();
-            // On failure the error is traced and an empty or partly filled DataSet is returned.
+            // On failure the error is traced and passed on to the caller, so an empty or partly
+            // filled DataSet is never returned as a result.
             try
             {
               objConn.Open();
@@ -108,6 +109,7 @@ namespace Syvoto.General.Management.SqlServer
             catch (Exception ex)
             {
               Trace.TraceError(ex.Message);
+              throw;
             }
 
             return ds;
