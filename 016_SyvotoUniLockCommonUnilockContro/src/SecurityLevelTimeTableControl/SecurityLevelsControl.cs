@@ -2029,9 +2029,10 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                             int y = dayStrip.Location.Y + ULLevelEvent.EventYPos(securityLevelType, dayStrip.Height);
                             graphics.DrawLine(pen.Get(), x, y, xText, y);
 
-                            // The shared ULParam.DateFont is disposed by the using block, so it is
-                            // replaced straight after. Other users of the shared font then never
-                            // see a disposed object.
+                            // The shared ULParam.DateFont is disposed before it is replaced and by
+                            // the using block, so it is replaced straight after. Other users of the
+                            // shared font then never see a disposed object, and no font is leaked.
+                            ULParam.DateFont.Dispose();
                             ULParam.DateFont = new Font("Verdana", 8);
                             using (ULParam.DateFont)
                             {
@@ -2059,6 +2060,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                             int y = dayStrip.Location.Y + ULLevelEvent.EventYPos(securityLevelType, dayStrip.Height);
                             graphics.DrawLine(pen.Get(), x, y, xText, y);
 
+                            ULParam.DateFont.Dispose();
                             ULParam.DateFont = new Font("Verdana", 8);
                             using (ULParam.DateFont)
                             {
@@ -2089,6 +2091,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
                 {
                     int y = ULLevelEvent.EventYPos(securityLevelType, ds_Week.Height);
 
+                    ULParam.DateFont.Dispose();
                     ULParam.DateFont = new Font("Verdana", 8);
                     using (ULParam.DateFont)
                     {
@@ -2180,6 +2183,7 @@ namespace Syvoto.UniLock.Common.UnilockControls.SecurityLevelTimeTableControl
             // 24 / 6) = 33 px.
             float labelStep = (dayStrip.Width - LayoutBorderWidth) / (divider * 24.0F / parameters.Text1);
 
+            ULParam.DateFont.Dispose();
             ULParam.DateFont = new Font("Verdana", 8);
             using (ULParam.DateFont)
             {
