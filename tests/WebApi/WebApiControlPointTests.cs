@@ -8,6 +8,7 @@ using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Controllers;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.DtoMappers.ControlPointDtoMapper;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoEnums;
 using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.ControlPointDTOs;
+using Syvoto.UniLock.Server.ULServer._2_BusinessLayer.WebAPI.Models.DtoModels.ControlPointDTOs.SecuritylevelDtos.ForcedSecurityLevelConfigurationDtos;
 using UniLock.Tests.Commands;
 using Xunit;
 
@@ -43,6 +44,19 @@ namespace UniLock.Tests.WebApi
             Assert.Equal((long)SpecialTimetables.NeverTimetable, alarmSetup.BagstopperTidstabel_OID);
             Assert.Equal((long)SpecialTimetables.AlwaysTimetable, alarmSetup.ArbejdsTidstabel_OID);
             Assert.Equal((long)SpecialTimetables.NoneTimetable, outputs[0].TidsstyringsTidstabel_OID);
+        }
+
+        [Fact]
+        public void AForcedSecurityLevelSentWithoutItsInputKeepsTheStoredInput()
+        {
+            long oid = UniLockOID.GetBaseOID(UniLockObjectType.KPunkt) + 1;
+            var stored = new List<dbForcedSecurityLevelSetup> { new dbForcedSecurityLevelSetup { SetupId = 0, Input = 3, InputEnabled = true } };
+
+            var levels = Mapper().MapToDbForcedSecurityLevelSetup(oid, stored, new[] { new ForcedSecurityLevelDto { Number = 0, SecurityLevel = WebAPISecurityLevelType.Level_20 } });
+
+            Assert.Equal((int)SecurityLevelType.SikkerhedsNiveau_2, levels[0].SecurityLevel);
+            Assert.Equal(3, levels[0].Input);
+            Assert.True(levels[0].InputEnabled);
         }
 
         [Fact]
